@@ -1,0 +1,14 @@
+using SkiaSharp;
+
+ /// <summary>
+ /// Draws a small dark blue icon from an arc, a vertical line and an unfilled triangle, in
+ /// coordinates from 0 to 1.
+ /// </summary>
+ internal sealed class ArcLineTriangleOverlay : SceneBase{
+protected override void DrawContent () {
+SKColor color = SKColors . DarkBlue ; 
+nwk (color , 0.2f , 0.2f , 0.6f , 0.6f , 180 , 180 , 3); 
+
+nwo (0.2f , 0.5f , 0.2f , 0.8f , color , 3); 
+
+nwf(new SKPoint [] { new SKPoint (0.6f ,0.5f) , new SKPoint (1f , 0.5f) , new SKPoint (0.8f , 0.8f ) } , color , false , StringTable . lkx (-1394830532) ) ; }} 

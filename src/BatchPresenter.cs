@@ -1,0 +1,314 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using MiteZa.fobject;
+using MiteZa.fsettings;
+using MiteZa.objects;
+
+/// <summary>
+/// Presenter for the batch dialog. It keeps one SupportEntry per model that is in the Normal part
+/// state, and runs orientation, support profiles, copies and arrangement in that order on the UI
+/// flow, with the heavy steps sent to background tasks.
+/// </summary>
+internal sealed class BatchPresenter : PresenterBase
+{
+	private readonly IConnectionClient client;
+
+	private List<SupportEntry> entries;
+
+	private bool abortRequested;
+
+	private bool isRunning;
+
+	public BatchPresenter(IConnectionClient form)
+	{
+		client = form;
+		List<SupportEntry> listOfObjectView = new List<SupportEntry>();
+		foreach (StlModel item in Workspace.Stls.Where(stl => stl.ablw() == PartState.Normal))
+		{
+			listOfObjectView.Add(new SupportEntry(item));
+		}
+		form.SetAnnotations(listOfObjectView);
+		form.SetVerbose(false);
+		form.SetTraceEnabled(false);
+		form.AddSessionChanged(OnKindChanged);
+		form.AddTimeoutChanged(OnCountChanged);
+		form.AddOnlineChanged(OnActiveChanged);
+		form.AddErrorChanged(OnProfileChanged);
+		form.AddProgressChanged(OnStart);
+		form.AddStateChanged(OnAbort);
+		form.AddCompleted(OnClosing);
+	}
+
+	/// <summary>
+	/// Closing while a run is active only asks it to abort. The dialog stays open until the running
+	/// stage reaches its next check.
+	/// </summary>
+	private void OnClosing(object sender, EventArgs e)
+	{
+		if (isRunning)
+		{
+			AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.gdb());
+			abortRequested = true;
+			return;
+		}
+		AppHost.een().ntx.ual();
+		ToolBarRegistry.sln.ybb(null, null);
+	}
+
+	private void OnProfileChanged(object sender, EventArgs e)
+	{
+		entries = client.GetAnnotations();
+		foreach (SupportEntry item in client.GetAnnotations())
+		{
+			item.ProfileName = client.GetHostName();
+		}
+		client.SetAnnotations(entries);
+	}
+
+	private void OnKindChanged(object sender, EventArgs e)
+	{
+		entries = client.GetAnnotations();
+		foreach (SupportEntry item in client.GetAnnotations())
+		{
+			item.Kind = client.GetSession();
+		}
+		client.SetAnnotations(entries);
+	}
+
+	private void OnCountChanged(object sender, EventArgs e)
+	{
+		entries = client.GetAnnotations();
+		foreach (SupportEntry item in client.GetAnnotations())
+		{
+			item.Count = client.__na892b9fa150663f4305abbe9();
+		}
+		client.SetAnnotations(entries);
+	}
+
+	private void OnActiveChanged(object sender, EventArgs e)
+	{
+		entries = client.GetAnnotations();
+		foreach (SupportEntry item in client.GetAnnotations())
+		{
+			item.IsActive = client.IsConnected();
+		}
+		client.SetAnnotations(entries);
+	}
+
+	/// <summary>
+	/// Each stage checks abortRequested only between models, so an abort takes effect after the
+	/// current model's background job returns. An aborted stage calls FinishBatch(true, ...), which
+	/// clears the flag so the next run can start.
+	/// </summary>
+	private async void OnStart(object sender, EventArgs e)
+	{
+		List<Guid> list = null;
+		List<FLinkedCopy> list2 = null;
+		entries = client.GetAnnotations();
+		// Ids are taken before any copies exist. Plain copies made below append their own ids, so
+		// the arrange step gets the originals and the new copies together.
+		list = entries.Where(entry => entry.IsActive).Select(entry => entry.Id).ToList();
+		if (entries.Count(entry => entry.IsActive) == 0)
+		{
+			AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.hsb(), ResourceStrings.hsb());
+			return;
+		}
+		client.SetLogEnabled(false);
+		client.SetTraceEnabled(true);
+		client.SetVerbose(true);
+		isRunning = true;
+		foreach (SupportEntry item2 in entries.Where(entry => entry.IsActive && entry.Kind != OptimizationGoal.None))
+		{
+			if (abortRequested)
+			{
+				FinishBatch(true, null);
+				return;
+			}
+			await Task.Run(delegate
+			{
+				// Each model gets its own solver, registered in Workspace for the length of the
+				// job. That lets OnAbort reach it through Workspace.omp() and dispose it while it
+				// runs.
+				PlacementSolver solver = new PlacementSolver(new LogMessageHandler(ReportProgress), new StatusCallback(IgnoreStatus), Workspace.onk(), new List<StlModel>(1) { item2.Store }, 8, item2.Kind, Workspace.onn(), 0f);
+				Workspace.omq(solver);
+				Workspace.omp().__n8ed50e35cb657afa7f4cf72f(true);
+				Workspace.omp().Dispose();
+				Workspace.omq(null);
+			});
+			AppHost.een().nuo(false, false);
+		}
+		foreach (SupportEntry item3 in entries.Where(entry => entry.IsActive && entry.ProfileName != ResourceStrings.hge()))
+		{
+			if (abortRequested)
+			{
+				FinishBatch(true, null);
+				return;
+			}
+			SupportProfile sp = Workspace.onk().supportprofiles.FirstOrDefault((SupportProfile profile) => profile.SName.Equals(item3.ProfileName));
+			if (sp == null)
+			{
+				continue;
+			}
+			await Task.Run(delegate
+			{
+				qm job = new qm(new LogMessageHandler(ReportProgress), new StatusCallback(IgnoreStatus), new List<StlModel>(1) { item3.Store }, sp);
+				Workspace.omq(job);
+				job.jbs(subSuffixStl2Create: true, astSelectedForPackage: true, fromMenu: true);
+				job.Dispose();
+				Workspace.omq(null);
+			});
+			AppHost.een().ntx.ual();
+			AppHost.een().nuo(false, false);
+		}
+		ActionBatch batch = new ActionBatch();
+		// This collection does not filter on IsActive, so inactive entries that match the profile
+		// and kind conditions still add their results to the batch.
+		foreach (SupportEntry item4 in entries.Where(entry => entry.ProfileName == ResourceStrings.hge() && entry.Kind != OptimizationGoal.None))
+		{
+			ActionBatch result = item4.Store.abnh(true, true);
+			if (result.oyh())
+			{
+				batch.oyj(result.oyg);
+			}
+		}
+		ToolBarRegistry.slg.sey(false);
+		foreach (SupportEntry item5 in entries.Where(entry => entry.IsActive))
+		{
+			if (abortRequested)
+			{
+				FinishBatch(true, null);
+				return;
+			}
+			if (item5.Count <= 1)
+			{
+				continue;
+			}
+			// A Count of N adds N - 1 copies, because the original counts as one. For example,
+			// Count 3 adds two copies, and Count 0 or 1 adds none.
+			for (int i = 0; i < item5.Count - 1; i++)
+			{
+				// Linked copies are only queued in the undo batch and in list2. They are not added
+				// to the id list, so the arrange job gets them through its own list2 argument.
+				if (client.IsRunning())
+				{
+					if (list2 == null)
+					{
+						list2 = new List<FLinkedCopy>();
+					}
+					FLinkedCopy fLinkedCopy = new FLinkedCopy(item5.Store, Vector33.Empty2);
+					batch.oyi(new LinkedCopyItem(fLinkedCopy));
+					list2.Add(fLinkedCopy);
+					continue;
+				}
+				StlModel obj = item5.Store.abmo();
+				obj.OnActivate(0u);
+				obj.__ncf6b7fe5f2e700f08c6fc912();
+				batch.oyi(new CopyItem(obj));
+				obj.__n9565349c8da24849ed2a55bb(0u);
+				list.Add(obj.__n8761370d600beaf104d18dc0());
+			}
+		}
+		// All copy and support results go to the undo history as one batch, so a single undo
+		// reverses them together. An empty batch is never recorded.
+		if (batch.oyh())
+		{
+			Workspace.oig.kre(batch, false);
+		}
+		if (client.IsBusy())
+		{
+			float YShift = client.GetProgress();
+			Anchor pos = client.GetState();
+			int supportprofile = client.__ncedf6df288dfed77d8b59b69();
+			await Task.Run(delegate
+			{
+				float sizeX = Workspace.onk().SizeX;
+				float sizeY = Workspace.onk().SizeY;
+				// With a dead zone, the layout is the plate centred on the origin, shrunk by each
+				// margin. For example, width 200 with DeadzoneXmin 10 and DeadzoneXmax 5 starts at
+				// -90 and is 185 wide.
+				if (Workspace.onk().SectionDeadZone)
+				{
+					Workspace.oms(new PageLayout(-sizeX / 2f + Workspace.onk().DeadzoneXmin, -sizeY / 2f + Workspace.onk().DeadzoneYmin, sizeX - Workspace.onk().DeadzoneXmin - Workspace.onk().DeadzoneXmax, sizeY - Workspace.onk().DeadzoneYmin - Workspace.onk().DeadzoneYmax));
+				}
+				else
+				{
+					Workspace.oms(new PageLayout(-sizeX / 2f, -sizeY / 2f, sizeX, sizeY));
+				}
+				if (!client.IsFaulted())
+				{
+					Workspace.omq(new ImportPlacementJob(new LogMessageHandler(ReportProgress), new StatusCallback(FinishBatch), YShift, pos, list, list2));
+				}
+				else
+				{
+					Workspace.omq(new NestingPlanner(new LogMessageHandler(ReportProgress), new StatusCallback(FinishBatch), YShift, supportprofile, false, list, list2));
+				}
+				Workspace.omp().__n8ed50e35cb657afa7f4cf72f(true);
+				Workspace.omp().Dispose();
+				Workspace.omq(null);
+				Workspace.oms(null);
+			});
+		}
+		// The flag is passed as it stands. If an abort came during arrangement, FinishBatch clears
+		// it, and otherwise nothing changes.
+		FinishBatch(abortRequested, null);
+	}
+
+	private void OnAbort(object sender, EventArgs e)
+	{
+		if (AppHost.eff().__nc41da71a3e21a03da9bf4874(ResourceStrings.fzo(), ResourceStrings.fzo()))
+		{
+			abortRequested = true;
+			if (Workspace.omp() != null)
+			{
+				Workspace.omp().Dispose();
+			}
+		}
+	}
+
+	private void ReportProgress(string itemName, int done, int total, string detail)
+	{
+		ItemCommands.QueueAction(delegate
+		{
+			// The percentage uses integer division, so it rounds down. A total of zero would throw
+			// here.
+			int value = done * 100 / total;
+			client.SetBufferSize(value);
+			client.SetServerName(done.ToString(StringTable.lkx(-1394810434)) + StringTable.lkx(-1394826796) + total.ToString(StringTable.lkx(-1394810434)) + StringTable.lkx(-1394793295) + itemName + StringTable.lkx(-1394793295) + detail);
+		});
+	}
+
+	private void IgnoreStatus(bool aborted, string message)
+	{
+	}
+
+	/// <summary>
+	/// All UI reset is queued through ItemCommands, so it is safe to call from the worker callback
+	/// that arrangement uses.
+	/// </summary>
+	private void FinishBatch(bool clearAbort, string message)
+	{
+		ItemCommands.QueueAction(delegate
+		{
+			client.SetServerName(string.Empty);
+			client.SetVerbose(false);
+			client.SetBufferSize(0);
+			client.SetLogEnabled(true);
+			if (clearAbort)
+			{
+				abortRequested = false;
+			}
+			AppHost.een().ntx.ual();
+			ToolBarRegistry.sln.ybb(null, null);
+			AppHost.een().nuo(true, false);
+			client.SetTraceEnabled(false);
+			isRunning = false;
+		});
+	}
+
+	public void Refresh()
+	{
+		client.__n6e0e9fdce15487e7e3acb14e();
+	}
+}

@@ -1,0 +1,8 @@
+internal sealed class BoolBuffer
+{
+    public bool[] flags;
+    public BoolBuffer(int size)
+    {
+        flags = new bool[size];
+    }
+}

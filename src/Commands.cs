@@ -1,0 +1,65 @@
+using System;
+using System.Linq;
+
+[Command(SettingsCategory.Supports, "With the shell copy command for supports you can copy supports over one or more disjoint " +
+    "shells. The algoritm figures out shell orientation automatically based on best fit. This works ideal for " +
+    "chains/prongs and other repetitive patterns.", 0)]
+sealed class CopySupportsCommand : CommandBase
+{
+    public CopySupportsCommand() : base(StringTable.GetString(-1394792454))
+    {
+        SetName(StringTable.GetString(-1394841106));
+        SetDescription(StringTable.GetString(-1394841145));
+        SetIcon(BitmapCache.GetCachedBitmap055());
+        _help_index = 1038;
+    }
+    protected override void OnActivate(EventArgs a)
+    {
+        Workspace.ShowControlPage(Workspace.ToolKind.SceneSetup, false);
+        // Pieces are copied only when the current selection is of pieces; for any other selection,
+        // activation only switches to the scene setup page.
+        if (AppHost.GetStorage().IsSelectionType<PieceSelectionController>())
+        {
+            IPrinterSettings settings = AppHost.Host.GetPrinterSettings();
+            PieceSelectionController cmd = new PieceSelectionController(settings);
+            DoAction(cmd, settings);
+        }
+    }
+}
+
+sealed class SupportOrientCommand : CommandBase
+{
+    public SupportOrientCommand() : base(StringTable.GetString(-1394788270))
+    {
+        SetName(StringTable.GetString(-1394843196));
+        SetDescription(StringTable.GetString(-1394843196));
+        SetIcon(BitmapCache.GetCachedBitmap091());
+        SetRestricted(true);
+    }
+    protected override void OnActivate(EventArgs a)
+    {
+        base.OnActivate(a);
+        SetActiveTool(Workspace.ToolKind.OrientSupports);
+    }
+    /// <summary>
+    /// Does nothing when no support is selected. The model comes from the first selected support,
+    /// so the selection is assumed to belong to one model.
+    /// </summary>
+    public void ApplyOrientation()
+    {
+        if (AppHost.GetStorage().Supports.Selection.GetCount() > 0)
+        {
+            ItemCommands.EnterEditMode(); Workspace.BeginUpdate();
+            StlModel model = AppHost.GetStorage().Supports.Selection.GetItems().First().Model;
+            // Both lists are built from the same selection in the same order, so Start and End
+            // pair by index.
+            var supportsData = new SupportsData(model, AppHost.GetStorage().Supports.Selection.GetItems().Select(s => s.Start).ToList(), AppHost.GetStorage().Supports.Selection.GetItems().Select(s => s.End).ToList());
+            // Recording the change on the scene puts it into the undo history.
+            Workspace.Scene.RecordAction(new AddSupportCommand(model, supportsData), false);
+            AppHost.GetStorage().Supports.NeedUpdate();
+            ItemCommands.ExitEditMode();
+            // Leaves the orient tool once it has been applied.
+            SetActiveTool(Workspace.ToolKind.None);
+        }
+    }
+}

@@ -1,0 +1,115 @@
+using MiteZa.objects;
+
+/// <summary>
+/// Undoable transform. ApplyPrimary uses the matrix and ApplySecondary its inverse, both fixed in
+/// the constructor.
+/// </summary>
+sealed class CopyTransformAction : ActionBase2, Component
+{
+    private Matrix4 transform;
+    private Matrix4 previous;
+    private Mesh2 mesh;
+    private ClonedObject target;
+    private bool autoSupport;
+    private bool flipNormals;
+    private bool applyDirect;
+    private bool applyChildren;
+
+    public CopyTransformAction(Matrix4 transform, Mesh2 mesh, ClonedObject target, bool applyDirect = false, bool applyChildren = false)
+    {
+        this.transform = transform;
+        this.mesh = mesh;
+        previous = transform.Inverted();
+        this.target = target;
+        // The auto-support flag is read once here, so later toggles do not change this action.
+        autoSupport = Workspace.isAutoSupport;
+        this.applyDirect = applyDirect;
+        this.applyChildren = applyChildren;
+        if (autoSupport)
+        {
+            // A negative scale product means an odd number of mirrored axes, e.g. (-1, 1, 1).
+            // Normals flip on both apply and undo, and two flips cancel.
+            if (transform.GetScaleX() * transform.GetScaleY() * transform.GetScaleZ() < 0f)
+            {
+                flipNormals = true;
+            }
+        }
+    }
+
+    public void ApplyPrimary()
+    {
+        ApplyTransform(transform);
+    }
+
+    public void ApplySecondary()
+    {
+        ApplyTransform(previous);
+    }
+
+    public void ApplyDefault()
+    {
+        ApplyPrimary();
+    }
+
+    private void ApplyTransform(Matrix4 matrix)
+    {
+        mesh.SetTransform(matrix);
+        if (flipNormals)
+        {
+            mesh.FlipNormals();
+        }
+        if (target != null)
+        {
+            if (target is StlModel stl)
+            {
+                // These flags choose between pushing the matrix into the model or its children and
+                // letting the scene recompute placement or supports.
+                if (applyDirect)
+                {
+                    stl.ApplyMatrix(matrix);
+                }
+                else
+                {
+                    Workspace.Scene.UpdatePlacement(stl);
+                }
+                if (applyChildren)
+                {
+                    stl.ApplyChildMatrix(matrix);
+                }
+                else
+                {
+                    Workspace.Scene.UpdateSupports(stl);
+                }
+                Workspace.Scene.UpdateModel(stl);
+                // A model target is fully handled here. The path below covers only other
+                // attachables.
+                return;
+            }
+            if (target is AttachableBase attachable)
+            {
+                if (target is BaseSpruce spruce)
+                {
+                    Workspace.Scene.UpdateSpruce(spruce);
+                }
+                // Attachments without a model update only the spruce.
+                if (!applyDirect && attachable.Model() != null)
+                {
+                    Workspace.Scene.UpdatePlacement(attachable.Model());
+                }
+                if (!applyChildren && attachable.Model() != null)
+                {
+                    Workspace.Scene.UpdateSupports(attachable.Model());
+                }
+                if (attachable.Model() != null)
+                {
+                    Workspace.Scene.UpdateModel(attachable.Model());
+                }
+            }
+        }
+    }
+
+    public string GetLabel()
+    {
+        return StringTable.GetString(-1394804065);
+    }
+}

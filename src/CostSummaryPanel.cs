@@ -1,0 +1,129 @@
+using System;
+using System.Linq;
+using System.Text;
+
+/// <summary>
+/// Shows the triangle counts for the selected models before and after reducing them by the percent
+/// held in Host's index, and starts the simplifier.
+/// </summary>
+internal sealed class CostSummaryPanel : MeshErrorBase
+{
+    public readonly IValueControl Host;
+
+    public CostSummaryPanel(IValueControl control)
+        : base(control, ResourceStrings.hnx())
+    {
+        Host = control;
+        // The index doubles as the reduction percent, starting at 50.
+        control.SetIndex(50);
+        control.AddSelectionChanged(OnSelectionChanged);
+        control.__n72c7fe395e5cbed0ea3f50ed(delegate
+        {
+            // uen is true while Recalculate writes to Host, so a change it causes does not start
+            // another Recalculate.
+            if (!uen)
+            {
+                Recalculate();
+            }
+        });
+        control.__n01dd2bf68547b8142639eef3(Workspace.onv().UIReduce);
+        MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
+        MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
+        Recalculate();
+    }
+
+    private void OnSelectionChanged(object sender, EventArgs e)
+    {
+        if (Host.__n3c319210f2f0957e72f04009() != ResourceStrings.gcz())
+        {
+            // If the linked models cannot be combined, this returns before Host is disabled or a
+            // simplify is queued.
+            if (!ItemCommands.TryCombineLinked(Workspace.onh().ToList()))
+            {
+                return;
+            }
+            // Host stays disabled until OnSimplifyFinished enables it again.
+            Host.__ncd0698ffb8c0c4add5b1f9b8(false);
+            Workspace.omq(new MeshSimplifier(new LogMessageHandler(__n482add927d06e5fc03e02bbb), new CompletionCallback(OnSimplifyFinished), Workspace.onh().ToList(), Host.GetIndex(), Host.IsActive()));
+            __n8ed50e35cb657afa7f4cf72f();
+        }
+        else
+        {
+            __ne1f259ca4ac153d5c11eeea6();
+        }
+    }
+
+    private void OnClosed(ClosedMessage message)
+    {
+        __ne1f259ca4ac153d5c11eeea6();
+    }
+
+    private void OnSimplifyFinished(bool silent, object source, string text)
+    {
+        // The UI work goes through uep on Host, so it runs on Host's dispatcher whichever thread
+        // the callback arrives on.
+        uep((IUiDispatcher)Host, () =>
+        {
+            Workspace.omp().__n4c132060f3a0976ed739eb1b(text);
+            // The batch is applied only when not silent and no message text came back.
+            if (!silent && string.IsNullOrEmpty(text))
+            {
+                ActionBatch batch = (ActionBatch)source;
+                Workspace.Scene.kre(batch, false);
+            }
+
+            __ne5d893f0c4e4edb1ea07690b(ResourceStrings.hnx());
+            Host.__ncd0698ffb8c0c4add5b1f9b8(true);
+        });
+    }
+
+    private void OnBatchChanged(BatchChangedArgs args)
+    {
+        Recalculate();
+    }
+
+    protected override void Recalculate()
+    {
+        // Nothing is recalculated while omp() returns an object.
+        if (Workspace.omp() != null)
+        {
+            return;
+        }
+        uen = true;
+        Host.__ncd0698ffb8c0c4add5b1f9b8(Workspace.ong() > 0);
+        Host.SetTitle2(Host.GetIndex().ToString() + StringTable.GetString(-1394825146));
+        if (Workspace.ong() > 0)
+        {
+            // Each model contributes only the first entry of its wel() list.
+            int count = Workspace.onh().Sum(model => model.wel().First().wyl());
+            int length = Workspace.onh().Sum(model => model.wel().First().wxd().Length);
+            float percent = Host.GetIndex();
+            if (Host.IsActive())
+            {
+                // The int cast truncates: 33 percent of 1001 keeps 1001 * 0.67 = 670.67, shown as
+                // 670.
+                int remaining = (int)(length * ((100f - percent) / 100f));
+                Host.SetLabel(string.Format(ResourceStrings.ieb(), length, percent.ToString(StringTable.GetString(-1394823220)), remaining));
+            }
+            else
+            {
+                int remaining = (int)(count * ((100f - percent) / 100f));
+                Host.SetLabel(string.Format(ResourceStrings.igh(), count, percent.ToString(StringTable.GetString(-1394823220)), remaining));
+            }
+        }
+        else
+        {
+            Host.SetLabel(string.Empty);
+        }
+        uen = false;
+    }
+
+    public override void Dispose()
+    {
+        MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
+        MessageBus.GetInstance().ForEachBatch<ClosedMessage>(OnClosed);
+        // Writes Host's current value back to UIReduce, the setting handed to Host in the
+        // constructor.
+        Workspace.onv().UIReduce = Host.__n5502d6acebf9cabc98b99f38();
+    }
+}

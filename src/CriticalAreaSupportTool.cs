@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using MiteZa.hoster;
+using MiteZa.io;
+using MiteZa.ui;
+using MiteZa.utils;
+using MiteZa.objects;
+using geometry3Sharp;
+using Collision;
+using MiteZa.services;
+using MiteZa.types;
+using MiteZa.utils.collision;
+
+[Command(SettingsCategory.Supports, "This support generates a solid volume below a critical area. Select a critical area by selecting a triangle. Hold the shift select multiple triangles suppressing the message to select an entire critical area. Once selected you can select the triangles again individually to delete them. This way you can very accurately decide which parts of your model to support. You can also drag select with your mouse to select an area of triangles at once. Hold the shift key and drag to select them again for deletion. Press enter to generate the geometry.", 0)]
+internal sealed class CriticalAreaSupportTool : SkinReset
+{
+    public CriticalAreaSupportTool() : base(StringTable.lkx(-1394792558))
+    {
+        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394808634));
+        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394808634));
+        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap044());
+        xss(true);
+    }
+
+    protected override void OnActivated(EventArgs e)
+    {
+        base.OnActivated(e);
+
+        xsw(Workspace.ToolKind.TriangleSelection);
+    }
+
+    /// <summary>
+    /// Builds one solid support from the current triangle selection. It does nothing if the
+    /// selection is empty or does not belong to a loaded model.
+    /// </summary>
+    public void GenerateSupports()
+    {
+        Workspace.onu();
+
+        if (AppHost.een().ntx.tyh.ogz() == 0)
+            return;
+
+        // The model is taken from the first selected triangle only; triangles from other models
+        // are still added to the outline.
+        var model = Workspace.Stls.FirstOrDefault(x => x.__n8761370d600beaf104d18dc0().Equals(AppHost.een().ntx.tyh.oha().First().woi()));
+
+        if (model == null)
+            return;
+
+        ItemCommands.EnterEditMode();
+
+        var points = new List<Vector2>();
+        var max = new Vector33(float.MinValue);
+        var min = new Vector33(float.MaxValue);
+
+        // Collects every vertex projected to XY for the outline, and tracks the 3D bounding box as
+        // a fallback.
+        foreach (Triangle2 triangle in AppHost.een().ntx.tyh.oha())
+        {
+            points.Add(triangle.wnw().abvm());
+            points.Add(triangle.wny().abvm());
+            points.Add(triangle.woa().abvm());
+
+            max = Vector33.abux(triangle.wnw(), max);
+            max = Vector33.abux(triangle.wny(), max);
+            max = Vector33.abux(triangle.woa(), max);
+
+            min = Vector33.abuw(triangle.wnw(), min);
+            min = Vector33.abuw(triangle.wny(), min);
+            min = Vector33.abuw(triangle.woa(), min);
+        }
+
+        var outline = new List<Vector2>();
+        try
+        {
+            outline = OutlineBuilder.vol(points);
+        }
+        catch (Exception)
+        {
+            outline.Add(new Vector2(min.dje_z8MWMKZ93_ejd, min.dje_zN2R629XJ_ejd));
+            outline.Add(new Vector2(max.dje_z8MWMKZ93_ejd, min.dje_zN2R629XJ_ejd));
+            outline.Add(new Vector2(max.dje_z8MWMKZ93_ejd, max.dje_zN2R629XJ_ejd));
+            outline.Add(new Vector2(min.dje_z8MWMKZ93_ejd, max.dje_zN2R629XJ_ejd));
+        }
+
+        // The support reaches up to the highest Z among the selected vertices.
+        var area = new SupportArea(model, outline, max.dje_zGEG3GU5L_ejd);
+        Workspace.oig.kre(new AddSupportCommand(model, area), false);
+
+        // Clears the selection only after the command is queued.
+        AppHost.een().ntx.ubz();
+
+        ItemCommands.ExitEditMode();
+
+        // Drops out of triangle selection once the geometry has been generated.
+        xsw(Workspace.ToolKind.None);
+    }
+}

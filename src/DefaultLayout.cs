@@ -1,0 +1,11 @@
+/// <summary>
+/// Scene with a fixed default layout, drawn in fractional coordinates from 0 to 1.
+/// </summary>
+internal sealed class DefaultLayout : SceneBase
+{
+    protected override void Configure()
+    {
+        AddRectangle(0.9f, 0.1f, 0.9f, 0.9f, RenderDefaults.GetButtonColor(), 2f);
+        AddFilledRectCenter(0.25f, 0.25f, 0.5f, 0.5f, RenderDefaults.GetTextColor(), true, 2f);
+    }
+}

@@ -1,0 +1,8 @@
+internal sealed class DefaultStyledPart : SceneBase
+{
+    /// <summary>
+    /// This scene draws only the grey dot grid and nothing else.
+    /// </summary>
+    protected override void DrawScene() =>
+        DrawDotGrid(SkiaSharp.SKColors.Gray, 1f);
+}

@@ -1,0 +1,18 @@
+internal sealed class DisplayModeCommand : CommandBase
+{
+    /// <summary>
+    /// Switching to the search tool and then enabling updates lets the toolbar reflect the new
+    /// active tool.
+    /// </summary>
+    protected override void OnClicked(System.EventArgs e)
+    {
+        base.OnClicked(e);
+        this.SetActiveTool(Workspace.ToolKind.THINGI_SEARCH);
+        ToolBarRegistry.Dispatcher.SetAllowUpdate(true);
+    }
+
+    public DisplayModeCommand() : base(StringTable.Get(-1394792622))
+    {
+        this.SetVisible(false);
+    }
+}

@@ -1,0 +1,243 @@
+using System.Diagnostics;
+using SkiaSharp;
+
+/// <summary>
+/// Process-wide buffers for debug geometry in the 3D view, plus an in-memory log. Each batch is
+/// created with a capacity argument of 10000.
+/// </summary>
+internal static class DrawHub
+{
+	public static LineBuffer PrimaryBatch = new LineBuffer(10000);
+
+	public static VertexBatch SecondaryBatch = new VertexBatch(10000);
+
+	public static ShapeBuffer ShapeBatch = new ShapeBuffer(10000);
+
+	public static List<string> LogLines = new List<string>();
+
+	public static void FlushAll()
+	{
+		PrimaryBatch.php();
+		SecondaryBatch.Upload();
+		ShapeBatch.kyn();
+	}
+
+	public static void AddLine(LineSegment2 p)
+	{
+		PrimaryBatch.phn(p);
+	}
+
+	public static void AddLine(Vector33 p1, Vector33 p2)
+	{
+		PrimaryBatch.phn(p1, p2);
+	}
+
+	public static void AddLines(List<LineSegment2> lines)
+	{
+		foreach (LineSegment2 line in lines)
+		{
+			AddLine(line);
+		}
+	}
+
+	/// <summary>
+	/// With closeLoop false, n points give n-1 segments; with closeLoop true, the last point is
+	/// joined back to index 0. For 4 points that is 3 segments or 4.
+	/// </summary>
+	public static void AddPolygonOutline(List<Point2D> points, float z, SKColor color, bool closeLoop)
+	{
+		int num = points.Count - 1;
+		if (closeLoop)
+		{
+			num = points.Count;
+		}
+		for (int i = 0; i < num; i++)
+		{
+			int num2 = i + 1;
+			if (i == points.Count - 1)
+			{
+				num2 = 0;
+			}
+			AddLine(new LineSegment2(new Vector33((float)points[i].dje_z8MWMKZ93_ejd, (float)points[i].dje_zN2R629XJ_ejd, z), new Vector33((float)points[num2].dje_z8MWMKZ93_ejd, (float)points[num2].dje_zN2R629XJ_ejd, z), color, null, 1f, false, false));
+		}
+	}
+
+	/// <summary>
+	/// The color argument is always overwritten: blue when the Geometry2.jrb check passes, red
+	/// otherwise. The outline is always closed and shifted by (offsetX, offsetY).
+	/// </summary>
+	public static void AddOffsetPolygon(List<Vector2> points, float z, SKColor color, float offsetX, float offsetY)
+	{
+		if (Geometry2.jrb(points))
+		{
+			color = SKColors.DodgerBlue;
+		}
+		else
+		{
+			color = SKColors.Red;
+		}
+		for (int i = 0; i < points.Count; i++)
+		{
+			int num = i + 1;
+			if (i == points.Count - 1)
+			{
+				num = 0;
+			}
+			AddLine(new LineSegment2(new Vector33((float)points[i].dje_z8MWMKZ93_ejd + offsetX, (float)points[i].dje_zN2R629XJ_ejd + offsetY, z), new Vector33((float)points[num].dje_z8MWMKZ93_ejd + offsetX, (float)points[num].dje_zN2R629XJ_ejd + offsetY, z), color, null, 1f, false, false));
+		}
+	}
+
+	/// <summary>
+	/// Only the position is used; color, size and text are ignored.
+	/// </summary>
+	public static void AddPoint(Vector33 p, bool useCustomColor, SKColor? color, float size, string text)
+	{
+		ShapeBatch.kyi(p);
+	}
+
+	public static void AddTriangle(Vector33 p1, Vector33 p2, Vector33 p3)
+	{
+		SecondaryBatch.Add(p1, p2, p3);
+	}
+
+	public static void AddIndexedItem(Mesh2 face, int i)
+	{
+		Triangle2 p3 = face.wyx(i);
+		SecondaryBatch.Add(p3);
+	}
+
+	public static void ClearLines()
+	{
+		PrimaryBatch.phm();
+	}
+
+	public static void ClearPoints()
+	{
+		ShapeBatch.kyh();
+	}
+
+	public static void ClearTriangles()
+	{
+		SecondaryBatch.Clear();
+	}
+
+	public static void ClearAll()
+	{
+		ClearTriangles();
+		ClearPoints();
+		ClearLines();
+	}
+
+	/// <summary>
+	/// Schedules release of all three batches, whereas ClearAll only empties them.
+	/// </summary>
+	public static void ResetAll()
+	{
+		PrimaryBatch.ScheduleRelease();
+		ShapeBatch.ScheduleRelease();
+		SecondaryBatch.ScheduleRelease();
+	}
+
+	/// <summary>
+	/// Skipped entirely when Workspace.oor() is true. Lines are drawn blue at width 1, points red
+	/// at size 3, and triangles green.
+	/// </summary>
+	public static void DrawDefaults()
+	{
+		if (!Workspace.oor())
+		{
+			PrimaryBatch.phq(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Blue), 1f);
+			ShapeBatch.kyo(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Red), 3f);
+			SecondaryBatch.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Green));
+		}
+	}
+
+	public static void LogInfo(string p)
+	{
+		WriteDebug(StringTable.lkx(-1394825423) + p);
+	}
+
+	public static void NoOp()
+	{
+	}
+
+	public static void LogCurrent(string p)
+	{
+		AppHost.efp().__n5e60d5dc18a3393a38b30bd4();
+	}
+
+	/// <summary>
+	/// Past 2000 entries the whole list is dropped, not trimmed, so the newest entry starts a fresh
+	/// log.
+	/// </summary>
+	public static void LogWithTimestamp(string p)
+	{
+		if (LogLines.Count > 2000)
+		{
+			LogLines.Clear();
+		}
+		GlErrorCode val = AppHost.efp().__n5e60d5dc18a3393a38b30bd4();
+		string[] obj = new string[5]
+		{
+			DateTime.Now.ToShortTimeString(),
+			StringTable.lkx(-1394822389),
+			p,
+			StringTable.lkx(-1394825670),
+			val.ToString()
+		};
+		LogLines.Add(string.Concat(obj));
+	}
+
+	public static void LogTypeName(object p)
+	{
+		WriteDebug(StringTable.lkx(-1394825428) + p.GetType().Name);
+	}
+
+	public static void LogObjectType(object p)
+	{
+		WriteDebug(StringTable.lkx(-1394825448) + p.GetType().Name);
+	}
+
+	/// <summary>
+	/// Messages containing any of the four filter substrings return early; the rest only read
+	/// Debugger.IsAttached.
+	/// </summary>
+	public static void WriteDebug(string p)
+	{
+		if (p.Contains(StringTable.lkx(-1394825997)) || p.Contains(StringTable.lkx(-1394826005)) || p.Contains(StringTable.lkx(-1394826109)) || p.Contains(StringTable.lkx(-1394826156)))
+		{
+			return;
+		}
+		_ = Debugger.IsAttached;
+	}
+
+	public static void WriteDebugTimed(string p, Stopwatch sw)
+	{
+		_ = Debugger.IsAttached;
+	}
+
+	public static void LogThreadInfo(string p)
+	{
+		if (Debugger.IsAttached)
+		{
+			_ = Thread.CurrentThread.Name;
+			Thread.CurrentThread.ManagedThreadId.ToString();
+		}
+	}
+
+	/// <summary>
+	/// The file name is made unique with DateTime.Now.Ticks. Write failures are swallowed so crash
+	/// logging cannot throw a second time.
+	/// </summary>
+	public static void WriteCrashLog(Exception ex)
+	{
+		string path = AppHost.egu() + StringTable.lkx(-1394826167) + DateTime.Now.Ticks + StringTable.lkx(-1394826201);
+		try
+		{
+			File.WriteAllText(path, ex.ToString());
+		}
+		catch (Exception)
+		{
+		}
+	}
+}

@@ -1,0 +1,44 @@
+/// <summary>
+/// Serialization attributes; the model type tag marks this as a mesh slot that carries no geometry
+/// of its own.
+/// </summary>
+[FlagAttribute((byte)1)]
+[ModelTypeAttribute(MiteZa.io.FTypes.FInfillFlattened)]
+[FlagAttribute2((byte)0)]
+internal sealed class EmptyMesh : AttachableBase, IPropertyHost
+{
+    public short PropertyCount => 0;
+
+    /// <summary>
+    /// Writes a property count of zero after the base layout, so a reader expects no properties
+    /// beyond the base.
+    /// </summary>
+    public void Attach(ISettingSetter serLayout)
+    {
+        if (!SerializationHelper.yby)
+        {
+            base.Attach(serLayout);
+        }
+        SerializationHelper.yce(serLayout, PropertyCount);
+    }
+
+    public void Detach(ISettingsReader deLayout)
+    {
+        if (!SerializationHelper.yby)
+        {
+            base.Detach(deLayout);
+        }
+        SerializationHelper.ycd(deLayout);
+    }
+
+    public EmptyMesh Duplicate()
+    {
+        return (EmptyMesh)CreateCopy();
+    }
+
+    protected override ClonedObject CreateCopy()
+    {
+        EmptyMesh result = (EmptyMesh)base.CreateCopy();
+        return result;
+    }
+}

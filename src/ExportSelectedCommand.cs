@@ -1,0 +1,51 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+
+[Command("Export selected", SettingsCategory.File, "Will export the selected " +
+    "models to any of the available file formats.", 0)]
+sealed class ExportSelectedCommand : CommandBase
+{
+    public ExportSelectedCommand() : base("Export selected")
+    {
+        setIcon("Export_To_STL24");
+        setToolbarIcon(StringTable.Get(-1394854882));
+    }
+
+    protected override void ExecuteAction(EventArgs args)
+    {
+        base.ExecuteAction(args);
+
+        // With no models passing the filter, the user is told and no save dialog opens.
+        if (ProjectFileBase.CountFilteredStls(true) == 0)
+        {
+            AppHost.GetMessageDialogs().ShowInformation(ResourceStrings.GetNothingToExportText(), ResourceStrings.GetExportTitle());
+            return;
+        }
+
+        AppHost.SaveDialog.Prepare(AppHost.GetMainForm(), false);
+        // The current file name, with the website text removed, is offered as the default; with no
+        // current path the dialog keeps its own default.
+        if (!string.IsNullOrEmpty(FileImportExport.GetCurrentFilePath()))
+        {
+            AppHost.SaveDialog.SetFileName(Path.GetFileName(FileImportExport.GetCurrentFilePath().Replace(RenderDefaults.GetWebsiteText(), "")));
+        }
+        if (AppHost.SaveDialog.Run())
+        {
+            // Export runs only when the user confirms the dialog; cancelling writes nothing.
+            FileImportExport.ExportFile(AppHost.SaveDialog.GetFileName(), false, true);
+        }
+    }
+}
+
+static class EnumExtensions
+{
+    /// <summary>
+    /// Falls back to the enum name when the member has no Description attribute.
+    /// </summary>
+    public static string GetDescription<T>(this T value)
+    {
+        var attributes = (DescriptionAttribute[])value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false);
+        return attributes != null && attributes.Length > 0 ? attributes[0].Description : value.ToString();
+    }
+}

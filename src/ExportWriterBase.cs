@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+/// <summary>
+/// A rasterized print layer that keeps its encoded bytes as one array plus optional chunks, and
+/// pixel counts for token replacement.
+/// </summary>
+internal abstract class ExportWriterBase : LayerItem
+{
+    private byte[] data;
+
+    public int UsedCount;
+    public int SavedCount;
+    public int TotalCount;
+
+    public abstract void WriteHeader(Stream stream, ExporterBase exporter);
+    public abstract void WriteBody(Stream stream, ExporterBase exporter);
+    public abstract byte[] Encode(ExporterBase exporter);
+    public abstract void Decode(byte[] bytes, ExporterBase exporter);
+
+    private List<byte[]> chunks = new List<byte[]>();
+
+    public ExportWriterBase(int index, float height, float exposure, string label = null) : base(index, height, exposure, label)
+    {
+    }
+
+    public byte[] GetData()
+    {
+        return this.data;
+    }
+
+    public void SetData(byte[] value)
+    {
+        this.data = value;
+    }
+
+    public List<byte[]> GetChunks()
+    {
+        return this.chunks;
+    }
+
+    public void SetChunks(List<byte[]> value)
+    {
+        this.chunks = value;
+    }
+
+    protected virtual IRasterEncoder CreateBounds(ExporterBase exporter)
+    {
+        return new LayerEncoder(exporter.GetPageMetrics().Width, exporter.GetPageMetrics().Height);
+    }
+
+    public virtual Tuple<Vector2, PageMetrics> GetLayout(ExporterBase exporter)
+    {
+        return new Tuple<Vector2, PageMetrics>(exporter.GetPixelSize(), exporter.GetPageMetrics());
+    }
+
+    /// <summary>
+    /// Rasterizes this layer's contours over the full page and records filled pixel counts as a
+    /// side effect of building.
+    /// </summary>
+    public virtual IRasterEncoder Build(ExporterBase exporter, RasterOptions options, List<SolidBase> solids)
+    {
+        RasterState state;
+
+        LayerRasterizer rasterizer = new LayerRasterizer(new RasterTarget(), options);
+        rasterizer.SetViewport(0d, 0d, exporter.GetPageMetrics().Width, exporter.GetPageMetrics().Height);
+        foreach (Contour contour in GetContours())
+        {
+            rasterizer.AddContour(contour.Points, exporter.GetPixelSize(), exporter.GetPageMetrics());
+        }
+        PixelCounter counter = new PixelCounter();
+
+        state = new RasterState();
+        IRasterEncoder encoder = CreateBounds(exporter);
+        encoder.SetSegments(solids);
+        encoder.SetDepth(GetDepth());
+        counter.Run(encoder, rasterizer, state);
+        // The encoder is finished before the rasterizer is released.
+        encoder.Finish();
+        rasterizer.Release();
+        // TotalCount is the page area in pixels; on a 1440 by 2560 page it is 3686400, and
+        // SavedCount is what stays unfilled. Large pages can overflow int.
+        this.TotalCount = exporter.GetPageMetrics().Width * exporter.GetPageMetrics().Height;
+        this.UsedCount = counter.FilledPixels;
+        this.SavedCount = TotalCount - UsedCount;
+        return encoder;
+    }
+
+    /// <summary>
+    /// The annotation must be an ExporterBase, or the cast throws.
+    /// </summary>
+    public override string ReplaceTokens(string text, Annotation annotation)
+    {
+        ExporterBase exporter = (ExporterBase)annotation;
+        string source = text;
+        string token = "%w%";
+        Vector2 offset = exporter.GetOffset();
+        // The X offset is written rounded to a whole number.
+        string replaced = source.Replace(token, offset.X.ToString("0"));
+        text = replaced;
+        text = text.Replace(StringTable.Get(-1394807277), UsedCount.ToString());
+        text = text.Replace(StringTable.Get(-1394807285), SavedCount.ToString());
+        string result = base.ReplaceTokens(text, annotation);
+        return result;
+    }
+
+    /// <summary>
+    /// Counts the single array and every non-null chunk; null parts add zero.
+    /// </summary>
+    public override long GetByteCount()
+    {
+        long total = 0L;
+        if (GetData() != null)
+        {
+            total += GetData().Length;
+        }
+        if (GetChunks() != null)
+        {
+            foreach (byte[] chunk in GetChunks())
+            {
+                if (chunk != null)
+                {
+                    total += chunk.Length;
+                }
+            }
+        }
+        return total;
+    }
+
+    /// <summary>
+    /// Drops both buffers so GetByteCount returns zero afterwards.
+    /// </summary>
+    public override void Dispose()
+    {
+        SetData(null);
+        SetChunks(null);
+    }
+}

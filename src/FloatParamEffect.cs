@@ -1,0 +1,59 @@
+internal sealed class FloatParamEffect : ShaderEffect
+{
+    public FloatParamEffect() : base(StringTable.Get(-1394757147))
+    {
+        string vertexSource = StringTable.Get(-1394851690) + ShaderEffect.CommonSource + StringTable.Get(-1394757175);
+        string fragmentSource = StringTable.Get(-1394848179) + ShaderEffect.CommonSource + StringTable.Get(-1394753718);
+        SetVertexShader(vertexSource, new string[] { StringTable.Get(-1394847968), StringTable.Get(-1394754483) });
+        SetFragmentShader(fragmentSource);
+        RegisterUniforms(new string[]
+        {
+            StringTable.Get(-1394847986),
+            StringTable.Get(-1394851066),
+            StringTable.Get(-1394851064),
+            StringTable.Get(-1394851628),
+            StringTable.Get(-1394851645),
+            StringTable.Get(-1394757122)
+        });
+    }
+
+    /// <summary>
+    /// Line width and stipple are global graphics state set before Begin; Cleanup resets them.
+    /// </summary>
+    public void ApplyFade(Matrix4 transform, float lineWidth, bool stippled)
+    {
+        AppHost.Graphics().SetLineWidth(lineWidth);
+        if (stippled)
+        {
+            AppHost.Graphics().Enable(Capability.LineStipple);
+            // Factor 1 with pattern 255 draws runs of eight pixels on and eight off.
+            AppHost.Graphics().SetLineStipple(1, 255);
+        }
+        Begin();
+        SetUniform(StringTable.Get(-1394847986), transform);
+        // The stippled pass always sends the fixed value -1001 instead of a caller value.
+        SetUniform(StringTable.Get(-1394757122), -1001f);
+        Render();
+        End();
+    }
+
+    public void ApplyFade(Matrix4 transform, float lineWidth, float value)
+    {
+        AppHost.Graphics().SetLineWidth(lineWidth);
+        Begin();
+        SetUniform(StringTable.Get(-1394847986), transform);
+        SetUniform(StringTable.Get(-1394757122), value);
+        Render();
+        End();
+    }
+
+    /// <summary>
+    /// Restores width 1 and turns stipple off so later drawing is not dashed or thickened.
+    /// </summary>
+    public override void Cleanup()
+    {
+        base.Cleanup();
+        AppHost.Graphics().SetLineWidth(1f);
+        AppHost.Graphics().Disable(Capability.LineStipple);
+    }
+}

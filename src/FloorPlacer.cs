@@ -1,0 +1,394 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+internal sealed class FloorPlacer : BaseTool
+{
+    private readonly IExposureTimes settings;
+
+    /// <summary>
+    /// Spacing is set twice on purpose. The first value, half of one bounds dimension, only feeds
+    /// the two step counts below; line 28 then overwrites it with the floor height.
+    /// </summary>
+    public FloorPlacer(IExposureTimes s) : base(ResourceStrings.fxt())
+    {
+        settings = s;
+
+        BoundingBox2 bounds = Workspace.onk().aazz();
+
+        s.SetSpacing(bounds.xrb().dje_zGEG3GU5L_ejd / 2f);
+
+        // Step count is the bounds dimension divided by that first spacing, plus one. For example,
+        // 120 / (120 / 2) + 1 gives 3. The cast truncates, so a fractional remainder is dropped.
+        s.SetSteps((int)(bounds.xrb().dje_z8MWMKZ93_ejd / s.GetSpacing()) + 1);
+        s.__n2919ed2ddfe7e39ad7488ac3((int)(bounds.xrb().dje_zN2R629XJ_ejd / s.GetSpacing()) + 1);
+
+        s.SetTooltip(Workspace.onv().UIAddFloor);
+
+        // Subscribed here and unsubscribed in Dispose with the same handler; keep the two in step.
+        MessageBus.vod().__n6d24c11d3e97a8d17b86984a<arq>(new Action<arq>(GenerateQuartzeHome));
+
+        s.SetSpacing(Workspace.onk().SizeZ / 2f);
+        // The offset is read back in GenerateHomePart as the wall angle in degrees.
+        s.SetOffset(Workspace.onn() + 5f);
+
+        s.AddReset(RegenerateQuartzeHome);
+        s.AddChanged(CleanQuartzeHome);
+
+        Regenerate();
+    }
+
+    protected override IRefreshable __ne09d08cfd6d0f24c0a27ec96() 
+    { 
+        return settings; 
+    }
+
+    private void CleanQuartzeHome(object? sender, EventArgs e)
+    {
+        Regenerate();
+    }
+
+    /// <summary>
+    /// Resets height and angle to the same defaults as the constructor, then redraws the preview.
+    /// </summary>
+    private void GenerateQuartzeHome(arq t)
+    {
+        settings.SetSpacing(Workspace.onk().SizeZ / 2f);
+        settings.SetOffset(Workspace.onn() + 5f);
+
+        Regenerate();
+    }
+
+    private void RegenerateQuartzeHome(object? sender, EventArgs e)
+    {
+        // Paired with ExitEditMode at the end of this method.
+        ItemCommands.EnterEditMode();
+
+        string namePrefix = StringTable.lkx(-1394791347);
+        float height = settings.GetSpacing();
+
+        // The part name carries the current height, formatted by the string from the table.
+        StlModel fStl = new StlModel(namePrefix + height.ToString(StringTable.lkx(-1394829374)) +
+                                     StringTable.lkx(-1394823200));
+
+        // The committed part includes the recursive octave walls; the preview does not.
+        SurfaceMesh mesh = GenerateHomePart(true);
+
+        fStl.wel().Clear();
+        fStl.wel().Add(mesh);
+        fStl.weo(mesh.wxl().xrb());
+        fStl.__na74e2a17c69794ef06f88ada();
+        fStl.__n9cfa5b1e4e8f5fe71e8b5104();
+        fStl.ablx(PartState.Floor);
+        fStl.__ncf6b7fe5f2e700f08c6fc912();
+        fStl.abna();
+
+        ActionBatch addObjectAction =
+            new ActionBatch();
+            
+        addObjectAction.oyi(new CopyItem(fStl));
+
+        // Earlier floors are removed only if at least one exists and the user confirms. Removals
+        // go into the same batch as the new part and are submitted together.
+        if (Workspace.Stls.Where(x => x.ablw() == PartState.Floor).Count() > 0 &&
+            AppHost.eff().Validate(ResourceStrings.gid(), ResourceStrings.ghz()))
+        {
+            foreach (StlModel c in Workspace.Stls.Where(x => x.ablw() == PartState.Floor))
+            {
+                addObjectAction.oyi(new aep(c));
+            }
+        }
+            
+        Workspace.oig.kre(addObjectAction, false);
+
+        ItemCommands.ExitEditMode();
+    }
+
+    /// <summary>
+    /// Builds a checkerboard of pillars joined by sloped walls, optionally filling each cell with
+    /// recursive octave walls. Pass false for a cheaper preview.
+    /// </summary>
+    private SurfaceMesh GenerateHomePart(bool withOctaves)
+    {
+        List<Mesh2> shapes = new List<Mesh2>();
+
+        float wallThickness = settings.GetScaleX();
+
+        double angle = settings.GetOffset();
+
+        float height = settings.GetSpacing();
+
+        // The margin is 1% of the plate width on each side.
+        float margin = Workspace.onk().SizeX / 100f;
+
+        float areaX = Workspace.onk().SizeX - Workspace.onk().DeadzoneXmin - Workspace.onk().DeadzoneXmax;
+        float areaY = Workspace.onk().SizeY - Workspace.onk().DeadzoneYmin - Workspace.onk().DeadzoneYmax;
+
+        // Dead zones are subtracted only when SectionDeadZone is set. posX and posY below still
+        // start after DeadzoneXmin and DeadzoneYmin either way.
+        if (!Workspace.onk().SectionDeadZone)
+        {
+            areaX = Workspace.onk().SizeX;
+            areaY = Workspace.onk().SizeY;
+        }
+
+        int stepsX = settings.GetSteps();
+        int stepsY = settings.__n6fdf134768d6d12ceded351a();
+
+        float minThickness = settings.GetRotation();
+
+        // Octave recursion stops once both half-sizes of a cell are at or below four times the
+        // minimum thickness.
+        float minCellSize = minThickness * 4f;
+
+        // Example: area 120, margin 1.2 and wall 2 with 4 steps gives (120 - 2.4 - 2) / 4 = 28.9.
+        // Zero steps divides by zero and gives an infinite float.
+        float cellX = (areaX - 2f * margin - wallThickness) / stepsX;
+
+        float cellY = (areaY - 2f * margin - wallThickness) / stepsY;
+
+        double riseX = Math.Tan(angle * (Math.PI / 180.0)) * cellX;
+
+        double riseY = Math.Tan(angle * (Math.PI / 180.0)) * cellY;
+
+        // The larger cell side sets the drop, so both directions slope by the same height. At 45°
+        // with a 28.9 cell, the drop is 28.9.
+        float rise = (float)Math.Max(riseX, riseY);
+            
+        float posX = -(Workspace.onk().SizeX / 2f) + Workspace.onk().DeadzoneXmin + margin + wallThickness / 2f;
+
+        float posY = -(Workspace.onk().SizeY / 2f) + Workspace.onk().DeadzoneYmin + margin + wallThickness / 2f;
+
+        // Both loops are inclusive, giving steps + 1 grid points per axis. Cells lie only between
+        // them, hence the x < stepsX and y < stepsY checks.
+        for (int x = 0; x <= stepsX; x++)
+        {
+            for (int y = 0; y <= stepsY; y++)
+            {
+                bool evenX = x % 2 == 0;
+
+                bool evenY = y % 2 == 0;
+
+                // Pillars stand only where x and y have equal parity, which gives a checkerboard.
+                if (evenX && evenY || !evenX && !evenY)
+                {
+                    ShapeBox pillar =
+                        new ShapeBox(Workspace.onv().NodeLineColor,
+                            new Vector33(posX, posY, 0f),
+                            new Vector33(posX, posY, height),
+                            wallThickness,
+                            wallThickness,
+                            false,
+                            false);
+
+                    shapes.Add(pillar);
+
+                    if (x < stepsX)
+                    {
+                        // Each wall runs from the pillar top down to height - rise, reaching half
+                        // a wall past the next grid point.
+                        aeh wall =
+                            new aeh(Workspace.onv().NodeLineColor,
+                                new Vector33(posX, posY, height - rise),
+                                new Vector33(posX + cellX + wallThickness / 2f, posY, height),
+                                new Vector33(posX, posY, height),
+                                wallThickness / 2f,
+                                false,
+                                false);
+
+                        shapes.Add(wall);
+                    }
+
+                    if (x > 0)
+                    {
+                        aeh wall =
+                            new aeh(Workspace.onv().NodeLineColor,
+                                new Vector33(posX, posY, height - rise),
+                                new Vector33(posX - cellX - wallThickness / 2f, posY, height),
+                                new Vector33(posX, posY, height),
+                                wallThickness / 2f,
+                                false,
+                                false);
+
+                        shapes.Add(wall);
+                    }
+
+                    if (y < stepsY)
+                    {
+                        aeh wall =
+                            new aeh(Workspace.onv().NodeLineColor,
+                                new Vector33(posX, posY, height - rise),
+                                new Vector33(posX, posY + cellY + wallThickness / 2f, height),
+                                new Vector33(posX, posY, height),
+                                wallThickness / 2f,
+                                false,
+                                false);
+
+                        shapes.Add(wall);
+                    }
+
+                    if (y > 0)
+                    {
+                        aeh wall =
+                            new aeh(Workspace.onv().NodeLineColor,
+                                new Vector33(posX, posY, height - rise),
+                                new Vector33(posX, posY - cellY - wallThickness / 2f, height),
+                                new Vector33(posX, posY, height),
+                                wallThickness / 2f,
+                                false,
+                                false);
+
+                        shapes.Add(wall);
+                    }
+                }
+
+                // rise / 2.05 keeps the octave drop just under half the main wall drop.
+                if (x < stepsX && y < stepsY && withOctaves)
+                {
+                    OctaveHomeSurface(shapes,
+                        posX,
+                        posY,
+                        cellX,
+                        cellY,
+                        wallThickness / 6f,
+                        height,
+                        rise / 2.05f,
+                        minCellSize,
+                        minThickness);
+                }
+
+                posY += cellY;
+            }
+
+            // Resets Y for the next column; without it, every column would start where the last
+            // one ended.
+            posY = -(Workspace.onk().SizeY / 2f) + Workspace.onk().DeadzoneYmin + margin + wallThickness / 2f;
+
+            posX += cellX;
+        }
+
+        SurfaceMesh mesh =
+            SurfaceMesh.JoinMeshes(shapes, Workspace.onv().NodeLineColor);
+
+        BoundingBox2 bounds =
+            Workspace.onk().aazz();
+
+        // Grows the bounds by 0.001 so vertices lying on the edge still count as inside.
+        bounds.xrl(0.001f);
+
+        foreach (Vector33 vertex in mesh.wxb())
+        {
+            if (bounds.xrr(vertex))
+                continue;
+
+            // Warns at most once per build; the break stops the scan at the first outside vertex.
+            AppHost.efh().__n9a183ee3d101ab97577d433a(ResourceStrings.gqm(), MessageKind.Warning,
+                ItemGroup.Floor);
+
+            break;
+        }
+
+        mesh.wvg = true;
+
+        return mesh;
+    }
+
+    private void Regenerate()
+    {
+        // uen stays true only while the preview is being rebuilt.
+        uen = true;
+
+        // Old floor warnings are cleared first, so any warning shown comes from this build only.
+        ClearFloorMessages();
+
+        AppHost.een().ntx.ubu(true);
+
+        SurfaceMesh preview = GenerateHomePart(false);
+
+        AppHost.een().ntx.ubv(preview, default(Matrix4?));
+
+        uen = false;
+
+        AppHost.een().ntx.uan(false);
+    }
+
+    private void ClearFloorMessages()
+    {
+        AppHost.efh().__ndd6357b09ebb19b704e7db01(ItemGroup.Floor);
+    }
+
+    /// <summary>
+    /// Adds four walls from the cell's edge midpoints towards its centre. Each wall overshoots the
+    /// centre by inset, so opposite walls overlap. The cell is then split into quarters, halving
+    /// thickness and drop at each level.
+    /// </summary>
+    private void OctaveHomeSurface(List<Mesh2> shapes, float left, float bottom,
+        float width, float depth,
+        float thickness, float top, float drop, float minCellSize, float minThickness)
+    {
+        // The inset is based on width for all four walls, including the ones running along Y.
+        float inset = width / 12f;
+
+        // Thickness is never allowed below minThickness, even though each level halves it.
+        thickness = Math.Max(minThickness, thickness);
+        aeh wall1 = new aeh(
+            Workspace.onv().NodeLineColor,
+            new Vector33(left + width / 2f, bottom, top - drop),
+            new Vector33(left + width / 2f, bottom + depth / 2f + inset, top),
+            new Vector33(left + width / 2f, bottom, top), thickness, false, false);
+        shapes.Add(wall1);
+
+        aeh wall2 = new aeh(
+            Workspace.onv().NodeLineColor,
+            new Vector33(left + width / 2f, bottom + depth, top - drop),
+            new Vector33(left + width / 2f, bottom + depth / 2f - inset, top),
+            new Vector33(left + width / 2f, bottom + depth, top), thickness, false, false);
+        shapes.Add(wall2);
+
+        aeh wall3 =
+            new aeh(Workspace.onv().NodeLineColor,
+                new Vector33(left, bottom + depth / 2f, top - drop),
+                new Vector33(left + width / 2f + inset, bottom + depth / 2f, top),
+                new Vector33(left, bottom + depth / 2f, top), thickness, false, false);
+
+        shapes.Add(wall3);
+        aeh wall4 = new aeh(
+            Workspace.onv().NodeLineColor,
+            new Vector33(left + width, bottom + depth / 2f, top - drop),
+            new Vector33(left + width / 2f - inset, bottom + depth / 2f, top),
+            new Vector33(left + width, bottom + depth / 2f, top), thickness, false, false);
+        shapes.Add(wall4);
+
+        float halfWidth = width / 2f;
+
+        float halfDepth = depth / 2f;
+
+        // Recursion continues while either half is larger than minCellSize.
+        if (halfDepth > minCellSize || halfWidth > minCellSize)
+        {
+            OctaveHomeSurface(shapes, left, bottom, halfWidth, halfDepth, thickness / 2f, top,
+                drop / 2f, minCellSize, minThickness);
+            OctaveHomeSurface(shapes, left + halfWidth, bottom, halfWidth, halfDepth, thickness / 2f,
+                top, drop / 2f, minCellSize, minThickness);
+            OctaveHomeSurface(shapes, left + halfWidth, bottom + halfDepth, halfWidth, halfDepth,
+                thickness / 2f, top, drop / 2f, minCellSize, minThickness);
+            OctaveHomeSurface(shapes, left, bottom + halfDepth, halfWidth, halfDepth, thickness / 2f,
+                top, drop / 2f, minCellSize, minThickness);
+        }
+    }
+
+    public override void Dispose()
+    {
+        ClearFloorMessages();
+        
+        MessageBus.vod().__n8cfe41560f06fc21c8890546<arq>(
+            new Action<arq>(GenerateQuartzeHome));
+        
+        // Stores the settings tooltip back into the workspace when the tool closes.
+        Workspace.onv().UIAddFloor = settings.__n5502d6acebf9cabc98b99f38();
+        
+        // Reverses the preview state set in Regenerate.
+        AppHost.een().ntx.ubu(true);
+        AppHost.een().ntx.uan(false);
+    }
+}

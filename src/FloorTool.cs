@@ -1,0 +1,31 @@
+using System;
+
+[Command(SettingsCategory.Move,
+    "If you have a large vertical print area on your print table and your parts are small you can add one or more floors. Floors help you to increase the output of your printer. You can use this tool to add a floor. A popup box will appear that will present various options for generating a floor. The floor is generated according to a recursive algoritm that generates a structure without large overhangs. Secondly it has a 'weakness' over its diagonals that allows you to break away the structure more easily ",
+    0)]
+internal sealed class FloorTool : CommandBase
+{
+    public FloorTool() : base(StringTable.lkx(-1394806713))
+    {
+        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394807832));
+        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394807832));
+        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap049());
+        __nf7c522cc4a7cc59ceefaa53d(true);
+    }
+
+    protected override void OnActivate(EventArgs a)
+    {
+        base.OnActivate(a);
+
+        // A FloorPlacer is built only when this check returns true.
+        if (AppHost.een().nui<FloorPlacer>())
+        {
+            // The same settings object goes to both the placer and xsv.
+            IExposureTimes fStl = AppHost.edi.__na9956a9ecb8c8961f9560bb5();
+            
+            FloorPlacer t = new FloorPlacer(fStl);
+            
+            xsv(t, fStl);
+        }
+    }
+}

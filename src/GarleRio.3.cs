@@ -1,0 +1,713 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using MiteZa;
+using MiteZa.fsettings.v2;
+using MiteZa.fui.io2;
+using MiteZa.objects;
+using OpenTK;
+
+internal static class FileImportExport
+{
+    private static string currentFilePath;
+
+    public static List<string> pendingFiles = new List<string>();
+
+    public static bool resetRequested = false;
+
+    public static bool refreshRequested = false;
+
+    public static Queue<ObjectImporter> deferredOperations = new Queue<ObjectImporter>();
+
+    public static string GetCurrentFilePath()
+    {
+        return currentFilePath;
+    }
+
+    public static void SetCurrentFilePath(string path)
+    {
+        currentFilePath = path;
+    }
+
+    /// <summary>
+    /// With valid job arguments, element 1 is the job folder and element 3 the export folder, and
+    /// the flag is on only when there are exactly five arguments. Otherwise each argument naming an
+    /// existing file is kept for ImportPendingFiles.
+    /// </summary>
+    public static void ProcessCommandLineArgs(string[] args)
+    {
+        if (args.Length != 0)
+        {
+            if (PrintJobLoader.HasValidArguments(args))
+            {
+                // Indexes 1 and 3 are read without a length check here, so this relies on
+                // HasValidArguments having checked the count.
+                PrintJobLoader.SetJobFolder(args[1]);
+                PrintJobLoader.SetExportFolder(args[3]);
+                PrintJobLoader.SetEnabledFlag((args.Length == 5) ? true : false);
+                ToolBarRegistry.skp.__n1d6dc2f303009980c948913c(false);
+                ToolBarRegistry.skq.__n1d6dc2f303009980c948913c(false);
+                return;
+            }
+            string[] array = args;
+            foreach (string text in array)
+            {
+                if (new FileInfo(text).Exists)
+                {
+                    pendingFiles.Add(text);
+                }
+            }
+        }
+    }
+
+    public static void BeginFileLoad(string path)
+    {
+        SetCurrentFilePath(path);
+        AppHost.een().nut(Path.GetFileName(GetCurrentFilePath()) + StringTable.lkx(-1394823181) + RenderDefaults.GetTitleText());
+    }
+
+    public static void ClearCurrentFile()
+    {
+        SetCurrentFilePath(string.Empty);
+        AppHost.een().nut(RenderDefaults.GetTitleText());
+    }
+
+    /// <summary>
+    /// Objects are released before the lists are cleared, and the history is replaced before its
+    /// stacks are set up.
+    /// </summary>
+    public static void ResetDocument()
+    {
+        foreach (StlModel item in Workspace.Stls)
+        {
+            item.__n2bc58be4af71639bbd901140();
+        }
+        foreach (Annotation item2 in Workspace.oid)
+        {
+            item2.Dispose();
+        }
+        Workspace.oig = new CommandHistory();
+        Workspace.Stls.Clear();
+        Workspace.oid.Clear();
+        Workspace.opd();
+        ClearCurrentFile();
+        Workspace.oig.InitializeStacks();
+        Workspace.oig.ResetTransactionCount();
+        Workspace.ops();
+        Workspace.oqe();
+        AppHost.een().nuo(refreshList: true, status: false);
+    }
+
+    /// <summary>
+    /// Checks existence, a supported extension, a non-zero size and size limits, then picks an
+    /// importer by extension and starts it, or queues it if something is already running.
+    /// </summary>
+    public static void ImportFile(string path, bool useExistingObjects, bool runOption)
+    {
+        AppHost.efj().__n177d4d7534a565f3b0f27475();
+        if (!File.Exists(path))
+        {
+            AppHost.eff().Delete(ResourceStrings.gpn() + Environment.NewLine + path);
+            return;
+        }
+        // Runs a toolbar action when no operation is active, before the file checks below.
+        if (Workspace.omp() == null)
+        {
+            ToolBarRegistry.slg.__n4cdb907c5a85a67d814ed9ed();
+        }
+        FileInfo fileInfo = new FileInfo(path);
+        // The extension is lowercased and the separator stripped so it can be compared with the
+        // entries of the supported-format list.
+        string text = fileInfo.Extension.ToLower().Replace(StringTable.lkx(-1394822569), string.Empty);
+        if (!AppHost.efz().Select((ExportOption exportOption) => exportOption.zyk()).Contains(text))
+        {
+            AppHost.eff().Delete(ResourceStrings.ieo() + StringTable.lkx(-1394826772) + Environment.NewLine + text);
+            return;
+        }
+        // Empty files are rejected before any importer is made.
+        if (fileInfo.Length == 0L)
+        {
+            AppHost.eff().Delete(ResourceStrings.gpk() + StringTable.lkx(-1394825670) + fileInfo.Name);
+            return;
+        }
+        // Files over 20,000,000 bytes stop here with no prompt, for this brand and only when this
+        // check on the current state passes.
+        if (fileInfo.Length > 20000000 && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.efj().__n97cfb1666dc31a59035fe650(AppHost.efj().__nc41a3489b692b9231c9fb643()))
+        {
+            AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.gqz() + StringTable.lkx(-1394820649) + fileInfo.Length + StringTable.lkx(-1394830604), ResourceStrings.gmo());
+            return;
+        }
+        // Files over 500,000,000 bytes need the user's confirmation when the large-file warning
+        // setting is on; declining cancels the import.
+        if (fileInfo.Length > 500000000 && Workspace.onv().WarnForLargeFile)
+        {
+            // Converts bytes to whole megabytes for the prompt; for example, 750,000,000 bytes
+            // shows as 750.
+            long num = (long)((float)fileInfo.Length / 1000000f);
+            if (!AppHost.eff().Validate(string.Format(ResourceStrings.gyc(), fileInfo.Name, num), ResourceStrings.igx(), MessageKind.bai))
+            {
+                return;
+            }
+        }
+        ObjectImporter importer = null;
+        // The native project format is the only import that updates the current file path and
+        // title.
+        if (text.Equals(RenderDefaults.GetWebsiteText().Replace(StringTable.lkx(-1394822569), string.Empty)))
+        {
+            BeginFileLoad(path);
+            importer = new ModelDocument2(OnImportComplete, ReportImportProgress, path);
+        }
+        else if (text.Equals(StringTable.lkx(-1394819639)))
+        {
+            importer = new ImporterBase(OnImportComplete, ReportImportProgress, path);
+        }
+        else if (text.Equals(StringTable.lkx(-1394819751)))
+        {
+            importer = new ImportReader(OnImportComplete, ReportImportProgress, path);
+        }
+        else if (text.Equals(StringTable.lkx(-1394819202)))
+        {
+            importer = new bmx(OnImportComplete, ReportImportProgress, path);
+        }
+        else if (text.Equals(StringTable.lkx(-1394819695)))
+        {
+            importer = new azy(OnImportComplete, ReportImportProgress, path, true);
+        }
+        else if (text.Equals(StringTable.lkx(-1394820444)))
+        {
+            importer = new alj(OnImportComplete, ReportImportProgress, path);
+        }
+        else if (text.Equals(StringTable.lkx(-1394820469)))
+        {
+            importer = new ExocadRequestImporter(OnImportComplete, ReportImportProgress, path);
+        }
+        else if (text.Equals(StringTable.lkx(-1394819615)))
+        {
+            importer = new ThreeMfImporter(OnImportComplete, ReportImportProgress, path);
+        }
+        else if (text.Equals(StringTable.lkx(-1394819827)))
+        {
+            // For this format and the next two, the settings dialog decides: cancelling it aborts
+            // the import, and its values configure the importer.
+            if (AppHost.eez().mvr(SettingTier.bim, ModelMesh.Slc, Workspace.onv().ImportSlcSettings))
+            {
+                FImportSlcSettings fImportSlcSettings = (FImportSlcSettings)AppHost.eez().mvs();
+                // The importer's flag is the negation of ImportSLC.
+                importer = new bpm(OnImportComplete, ReportImportProgress, path, !fImportSlcSettings.ImportSLC, fImportSlcSettings.XYResolution, fImportSlcSettings.KeepSLCFile, fImportSlcSettings.ReduceMesh, (int)fImportSlcSettings.ReduceMeshPct, fImportSlcSettings.UseMultiThreading);
+            }
+            else
+            {
+                return;
+            }
+        }
+        else if (text.Equals(StringTable.lkx(-1394820384)))
+        {
+            if (AppHost.eez().mvr(SettingTier.bim, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
+            {
+                FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.eez().mvs();
+                importer = new wj(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
+            }
+            else
+            {
+                return;
+            }
+        }
+        else if (text.Equals(StringTable.lkx(-1394819806)))
+        {
+            if (AppHost.eez().mvr(SettingTier.bim, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
+            {
+                FUnit importUnit = ((FImportPlySettings)AppHost.eez().mvs()).ImportUnit;
+                importer = new ble(OnImportComplete, ReportImportProgress, path, importUnit);
+            }
+            else
+            {
+                return;
+            }
+        }
+        // When this toolbar flag is set it overrides whatever importer the extension chose,
+        // including a null one for an unknown extension.
+        if (ToolBarRegistry.skl.wdx)
+        {
+            importer = new ImporterBase(OnImportComplete, ReportImportProgress, path, ToolBarRegistry.skl.wdz, ToolBarRegistry.skl.wdy);
+        }
+        // Reached when no branch matched and the override flag is off, so the file is dropped
+        // without a message.
+        if (importer == null)
+        {
+            return;
+        }
+        importer.useExistingObjects = useExistingObjects;
+        // An active operation means another import or export is running; this importer waits in
+        // the queue and is started from OnImportComplete.
+        if (Workspace.omp() != null)
+        {
+            deferredOperations.Enqueue(importer);
+        }
+        else
+        {
+            RunOperation(importer, runOption);
+        }
+    }
+
+    /// <summary>
+    /// Registers the operation as active before it starts, so later imports see it busy and queue
+    /// themselves.
+    /// </summary>
+    public static void RunOperation(ObjectImporter operation, bool runOption)
+    {
+        Workspace.omq(operation);
+        AppHost.een().nuq();
+        operation.__n8ed50e35cb657afa7f4cf72f(runOption);
+    }
+
+    /// <summary>
+    /// Progress can arrive from a worker, so the update is marshalled through the action queue.
+    /// </summary>
+    public static void ReportImportProgress(string message, int firstValue, int secondValue, string details)
+    {
+        ItemCommands.QueueAction(delegate
+        {
+            AppHost.een().ntx.ucp(firstValue, secondValue, message);
+        });
+    }
+
+    public static void OnImportComplete(bool success, object operation, string errorMessage)
+    {
+        ItemCommands.QueueAction(delegate
+        {
+            // Cleared first so the finished importer no longer blocks work; an import requested
+            // from here runs at once instead of being queued.
+            Workspace.omq(null);
+            ObjectImporter importer = (ObjectImporter)operation;
+            if (!string.IsNullOrEmpty(errorMessage))
+            {
+                AppHost.eff().Delete(errorMessage);
+            }
+            else
+            {
+                importer.__n4c132060f3a0976ed739eb1b(null);
+                importer.ImportAll();
+            }
+            if (deferredOperations.Count() > 0)
+            {
+                // Chains queued imports: each completion starts the next queued importer, and the
+                // busy state ends only once the queue is empty.
+                RunOperation(deferredOperations.Dequeue(), runOption: false);
+            }
+            else
+            {
+                AppHost.een().nur();
+            }
+        });
+    }
+
+    public static void ExportFile(string path, bool useDefaultSettings, bool selectedOnly)
+    {
+        AppHost.efj().__n177d4d7534a565f3b0f27475();
+        // Exports are never queued; if anything is running the user is told and the export is
+        // dropped.
+        if (Workspace.omp() != null)
+        {
+            AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.igv());
+            return;
+        }
+        if (string.IsNullOrEmpty(path))
+        {
+            AppHost.eff().Delete(ResourceStrings.gpo() + StringTable.lkx(-1394830617));
+            return;
+        }
+        if (ProjectFileBase.CountFilteredStls(selectedOnly) == 0)
+        {
+            AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.hgq());
+            ToolBarRegistry.Shell.suh = false;
+            return;
+        }
+        string text = Path.GetExtension(path).ToLower();
+        // For this brand, only the native project format can be exported when this check on the
+        // current state passes.
+        if (text != RenderDefaults.GetWebsiteText() && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.efj().__n97cfb1666dc31a59035fe650(AppHost.efj().__nc41a3489b692b9231c9fb643()))
+        {
+            AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.grb(), ResourceStrings.gmo());
+            return;
+        }
+        // Five of the mesh formats warn first when the items to export include a linked item;
+        // declining cancels the export.
+        if (new string[5]
+        {
+            StringTable.lkx(-1394830614),
+            StringTable.lkx(-1394830625),
+            StringTable.lkx(-1394830652),
+            StringTable.lkx(-1394830647),
+            StringTable.lkx(-1394830658)
+        }.Contains(text) && ProjectFileBase.HasLinkedItemOfKind(selectedOnly) && !AppHost.eff().Validate(ResourceStrings.gtt(), ResourceStrings.igx(), MessageKind.bai))
+        {
+            ToolBarRegistry.Shell.suh = false;
+            return;
+        }
+        ProjectFileBase exporter = null;
+        if (text.Equals(RenderDefaults.GetWebsiteText()))
+        {
+            BeginFileLoad(path);
+            exporter = new ProfileRunner(OnExportComplete, ReportExportProgress, path, selectedOnly);
+        }
+        else if (text.Equals(StringTable.lkx(-1394830614)))
+        {
+            FExportStlSettings settings = new FExportStlSettings();
+            if (!useDefaultSettings && AppHost.eez().mvr(SettingTier.bil, ModelMesh.Stl, Workspace.onv().ExportStlSettings))
+            {
+                settings = (FExportStlSettings)AppHost.eez().mvs();
+            }
+            exporter = new StlExporter(OnExportComplete, ReportExportProgress, path, settings, selectedOnly, null, null);
+        }
+        else if (text.Equals(StringTable.lkx(-1394824292)))
+        {
+            exporter = new gt(OnExportComplete, ReportExportProgress, path, selectedOnly);
+        }
+        else if (text.Equals(StringTable.lkx(-1394830625)))
+        {
+            exporter = new ark(OnExportComplete, ReportExportProgress, path, selectedOnly);
+        }
+        else if (text.Equals(StringTable.lkx(-1394830652)))
+        {
+            // If the settings dialog is cancelled, no exporter is made and nothing runs.
+            if (AppHost.eez().mvr(SettingTier.bil, ModelMesh.Ply, Workspace.onv().ExportPlySettings))
+            {
+                exporter = new aqc(OnExportComplete, ReportExportProgress, path, (FExportPlySettings)AppHost.eez().mvs(), selectedOnly);
+            }
+        }
+        else if (text.Equals(StringTable.lkx(-1394830647)))
+        {
+            exporter = new aby(OnExportComplete, ReportExportProgress, path, selectedOnly);
+        }
+        else if (text.Equals(StringTable.lkx(-1394830658)))
+        {
+            exporter = new acm(OnExportComplete, ReportExportProgress, path, selectedOnly);
+        }
+        else if (text.Equals(StringTable.lkx(-1394830685)))
+        {
+            if (AppHost.eez().mvr(SettingTier.bil, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
+            {
+                exporter = new bcj(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.eez().mvs(), selectedOnly);
+            }
+        }
+        else if (text.Equals(StringTable.lkx(-1394830680)))
+        {
+            if (AppHost.eez().mvr(SettingTier.bil, ModelMesh.Svg, Workspace.onv().ExportSvgSettings))
+            {
+                exporter = new SvgWriter(OnExportComplete, ReportExportProgress, path, (FExportSvgSettings)AppHost.eez().mvs(), selectedOnly);
+            }
+        }
+        else
+        {
+            AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.ieo());
+        }
+        if (exporter != null)
+        {
+            RunExport(exporter);
+        }
+    }
+
+    public static void RunExport(ProjectFileBase exporter)
+    {
+        Workspace.omq(exporter);
+        AppHost.een().nuq();
+        exporter.__n8ed50e35cb657afa7f4cf72f(false);
+    }
+
+    public static void ReportExportProgress(string message, int firstValue, int secondValue, string details)
+    {
+        ItemCommands.QueueAction(delegate
+        {
+            AppHost.een().ntx.ucp(firstValue, secondValue, message);
+        });
+    }
+
+    public static void OnExportComplete(bool success, string resultPath)
+    {
+        ItemCommands.QueueAction(delegate
+        {
+            // Runs on the queued UI action; it assumes the exporter is still registered as the
+            // active operation, since it is cleared only after this call.
+            Workspace.omp().__n4c132060f3a0976ed739eb1b(resultPath);
+            Workspace.omq(null);
+            AppHost.een().nur();
+            // A reset or refresh asked for during the export is put off until now and run once,
+            // with its flag cleared first.
+            if (resetRequested)
+            {
+                resetRequested = false;
+                ResetDocument();
+            }
+            if (refreshRequested)
+            {
+                refreshRequested = false;
+                ToolBarRegistry.ski.wct(false);
+            }
+            if (ToolBarRegistry.sks.lip)
+            {
+                ToolBarRegistry.sks.__n4cdb907c5a85a67d814ed9ed(EventArgs.Empty);
+            }
+            // Consumes the flag set on the export path; the shown failure branches of ExportFile
+            // clear it without calling this follow-up.
+            if (ToolBarRegistry.Shell.suh)
+            {
+                ToolBarRegistry.Shell.suh = false;
+                ToolBarRegistry.Shell.suj();
+            }
+        });
+    }
+
+    /// <summary>
+    /// A single file given on start becomes the current file path; with several, the path is left
+    /// as it was.
+    /// </summary>
+    public static void ImportPendingFiles()
+    {
+        if (pendingFiles != null)
+        {
+            if (pendingFiles.Count == 1)
+            {
+                SetCurrentFilePath(pendingFiles[0]);
+            }
+            foreach (string pendingFile in pendingFiles)
+            {
+                ImportFile(pendingFile, useExistingObjects: false, runOption: false);
+            }
+        }
+        // A job folder from the command line runs directly, not through the queue, even when files
+        // were imported above.
+        if (!string.IsNullOrEmpty(PrintJobLoader.GetJobFolder()))
+        {
+            RunOperation(new PrintJobLoader(OnImportComplete, ReportImportProgress), runOption: false);
+        }
+    }
+
+    public static void DoNothing()
+    {
+    }
+}
+/// <summary>
+/// XML-serialisable 4x4 matrix stored as sixteen separate floats.
+/// </summary>
+[XmlType("TransformationMatrix")]
+internal sealed class TransformationMatrix
+{
+    private float m11;
+
+    private float m12;
+
+    private float m13;
+
+    private float m14;
+
+    private float m21;
+
+    private float m22;
+
+    private float m23;
+
+    private float m24;
+
+    private float m31;
+
+    private float m32;
+
+    private float m33;
+
+    private float m34;
+
+    private float m41;
+
+    private float m42;
+
+    private float m43;
+
+    private float m44;
+
+    public float GetM11()
+    {
+        float result = m11;
+        return result;
+    }
+
+    public void SetM11(float value)
+    {
+        m11 = value;
+    }
+
+    public float GetM12()
+    {
+        float result = m12;
+        return result;
+    }
+
+    public void SetM12(float value)
+    {
+        m12 = value;
+    }
+
+    public float GetM13()
+    {
+        float result = m13;
+        return result;
+    }
+
+    public void SetM13(float value)
+    {
+        m13 = value;
+    }
+
+    public float GetM14()
+    {
+        float result = m14;
+        return result;
+    }
+
+    public void SetM14(float value)
+    {
+        m14 = value;
+    }
+
+    public float GetM21()
+    {
+        float result = m21;
+        return result;
+    }
+
+    public void SetM21(float value)
+    {
+        m21 = value;
+    }
+
+    public float GetM22()
+    {
+        float result = m22;
+        return result;
+    }
+
+    public void SetM22(float value)
+    {
+        m22 = value;
+    }
+
+    public float GetM23()
+    {
+        float result = m23;
+        return result;
+    }
+
+    public void SetM23(float value)
+    {
+        m23 = value;
+    }
+
+    public float GetM24()
+    {
+        float result = m24;
+        return result;
+    }
+
+    public void SetM24(float value)
+    {
+        m24 = value;
+    }
+
+    public float GetM31()
+    {
+        float result = m31;
+        return result;
+    }
+
+    public void SetM31(float value)
+    {
+        m31 = value;
+    }
+
+    public float GetM32()
+    {
+        float result = m32;
+        return result;
+    }
+
+    public void SetM32(float value)
+    {
+        m32 = value;
+    }
+
+    public float GetM33()
+    {
+        float result = m33;
+        return result;
+    }
+
+    public void SetM33(float value)
+    {
+        m33 = value;
+    }
+
+    public float GetM34()
+    {
+        float result = m34;
+        return result;
+    }
+
+    public void SetM34(float value)
+    {
+        m34 = value;
+    }
+
+    public float GetM41()
+    {
+        float result = m41;
+        return result;
+    }
+
+    public void SetM41(float value)
+    {
+        m41 = value;
+    }
+
+    public float GetM42()
+    {
+        float result = m42;
+        return result;
+    }
+
+    public void SetM42(float value)
+    {
+        m42 = value;
+    }
+
+    public float GetM43()
+    {
+        float result = m43;
+        return result;
+    }
+
+    public void SetM43(float value)
+    {
+        m43 = value;
+    }
+
+    public float GetM44()
+    {
+        float result = m44;
+        return result;
+    }
+
+    public void SetM44(float value)
+    {
+        m44 = value;
+    }
+
+    /// <summary>
+    /// Each row of fields becomes one row vector, in order: row 1 is M11 to M14 and row 4 is M41 to
+    /// M44.
+    /// </summary>
+    public Matrix4 ToMatrix()
+    {
+        return new Matrix4(new Vector4(GetM11(), GetM12(), GetM13(), GetM14()), new Vector4(GetM21(), GetM22(), GetM23(), GetM24()), new Vector4(GetM31(), GetM32(), GetM33(), GetM34()), new Vector4(GetM41(), GetM42(), GetM43(), GetM44()));
+    }
+}

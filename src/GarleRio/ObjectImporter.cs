@@ -1,0 +1,556 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using MiteZa.code;
+using MiteZa.fobject;
+using MiteZa.objects;
+using SkiaSharp;
+
+namespace GarleRio;
+
+internal sealed class AxisRange
+{
+	public AxisRange(Vector33 left, Vector33 leftInner, Vector33 rightInner, Vector33 right, float scale)
+	{
+		// Pixel position comes from the Left point divided by scale, rounded to the nearest pixel.
+		PixelX = (int)Math.Round((double)(left.dje_z8MWMKZ93_ejd / scale));
+		PixelY = (int)Math.Round((double)(left.dje_zN2R629XJ_ejd / scale));
+		Left = left;
+		Right = right;
+		LeftInner = leftInner;
+		RightInner = rightInner;
+		Scale = scale;
+		Segments = new List<LineSegment2>();
+	}
+
+	public Vector33 Left { get; set; }
+
+	public Vector33 LeftInner { get; set; }
+
+	public Vector33 RightInner { get; set; }
+
+	public Vector33 Right { get; set; }
+
+	public float Scale { get; set; }
+
+	public int PixelX { get; set; }
+
+	public int PixelY { get; set; }
+
+	public bool IsActive { get; set; }
+
+	public List<LineSegment2> Segments { get; set; }
+
+	public bool IsFlagged { get; set; }
+
+	public bool ContainsValue(float value)
+	{
+		// LeftInner holds the higher value and RightInner the lower, so the range is inclusive
+		// from RightInner up to LeftInner.
+		if (value <= LeftInner.dje_zGEG3GU5L_ejd && value >= RightInner.dje_zGEG3GU5L_ejd)
+		{
+			return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Either end of the other range falling inside this one, or this one's Left falling inside the
+	/// other, covers partial overlap and containment either way.
+	/// </summary>
+	public bool Overlaps(AxisRange other)
+	{
+		if (other.Left.dje_zGEG3GU5L_ejd <= Left.dje_zGEG3GU5L_ejd && other.Left.dje_zGEG3GU5L_ejd >= Right.dje_zGEG3GU5L_ejd)
+		{
+			return true;
+		}
+		if (other.Right.dje_zGEG3GU5L_ejd <= Left.dje_zGEG3GU5L_ejd && other.Right.dje_zGEG3GU5L_ejd >= Right.dje_zGEG3GU5L_ejd)
+		{
+			return true;
+		}
+		if (Left.dje_zGEG3GU5L_ejd <= other.Left.dje_zGEG3GU5L_ejd && Left.dje_zGEG3GU5L_ejd >= other.Right.dje_zGEG3GU5L_ejd)
+		{
+			return true;
+		}
+		return false;
+	}
+
+	public void AddBridges(AxisRange other, bool upward, float step)
+	{
+		// Bridges start at the first multiple of step at or above RightInner, e.g. RightInner 2.3
+		// and step 1 gives 3.
+		float start = step * (int)Math.Ceiling((double)(RightInner.dje_zGEG3GU5L_ejd / step));
+		if (start > LeftInner.dje_zGEG3GU5L_ejd)
+		{
+			return;
+		}
+		int count = 0;
+		for (float z = start; z < LeftInner.dje_zGEG3GU5L_ejd; z += step)
+		{
+			Vector33 from = new Vector33(Left.dje_z8MWMKZ93_ejd, Left.dje_zN2R629XJ_ejd, z);
+			Vector33 to = new Vector33(other.Left.dje_z8MWMKZ93_ejd, other.Left.dje_zN2R629XJ_ejd, z + step);
+			if (!upward)
+			{
+				// Downward bridges end one step below the start height instead of above.
+				to = new Vector33(other.Left.dje_z8MWMKZ93_ejd, other.Left.dje_zN2R629XJ_ejd, z - step);
+			}
+			bool isEven = count % 2 == 0;
+			// Only every other step gets a bridge, and only when its far end lands inside the
+			// other range, so bridges alternate along the span.
+			if (other.ContainsValue(to.dje_zGEG3GU5L_ejd) & isEven)
+			{
+				Segments.Add(new LineSegment2(from, to, SKColors.OrangeRed, null, 1f, false, false));
+				IsActive = true;
+				other.IsActive = true;
+			}
+			count++;
+		}
+	}
+
+	/// <summary>
+	/// Widens this range in place to cover both, keeping each outer end paired with its inner end,
+	/// and returns itself.
+	/// </summary>
+	public AxisRange Merge(AxisRange other)
+	{
+		if (other.Left.dje_zGEG3GU5L_ejd > Left.dje_zGEG3GU5L_ejd)
+		{
+			Left = other.Left;
+			LeftInner = other.LeftInner;
+		}
+		if (other.Right.dje_zGEG3GU5L_ejd < Right.dje_zGEG3GU5L_ejd)
+		{
+			Right = other.Right;
+			RightInner = other.RightInner;
+		}
+		return this;
+	}
+
+	/// <summary>
+	/// Inactive ranges draw nothing; a range becomes active once a bridge touches it.
+	/// </summary>
+	public void Draw()
+	{
+		if (!IsActive)
+		{
+			return;
+		}
+		DrawHub.AddLine(new LineSegment2(Left, LeftInner, SKColors.LightBlue, null, 3f, false, false));
+		DrawHub.AddLine(new LineSegment2(LeftInner, RightInner, SKColors.Blue, null, 4f, false, false));
+		DrawHub.AddLine(new LineSegment2(RightInner, Right, SKColors.LightBlue, null, 3f, false, false));
+		foreach (LineSegment2 item in Segments)
+		{
+			DrawHub.AddLine(item);
+		}
+	}
+}
+internal sealed class DefaultSeedLayout : SceneBase
+{
+	protected override void Populate()
+	{
+		nwa(new SKPoint(0.2f, 0.15f), 0.3f, RenderDefaults.GetButtonColor(), false);
+		nwa(new SKPoint(0.8f, 0.15f), 0.3f, RenderDefaults.GetButtonColor(), false);
+		nwa(new SKPoint(0.5f, 0.6f), 0.3f, RenderDefaults.GetButtonColor(), false);
+	}
+}
+internal abstract class ObjectImporter : bof
+{
+	public static bool skipScaleCheck = false;
+
+	public static bool autoScaleAll = false;
+
+	public List<StlModel> ImportedObjects = new List<StlModel>();
+
+	public List<StlModel> SkippedObjects = new List<StlModel>();
+
+	public List<FLinkedCopy> LinkedCopies = new List<FLinkedCopy>();
+
+	public bool shouldCheckScale = true;
+
+	public bool keepFaces = true;
+
+	public bool autoPlace = true;
+
+	public bool hasPrecomputedData = false;
+
+	public bool useExistingObjects = false;
+
+	public bool refreshAfterImport = false;
+
+	public List<Vector33[]> VertexBuffers = new List<Vector33[]>();
+
+	private string filePath;
+
+	private string fileName;
+
+	protected bool isAborted;
+
+	public Stopwatch Timer = new Stopwatch();
+
+	public ActionBatch CommandBatch = new ActionBatch();
+
+	public ObjectImporter(CompletionCallback callback, LogMessageHandler log, string path)
+		: base(callback, log)
+	{
+		FilePath = path;
+		FileName = Path.GetFileName(path);
+		// These flags are static and shared by all importers, so each new import resets any
+		// Yes-to-all or No-to-all from an earlier one.
+		skipScaleCheck = false;
+		autoScaleAll = false;
+	}
+
+	public ObjectImporter(CompletionCallback callback, LogMessageHandler log)
+		: base(callback, log)
+	{
+		skipScaleCheck = false;
+		autoScaleAll = false;
+	}
+
+	public string FilePath
+	{
+		get
+		{
+			return filePath;
+		}
+		set
+		{
+			filePath = value;
+		}
+	}
+
+	public string FileName
+	{
+		get
+		{
+			return fileName;
+		}
+		set
+		{
+			fileName = value;
+		}
+	}
+
+	public override void OnRunStart()
+	{
+		Timer.Start();
+		Thread.CurrentThread.CurrentCulture = new CultureInfo(StringTable.lkx(-1394819962));
+		Thread.CurrentThread.CurrentUICulture = new CultureInfo(StringTable.lkx(-1394819962));
+		if (mjx != null)
+		{
+			mjx(ResourceStrings.hxx(), 0, 100, null);
+		}
+	}
+
+	public override void ComputeMeshStats()
+	{
+		ProgressReporter.zrf(100, ResourceStrings.hab());
+		if (VertexBuffers.Count > 0)
+		{
+			// VertexBuffers and ImportedObjects are indexed together, so both lists must hold the
+			// same models in the same order.
+			for (int i = 0; i < VertexBuffers.Count; i++)
+			{
+				if (ImportedObjects[i].wel().Count <= 0)
+				{
+					continue;
+				}
+				Mesh2 mesh = ImportedObjects[i].wel().First();
+				mesh.wvy = false;
+				mesh.wvz = false;
+				// Bounds start inverted so the first vertex replaces both corners; a buffer with
+				// no triangles leaves min above max.
+				Vector33 min = new Vector33(float.MaxValue);
+				Vector33 max = new Vector33(float.MinValue);
+				Stopwatch stopwatch = new Stopwatch();
+				stopwatch.Start();
+				Triangle3[] triangles = ImportedObjects[i].wel().First().wve;
+				// Each triangle takes three consecutive vertices, so the buffer is assumed to be
+				// aligned with the mesh's triangle array; leftover vertices beyond a multiple of
+				// three are ignored.
+				int triangleCount = VertexBuffers[i].Length / 3;
+				float area = 0f;
+				float volume = 0f;
+				float triangleArea = 0f;
+				float distance = 0f;
+				Vector33 v0 = Vector33.dje_zS83D66TL_ejd;
+				Vector33 v1 = Vector33.dje_zS83D66TL_ejd;
+				Vector33 v2 = Vector33.dje_zS83D66TL_ejd;
+				Vector33 normal = Vector33.dje_zS83D66TL_ejd;
+				for (int j = 0; j < triangleCount; j++)
+				{
+					v0 = VertexBuffers[i][j * 3];
+					v1 = VertexBuffers[i][j * 3 + 1];
+					v2 = VertexBuffers[i][j * 3 + 2];
+					normal = triangles[j].Normal;
+					max = Vector33.abux(v0, max);
+					min = Vector33.abuw(v0, min);
+					max = Vector33.abux(v1, max);
+					min = Vector33.abuw(v1, min);
+					max = Vector33.abux(v2, max);
+					min = Vector33.abuw(v2, min);
+					// Triangles with a NaN normal are skipped for area and volume but still widen
+					// the bounds above, so degenerate faces never shrink the box.
+					if (!float.IsNaN(normal.dje_z8MWMKZ93_ejd) && !float.IsNaN(normal.dje_zN2R629XJ_ejd) && !float.IsNaN(normal.dje_zGEG3GU5L_ejd))
+					{
+						// The cross product length is twice the triangle's area; area is halved
+						// once after the loop instead of per triangle, e.g. legs (2,0,0) and
+						// (0,3,0) give 6 here and 3 after halving.
+						triangleArea = Vector33.abvc(v1 - v0, v2 - v0).abum();
+						distance = normal.dje_z8MWMKZ93_ejd * v0.dje_z8MWMKZ93_ejd + normal.dje_zN2R629XJ_ejd * v0.dje_zN2R629XJ_ejd + normal.dje_zGEG3GU5L_ejd * v0.dje_zGEG3GU5L_ejd;
+						if (!float.IsNaN(triangleArea) && !float.IsNaN(distance))
+						{
+							area += triangleArea;
+							volume += triangleArea * distance;
+						}
+					}
+				}
+				// Summing area times plane distance over every triangle gives six times the signed
+				// volume (divergence theorem), so dividing by 6 yields the enclosed volume; its
+				// sign follows the winding of the normals.
+				volume /= 6f;
+				mesh.wxk(volume);
+				mesh.wxi(area / 2f);
+				ImportedObjects[i].weo(max - min);
+				mesh.wxm(new BoundingBox2(min, max));
+				ImportedObjects[i].abmb(new BoundingBox2(min, max));
+				ImportedObjects[i].abmd(new BoundingBox2(min, max));
+				stopwatch.Stop();
+				DrawHub.WriteDebugTimed(StringTable.lkx(-1394798802), stopwatch);
+			}
+		}
+		zgi?.Invoke(false, this, null);
+	}
+
+	public void ImportAll()
+	{
+		for (int i = 0; i < ImportedObjects.Count; i++)
+		{
+			StlModel model = ImportedObjects[i];
+			model.wek(true);
+			foreach (AttachableBase item in model.ably())
+			{
+				item.wek(true);
+			}
+			PrepareObject(i);
+			if (model.abma() == null)
+			{
+				model.__n1ccc1e15a0466e4f10a2dbe5();
+			}
+			foreach (Mesh2 mesh in model.wel())
+			{
+				if (mesh.wxl() == null)
+				{
+					mesh.wyp();
+				}
+			}
+			// Merged models skip the scale check and the copy command; the merge command is queued
+			// instead.
+			if (useExistingObjects)
+			{
+				MergeIntoExisting(model);
+				continue;
+			}
+			if (!SkippedObjects.Contains(model))
+			{
+				bool scaled = ConfirmScaleImport(model);
+				// Auto-placement runs only for a lone import that was not just scaled.
+				if (autoPlace && ImportedObjects.Count == 1 && !scaled)
+				{
+					AutoPlaceObject(model);
+				}
+			}
+			QueueCopyCommand(model);
+		}
+		// Linked copies are collected while models are prepared and get fresh ids before joining
+		// the same batch, so the whole import undoes as one step.
+		foreach (FLinkedCopy copy in LinkedCopies)
+		{
+			copy.wek(true);
+			copy.AssignNewId();
+			CommandBatch.oyi(new LinkedCopyItem(copy));
+		}
+		// The batch is submitted once, after every model and copy has been queued.
+		Workspace.oig.kre(CommandBatch, false);
+		Timer.Stop();
+		if (Workspace.onv().SelectImportedObject)
+		{
+			ToolBarRegistry.slk.mki(ImportedObjects);
+		}
+		else
+		{
+			ToolBarRegistry.slg.sey(true);
+		}
+		if (refreshAfterImport)
+		{
+			BuildPlateScene.ReleaseResources();
+		}
+	}
+
+	protected virtual void PrepareObject(int index)
+	{
+		StlModel model = ImportedObjects[index];
+		// With precomputed vertex data, the buffer is loaded directly and linked-copy collection
+		// is skipped.
+		if (hasPrecomputedData && VertexBuffers != null)
+		{
+			Stopwatch stopwatch = new Stopwatch();
+			stopwatch.Start();
+			ImportedObjects[index].wel().First().__n2c58d969bd118481135cfce1(VertexBuffers[index]);
+			stopwatch.Stop();
+			DrawHub.WriteDebug(StringTable.lkx(-1394798837) + stopwatch.ElapsedMilliseconds.ToString());
+			DrawHub.WriteDebug(StringTable.lkx(-1394799390));
+			model.abnb(VertexBuffers[index]);
+			return;
+		}
+		Stopwatch copyStopwatch = new Stopwatch();
+		copyStopwatch.Start();
+		ImportedObjects[index].abng(LinkedCopies);
+		model.__ncf6b7fe5f2e700f08c6fc912();
+		copyStopwatch.Stop();
+		DrawHub.WriteDebug(StringTable.lkx(-1394799410) + copyStopwatch.ElapsedMilliseconds.ToString());
+		if (model.ablw() == default(PartState))
+		{
+			model.abna();
+		}
+	}
+
+	public bool ConfirmScaleImport(StlModel model)
+	{
+		if (shouldCheckScale && !skipScaleCheck)
+		{
+			Vector33 plateSize = Workspace.onk().aazp();
+			Vector33 modelSize = model.wel().First().wxl().xrb();
+			// Only a model too large on any single axis of the plate triggers the prompt; a fit on
+			// two axes is not enough.
+			if (model.ablw() == default(PartState) && (modelSize.dje_z8MWMKZ93_ejd > plateSize.dje_z8MWMKZ93_ejd || modelSize.dje_zN2R629XJ_ejd > plateSize.dje_zN2R629XJ_ejd || modelSize.dje_zGEG3GU5L_ejd > plateSize.dje_zGEG3GU5L_ejd))
+			{
+				if (Workspace.onv().AutoScaleOnImport || autoScaleAll)
+				{
+					model.__n6a7bcb847691ca0729d36353(1f, true, 1, false);
+					return true;
+				}
+				ChoiceResult choice = AppHost.eff().__n2f2a481e008ddb58127eac10(ResourceStrings.hdt(), ResourceStrings.hqp() + StringTable.lkx(-1394820640) + model.weh() + StringTable.lkx(-1394822918));
+				// Dismissing the dialog counts the same as No; No-to-all also stops the check for
+				// the rest of this import.
+				if (choice == ChoiceResult.None || choice == ChoiceResult.No || choice == ChoiceResult.NoToAll)
+				{
+					if (choice == ChoiceResult.NoToAll)
+					{
+						skipScaleCheck = true;
+					}
+					return false;
+				}
+				// Yes-to-all makes the remaining oversized models scale without asking.
+				if (choice == ChoiceResult.YesToAll || choice == ChoiceResult.Yes)
+				{
+					if (choice == ChoiceResult.YesToAll)
+					{
+						autoScaleAll = true;
+					}
+					model.__n6a7bcb847691ca0729d36353(1f, true, 1, false);
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
+	public void AutoPlaceObject(StlModel model)
+	{
+		Vector33 offset = Vector33.Empty2;
+		if (model.wel() == null)
+		{
+			return;
+		}
+		if (model.wel().Count < 1)
+		{
+			return;
+		}
+		if (model.wel().First().wxl() == null)
+		{
+			return;
+		}
+		BoundingBox2 meshBounds = model.wel().First().wxl();
+		Vector33 minCorner = meshBounds.xqy();
+		Vector2 minPoint = minCorner.abvm();
+		Vector33 maxCorner = meshBounds.xqw();
+		BoundingBox bounds = new BoundingBox(minPoint, maxCorner.abvm());
+		// Centers the footprint on the origin in X and Y and drops the lowest point to Z zero.
+		Vector33 centerOffset = new Vector33(0f - bounds.Center.dje_z8MWMKZ93_ejd, 0f - bounds.Center.dje_zN2R629XJ_ejd, 0f - meshBounds.xqy().dje_zGEG3GU5L_ejd);
+		if (Workspace.onv().ImportPlacement == default(ImportPartPlacement))
+		{
+			offset = centerOffset;
+		}
+		else if (Workspace.onv().ImportPlacement != ImportPartPlacement.None)
+		{
+			BoundingBox plateBounds = Workspace.onk().aazf();
+			List<BoundingBox> occupied = new List<BoundingBox>();
+			// Only other models that pass the same state and visibility test as the placed model
+			// count as occupied space.
+			foreach (StlModel other in Workspace.Stls.Where((StlModel fstl) => fstl.wej() && fstl.ablw() == default(PartState)))
+			{
+				Vector33 otherMin = other.abmc().xqy();
+				Vector2 otherMinPoint = otherMin.abvm();
+				Vector33 otherMax = other.abmc().xqw();
+				occupied.Add(new BoundingBox(otherMinPoint, otherMax.abvm()));
+			}
+			PlacementSolver2 solver = new PlacementSolver2(bounds, occupied, plateBounds, Workspace.onv().ImportPlacement, 3f);
+			Vector2 shift = solver.jlp();
+			offset = centerOffset + new Vector33(shift.dje_z8MWMKZ93_ejd, shift.dje_zN2R629XJ_ejd, 0f);
+		}
+		else
+		{
+			offset = Vector33.Empty2;
+		}
+		// A zero offset means no move, so meshes and the transform are left untouched.
+		if (offset.abum() > 0f)
+		{
+			foreach (Mesh2 mesh in model.wel())
+			{
+				mesh.xab(offset);
+			}
+			model.__n358ef42ee257fe2d25e913e0(Matrix4.qqe(offset));
+		}
+	}
+
+	public virtual void QueueCopyCommand(StlModel stl)
+	{
+		CommandBatch.oyi(new CopyItem(stl));
+	}
+
+	public virtual void MergeIntoExisting(StlModel stl)
+	{
+		List<Guid> targetIds = ToolBarRegistry.skk.vcx;
+		StlModel existing = null;
+		// A single selected target is matched by id; otherwise the first model with the same name
+		// is replaced.
+		existing = ((targetIds.Count != 1) ? Workspace.Stls.FirstOrDefault((StlModel fstl) => fstl.weh().Equals(stl.weh())) : Workspace.Stls.FirstOrDefault((StlModel fstl) => fstl.__n8761370d600beaf104d18dc0() == targetIds[0]));
+		if (existing != null)
+		{
+			// Waits until the incoming model finishes its background work before its meshes are
+			// handed over.
+			while (stl.abmk() || stl.abmi())
+			{
+				Thread.Sleep(100);
+				DrawHub.WriteDebug(StringTable.lkx(-1394799450));
+				ProgressReporter.zrf(100, ResourceStrings.gvv());
+			}
+			// The existing transform is carried over only when both sides have exactly one mesh.
+			if (existing.wel().Count == 1 && stl.wel().Count == 1)
+			{
+				stl.wel()[0].xae(existing.wel()[0].xaf(false));
+			}
+			bde item = new bde(existing, stl.wel());
+			CommandBatch.oyi(item);
+		}
+		else
+		{
+			AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.hju() + StringTable.lkx(-1394820640) + stl.weh() + StringTable.lkx(-1394822918));
+		}
+	}
+}

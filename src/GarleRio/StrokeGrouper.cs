@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GarleRio;
+
+internal sealed class StrokeGrouper
+{
+    public static float MergeTolerance = 0.001f;
+
+    /// <summary>
+    /// Rotates each boundary loop by a matrix built from its fitted plane normal. Loops whose first
+    /// rotated vertex has a dje_zGEG3GU5L_ejd within MergeTolerance of each other form one group,
+    /// and each group is triangulated once.
+    /// </summary>
+    public static ChangeState GroupStrokes(SurfaceMesh mesh)
+	{
+		ChangeState state = new ChangeState();
+		state.PrimaryItem = mesh;
+		Vector33[] array = mesh.wze();
+		mesh.FindBoundaryLoops();
+		// An empty wwk returns a labelled state with no items.
+		if (mesh.wwk.Count == 0)
+		{
+			state.SetLabel(ResourceStrings.hgn());
+			return state;
+		}
+		Dictionary<float, List<List<Vector33>>> dictionary = new Dictionary<float, List<List<Vector33>>>();
+		Dictionary<float, Matrix4> dictionary2 = new Dictionary<float, Matrix4>();
+		Dictionary<float, List<List<EdgeKey>>> dictionary3 = new Dictionary<float, List<List<EdgeKey>>>();
+		foreach (List<EdgeKey> item in mesh.wwk)
+		{
+			List<Vector33> list = new List<Vector33>();
+			foreach (EdgeKey edge in item)
+			{
+				list.Add(array[edge.First]);
+			}
+			SlicePlane? plane = GeometryQueries.FitPlane(list);
+			// A loop that no plane fits is skipped.
+			if (!plane.HasValue)
+			{
+				continue;
+			}
+			Matrix4 matrix = Mate.AxisRotation(plane.Value.GetNormal(), Vector33.dje_zXUKS48KR_ejd, Vector33.Empty2);
+			List<Vector33> list2 = new List<Vector33>();
+			foreach (Vector33 item2 in list)
+			{
+				Vector33 item3 = Vector33.abvj(item2, matrix);
+				list2.Add(item3);
+			}
+			float num = list2.First().dje_zGEG3GU5L_ejd;
+			bool flag = false;
+			// A nearby key replaces num, so the loop joins that group. Only the first loop's
+			// matrix is kept, and it rotates the whole group back.
+			foreach (float item4 in dictionary.Keys)
+			{
+				if (Math.Abs(item4 - num) < MergeTolerance)
+				{
+					flag = true;
+					num = item4;
+				}
+			}
+			if (!flag)
+			{
+				dictionary.Add(num, new List<List<Vector33>>());
+				dictionary2.Add(num, matrix);
+				dictionary3.Add(num, new List<List<EdgeKey>>());
+			}
+			dictionary[num].Add(list2);
+			dictionary3[num].Add(item);
+		}
+		foreach (KeyValuePair<float, List<List<Vector33>>> item5 in dictionary)
+		{
+			List<List<Vector33>> value = item5.Value;
+			float key = item5.Key;
+			Matrix4 matrix2 = dictionary2[key];
+			List<List<EdgeKey>> list3 = dictionary3[key];
+			List<List<Vector2>> list4 = new List<List<Vector2>>();
+			foreach (List<Vector33> item6 in value)
+			{
+				List<Vector2> list5 = new List<Vector2>();
+				foreach (Vector33 item7 in item6)
+				{
+					list5.Add(item7.abvm());
+				}
+				list4.Add(list5);
+			}
+			Geometry2.FixPolygonOrientations(list4);
+			List<Triangle2> list6 = null;
+			// A triangulation failure or an empty result skips the group.
+			try
+			{
+				list6 = MeshBuilder.TriangulateContours(list4, key, true, true);
+			}
+			catch (Exception)
+			{
+			}
+			if (list6 == null || list6.Count == 0)
+			{
+				continue;
+			}
+			foreach (Triangle2 item8 in list6)
+			{
+				item8.wnx(Vector33.abvj(item8.wnw(), matrix2.qpq()));
+				item8.wnz(Vector33.abvj(item8.wny(), matrix2.qpq()));
+				item8.wob(Vector33.abvj(item8.woa(), matrix2.qpq()));
+			}
+			// Direction is checked only against the first edge of the first loop in wwk. If any
+			// triangle runs First then Second, wox is called on every triangle of the group.
+			Vector33 firstPoint = array[mesh.wwk.First().First().First];
+			Vector33 secondPoint = array[mesh.wwk.First().First().Second];
+			bool flag2 = false;
+			foreach (Triangle2 item9 in list6)
+			{
+				if (!PointConverter.njf(item9.wnw(), firstPoint) && !PointConverter.njf(item9.wny(), firstPoint) && !PointConverter.njf(item9.woa(), firstPoint))
+				{
+					continue;
+				}
+				if (!PointConverter.njf(item9.wnw(), secondPoint) && !PointConverter.njf(item9.wny(), secondPoint) && !PointConverter.njf(item9.woa(), secondPoint))
+				{
+					continue;
+				}
+				if (PointConverter.njf(item9.wnw(), firstPoint))
+				{
+					if (PointConverter.njf(item9.wny(), secondPoint))
+					{
+						flag2 = true;
+					}
+				}
+				else if (PointConverter.njf(item9.wny(), firstPoint))
+				{
+					if (PointConverter.njf(item9.woa(), secondPoint))
+					{
+						flag2 = true;
+					}
+				}
+				else if (PointConverter.njf(item9.woa(), firstPoint) && PointConverter.njf(item9.wnw(), secondPoint))
+				{
+					flag2 = true;
+				}
+			}
+			if (flag2)
+			{
+				foreach (Triangle2 item10 in list6)
+				{
+					item10.wox();
+				}
+			}
+			// Corners flagged by wns, wnt or wnu move to this group's nearest loop vertex by abum,
+			// so they reuse exact positions from array.
+			foreach (Triangle2 item11 in list6)
+			{
+				if (!item11.wns && !item11.wnt && !item11.wnu)
+				{
+					continue;
+				}
+				Vector33[] array2 = item11.wor();
+				for (int i = 0; i < 3; i++)
+				{
+					float num2 = float.MaxValue;
+					int num3 = 0;
+					foreach (List<EdgeKey> item12 in list3)
+					{
+						foreach (EdgeKey item13 in item12)
+						{
+							Vector33 offset = array2[i] - array[item13.First];
+							float num4 = offset.abum();
+							if (num4 < num2)
+							{
+								num2 = num4;
+								num3 = item13.First;
+							}
+							offset = array2[i] - array[item13.Second];
+							num4 = offset.abum();
+							if (num4 < num2)
+							{
+								num2 = num4;
+								num3 = item13.Second;
+							}
+						}
+					}
+					array2[i] = array[num3];
+				}
+				if (item11.wns)
+				{
+					item11.wnx(array2[0]);
+				}
+				if (item11.wnt)
+				{
+					item11.wnz(array2[1]);
+				}
+				if (item11.wnu)
+				{
+					item11.wob(array2[2]);
+				}
+			}
+			state.Items.AddRange(list6);
+		}
+		if (state.Items.Count == 0)
+		{
+			state.SetLabel(ResourceStrings.gmc() + StringTable.GetString(-1394850854));
+			return state;
+		}
+		// The mesh's own triangles follow the fill, with their corners reset from array.
+		for (int j = 0; j < mesh.__n7f6d2c25bceaac29313936ed(); j++)
+		{
+			Triangle2 triangle = mesh.wyx(j);
+			triangle.wnx(array[mesh.wxd()[j].zjo[0]]);
+			triangle.wnz(array[mesh.wxd()[j].zjo[1]]);
+			triangle.wob(array[mesh.wxd()[j].zjo[2]]);
+			state.Items.Add(triangle);
+		}
+		state.SecondaryItem = new SurfaceMesh(state.PrimaryItem.wwx(), state.Items);
+		return state;
+	}
+}

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using MiteZa.objects;
+using SkiaSharp;
+
+/// <summary>
+/// Hollows each selected model. It builds a density field at a scale derived from the triangle
+/// limit, meshes an inner surface at the negated wall size, and joins that with the original mesh.
+/// </summary>
+sealed class HollowJob : JobBase, ISessionScope, IDisposable
+{
+    private List<StlModel> selectedStls;
+
+    private int triangleLimit;
+
+    private float wallSize;
+
+    private ActionBatch results;
+
+    private bool removeOpenings;
+
+    private int openingSize;
+
+    private DensitySource densitySource;
+
+    private MarchingCubesMesher mesher;
+
+    public HollowJob(LogMessageHandler atsupdatecallback, CompletionCallback atobjectsgivemedatafun, List<StlModel> atselectedstls, int attridlimit, float atwallsize, bool atremoveopeningsize, int atopeningsize) : base(atobjectsgivemedatafun, atsupdatecallback)
+    {
+        this.selectedStls = atselectedstls;
+        this.triangleLimit = attridlimit;
+        this.results = new ActionBatch();
+        this.wallSize = atwallsize;
+        this.removeOpenings = atremoveopeningsize;
+        this.openingSize = atopeningsize;
+    }
+
+    /// <summary>
+    /// This asks the running density build and mesher to stop before the base disposes. Only the
+    /// latest of each is held.
+    /// </summary>
+    public override void Dispose()
+    {
+        DensitySource source = this.densitySource;
+        if (source != null)
+        {
+            source.SetCancelRequested(true);
+        }
+        MarchingCubesMesher cubes = this.mesher;
+        if (cubes != null)
+        {
+            cubes.Cancelled = true;
+        }
+        base.Dispose();
+    }
+
+    protected override void __nfc85f6540cb93934b9f49ed3()
+    {
+        Stopwatch stopwatch = new Stopwatch();
+        stopwatch.Start();
+        using (List<StlModel>.Enumerator enumerator = this.selectedStls.GetEnumerator())
+        {
+            while (enumerator.MoveNext())
+            {
+                StlModel x = enumerator.Current;
+                // mjs is checked between every stage. Once it is set, the whole loop stops, and
+                // the results gathered so far are still dispatched below.
+                if (this.mjs)
+                {
+                    break;
+                }
+                Mesh2 mesh = x.wel().FirstOrDefault<Mesh2>();
+                if (mesh == null)
+                {
+                    // A model with no mesh also ends the loop, so later models are not processed.
+                    break;
+                }
+                // A limit of 300000 gives a target of 99967.
+                float scale = MarchingCubesMesher.ComputeVoxelScale(x.abma().xrb(), this.triangleLimit / 3 - 33);
+                if (this.mjs)
+                {
+                    break;
+                }
+                Progress.Invoke(ResourceStrings.gcq(), 20, 100, x.weh());
+                this.densitySource = new DensitySource(mesh, scale, true, -this.wallSize);
+                this.densitySource.Build();
+                if (this.mjs)
+                {
+                    break;
+                }
+                Progress.Invoke(ResourceStrings.hcm(), 40, 100, x.weh());
+                // This uses the same -wallSize as the density source.
+                this.mesher = new MarchingCubesMesher(this.densitySource, -this.wallSize, true);
+                this.mesher.Generate();
+                if (this.mjs)
+                {
+                    break;
+                }
+                Progress.Invoke(ResourceStrings.gvv(), 60, 100, x.weh());
+                Mesh2 inner = this.mesher.BuildMesh(false);
+                inner.wzh();
+                if (this.mjs)
+                {
+                    break;
+                }
+                if (this.removeOpenings)
+                {
+                    inner = Simplifier.yal(inner, this.openingSize, true);
+                }
+                if (this.mjs)
+                {
+                    break;
+                }
+                // The inner and original meshes become one surface in the original mesh's colour.
+                SurfaceMesh surface = SurfaceMesh.ConcatenateMeshes(new List<Mesh2>
+                {
+                    inner,
+                    mesh
+                }, new SKColor?(mesh.wwx()));
+                surface.LinkNeighbours(60, 100, true);
+                TrackController track = new TrackController(x, new List<Mesh2>
+                {
+                    surface
+                });
+                this.results.Add(track);
+            }
+        }
+        stopwatch.Stop();
+        DrawHub.WriteDebug(StringTable.GetString(-1394823332) + stopwatch.ElapsedMilliseconds.ToString());
+        // mjt is cleared before the results are dispatched, with mjs passed along.
+        this.mjt = false;
+        Dispatcher.Invoke(this.mjs, this.results, null);
+    }
+}

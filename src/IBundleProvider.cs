@@ -1,0 +1,9 @@
+using MiteZa.code;
+
+/// <summary>
+/// Exposes a single value source.
+/// </summary>
+internal interface IBundleProvider
+{
+    IValueSource GetBundle();
+}

@@ -1,0 +1,151 @@
+using MiteZa.code;
+using MiteZa.fobject;
+using MiteZa.fsettings;
+using MiteZa.objects;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// Arranges parts on the plate in groups of equal height, largest footprint first, from the corner
+/// chosen by the anchor.
+/// </summary>
+internal sealed class ImportPlacementJob : ImportJobBase
+{
+    private int defaultPartCount;
+
+    private float scale = 1f;
+
+    private bool busy;
+
+    private bool arranging;
+
+    private List<Guid> partIds;
+
+    private List<FLinkedCopy> linkedCopies;
+
+    private ImportPartPlacement placement;
+
+    public ImportPlacementJob(LogMessageHandler logHandler, StatusCallback statusCallback, float scaleModel, Anchor how, List<Guid> ids = null, List<FLinkedCopy> fLinkedCopy = null)
+        : base(statusCallback, logHandler)
+    {
+        linkedCopies = fLinkedCopy;
+        scale = scaleModel;
+        // Counts visible default-state parts when the job is created, not when it runs.
+        SetDefaultPartCount(Workspace.Stls.Where((StlModel part) => part.wej() && part.ablw() == PartState.Default).Count());
+        // Replaces the workspace page layout with a fresh one built from the current plate origin
+        // and size.
+        Workspace.oms(new PageLayout(Workspace.omr().wmq, Workspace.omr().wmr, Workspace.omr().wms, Workspace.omr().wmt));
+        partIds = ids;
+        // An Anchor value not listed here leaves placement at its default.
+        if (how == Anchor.UserDefault)
+        {
+            placement = ImportPartPlacement.AutoArrange;
+        }
+        else if (how == Anchor.BottomLeft)
+        {
+            placement = ImportPartPlacement.AutoArrangeBottomLeft;
+        }
+        else if (how == Anchor.BottomRight)
+        {
+            placement = ImportPartPlacement.AutoArrangeBottomRight;
+        }
+        else if (how == Anchor.TopRight)
+        {
+            placement = ImportPartPlacement.AutoArrangeTopRight;
+        }
+        else if (how == Anchor.TopLeft)
+        {
+            placement = ImportPartPlacement.AutoArrangeTopLeft;
+        }
+    }
+
+    private int GetDefaultPartCount()
+    {
+        return defaultPartCount;
+    }
+
+    private void SetDefaultPartCount(int count)
+    {
+        defaultPartCount = count;
+    }
+
+    protected override void ArrangeParts()
+    {
+        BoundingBox plateBox = default;
+        // Heights are rounded to 3 decimals so that, for example, 10.0004 and 10.0001 fall into
+        // the same group as 10.000.
+        List<float> heights = Workspace.Stls.Where((StlModel part) => part.ablw() == PartState.Default && part.wej()).Select((StlModel part) => (float)Math.Round(part.ablu(), 3)).Distinct()
+            .ToList();
+        Workspace.oiq = true;
+        foreach (float rowHeight in heights)
+        {
+            // Each height group starts again on an empty plate, so placed boxes from earlier
+            // groups are not treated as obstacles.
+            plateBox = new BoundingBox(new Vector2(Workspace.omr().wmq, Workspace.omr().wmr), new Vector2(Workspace.omr().wmq + Workspace.omr().wms, Workspace.omr().wmr + Workspace.omr().wmt));
+            List<BoundingBox> boxes = new List<BoundingBox>();
+            List<StlModel> parts = Workspace.Stls.Where((StlModel part) => part.ablw() == PartState.Default && part.wej() && (float)Math.Round(part.ablu(), 3) == rowHeight).ToList();
+            // When ids are given, only those parts are arranged; other parts of the same height
+            // are left where they are.
+            if (partIds != null)
+            {
+                List<StlModel> selectedParts = new List<StlModel>();
+                foreach (StlModel part in parts)
+                {
+                    if (partIds.Contains(part.__n8761370d600beaf104d18dc0()))
+                    {
+                        selectedParts.Add(part);
+                    }
+                }
+                parts = selectedParts;
+            }
+            foreach (StlModel part in parts)
+            {
+                boxes.Add(new BoundingBox(part.abmc().xqy().abvm(), part.abmc().xqw().abvm(), part.__n8761370d600beaf104d18dc0()));
+            }
+            // Linked copies are looked up only once, for the first height, and that list is reused
+            // for every later group.
+            if (linkedCopies == null)
+            {
+                linkedCopies = Workspace.LinkedCopies.Where((FLinkedCopy copy) => copy.wej() && (float)Math.Round(copy.GetScale()) == rowHeight).ToList();
+            }
+            foreach (FLinkedCopy copy in linkedCopies)
+            {
+                boxes.Add(new BoundingBox(copy.GetBoundingBox().xqy().abvm(), copy.GetBoundingBox().xqw().abvm(), copy.__n8761370d600beaf104d18dc0()));
+            }
+            // Largest boxes are placed first, while the plate still has the most room.
+            boxes = boxes.OrderByDescending((BoundingBox box) => box.Size.abxn()).ToList();
+            List<BoundingBox> placedBoxes = new List<BoundingBox>();
+            for (int i = 0; i < boxes.Count; i++)
+            {
+                Vector33 translation = Vector33.Empty2;
+                BoundingBox box = boxes[i];
+                // Offsets cancel the box centre so the solver's position becomes the new centre of
+                // the item.
+                Vector33 centerOffset = new Vector33(0f - box.Center.dje_z8MWMKZ93_ejd, 0f - box.Center.dje_zN2R629XJ_ejd, 0f);
+                Vector2 position = new PlacementSolver2(box, placedBoxes, plateBox, placement, scale).jlp();
+                if (Workspace.Stls.Any((StlModel part) => part.__n8761370d600beaf104d18dc0().Equals(box.Key)))
+                {
+                    StlModel stlModel = Workspace.Stls.FirstOrDefault((StlModel part) => part.__n8761370d600beaf104d18dc0().Equals(box.Key));
+                    // The third term drops the part so that its lowest point sits on the plate.
+                    translation = centerOffset + new Vector33(0f, 0f, 0f - stlModel.abmc().xqy().dje_zGEG3GU5L_ejd) + new Vector33(position.dje_z8MWMKZ93_ejd, position.dje_zN2R629XJ_ejd, 0f);
+                    stlModel.Transform(translation);
+                }
+                else if (Workspace.LinkedCopies.Any((FLinkedCopy copy) => copy.__n8761370d600beaf104d18dc0().Equals(box.Key)))
+                {
+                    FLinkedCopy fLinkedCopy = Workspace.LinkedCopies.FirstOrDefault((FLinkedCopy copy) => copy.__n8761370d600beaf104d18dc0().Equals(box.Key));
+                    translation = centerOffset + new Vector33(0f, 0f, 0f - fLinkedCopy.GetBoundingBox().xqy().dje_zGEG3GU5L_ejd) + new Vector33(position.dje_z8MWMKZ93_ejd, position.dje_zN2R629XJ_ejd, 0f);
+                    fLinkedCopy.Transform(translation);
+                }
+                // Each placed box becomes an obstacle for the boxes after it in the same group.
+                placedBoxes.Add(box);
+                mjx(ResourceStrings.hfm(), i, boxes.Count, string.Empty);
+            }
+        }
+        // Flag cleared only after all groups are placed.
+        Workspace.oiq = false;
+        Workspace.ood();
+        arranging = false;
+        mjw(false, null);
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Linq;
+
+[Command(SettingsCategory.Supports,
+    "The internal props can be used to support narrow area's between to sections of a part. They generate a single beam connecting part to part.", 0)]
+internal sealed class InternalPropsTool : SkinReset {
+    public InternalPropsTool() : base("Platform mod support") {
+        SetImage("platform_closure.png");
+        SetCategory("Supports");
+        SetSticky(true);
+        SortOrder = 1038;
+        SetIcon(BitmapCache.GetCachedBitmap041());
+    }
+
+    protected override void OnRefresh(EventArgs e) {
+        base.OnRefresh(e);
+        SetOperationMode(Workspace.ToolKind.enUtility);
+    }
+
+    public void AddInternalProp() {
+        // Exactly two picked points are needed; any other count only shows a warning.
+        if (AppHost.GetMain().Scene.Selection.GetCount() == 2) {
+            ItemCommands.EnterEditMode();
+            // The selection is cleared before the nodes are read from Scene.Selection, so this
+            // order decides which points are used.
+            Workspace.ClearSelection();
+            var source = AppHost.GetMain().Scene.Selection.GetNodes().First();
+            var pen = AppHost.GetMain().Scene.Selection.GetNodes().Last();
+            var stlModObj = source.Model;
+            // The beam is named by counting the supports already on the model of the first point,
+            // so the new one gets the next number.
+            var prop = new SupportInternalModeSetting(ResourceStrings.GetBeamName() + " " + (stlModObj.GetProps().OfType<Support>().Count() + 1),
+                stlModObj, source.WorldPoint, pen.WorldPoint, null);
+            // The add goes through PropOperations so it can be undone.
+            Workspace.PropOperations.Do(new AddSupportCommand(stlModObj, prop), false);
+            AppHost.GetMain().Scene.Refresh();
+            ItemCommands.ExitEditMode();
+            return;
+        }
+
+        AppHost.GetDialogs().Warn(ResourceStrings.No2PointsForProp());
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// The internal-support can be used to support internal cavities.
+/// </summary>
+[CommandAttribute(SettingsCategory.Supports, "The internal support can be used to support internal cavities. Select multiple points and press enter to generate the geometry.", 0)]
+
+internal sealed class InternalSupportTool : SkinReset
+{
+    public InternalSupportTool() : base(StringTable.lkx(-1394792817))
+    {
+        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394808103));
+        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394808103));
+        xss(true);
+        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap040());
+    }
+
+    protected override void __nb4475a1c87e868155b4d446d(EventArgs e)
+    {
+        base.__nb4475a1c87e868155b4d446d(e); xsw(Workspace.ToolKind.MultiPointPick);
+    }
+
+    public void CreateInternalSupport()
+    {
+        // At least two picked points are needed; otherwise the user only gets a message.
+        if (AppHost.een().ntx.tyi.kyf() > 1)
+        {
+            ItemCommands.EnterEditMode();
+
+            Workspace.onu();
+
+            var clickNumbers = AppHost.een().ntx.tyi.kyg();
+            // The pick with the largest Z value becomes the anchor, and its object owns the
+            // support.
+            var clickNumberDownLeftPoint = clickNumbers.OrderByDescending(o => o.nkx.dje_zGEG3GU5L_ejd).First();
+            var clickNumberDownLeftPointFStl = clickNumberDownLeftPoint.nlb;
+            // The anchor is removed from the picks before the rest are gathered, so the anchor is
+            // not repeated in val1 or val2.
+            AppHost.een().ntx.tyi.kyj(clickNumberDownLeftPoint);
+
+            List<Vector33> val1 = new List<Vector33>();
+            List<Vector33> val2 = new List<Vector33>();
+            for (int index = 0; index < AppHost.een().ntx.tyi.kyf(); ++index)
+            {
+                val1.Add(AppHost.een().ntx.tyi.kyg()[index].nkx);
+                val2.Add(AppHost.een().ntx.tyi.kyg()[index].nky);
+            }
+
+            // The name is numbered from the existing support count, e.g. 2 supports give suffix 3.
+            var settings = new TreeSupport((ResourceStrings.hyt() + StringTable.lkx(-1394820649)) + (clickNumberDownLeftPointFStl.ably().OfType<Support>().Count() + 1).ToString(), clickNumberDownLeftPointFStl, clickNumberDownLeftPoint.nkx,
+                clickNumberDownLeftPoint.nky, val1, val2, null);
+
+            Workspace.oig.kre(new AddSupportCommand(clickNumberDownLeftPointFStl, settings), false);
+
+            AppHost.een().ntx.uca();
+            AppHost.een().ntx.uca();
+
+            ItemCommands.ExitEditMode();
+
+            // Return to the select tool so further clicks don't add picks.
+            xsw(Workspace.ToolKind.Select);
+        }
+        else
+        {
+            AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.hsl());
+        }
+    }
+}

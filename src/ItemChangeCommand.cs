@@ -1,0 +1,46 @@
+internal sealed class ItemChangeCommand :
+	ActionBase2, Component
+{
+	private NodeInput target;
+
+	public ItemChangeCommand(NodeInput profile)
+	{
+		SetTarget(profile);
+	}
+
+	public NodeInput GetTarget()
+	{
+		return target;
+	}
+
+	public void SetTarget(NodeInput value)
+	{
+		target = value;
+	}
+
+	/// <summary>
+	/// Apply removes the target from the scene shapes and Revert adds it back. Both publish a
+	/// DocumentLoadedEvent for the target.
+	/// </summary>
+	public void Apply()
+	{
+		AppHost.GetStorage().Scene.Shapes.Remove(GetTarget());
+		MessageBus.GetInstance().Publish(new DocumentLoadedEvent(GetTarget()));
+	}
+
+	public void Revert()
+	{
+		AppHost.GetStorage().Scene.Shapes.Add(GetTarget());
+		MessageBus.GetInstance().Publish(new DocumentLoadedEvent(GetTarget()));
+	}
+
+	public void Execute()
+	{
+		Apply();
+	}
+
+	public string Describe()
+	{
+		return "Changed PrintProfile to " + GetTarget().Model.GetName();
+	}
+}

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SkiaSharp;
+
+internal sealed class ItemManager : ControllerBase
+{
+	private CanvasController canvas;
+
+	public ItemManager(CanvasController canvas)
+	{
+		this.canvas = canvas;
+	}
+
+	public void DeleteFor(ItemGroup group)
+	{
+		RemoveContext context = new RemoveContext();
+		context.owner = this;
+		context.target = group;
+		Action action = context.RemoveMatching;
+		ItemCommands.QueueAction(action);
+	}
+
+	public void AddItem(string name, MessageKind kind, ItemGroup group)
+	{
+		AddContext context = new AddContext();
+		context.owner = this;
+		context.target = group;
+		context.name = name;
+		context.source = kind;
+		ItemCommands.QueueAction(context.AddIfMissing);
+	}
+
+	public void RenderImage(string name, SKBitmap bitmap, bool flag, EventHandler handler)
+	{
+		canvas.ucq(name, bitmap, flag, handler);
+	}
+
+	private sealed class RemoveContext
+	{
+		public ItemManager owner;
+
+		public ItemGroup target;
+
+		public Func<ItemData, bool> filter;
+
+		internal void RemoveMatching()
+		{
+			if (owner.canvas.txr == null)
+			{
+				owner.canvas.txr = new List<ItemData>();
+			}
+			List<ItemData> items = owner.canvas.txr;
+			if (filter == null)
+			{
+				filter = new Func<ItemData, bool>(IsTargetMatch);
+			}
+			List<ItemData> list = items.Where(filter).ToList();
+			if (list.Count == 0)
+			{
+				return;
+			}
+			foreach (ItemData item in list)
+			{
+				item.ReleaseResources();
+				owner.canvas.tzx().Remove(item);
+				owner.canvas.txr.Remove(item);
+			}
+			foreach (ItemData item2 in owner.canvas.txr)
+			{
+				item2.Relayout();
+			}
+		}
+
+		internal bool IsTargetMatch(ItemData item)
+		{
+			return item.zpt == target;
+		}
+	}
+
+	private sealed class AddContext
+	{
+		public ItemManager owner;
+
+		public ItemGroup target;
+
+		public string name;
+
+		public MessageKind source;
+
+		public Func<ItemData, bool> filter;
+
+		internal void AddIfMissing()
+		{
+			if (owner.canvas.txr == null)
+			{
+				owner.canvas.txr = new List<ItemData>();
+			}
+			List<ItemData> e = owner.canvas.txr;
+			if (filter == null)
+			{
+				filter = new Func<ItemData, bool>(IsSameTarget);
+			}
+			if (e.Count(filter) > 0)
+			{
+				return;
+			}
+			ItemData item = new ItemData(name, owner.canvas, source)
+			{
+				zpt = target
+			};
+			owner.canvas.txr.Add(item);
+			owner.canvas.tzx().Add(item);
+			item.Relayout();
+		}
+
+		internal bool IsSameTarget(ItemData item)
+		{
+			return item.zpt.Equals(target);
+		}
+	}
+}

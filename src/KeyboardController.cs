@@ -1,0 +1,628 @@
+using CtbSdkInterop;
+using MiteZa.objects;
+using MiteZa.fsettings;
+using System.Collections.Generic;
+using System.Linq;
+using System;
+using OpenTK.Mathematics;
+using MiteZa.fservices.KeyService;
+
+internal sealed class KeyboardController
+{
+    private MainWindow mainWindow;
+    public CanvasController Canvas;
+    public KeyboardController(MainWindow a)
+    {
+        mainWindow = a;
+        this.Canvas = new CanvasController(a.__n910b9dc6000ad8f853517ae9());
+        mainWindow.__n3961e4e6f022b35a05e3db9e(new EventHandler(this.OnWindowLoaded));
+        a.__n36af63005cdaf40539c7f71d(new EventHandler(this.OnKeyPressed));
+        a.__n1f57da1b3cefa77dbcb3d6ee(new EventHandler(this.OnFilesDropped));
+        a.__ned0118da98cbd5bf5462a2c9(new EventHandler(this.OnWindowEvent));
+    }
+    private void OnWindowEvent(object a, EventArgs d)
+    {
+    }
+    private void OnFilesDropped(object a, EventArgs d)
+    {
+        // The sender carries the dropped paths as a string array, not the control that raised the
+        // event. Each path is imported in turn; an empty array imports nothing.
+        string[] array = (string[])a;
+        if (array.Length != 0)
+        {
+            string[] array2 = array;
+            foreach (string b in array2)
+            {
+                FileImportExport.ImportFile(b, false, false);
+            }
+        }
+    }
+    private void OnKeyPressed(object a, EventArgs d)
+    {
+        CommandBase command = null;
+        StlModel stl = null;
+        // The window state is read once here and reused by the three guarded blocks below, so only
+        // those blocks depend on it. The command loop above calls the same test again for each
+        // candidate.
+        bool flag = this.mainWindow.__n79dcbb1de3077517a0762777();
+        FKey fKey = (FKey)a;
+        // Every view-toolbar command whose assigned key equals this key runs, provided its three
+        // checks pass and the window test is true. Several commands sharing one key would all run.
+        foreach (CommandBase candidate in ToolBarRegistry.ViewToolBarGroup.aabz())
+        {
+            command = candidate;
+            if (command.__nf92daa097cb97b9f311513a4() && command.__n02eee556930c44abe77176db() && command.__n9c5453ea32f42cd672203c7a() && this.mainWindow.__n79dcbb1de3077517a0762777() && command.__ncd71f998999cc024e0c7c3dc() == fKey)
+            {
+                command.__n4cdb907c5a85a67d814ed9ed();
+            }
+        }
+        if (flag)
+        {
+            // The key combinations are compared as whole values, so each branch needs the exact
+            // combined flag set; a key with one extra or missing flag matches nothing here.
+            if (fKey == (FKey.Escape | FKey.F1 | FKey.F3 | FKey.OemBackslash | FKey.Shift) || fKey == (FKey.F7 | FKey.OemBackslash | FKey.Shift))
+            {
+                float num = 0f;
+                // Two distinct combinations map to opposite steps: the first gives +1 and the
+                // second gives -1 along the third axis of the call below. If neither matched, num
+                // would stay 0, but the outer test makes that impossible.
+                if (fKey == (FKey.Escape | FKey.F1 | FKey.F3 | FKey.OemBackslash | FKey.Shift))
+                {
+                    num = 1f;
+                }
+                if (fKey == (FKey.F7 | FKey.OemBackslash | FKey.Shift))
+                {
+                    num = -1f;
+                }
+                // Workspace.oiq stays true only while the selected models are stepped, and is
+                // cleared right after the loop. Workspace.ood() is then called once for the whole
+                // batch rather than once per model.
+                Workspace.oiq = true;
+                foreach (StlModel stl2 in Workspace.Stls)
+                {
+                    // The loop only acts on models for which wer() is true; with no such models,
+                    // the flag is still set and cleared and ood() still runs.
+                    stl = stl2;
+                    if (stl.wer())
+                    {
+                        stl.__n2c26aef885d066bec4d578bb(0f, 0f, num, Workspace.oip.qyn());
+                    }
+                }
+                Workspace.oiq = false;
+                Workspace.ood();
+            }
+        }
+        if (flag)
+        {
+            // Four combinations map to a unit step of -1 or +1 along one of two fixed Vector33
+            // directions. Value starts as Vector33.Empty2 and is always replaced, because the
+            // outer test admits only these four keys.
+            if (fKey == (FKey.Escape | FKey.F1 | FKey.F3 | FKey.OemBackslash | FKey.Control) || fKey == (FKey.F7 | FKey.OemBackslash | FKey.Control) || fKey == (FKey.F1 | FKey.F7 | FKey.OemBackslash | FKey.Control) || fKey == (FKey.Escape | FKey.F7 | FKey.OemBackslash | FKey.Control))
+            {
+                Vector33 value = Vector33.Empty2;
+                if (fKey == (FKey.Escape | FKey.F1 | FKey.F3 | FKey.OemBackslash | FKey.Control))
+                {
+                    value = -1f * Vector33.dje_zJGLFUJ9N_ejd;
+                }
+                else if (fKey == (FKey.F7 | FKey.OemBackslash | FKey.Control))
+                {
+                    value = 1f * Vector33.dje_zJGLFUJ9N_ejd;
+                }
+                else if (fKey == (FKey.F1 | FKey.F7 | FKey.OemBackslash | FKey.Control))
+                {
+                    value = -1f * Vector33.dje_zQA7PAUKD_ejd;
+                }
+                else if (fKey == (FKey.Escape | FKey.F7 | FKey.OemBackslash | FKey.Control))
+                {
+                    value = 1f * Vector33.dje_zQA7PAUKD_ejd;
+                }
+                // Same bracket as the step above: oiq is set true around the per-model update and
+                // reset before the single ood() call.
+                Workspace.oiq = true;
+                foreach (StlModel stl3 in Workspace.Stls)
+                {
+                    if (stl3.wer())
+                    {
+                        stl3.__n2af09c87475a33a31d0b7288(value);
+                    }
+                }
+                Workspace.oiq = false;
+                Workspace.ood();
+            }
+        }
+        if (flag)
+        {
+            // These navigation keys go straight to the canvas. They are handled only when the same
+            // window condition holds.
+            if (fKey == FKey.PageUp || fKey == FKey.PageDown || fKey == FKey.Home || fKey == FKey.End || fKey == FKey.Up || fKey == FKey.Down)
+            {
+                this.Canvas.ubg(fKey);
+            }
+        }
+        // Five control combinations select indices 0 to 4 on the object returned by AppHost.eex().
+        // Nothing happens when that object is null.
+        if (fKey == (FKey.Escape | FKey.F1 | FKey.F15 | FKey.Control) || fKey == (FKey.F3 | FKey.F15 | FKey.Control) || fKey == (FKey.Escape | FKey.F3 | FKey.F15 | FKey.Control) || fKey == (FKey.F1 | FKey.F3 | FKey.F15 | FKey.Control) || fKey == (FKey.Escape | FKey.F1 | FKey.F3 | FKey.F15 | FKey.Control))
+        {
+            if (AppHost.eex() != null)
+            {
+                if (fKey == (FKey.Escape | FKey.F1 | FKey.F15 | FKey.Control))
+                {
+                    AppHost.eex().uhb(0);
+                }
+                else if (fKey == (FKey.F3 | FKey.F15 | FKey.Control))
+                {
+                    AppHost.eex().uhb(1);
+                }
+                else if (fKey == (FKey.Escape | FKey.F3 | FKey.F15 | FKey.Control))
+                {
+                    AppHost.eex().uhb(2);
+                }
+                else if (fKey == (FKey.F1 | FKey.F3 | FKey.F15 | FKey.Control))
+                {
+                    AppHost.eex().uhb(3);
+                }
+                else if (fKey == (FKey.Escape | FKey.F1 | FKey.F3 | FKey.F15 | FKey.Control))
+                {
+                    AppHost.eex().uhb(4);
+                }
+            }
+        }
+        else if (fKey == FKey.Enter)
+        {
+            if (Workspace.ojd == Workspace.ToolKind.Arrange)
+            {
+                ToolBarRegistry.snf.ebz();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Move || Workspace.ojd == Workspace.ToolKind.Duplicate)
+            {
+                Workspace.ooh(Workspace.ToolKind.None, false);
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Scale)
+            {
+                ToolBarRegistry.sop.rjs();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Mirror)
+            {
+                ToolBarRegistry.soq.iuj();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Rotate)
+            {
+                ToolBarRegistry.sor.ytm();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Measure)
+            {
+                ToolBarRegistry.sos.jkp();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Label)
+            {
+                ToolBarRegistry.sot.eoh();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Supports)
+            {
+                ToolBarRegistry.snk.vxu();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Cut)
+            {
+                ToolBarRegistry.sni.nkq();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Hollow)
+            {
+                ToolBarRegistry.sng.ikr();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Holes)
+            {
+                ToolBarRegistry.snj.ipu();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Repair)
+            {
+                ToolBarRegistry.sna.qip();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.Select || Workspace.ojd == Workspace.ToolKind.Lasso)
+            {
+                Workspace.ooh(Workspace.ToolKind.None, false);
+            }
+            else if (AppHost.eev() != null)
+            {
+                if (this.mainWindow.__n2a83dd8227afcaba8a0498b6(WindowPanel.Tool) && AppHost.eev().IsOpen())
+                {
+                    AppHost.eev().Flush();
+                }
+            }
+        }
+        else if (fKey == FKey.Escape)
+        {
+            if (Workspace.omp() != null)
+            {
+                Workspace.omp().__ne4761bd75d4459822ce6b60d();
+                Workspace.omp().__n9ea1b7b9f7a91b69137c84df();
+                MessageBus.vod().__nc424beaa94dcb8795d381c12(new ClosedMessage());
+            }
+            else if (Workspace.ojd != Workspace.ToolKind.None)
+            {
+                Workspace.ooh(Workspace.ToolKind.None, true);
+            }
+            else if (AppHost.eev() != null)
+            {
+                this.DeactivateTool();
+            }
+        }
+        // After any key except a bare Shift or Control, the scene state is refreshed, the canvas
+        // redraws, and the part list is rebuilt from the models and linked copies. The early
+        // return only skips the part list when no ToolPanel exists.
+        if (fKey != FKey.Shift && fKey != FKey.Control)
+        {
+            Workspace.oip.qyw();
+            this.Canvas.uan(true);
+            ToolPanel toolPanel = AppHost.eer();
+            if (toolPanel == null)
+            {
+                return;
+            }
+            toolPanel.uia(Workspace.Stls, Workspace.LinkedCopies);
+        }
+    }
+    private void OnWindowLoaded(object a, EventArgs d)
+    {
+        // Startup order matters. Shortcuts are bound to commands before toolbars and menus are
+        // built from them. Panels are created after the window setup calls. The two toolbar
+        // commands run after the canvas is prepared. Files queued before load are imported last,
+        // once state has been reset.
+        AppHost.egk(this.mainWindow.__n210c6eb4d92de2e67d470e93());
+        this.mainWindow.__nbfef26a9c5a54a0f70e92d41();
+        this.ApplyShortcuts();
+        this.BuildToolbars();
+        this.BuildMenus();
+        this.BuildFixedCommandLists();
+        this.mainWindow.__na254c3a796d59d1b181b63b4();
+        this.mainWindow.__n1b9b8621f05075d41a71c7ff();
+        AppHost.egl();
+        this.CreatePanels();
+        Workspace.oqe();
+        AppHost.egr();
+        this.Canvas.uag(true);
+        this.Canvas.uah();
+        this.Canvas.ual();
+        this.Canvas.uao();
+        ToolBarRegistry.sln.__n4cdb907c5a85a67d814ed9ed();
+        ToolBarRegistry.slu.__n4cdb907c5a85a67d814ed9ed();
+        this.ResetState();
+        FileImportExport.ImportPendingFiles();
+    }
+    private void BuildFixedCommandLists()
+    {
+        List<ICommandItem> list = new List<ICommandItem>();
+        list.Add(ToolBarRegistry.slh);
+        list.Add(ToolBarRegistry.slj);
+        list.Add(ToolBarRegistry.smn);
+        list.Add(ToolBarRegistry.smo);
+        list.Add(ToolBarRegistry.smp);
+        list.Add(ToolBarRegistry.smt);
+        list.Add(ToolBarRegistry.smx);
+        list.Add(ToolBarRegistry.smw);
+        list.Add(ToolBarRegistry.smy);
+        list.Add(ToolBarRegistry.smz);
+        list.Add(ToolBarRegistry.sms);
+        list.Add(ToolBarRegistry.sld);
+        this.mainWindow.__n29885e770d51b76bebc6e3aa(list);
+        List<ICommandItem> list2 = new List<ICommandItem>();
+        list2.Add(ToolBarRegistry.sli);
+        list2.Add(ToolBarRegistry.sld);
+        list2.Add(ToolBarRegistry.sle);
+        this.mainWindow.__n1fade0e8624375f633c6544b(list2);
+        List<ICommandItem> list3 = new List<ICommandItem>();
+        list3.Add(ToolBarRegistry.spo);
+        list3.Add(ToolBarRegistry.spp);
+        list3.Add(ToolBarRegistry.spq);
+        this.mainWindow.__nf0b246539f685d6321d047e4(list3);
+    }
+    private void ApplyShortcuts()
+    {
+        FToolbar ftoolbar = null;
+        // The "LeftToolbarModel" entry is excluded from shortcut binding, toolbars and menus.
+        // CreatePanels places its commands in a side panel instead.
+        foreach (FToolbar ftoolbar2 in Workspace.onv().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel"))
+        {
+            ftoolbar = ftoolbar2;
+            // Shortcuts are matched to commands by position, so both lists must be non-empty and
+            // of equal length. Otherwise the whole toolbar is skipped. Unknown command ids are
+            // skipped one by one.
+            if (ftoolbar.FShortCuts != null && ftoolbar.CommandsIds != null && ftoolbar.FShortCuts.Count != 0 && ftoolbar.CommandsIds.Count != 0 && ftoolbar.CommandsIds.Count == ftoolbar.FShortCuts.Count)
+            {
+                for (int i = 0; i < ftoolbar.CommandsIds.Count; i++)
+                {
+                    CommandBase command = ToolBarRegistry.FindCommand(ftoolbar.CommandsIds[i]);
+                    if (command != null)
+                    {
+                        command.__n96393220e94fb667439825c3(KeyShortcutExtensions.ParseShortcut(ftoolbar.FShortCuts[i]));
+                    }
+                }
+            }
+        }
+    }
+    private void BuildToolbars()
+    {
+        if (Workspace.onv().UIStyle == MiteZa.code.UIStyle.Advanced)
+        {
+            FToolbar ftoolbar = null;
+            // With toolbars on the left, each toolbar is added by name in configuration order and
+            // the method returns early. Otherwise the toolbars are added in reverse order through
+            // a different window call.
+            if (Workspace.onv().ToolBarOnLeft)
+            {
+                using (IEnumerator<FToolbar> enumerator = Workspace.onv().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel" && a.ShowInToolbar).GetEnumerator())
+                {
+                    while (enumerator.MoveNext())
+                    {
+                        FToolbar ftoolbar2 = enumerator.Current;
+                        ftoolbar = ftoolbar2;
+                        List<ICommandItem> list = new List<ICommandItem>();
+                        foreach (string b in ftoolbar.CommandsIds)
+                        {
+                            CommandBase command = ToolBarRegistry.FindCommand(b);
+                            if (command != null && command.__n02eee556930c44abe77176db())
+                            {
+                                list.Add(command);
+                            }
+                        }
+                        this.mainWindow.__ne37817686a532bc1da2923bf(list, ftoolbar.NameKey);
+                    }
+                    return;
+                }
+            }
+            foreach (FToolbar ftoolbar3 in Workspace.onv().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel" && a.ShowInToolbar).Reverse())
+            {
+                List<ICommandItem> list2 = new List<ICommandItem>();
+                foreach (string b2 in ftoolbar3.CommandsIds)
+                {
+                    CommandBase command2 = ToolBarRegistry.FindCommand(b2);
+                    if (command2 != null && command2.__n02eee556930c44abe77176db())
+                    {
+                        list2.Add(command2);
+                    }
+                }
+                this.mainWindow.__n526f4ff7760601e08618cb3a(list2);
+            }
+        }
+    }
+    private void BuildMenus()
+    {
+        FToolbar ftoolbar = null;
+        foreach (FToolbar ftoolbar2 in Workspace.onv().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel" && a.ShowInMenu))
+        {
+            ftoolbar = ftoolbar2;
+            List<ICommandItem> list = new List<ICommandItem>();
+            foreach (string b in ftoolbar.CommandsIds)
+            {
+                CommandBase command = ToolBarRegistry.FindCommand(b);
+                // Menus take a command only if it is found and passes two checks; toolbars require
+                // just the first of these.
+                if (command != null && command.__n02eee556930c44abe77176db() && command.__n192fbdb678b11e082e353632())
+                {
+                    list.Add(command);
+                }
+            }
+            this.mainWindow.__n6b4f5588186791df28dd4f32(list, ftoolbar.NameKey);
+        }
+    }
+    private void CreatePanels()
+    {
+        ISupportProfileHost supportProfileHost = AppHost.edi.__nce210fc6ef8741fe8fcc9aac();
+        AppHost.eey(new ToolOutline(supportProfileHost));
+        this.mainWindow.__n1127d4f7aa3b0c9aaf35d666(WindowPanel.Supports, supportProfileHost);
+        // If no "LeftToolbarModel" entry is configured, its side panel stays empty and the rest of
+        // the panel setup still runs.
+        FToolbar ftoolbar = Workspace.onv().ToolBars.Where((FToolbar a) => a.NameKey.Equals("LeftToolbarModel")).FirstOrDefault();
+        if (ftoolbar != null)
+        {
+            foreach (string b in ftoolbar.CommandsIds)
+            {
+                CommandBase command = ToolBarRegistry.FindCommand(b);
+                if (command != null && command.__n02eee556930c44abe77176db())
+                {
+                    this.mainWindow.__n4902670a60bed563201cfead(command);
+                }
+            }
+        }
+        IBatchReceiver batchReceiver = AppHost.edi.__n45c284c538c7c95980aeaa46();
+        AppHost.eeu(new MachinePanel(batchReceiver));
+        this.mainWindow.__n1127d4f7aa3b0c9aaf35d666(WindowPanel.Machine, batchReceiver);
+        this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Machine, false, false);
+        IItemListReceiver itemListReceiver = AppHost.edi.__n3d7846e3e60d7237787a58e5();
+        AppHost.ees(new ToolPanel(itemListReceiver));
+        this.mainWindow.__n1127d4f7aa3b0c9aaf35d666(WindowPanel.PartList, itemListReceiver);
+        IPrintSettingsHost printSettingsHost = AppHost.edi.__n75106678595c6b4a697961bd();
+        AppHost.eeq(new qc(printSettingsHost));
+        this.mainWindow.__n1127d4f7aa3b0c9aaf35d666(WindowPanel.PrintSettings, printSettingsHost);
+        MiteZa.fsettings.v2.ProductMediaDto productMediaDto = MiteZa.fsettings.v2.ProductMediaDto.abid();
+        // The bitmap tool session starts only when ProductMediaDto.abid() returns data. The
+        // Supports panel is then hidden, because ActivateTool may have shown it.
+        if (productMediaDto != null)
+        {
+            IBitmapSettingsItem bitmapSettings = AppHost.edi.__nbb556180922f9aeb6dbf3000();
+            this.ActivateTool(new ToolSession(bitmapSettings, productMediaDto), bitmapSettings);
+            this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Supports, false, false);
+        }
+    }
+    public void ActivateTool(IReadableSource a, IRefreshable d)
+    {
+        // Activating a tool of the same runtime type as the current one does nothing, so the
+        // existing session is kept rather than rebuilt.
+        if (AppHost.eev() != null && AppHost.eev().GetType().Equals(a.GetType()))
+        {
+            return;
+        }
+        this.mainWindow.__nbfef26a9c5a54a0f70e92d41();
+        // The previous tool is disposed before the new one is stored, so only one tool session is
+        // held at a time.
+        this.DeactivateTool();
+        this.mainWindow.__n1127d4f7aa3b0c9aaf35d666(WindowPanel.Tool, d);
+        this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Tool, true, false);
+        AppHost.eew(a);
+        AppHost.eev().Close();
+        d.Reset();
+        this.mainWindow.__n73ac77b14aeea1ec74bac02e(AppHost.eev().GetSource());
+        // This setting hides the print settings and part list panels and ensures the Supports
+        // panel is visible, checking each panel's state first.
+        if (Workspace.onv().HideMachineAndPartListWhenEnteringTool)
+        {
+            if (this.mainWindow.__n2a83dd8227afcaba8a0498b6(WindowPanel.PrintSettings))
+            {
+                this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.PrintSettings, false, false);
+            }
+            if (this.mainWindow.__n2a83dd8227afcaba8a0498b6(WindowPanel.PartList))
+            {
+                this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.PartList, false, false);
+            }
+            if (!this.mainWindow.__n2a83dd8227afcaba8a0498b6(WindowPanel.Supports))
+            {
+                this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Supports, true, false);
+            }
+        }
+        this.mainWindow.__na254c3a796d59d1b181b63b4();
+    }
+    /// <summary>
+    /// The return value is inverted relative to the name. It gives false when a tool of type T is
+    /// already active, after making sure the Tool panel is shown, and true otherwise.
+    /// </summary>
+    public bool IsActiveTool<T>()
+    {
+        if (AppHost.eev() != null && AppHost.eev().GetType().Equals(typeof(T)))
+        {
+            if (!this.mainWindow.__n2a83dd8227afcaba8a0498b6(WindowPanel.Tool))
+            {
+                this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Tool, true, false);
+            }
+            return false;
+        }
+        return true;
+    }
+    /// <summary>
+    /// The argument is ignored; the Machine panel is always shown with the second flag set.
+    /// </summary>
+    public void RefreshPanel(bool a)
+    {
+        this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Machine, true, true);
+    }
+    public void RefreshCurrentTool()
+    {
+        if (AppHost.eev() != null)
+        {
+            this.mainWindow.__n73ac77b14aeea1ec74bac02e(AppHost.eev().GetSource());
+        }
+    }
+    public void CloseToolOfType<T>()
+    {
+        if (AppHost.eev() == null)
+        {
+            return;
+        }
+        // Deactivation happens only on the main thread. A call from another thread returns without
+        // closing the tool.
+        if (ItemCommands.IsOnMainThread() && AppHost.eev().GetType() == typeof(T))
+        {
+            this.DeactivateTool();
+        }
+    }
+    public void DeactivateTool()
+    {
+        if (AppHost.eev() == null)
+        {
+            return;
+        }
+        AppHost.eev().Dispose();
+        AppHost.eew(null);
+        this.mainWindow.__n31a493e4d82a8130fc5cbd98();
+    }
+    public void ResetState()
+    {
+        // The warning object is first built with 0. When the setting is on, it is rebuilt from
+        // Workspace.onk().aazo() with 1.
+        Workspace.omc = new dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd(0f);
+        if (Workspace.onv().DrawOutsideBuildTableWarning)
+        {
+            Workspace.omc = new dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd(Workspace.onk().aazo(), 1f);
+        }
+        foreach (CommandBase command in ToolBarRegistry.FlattenCommands())
+        {
+            command.__n81607033d789d80e629b37c8();
+        }
+        RectangleShape.mvt = false;
+        Workspace.opm(false);
+        Workspace.opk(false);
+        Workspace.opi(false);
+        BuildPlateScene.ReleaseResources();
+        // The redraw is queued rather than run inline. The queued action reads the Canvas field
+        // when it runs, and only logs if that field is null.
+        this.ScheduleCleanup(false, false);
+    }
+    public void ScheduleCleanup(bool a, bool d)
+    {
+        ItemCommands.QueueAction(delegate
+        {
+            if (this.Canvas != null)
+            {
+                Workspace.oip.qyw();
+                this.Canvas.uan(d);
+                Workspace.oqe();
+                return;
+            }
+            DrawHub.WriteDebug("camera is null");
+        });
+    }
+    public void ResetView()
+    {
+        this.mainWindow.__n9812d72766d2c9da10dea21a();
+    }
+    public void ReturnToHome()
+    {
+        // Home and edit modes are switched through the queue. The two methods set opposite values
+        // on Workspace.ooi and Canvas.uco.
+        ItemCommands.QueueAction(new Action(() =>
+        {
+            this.SetViewMode(InputMode.Home);
+            AppHost.een().Canvas.uco(true);
+            Workspace.ooi(false);
+        }));
+    }
+    public void ShowEditModeDeferred()
+    {
+        ItemCommands.QueueAction(new Action(() =>
+        {
+            this.SetViewMode(InputMode.Edit);
+            Workspace.ooi(true);
+            AppHost.een().Canvas.uco(false);
+        }));
+    }
+    public void SetViewMode(InputMode a)
+    {
+        this.mainWindow.__nbb4cf866c2ef2eaeb47a747f(a);
+    }
+    public void SetStatusText(string a)
+    {
+        this.mainWindow.__n1ff57eb806c040fa0522b55b(a);
+    }
+    public void SetCursorPosition(int a, int b)
+    {
+        this.mainWindow.__nad7baebc5112b43b0a70252d(a, b);
+    }
+    public void SetScrollPosition(int a, int b)
+    {
+        this.mainWindow.__ndc50e95ae8dff2853bde4bd5(a, b);
+    }
+    public void SetViewOrigin(int a, int b)
+    {
+        this.mainWindow.__n8e3c515c4d5902aa374d4f3a(a, b);
+    }
+    public void QueueAction(Action a)
+    {
+        this.mainWindow.__n733d7d0b3685edb126a6f84e(a);
+    }
+    public void ResetSelection()
+    {
+        this.mainWindow.__n70a635216f35c03729c9411e();
+    }
+    public void CollapseCanvas()
+    {
+        this.Canvas.ucl();
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiteZa.objects;
+
+[CommandAttribute(SettingsCategory.Supports, "The lattice support is handy when you want to create a strong but thin support structure for large objects. Select multiple points and press enter to create the geometry. The lattice support has some special options that need a bit more explanation.\n\nAll sizes of the lattice can be edited.\nThe gridsize regulates the distance between joints.\nThe diagonals checkbox determines if shores are added in XY,X and Y direction or only in X and Y.\nThe alternating checkbox determines if shores in X and Y direction are alternating. This saves you a lot of material.\nIntersection checking and removal can be activated if you would like an intersectioncheck to run after generation of the geometry.", 0)]
+internal sealed class LatticeSupportTool : CommandBase
+{
+    public LatticeSupportTool()
+        : base("Lattice Support")
+    {
+        __n4c6731ffd73cfe568e5ec642("");
+        __nd6d022481dfdfb593a230239("");
+        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap039());
+        xss(true); 
+    }
+
+    protected override void OnCompleted(EventArgs e)
+    {
+        base.OnCompleted(e);
+        xsw(Workspace.ToolKind.SupportGenerator);
+    }
+
+    public void GenerateSupports()
+    {
+        // This returns before edit mode is entered, so no ExitEditMode call is needed on this
+        // path.
+        if (AppHost.GetStorage().ntx.tyi.kyf() == 0)
+        {
+            return;
+        }
+        ItemCommands.EnterEditMode();
+        Workspace.onu();
+        List<NodeInput> ald = AppHost.GetStorage().ntx.tyi.kyg();
+        // This makes one lattice per model. Select keeps input order within a group, so Start[i]
+        // and End[i] come from the same input.
+        var objs = ald.GroupBy(q => q.Model);
+        ActionBatch batch = new();
+        foreach (var obj in objs)
+        {
+            // The number follows the model's existing lattices. With two already present, the new
+            // name ends in "_Support_3".
+            var fla = ResourceStrings.gyi() + "_Support_" + (obj.Key.ably().OfType<LatticeObject>().Count() + 1);
+
+            var sl = new AddSupportCommand(obj.Key, new LatticeObject(fla, obj.Select(q => q.Start).ToList(), obj.Select(q => q.End).ToList(), obj.Key, null));
+
+            batch.Add(sl);
+        }
+
+        // All models' supports are applied as one batch.
+        Workspace.Scene.kre(batch, false);
+        
+        AppHost.GetStorage().ntx.uca();
+        ItemCommands.ExitEditMode();
+        xsw(Workspace.ToolKind.generic);
+    }
+}

@@ -1,0 +1,117 @@
+using System.IO;
+using CtbSdkInterop;
+
+/// <summary>
+/// Holds one layer's print settings and its run-length pixel data, which are exchanged with the SDK
+/// through FCtbLayerData.
+/// </summary>
+internal sealed class LayerSettings : ExportWriterBase
+{
+    public float LayerZ;
+    public float ExposureTime = 6f;
+    public float LightOffTime;
+    public float LiftHeight = 5f;
+    public float LiftSpeed = 65f;
+    public float LiftHeight2;
+    public float LiftSpeed2;
+    public float DropSpeed = 150f;
+    public float DropHeight2;
+    public float DropSpeed2;
+    public float RestTimeBeforeLift;
+    public float RestTimeAfterLift;
+    public float RestTimeAfterRetract;
+    public float Pwm = 255f;
+    public uint LayerIndex;
+    public System.Collections.Generic.List<uint> ImageLengths;
+    public System.Collections.Generic.List<byte> ImageColors;
+    public LayerSettings(int layerIndex, float layerZ, float layerHeight, float exposureTime, float lightOffTime) : base(layerIndex, layerZ, layerHeight, null)
+    {
+        // A negative Z is clamped to 0.
+        LayerZ = System.Math.Max(0f, layerZ);
+        ExposureTime = exposureTime;
+        LightOffTime = lightOffTime;
+        LayerIndex = (uint)layerIndex;
+    }
+	/// <summary>
+	/// Reads layer kwx() through the SDK reader pnt() and copies every setting and both run lists
+	/// into this object.
+	/// </summary>
+	public override void WriteHeader(Stream stream, ExporterBase exporter)
+	{
+		var t_CtbReader = ((ajr)exporter).pnt();
+		using var ctb = new FCtbLayerData((uint)kwx());
+		var SliceLayer = t_CtbReader.SliceLayer(ctb);
+		LayerZ = ctb.currZ;
+		ExposureTime = ctb.exposureTime;
+		LightOffTime = ctb.lightOffTime;
+		LiftHeight = ctb.liftHeight;
+		LiftSpeed = ctb.liftSpeed;
+		LiftHeight2 = ctb.liftHeight2;
+		LiftSpeed2 = ctb.liftSpeed2;
+		DropSpeed = ctb.dropSpeed;
+		DropHeight2 = ctb.dropHeight2;
+		DropSpeed2 = ctb.dropSpeed2;
+		RestTimeBeforeLift = ctb.restTimeBeforeLift;
+		RestTimeAfterLift = ctb.restTimeAfterLift;
+		RestTimeAfterRetract = ctb.restTimeAfterRetract;
+		Pwm = ctb.pwm;
+		ImageColors = ctb.ImageDataColor;
+		ImageLengths = ctb.ImageDataLength;
+		DrawHub.WriteDebug("[" + kwx() + "] Layer pixel analyzed " + SliceLayer);
+	}
+	public override void WriteBody(Stream stream, ExporterBase exporter)
+	{
+		var t_CtbWriter = ((ajr)exporter).pns();
+		using var ctb = new FCtbLayerData((uint)kwx());
+		ctb.currZ = LayerZ;
+		ctb.exposureTime = ExposureTime;
+		ctb.lightOffTime = LightOffTime;
+		ctb.liftHeight = ((ajr)exporter).acwg;
+		ctb.liftHeight2 = ((ajr)exporter).acws;
+		ctb.dropHeight2 = ((ajr)exporter).acwu;
+		ctb.liftSpeed = ((ajr)exporter).acwh;
+		ctb.liftSpeed2 = ((ajr)exporter).acwt;
+		ctb.dropSpeed = ((ajr)exporter).acwi;
+		ctb.dropSpeed2 = ((ajr)exporter).acwv;
+		ctb.restTimeBeforeLift = ((ajr)exporter).acwz;
+		ctb.restTimeAfterLift = ((ajr)exporter).acxb;
+		ctb.restTimeAfterRetract = ((ajr)exporter).acxa;
+		// Layers whose index is below acxd take the second set of lift, drop and rest values
+		// instead of the first.
+		if (kwx() < ((ajr)exporter).acxd)
+		{
+			ctb.liftHeight = ((ajr)exporter).acwe;
+			ctb.liftHeight2 = ((ajr)exporter).acwq;
+			ctb.dropHeight2 = ((ajr)exporter).acwy;
+			ctb.liftSpeed = ((ajr)exporter).acwf;
+			ctb.liftSpeed2 = ((ajr)exporter).acwr;
+			ctb.dropSpeed = ((ajr)exporter).acww;
+			ctb.dropSpeed2 = ((ajr)exporter).acwx;
+			ctb.restTimeBeforeLift = ((ajr)exporter).pks;
+			ctb.restTimeAfterLift = ((ajr)exporter).pkt;
+			ctb.restTimeAfterRetract = ((ajr)exporter).pkr;
+		}
+		// Exposure, Z, pwm and pixel runs come from this layer. The motion settings come from the
+		// exporter.
+		ctb.pwm = Pwm;
+        ctb.ImageDataColor = ImageColors;
+		ctb.ImageDataLength = ImageLengths;
+		var SliceLayer = t_CtbWriter.SliceLayer(ctb);
+	}
+    /// <summary>
+    /// Expands the parallel run lists into an image of acxe by acxf.
+    /// </summary>
+    public override byte[] __n3453243de05e89eaca435597(ExporterBase exporter)
+    {
+        var v = (ajr)exporter;
+        return PixelConverter.ExpandRunsWithCounts((int)v.acxe, (int)v.acxf, ImageLengths, ImageColors);
+    }
+    public override void __nd439b94ccce2f81ff55e00ff(byte[] data, ExporterBase exporter)
+    {
+        _ = (ajr)exporter;
+        // GroupRuns returns run lengths in Item1 and colors in Item2. The two lists stay parallel.
+        var temp = PixelConverter.GroupRuns(data);
+        ImageColors = temp.Item2;
+        ImageLengths = temp.Item1;
+    }
+}

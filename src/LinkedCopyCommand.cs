@@ -1,0 +1,33 @@
+internal sealed class LinkedCopyCommand : ActionBase2, Component {
+    private Matrix4 sourceTransform;
+    private Matrix4 inverseTransform;
+    private MiteZa.fobject.FLinkedCopy linkedCopy;
+    /// <summary>
+    /// The inverse is computed once here, so ApplyLinked always undoes exactly the matrix given at
+    /// construction.
+    /// </summary>
+    public LinkedCopyCommand(Matrix4 component, MiteZa.fobject.FLinkedCopy fobByUser)
+    {
+        sourceTransform = component;
+        linkedCopy = fobByUser;
+        inverseTransform = component.Inverted();
+    }
+    public void ApplySource()
+        => ApplyTransform(sourceTransform);
+
+    public void ApplyLinked()
+        => ApplyTransform(inverseTransform);
+
+    public void Run()
+        => ApplySource();
+
+    /// <summary>
+    /// Only the translation part of the matrix reaches the linked copy; rotation or scale in it are
+    /// ignored.
+    /// </summary>
+    private void ApplyTransform(Matrix4 transformation)
+        => linkedCopy.Transform(transformation.GetTranslation());
+
+    public string GetDescription()
+        => StringTable.Get(-1394804065);
+}

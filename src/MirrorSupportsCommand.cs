@@ -1,0 +1,34 @@
+using System;
+
+/// <summary>
+/// The mirror command for supports allows you to mirror supports over a plane. The software will try to fix the supports as accurately 
+/// as possible on the model.  
+/// </summary>
+[Command(SettingsCategory.Supports, "\nThe mirror command for supports allows you to mirror supports over a plane. The software will try to fix the supports as accurately \nas possible on the model.  \n", 0)]
+internal sealed class
+	MirrorSupportsCommand : CommandBase
+{
+	public MirrorSupportsCommand()
+		: base("Mirror Supports\r\n")
+	{
+		SetName("Mirror Supports\r\n");
+		SetCaption("Mirror Supports\r\n");
+		SetIcon(BitmapCache.GetCachedBitmap054());
+		DisplayOrder = 1038;
+	}
+
+	protected override void OnLoaded(EventArgs args)
+	{
+		base.OnLoaded(args);
+
+		// The mirror plane tool is selected first. The action only starts when storage reports
+		// that it can run, using the same service instance it was built with.
+		Workspace.SelectTool(Workspace.ToolKind.MirrorPlane, false);
+		if (AppHost.GetStorage().CanRun<MirrorPlaneAction>())
+		{
+			IGcodeService selectorPlane = AppHost.Host.GetGcodeService();
+			var mirrorTheSupportsCommand = new MirrorPlaneAction(selectorPlane);
+			RunAction(mirrorTheSupportsCommand, selectorPlane);
+		}
+	}
+}

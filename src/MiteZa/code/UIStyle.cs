@@ -1,0 +1,15 @@
+using MiteZa.fui;
+using MiteZa.fui.Configuration;
+using System;
+
+namespace MiteZa.code
+{
+    [Serializable]
+    public enum UIStyle
+    {
+        [DisplayLabel("BasicInterface")]
+        Basic,
+        [DisplayLabel("AdvancedInterface")]
+        Advanced
+    }
+}

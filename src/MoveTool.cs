@@ -1,0 +1,40 @@
+using SkiaSharp;
+using System;
+
+[Command(SettingsCategory.Move, @"The scale tool allow you to scale your object to a relative size or absolute size.  ", 0)]
+internal sealed class ScaleTool : CommandBase
+{
+    public ScaleTool() : base(StringTable.lkx(-1394806311))
+    {
+        V_ToolButtonText = "Scale";
+        ToolTipText = "Scale";
+        Icon = BitmapCache.GetCachedBitmap029();
+    }
+
+    protected override void OnActivated(EventArgs e)
+    {
+        // Base activation runs first, before any panel is built.
+        base.OnActivated(e);
+
+        // The floating panel opens only when ScalePanel is enabled; otherwise activation does
+        // nothing more.
+        if (AppHost.GetInstance().IsPanelEnabled<ScalePanel>())
+        {
+            ISliderSettings sliderSettings = AppHost.ActiveItem.GetSliderSettings();
+            // The advanced layout is chosen only when the workspace UI style is Advanced.
+            ScalePanel scalePanel = new ScalePanel(sliderSettings, Workspace.GetCurrent().UIStyle == MiteZa.code.UIStyle.Advanced);
+
+            FloatingPane(scalePanel, sliderSettings);
+        }
+    }
+
+}
+
+internal sealed class BlackOutline : SceneBase
+{
+    protected override void OnInitialize()
+    {
+        // Fills the scene with opaque black.
+        Fill(SKColors.Black, 1f);
+    }
+}

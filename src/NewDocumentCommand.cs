@@ -1,0 +1,63 @@
+using System;
+using MiteZa.fservices;
+
+[Command("New", SettingsCategory.File, "Start with a new blank document.", 0)]
+internal sealed class NewDocumentCommand : CommandBase
+{
+    #region Methods
+
+    public NewDocumentCommand()
+        : base(StringTable.GetString(-1394805584))
+    {
+        SetCategory(StringTable.GetString(-1394861246));
+        SetGroup(StringTable.GetString(-1394861246));
+        SetImage(BitmapCache.GetCachedBitmap152());
+        SetKeyAttribute(KeyService.FKey.Escape | KeyService.FKey.F3 | KeyService.FKey.F7 | KeyService.FKey.A | KeyService.FKey.Control);
+    }
+
+    protected
+        override
+        void OnShown(EventArgs a)
+    {
+        base.OnShown(a);
+        // An empty scene is reset without asking.
+        if (Workspace.Scene.GetObjectCount() == 0)
+        {
+            FileImportExport.ResetDocument();
+        }
+        else
+        {
+            //ask yes no, new 3d scene
+            bool? answer =
+                AppHost.GetTheme()
+                    .ResolveFlag(ResourceStrings.NewSceneQuestion(),
+                        ResourceStrings.NewSceneTitle());
+            // If the dialog is dismissed without an answer, the method returns before the zoom
+            // reset.
+            if (answer == null)
+            {
+                return;
+            }
+            bool? x6 = answer;
+            // Yes opens a new scene and No resets the current document.
+            if (x6.GetValueOrDefault() == true && x6.HasValue)
+            {
+                ToolBarRegistry.Scenes.NewScene(true, false);
+            }
+            else
+            {
+                x6 = answer;
+                if (x6.GetValueOrDefault() == false && x6.HasValue)
+                {
+                    FileImportExport.ResetDocument();
+                }
+            }
+        }
+
+        // Runs after either answer, and after the reset of an empty scene.
+        ToolBarRegistry.View.SetZoom(null, null);
+
+        return;
+    }
+    #endregion
+}

@@ -1,0 +1,85 @@
+internal sealed class ObjectPlacement : ActionBase2, Component
+{
+	private StlModel model;
+
+	private float offsetX;
+
+	private float offsetY;
+
+	public ObjectPlacement(StlModel model, float offsetX, float offsetY)
+	{
+		SetObject(model);
+		SetOffsetX(offsetX);
+		SetOffsetY(offsetY);
+	}
+
+	public StlModel GetObject()
+	{
+		return model;
+	}
+
+	public void SetObject(StlModel value)
+	{
+		model = value;
+	}
+
+	private float GetOffsetX()
+	{
+		return offsetX;
+	}
+
+	private void SetOffsetX(float value)
+	{
+		offsetX = value;
+	}
+
+	private float GetOffsetY()
+	{
+		return offsetY;
+	}
+
+	private void SetOffsetY(float value)
+	{
+		offsetY = value;
+	}
+
+	/// <summary>
+	/// Uses the same move call as ApplyOffsetX and differs only in which stored offset it passes.
+	/// The scene and workspace calls then run for the moved model.
+	/// </summary>
+	public void ApplyOffsetY()
+	{
+		GetObject().ablv(GetOffsetY());
+		Workspace.Scene.kqx(GetObject());
+		Workspace.Scene.kqy(GetObject());
+		Workspace.Scene.kqz(GetObject());
+		Workspace.ops();
+		Workspace.oqe();
+	}
+
+	public void ApplyOffsetX()
+	{
+		GetObject().ablv(GetOffsetX());
+		Workspace.Scene.kqx(GetObject());
+		Workspace.Scene.kqy(GetObject());
+		Workspace.Scene.kqz(GetObject());
+		Workspace.ops();
+		Workspace.oqe();
+	}
+
+	/// <summary>
+	/// The default applies the Y offset only.
+	/// </summary>
+	public void ApplyDefault()
+	{
+		ApplyOffsetY();
+	}
+
+	/// <summary>
+	/// The text reports the Y offset, the one ApplyDefault applies.
+	/// </summary>
+	public string BuildDescription()
+	{
+		return StringTable.GetString(-1394803359) + GetObject().weh() + StringTable.GetString(-1394803372) + GetOffsetY();
+	}
+}

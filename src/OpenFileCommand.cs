@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+
+[Command("Open", SettingsCategory.File, "Open a file of any of the aviable types. This clears the build platform with any current work.", 0)]
+sealed class OpenFileCommand: CommandBase
+{
+    public OpenFileCommand() : base("Open")
+    {
+        SetUpdateText(StringTable.GetString(-1394867540));
+        SetUpdateToolTip(StringTable.GetString(-1394867540));
+        SetUpdateImage(BitmapCache.GetCachedBitmap153());
+        SetKeyboardBinding(MiteZa.fservices.KeyService.FKey.F1 | MiteZa.fservices.KeyService.FKey.F3 | MiteZa.fservices.KeyService.FKey.F7 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Control);
+    }
+
+    /// <summary>
+    /// In layout mode 0 files open at once; in any other mode the user is asked first, and the
+    /// answer picks one of three paths.
+    /// </summary>
+    protected override void OnActivated(EventArgs ev)
+    {
+        base.OnActivated(ev);
+        if (Workspace.Scene.getLayoutMode() == 0)
+        {
+            OpenFiles(false);
+            return;
+        }
+        bool? json = AppHost.GetTheme().ResolveFlag(ResourceStrings.OpenPrompt(), ResourceStrings.OpenPromptCaption());
+        // Null means the prompt was dismissed, so nothing opens and the platform keeps its work.
+        if (json is null)
+        {
+            return;
+        }
+        bool? nullable1 = json;
+        bool flag = true;
+        // Yes switches to the project layout instead of opening files.
+        if (nullable1.GetValueOrDefault() == flag & nullable1.HasValue)
+        {
+            ToolBarRegistry.layoutSwitcher.switchToProject(false, true);
+            return;
+        }
+        nullable1 = json;
+        flag = false;
+        if (nullable1.GetValueOrDefault() == flag & nullable1.HasValue)
+            OpenFiles(false);
+    }
+
+    /// <summary>
+    /// With addModels false the document is reset before the picked files are imported; with true
+    /// they are added to the current work.
+    /// </summary>
+    public void OpenFiles(bool addModels)
+    {
+        if (AppHost.Diagnostics.OpenFile(AppHost.GetPrintLinks(), true, true, addModels ? ResourceStrings.SortModels() : ResourceStrings.Open(), Workspace.getProjectSettings().OpenDialogFilterIndex))
+        {
+            // Stores the dialog's filter choice, which is passed back in on the next Open.
+            Workspace.getProjectSettings().OpenDialogFilterIndex = AppHost.Diagnostics.getExportFilterIndex();
+            // The reset runs only when at least one file was picked, so an empty pick leaves the
+            // current work in place.
+            if (!addModels && AppHost.Diagnostics.getResultFiles().Length != 0)
+            {
+                FileImportExport.ResetDocument();
+            }
+            string[] resultFiles = AppHost.Diagnostics.getResultFiles();
+            if (ToolBarRegistry.localSettings.experimental)
+            {
+                // Files whose path contains oxCode are imported after all the others, each group
+                // keeping the dialog's order.
+                List<string> importMeshes_staged = new List<string>();
+                List<string> importMeshes_oxtf = new List<string>();
+                foreach (string impMesh in resultFiles)
+                {
+                    if (impMesh.Contains(ToolBarRegistry.localSettings.oxCode))
+                    {
+                        importMeshes_oxtf.Add(impMesh);
+                    }
+                    else
+                    {
+                        importMeshes_staged.Add(impMesh);
+                    }
+                }
+                foreach(string file in importMeshes_staged)
+                {
+                    FileImportExport.ImportFile(file, false, false);
+                }
+                foreach (string file in importMeshes_oxtf)
+                {
+                    FileImportExport.ImportFile(file, false, false);
+                }
+                // Clearing the flag limits this split import to a single Open.
+                ToolBarRegistry.localSettings.experimental = false;
+                return;
+            }
+
+            foreach (string file in resultFiles)
+            {
+                FileImportExport.ImportFile(file, false, false);
+            }
+        }
+    }
+}

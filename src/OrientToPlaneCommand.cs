@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// orient object action
+/// </summary>
+[Command(SettingsCategory.Move, "The orient to plane command allows you to select 3 or more points on a part to align it to the plane closest to those points", 0)]
+sealed class OrientToPlaneCommand : CommandBase
+{
+    /// <summary>
+    /// constructor
+    /// </summary>
+    public OrientToPlaneCommand() : base(StringTable.GetString(-1394806371))
+    {
+        base.__n4c6731ffd73cfe568e5ec642("orient_16x16.png");
+        base.__nd6d022481dfdfb593a230239("orient_16x16.png");
+        base.__n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap036());
+        this.xsa = 1038;
+    }
+
+    /// <summary>
+    /// show options
+    /// </summary>
+    /// <param name="e"></param>
+    protected override void OnInitialized(System.EventArgs e)
+    {
+        base.OnInitialized(e);
+        // The edge tool collects picks whose Start points feed the plane fit and whose End vectors
+        // pick the side of the normal.
+        xsw(Workspace.ToolKind.Edge);
+    }
+    /// <summary>
+    /// do orient part
+    /// </summary>
+    public void Execute()
+    {
+        // With no picks nothing happens. With 1 or 2 picks a message is shown and the picks are
+        // kept. A plane needs at least 3.
+        if (AppHost.GetStorage().ntx.tyi.kyf() > 0)
+        {
+            if (AppHost.GetStorage().ntx.tyi.kyf() < 3)
+            {
+                AppHost.GetTheme().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.hsj());
+                return;
+            }
+            // The part comes from the first pick only; points from every pick go into the fit.
+            var part = AppHost.GetStorage().ntx.tyi.kyg().First().Model;
+            if (part.ablw() != 0)
+            {
+                xsw(Workspace.ToolKind.None);
+                return;
+            }
+            if (!ItemCommands.FindItemGroup(part)) return;
+            List<Vector33> selectedPoints = AppHost.GetStorage().ntx.tyi.kyg().Select(_ => _.Start).ToList();
+            // When no plane is returned, the part is not moved, but the picks are still cleared
+            // and the tool still ends.
+            SlicePlane? plane = GeometryQueries.FitPlane(selectedPoints);
+            if (plane.HasValue)
+            {
+                Vector33 sum = Vector33.Empty2;
+                AppHost.GetStorage().ntx.tyi.kyg().ForEach(_ => sum += _.End);
+                Vector33 normal = plane.Value.GetNormal();
+                var dot = MathHelper.yhc(sum, plane.Value.GetNormal());
+                // When yhc of the summed End vectors and the normal exceeds 90, the normal is
+                // flipped, so its side follows the picked End vectors.
+                if (dot > 90f)
+                {
+                    normal = plane.Value.GetNormal() * -1f;
+                }
+                ItemCommands.EnterEditMode();
+                // isAutoRotate is true only around each transform, and ood runs after each one.
+                // Keep the two steps in this order.
+                Workspace.isAutoRotate = true;
+                // Rotates the fitted normal onto (0,0,-1), so the picked face ends up facing down.
+                part.__n2c26aef885d066bec4d578bb(normal, new Vector33(0f, 0f, -1f), part.abma().xra());
+                Workspace.isAutoRotate = false;
+                Workspace.ood();
+
+                Workspace.isAutoRotate = true;
+                part.abnk(0f);
+                Workspace.isAutoRotate = false;
+                Workspace.ood();
+            }
+            AppHost.GetStorage().ntx.uca();
+            ItemCommands.ExitEditMode();
+            xsw(Workspace.ToolKind.None);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+/// <summary>
+/// Information is summed when several parts are selected, as the command text states.
+/// </summary>
+[Command("Show part info", SettingsCategory.Edit, "Will show the part info for the selected parts. When multiple parts are selected it will sum information.\nWhen no tool is loaded in the toolbox this will show automatically when selecting a part.", 0)]
+internal sealed class PartInfoTool : CommandBase {
+    public PartInfoTool() : base(StringTable.lkx(-1394806091)) {
+        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394837396));
+        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394837396));
+        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap125());
+    }
+
+    /// <summary>
+    /// Builds a view over the current context and hands both to xsv once the base activation has
+    /// run.
+    /// </summary>
+    protected override void OnActivate(EventArgs e) {
+        base.OnActivate(e);
+        hj context = AppHost.edi.__nf04fe2d45708138d2da9702f();
+        te view = new te(context);
+        xsv(view, context);
+    }
+}

@@ -1,0 +1,67 @@
+using MiteZa.fobject;
+using MiteZa.objects;
+using System;
+using System.Linq;
+
+/// <summary>
+/// Pastes every selected model once as a linked copy, shifted past the selection so the copies do
+/// not overlap it.
+/// </summary>
+[CommandAttribute("Paste as linked copies", SettingsCategory.Edit, "Will paste the items copied to the clipboard to the build platform as linked copies.", 0)]
+internal sealed class PasteLinkedCopiesCommand : CommandBase
+{
+    public static int Multiplier;
+
+    public PasteLinkedCopiesCommand()
+      : base(StringTable.lkx(-1394787816))
+    {
+      this.__n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394864486));
+      this.__nd6d022481dfdfb593a230239(StringTable.lkx(-1394864526));
+      this.__n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap003());
+      this.__n96393220e94fb667439825c3(MiteZa.fservices.KeyService.FKey.Escape | MiteZa.fservices.KeyService.FKey.F3 | MiteZa.fservices.KeyService.FKey.F15 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Shift);
+      this.__n6461e4f38456547a9990eaa6(true);
+      this.xsa = 1038;
+    }
+
+    protected override void OnExecute(EventArgs e)
+    {
+      base.OnExecute(e);
+      // Reset before each run; the offset below is Multiplier times the step.
+      Multiplier = 1;
+      BoundingBox2 modelSize;
+      ActionBatch    oc_cmd = new ActionBatch();
+      ItemCommands.EnterEditMode();
+      // The bounding box covers only the selected models, so the step depends on the selection's
+      // footprint, not the whole plate.
+      modelSize = new BoundingBox2(Workspace.Stls.Where(z => z.wer()).ToList(), true);
+      float incx = 0.0f, incy = 0.0f;
+
+      // The copies shift along the shorter of the two compared extents, with a 10% gap; e.g. a 40
+      // by 20 box shifts by 22 along Y.
+      if (modelSize.xrb().dje_z8MWMKZ93_ejd > modelSize.xrb().dje_zN2R629XJ_ejd)
+      {
+        incy = modelSize.xrb().dje_zN2R629XJ_ejd * 1.10f;
+      }
+      else
+      {
+        incx = modelSize.xrb().dje_z8MWMKZ93_ejd * 1.10f;
+      }
+
+      foreach (StlModel temp_stl in Workspace.Stls.Where(z => z.wer()))
+      {
+        FLinkedCopy new_linked_copy = new FLinkedCopy(temp_stl, new Vector33(Multiplier * incx,  Multiplier * incy, 0f));
+        oc_cmd.oyi(new LinkedCopyItem(new_linked_copy));
+      }
+
+      // Only commits the batch when it holds actions, so an empty selection adds no undo step.
+      if (oc_cmd.oyh())
+        Workspace.oig.kre(oc_cmd, false);
+
+      ItemCommands.ExitEditMode();
+      
+      AppHost.een().nuo(true, true);
+
+      // Broadcast after leaving edit mode so listeners see the final state.
+      MessageBus.vod().__nec1777596d76b609c5f657e3<BatchChangedArgs>(new BatchChangedArgs());
+    }
+}

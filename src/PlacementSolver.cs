@@ -1,0 +1,562 @@
+using MiteZa.fsettings;
+using MiteZa.objects;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+
+internal sealed class PlacementSolver : ImportJobBase, ISessionScope, IDisposable
+{
+    private OptimizationGoal goal;
+    private int angleSteps;
+    private double overhangAngle;
+    private float zOffset;
+    private Vector33 machineSize;
+    private List<StlModel> meshes;
+
+    public PlacementSolver(LogMessageHandler log, StatusCallback status, Machine machine, List<StlModel> meshes, int angleSteps, OptimizationGoal goal, float overhangAngle, float zOffset) : base(status, log)
+    {
+        this.goal = goal;
+        this.angleSteps = angleSteps;
+        this.zOffset = zOffset;
+        this.overhangAngle = overhangAngle;
+        this.meshes = meshes;
+
+        this.machineSize = machine.aazp();
+    }
+
+    protected override void RunSearch()
+    {
+        // Culture is fixed for this worker thread only, so number formatting does not depend on
+        // the caller's thread.
+        Thread.CurrentThread.CurrentCulture = new CultureInfo(StringTable.lkx(-1394819962));
+        Thread.CurrentThread.CurrentUICulture = Workspace.onv().aaoi();
+        // Integer division: 360 / 7 gives 51, not 51.43, so the grid can end short of a full turn.
+        // An angleSteps of zero throws here.
+        float stepAngle = 360 / angleSteps;
+        double degreesPerRadian = 57.29577951308232;
+        foreach (StlModel part in meshes)
+        {
+            Mesh2 mesh = part.wel().First();
+            float[] faceAreas = new float[mesh.wxd().Length];
+            if (goal == OptimizationGoal.MinimumSupport)
+            {
+                for (int i = 0; i < mesh.wxd().Length; i++)
+                {
+                    faceAreas[i] = mesh.wzb(i);
+                }
+            }
+
+            // Filled from parallel workers, so every Add below is done under a lock.
+            List<MeshSettings> placements = new List<MeshSettings>();
+
+            //Calc Tilt
+            var orientations = new List<Vector2>();
+            // The seven axis-aligned orientations are listed first, so they are always tried
+            // whatever the step size.
+            orientations.Add(new Vector2(0f, 0f));
+            orientations.Add(new Vector2(90f, 0f));
+            orientations.Add(new Vector2(180f, 0f));
+            orientations.Add(new Vector2(270f, 0f));
+            orientations.Add(new Vector2(0f, 90f));
+            orientations.Add(new Vector2(0f, 180f));
+            orientations.Add(new Vector2(0f, 270f));
+            for (float tiltY = 0f; tiltY < 360f; tiltY += stepAngle)
+            {
+                for (float tiltX = 0f; tiltX < 360f; tiltX += stepAngle)
+                {
+                    // Grid entries where both angles are multiples of 90 are left out of the list.
+                    if (tiltY % 90f != 0f || tiltX % 90f != 0f)
+                        orientations.Add(new Vector2(tiltY, tiltX));
+                }
+            }
+            if (goal == OptimizationGoal.FlatBottom)
+            {
+                MeshSettings placement = PlaceByGrid(mesh, part);
+                placements.Add(placement);
+            }
+            else
+            {
+                int completed = 0;
+                int total = orientations.Count;
+                // Tilts are applied after the mesh's existing rotation, so bounds are measured in
+                // the final pose.
+                Matrix4 rotation = Matrix4.qqf(mesh.xaf(false).qpw());
+                ParallelRunner.nhu(true, 0, total, (index, loopState) =>
+                {
+                    // A cleared mjt stops the loop and breaks out of the remaining iterations.
+                    if (!mjt)
+                    {
+                        loopState?.Break();
+                        return;
+                    }
+                    Vector2 orientation = orientations[index];
+
+                    //Rotate Test
+                    Matrix4 rotateX = Matrix4.qqc(orientation.dje_z8MWMKZ93_ejd * MathHelper.DegreesToRadians);
+                    Matrix4 rotateY = Matrix4.qqb(orientation.dje_zN2R629XJ_ejd * MathHelper.DegreesToRadians);
+                    Matrix4 tilt = rotateX * rotateY;
+                    Matrix4 inverse = Matrix4.qpm(tilt);
+
+                    //Calc AABB
+                    var candidate = new MeshSettings();
+                    candidate.transform = tilt;
+                    candidate.radius = orientation.dje_z8MWMKZ93_ejd;
+                    candidate.depth = orientation.dje_zN2R629XJ_ejd;
+                    Vector33[] rotated = new Vector33[mesh.wxb().Length];
+                    for (int i = 0; i < mesh.wxb().Length; i++)
+                    {
+                        rotated[i] = Vector33.abvj(mesh.wxb()[i], rotation * tilt);
+                        candidate.MinBounds = Vector33.abuw(rotated[i], candidate.MinBounds);
+                        candidate.MaxBounds = Vector33.abux(rotated[i], candidate.MaxBounds);
+                    }
+                    // Holds the bounding box size, not a position: X and Y give the footprint, Z
+                    // the height.
+                    candidate.Origin = candidate.MaxBounds - candidate.MinBounds;
+                    // Only fits strictly smaller than the machine on every axis count as valid; an
+                    // exact fit does not.
+                    if (candidate.Origin.dje_z8MWMKZ93_ejd < machineSize.dje_z8MWMKZ93_ejd &&
+                        candidate.Origin.dje_zN2R629XJ_ejd < machineSize.dje_zN2R629XJ_ejd &&
+                        candidate.Origin.dje_zGEG3GU5L_ejd < machineSize.dje_zGEG3GU5L_ejd)
+                        candidate.isEnabled = true;
+
+                    candidate.padding = candidate.Origin.dje_zGEG3GU5L_ejd;
+                    candidate.height = candidate.Origin.dje_z8MWMKZ93_ejd * candidate.Origin.dje_zN2R629XJ_ejd;
+
+                    //Calc worked support area
+                    if (goal == OptimizationGoal.MinimumSupport)
+                    {
+                        for (int i = 0; i < mesh.wxd().Length; i++)
+                        {
+                            // acos(-nz) in degrees: a face pointing straight down gives 0°, a
+                            // vertical face gives 90°. Faces at or below the overhang angle add
+                            // their area.
+                            if (MathHelper.SafeAcos(-Vector33.abvh(mesh.wxd()[i].zjn, inverse).dje_zGEG3GU5L_ejd) * degreesPerRadian <= overhangAngle)
+                                candidate.width += faceAreas[i];
+                        }
+                    }
+
+                    if (goal == OptimizationGoal.MinimumIslands)
+                    {
+                        var normals = new Vector33[mesh.__n7f6d2c25bceaac29313936ed()];
+                        for (int i = 0; i < normals.Length; i++)
+                        {
+                            // Normals are transformed with the inverse tilt, the same way as in
+                            // the support test above.
+                            normals[i] = Vector33.abvh(mesh.wxd()[i].zjn, inverse);
+                        }
+                        FindValleys(mesh, rotated, normals, candidate);
+                    }
+
+                    lock (Workspace.olk)
+                    {
+                        placements.Add(candidate);
+                    }
+
+                    Interlocked.Add(ref completed, 1);
+                    mjx.Invoke(ResourceStrings.gag(), completed, total, part.weh());
+                });
+            }
+            // Results are applied only when mjs is false and mjt is still true.
+            if (!mjs && mjt)
+            {
+                List<MeshSettings> valid = placements.Where(p => p.isEnabled).ToList();
+                if (valid.Count > 0)
+                {
+                    // If no orientation fits the machine, the warning is logged and the choice is
+                    // made from all candidates.
+                    placements = valid;
+                }
+                else
+                {
+                    mju.Add(ResourceStrings.hjs() + StringTable.lkx(-1394825670) + part.weh());
+                }
+
+                MeshSettings best = null;
+                if (goal == OptimizationGoal.BestFitAABB)
+                {
+                    // Smallest footprint area (X times Y) wins.
+                    best = placements.OrderBy(p => p.height).First();
+                }
+                else if (goal == OptimizationGoal.MinimumHeight)
+                {
+                    // Lowest Z extent wins.
+                    best = placements.OrderBy(p => p.padding).First();
+                }
+                else if (goal == OptimizationGoal.FlatBottom)
+                {
+                    best = placements.First();
+                }
+                else if (goal == OptimizationGoal.MinimumIslands)
+                {
+                    // Fewest support islands plus open valleys wins. Ties go to the smaller total
+                    // island area.
+                    best = placements.OrderBy(p => p.weights.Count + p.edges.Count).ThenBy(p => p.angle).First();
+                }
+                else
+                {
+                    // MinimumSupport and any other goal fall back to the least overhang area.
+                    best = placements.OrderBy(p => p.width).First();
+                }
+
+                Workspace.oiq = true;
+                Vector33 center = part.abma().xra();
+                Matrix4 baseTransform = mesh.xaf(false).qpq();
+                Matrix4 transform = baseTransform * Matrix4.qqf(mesh.xaf(false).qpw()) * best.transform;
+                Vector33 boundsCenter = (best.MaxBounds + best.MinBounds) / 2f;
+                // Moves the bounds centre onto the part's current centre in XY.
+                Vector2 offset = center.abvm() - boundsCenter.abvm();
+                Vector2 max = best.MaxBounds.abvm() + offset;
+                Vector2 min = best.MinBounds.abvm() + offset;
+
+                float shiftX = 0f;
+                if (max.dje_z8MWMKZ93_ejd > machineSize.dje_z8MWMKZ93_ejd / 2f)
+                    shiftX = machineSize.dje_z8MWMKZ93_ejd / 2f - max.dje_z8MWMKZ93_ejd;
+                // This runs after the max check, so if the part overflows both sides the min edge
+                // is aligned.
+                if (min.dje_z8MWMKZ93_ejd < -machineSize.dje_z8MWMKZ93_ejd / 2f)
+                    shiftX = -machineSize.dje_z8MWMKZ93_ejd / 2f - min.dje_z8MWMKZ93_ejd;
+
+                float shiftY = 0f;
+                if (max.dje_zN2R629XJ_ejd > machineSize.dje_zN2R629XJ_ejd / 2f)
+                    shiftY = machineSize.dje_zN2R629XJ_ejd / 2f - max.dje_zN2R629XJ_ejd;
+                if (min.dje_zN2R629XJ_ejd < -machineSize.dje_zN2R629XJ_ejd / 2f)
+                    shiftY = -machineSize.dje_zN2R629XJ_ejd / 2f - min.dje_zN2R629XJ_ejd;
+
+                mesh.xae(transform);
+                // The Z shift puts the lowest point exactly at zOffset above the plate.
+                mesh.xab(offset.dje_z8MWMKZ93_ejd + shiftX, offset.dje_zN2R629XJ_ejd + shiftY, -best.MinBounds.dje_zGEG3GU5L_ejd + zOffset);
+                Workspace.oiq = false;
+                Workspace.ood();
+            }
+        }
+        mjt = false;
+        mjw.Invoke(false, null);
+    }
+
+    public MeshSettings PlaceByGraph(Mesh2 mesh, StlModel part)
+    {
+        Matrix4 rotation = Matrix4.qqf(mesh.xaf(false).qpw());
+        int faceCount = mesh.__n7f6d2c25bceaac29313936ed();
+        bool[] visited = new bool[faceCount];
+        int visitedCount = 0;
+        var queue = new Queue<int>();
+        // With fewer than 100 faces this is zero, and progress then advances once per seed.
+        int progressStep = faceCount / 100;
+        int progress = 0;
+        var watch = new Stopwatch();
+        watch.Start();
+        float[] faceAreas = new float[faceCount];
+        for (int i = 0; i < faceCount; i++)
+        {
+            faceAreas[i] = mesh.wxd()[i].zke(mesh.wxb());
+        }
+        watch.Stop();
+        DrawHub.WriteDebug(StringTable.lkx(-1394830051) + watch.Elapsed.ToString());
+
+        Cluster best = null;
+        while (visitedCount < visited.Length)
+        {
+            int seed = -1;
+            // Takes the highest unvisited index, so faces are seeded from the end of the array.
+            for (int i = 0; i < visited.Length; i++)
+            {
+                if (!visited[i])
+                    seed = i;
+            }
+            if (seed == -1)
+                break;
+
+            queue.Enqueue(seed);
+            visitedCount++;
+            visited[seed] = true;
+            Vector33 normal = mesh.wxd()[seed].zjn;
+            float area = faceAreas[seed];
+            if (progress * progressStep < visitedCount)
+            {
+                progress++;
+                mjx.Invoke(ResourceStrings.gag(), progress, 100, part.weh());
+            }
+
+            while (queue.Count > 0)
+            {
+                int face = queue.Dequeue();
+                for (int k = 0; k < 3; k++)
+                {
+                    int neighbour = mesh.wxd()[face].zjp[k];
+                    if (neighbour != -1 && !visited[neighbour])
+                    {
+                        Vector33 diff = mesh.wxd()[neighbour].zjn - normal;
+                        // A neighbour joins the region only if its normal matches the seed's
+                        // within 0.001 on each axis; neighbour -1 means an open edge.
+                        if (Math.Abs(diff.dje_z8MWMKZ93_ejd) < 0.001f && Math.Abs(diff.dje_zN2R629XJ_ejd) < 0.001f && Math.Abs(diff.dje_zGEG3GU5L_ejd) < 0.001f)
+                        {
+                            queue.Enqueue(neighbour);
+                            visitedCount++;
+                            visited[neighbour] = true;
+                            area += faceAreas[neighbour];
+                        }
+                    }
+                }
+            }
+
+            if (best == null)
+            {
+                best = new Cluster { prm = seed, pro = normal, prn = area };
+            }
+            else if (area > best.prn)
+            {
+                best.prm = seed;
+                best.prn = area;
+                best.pro = normal;
+            }
+            if (mjs)
+                break;
+        }
+
+        var placement = new MeshSettings();
+        placement.isEnabled = true;
+        // Rotates the largest coplanar region's normal to face -Z, which puts that face on the
+        // plate.
+        placement.transform = Mate.AxisRotation(best.pro, new Vector33(0f, 0f, -1f), part.abma().xra());
+        for (int i = 0; i < mesh.wxb().Length; i++)
+        {
+            Vector33 v = Vector33.abvj(mesh.wxb()[i], rotation * placement.transform);
+            placement.MinBounds = Vector33.abuw(v, placement.MinBounds);
+            placement.MaxBounds = Vector33.abux(v, placement.MaxBounds);
+        }
+        return placement;
+    }
+
+    public MeshSettings PlaceByGrid(Mesh2 mesh, StlModel part)
+    {
+        Matrix4 rotation = Matrix4.qqf(mesh.xaf(false).qpw());
+        int faceCount = mesh.__n7f6d2c25bceaac29313936ed();
+        int progressStep = faceCount / 100;
+        int progress = 0;
+        float[] faceAreas = new float[faceCount];
+        for (int i = 0; i < faceCount; i++)
+        {
+            faceAreas[i] = mesh.wxd()[i].zke(mesh.wxb());
+        }
+
+        int cells = 10;
+        // Normal components in [-1, 1] are binned into 10 cells of 0.2 each. For example, x = 0.95
+        // gives (1.95 × 5) = 9.75, cell 9; x = 1 gives 10, which is clamped to 9.
+        float cellSize = 2f / cells;
+        float scale = 1f / cellSize;
+        float[,,] cellAreas = new float[cells, cells, cells];
+        List<int>[,,] cellFaces = new List<int>[cells, cells, cells];
+        for (int x = 0; x < cells; x++)
+        {
+            for (int y = 0; y < cells; y++)
+            {
+                for (int z = 0; z < cells; z++)
+                {
+                    cellFaces[x, y, z] = new List<int>();
+                }
+            }
+        }
+
+        for (int i = 0; i < faceCount; i++)
+        {
+            Vector33 normal = mesh.wxd()[i].zjn;
+            // Faces with a NaN normal component are left out of every cell.
+            if (!float.IsNaN(normal.dje_zGEG3GU5L_ejd) && !float.IsNaN(normal.dje_z8MWMKZ93_ejd) && !float.IsNaN(normal.dje_zN2R629XJ_ejd))
+            {
+                int ix = Math.Min((int)((normal.dje_z8MWMKZ93_ejd + 1f) * scale), cells - 1);
+                int iy = Math.Min((int)((normal.dje_zN2R629XJ_ejd + 1f) * scale), cells - 1);
+                int iz = Math.Min((int)((normal.dje_zGEG3GU5L_ejd + 1f) * scale), cells - 1);
+                cellAreas[ix, iy, iz] += faceAreas[i];
+                cellFaces[ix, iy, iz].Add(i);
+                if (progress * progressStep < i)
+                {
+                    progress++;
+                    mjx.Invoke(ResourceStrings.gag(), progress, 100, part.weh());
+                }
+            }
+        }
+
+        List<int> bestFaces = null;
+        float bestArea = -1f;
+        for (int x = 0; x < cells; x++)
+        {
+            for (int y = 0; y < cells; y++)
+            {
+                for (int z = 0; z < cells; z++)
+                {
+                    if (cellAreas[x, y, z] > bestArea)
+                    {
+                        bestArea = cellAreas[x, y, z];
+                        bestFaces = cellFaces[x, y, z];
+                    }
+                }
+            }
+        }
+
+        var clusters = new List<Cluster>();
+        // Within the densest cell, faces are grouped by a normal match within 0.0001. A face adds
+        // its area to every cluster it matches.
+        foreach (int face in bestFaces)
+        {
+            bool found = false;
+            Vector33 normal = mesh.wxd()[face].zjn;
+            foreach (Cluster cluster in clusters)
+            {
+                Vector33 diff = cluster.pro - normal;
+                if (Math.Abs(diff.dje_z8MWMKZ93_ejd) < 0.0001f && Math.Abs(diff.dje_zN2R629XJ_ejd) < 0.0001f && Math.Abs(diff.dje_zGEG3GU5L_ejd) < 0.0001f)
+                {
+                    cluster.prn += faceAreas[face];
+                    found = true;
+                    // The cluster's representative face is its largest face.
+                    if (faceAreas[face] > faceAreas[cluster.prm])
+                        cluster.prm = face;
+                }
+            }
+            if (!found)
+            {
+                var cluster = new Cluster();
+                cluster.prn = faceAreas[face];
+                cluster.pro = normal;
+                cluster.prm = face;
+                clusters.Add(cluster);
+            }
+        }
+
+        var placement = new MeshSettings();
+        Cluster largest = clusters.OrderByDescending(c => c.prn).FirstOrDefault();
+        placement.isEnabled = true;
+        placement.transform = Mate.AxisRotation(largest.pro, new Vector33(0f, 0f, -1f), part.abma().xra());
+        for (int i = 0; i < mesh.wxb().Length; i++)
+        {
+            Vector33 v = Vector33.abvj(mesh.wxb()[i], rotation * placement.transform);
+            placement.MinBounds = Vector33.abuw(v, placement.MinBounds);
+            placement.MaxBounds = Vector33.abux(v, placement.MaxBounds);
+        }
+        return placement;
+    }
+
+    private void FindValleys(Mesh2 mesh, Vector33[] vertices, Vector33[] normals, MeshSettings placement)
+    {
+        List<int> valleys = mesh.xav(vertices, normals);
+        var supportAreas = new List<float>();
+        var openValleys = new List<int>();
+        // State values: 0 unseen, 1 flooded as supported, 2 rejected. Because the array is shared
+        // across valleys, each face is counted for the first valley that reaches it.
+        byte[] state = new byte[mesh.__n7f6d2c25bceaac29313936ed()];
+        foreach (int valley in valleys)
+        {
+            var queue = new Queue<int>();
+            float area = 0f;
+            int touched = 0;
+            foreach (int face in mesh.wwf[valley])
+            {
+                bool supported = MathHelper.SafeAcos(-normals[face].dje_zGEG3GU5L_ejd) * MathHelper.RadiansToDegrees <= overhangAngle;
+                if (state[face] == 0)
+                {
+                    if (supported)
+                    {
+                        state[face] = 1;
+                        area += mesh.wza(face);
+                        queue.Enqueue(face);
+                    }
+                    else
+                    {
+                        state[face] = 2;
+                    }
+                }
+                else if (supported)
+                {
+                    // A supported face already claimed by an earlier valley marks this valley as
+                    // touching an existing island.
+                    touched++;
+                }
+            }
+            while (queue.Count > 0)
+            {
+                int current = queue.Dequeue();
+                for (int k = 0; k < 3; k++)
+                {
+                    int neighbour = mesh.wxd()[current].zjp[k];
+                    if (neighbour != -1 && state[neighbour] == 0)
+                    {
+                        if (MathHelper.SafeAcos(-normals[neighbour].dje_zGEG3GU5L_ejd) * MathHelper.RadiansToDegrees <= overhangAngle)
+                        {
+                            state[neighbour] = 1;
+                            area += mesh.wza(neighbour);
+                            queue.Enqueue(neighbour);
+                        }
+                        else
+                        {
+                            state[neighbour] = 2;
+                        }
+                    }
+                }
+            }
+            // A valley with no new area and no touched faces counts as open and is checked again
+            // below.
+            if (area > 0f)
+                supportAreas.Add(area);
+            else if (touched == 0)
+                openValleys.Add(valley);
+        }
+
+        placement.edges = new List<int>();
+        if (openValleys.Count > 0)
+        {
+            // The second pass starts fresh and floods downward-facing faces (nz < 0) instead of
+            // using the overhang angle.
+            Array.Clear(state, 0, state.Length);
+            foreach (int valley in openValleys)
+            {
+                var queue = new Queue<int>();
+                float area = 0f;
+                foreach (int face in mesh.wwf[valley])
+                {
+                    if (state[face] == 0)
+                    {
+                        if (normals[face].dje_zGEG3GU5L_ejd < 0f)
+                        {
+                            state[face] = 1;
+                            area += mesh.wza(face);
+                            queue.Enqueue(face);
+                        }
+                        else
+                        {
+                            state[face] = 2;
+                        }
+                    }
+                }
+                while (queue.Count > 0)
+                {
+                    int current = queue.Dequeue();
+                    for (int k = 0; k < 3; k++)
+                    {
+                        int neighbour = mesh.wxd()[current].zjp[k];
+                        if (neighbour != -1 && state[neighbour] == 0)
+                        {
+                            if (normals[neighbour].dje_zGEG3GU5L_ejd < 0f)
+                            {
+                                state[neighbour] = 1;
+                                area += mesh.wza(neighbour);
+                                queue.Enqueue(neighbour);
+                            }
+                            else
+                            {
+                                state[neighbour] = 2;
+                            }
+                        }
+                    }
+                }
+                if (area > 0f)
+                    placement.edges.Add(valley);
+            }
+        }
+        placement.dst = valleys;
+        placement.weights = supportAreas;
+        // Total island area, used to break ties.
+        placement.angle = supportAreas.Sum();
+    }
+}

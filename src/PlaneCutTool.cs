@@ -1,0 +1,220 @@
+using System;
+using System.Linq;
+using MiteZa.objects;
+
+[FlagAttribute2(0)]
+[Flag(1)]
+internal sealed class PlaneCutTool : BaseTool
+{
+	private readonly ILiftSettings m_parent;
+
+	public PlaneCutTool(ILiftSettings parent)
+		: base(ResourceStrings.CutToolTitle())
+	{
+		m_parent = parent;
+		parent.SetEnabled(true);
+		parent.SetRatio(1f);
+		parent.SetHeight(0f);
+		parent.SetDepth(0f);
+		parent.SetTooltip(Workspace.ConfigSys().UIPlaneCut);
+		parent.AddRetracted(ButtonPressed_Apply);
+		parent.AddStarted(PositionChanged);
+		MessageBus.Get().ForEachItem<PointsChangedEvent>(OnSTLListChange);
+		// A cut plane is only preselected when exactly one STL, or else exactly one item, is
+		// selected.
+		if (Workspace.GetSelectedStlCount() == 1)
+		{
+			CreateCutPlane(Workspace.GetSelectedStls().First(), null);
+		}
+		else if (Workspace.GetSelectionCount() == 1)
+		{
+			CreateCutPlane(Workspace.GetSelection().First(), null);
+		}
+		UpdateState();
+	}
+
+	protected override IRefreshable SettingsView => m_parent;
+
+	private void PositionChanged(object? sender, EventArgs? e)
+	{
+		// UpdateState sets _ignoreUpdates while it writes the controls, so the events it raises do
+		// not feed back here.
+		if (!_ignoreUpdates)
+		{
+			OnTransformChanged();
+			UpdateState();
+		}
+	}
+
+	private void ButtonPressed_Apply(object? sender, EventArgs? e)
+	{
+		GumballTarget stackPanelCutPlane = AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane;
+		if (stackPanelCutPlane == null || stackPanelCutPlane.Target == null)
+		{
+			return;
+		}
+		StlModel fStl = stackPanelCutPlane.Target;
+		// Only a target whose first mesh is a SurfaceMesh can be split; otherwise the click does
+		// nothing.
+		if (!(fStl.GetMeshes().FirstOrDefault() is SurfaceMesh))
+		{
+			return;
+		}
+		if (!ItemCommands.FindItemGroup(fStl))
+		{
+			return;
+		}
+		SurfaceMesh mesh = (SurfaceMesh)fStl.GetMeshes().First();
+		ItemCommands.EnterEditMode();
+		// The enabled flag of the settings decides both whether the splitter gets repair on and
+		// whether each piece is repaired below.
+		SplitResult result = TriangleSplitter.SplitTriangles(fStl, stackPanelCutPlane.GetPlanePoint(stackPanelCutPlane.Position), stackPanelCutPlane.GetPlaneNormal(stackPanelCutPlane.Direction), mesh, m_parent.IsEnabled());
+		if (result.Failed)
+		{
+			AppHost.GetDialogs().Delete(result.Message);
+		}
+		else
+		{
+			// Removing the original and adding every piece go into one batch, so a single undo
+			// restores the uncut model.
+			ActionBatch batch = new ActionBatch();
+			batch.Add(new RemoveItemAction(fStl));
+			int index = 1;
+			foreach (SurfaceMesh part in result.Parts)
+			{
+				if (m_parent.IsEnabled())
+				{
+					RepairResult repair = MeshRepair.Repair(part);
+					// A piece that fails repair is still kept unrepaired, so no geometry from the
+					// cut is lost.
+					if (repair.Failed)
+					{
+						AppHost.GetDialogs().Delete(repair.Message);
+						StlModel unrepaired = new StlModel(fStl.GetName() + " " + index.ToString(), part);
+						batch.Add(new CopyItem(unrepaired));
+					}
+					else
+					{
+						// Pieces are named after the source with a running number from 1, such as
+						// "Part 1", "Part 2".
+						StlModel repaired = new StlModel(fStl.GetName() + " " + index.ToString(), repair.Mesh);
+						batch.Add(new CopyItem(repaired));
+					}
+				}
+				else
+				{
+					StlModel piece = new StlModel(fStl.GetName() + " " + index.ToString(), part);
+					batch.Add(new CopyItem(piece));
+				}
+				index++;
+			}
+			if (batch.HasActions())
+			{
+				Workspace.History.Execute(batch, false);
+			}
+		}
+		// The plane is cleared even when the split failed, so the tool always ends with no active
+		// target.
+		NullCutPlane();
+		Workspace.Viewport.Refresh();
+		ItemCommands.ExitEditMode();
+		AppHost.GetMainWindow().ViewSystem.Redraw(true);
+	}
+
+	private void UpdateState()
+	{
+		InvokeOnUi((IUiDispatcher)m_parent, delegate
+		{
+			_ignoreUpdates = true;
+			if (AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane != null)
+			{
+				m_parent.SetInverted(true);
+				m_parent.SetLabelText(string.Empty);
+			}
+			else
+			{
+				m_parent.SetInverted(false);
+				m_parent.SetLabelText(ResourceStrings.SelectObjectHint());
+			}
+			_ignoreUpdates = false;
+		});
+	}
+
+	private void OnSTLListChange(PointsChangedEvent a)
+	{
+		ToolBarRegistry.Current.RaiseChanged(EventArgs.Empty);
+		CreateCutPlane(a.Stl, a.Position);
+		UpdateState();
+	}
+
+	private Vector33 GetAnchor()
+	{
+		Vector33 value = Vector33.BottomCenter;
+		if (m_parent.GetCurve() == CacheMode.Center)
+		{
+			value = Vector33.Center;
+		}
+		if (m_parent.GetCurve() == CacheMode.BottomLeft)
+		{
+			value = Vector33.BottomLeft;
+		}
+		if (m_parent.GetCurve() == CacheMode.Custom)
+		{
+			// The Custom anchor is built from the speed, height and depth values and normalized,
+			// so only its direction counts.
+			value = new Vector33(m_parent.GetSpeed(), m_parent.GetHeight(), m_parent.GetDepth()).Normalized();
+		}
+		return value;
+	}
+
+	public void CreateCutPlane(StlModel obj_stl, Vector33? alter_anchor_pos)
+	{
+		Vector33 value = obj_stl.GetWorldBounds().GetLowerBound();
+		if (alter_anchor_pos.HasValue)
+		{
+			value = alter_anchor_pos.Value;
+		}
+		float rotateDg = obj_stl.GetWorldBounds().GetRotation();
+		// Any earlier plane is removed first so only one gumball target exists at a time.
+		if (AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane != null)
+		{
+			AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane.Remove();
+		}
+		AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane = new GumballTarget(obj_stl, GetAnchor(), value, rotateDg);
+		Workspace.Viewport.Refresh();
+		AppHost.GetMainWindow().ViewSystem.Redraw(false);
+	}
+
+	public void OnTransformChanged()
+	{
+		GumballTarget stackPanelCutPlane = AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane;
+		if (stackPanelCutPlane == null)
+		{
+			return;
+		}
+		stackPanelCutPlane.Update(stackPanelCutPlane.Position, GetAnchor());
+		AppHost.GetMainWindow().ViewSystem.Redraw(false);
+	}
+
+	private void NullCutPlane()
+	{
+		AppHost.GetMainWindow().ViewSystem.ResetGumball(true);
+		AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane = null;
+		ToolBarRegistry.Current.RaiseChanged(EventArgs.Empty);
+	}
+
+	public override void Dispose()
+	{
+		NullCutPlane();
+		// Dispose unsubscribes from the same event that the constructor subscribed to.
+		MessageBus.Get().ForEachBatch<PointsChangedEvent>(OnSTLListChange);
+		Workspace.ConfigSys().UIPlaneCut = m_parent.GetTooltip();
+		AppHost.GetMainWindow().ViewSystem.Redraw(false);
+		// NullCutPlane already set the plane to null, so this check only removes a plane created
+		// after it.
+		if (AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane != null)
+		{
+			AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane.Remove();
+		}
+	}
+}

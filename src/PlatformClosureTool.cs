@@ -1,0 +1,32 @@
+using System;
+
+[Command(SettingsCategory.Supports,
+    "The platform closure tool can be used if you have a build platform geometry loaded and your platform has holes in it. \n\nThe platform closure tool generates small caps of custom size to close the holes and mimimize the chance of supports not building because of build platform holes.\n<br><br>\nIf you don't have a geometry loaded for your build platform you can load one or generate one in the machine configuration under 'build platform file'. \n", 0)]
+internal sealed class PlatformClosureTool : SkinReset {
+    public PlatformClosureTool() : base("Platform lineart closure") {
+        SetImage("platform_closure.png");
+        SetCategory("Supports");
+        SetIcon(BitmapCache.GetCachedBitmap056());
+        SetFixedSize(true);
+    }
+
+    protected override void OnSetup(EventArgs e) {
+        base.OnSetup(e);
+        var platformToClose = Workspace.GetActiveMachine().PlatformStlFileName;
+        // The tool needs a platform geometry both named in the machine and loaded for it;
+        // otherwise the user is told and no brush starts.
+        if (string.IsNullOrEmpty(platformToClose) ||
+            !Workspace.FilesPerMachine.ContainsKey(platformToClose)) {
+            AppHost.GetDialogs().Delete("Please load a machine configuration file with a build platform geometry first.");
+            return;
+        }
+
+        // The brush is created only when the main window allows it, and it gets the same viewport
+        // offsets that StartBrush receives.
+        if (AppHost.GetMain().CanOpen<LineartClosureBrush>()) {
+            var osKeyboardState = AppHost.Viewport.GetOffsets();
+            var propsBrush = new LineartClosureBrush(osKeyboardState);
+            StartBrush(propsBrush, osKeyboardState);
+        }
+    }
+}

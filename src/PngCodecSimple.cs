@@ -1,0 +1,16 @@
+sealed class PngCodecSimple : PngCodec
+{
+    public override string ReplaceTokens(string text, Annotation annotation)
+    {
+        return base.ReplaceTokens(text, annotation);
+    }
+
+    /// <summary>
+    /// Same PNG handling as the base, but for a grayscale writer with MirrorX always off.
+    /// </summary>
+    protected override IRasterEncoder CreateBounds(ExporterBase exporter)
+    {
+        GrayscaleImageWriter writer = (GrayscaleImageWriter)exporter;
+        return new PngImageWriter(exporter.GetCanvasSize(), exporter.GetDotsPerInch(), writer.GetBitDepth(), false);
+    }
+}

@@ -1,0 +1,288 @@
+using System;
+
+/// <summary>
+/// Mutable struct, so a setter called on a copy leaves the caller's value unchanged.
+/// </summary>
+public struct SlicePlane{
+	private Vector33 origin;
+	private float planeOffset;
+	private Vector33 normal;
+	private bool flipped;
+	private bool clipped;
+	private float tolerance;
+	public SkiaSharp.SKColor HighlightColor;
+
+	/// <summary>
+	/// The offset is computed once from the origin here, so a later SetOrigin or SetNormal does not
+	/// update it. SignedDistance, IntersectLine and IntersectRay use the offset, while
+	/// ProjectParameter and IntersectSegment use the origin.
+	/// </summary>
+	public SlicePlane(Vector33 planeNormal, Vector33 planeOrigin){
+		SetNormal(planeNormal);
+		SetOrigin(planeOrigin);
+		SetPlaneOffset(Vector33.abvb(planeOrigin, planeNormal));
+		SetClipped(false);
+		SetFlipped(false);
+		HighlightColor = SkiaSharp.SKColors.HotPink;
+		SetTolerance(2f);
+	}
+
+	public readonly Vector33 GetOrigin() => this.origin;
+	public void SetOrigin(Vector33 value) => origin = value;
+	public readonly float GetPlaneOffset() => this.planeOffset;
+	public void SetPlaneOffset(float value) => planeOffset = value;
+	public readonly Vector33 GetNormal() => this.normal;
+	public void SetNormal(Vector33 value) => normal = value;
+	public readonly bool IsFlipped() => this.flipped;
+	public void SetFlipped(bool value) => flipped = value;
+	public readonly bool IsClipped() => this.clipped;
+	public void SetClipped(bool value) => clipped = value;
+	public readonly float GetTolerance() => this.tolerance;
+	public void SetTolerance(float value) => tolerance = value;
+
+	public float ProjectParameter(Vector33 point){
+		return Vector33.abvb(Vector33.abut(point, this.GetOrigin()), this.GetNormal());
+	}
+
+	public Vector33 ProjectPoint(Vector33 point){
+		var n = Vector33.abvb(Vector33.abut(point, this.GetOrigin()), this.GetNormal());
+		return point + this.GetNormal() * n;
+	}
+
+	public float SignedDistance(Vector33 point){
+		return Vector33.abvb(point, this.GetNormal()) - this.GetPlaneOffset();
+	}
+
+	/// <summary>
+	/// A line counts as a hit only when its size runs against the normal (l &lt; 0) and the
+	/// parameter is not negative. Otherwise the result is -1.
+	/// </summary>
+	public float IntersectLine(Frame line){
+		float n = -1;
+		var l = Vector33.abvb(line.GetSize(), this.GetNormal());
+		var m = Vector33.abvb(line.GetStart(), this.GetNormal());
+		if(l >= 0)
+			return -1;
+		var segHit = (this.GetPlaneOffset() - m)/ l;
+		return (segHit >= 0f) ? segHit : n;
+	}
+
+	/// <summary>
+	/// Returns the parameter only when it lies strictly between 0 and 1. An endpoint lying exactly
+	/// on the plane, or an edge parallel to it, gives -1, which callers test for exactly.
+	/// </summary>
+	public float IntersectSegment(Vector33 start, Vector33 end){
+		var dir = Vector33.abvb(end-start, this.GetNormal());
+		if(dir == 0)
+			return -1;
+		var segHit = Vector33.abvb(this.GetOrigin() - start, this.GetNormal())/(dir);
+		return (segHit > 0) && (segHit < 1) ? segHit : -1;
+	}
+
+	/// <summary>
+	/// Either direction is accepted here. Only a ray parallel to the plane (nd == 0) is rejected,
+	/// and hits behind the start give -1.
+	/// </summary>
+	public float IntersectRay(Frame ray){
+		var nd = Vector33.abvb(ray.GetSize(), this.GetNormal());
+		
+		var nhp0 = Vector33.abvb(ray.GetStart(), this.GetNormal());
+		if(nd == 0)
+			return -1;
+		var segHit = (this.GetPlaneOffset() - nhp0) / nd;
+		return (segHit >= 0f) ? segHit : -1;
+	} 
+
+	public System.Tuple<Vector33, Vector33> GetPlaneEndpoints(){
+		var dir =  Vector33.abvc(Vector33.dje_zJGLFUJ9N_ejd, this.GetNormal());
+		var perpA = Vector33.abvc(dir, this.GetNormal());
+		return new System.Tuple<Vector33, Vector33>(dir, perpA);
+	} 
+
+}
+
+
+/// <summary>
+/// Sorts each mesh triangle into one of two lists by the plane side it lies on. Cut triangles are
+/// re-triangulated, and every cut edge is recorded in zrp.
+/// </summary>
+internal sealed class TriangleSplitter{
+	public static SplitResult SplitTriangles(StlModel model, Vector33 planePoint, Vector33 planeNormal, SurfaceMesh mesh, bool flag){
+		var result = new SplitResult();
+		result.zrm = mesh;
+		result.zrn = planeNormal;
+		result.zro = planePoint;
+
+		var plane = new SlicePlane(planeNormal, planePoint);
+		// The three vertex positions are copied into the segment before it is classified.
+		for(var i = 0; i < mesh.__n7f6d2c25bceaac29313936ed(); i++){
+			var segment = mesh.wyx(i);
+			segment.wnx(mesh.wze()[mesh.wxd()[i].Vertices[0]]);
+			segment.wnz(mesh.wze()[mesh.wxd()[i].Vertices[1]]);
+			segment.wob(mesh.wze()[mesh.wxd()[i].Vertices[2]]);
+
+			var frontClass = GeometryQueries.ClassifyTriangleAgainstPlane(segment, plane);
+			//the plane does not cut the triangle
+			if(!frontClass.HasFlag){
+				// A value of exactly 0 (on the plane) goes to zrr, the same tie rule used for the
+				// split pieces below.
+				if(Vector33.abvb(segment.wnw() - planePoint, planeNormal) > 0){
+					result.zrq.Add(segment);
+				}
+				else{
+					result.zrr.Add(segment);
+				}
+				continue;
+			}
+
+			var splits = new System.Collections.Generic.List<Triangle2>(3);
+
+			if(!frontClass.IsAlongZ()){
+				if(frontClass.IsPlanar()){
+					if(Vector33.abvb(segment.wot() - planePoint, planeNormal) > 0f){
+						result.zrq.Add(segment);
+					}
+					else{
+						result.zrr.Add(segment);
+					}
+				}
+				else if(frontClass.IsSkewed()){
+					// One vertex lies on the plane, so only the opposite edge is cut. That split
+					// produces two triangles and a single cut point plus the on-plane vertex.
+					var upDown = frontClass.X == 0;
+					var leftRight = frontClass.Y == 0;
+					var leftRight2 = frontClass.Z == 0;
+					if(upDown){
+						var hitPoint = plane.IntersectSegment(segment.wny(), segment.woa());
+						if(hitPoint != -1){
+							var h1 = segment.wny() + ((segment.woa() - segment.wny()) * hitPoint);
+							var ip = new CutEdge(PointConverter.njd(h1), PointConverter.njd(segment.wnw()));
+							ip.xzr = i;
+							ip.xzu = 1;
+							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
+							ip.xzv = -1;
+							result.zrp.Add(ip);
+							splits.Add(new Triangle2(segment.wnw(), segment.wny(), h1));
+							splits.Add(new Triangle2(segment.wnw(), h1, segment.woa()));
+						}
+					}
+					else if(leftRight){
+						var hitPoint = plane.IntersectSegment(segment.wnw(), segment.woa());
+						if(hitPoint != -1){
+							var h2 = segment.wnw() + ((segment.woa() - segment.wnw()) * hitPoint);
+
+							var ip = new CutEdge(PointConverter.njd(h2), PointConverter.njd(segment.wny()));
+							ip.xzr = i;
+							ip.xzu = 2;
+							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
+							ip.xzv = -1;
+							result.zrp.Add(ip);
+
+							splits.Add(new Triangle2(segment.wnw(), segment.wny(), h2));
+							splits.Add(new Triangle2(segment.wny(), segment.woa(), h2));
+						}
+					}
+					else if(leftRight2){
+						var hitPoint = plane.IntersectSegment(segment.wnw(), segment.wny());
+						if(hitPoint != -1){
+							var h3 = segment.wnw() + (segment.wny() - segment.wnw()) * hitPoint;
+
+							var ip = new CutEdge(PointConverter.njd(h3), PointConverter.njd(segment.woa()));
+							ip.xzr = i;
+							ip.xzu = 0;
+							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
+							ip.xzv = -1;
+							result.zrp.Add(ip);
+
+							splits.Add(new Triangle2(segment.wnw(), h3, segment.woa()));
+							splits.Add(new Triangle2(segment.wny(), segment.woa(), h3));
+						}
+					}
+				}
+				else{
+					// General case: two edges are cut. Edge j runs from vertex j to vertex
+					// (j+1)%3, so j=0 is 0→1, j=1 is 1→2 and j=2 is 2→0. The first hit fills
+					// xzp/xzu and the second fills xzq/xzv.
+					var first = new CutEdge(Vector34.dje_z7XDA7ASR_ejd, Vector34.dje_z7XDA7ASR_ejd);
+					result.zrt++;
+					for(var j = 0; j < 3; j++){
+						var k = (j == 2) ? 0 : j+1;
+
+						var p0 = mesh.wze()[mesh.wxd()[i].Vertices[j]];
+						var p1 = mesh.wze()[mesh.wxd()[i].Vertices[k]];
+						var hitPoint = plane.IntersectSegment(p0, p1);
+
+						if(hitPoint != -1){
+							var h = p0 + ((p1 - p0) * hitPoint);
+
+							if(first.xzs == -1){
+								first.xzr = i;
+								first.xzs = mesh.wxd()[i].Neighbors[j];
+								first.xzp = new Vector34(h.dje_z8MWMKZ93_ejd, h.dje_zN2R629XJ_ejd, h.dje_zGEG3GU5L_ejd);
+								first.xzu = j; //number of involved point
+							}
+							else{
+								first.xzt = mesh.wxd()[i].Neighbors[j];
+								first.xzq = new Vector34(h.dje_z8MWMKZ93_ejd, h.dje_zN2R629XJ_ejd, h.dje_zGEG3GU5L_ejd);
+								first.xzv = j; //number of involved point
+								result.zrp.Add(first);
+							}
+						}
+					}
+					// An index sum of 1 means edges 0 and 1 are cut, isolating vertex 1. A sum of
+					// 3 means edges 1 and 2, isolating vertex 2, and otherwise the sum is 2 (edges
+					// 0 and 2, isolating vertex 0). xzw is applied so that the triangles below are
+					// built from a fixed point order.
+					if(first.xzu + first.xzv == 1){
+						if(first.xzu == 1)
+							first.xzw();
+
+						//new triangles
+						splits.Add(new Triangle2(PointConverter.njc(first.xzp), segment.wny(), PointConverter.njc(first.xzq)));
+						splits.Add(new Triangle2(segment.wnw(), PointConverter.njc(first.xzp), PointConverter.njc(first.xzq)));
+						splits.Add(new Triangle2(segment.wnw(), PointConverter.njc(first.xzq), segment.woa()));
+					}
+					else if(first.xzu + first.xzv == 3){
+						if(first.xzu == 2)
+							first.xzw();
+
+						//new triangles
+						splits.Add(new Triangle2(PointConverter.njc(first.xzp), segment.woa(), PointConverter.njc(first.xzq)));
+						splits.Add(new Triangle2(segment.wnw(), PointConverter.njc(first.xzp), PointConverter.njc(first.xzq)));
+						splits.Add(new Triangle2(segment.wnw(), segment.wny(), PointConverter.njc(first.xzp)));
+					}
+					else{
+						if(first.xzu == 2)
+						{
+							first.xzw();
+						}
+						splits.Add(new Triangle2(segment.wnw(), PointConverter.njc(first.xzp), PointConverter.njc(first.xzq)));
+						splits.Add(new Triangle2(PointConverter.njc(first.xzp), segment.wny(), segment.woa()));
+						splits.Add(new Triangle2(PointConverter.njc(first.xzq), PointConverter.njc(first.xzp), segment.woa()));
+					}
+				}
+			}
+
+			//put new ones to list
+			foreach(var seg in splits){
+				if(Vector33.abvb(seg.wot() - planePoint, planeNormal) > 0f){
+					result.zrq.Add(seg);
+				}
+				else{
+					result.zrr.Add(seg);
+				}
+			}
+		}
+
+		// Both halves reuse the source mesh's wwx value.
+		var n0 = new SurfaceMesh(result.zrm.wwx(), result.zrq);
+		var n1 = new SurfaceMesh(result.zrm.wwx(), result.zrr);
+		// The halves are moved apart along the normal by half a grid step each. For example, a
+		// grid of 10 mm moves them +5 and -5 mm, leaving a 10 mm gap.
+		n0.xae(Matrix4.qqe(planeNormal * Workspace.onv().GridSizeMm / 2f));
+		n1.xae(Matrix4.qqe(planeNormal * Workspace.onv().GridSizeMm / -2f));
+		result.zrl.Add(n0);
+		result.zrl.Add(n1);
+		return result;
+	}
+}

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// PrimaryHandle holds the vertex array and SpareHandle holds the vertex count, which is two per
+/// uploaded segment.
+/// </summary>
+sealed class QuadRenderer : ManagedHandleBase
+{
+    /// <summary>
+    /// 句柄有效时绘制已上传的线段
+    /// </summary>
+    public void Draw()
+    {
+        // A value of -1 means nothing has been uploaded yet.
+        if (this.PrimaryHandle == -1) return;
+        AppHost.GetGl().SetMode(this.PrimaryHandle);
+        AppHost.GetGl().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
+        AppHost.GetGl().SetMode(0);
+    }
+
+    /// <summary>
+    /// 句柄有效时按给定变换绘制已上传的线段
+    /// </summary>
+    public void DrawTransformed(Matrix4 a, float d)
+    {
+        if (this.PrimaryHandle == -1) return;
+        // ApplyFade is always paired with Restore after drawing.
+        ServiceRegistry.GetNetwork().ApplyFade(a, d, false);
+        AppHost.GetGl().SetMode(this.PrimaryHandle);
+        AppHost.GetGl().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
+        AppHost.GetGl().SetMode(0);
+        ServiceRegistry.GetNetwork().Restore();
+    }
+
+    public void DrawQuad(Vector33 a, float d, float e, Vector33 o, float t)
+    {
+        // The transform scales first, then rotates, then translates, and reordering changes the
+        // result.
+        Matrix4 lmatrix = Matrix4.CreateScale(d, e, 1f) * Mate.AxisRotation(Vector33.UnitZ, o, Vector33.Empty2) * Matrix4.CreateTranslation(a);
+        ServiceRegistry.GetNetwork().ApplyFade(lmatrix, t, false);
+        AppHost.GetGl().SetMode(this.PrimaryHandle);
+        AppHost.GetGl().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
+        AppHost.GetGl().SetMode(0);
+        ServiceRegistry.GetNetwork().Restore();
+    }
+
+    public void UploadBuffers(Vector33[] a, Vector33[] d)
+    {
+        // GL calls are made only on the main thread. On any other thread the upload is skipped and
+        // the handles keep their old values.
+        if (!ItemCommands.IsOnMainThread())
+            return;
+        SpareHandle = a.Length;
+        AppHost.GetGl().GenVertexArrays(1, out PrimaryHandle);
+        AppHost.GetGl().SetMode(PrimaryHandle);
+        SecondaryHandle = AppHost.GetGl().GetStatus();
+        TertiaryHandle = AppHost.GetGl().GetStatus();
+        AppHost.GetGl().BindBuffer(GlBufferTarget.ArrayBuffer, SecondaryHandle);
+        AppHost.GetGl().BufferData<Vector33>(GlBufferTarget.ArrayBuffer, new IntPtr(a.Length * Vector33.SizeInBytes), a, GlBufferUsage.StaticDraw);
+        // Attribute 0 holds positions and attribute 1 holds colours, with three floats per vertex
+        // each.
+        AppHost.GetGl().DrawElements(0, 3, GlVertexAttribType.Float, false, Vector33.SizeInBytes, 0);
+        AppHost.GetGl().EnableVertexAttribArray(0);
+        AppHost.GetGl().BindBuffer(GlBufferTarget.ArrayBuffer, TertiaryHandle);
+        AppHost.GetGl().BufferData<Vector33>(GlBufferTarget.ArrayBuffer, new IntPtr(d.Length * Vector33.SizeInBytes), d, GlBufferUsage.StaticDraw);
+        AppHost.GetGl().DrawElements(1, 3, GlVertexAttribType.Float, false, Vector33.SizeInBytes, 0);
+        AppHost.GetGl().EnableVertexAttribArray(1);
+        // Unbinding here stops later buffer calls from altering this vertex array.
+        AppHost.GetGl().SetMode(0);
+        AppHost.GetGl().BindBuffer(GlBufferTarget.ArrayBuffer, 0);
+    }
+
+    public void UploadSprites(List<LineSegment2> a)
+    {
+        if (a == null || a.Count == 0)
+            return;
+        // Each segment gives two vertices, and both carry the segment's colour.
+        Vector33[] lwp1 = new Vector33[2 * a.Count];
+        Vector33[] llines = new Vector33[lwp1.Length];
+        int tmpindex = 0;
+        foreach (LineSegment2 v in a)
+        {
+            lwp1[tmpindex] = v.Start;
+            lwp1[tmpindex + 1] = v.End;
+            llines[tmpindex] = DrawingHelpers.ToNormalizedVector3(v.Color);
+            llines[tmpindex + 1] = DrawingHelpers.ToNormalizedVector3(v.Color);
+            tmpindex += 2;
+        }
+        UploadBuffers(lwp1, llines);
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+
+internal sealed class SafeRunner : ImportJobBase
+{
+    private Annotation _annotation;
+
+    public SafeRunner(StatusCallback status, LogMessageHandler log, Annotation annotation) : base(status, log)
+    {
+        _annotation = annotation;
+    }
+
+    protected override void RunSafely()
+    {
+        try
+        {
+            _annotation.ExportLayers(IsCancelled);
+            if (IsCancelled())
+                Finished.Invoke(true, null);
+        }
+        catch (Exception ex)
+        {
+            // HasFailed is set before Finished is raised, so handlers reading it see the failure.
+            HasFailed = true;
+            Finished.Invoke(true, ResourceStrings.ExportFailed() + Environment.NewLine + ex.Message);
+        }
+        Finished.Invoke(false, null);
+    }
+}

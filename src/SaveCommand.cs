@@ -1,0 +1,60 @@
+using System;
+using MiteZa;
+using MiteZa.fservices;
+
+[Command("Save", SettingsCategory.File, "Save your work as the current file. Gives the ability to enter a filename if the current work hasn't been saved yet.", 0)]
+sealed class SaveCommand : CommandBase
+{
+    public SaveCommand() : base(StringTable.GetString(-1394805683))
+    {
+        ImageKey = StringTable.GetString(-1394838652);
+        LargeImageKey = StringTable.GetString(-1394838652);
+        Image = BitmapCache.GetCachedBitmap149();
+        ShortCut = KeyService.FKey.F1 | KeyService.FKey.F15 | KeyService.FKey.A | KeyService.FKey.Control;
+    }
+
+    public void SetDocumentFlags(bool resetRequested, bool refreshRequested)
+    {
+        FileImportExport.resetRequested = resetRequested;
+        FileImportExport.refreshRequested = refreshRequested;
+        RaiseEvent(EventArgs.Empty);
+    }
+
+    protected override void OnExecute(EventArgs e)
+    {
+        base.OnExecute(e);
+
+        // With no parts there is nothing to save, so Open runs instead.
+        if (Workspace.Parts.Count == 0)
+        {
+            AppHost.GetTheme().RunCommand(ResourceStrings.OpenCommand());
+            return;
+        }
+
+        // For this brand with a print job loaded, only the warning is raised and nothing is
+        // written.
+        if (RenderDefaults.GetBrand() == WhiteLabel.DordaNor && PrintJobLoader.GetJob() != null)
+        {
+            ToolBarRegistry.SaveSceneWarning.RaiseEvent(new EventArgs());
+            return;
+        }
+
+        // A known path saves straight away without a dialog.
+        if (!string.IsNullOrEmpty(FileImportExport.GetCurrentFilePath()))
+        {
+            FileImportExport.ExportFile(FileImportExport.GetCurrentFilePath(), false, false);
+            return;
+        }
+
+        AppHost.Catalog.SetFilter(AppHost.GetFileLinks(), false);
+        // The dialog reopens on the last filter the user picked.
+        AppHost.Catalog.SetFilterIndex(Workspace.GetSettings().SaveDialogFilterIndex);
+        if (AppHost.Catalog.ShowDialog())
+        {
+            // The filter is stored only when the dialog is confirmed, so cancelling keeps the
+            // earlier choice.
+            Workspace.GetSettings().SaveDialogFilterIndex = AppHost.Catalog.GetFilterIndex();
+            FileImportExport.ExportFile(AppHost.Catalog.GetFileName(), false, false);
+        }
+    }
+}

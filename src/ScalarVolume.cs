@@ -1,0 +1,215 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SkiaSharp;
+
+[FlagAttribute((byte)1)]
+[FlagAttribute2((byte)0)]
+[ModelTypeAttribute(MiteZa.io.FTypes.FGeometryCurvesDisplay)]
+internal sealed class ScalarVolume : Mesh2, IPropertyHost
+{
+    private int pointCount;
+    private Dictionary<float, List<List<Edge2>>> lowerCurves;
+    private Dictionary<float, List<List<Edge2>>> upperCurves;
+    private LineBatch lowerBatch;
+    private LineBatch upperBatch;
+    private float lineThickness;
+    public ScalarVolume(int _from)
+        : base(Workspace.opb(_from), SKColors.Black)
+    {
+        SetLowerCurves(new Dictionary<float, List<List<Edge2>>>());
+        SetUpperCurves(new Dictionary<float, List<List<Edge2>>>());
+        wxc(new Vector33[0]);
+        wxe(new Triangle3[0]);
+        wvl = new GumballOptions(true, false, false, false);
+        wvl.RaftSupports = true;
+        wvl.SupportZigzag = false;
+        SetPointCount(_from);
+    }
+
+    protected int GetPointCount()
+    {
+        return pointCount;
+    }
+
+    protected void SetPointCount(int value)
+    {
+        pointCount = value;
+    }
+
+    public Dictionary<float, List<List<Edge2>>> GetLowerCurves()
+    {
+        return lowerCurves;
+    }
+
+    public void SetLowerCurves(Dictionary<float, List<List<Edge2>>> value)
+    {
+        lowerCurves = value;
+    }
+
+    public Dictionary<float, List<List<Edge2>>> GetUpperCurves()
+    {
+        return upperCurves;
+    }
+
+    public void SetUpperCurves(Dictionary<float, List<List<Edge2>>> value)
+    {
+        upperCurves = value;
+    }
+
+    public short PropertyCount => 3;
+
+    public void Attach(ISettingSetter writer)
+    {
+        // The base data is skipped while scanning, so only this class's three values are written.
+        if (!SerializationHelper.IsScanning)
+        {
+            base.Attach(writer);
+        }
+        // The write order (depth, point count, lower, upper) must match the read order in Detach.
+        // PropertyCount must match the number of values written.
+        SerializationHelper.WriteDepth(writer, PropertyCount);
+        writer.__n6bd54a87fff95c919b5bf7d7(GetPointCount());
+        writer.__n6bd54a87fff95c919b5bf7d7(GetLowerCurves());
+        writer.__n6bd54a87fff95c919b5bf7d7(GetUpperCurves());
+    }
+
+    public void Detach(ISettingsReader reader)
+    {
+        if (!SerializationHelper.IsScanning)
+        {
+            base.Detach(reader);
+        }
+        // Reads in the same order that Attach writes.
+        SerializationHelper.ReadDepth(reader);
+        SetPointCount(reader.__na57f4af966746915a7abaabe());
+        SetLowerCurves(reader.__n5a85909123b189b5d3ad1e06());
+        SetUpperCurves(reader.__n5a85909123b189b5d3ad1e06());
+    }
+
+    public ScalarVolume CloneDisplay()
+    {
+        return (ScalarVolume)CreateCopy();
+    }
+
+    protected override Mesh2 CreateCopy()
+    {
+        // The batches are cleared so the copy builds its own on first Render and never renders or
+        // releases this instance's batches.
+        ScalarVolume copy = (ScalarVolume)base.CreateCopy();
+        copy.upperBatch = null;
+        copy.lowerBatch = null;
+        copy.wxp(Workspace.opb(GetPointCount()));
+        return copy;
+    }
+
+    public override bool IsWithinRange(uint index)
+    {
+        if (index < wxo())
+        {
+            return false;
+        }
+        // Widened to long so that wxo() + count cannot wrap around uint. With wxo() = 10 and count
+        // 5, the indices 10 to 14 are in range.
+        return (long)index < (long)wxo() + GetPointCount();
+    }
+
+    public override int __n7f6d2c25bceaac29313936ed()
+    {
+        return GetPointCount();
+    }
+
+    public override void __n2c58d969bd118481135cfce1(Vector33[] points = null)
+    {
+        if (upperBatch == null)
+        {
+            upperBatch = new LineBatch();
+        }
+        if (lowerBatch == null)
+        {
+            lowerBatch = new LineBatch();
+        }
+        upperBatch.UploadVertices(GetUpperCurves());
+        lowerBatch.UploadVertices(GetLowerCurves());
+        // After upload, the point count becomes the total segment count, which replaces the value
+        // given to the constructor.
+        SetPointCount(lowerBatch.SegmentCount() + upperBatch.SegmentCount());
+        if (GetLowerCurves().Count > 0)
+        {
+            var ff = GetLowerCurves().First();
+            float _key = ff.Key;
+            var lt = Workspace.onp().LayerThickness / 1000f;
+            // Only a first key of 0, or one within 0.1% of a layer thickness, sets the line
+            // thickness. For example, LayerThickness 50 gives lt 0.05, so a key of 0.05 gives
+            // lineThickness 0.025. Otherwise the previous value stays, which is 0 until first set.
+            if (_key == 0 || Math.Abs(_key / lt - 1f) < 0.001f)
+            {
+                lineThickness = lt / 2f;
+            }
+        }
+    }
+
+    public override void Render()
+    {
+        // Batches are built lazily the first time they are drawn, and again after a copy.
+        if (upperBatch == null || lowerBatch == null)
+        {
+            __n2c58d969bd118481135cfce1();
+        }
+        if (Workspace.isSliceActive)
+        {
+            DrawFilled();
+        }
+        else if (Workspace.ActiveSession.qxr && wvn != Matrix4.qnm && !Workspace.isSliceVisible)
+        {
+            ServiceRegistry.GetRenderer().xok(xag(), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(wwx()) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
+            upperBatch.Render();
+            lowerBatch.Render();
+            ServiceRegistry.GetRenderer().xok(xaf(false), DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 1f, false, false);
+            upperBatch.Render();
+            lowerBatch.Render();
+        }
+        else
+        {
+            ServiceRegistry.GetRenderer().xok(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(wwx()) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
+            lowerBatch.Render();
+            ServiceRegistry.GetRenderer().xok(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(SKColors.Red) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
+            upperBatch.Render();
+        }
+        ServiceRegistry.ResetNativeState();
+    }
+
+    public override void DrawHighlight()
+    {
+        CanvasPainter painter = ServiceRegistry.GetPhysics();
+        Matrix4 transform = xaf(false);
+        painter.whw(transform, wxo(), false, 20f);
+        upperBatch.Render();
+        lowerBatch.Render();
+        ServiceRegistry.GetPhysics().__nc5501183e8224afe5216ffe2();
+    }
+
+    public void DrawFilled()
+    {
+        LineRenderer lineRenderer = ServiceRegistry.GetUi();
+        Matrix4 transform = xaf(false);
+        dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd color = DrawingHelpers.ToNormalizedVector4(wwx());
+        lineRenderer.ewx(transform, color, 1f, lineThickness);
+        lowerBatch.Render();
+        ServiceRegistry.GetUi().ewx(xaf(false), DrawingHelpers.ToNormalizedVector4(SKColors.Red), 1f, lineThickness);
+        upperBatch.Render();
+        ServiceRegistry.GetUi().__nc5501183e8224afe5216ffe2();
+    }
+
+    public override void OnRefresh()
+    {
+    }
+
+    public override void ReleaseResources()
+    {
+        // Either batch may still be null if this object was never rendered.
+        lowerBatch?.ScheduleRelease();
+        upperBatch?.ScheduleRelease();
+        base.ReleaseResources();
+    }
+}

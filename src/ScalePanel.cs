@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+internal sealed class ScalePanel : BaseTool
+{
+    private enum ScaleMode
+    {
+        X,
+        Y,
+        Z,
+        All
+    }
+
+    private readonly ISliderSettings sliders;
+    private bool homethePad;
+
+    public ScalePanel(ISliderSettings mayFlyDlg, bool homethePad) : base(ResourceStrings.hqm())
+    {
+        sliders = mayFlyDlg;
+        this.homethePad = homethePad;
+        sliders.SetExtraControlsVisible(homethePad);
+        mayFlyDlg.SetTooltip(Workspace.onv().UIScale);
+        sliders.__n3891c15ce1dd4cb33123b7ae(new EventHandler(OnReset));
+        sliders.__n4acda7f9b1e7912126e286b3(new EventHandler(OnUniformScaleChanged));
+        mayFlyDlg.__n12086b7c1126e0af6cf8e1cc(new EventHandler(OnScaleXChanged));
+        mayFlyDlg.__na0a39829f32975202c803aa6(new EventHandler(OnScaleYChanged));
+        mayFlyDlg.__neae38e4da9c28d9408f20480(new EventHandler(OnScaleZChanged));
+        mayFlyDlg.__na351982b48ef237102c18694(new EventHandler(OnExtraApply));
+        MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(new Action<BatchChangedArgs>(OnBatchChanged));
+
+        SyncAll();
+    }
+
+    protected override IRefreshable GetView()
+    {
+        return sliders;
+    }
+
+    private void OnExtraApply(object sender, EventArgs e)
+    {
+        StlModel model = Workspace.onh().FirstOrDefault();
+
+        if (model == null)
+            return;
+
+        Workspace.isAutoRotate = true;
+        // The count is never below 1.
+        model.__n6a7bcb847691ca0729d36353(sliders.GetExtraScale(), true, Math.Max(1, sliders.GetExtraCount()), false);
+        Workspace.isAutoRotate = false;
+        Workspace.ood();
+
+        SyncAll();
+
+        ueo(false);
+    }
+
+    private void OnScaleZChanged(object sender, EventArgs e)
+    {
+        if (uen)
+            return;
+
+        // First() throws when nothing is selected. SyncAll disables these sliders when the count
+        // is 0.
+        StlModel model = Workspace.onh().First();
+        // While GetVisible() is true, one axis ratio scales all three axes.
+        ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.Z;
+        // The slider was loaded from this same abma().xrb() component, so the quotient is a
+        // relative factor. For example, 30 / 20 = 1.5.
+        ApplyScale(sliders.GetScaleC() / model.abma().xrb().dje_zGEG3GU5L_ejd, false, mode);
+    }
+
+    private void OnScaleYChanged(object sender, EventArgs e)
+    {
+        if (uen)
+            return;
+
+        StlModel model = Workspace.onh().First();
+        ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.Y;
+        ApplyScale(sliders.GetScaleB() / model.abma().xrb().dje_zN2R629XJ_ejd, false, mode);
+    }
+
+    private void OnScaleXChanged(object sender, EventArgs e)
+    {
+        if (uen)
+            return;
+
+        StlModel model = Workspace.onh().First();
+        ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.X;
+        ApplyScale(sliders.GetScaleA() / model.abma().xrb().dje_z8MWMKZ93_ejd, false, mode);
+    }
+
+    private void OnUniformScaleChanged(object sender, EventArgs e)
+    {
+        if (uen)
+            return;
+        ApplyScale(sliders.GetOpacity(), true, ScaleMode.All);
+    }
+
+    private void OnReset(object sender, EventArgs e)
+    {
+        ApplyScale(1, true, ScaleMode.All);
+        // The text is formatted to 4 decimals, for example 1 becomes "1.0000" under the invariant
+        // culture.
+        sliders.__n86f2b33a863314b9c36dc76b(sliders.GetOpacity().ToString("N4"));
+    }
+
+    private void OnBatchChanged(BatchChangedArgs args)
+    {
+        DrawHub.WriteDebug(StringTable.GetString(-1394791402));
+        SyncAll();
+    }
+
+    private void SyncAll()
+    {
+        // uen stays raised while sliders are loaded, so the change handlers and ApplyScale ignore
+        // these programmatic updates. It must be cleared at the end.
+        uen = true;
+        DrawHub.WriteDebug(StringTable.GetString(-1394790929));
+
+        sliders.SetExtraEnabled(false);
+        int count = Workspace.ong();
+        if (count == 0)
+        {
+            sliders.SetPrimaryEnabled(false);
+            sliders.SetScaleEnabled(false);
+            sliders.SetPrimaryScale(1);
+            sliders.__na740aa45cbed8a708c8277e1(1);
+            sliders.SetScaleB(1);
+            sliders.SetScaleC(1);
+        }
+        else if (count == 1)
+        {
+            sliders.SetPrimaryEnabled(true);
+            sliders.SetScaleEnabled(true);
+            sliders.SetExtraEnabled(true);
+            StlModel l = Workspace.onh().First();
+            Vector33 scale = l.wel().First().wym();
+            sliders.SetPrimaryScale(scale.dje_z8MWMKZ93_ejd); // x, 
+            sliders.__na740aa45cbed8a708c8277e1(l.abma().xrb().dje_z8MWMKZ93_ejd); // x, 
+            sliders.SetScaleB(l.abma().xrb().dje_zN2R629XJ_ejd); // y
+            sliders.SetScaleC(l.abma().xrb().dje_zGEG3GU5L_ejd); // z
+        }
+        else
+        {
+            List<StlModel> l = Workspace.onh();
+            List<float> altitudeList = new List<float>();
+
+            foreach (StlModel stl in l)
+            {
+                // Rounding to 4 decimals makes near-equal scales count as one. For example,
+                // 1.00001 and 1.0 both become 1.0.
+                float altitude = (float)Math.Round((decimal)stl.wel().First().wym().dje_z8MWMKZ93_ejd, 4);
+                if (!altitudeList.Contains(altitude))
+                    altitudeList.Add(altitude);
+            }
+            // A shared x-scale is shown. Mixed scales fall back to 1.
+            if (altitudeList.Count == 1)
+                sliders.SetPrimaryScale(altitudeList[0]);
+            else
+                sliders.SetPrimaryScale(1);
+
+            BoundingBox2 selectionBound = new BoundingBox2(l, false);
+            sliders.__na740aa45cbed8a708c8277e1(selectionBound.xrb().dje_z8MWMKZ93_ejd);
+            sliders.SetScaleB(selectionBound.xrb().dje_zN2R629XJ_ejd);
+            sliders.SetScaleC(selectionBound.xrb().dje_zGEG3GU5L_ejd);
+            sliders.SetPrimaryEnabled(true);
+            // With several models selected, the axis sliders show the combined bounds and are
+            // disabled.
+            sliders.SetScaleEnabled(false);
+        }
+        sliders.__n86f2b33a863314b9c36dc76b(sliders.GetOpacity().ToString("N4"));
+        uen = false;
+    }
+
+    /// <summary>
+    /// Uniform mode divides by the first mesh's current scale, so the slider value acts as an
+    /// absolute scale. For example, a target of 2 over a current 0.5 gives a factor of 4.
+    /// </summary>
+    private void ApplyScale(float scale, bool uniform, ScaleMode mode)
+    {
+        StlModel ad;
+        float fx;
+        float fy;
+        float fz;
+        if (uen)
+            return;
+
+        // isAutoRotate stays true only for the duration of the transform loop. It must be reset
+        // before ood and SyncAll.
+        Workspace.isAutoRotate = true;
+        foreach (StlModel stl in Workspace.onh())
+        {
+            ad = stl;
+            fx = scale;
+            fy = scale;
+            fz = scale;
+            if (uniform)
+            {
+                Vector33 l = ad.wel().FirstOrDefault().wym();
+                fx = scale / l.dje_z8MWMKZ93_ejd;
+                fy = scale / l.dje_zN2R629XJ_ejd;
+                fz = scale / l.dje_zGEG3GU5L_ejd;
+            }
+            // A single-axis mode leaves the other two factors at 1.
+            if (mode.Equals(ScaleMode.X))
+            {
+                fy = 1;
+                fz = 1;
+            }
+            else if (mode.Equals(ScaleMode.Y))
+            {
+                fx = 1;
+                fz = 1;
+            }
+            else if (mode.Equals(ScaleMode.Z))
+            {
+                fy = 1;
+                fx = 1;
+            }
+            // The z level oldz stays fixed. The point (0,0,oldz) is mapped through the same
+            // displacement, and every mesh is shifted back by the difference. For example, oldz 0
+            // mapped to -5 gives a +5 shift.
+            float oldz = ad.abmc().xqy().dje_zGEG3GU5L_ejd;
+            Vector33 tajection = ad.abma().xra();
+            Matrix4 sd = Mate.Displacement(fx, fy, fz, tajection);
+            Vector33 zd = Vector33.abvj(new Vector33(0, 0, oldz), sd);
+            ad.__n15abcfad9c3fa3773d8fa7ab(fx, fy, fz, tajection);
+            foreach (Mesh2 ui in ad.wel())
+            {
+                ui.xab(new Vector33(0, 0, oldz - zd.dje_zGEG3GU5L_ejd));
+            }
+            // Attached objects get the same z shift so they stay aligned with the model.
+            foreach (AttachableBase sh in ad.ably())
+            {
+                foreach (Mesh2 ui in sh.wel())
+                {
+                    ui.xab(new Vector33(0, 0, oldz - zd.dje_zGEG3GU5L_ejd));
+                }
+            }
+        }
+        Workspace.isAutoRotate = false;
+        Workspace.ood();
+        SyncAll();
+
+        ueo(false);
+    }
+
+
+    public override void Dispose()
+    {
+        MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(new Action<BatchChangedArgs>(OnBatchChanged));
+        Workspace.onv().UIScale = sliders.__n5502d6acebf9cabc98b99f38();
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Linq;
+using SkiaSharp;
+
+internal sealed class ScaledCountProvider: LayerItem
+{
+    public override void Dispose()
+    {
+    }
+
+    public override long __n8be6821dfab7dd1a0417759e()
+    {
+        // The result is the number of viy entries across all contours times 8 times 2; 100 entries
+        // give 1600.
+        return kxb().Sum((Contour t) => t.viy.Count) * 8 * 2;
+    }
+}

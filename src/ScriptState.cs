@@ -1,0 +1,64 @@
+using Microsoft.CodeAnalysis.Scripting;
+
+/// <summary>
+/// Holds one compiled script with its source text, its line and column counts and a timestamp. It
+/// only stores these values and checks none of them.
+/// </summary>
+sealed class ScriptState
+{
+    private int lineCount;
+    private int columnCount;
+    private string sourceText;
+    private Script<object> script;
+    private long timestamp;
+
+    public int GetLineCount()
+    {
+        return lineCount;
+    }
+
+    public void SetLineCount(int value)
+    {
+        lineCount = value;
+    }
+
+    public int GetColumnCount()
+    {
+        return columnCount;
+    }
+
+    public void SetColumnCount(int value)
+    {
+        columnCount = value;
+    }
+
+    public string GetSourceText()
+    {
+        return sourceText;
+    }
+
+    public void SetSourceText(string value)
+    {
+        sourceText = value;
+    }
+
+    public Script<object> GetScript()
+    {
+        return script;
+    }
+
+    public void SetScript(Script<object> value)
+    {
+        script = value;
+    }
+
+    public long GetTimestamp()
+    {
+        return timestamp;
+    }
+
+    public void SetTimestamp(long value)
+    {
+        timestamp = value;
+    }
+}

@@ -1,0 +1,45 @@
+/// <summary>
+/// Members are numbered by position, so inserting or reordering them changes the stored numbers of
+/// any persisted values.
+/// </summary>
+public enum SettingsCategory
+{
+    Layout,
+    Navigation,
+    Shortcuts,
+    File,
+    Open,
+    Save,
+    Edit,
+    View,
+    Move,
+    Supports,
+    SupportGenerationBasic,
+    SupportGenerationAdvanced,
+    SupportEditing,
+    Mesh,
+    Slice,
+    Job,
+    Help,
+    Configuration,
+    General,
+    Viewport,
+    ToolBelt,
+    Appearance,
+    Slicing,
+    Graphics,
+    Logging,
+    Machines,
+    MachineBuildPlatform,
+    MachineSupportProfiles,
+    MachinePrintProfiles,
+    MachinePrintProfilePreProcessing,
+    MachinePrintProfilesPostProcessing,
+    MachinePrintProfilesDLP,
+    MachinePrintProfilesSLA,
+    MachineCalibration,
+    MachineSliceSetup,
+    MachineWorkflow,
+    PrintChecks,
+    MachinePrintProfilesAdaptiveLayerHeight
+}

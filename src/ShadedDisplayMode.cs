@@ -1,0 +1,29 @@
+using MiteZa.fservices;
+
+[Command(SettingsCategory.View, "Shaded: draws the only the surface without borders.", 0)]
+internal sealed class ShadedDisplayMode : PanelResetter
+{
+    public ShadedDisplayMode()
+        : base("Shaded")
+    {
+        SetText(StringTable.GetString(-1394836891));
+        SetToolTip(StringTable.GetString(-1394836891));
+        SetImage(BitmapCache.GetCachedBitmap019());
+        SetShortcut(KeyService.FKey.F5);
+    }
+
+    /// <summary>
+    /// Panels are reset before the Shaded style is applied. The command is then shown checked and
+    /// the interface refreshes.
+    /// </summary>
+    protected override void OnLoad(System.EventArgs e)
+    {
+        base.OnLoad(e);
+
+        ResetPanels();
+
+        Workspace.DefaultViewStyle = ViewStyle.Shaded;
+        SetChecked(true);
+        AppHost.GetStorage().UserInterface.Refresh(false);
+    }
+}

@@ -1,0 +1,57 @@
+using SkiaSharp;
+
+[ModelType(MiteZa.io.FTypes.FBox)]
+internal sealed class ShapeBox : Mesh2, IPropertyHost
+{
+    /// <summary>
+    /// Builds an axis-aligned box from two centre points, widened by half the width and height on
+    /// each side. Only the third coordinate of each point is taken as is.
+    /// </summary>
+    public ShapeBox(SKColor color, Vector33 start, Vector33 end, float width, float height, bool flag1 = false, bool flag2 = false) : base(Workspace.opb(12), color)
+    {
+        // With end (10, 4, 5), width 2 and height 6, max is (11, 7, 5). Nothing orders the
+        // corners, so min exceeds max on an axis when start lies beyond end there.
+        Vector33 max = new Vector33(end.dje_z8MWMKZ93_ejd + width / 2f, end.dje_zN2R629XJ_ejd + height / 2f, end.dje_zGEG3GU5L_ejd);
+        Vector33 min = new Vector33(start.dje_z8MWMKZ93_ejd - width / 2f, start.dje_zN2R629XJ_ejd - height / 2f, start.dje_zGEG3GU5L_ejd);
+        niv(min, max);
+        wxm(new BoundingBox2(min, max));
+    }
+
+    public short PropertyCount
+    {
+        get
+        {
+            return 0;
+        }
+    }
+
+    public void Attach(ISettingSetter setter)
+    {
+        // The base state is written only when the flag is clear; the property count is written
+        // either way.
+        if (!SerializationHelper.yby)
+        {
+            base.Attach(setter);
+        }
+        SerializationHelper.yce(setter, PropertyCount);
+    }
+
+    public void Detach(ISettingsReader reader)
+    {
+        if (!SerializationHelper.yby)
+        {
+            base.Detach(reader);
+        }
+        SerializationHelper.ycd(reader);
+    }
+
+    public ShapeBox CloneTyped()
+    {
+        return (ShapeBox)__nc0a9b7ffbaa0abc2c26475e1();
+    }
+
+    protected override Mesh2 __nc0a9b7ffbaa0abc2c26475e1()
+    {
+        return (ShapeBox)base.__nc0a9b7ffbaa0abc2c26475e1();
+    }
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Linq;
+using MiteZa.objects;
+
+[Flag(1)]
+[FlagAttribute2(0)]
+internal sealed class ShrinkWrapHandler : MeshErrorBase
+{
+	public readonly IPrintSettingsView m_setting;
+
+	public ShrinkWrapHandler(IPrintSettingsView setting)
+		: base(setting, ResourceStrings.ShrinkWrapTitle())
+	{
+		m_setting = setting;
+		// The resolution setting starts at 50 whenever the handler is created.
+		setting.SetValue(50);
+		setting.SetSupportsDrag(false);
+		setting.AddStartClicked(ComputeStld);
+		setting.AddValueChanged(delegate(object _, EventArgs _)
+		{
+			if (!_ignoreUpdates)
+			{
+				RefreshState();
+			}
+		});
+		setting.SetTooltip(Workspace.ConfigSys().UIShrinkWrap);
+		MessageBus.Get().ForEachItem<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.Get().ForEachItem<ClosedMessage>(OnSceneClosed);
+		RefreshState();
+	}
+
+	private void ComputeStld(object? sender, EventArgs? e)
+	{
+		// The button doubles as Stop while a job runs, so its title decides between starting and
+		// stopping.
+		if (m_setting.GetTitle() != ResourceStrings.StopLabel())
+		{
+			// Linked copies must combine first; if that fails no job is queued.
+			if (ItemCommands.TryCombineLinked(Workspace.GetSelection().ToList()))
+			{
+				Workspace.Enqueue(new ShrinkWrapJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnMethodAnviereOutlineAvailable), Workspace.GetSelection().ToList(), m_setting.GetIndex(), m_setting.GetScale()));
+				m_setting.SetInteractive(false);
+				RefreshHeatMap();
+			}
+		}
+		else
+		{
+			StopShrinkWrap();
+		}
+	}
+
+	private void OnSceneClosed(ClosedMessage message)
+	{
+		StopShrinkWrap();
+	}
+
+	private void OnMethodAnviereOutlineAvailable(bool IsCancel, object? objRaw, string textual)
+	{
+		InvokeOnUi((IUiDispatcher)m_setting, delegate
+		{
+			Workspace.GetRunningJob().ShowText(textual);
+			// The batch is applied only when not cancelled and with no error text, so a failed or
+			// stopped wrap leaves the scene unchanged.
+			if (!IsCancel && string.IsNullOrEmpty(textual))
+			{
+				ActionBatch batch = (ActionBatch)objRaw;
+				Workspace.History.Execute(batch, false);
+			}
+			SetTitle(ResourceStrings.ShrinkWrapTitle());
+			m_setting.SetInteractive(true);
+		});
+	}
+
+	private void OnBatchChanged(BatchChangedArgs ev)
+	{
+		RefreshState();
+	}
+
+	protected override void RefreshState()
+	{
+		// While a job runs the controls stay as the job set them.
+		if (Workspace.GetRunningJob() != null)
+		{
+			return;
+		}
+		_ignoreUpdates = true;
+		m_setting.SetInteractive(Workspace.GetSelectionCount() > 0);
+		m_setting.SetWarningVisible(false);
+		IPrintSettingsView uIShrinkWrap = m_setting;
+		int obj = m_setting.GetIndex();
+		uIShrinkWrap.SetValueText(obj.ToString() + "px");
+		float num2;
+		if (Workspace.GetSelectionCount() > 0)
+		{
+			// Starting at float.MinValue lets the first model set the largest voxel size, which is
+			// shown as the minimum thickness.
+			float num3 = float.MinValue;
+			foreach (StlModel item in Workspace.GetSelection())
+			{
+				// For example, an index of 150 passes 150 / 3 - 33 = 17 as the voxel level.
+				num2 = MarchingCubesMesher.ComputeVoxelScale(item.GetWorldBounds().GetSize(), m_setting.GetIndex() / 3 - 33);
+				float num4 = Math.Min(item.GetWorldBounds().GetSize().X, Math.Min(item.GetWorldBounds().GetSize().Y, item.GetWorldBounds().GetSize().Z));
+				num3 = Math.Max(num2, num3);
+				// The warning appears when the thinnest side of any model is less than four voxels
+				// across.
+				if (num4 / num2 < 4f)
+				{
+					m_setting.SetWarningVisible(true);
+				}
+			}
+			m_setting.SetInfoText(ResourceStrings.MinimumThicknessLabel() + " " + num3.ToString("0.00") + "mm");
+		}
+		else
+		{
+			m_setting.SetInfoText(string.Empty);
+		}
+		_ignoreUpdates = false;
+	}
+
+	public override void Dispose()
+	{
+		MessageBus.Get().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.Get().ForEachBatch<ClosedMessage>(OnSceneClosed);
+		Workspace.ConfigSys().UIShrinkWrap = m_setting.GetTooltip();
+	}
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using MiteZa.objects;
+
+[ModelType(MiteZa.io.FTypes.FSupportSingle)]
+[FlagAttribute2((byte)0)]
+[FlagAttribute((byte)1)]
+internal sealed class SingleSupport : BaseSpruce, IPropertyHost
+{
+	public short PropertyCount => 0;
+
+	/// <summary>
+	/// Base state is written only when the shared flag is off, but the property count is always
+	/// written, so reads stay in step with writes.
+	/// </summary>
+	public new void Attach(ISettingSetter bqe)
+	{
+		if (!SerializationHelper.yby)
+		{
+			base.Attach(bqe);
+		}
+		SerializationHelper.yce(bqe, PropertyCount);
+	}
+
+	public new void Detach(ISettingsReader bsx)
+	{
+		if (!SerializationHelper.yby)
+		{
+			base.Detach(bsx);
+		}
+		SerializationHelper.ycd(bsx);
+	}
+
+	public SingleSupport Duplicate()
+	{
+		SingleSupport a = this;
+		SingleSupport a2 = (SingleSupport)(object)a.CloneCore();
+		return a2;
+	}
+
+	/// <summary>
+	/// The clone gets a fresh settings instance, so editing the copy's settings leaves the original
+	/// alone.
+	/// </summary>
+	protected override ClonedObject CloneCore()
+	{
+		SingleSupport obj = (SingleSupport)(object)base.CloneCore();
+		SingleSupport val = obj;
+		val.mte(mtd().CreateInstance());
+		return obj;
+	}
+
+	public void BuildSupport(Vector33 pound, Vector33 end)
+	{
+		uon();
+		FSupportSingleSettings val = (FSupportSingleSettings)(object)mtd();
+		Vector33 a = ComputeDirection(end, val);
+		Vector33 pound2 = pound + a * val.TopBeamLength;
+		Vector33 foot = new Vector33(pound2.dje_z8MWMKZ93_ejd, pound2.dje_zN2R629XJ_ejd, val.FootHeight / 2f + mtf().ablu());
+		// A joint too close to the foot is lifted. With FootHeight 1 and DiameterMiddle 2, any z
+		// below 2 becomes 2.2.
+		if (pound2.dje_zGEG3GU5L_ejd < val.FootHeight + 0.5f * val.DiameterMiddle)
+		{
+			pound2.dje_zGEG3GU5L_ejd = val.FootHeight + 0.6f * val.DiameterMiddle;
+		}
+		// The tip is sunk into the surface only after the joint is placed, so the joint is
+		// measured from the real contact point.
+		pound -= val.TipContactDepth * end;
+		DiagramNode val3 = new DiagramNode(mtf(), NodeKind.Tip, pound, val.DiameterTop, 0f, CrossSectionKind.Circle, 1f);
+		DiagramNode p = new DiagramNode(mtf(), NodeKind.Joint, pound2, val.DiameterMiddle, 0f, CrossSectionKind.Circle, 1f);
+		DiagramNode nh4 = new DiagramNode(mtf(), NodeKind.Foot, foot, val.DiameterFootTop, val.DiameterFootBottom, CrossSectionKind.Circle, val.DiameterBottom);
+		// Tip beam joins tip to joint and the trunk joins joint to foot. Both take their type from
+		// the settings.
+		Beam val4 = new Beam(BeamKind.Tip, val3, p, val.TipBeamDiameter, BaseSpruce.uox(val.Type));
+		Beam val5 = new Beam(BeamKind.Trunk, p, nh4, val.DiameterBottom, BaseSpruce.uox(val.Type));
+		uoo(val4);
+		uoo(val5);
+	}
+
+	private static Vector33 ComputeDirection(Vector33 dir, FSupportSingleSettings m)
+	{
+		Vector2 horizontal = default(Vector2);
+		// CustomAngle is in degrees and is converted to radians before the tangent.
+		if (m.UseCustomAngle)
+		{
+			if (m.CustomAngle == 0f)
+			{
+				return -Vector33.dje_zXUKS48KR_ejd;
+			}
+			// A direction with almost no horizontal part is given x = 0.5, so it still has
+			// something to tilt from.
+			if (Math.Abs(dir.dje_z8MWMKZ93_ejd) < 0.01f && Math.Abs(dir.dje_zN2R629XJ_ejd) < 0.01f)
+			{
+				dir.dje_z8MWMKZ93_ejd = 0.5f;
+			}
+			horizontal = dir.abvm();
+			float height = -horizontal.abxn() / (float)Math.Tan(m.CustomAngle * 0.017453292519943295);
+			dir.dje_zGEG3GU5L_ejd = height;
+			return dir.abup();
+		}
+		horizontal = dir.abvm();
+		double num2 = horizontal.abxn();
+		// An elevation shallower than -60 degrees is forced down by fixing z at -0.88.
+		if (Math.Atan(dir.dje_zGEG3GU5L_ejd / num2) * 57.29577951308232 > -60.0)
+		{
+			dir.dje_zGEG3GU5L_ejd = -0.88f;
+		}
+		return dir.abup();
+	}
+
+	public static List<Vector33> BuildBeamPoints(StlModel v, Vector33 po, Vector33 pe)
+	{
+		List<Vector33> list = new List<Vector33>();
+		FSupportSingleSettings supportSingleSetting = Workspace.ons().SupportSingleSetting;
+		Vector33 dir = ComputeDirection(pe, supportSingleSetting);
+		// This preview scales the offset by DiameterTop * 2 as well as TopBeamLength, so its joint
+		// point can differ from BuildSupport's.
+		Vector33 offset = dir * supportSingleSetting.DiameterTop * 2f;
+		Vector33 pound = po + offset * supportSingleSetting.TopBeamLength;
+		Vector33 foot = new Vector33(pound.dje_z8MWMKZ93_ejd, pound.dje_zN2R629XJ_ejd, supportSingleSetting.FootHeight / 2f + v.ablu());
+		list.Add(po);
+		list.Add(pound);
+		list.Add(foot);
+		return list;
+	}
+
+	public override void ApplySettings(FAttachedObjectSettings apu)
+	{
+		FSupportSingleSettings val = (FSupportSingleSettings)(object)apu;
+		mte(val);
+		upg(val.DiameterTop, val.TipBeamDiameter, val.DiameterFootBottom, val.DiameterFootTop, val.FootHeight, val.DiameterBottom, val.DiameterMiddle, -1f, -1f, -1f);
+	}
+}

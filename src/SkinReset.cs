@@ -1,0 +1,16 @@
+/// <summary>
+/// Unchecks every viewport display toggle on the toolbar.
+/// </summary>
+internal class SkinReset : CommandBase
+{
+    public void ResetSettings()
+    {
+        ToolBarRegistry.GridOption.SetChecked(false);
+        ToolBarRegistry.ShadowOption.SetChecked(false);
+        ToolBarRegistry.WireframeOption.SetChecked(false);
+        ToolBarRegistry.AxesOption.SetChecked(false);
+        ToolBarRegistry.NormalsOption.SetChecked(false);
+        ToolBarRegistry.BoundsOption.SetChecked(false);
+        ToolBarRegistry.LabelsOption.SetChecked(false);
+    }
+}

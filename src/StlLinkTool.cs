@@ -1,0 +1,75 @@
+using System;
+
+[Command(SettingsCategory.Slice, "\nWith the Stl Link tool you can export your work as Stl mesh to other software that might be printer specific. The Stl Link tool can be setup in the machine workflow properties tab.", 0)]
+internal sealed class StlLinkTool : CommandBase {
+    public bool ExportPending;
+    private string TempFilePath = string.Empty;
+    private string StlLinkPath = string.Empty;
+
+    public StlLinkTool() : base(StringTable.lkx(-1394787968)) {
+        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394839701));
+        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394839746));
+        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap083());
+    }
+
+    protected override void OnActivate(EventArgs e) {
+        base.OnActivate(e);
+        this.PrepareExport(Workspace.onk().StlLinkPath);
+    }
+
+    /// <summary>
+    /// An empty path asks the user whether to choose the external program; declining or cancelling
+    /// the picker ends without exporting.
+    /// </summary>
+    public void PrepareExport(string path) {
+        if (string.IsNullOrEmpty(path)) {
+            if (AppHost.eff().__nc41da71a3e21a03da9bf4874(ResourceStrings.hyk(), ResourceStrings.hss())) {
+                FilePicker picker = new FilePicker(AppHost.edi.__nc77b586fb59537f3f738d67d());
+                picker.yky();
+                if (string.IsNullOrEmpty(picker.ykx())) {
+                    return;
+                }
+
+                // The chosen program is stored with Stl as its file type, so later runs skip the
+                // prompt.
+                Workspace.onk().StlLinkPath = picker.ykx();
+                Workspace.onk().StlLinkFileType = MiteZa.fsettings.StlLinkTyp.Stl;
+                PrintJob.puz(Workspace.onv(), string.Empty);
+                path = picker.ykx();
+            } else {
+                return;
+            }
+        }
+
+        // Export only happens when the program file exists; otherwise the stored path is reported
+        // in a message.
+        if (System.IO.File.Exists(path)) {
+            MiteZa.fsettings.StlLinkTyp fileType = Workspace.onk().StlLinkFileType;
+            string extension = fileType.ToString().ToLower();
+            // The temp name gets a fresh GUID on every run, so repeated exports never overwrite
+            // one another; the extension is the lower-cased file type name.
+            TempFilePath = AppHost.egu() + System.Guid.NewGuid().ToString() + StringTable.lkx(-1394822569) + extension;
+            StlLinkPath = path;
+            // ExportPending is raised before the export starts.
+            ExportPending = true;
+            FileImportExport.ExportFile(TempFilePath, true, false);
+        } else {
+            AppHost.eff().__n2483d33b9d56b52e22af49f4(Workspace.onk().StlLinkPath + StringTable.lkx(-1394820649) + ResourceStrings.hgr());
+        }
+    }
+
+    /// <summary>
+    /// Starts the external program at StlLinkPath, passing the exported temp file as a quoted
+    /// argument when one was written; UseShellExecute is false, so the path must name an executable
+    /// rather than a document.
+    /// </summary>
+    public void LaunchViewer() {
+        System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(StlLinkPath);
+        if (!string.IsNullOrEmpty(TempFilePath)) {
+            startInfo.Arguments = ArgumentQuoter.dwx(TempFilePath, false);
+        }
+
+        startInfo.UseShellExecute = false;
+        System.Diagnostics.Process.Start(startInfo);
+    }
+}

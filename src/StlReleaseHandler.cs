@@ -1,0 +1,24 @@
+#nullable enable
+using MiteZa.objects;
+
+internal sealed class StlReleaseHandler : StlExporterBase
+{
+	public override void ExportStl(StlModel model)
+	{
+		model.__n914034a07649975f2e0caf78();
+	}
+
+	public override void ImportStl(StlModel model)
+	{
+		// The release is queued rather than run at once. Clearing the reference inside the action
+		// keeps a second run from releasing the same object again.
+		ItemCommands.QueueAction(delegate
+		{
+			if (model.ablm != null)
+			{
+				model.ablm.__n2bc58be4af71639bbd901140();
+				model.ablm = null;
+			}
+		});
+	}
+}

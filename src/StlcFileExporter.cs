@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiteZa.objects;
+using System.IO;
+using System.IO.Compression;
+
+[CommandAttribute(".stlc", SettingsCategory.Save, "\n   A custom binary format that is the most efficient way of storing geometry in terms of storage space. Can be used when transfering files that are very large to other pc's.\n    ", 0)]
+internal sealed class StlcFileExporter : ProjectFileBase
+{
+    private List<Mesh2> meshes;
+
+    /// <summary>
+    /// This overload exports only the one mesh it is given.
+    /// </summary>
+    public StlcFileExporter(StatusCallback args, LogMessageHandler gui, Mesh2 stl, string v1) : base(args, gui, v1, false)
+    {
+        meshes = new List<Mesh2>();
+        GetMeshes().Add(stl);
+    }
+
+    public StlcFileExporter(StatusCallback args, LogMessageHandler gui, string v1, bool v2) : base(args, gui, v1, v2)
+    {
+        meshes = CollectHashNodes(v2);
+    }
+
+    private List<Mesh2> GetMeshes()
+    {
+        return this.meshes;
+    }
+
+    private void SetMeshes(List<Mesh2> value)
+    {
+        meshes = value;
+    }
+
+    protected override void SaveToFile()
+    {
+        // A null or empty path is rejected before StartTiming is called.
+        if (string.IsNullOrEmpty(GetFilePath())) { throw new ArgumentNullException("Save file name can't be empty"); }
+        StartTiming();
+        Stream y;
+        using (MemoryStream ms = BuildArchive())
+        {
+            var x = File.Create(GetFilePath());
+            y = x;
+            using (y)
+            {
+                ms.WriteTo(y);
+            }
+            ms.Dispose();
+        }
+        StopTiming();
+        mjw?.Invoke(false, null);
+    }
+
+   
+    public MemoryStream BuildArchive()
+    {
+        
+        BinaryWriter bw;
+        MemoryStream msx = new MemoryStream();
+        using (msx)
+        {
+            var x = new BinaryWriter(msx);
+            bw = x;
+            using (bw)
+            {
+                // c counts wxd() entries and b counts wxb() entries across all meshes. b is
+                // written first, so a reader takes the wxb total, then the wxd total.
+                var c = GetMeshes().Sum(q => q.wxd().Length);
+                var b = GetMeshes().Sum(q => q.wxb().Length);
+                
+                bw.Write(b);
+                bw.Write(c);
+
+                foreach (var obj in GetMeshes())
+                {
+                    // Each mesh writes all its wxb() records (three values each) before its wxd()
+                    // records. Two meshes give wxb1, wxd1, wxb2, wxd2.
+                    foreach (var tri in obj.wxb())
+                    {
+                        var tr = obj.wzd(tri);
+                        
+                        bw.Write(tr.dje_z8MWMKZ93_ejd); 
+                        bw.Write(tr.dje_zN2R629XJ_ejd); 
+                        bw.Write(tr.dje_zGEG3GU5L_ejd); 
+                    }
+                    foreach (var vt in obj.wxd())
+                    {
+                        bw.Write(vt.Vertices[0]);
+                        bw.Write(vt.Vertices[1]);
+                        bw.Write(vt.Vertices[2]);
+                    }
+                }
+
+                msx.Seek(0, SeekOrigin.Begin);
+                MemoryStream msy = new MemoryStream();
+                // leaveOpen keeps msy usable after the archive is disposed. The archive must be
+                // disposed before msy is rewound, because the zip directory is only written then.
+                using (ZipArchive zip = new ZipArchive(msy, ZipArchiveMode.Create, true))
+                {
+                    using (Stream f = zip.CreateEntry(GetFileName()).Open())
+                        msx.WriteTo(f);
+                }
+                // The stream is returned at position 0 and the caller must dispose it. msx is
+                // disposed on return, msy is not.
+                msy.Seek(0, SeekOrigin.Begin);
+                return msy;
+            }
+        }
+        
+       
+    }
+
+    
+}

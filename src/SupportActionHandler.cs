@@ -1,0 +1,35 @@
+internal sealed class SupportActionHandler : ActionBase2, Component {
+    private Triangle2 supportPart;
+
+    public SupportActionHandler(Triangle2 part) {
+        SetSupportPart(part);
+    }
+
+    public Triangle2 GetSupportPart() {
+        return supportPart;
+    }
+
+    public void SetSupportPart(Triangle2 part) {
+        supportPart = part;
+    }
+
+    /// <summary>
+    /// Executing takes the part out of the scene batch, and RemoveSupports puts it back without
+    /// adding it twice.
+    /// </summary>
+    public void AddSupports() {
+        AppHost.GetMain().Scene.Batch.Remove(GetSupportPart());
+    }
+
+    public void RemoveSupports() {
+        AppHost.GetMain().Scene.Batch.AddIfAbsent(GetSupportPart());
+    }
+
+    public void Execute() {
+        AddSupports();
+    }
+
+    public string GetTitle() {
+        return StringTable.Get(-1394803531);
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+
+internal sealed class SupportMeshRenderer : ManagedHandleBase
+{
+	public void Draw(Matrix4 transform)
+	{
+		// A handle of -1 means no buffers were uploaded yet, so nothing is drawn.
+		if (PrimaryHandle == -1)
+		{
+			return;
+		}
+		ServiceRegistry.GetParticles().Begin(transform);
+		AppHost.GetGl().SetMode(PrimaryHandle);
+		// SpareHandle holds the vertex count set in UploadBuffers, four per box.
+		AppHost.GetGl().DrawArrays(PrimitiveMode.Quads, 0, SpareHandle);
+		AppHost.GetGl().SetMode(0);
+		ServiceRegistry.GetParticles().End();
+	}
+
+	/// <summary>
+	/// Each box becomes one flat quad at height z, corners counter-clockwise from Min; normals must
+	/// hold at least four entries per box or indexing throws.
+	/// </summary>
+	public void BuildQuads(List<BoundingBox> boxes, List<PackedNormal> normals, float z)
+	{
+		Vector33[] vertices = new Vector33[boxes.Count * 4];
+		Vector33[] normalArray = new Vector33[boxes.Count * 4];
+		int index = 0;
+		foreach (BoundingBox box in boxes)
+		{
+			vertices[index * 4] = new Vector33(box.Min.X, box.Min.Y, z);
+			vertices[index * 4 + 1] = new Vector33(box.Max.X, box.Min.Y, z);
+			vertices[index * 4 + 2] = new Vector33(box.Max.X, box.Max.Y, z);
+			vertices[index * 4 + 3] = new Vector33(box.Min.X, box.Max.Y, z);
+			index++;
+		}
+		for (int i = 0; i < normalArray.Length; i++)
+		{
+			normalArray[i] = normals[i].ToVector();
+		}
+		UploadBuffers(vertices, normalArray);
+	}
+
+	public void UploadBuffers(Vector33[] vertices, Vector33[] normals)
+	{
+		// Uploads happen only on the main thread; elsewhere the call returns and the handles stay
+		// as they were.
+		if (!ItemCommands.IsOnMainThread())
+		{
+			return;
+		}
+		SpareHandle = vertices.Length;
+		AppHost.GetGl().GenerateArrays(1, out PrimaryHandle);
+		AppHost.GetGl().SetMode(PrimaryHandle);
+		SecondaryHandle = AppHost.GetGl().GetStatus();
+		TertiaryHandle = AppHost.GetGl().GetStatus();
+		AppHost.GetGl().BindBuffer(BufferTargetKind.ArrayBuffer, SecondaryHandle);
+		AppHost.GetGl().BufferData<Vector33>(BufferTargetKind.ArrayBuffer, new IntPtr(vertices.Length * Vector33.SizeInBytes), vertices, BufferUsageKind.StaticDraw);
+		// Attribute 0 takes three floats per vertex position; attribute 1 below takes normalised
+		// normals.
+		AppHost.GetGl().DrawElements(0, 3, ValueKind.Float, false, Vector33.SizeInBytes, 0);
+		AppHost.GetGl().EnableAttribute(0);
+		AppHost.GetGl().BindBuffer(BufferTargetKind.ArrayBuffer, TertiaryHandle);
+		AppHost.GetGl().BufferData<Vector33>(BufferTargetKind.ArrayBuffer, new IntPtr(normals.Length * Vector33.SizeInBytes), normals, BufferUsageKind.StaticDraw);
+		AppHost.GetGl().DrawElements(1, 3, ValueKind.Float, true, Vector33.SizeInBytes, 0);
+		AppHost.GetGl().EnableAttribute(1);
+		AppHost.GetGl().SetMode(0);
+		AppHost.GetGl().BindBuffer(BufferTargetKind.ArrayBuffer, 0);
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+
+using MiteZa.fservices.KeyService;
+
+[Command(SettingsCategory.View, "You can also change the viewing mode to 'point' mode. This will only show the support's contact points on the object. You can drag these freely and they will snap back to the object to stay attached.", 0)]
+internal sealed class SupportPointTool : ModeTool
+{
+    public SupportPointTool() : base(StringTable.Get(-1394805965))
+    {
+        SetText(StringTable.Get(-1394865553));
+        SetToolTip(StringTable.Get(-1394865553));
+        SetImage(BitmapCache.GetCachedBitmap058());
+        SetShortcut(FKey.F3 | FKey.A | FKey.Control);
+    }
+
+    protected override void OnActivated(EventArgs a)
+    {
+        base.OnActivated(a);
+
+        // Activating while already checked leaves point mode for the default mode; otherwise it
+        // enters point mode. The selection is cleared either way.
+        if (IsChecked())
+        {
+            ClearSelection();
+            Workspace.ToolMode = ToolMode2.Default;
+        }
+        else
+        {
+            ClearSelection();
+            SetChecked(true);
+            Workspace.ToolMode = ToolMode2.SupportPoints;
+        }
+
+        // Other tools are disabled after either switch, including the switch back to default mode.
+        AppHost.GetInstance().Tools.SetEnabled(false);
+    }
+}

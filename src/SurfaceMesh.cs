@@ -1,0 +1,862 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Skia = SkiaSharp;
+
+[FlagAttribute2((byte)0)]
+[FlagAttribute((byte)1)]
+[ModelTypeAttribute(MiteZa.io.FTypes.FMesh)]
+public partial class SurfaceMesh : Mesh2, IPropertyHost
+{
+    /// <summary>
+    /// Builds the shared-vertex mesh straight from loose triangles; the capacity passed to the base
+    /// is the triangle count.
+    /// </summary>
+    public SurfaceMesh(Skia.SKColor skcolor, List<Triangle2> lstTris)
+        : base(Workspace.opb(lstTris.Count), skcolor)
+    {
+        LoadFaces(lstTris);
+    }
+
+    public short PropertyCount => 0;
+
+    public void Attach(ISettingSetter serLayout)
+    {
+        if (!SerializationHelper.yby)
+        {
+            base.Attach(serLayout);
+        }
+        SerializationHelper.yce(serLayout, PropertyCount);
+    }
+
+    public void Detach(ISettingsReader deLayout)
+    {
+        if (!SerializationHelper.yby)
+        {
+            base.Detach(deLayout);
+        }
+        SerializationHelper.ycd(deLayout);
+    }
+
+    /// <summary>
+    /// Flattens each triangle into three consecutive corners, so face i owns verts[i*3 .. i*3+2].
+    /// WeldVertices depends on that layout.
+    /// </summary>
+    public void LoadFaces(List<Triangle2> lstTris)
+    {
+        Vector33[] verts = new Vector33[lstTris.Count * 3];
+        wxe(new Triangle3[lstTris.Count]);
+        for (int i = 0; i < lstTris.Count; i++)
+        {
+            // Called before the normal and corners are read, so they come from the triangle after
+            // this step.
+            lstTris[i].wos();
+            wxd()[i].Normal = lstTris[i].woc();
+            verts[i * 3] = lstTris[i].wnw();
+            verts[i * 3 + 1] = lstTris[i].wny();
+            verts[i * 3 + 2] = lstTris[i].woa();
+        }
+        // Corners closer than the comparer tolerance of 5E-4 merge into one vertex. Neighbour
+        // links need that sharing, so welding must run first.
+        WeldVertices(verts, 30, 30, false, new WeldComparer(5E-4f));
+        LinkNeighbours(60, 40, false);
+        wyp();
+    }
+
+    /// <summary>
+    /// Assigns each distinct point an index in first-seen order, then rebuilds the vertex array
+    /// from those indices. A null comparer falls back to exact equality.
+    /// </summary>
+    public void WeldVertices(Vector33[] verts, int nProgressStart, int nProgressRange, bool bProgress, IEqualityComparer<Vector33> eq)
+    {
+        int progress = 0;
+        Dictionary<Vector33, int> dictionary = new Dictionary<Vector33, int>();
+        if (eq != null)
+        {
+            dictionary = new Dictionary<Vector33, int>(eq);
+        }
+        // Integer division: with fewer faces than nProgressRange this is zero, and the progress
+        // test passes on every face after the first.
+        int step = wve.Length / nProgressRange;
+        progress = nProgressStart;
+        wyd();
+        for (int i = 0; i < wve.Length; i++)
+        {
+            int vertexIndex = 0;
+            for (int j = 0; j < 3; j++)
+            {
+                vertexIndex = 0;
+                int source = i * 3 + j;
+                if (!dictionary.TryGetValue(verts[source], out vertexIndex))
+                {
+                    // The new index equals the dictionary size before the add. For example, the
+                    // fourth distinct point gets index 3.
+                    dictionary.Add(verts[source], dictionary.Count);
+                    vertexIndex = dictionary.Count - 1;
+                }
+                wve[i].Vertices[j] = vertexIndex;
+            }
+            if (bProgress && (progress - nProgressStart) * step < i)
+            {
+                ProgressReporter.zrf(progress++, ResourceStrings.gvw() + StringTable.lkx(-1394820649) + i + StringTable.lkx(-1394826796) + wxd().Length);
+            }
+        }
+        // Dictionary values are 0..Count-1 with no gaps, so each slot of the array is filled
+        // exactly once.
+        wvd = new Vector33[dictionary.Count];
+        foreach (KeyValuePair<Vector33, int> item in dictionary)
+        {
+            wvd[item.Value].dje_z8MWMKZ93_ejd = item.Key.dje_z8MWMKZ93_ejd;
+            wvd[item.Value].dje_zN2R629XJ_ejd = item.Key.dje_zN2R629XJ_ejd;
+            wvd[item.Value].dje_zGEG3GU5L_ejd = item.Key.dje_zGEG3GU5L_ejd;
+        }
+        wwp = new List<int[]>();
+        // Faces whose corners collapsed onto a repeated vertex after welding are removed. Their
+        // vertex triples are kept in wwp.
+        HashSet<int> degenerate = new HashSet<int>();
+        for (int k = 0; k < wve.Length; k++)
+        {
+            if (wve[k].IsSideDuplicated())
+            {
+                degenerate.Add(k);
+            }
+        }
+        if (degenerate.Count > 0)
+        {
+            // Surviving faces keep their relative order but are renumbered, so any face index
+            // taken before this point is stale.
+            Triangle3[] kept = new Triangle3[wve.Length - degenerate.Count];
+            int keptCount = 0;
+            for (int l = 0; l < wve.Length; l++)
+            {
+                if (!degenerate.Contains(l))
+                {
+                    kept[keptCount] = wve[l];
+                    keptCount++;
+                    continue;
+                }
+                List<int> list = new List<int>();
+                list.Add(wve[l].Vertices[0]);
+                list.Add(wve[l].Vertices[1]);
+                list.Add(wve[l].Vertices[2]);
+                wwp.Add(list.ToArray());
+            }
+            wve = kept;
+            wyk();
+            xai();
+        }
+    }
+
+    /// <summary>
+    /// Pairs each face edge with the face on the other side. Edges with no partner are collected as
+    /// open, and edges with several partners as shared by more than two faces.
+    /// </summary>
+    public void LinkNeighbours(int nProgressStart, int nProgressRange, bool bProgress)
+    {
+        xas();
+        // Guards the division below against zero. A range larger than the face count still gives a
+        // step of 0.
+        if (nProgressRange == 0)
+        {
+            nProgressRange = 1;
+        }
+        int step = wve.Length / nProgressRange;
+        int progress = nProgressStart;
+        int vertexA = 0;
+        int vertexB = 0;
+        int vertexC = 0;
+        int neighbour = -1;
+        // Fixed room for 1000 faces sharing one edge; a busier edge would run past the array.
+        int[] candidates = new int[1000];
+        int candidateCount = 0;
+        wwi = new HashSet<EdgeKey>();
+        wwj = new HashSet<EdgeKey>();
+        wwo = new List<int>();
+        List<Quad2> list = new List<Quad2>();
+        for (int i = 0; i < wve.Length; i++)
+        {
+            for (int j = 0; j < 3; j++)
+            {
+                // All links are reset first because the loop below skips sides already set when
+                // they were filled from the other face.
+                wve[i].Neighbors[j] = -1;
+            }
+        }
+        for (int k = 0; k < wve.Length; k++)
+        {
+            for (int l = 0; l < 3; l++)
+            {
+                if (wve[k].Neighbors[l] != -1)
+                {
+                    continue;
+                }
+                // Side l runs from corner l to the next corner. vertexC is the corner opposite
+                // that side.
+                FaceIndices vertices = wve[k].Vertices;
+                if (l == 0)
+                {
+                    vertexA = vertices.rxf;
+                    vertexB = vertices.rxg;
+                    vertexC = vertices.rxh;
+                }
+                else if (l == 1)
+                {
+                    vertexA = vertices.rxg;
+                    vertexB = vertices.rxh;
+                    vertexC = vertices.rxf;
+                }
+                else
+                {
+                    vertexA = vertices.rxh;
+                    vertexB = vertices.rxf;
+                    vertexC = vertices.rxg;
+                }
+                neighbour = -1;
+                candidateCount = 0;
+                // A face is a candidate if it appears in the face lists of both endpoints. The
+                // nested loops compare every pair, so the cost grows with the product of the two
+                // list lengths.
+                foreach (int item in wwf[vertexA])
+                {
+                    if (item == k)
+                    {
+                        continue;
+                    }
+                    foreach (int item2 in wwf[vertexB])
+                    {
+                        if (item2 == k || item != item2)
+                        {
+                            continue;
+                        }
+                        if (neighbour == -1)
+                        {
+                            neighbour = item;
+                        }
+                        else
+                        {
+                            // The first match was held only in neighbour, so it is copied into
+                            // slot 0 once a second match appears.
+                            if (candidateCount == 0)
+                            {
+                                for (int m = 0; m < candidates.Length; m++)
+                                {
+                                    candidates[m] = 0;
+                                }
+                                candidates[0] = neighbour;
+                                candidateCount++;
+                            }
+                            candidates[candidateCount] = item;
+                            candidateCount++;
+                            // Each edge shared by more than two faces is recorded once, whichever
+                            // direction it was found in.
+                            if (!wwi.Contains(new EdgeKey(vertexA, vertexB)) && !wwi.Contains(new EdgeKey(vertexB, vertexA)))
+                            {
+                                wwi.Add(new EdgeKey(vertexA, vertexB));
+                            }
+                        }
+                        // Another face that also has the same third corner duplicates this face's
+                        // vertices. Its index goes to wwo.
+                        if (wve[item].GetOtherVertex(vertexA, vertexB) == vertexC)
+                        {
+                            wwo.Add(item);
+                        }
+                    }
+                }
+                // When an edge has several candidates, only those with the edge from A to B pass
+                // HasEdgeFrom; the best normal score among them wins. If none pass, slot 0 is
+                // kept.
+                if (candidateCount > 0)
+                {
+                    neighbour = candidates[0];
+                    float best = float.MinValue;
+                    for (int n = 0; n < candidateCount; n++)
+                    {
+                        int candidate = candidates[n];
+                        if (!wve[candidate].HasEdgeFrom(vertexA, vertexB))
+                        {
+                            continue;
+                        }
+                        float score = MathHelper.yhc(wve[k].Normal, wve[candidate].Normal);
+                        if (score > best)
+                        {
+                            best = score;
+                            neighbour = candidate;
+                        }
+                    }
+                }
+                if (neighbour != -1)
+                {
+                    wve[k].Neighbors[l] = neighbour;
+                    // The link is written on both faces, so the neighbour's matching side is
+                    // skipped later.
+                    int edgeIndex = wve[neighbour].FindEdgeIndex(vertexA, vertexB);
+                    wve[neighbour].Neighbors[edgeIndex] = k;
+                    // Both faces stay linked either way; only pairs within the angle limit become
+                    // Quad2 entries.
+                    if (!VectorMath.IsWithinAngleLimit(wve[k].Normal, wve[neighbour].Normal))
+                    {
+                        continue;
+                    }
+                    Quad2 item3 = new Quad2(vertexA, vertexB, k, neighbour);
+                    list.Add(item3);
+                }
+                else if (!wwj.Contains(new EdgeKey(vertexA, vertexB)) && !wwj.Contains(new EdgeKey(vertexB, vertexA)))
+                {
+                    wwj.Add(new EdgeKey(vertexA, vertexB));
+                }
+            }
+            if (bProgress && (progress - nProgressStart) * step < k)
+            {
+                ProgressReporter.zrf(progress++, ResourceStrings.gvv() + StringTable.lkx(-1394820649) + k + StringTable.lkx(-1394826796) + wve.Length);
+            }
+        }
+        if (wwo.Count > 0)
+        {
+            // A face can be found as a duplicate from several sides, so repeats are removed.
+            wwo = wwo.Distinct().ToList();
+        }
+        wxg(list.ToArray());
+    }
+
+    /// <summary>
+    /// Splits the mesh into connected pieces by walking face neighbour links breadth-first. Each
+    /// piece is rebuilt as a new welded and linked mesh.
+    /// </summary>
+    public List<SurfaceMesh> SplitIntoComponents()
+    {
+        int[] state = new int[__n7f6d2c25bceaac29313936ed()];
+        for (int i = 0; i < __n7f6d2c25bceaac29313936ed(); i++)
+        {
+            // -2 means the face is not yet visited and -1 means it is already taken. No other
+            // values are used.
+            state[i] = -2;
+        }
+        int visited = 0;
+        int componentSize = 0;
+        Queue<int> queue = new Queue<int>();
+        List<int> faces = new List<int>();
+        List<SurfaceMesh> components = new List<SurfaceMesh>();
+        while (visited < __n7f6d2c25bceaac29313936ed())
+        {
+            SurfaceMesh mesh = new SurfaceMesh(0u, wwx());
+            if (visited == 0)
+            {
+                // The first piece always starts at face 0. Later pieces start at the lowest face
+                // still marked -2.
+                queue.Enqueue(0);
+            }
+            else
+            {
+                for (int j = 0; j < __n7f6d2c25bceaac29313936ed(); j++)
+                {
+                    if (state[j] == -2)
+                    {
+                        queue.Clear();
+                        queue.Enqueue(j);
+                        break;
+                    }
+                }
+            }
+            while (queue.Count > 0)
+            {
+                int face = queue.Dequeue();
+                for (int k = 0; k < 3; k++)
+                {
+                    if (wxd()[face].Neighbors[k] != -1)
+                    {
+                        int neighbour = wxd()[face].Neighbors[k];
+                        // Checking the queue prevents a face from being queued twice.
+                        // Queue.Contains is a linear scan, so large pieces get slow.
+                        if (state[neighbour] == -2 && !queue.Contains(neighbour))
+                        {
+                            queue.Enqueue(neighbour);
+                        }
+                    }
+                }
+                faces.Add(face);
+                state[face] = -1;
+                visited++;
+                componentSize++;
+            }
+            mesh.wxe(new Triangle3[componentSize]);
+            mesh.wyi(Workspace.opb(componentSize));
+            mesh.wyd();
+            for (int l = 0; l < faces.Count; l++)
+            {
+                // Face l of the piece takes the normal of the l-th face collected, keeping the
+                // same order as the corners below.
+                mesh.wxd()[l].Normal = wyr(wxd()[faces[l]].Normal);
+            }
+            Vector33[] points = new Vector33[faces.Count * 3];
+            for (int m = 0; m < faces.Count; m++)
+            {
+                for (int n = 0; n < 3; n++)
+                {
+                    points[m * 3 + n] = wzd(wxb()[wxd()[faces[m]].Vertices[n]]);
+                }
+            }
+            // Welding uses exact equality here, so corners that were already shared are merged
+            // back together and nearby ones stay separate.
+            mesh.WeldVertices(points, 30, 30, false, null);
+            mesh.LinkNeighbours(30, 30, false);
+            mesh.wyp();
+            components.Add(mesh);
+            componentSize = 0;
+            faces.Clear();
+        }
+        return components;
+    }
+
+    /// <summary>
+    /// Gives each face a component number without building new meshes. Returns the labels and how
+    /// many labels were used.
+    /// </summary>
+    public Tuple<int[], int> LabelComponents(Func<bool> fpfnHasAttach)
+    {
+        int[] labels = new int[wxd().Length];
+        Queue<int> queue = new Queue<int>();
+        int label = 0;
+        for (int i = 0; i < labels.Length; i++)
+        {
+            labels[i] = -1;
+        }
+        for (int j = 0; j < labels.Length; j++)
+        {
+            if (labels[j] != -1)
+            {
+                continue;
+            }
+            // Polled before each new component. When it returns true, the faces left over keep
+            // label -1 and the returned count covers only the finished components.
+            if (fpfnHasAttach != null && fpfnHasAttach())
+            {
+                break;
+            }
+            queue.Clear();
+            queue.Enqueue(j);
+            while (queue.Count > 0)
+            {
+                int face = queue.Dequeue();
+                // A face can be queued more than once before it is labelled, so a repeat is
+                // skipped here.
+                if (labels[face] != -1)
+                {
+                    continue;
+                }
+                labels[face] = label;
+                for (int k = 0; k < 3; k++)
+                {
+                    int neighbour = wxd()[face].Neighbors[k];
+                    if (neighbour >= 0 && labels[neighbour] == -1)
+                    {
+                        queue.Enqueue(neighbour);
+                    }
+                }
+            }
+            label++;
+        }
+        return new Tuple<int[], int>(labels, label);
+    }
+
+    /// <summary>
+    /// Merges meshes into one surface by welding all their corners together. Coincident corners
+    /// from different inputs become shared, so the pieces can link across.
+    /// </summary>
+    public static SurfaceMesh JoinMeshes(List<Mesh2> lstBfd, Skia.SKColor? skColor)
+    {
+        if (!skColor.HasValue)
+        {
+            // Gray is used when no colour is given.
+            skColor = Skia.SKColors.Gray;
+        }
+        int faceCount = lstBfd.Sum((Mesh2 m2) => m2.wxd().Length);
+        SurfaceMesh mesh = new SurfaceMesh(Workspace.opb(faceCount), skColor.Value);
+        mesh.wxe(new Triangle3[faceCount]);
+        mesh.wyd();
+        Vector33[] points = new Vector33[faceCount * 3];
+        int face = 0;
+        foreach (Mesh2 item in lstBfd)
+        {
+            for (int i = 0; i < item.wxd().Length; i++)
+            {
+                mesh.wxd()[face].Normal = item.wyr(i);
+                for (int j = 0; j < 3; j++)
+                {
+                    int nIndex = j;
+                    // Corners are laid out three per face in output order, the layout WeldVertices
+                    // expects.
+                    points[face * 3 + j] = item.wzd(item.wyz(i, nIndex));
+                }
+                face++;
+            }
+        }
+        mesh.WeldVertices(points, 30, 30, true, null);
+        mesh.LinkNeighbours(60, 35, bProgress: true);
+        mesh.wyp();
+        return mesh;
+    }
+
+    /// <summary>
+    /// Appends meshes without welding. Each input's vertex and face indices are shifted by the
+    /// running offsets.
+    /// </summary>
+    public static SurfaceMesh ConcatenateMeshes(List<Mesh2> lstBfd, Skia.SKColor? skColor)
+    {
+        if (!skColor.HasValue)
+        {
+            skColor = Skia.SKColors.Gray;
+        }
+        SurfaceMesh mesh = new SurfaceMesh(Workspace.opb(lstBfd.Sum((Mesh2 m2) => m2.__n7f6d2c25bceaac29313936ed())), skColor.Value);
+        mesh.wxc(new Vector33[lstBfd.Sum((Mesh2 m2) => m2.wxb().Length)]);
+        mesh.wxe(new Triangle3[lstBfd.Sum((Mesh2 m2) => m2.wxd().Length)]);
+        mesh.wyd();
+        int faceOffset = 0;
+        int vertexOffset = 0;
+        foreach (Mesh2 item in lstBfd)
+        {
+            for (int i = 0; i < item.wxd().Length; i++)
+            {
+                for (int j = 0; j < 3; j++)
+                {
+                    int nIndex = j;
+                    // Example: if the first mesh has 8 vertices and 12 faces, the second mesh's
+                    // vertex 0 becomes 8 and its face 0 becomes 12.
+                    mesh.wxd()[faceOffset + i].Vertices[j] = vertexOffset + item.wxd()[i].Vertices[nIndex];
+                    // A -1 (open side) plus a non-zero offset gives a valid-looking index, so open
+                    // sides in every mesh after the first end up pointing at real faces.
+                    mesh.wxd()[faceOffset + i].Neighbors[j] = faceOffset + item.wxd()[i].Neighbors[j];
+                }
+            }
+            for (int k = 0; k < item.wxb().Length; k++)
+            {
+                mesh.wxb()[vertexOffset + k] = item.wzd(item.wxb()[k]);
+            }
+            vertexOffset += item.wxb().Length;
+            faceOffset += item.wxd().Length;
+        }
+        mesh.wyo(null);
+        mesh.wyp();
+        return mesh;
+    }
+
+    /// <summary>
+    /// Chains open edges into closed loops, then sorts the loops into those that lie in one plane
+    /// and those that do not.
+    /// </summary>
+    public void FindBoundaryLoops()
+    {
+        wwk = new List<List<EdgeKey>>();
+        wwl = new List<List<EdgeKey>>();
+        List<List<EdgeKey>> loops = new List<List<EdgeKey>>();
+        if (wwj == null)
+        {
+            return;
+        }
+        // A closed loop needs at least two edges, so fewer open edges yield no loops.
+        if (wwj.Count < 2)
+        {
+            return;
+        }
+        List<EdgeKey> loop = new List<EdgeKey>();
+        List<EdgeKey> remaining = wwj.ToList();
+        while (remaining.Count > 1)
+        {
+            EdgeKey first = remaining[0];
+            EdgeKey current = remaining[0];
+            // Walks from this edge to any remaining edge that touches its end vertex, flipping the
+            // edge when needed so the chain runs head to tail.
+            remaining.Remove(current);
+            loop.Add(current);
+            bool done = false;
+            while (!done)
+            {
+                EdgeKey? next = (from m in remaining
+                                 where m.yld == current.yle || m.yle == current.yle
+                                 select m).Cast<EdgeKey?>().FirstOrDefault();
+                if (next.HasValue)
+                {
+                    EdgeKey value = next.Value;
+                    remaining.Remove(value);
+                    EdgeKey oriented = new EdgeKey(value.yld, value.yle);
+                    if (value.yle == current.yle)
+                    {
+                        oriented = new EdgeKey(value.yle, value.yld);
+                    }
+                    loop.Add(oriented);
+                    // The loop closes when the chain returns to the first edge's start vertex.
+                    if (oriented.yle == first.yld)
+                    {
+                        loops.Add(loop);
+                        loop = new List<EdgeKey>();
+                        done = true;
+                    }
+                    // current takes the stored edge, not the flipped one, so the next match uses
+                    // the original direction of value.
+                    current = value;
+                }
+                else
+                {
+                    // A chain that cannot be continued is thrown away. Its edges are already
+                    // removed and never reused.
+                    done = true;
+                    loop = new List<EdgeKey>();
+                }
+            }
+        }
+        foreach (List<EdgeKey> item in loops)
+        {
+            bool planar = true;
+            // Only loops of three or more edges are classified. Shorter loops are dropped.
+            if (item.Count >= 3)
+            {
+                EdgeKey edge = item[0];
+                Vector33 fromVect = edge.ylf(wxb());
+                edge = item[1];
+                // The reference normal comes from the first two edge vectors. An edge is treated
+                // as out of plane when its dot product with that normal is above 0.01.
+                Vector33 normal = Vector33.abvc(fromVect, edge.ylf(wxb()));
+                foreach (EdgeKey item2 in item)
+                {
+                    if (Vector33.abvb(item2.ylf(wxb()), normal) > 0.01f)
+                    {
+                        planar = false;
+                        break;
+                    }
+                }
+                EdgeKey start = item[0];
+                Triangle3[] faces = wxd();
+                // This scans the faces for the first one touching the start edge. If one holds the
+                // edge in the same direction, ylg is called on each edge of the loop.
+                foreach (Triangle3 face in faces)
+                {
+                    if (face.ContainsVertexPair(start.yld, start.yle))
+                    {
+                        break;
+                    }
+                    if (face.HasEdgeFrom(start.yld, start.yle))
+                    {
+                        foreach (EdgeKey item3 in item)
+                        {
+                            item3.ylg();
+                        }
+                        break;
+                    }
+                }
+                if (planar)
+                {
+                    wwk.Add(item);
+                }
+                else
+                {
+                    wwl.Add(item);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Marks faces whose stored normal points more than 90 degrees away from the normal computed
+    /// from their corners. Also marks neighbours whose shared edge does not run the opposite way.
+    /// </summary>
+    public void MarkSharpEdges()
+    {
+        wwq = new HashSet<int>();
+        for (int i = 0; i < wxd().Length; i++)
+        {
+            if (MathHelper.SafeAcos(Vector33.abvb(wxd()[i].GetNormal(wxb()), wxd()[i].Normal)) > Math.PI / 2)
+            {
+                wwq.Add(i);
+            }
+        }
+        int vertexFrom = 0;
+        int vertexTo = 0;
+        for (int j = 0; j < wxd().Length; j++)
+        {
+            for (int k = 0; k < 3; k++)
+            {
+                if (wxd()[j].Neighbors[k] != -1)
+                {
+                    int neighbour = wxd()[j].Neighbors[k];
+                    // Side k runs from corner k to corner k+1, and side 2 wraps back to corner 0.
+                    vertexFrom = wxd()[j].Vertices[k];
+                    if (k == 2)
+                    {
+                        vertexTo = wxd()[j].Vertices[0];
+                    }
+                    else
+                    {
+                        vertexTo = wxd()[j].Vertices[k + 1];
+                    }
+                    int toIndex = -1;
+                    int fromIndex = -1;
+                    for (int l = 0; l < 3; l++)
+                    {
+                        if (wxd()[neighbour].Vertices[l] == vertexTo)
+                        {
+                            toIndex = l;
+                        }
+                        if (wxd()[neighbour].Vertices[l] == vertexFrom)
+                        {
+                            fromIndex = l;
+                        }
+                    }
+                    // A consistent neighbour holds the edge reversed, with to at corner i and from
+                    // at corner i+1. Any other arrangement, including a missing vertex, marks it.
+                    if (toIndex != 0 || fromIndex != 1)
+                    {
+                        if (toIndex != 1 || fromIndex != 2)
+                        {
+                            if (toIndex != 2 || fromIndex != 0)
+                            {
+                                wwq.Add(neighbour);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Collects pairs of faces that intersect and the segments where they cross. Meshes under 1500
+    /// faces test every pair directly.
+    /// </summary>
+    public void FindIntersectingPairs()
+    {
+        wwm = new List<IndexPair2>();
+        wwn = new List<LineSegment2>();
+        if (wxd().Length < 1500)
+        {
+            for (int i = 0; i < wxd().Length; i++)
+            {
+                // Starting at i with i != j tests each unordered pair once.
+                for (int j = i; j < wxd().Length; j++)
+                {
+                    if (i != j)
+                    {
+                        Tuple<bool, LineSegment2?> tuple = GeometryQueries.GetTriangleIntersection(wxb(), wxd()[i], wxd()[j], i, j);
+                        if (tuple != null && tuple.Item1)
+                        {
+                            wwm.Add(new IndexPair2(i, j));
+                            if (tuple.Item2.HasValue)
+                            {
+                                wwn.Add(tuple.Item2.Value);
+                            }
+                        }
+                    }
+                }
+            }
+            return;
+        }
+        Vector33 size = wxl().xrb();
+        // A 200×200×200 grid means eight million lists, allocated no matter how small the mesh is.
+        int nGridSize = 200;
+        // A flat bounding box has a zero size on one axis, so that division is by zero; the cast
+        // of the result is then clamped below.
+        float cellX = size.dje_z8MWMKZ93_ejd / nGridSize;
+        float cellY = size.dje_zN2R629XJ_ejd / nGridSize;
+        float cellZ = size.dje_zGEG3GU5L_ejd / nGridSize;
+        Vector33 origin = wxl().xqy();
+        List<int>[,,] bins = new List<int>[nGridSize, nGridSize, nGridSize];
+        for (int k = 0; k < nGridSize; k++)
+        {
+            for (int l = 0; l < nGridSize; l++)
+            {
+                for (int m = 0; m < nGridSize; m++)
+                {
+                    bins[k, l, m] = new List<int>();
+                }
+            }
+        }
+        for (int n = 0; n < wxd().Length; n++)
+        {
+            for (int corner = 0; corner < 3; corner++)
+            {
+                Vector33 point = wxb()[wxd()[n].Vertices[corner]];
+                // Example: a size of 100 gives cells of 0.5, so x = origin + 37.3 lands in bin 74.
+                // The far face of the box clamps from 200 to 199.
+                int binX = (int)((point.dje_z8MWMKZ93_ejd - origin.dje_z8MWMKZ93_ejd) / cellX);
+                int binY = (int)((point.dje_zN2R629XJ_ejd - origin.dje_zN2R629XJ_ejd) / cellY);
+                int binZ = (int)((point.dje_zGEG3GU5L_ejd - origin.dje_zGEG3GU5L_ejd) / cellZ);
+                if (binX >= nGridSize)
+                {
+                    binX = nGridSize - 1;
+                }
+                if (binX < 0)
+                {
+                    binX = 0;
+                }
+                if (binY >= nGridSize)
+                {
+                    binY = nGridSize - 1;
+                }
+                if (binY < 0)
+                {
+                    binY = 0;
+                }
+                if (binZ >= nGridSize)
+                {
+                    binZ = nGridSize - 1;
+                }
+                if (binZ < 0)
+                {
+                    binZ = 0;
+                }
+                // A face goes into the bin of each of its corners. Two faces are tested only if
+                // they share a bin, so pairs whose corners fall in different cells are never
+                // compared.
+                if (!bins[binX, binY, binZ].Contains(n))
+                {
+                    bins[binX, binY, binZ].Add(n);
+                }
+            }
+        }
+        // Each parallel iteration writes only its own slot, so no locking is needed. Results are
+        // merged after the loop.
+        List<IndexPair2>[] localPairs = new List<IndexPair2>[nGridSize];
+        List<LineSegment2>[] localHits = new List<LineSegment2>[nGridSize];
+        for (int s = 0; s < nGridSize; s++)
+        {
+            localHits[s] = new List<LineSegment2>();
+            localPairs[s] = new List<IndexPair2>();
+        }
+        Parallel.For(0, nGridSize, delegate (int i)
+        {
+            for (int y = 0; y < nGridSize; y++)
+            {
+                for (int z = 0; z < nGridSize; z++)
+                {
+                    List<int> bin = bins[i, y, z];
+                    for (int a = 0; a < bin.Count; a++)
+                    {
+                        for (int b = a; b < bin.Count; b++)
+                        {
+                            if (a != b)
+                            {
+                                int first = bin[a];
+                                int second = bin[b];
+                                Tuple<bool, LineSegment2?> tuple2 = GeometryQueries.GetTriangleIntersection(wxb(), wxd()[first], wxd()[second], first, second);
+                                if (tuple2 != null && tuple2.Item1)
+                                {
+                                    localPairs[i].Add(new IndexPair2(first, second));
+                                    if (tuple2.Item2.HasValue)
+                                    {
+                                        localHits[i].Add(tuple2.Item2.Value);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        });
+        // Two faces sharing several bins are tested in each one, so the same pair can be listed
+        // more than once.
+        for (int t = 0; t < nGridSize; t++)
+        {
+            wwm.AddRange(localPairs[t]);
+            wwn.AddRange(localHits[t]);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using SkiaSharp;
+
+internal sealed class TitleDrawing : SceneBase
+{
+    protected override void BuildGeometry()
+    {
+        // Uses three colours all taken from the text colour, so the icon follows the theme.
+        SetColors(DrawingHelpers.OffsetColor(RenderDefaults.GetTextColor(), 30), RenderDefaults.GetTextColor(), DrawingHelpers.ToComplementaryHsv(RenderDefaults.GetTextColor()));
+    }
+}

@@ -1,0 +1,19 @@
+using SkiaSharp;
+
+internal sealed class TriangleIcon : SceneBase
+{
+    protected override void DrawScene()
+    {
+        DrawPolygon(
+            new SKPoint[3]
+      {
+        new SKPoint(.25f, .35f),
+        new SKPoint(.75f, .35f),
+        new SKPoint(.5f, .7f)
+      },
+            SKColors.Black,
+            false,
+            StringTable.GetString(-1394808970)
+      );
+    }
+}

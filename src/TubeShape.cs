@@ -1,0 +1,220 @@
+using System;
+using SkiaSharp;
+
+[ModelType("MiteZa.io.FTypes.FCylinderCross")]
+internal sealed class TubeShape : Mesh2, IPropertyHost
+{
+    private int _n;
+
+    public TubeShape(SKColor color, Vector33 p1, float radius, Vector33 p2, float height, int n,
+        bool inverNorm = false, bool lifting = false, float negative = 0f) :
+        base(Workspace.opb(12 * n), color)
+    {
+        // Inputs are halved before building; radius 10 and height 4 give segment widths 5 and 2.
+        var num = radius / 2f;
+        var num2 = height / 2f;
+        // The side count must be set before BuildGeometry, which sizes its arrays from it.
+        SetSideCount(n);
+
+        var length = (p2 - p1).abum();
+        // The first argument becomes a fraction of the p1-p2 distance, so a length of zero divides
+        // by zero.
+        BuildGeometry(negative / length, num, num2);
+
+        var fixedMate = Mate.CreateFixed(1f, 1f, length, default(Vector33), default(Guid?));
+        var direction = p2 - p1;
+        direction.abup();
+        var revolute = Mate.CreateRevolute(Vector33.dje_zXUKS48KR_ejd, p2 - p1, default(Vector33), default(Guid?));
+        var slider = Mate.CreateSlider(p1.dje_z8MWMKZ93_ejd, p1.dje_zN2R629XJ_ejd, p1.dje_zGEG3GU5L_ejd, default(Guid?));
+
+        // Transforms are applied in this order; reordering the calls changes the result.
+        xae(fixedMate.GetTransform());
+        xae(revolute.GetTransform());
+        xae(slider.GetTransform());
+        wxm(new BoundingBox2(new Vector33(-0.5f, -0.5f, 0f), new Vector33(0.5f, 0.5f, 1f)));
+    }
+
+    public int GetSideCount()
+    {
+        return _n;
+    }
+    
+    public void SetSideCount(int a)
+    {
+        _n = a;
+    }
+    
+    public short PropertyCount => 1;
+    
+    public void Attach(ISettingSetter b)
+    {
+        // The same rule picks whether base data is written here and read in Detach, so the two
+        // stay in step.
+        if (!SerializationHelper.yby) base.Attach(b);
+        SerializationHelper.yce(b, PropertyCount);
+        // Only the side count is stored, which matches PropertyCount of 1.
+        b.__n6bd54a87fff95c919b5bf7d7(GetSideCount());
+    }
+    
+    public void Detach(ISettingsReader br)
+    {
+        if (!SerializationHelper.yby) base.Detach(br);
+        SerializationHelper.ycd(br);
+        // Reads back in the same order Attach wrote.
+        SetSideCount(br.__na57f4af966746915a7abaabe());
+    }
+
+    public TubeShape Clone()
+    {
+        return (TubeShape)CloneCore();
+    }
+
+    protected override Mesh2 CloneCore()
+    {
+        return (TubeShape)base.CloneCore();
+    }
+
+    public void StretchWidth(float z_shrinage)
+    {
+        // Ratio of the wanted length to the current edge 0-1; an edge of length zero divides by
+        // zero.
+        var ratioZ = z_shrinage / MeasureEdgeA();
+        for (int i = 0; i < GetSideCount(); i++)
+        {
+            // Moves vertices 1 and 2 along their edges from fixed vertices 0 and 3; ratio 2
+            // doubles edge 0-1.
+            wxb()[i * 8 + 1] = wxb()[i * 8 + 0] + ratioZ * (wxb()[i * 8 + 1] - wxb()[i * 8 + 0]);
+            wxb()[i * 8 + 2] = wxb()[i * 8 + 3] + ratioZ * (wxb()[i * 8 + 2] - wxb()[i * 8 + 3]);
+        }
+        __n2c58d969bd118481135cfce1(null);
+    }
+
+    public void StretchHeight(float y_shrinage)
+    {
+        float ratioY = y_shrinage / MeasureEdgeB();
+        for (int i = 0; i < GetSideCount(); i++)
+        {
+            // Same as StretchWidth for the far face: vertices 5 and 6 move, 4 and 7 stay.
+            wxb()[i * 8 + 5] = wxb()[i * 8 + 4] + ratioY * (wxb()[i * 8 + 5] - wxb()[i * 8 + 4]);
+            wxb()[i * 8 + 6] = wxb()[i * 8 + 7] + ratioY * (wxb()[i * 8 + 6] - wxb()[i * 8 + 7]);
+        }
+        __n2c58d969bd118481135cfce1(null);
+    }
+
+    public float MeasureSpan()
+    {
+        // Vertex 0 of segment 0 against vertex 0 of the segment a quarter of the way round, since
+        // index Length/4 = 2n equals segment n/4 times 8.
+        return (wzd(wxb()[0]) - wzd(wxb()[wxb().Length / 4])).abum();
+    }
+
+    public float MeasureEdgeA()
+    {
+        return (wzd(wxb()[1]) - wzd(wxb()[0])).abum();
+    }
+
+    public float MeasureEdgeB()
+    {
+        return (wzd(wxb()[5]) - wzd(wxb()[4])).abum();
+    }
+
+    public void BuildGeometry(float height, float radius, float topRadius)
+    {
+        var n = GetSideCount();
+        // The segment is 0.4 * radius thick across, running from -0.2r to +0.2r.
+        var half = 0.2f * radius;
+
+        wxc(new Vector33[8 * n]);
+        wxe(new Triangle3[12 * n]);
+        wyd();
+
+        // Vertices 0-3 form the near face at 'height' and 4-7 form the far face at 1 - height; the
+        // inset is a fraction of the unit axis length.
+        var array2 = new[]
+        {
+                new Vector33(0f, -half, height),
+                new Vector33(radius, -half, height),
+                new Vector33(radius, half, height),
+                new Vector33(0f, half, height),
+                new Vector33(0f, -half, 1f - height),
+                new Vector33(topRadius, -half, 1f - height),
+                new Vector33(topRadius, half, 1f - height),
+                new Vector33(0f, half, 1f - height)
+        };
+
+        // Two triangles for each of the 6 box faces, each one indexing the 8 corners above.
+        var array = new[,]
+        {
+                { 0, 2, 1 }, { 0, 3, 2 }, { 4, 5, 6 }, { 4, 6, 7 }, { 0, 1, 4 }, { 1, 5, 4 }, { 1, 2, 5 },
+                { 2, 6, 5 }, { 3, 6, 2 }, { 3, 7, 6 }, { 0, 4, 7 }, { 0, 7, 3 }
+        };
+
+        // One outward normal for each of the 12 triangles in the same order, rotated with the
+        // segment.
+        var u = new Vector33[]
+        {
+                -Vector33.dje_zXUKS48KR_ejd,
+                -Vector33.dje_zXUKS48KR_ejd,
+                Vector33.dje_zXUKS48KR_ejd,
+                Vector33.dje_zXUKS48KR_ejd,
+                -Vector33.dje_zQA7PAUKD_ejd,
+                -Vector33.dje_zQA7PAUKD_ejd,
+                Vector33.dje_zJGLFUJ9N_ejd,
+                Vector33.dje_zJGLFUJ9N_ejd,
+                Vector33.dje_zQA7PAUKD_ejd,
+                Vector33.dje_zQA7PAUKD_ejd,
+                -Vector33.dje_zJGLFUJ9N_ejd,
+                -Vector33.dje_zJGLFUJ9N_ejd
+        };
+
+        for (var i = 0; i < n; i++)
+        {
+            // Segment i is turned by i/n of a full turn around the same axis vector the revolute
+            // mate uses.
+            var p0 = Matrix4.qpz(Vector33.dje_zXUKS48KR_ejd, i * (float)(6.283185307179586 / n));
+            for (var j = 0; j < 12; j++)
+            {
+                for (var k = 0; k < 3; k++)
+                {
+                    wxd()[i * 12 + j].Vertices[k] = array[j, k] + 8 * i;
+                    wxd()[i * 12 + j].Normal = Vector33.abvj(u[j], p0);
+                }
+            }
+
+            for (var l = 0; l < 8; l++)
+            {
+                wxb()[i * 8 + l] = Vector33.abvj(array2[l], p0);
+            }
+        }
+
+        // Called after the vertices and triangles are filled in.
+        xaz();
+    }
+
+    public override float GetCachedLength()
+    {
+        // The flag marks the cached value as stale; it is cleared before the value is computed
+        // again.
+        if (wvz)
+        {
+            wvz = false;
+            // Width is the mean of the two edges measured in StretchWidth and StretchHeight.
+            float width = 0.5f * MeasureEdgeB() + 0.5f * MeasureEdgeA();
+            wxi(2f * width * MeasureSpan() * GetSideCount());
+        }
+        return wxh();
+    }
+
+    public override float GetCachedArea()
+    {
+        if (wvy)
+        {
+            wvy = false;
+            float width = 0.5f * MeasureEdgeB() + 0.5f * MeasureEdgeA();
+            // 0.4 times the width matches the 0.4 * radius thickness set in BuildGeometry.
+            float depth = 0.4f * width;
+            wxk(width * depth * GetSideCount() * MeasureSpan());
+        }
+        return wxj();
+    }
+}

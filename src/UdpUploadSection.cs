@@ -1,0 +1,41 @@
+using System;
+
+[CommandAttribute(SettingsCategory.Slice, "\nWith this tool you can upload your slice job over the UDP Protocol to your printer. \nSupported printers are the ones that have the latest CTB (chitubox) boards that support network printing.", 0)]
+internal sealed class UdpUploadSection : CommandBase
+{
+
+    #region public UdpUploadSection()
+    public UdpUploadSection() : base(StringTable.GetString(-1394827485)) {
+        this.SetDisplayName("Send the active slice job via UDP to your CTB or Chitubox 3D printer.");
+        this.SetToolTip("Send the active slice job via UDP to your CTB or Chitubox 3D printer.");
+        this.SetThumbnail(BitmapCache.GetCachedBitmap085());
+        this.SortIndex = 1037;
+    }
+    #endregion
+
+    #region protected override void OnLoad(EventArgs e)
+    protected override void OnLoad(EventArgs e) {
+        base.OnLoad(e);
+        // Loading the command starts an upload at once, with no file name.
+        UploadSliceJob(null);
+    }
+    #endregion
+
+    #region UploadSliceJob
+    public void UploadSliceJob(string fileName) {
+        
+        // The feature switch is checked before any client or controller is built.
+        if (Workspace.GetAppSettings().SectionUdpUpload == false) {
+            AppHost.GetTheme().ShowMessage(ResourceStrings.GetFeatureDisabledMessage());
+            return;
+        }
+
+        IReportWriter report = AppHost.Diagnostics;
+        DocumentView view = AppHost.Host.GetActiveView();
+        // Server port comes first, then client port, both read from app settings.
+        var client = new UdpPrinterClient(Workspace.GetAppSettings().UdpServerPort, Workspace.GetAppSettings().UdpClientPort);
+        var controller = new DocumentController(report, view, client, fileName);
+        controller.Refresh();
+    }
+    #endregion
+}

@@ -1,0 +1,302 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// Keeps triangles on the CPU side in flat arrays (three vertices per triangle, one normal per
+/// triangle) and mirrors them into two array buffers drawn as one triangle list. SpareHandle is the
+/// count of vertices in use.
+/// </summary>
+public sealed class VertexBatch : ManagedHandleBase
+{
+    private int capacity;
+    private Vector33[] vertices;
+    private Vector33[] normals;
+    private System.Collections.Generic.List<Triangle2> triangles;
+    private uint firstId;
+    private bool dirty;
+    public VertexBatch(int triangleCount)
+    {
+        // Arrays are sized for the requested triangle count up front; for 10 triangles, 30 vertex
+        // slots and 10 normal slots.
+        capacity = triangleCount * 3;
+        vertices = new Vector33[capacity];
+        normals = new Vector33[triangleCount];
+        triangles = new System.Collections.Generic.List<Triangle2>(triangleCount);
+        // A block of ids as large as the triangle count is reserved; GetById maps an id back to a
+        // list index by subtracting firstId.
+        firstId = Workspace.opb(triangleCount);
+    }
+    public int GetCount()
+    {
+        return triangles.Count;
+    }
+    public System.Collections.Generic.List<Triangle2> GetItems()
+    {
+        return triangles;
+    }
+    public void Clear()
+    {
+        // Resetting SpareHandle to 0 makes Draw skip until something is added.
+        SpareHandle = 0;
+        for (int i = 0; i < vertices.Length; i++)
+        {
+            vertices[i] = Vector33.Empty2;
+            continue;
+        }
+        for (int j = 0; j < normals.Length; j++)
+        {
+            normals[j] = Vector33.Empty2;
+        }
+        triangles.Clear();
+        dirty = true;
+    }
+    public void Add(Triangle2 triangle)
+    {
+        // Capacity is checked before writing, since three slots are written from SpareHandle
+        // onward.
+        EnsureCapacity(1);
+        vertices[SpareHandle] = triangle.wnw();
+        SpareHandle += 1;
+        vertices[SpareHandle] = triangle.wny();
+        SpareHandle += 1;
+        vertices[SpareHandle] = triangle.woa();
+        SpareHandle += 1;
+        triangles.Add(triangle);
+        // RefreshBuffers rewrites every slot from the list and resets SpareHandle, so the direct
+        // writes above are overwritten with the same values.
+        RefreshBuffers();
+    }
+    public void Add(Vector33 first, Vector33 second, Vector33 third)
+    {
+        Triangle2 triangle = new Triangle2();
+        triangle.wnx(first);
+        triangle.wnz(second);
+        triangle.wob(third);
+        triangle.wos();
+        Add(triangle);
+    }
+    public void AddIfAbsent(Triangle2 triangle)
+    {
+        VertexBatch.IdMatchFilter filter;
+        filter = new VertexBatch.IdMatchFilter();
+        filter.Target = triangle;
+        // Duplicates are judged by wog id, not by reference, so a different object with the same
+        // id is not added.
+        if (System.Linq.Enumerable.Count(triangles, filter.MatchesTarget) == 0)
+        {
+            Add(filter.Target);
+        }
+    }
+    public void Add(System.Collections.Generic.List<Triangle2> items)
+    {
+        EnsureCapacity(items.Count);
+        foreach (Triangle2 triangle in items)
+        {
+            vertices[SpareHandle] = triangle.wnw();
+            SpareHandle += 1;
+            vertices[SpareHandle] = triangle.wny();
+            SpareHandle += 1;
+            vertices[SpareHandle] = triangle.woa();
+            SpareHandle += 1;
+        }
+        triangles.AddRange(items);
+        RefreshBuffers();
+    }
+    public void Remove(Triangle2 triangle)
+    {
+        triangles.Remove(triangle);
+        RefreshBuffers();
+    }
+    public System.Collections.Generic.List<Triangle2> GetByIds(System.Collections.Generic.List<uint> ids)
+    {
+        System.Collections.Generic.List<Triangle2> result;
+        result = new System.Collections.Generic.List<Triangle2>();
+        foreach (uint id in ids)
+        {
+            Triangle2 triangle = GetById(id);
+            if (triangle == null)
+            {
+                continue;
+            }
+            result.Add(triangle);
+        }
+        return result;
+    }
+    public Triangle2 GetById(uint id)
+    {
+        int index;
+        // An id below firstId wraps in the uint subtraction and casts to a negative index, which
+        // the range check turns into null.
+        index = (int)(id - firstId);
+        if (index < 0 || index >= triangles.Count)
+        {
+            return null;
+        }
+        return triangles[index];
+    }
+    public void RemoveById(System.Guid targetId)
+    {
+        foreach (Triangle2 triangle in System.Linq.Enumerable.ToList(triangles))
+        {
+            System.Guid id;
+            id = triangle.woi();
+            if (id.Equals(targetId))
+            {
+                continue;
+            }
+            triangles.Remove(triangle);
+        }
+        RefreshBuffers();
+    }
+    public bool ContainsId(System.Guid id)
+    {
+        VertexBatch.IdExclusionFilter filter;
+        filter = new VertexBatch.IdExclusionFilter();
+        filter.Id = id;
+        // True when any triangle has a woi id different from the given one.
+        return System.Linq.Enumerable.Count(System.Linq.Enumerable.Where(triangles, filter.IsNotId)) > 0;
+    }
+    private void RefreshBuffers()
+    {
+        for (int i = 0; i < triangles.Count; i++)
+        {
+            vertices[i * 3] = triangles[i].wnw();
+            vertices[i * 3 + 1] = triangles[i].wny();
+            vertices[i * 3 + 2] = triangles[i].woa();
+            normals[i] = triangles[i].woc();
+        }
+        // Vertex count is three per triangle still in the list; slots past it keep stale data but
+        // are not drawn.
+        SpareHandle = 3 * triangles.Count;
+        dirty = true;
+    }
+    private void EnsureCapacity(int additionalTriangles)
+    {
+        int required;
+        // Counted in vertices; for 5 more triangles with 12 in use, 15 + 12 = 27 are needed.
+        required = additionalTriangles * 3 + SpareHandle;
+        if (required <= vertices.Length)
+        {
+            return;
+        }
+        // 90 extra vertex slots (30 triangles) of headroom are added so the next few adds do not
+        // regrow.
+        required += 90;
+        ScheduleRelease();
+        capacity = required;
+        int vertexCount;
+        vertexCount = SpareHandle;
+        Vector33[] newVertices;
+        newVertices = new Vector33[capacity];
+        Vector33[] newNormals;
+        newNormals = new Vector33[capacity / 3];
+        // Growing reserves a new id block sized to the new triangle capacity, so ids handed out
+        // before this point no longer map through GetById.
+        firstId = Workspace.opb(capacity / 3);
+        System.Array.Copy(vertices, newVertices, vertices.Length);
+        System.Array.Copy(normals, newNormals, normals.Length);
+        normals = newNormals;
+        vertices = newVertices;
+        // Buffers are rebuilt at the new size; SpareHandle is saved and restored around it so the
+        // vertex count survives.
+        Upload();
+        SpareHandle = vertexCount;
+    }
+    public void Upload()
+    {
+        // Graphics calls are only made on the main thread; elsewhere this returns without creating
+        // buffers.
+        if (!ItemCommands.IsOnMainThread())
+        {
+            return;
+        }
+        AppHost.efp().__n1160513ae5528b88b42ec190(1, out PrimaryHandle);
+        AppHost.efp().__nb5597815fb90b2b1ca3e0a34(PrimaryHandle);
+        SecondaryHandle = AppHost.efp().__n562a565a77ba58906bc98474();
+        TertiaryHandle = AppHost.efp().__n562a565a77ba58906bc98474();
+        AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, SecondaryHandle);
+        AppHost.efp().__ne82f16b785e367411698f559<Vector33>(mi.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, iv.StreamDraw);
+        // Attribute 0 takes positions: three floats per vertex, tightly packed.
+        AppHost.efp().__nb5be7d10f75978381dd54e3f(0, 3, ig.Float, false, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
+        AppHost.efp().__nc4b2352f6910be96e9fcbac0(0);
+        AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, TertiaryHandle);
+        AppHost.efp().__ne82f16b785e367411698f559<Vector33>(mi.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, iv.StreamDraw);
+        // Attribute 1 takes normals and is passed true for normalization.
+        AppHost.efp().__nb5be7d10f75978381dd54e3f(1, 3, ig.Float, true, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
+        AppHost.efp().__nc4b2352f6910be96e9fcbac0(1);
+        // The vertex array and array buffer are unbound so later calls elsewhere do not change
+        // this batch's state.
+        AppHost.efp().__nb5597815fb90b2b1ca3e0a34(0);
+        AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, 0);
+    }
+    public void Draw(Matrix4 matrix, dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd color)
+    {
+        // -1 stands for no buffers yet, as when Upload ran off the main thread.
+        if (PrimaryHandle == -1)
+        {
+            return;
+        }
+        if (SpareHandle == 0)
+        {
+            return;
+        }
+        // Buffer data is only resent after a change, once per change rather than once per frame.
+        if (dirty)
+        {
+            AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, SecondaryHandle);
+            AppHost.efp().__ne82f16b785e367411698f559<Vector33>(mi.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, iv.StreamDraw);
+            AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, TertiaryHandle);
+            AppHost.efp().__ne82f16b785e367411698f559<Vector33>(mi.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, iv.StreamDraw);
+            AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, 0);
+            dirty = false;
+        }
+        // Workspace.oiv picks the fonts shader with the id base; otherwise resources draws with
+        // the given color. The matching call after the draw must use the same branch.
+        if (Workspace.oiv)
+        {
+            ServiceRegistry.GetFonts().dws(matrix, firstId, true);
+        }
+        else
+        {
+            ServiceRegistry.GetResources().jkg(matrix, color);
+        }
+        AppHost.efp().__nb5597815fb90b2b1ca3e0a34(PrimaryHandle);
+        AppHost.efp().__ncb9a73f9834172b34cc806b2(mg.Triangles, 0, SpareHandle);
+        AppHost.efp().__nb5597815fb90b2b1ca3e0a34(0);
+        if (Workspace.oiv)
+        {
+            ServiceRegistry.GetFonts().__nc5501183e8224afe5216ffe2();
+        }
+        else
+        {
+            ServiceRegistry.GetResources().__nc5501183e8224afe5216ffe2();
+        }
+    }
+    private sealed class IdExclusionFilter
+    {
+        public System.Guid Id;
+        internal bool IsNotId(Triangle2 item)
+        {
+            Triangle2 triangle;
+            triangle = item;
+            VertexBatch.IdExclusionFilter filter;
+            filter = this;
+            System.Guid id = triangle.woi();
+            return id != filter.Id;
+        }
+    }
+    private sealed class IdMatchFilter
+    {
+        public Triangle2 Target;
+        internal bool MatchesTarget(Triangle2 item)
+        {
+            Triangle2 triangle;
+            triangle = item;
+            VertexBatch.IdMatchFilter filter;
+            filter = this;
+            uint id = triangle.wog();
+            return id == filter.Target.wog();
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using MiteZa.io;
+using MiteZa.objects;
+using SkiaSharp;
+
+internal sealed class ZBleedClearAction : CommandBase
+{
+    public ZBleedClearAction()
+        : base("CConvexHullCommand")
+    {
+        __n4c6731ffd73cfe568e5ec642("Convex Hull");
+        __nd6d022481dfdfb593a230239("Convex Hull");
+    }
+
+    protected override void OnHandleEvent(EventArgs eva)
+    {
+        base.OnHandleEvent(eva);
+    }
+
+    /// <summary>
+    /// Sets each given model's value to 0, then publishes a BatchChangedArgs message and calls nuo
+    /// so the change is picked up; an empty list still publishes and calls nuo.
+    /// </summary>
+    public void ResetZBleedCorrection(List<StlModel> rng)
+    {
+        foreach (StlModel item in rng)
+        {
+            item.__na0398027bddc7b8d05a31e6d(0u);
+        }
+
+        MessageBus.vod().__nec1777596d76b609c5f657e3<BatchChangedArgs>(new BatchChangedArgs());
+        AppHost.een().nuo(true, true);
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using MiteZa.objects;
+using SkiaSharp;
+
+[Command(SettingsCategory.Mesh, "\nIf you notice in arches of your printed models you have to much material there is a change that you experience 'z bleed'. \nThe light penetrates to deep into the resin thereby exposing extra material in other layers than the current projected layer. \nYou can try to reduce this over exposure by applying a little correction.\n<br /><br />\nThis setting or command applies a correction to prevent over exposure of downward facing surfaces. \nIt compresses the mesh in vertical direction depending on face angle. A full downward face gets the full correction. A partially downward face only \n<br /><br />\nMake sure when using this function as a command in the editor that it is not enabled as a setting in the print profile. This would result in double correction.\n", 0)]
+internal sealed class ZBleedCorrectionAction : CommandBase
+{
+    public ZBleedCorrectionAction()
+        : base("ZBleedCommand")
+    {
+        __n4c6731ffd73cfe568e5ec642("Z Bleed");
+        __nd6d022481dfdfb593a230239("Z Bleed");
+        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap108());
+        __nf7c522cc4a7cc59ceefaa53d(true);
+    }
+
+    /// <summary>
+    /// Runs only when stack selection and group combining both succeed; otherwise returns without
+    /// asking for a value.
+    /// </summary>
+    protected override void OnApplyZBleedCorrection(EventArgs a)
+    {
+        float num = 1f;
+        base.OnApplyZBleedCorrection(a);
+        if (!ItemCommands.TrySelectStacks(true))
+        {
+            return;
+        }
+        List<StlModel> allTypesOf = Workspace.omy();
+        if (!ItemCommands.TryCombineGroup(allTypesOf))
+        {
+            return;
+        }
+        IMessageLogger fSharedDialogsService = AppHost.eff();
+        string text = ResourceStrings.iim() + "MESHG190";
+        // The dialog is prefilled with the current ZBleedCorrection value and the
+        // ZBleedIgnoreBottom flag.
+        float num2 = Workspace.onp().ZBleedCorrection;
+        num = num2;
+
+        Tuple<string, bool> tuple = fSharedDialogsService.SplitPair(text, num.ToString(StringTable.lkx(-1394850442)), true, Workspace.onp().ZBleedIgnoreBottom, ResourceStrings.iin());
+        // An empty first item from the dialog ends the command with no change.
+        if (!string.IsNullOrEmpty(tuple.Item1))
+        {
+            // float.Parse throws on text that is not a number in the current culture.
+            float enteredTime = float.Parse(tuple.Item1);
+            // A value of zero shows a message and applies nothing.
+            if (enteredTime == 0f)
+            {
+                AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.gmf());
+                return;
+            }
+
+            // One StyleApplier per model is collected into a single ActionBatch between
+            // EnterEditMode and ExitEditMode, so all models are corrected together with the same
+            // value and flag.
+            ItemCommands.EnterEditMode();
+            ActionBatch zBleedCorrectionCommandObject = new ActionBatch();
+            allTypesOf.ForEach(delegate(StlModel t)
+            {
+                zBleedCorrectionCommandObject.oyi(new StyleApplier(t, enteredTime, tuple.Item2));
+            });
+            Workspace.oig.kre(zBleedCorrectionCommandObject, false);
+            ItemCommands.ExitEditMode();
+        }
+    }
+}

@@ -1,0 +1,564 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using SkiaSharp;
+using MiteZa.fsettings;
+using MiteZa.io;
+using MiteZa.objects;
+
+internal sealed class ItemSelectionController : PresenterBase
+{
+	public ItemSelectionController(IItemSelector selector, List<IModelItem> items, string selectedName = null, string argument = null)
+	{
+		this.selector = selector;
+		this.items = items;
+		selector.__nef92325d25f0d64bad36f18f(OnRefreshRequested);
+		selector.AddSelectionChanged(OnSelectionChanged);
+		selector.__nd58f32f4f5e55579de42eeff(OnValueChanged);
+		selector.AddItemsChanged(OnItemsChanged);
+		selector.SetName(ResourceStrings.geq());
+		// Machine entries must exist before the initial selection so a machine label can be
+		// matched.
+		OnMachineListChanged(new MachineListChanged());
+		if (!string.IsNullOrEmpty(selectedName))
+		{
+			IModelItem item = GetAllItems().FirstOrDefault((IModelItem i) => i.GetLabel().Equals(selectedName));
+			if (item != null)
+			{
+				SelectItem(item, argument);
+			}
+			else
+			{
+				// An unknown name falls back to the first top-level item; an empty items list
+				// throws here.
+				SelectItem(items.First(), argument);
+			}
+		}
+		else
+		{
+			SelectItem(items.First(), argument);
+		}
+		MessageBus.GetInstance().ForEachItem<LogMessage>(OnLogMessage);
+		MessageBus.GetInstance().ForEachItem<MachineListChanged>(OnMachineListChanged);
+		MessageBus.GetInstance().ForEachItem<MachineUpdated>(OnMachineUpdated);
+	}
+
+	private List<IModelItem> GetVisibleItems()
+	{
+		List<IModelItem> result = new List<IModelItem>();
+		foreach (IModelItem item in items)
+		{
+			if (item.IsVisible())
+			{
+				result.Add(item);
+			}
+			// Children are visited even when their parent is hidden.
+			foreach (IModelItem child in item.GetChildren())
+			{
+				if (child.IsVisible())
+				{
+					result.Add(child);
+				}
+				foreach (IModelItem grandChild in child.GetChildren())
+				{
+					if (grandChild.IsVisible())
+					{
+						result.Add(grandChild);
+					}
+				}
+			}
+		}
+		return result;
+	}
+
+	private List<IModelItem> GetAllItems()
+	{
+		List<IModelItem> result = new List<IModelItem>();
+		foreach (IModelItem item in items)
+		{
+			result.Add(item);
+			foreach (IModelItem child in item.GetChildren())
+			{
+				result.Add(child);
+				foreach (IModelItem grandChild in child.GetChildren())
+				{
+					result.Add(grandChild);
+				}
+			}
+		}
+		return result;
+	}
+
+	private void OnMachineUpdated(MachineUpdated message)
+	{
+		RemoveItem(message.whv);
+	}
+
+	private void OnMachineListChanged(MachineListChanged message)
+	{
+		// First throws when no top-level item carries this label.
+		IModelItem bookmarks = items.First((IModelItem i) => i.GetLabel().Equals(StringTable.GetString(-1394820678)));
+		List<IModelItem> children = new List<IModelItem>();
+		foreach (MiteZa.fsettings.Machine machine in Workspace.onv().Machines2.OrderBy((MiteZa.fsettings.Machine m) => m.Name))
+		{
+			// Existing children are reused so their state survives; machines no longer listed drop
+			// out when the children are replaced.
+			IModelItem item = bookmarks.GetChildren().FirstOrDefault((IModelItem i) => i.GetLabel().Equals(StringTable.GetString(-1394792975) + machine.Id.ToString()));
+			if (item == null)
+			{
+				item = new PrintItem(AppHost.Host.__nbf4a099e0ea18a17bdfd62ff(), machine);
+			}
+			item.__ndca2cd3897115203d5655082(machine.Name);
+			item.SetThumbnail(machine.aayu(16, false, false));
+			children.Add(item);
+		}
+		bookmarks.SetChildren(children);
+		selector.SetItems(items);
+	}
+
+	private void OnLogMessage(LogMessage message)
+	{
+		SelectItem(message.eww);
+	}
+
+	private void OnItemsChanged(object sender, EventArgs e)
+	{
+		SelectItem(selector.GetSelectedItem(), null);
+	}
+
+	private void OnValueChanged(object sender, EventArgs e)
+	{
+		SaveChanges();
+	}
+
+	private void OnSelectionChanged(object sender, EventArgs e)
+	{
+		SaveChanges();
+	}
+
+	private void OnRefreshRequested(object sender, EventArgs e)
+	{
+		AppHost.GetStorage().nun();
+		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new ProfileUpdatedMessage());
+	}
+
+	private void SaveChanges()
+	{
+		bool anySelected = false;
+		foreach (IModelItem item in GetVisibleItems())
+		{
+			if (item.IsSelected())
+			{
+				anySelected = true;
+			}
+		}
+		// The theme call happens only when at least one visible item is selected; saving always
+		// runs.
+		if (anySelected)
+		{
+			AppHost.GetTheme().__n45218ffdaf4f34dcecb95976(ResourceStrings.gdj(), ResourceStrings.hpa());
+		}
+		PrintJob.puz(Workspace.onv(), string.Empty);
+		AppHost.GetStorage().nun();
+		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new ProfileUpdatedMessage());
+	}
+
+	private void SelectItem(string name)
+	{
+		IModelItem item = GetAllItems().FirstOrDefault((IModelItem i) => i.GetLabel().Equals(name));
+		if (item != null)
+		{
+			SelectItem(item, null);
+		}
+	}
+
+	private void SelectItem(IModelItem item, string argument)
+	{
+		if (item == null)
+		{
+			return;
+		}
+		if (item is PrintItem)
+		{
+			PrintItem printItem = (PrintItem)item;
+			// Selection is refused and nothing, including the current selection, changes.
+			if (printItem.zsd && !printItem.zsi())
+			{
+				return;
+			}
+		}
+		// Only items three levels deep are walked here and in GetAllItems; deeper descendants are
+		// never seen.
+		foreach (IModelItem visible in GetVisibleItems())
+		{
+			visible.GetOwner().__n94b8d986d28331fdc2b3ccbf();
+		}
+		selector.SetCaption(item.GetDescription());
+		selector.SetSelectedItem(item);
+		if (!item.IsVisible())
+		{
+			item.__n8ffa3ab0fcfe4feeb94abda8();
+		}
+		item.__n6ed65796deeaf731215c3215(true);
+		item.__naca6f1c9c7f1d345d2db812e(argument);
+		item.Refresh();
+	}
+
+	private void RemoveItem(string name)
+	{
+		foreach (IModelItem item in items)
+		{
+			// A name matching more than one child of the same item is left in place; only direct
+			// children of top-level items are searched.
+			if (item.GetChildren().Count((IModelItem c) => c.GetLabel().Equals(name)) == 1)
+			{
+				IModelItem child = item.GetChildren().FirstOrDefault((IModelItem c) => c.GetLabel().Equals(name));
+				item.GetChildren().Remove(child);
+				return;
+			}
+		}
+	}
+
+	public void Apply()
+	{
+		selector.__n6e0e9fdce15487e7e3acb14e();
+	}
+
+	private IItemSelector selector;
+	private List<IModelItem> items;
+}
+
+internal sealed class LayerStackBuilder : ItemCollection, ISliceProcessor
+{
+	public void Slice(List<StlModel> models, PrintProfile profile)
+	{
+		float maxHeight = StepLayout.GetMaxHeight(models);
+		// A null profile gives zero layers, so the stack is cleared.
+		float layerThickness = profile != null ? profile.GetLayerThicknessMm() : 0f;
+		int count = 0;
+		if (profile != null)
+		{
+			count = StepLayout.CalcStepIndex(layerThickness, maxHeight);
+		}
+		count = Math.Max(count, 0);
+		// Keeps the current stack, and posts no LayersChangedMessage, when the count matches and
+		// the first slice's msc is within 1E-05 of the thickness. An empty stack is always
+		// rebuilt.
+		if (GetItems() != null && GetItems().Count == count && GetItems().Count > 0 && PointConverter.njf(GetItems()[0].msc, layerThickness, 1E-05f))
+		{
+			return;
+		}
+		GetItems().Clear();
+		for (int i = 0; i < count; i++)
+		{
+			// The second argument is the layer's mid height: with 0.05 mm layers, layer 0 sits at
+			// 0.025 and layer 1 at 0.075.
+			LayerSlice slice = new LayerSlice(layerThickness, (i + 0.5f) * layerThickness, i);
+			GetItems().Add(slice);
+		}
+		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new LayersChangedMessage());
+	}
+
+	public int __ncebeaa0f50751c7dbef04b8e(int layer, PrintProfile profile, MiteZa.fsettings.Machine machine)
+	{
+		int bottomLayers = profile.GetNrOfBottomLayers(machine.Type);
+		int transitionLayers = profile.TransitionLayers;
+		if (layer < bottomLayers)
+		{
+			return profile.ExposureTimeBottom;
+		}
+		if (transitionLayers > 0 && layer >= bottomLayers && layer < bottomLayers + transitionLayers)
+		{
+			int step = layer - bottomLayers + 1;
+			// Bottom exposure is stepped down linearly toward the normal time, dividing by
+			// transitionLayers + 1 so neither end value repeats. With bottom 60, normal 8 and 3
+			// transition layers the step is 13, giving 47, 34, 21; the int cast truncates.
+			float decrement = ((float)profile.ExposureTimeBottom - (float)profile.ExposureTime) / (1 + transitionLayers);
+			return (int)(profile.ExposureTimeBottom - step * decrement);
+		}
+		return profile.ExposureTime;
+	}
+
+	public SKBitmap RenderPreview(int width, int height, SKColor color)
+	{
+		SKBitmap bitmap = DrawingHelpers.CreateBlankBitmap(width, height);
+		// The canvas is disposed before the bitmap is returned; the caller owns the bitmap.
+		using (SKCanvas canvas = new SKCanvas(bitmap))
+		{
+			canvas.Clear(color);
+		}
+		return bitmap;
+	}
+}
+
+[ModelType(FTypes.FDrainageHole)]
+internal sealed class GroupItem : AttachableBase, IPropertyHost
+{
+	public short PropertyCount
+	{
+		get
+		{
+			return 0;
+		}
+	}
+
+	public void Attach(ISettingSetter setter)
+	{
+		if (!SerializationHelper.IsScanning)
+		{
+			base.Attach(setter);
+		}
+		// The depth is written even while scanning, so the stream stays aligned with what Detach
+		// reads.
+		SerializationHelper.WriteDepth(setter, PropertyCount);
+	}
+
+	public void Detach(ISettingsReader reader)
+	{
+		if (!SerializationHelper.IsScanning)
+		{
+			base.Detach(reader);
+		}
+		// Read unconditionally to match the write in Attach.
+		SerializationHelper.ReadDepth(reader);
+	}
+
+	public GroupItem Clone4()
+	{
+		return (GroupItem)CloneCore();
+	}
+
+	protected override ClonedObject CloneCore()
+	{
+		GroupItem clone = (GroupItem)base.CloneCore();
+		clone.SetSettings(Settings().CreateInstance());
+		return clone;
+	}
+
+	public override void ResetStyles()
+	{
+		GetItems().First().wvl.flk(false);
+		GetItems().First().wvl.flo(true);
+		GetItems().First().wvl.flp(true);
+		GetItems().First().wvl.flf = true;
+	}
+
+	public void ResetHole()
+	{
+		GetItems().First().__n2bc58be4af71639bbd901140();
+		GetItems().First().wzh();
+		GetItems().First().__n2c58d969bd118481135cfce1(null);
+	}
+
+	public override void ApplySettings(FAttachedObjectSettings settings)
+	{
+		_ = (FDrainageHoleSettings)Settings();
+		FDrainageHoleSettings holeSettings = (FDrainageHoleSettings)settings;
+		SetSettings(holeSettings);
+		ArcShape shape = (ArcShape)GetItems().First();
+		// Diameters become radii: an inside diameter of 3 gives 1.5.
+		shape.aaab(holeSettings.DiameterInside / 2f);
+		shape.aaac(holeSettings.DiameterOutside / 2f);
+	}
+}
+
+internal sealed class SampleShapeScene : SceneBase
+{
+	protected override void DrawScene()
+	{
+		DrawLine(0.1f, 0.6f, 0.6f, 0.1f, RenderDefaults.GetButtonColor(), 2f);
+		DrawRectangle(0.25f, 0.25f, 0.5f, 0.5f, RenderDefaults.GetTextColor(), true, 2f);
+	}
+}
+
+[Command(SettingsCategory.View, "Switch the view to perspective view.", 0)]
+internal sealed class PerspectiveViewCommand : SkinReset
+{
+	public PerspectiveViewCommand() : base(StringTable.GetString(-1394805777))
+	{
+		__n4c6731ffd73cfe568e5ec642(StringTable.GetString(-1394850577));
+		__nd6d022481dfdfb593a230239(StringTable.GetString(-1394850577));
+		__n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap013());
+		__nf7c522cc4a7cc59ceefaa53d(true);
+	}
+
+	protected override void OnExecute(EventArgs e)
+	{
+		base.OnExecute(e);
+		using (SceneRunner runner = new SceneRunner(AppHost.Host.__n647ae1e1e3e6d3b532f4b03e()))
+		{
+			runner.yaz();
+		}
+	}
+
+	public void ZoomToFit(float zoom)
+	{
+		if (Workspace.onk() == null)
+		{
+			return;
+		}
+		Vector33 target = new Vector33(0f, 0f, Workspace.onk().SizeZ / 2f);
+		float margin = 1.025f;
+		float width = Workspace.onk().SizeX;
+		float depth = Workspace.onk().SizeY;
+		float height = Workspace.onk().SizeZ;
+		// 0.62831855 rad is pi/5, a 36 degree field of view; tan(18°) ≈ 0.325, so a 200 mm width
+		// needs about 308 mm.
+		float fieldOfView = 0.62831855f;
+		Vector33 direction = new Vector33(0f, Workspace.onk().SizeZ, -Workspace.onk().SizeY).abup();
+		// The longer floor side is always treated as the width, and the view direction turns to
+		// run along X.
+		if (Workspace.onk().SizeY > Workspace.onk().SizeX)
+		{
+			width = Workspace.onk().SizeY;
+			depth = Workspace.onk().SizeX;
+			direction = new Vector33(Workspace.onk().SizeZ, 0f, -Workspace.onk().SizeX).abup();
+		}
+		float diagonal = MathHelper.Sqrt(height * height + depth * depth);
+		float distanceForDiagonal = 0.5f * diagonal / (float)Math.Tan(fieldOfView / 2.0);
+		// The camera backs off far enough to fit both the width and the height/depth diagonal, and
+		// the larger distance wins.
+		float distance = Math.Max(0.5f * width / (float)Math.Tan(fieldOfView / 2.0), distanceForDiagonal);
+		// Zoom 100 keeps the fitted distance; zoom 200 halves it.
+		float zoomFactor = 100f / zoom;
+		Vector33 eye = target - direction * distance * margin * zoomFactor;
+		// The eye is already fixed, so zooming in past 101 only re-aims the camera at the mean of
+		// the model points instead of the volume centre.
+		if (Workspace.onf() > 0 && zoom > 101f)
+		{
+			Vector33 sum = Vector33.Empty2;
+			foreach (StlModel model in Workspace.ona())
+			{
+				sum += model.abmc().xra();
+			}
+			target = new Vector33(sum.dje_z8MWMKZ93_ejd / Workspace.onf(), sum.dje_zN2R629XJ_ejd / Workspace.onf(), sum.dje_zGEG3GU5L_ejd / Workspace.onf());
+		}
+		ToolBarRegistry.sln.ybb(eye, target);
+	}
+}
+
+internal sealed class TriangleSampleScene : SceneBase
+{
+	protected override void DrawScene()
+	{
+		DrawLabel(SKColors.Black, subtitleText, 0f, 0f, 1f, false);
+		DrawRectangle(0.1f, 0.8f, 0.8f, 0.1f, SKColors.Black, false, 1f);
+		DrawPolygon(new SKPoint[]
+		{
+			new SKPoint(0.45f, 0.45f),
+			new SKPoint(0.95f, 0.45f),
+			new SKPoint(0.7f, 0.8f)
+		}, RenderDefaults.GetButtonColor(), false, StringTable.GetString(-1394830532));
+	}
+}
+
+public sealed class WindowStyleNative
+{
+	public static void AddFlags(Control control, aqt flags)
+	{
+		// Read-modify-write, so bits outside the given flags keep their value.
+		aqt style = (aqt)SendMessage(control.Handle, 4151, 0, 0);
+		style |= flags;
+		SendMessage(control.Handle, 4150, 0, (int)style);
+	}
+
+	public static void SetVisualStyleFlags(Control control)
+	{
+		aqt style = (aqt)SendMessage(control.Handle, 4151, 0, 0);
+		// 98304 is 65536 | 32768, the same two bits RemoveVisualStyleFlags clears.
+		style |= (aqt)98304;
+		SendMessage(control.Handle, 4150, 0, (int)style);
+	}
+
+	public static void RemoveVisualStyleFlags(Control control)
+	{
+		aqt style = (aqt)SendMessage(control.Handle, 4151, 0, 0);
+		// Subtracting style & bit clears that bit only when it is set and leaves the others alone.
+		style = (aqt)((int)style - (int)(style & (aqt)65536));
+		style = (aqt)((int)style - (int)(style & (aqt)32768));
+		SendMessage(control.Handle, 4150, 0, (int)style);
+	}
+
+	[DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Auto)]
+	private static extern int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
+}
+
+internal sealed class RangeSettingAttribute : ListItemBase
+{
+	private int priority;
+	private int depth;
+	private int offset;
+	private string label2;
+	private string tag;
+
+	public RangeSettingAttribute(string name, string caption, SettingTier tier, ModelMesh mesh, int priority, int depth, int offset, string label, string tag) : base(name, caption, tier, mesh)
+	{
+		Priority = priority;
+		Depth = depth;
+		Offset = offset;
+		Label2 = label;
+		Tag = tag;
+	}
+
+	public int Priority
+	{
+		get
+		{
+			return priority;
+		}
+		set
+		{
+			priority = value;
+		}
+	}
+
+	public int Depth
+	{
+		get
+		{
+			return depth;
+		}
+		set
+		{
+			depth = value;
+		}
+	}
+
+	public int Offset
+	{
+		get
+		{
+			return offset;
+		}
+		set
+		{
+			offset = value;
+		}
+	}
+
+	public string Label2
+	{
+		get
+		{
+			return label2;
+		}
+		set
+		{
+			label2 = value;
+		}
+	}
+
+	public string Tag
+	{
+		get
+		{
+			return tag;
+		}
+		set
+		{
+			tag = value;
+		}
+	}
+}

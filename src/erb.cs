@@ -1,0 +1,82 @@
+using System;
+using System.Runtime.CompilerServices;
+
+[FlagAttribute(1)]
+[ModelTypeAttribute(MiteZa.io.FTypes.IfTestObj2)]
+[FlagAttribute2(0)]
+internal sealed class PageSettings : SerializableBase, IPropertyHost {
+	private ItemParameters primaryParameters = new ItemParameters();
+	private int firstValue = 2;
+	private int secondValue = 22;
+	private ItemParameters secondaryParameters = new ItemParameters();
+	private Vector33 offset = Vector33.dje_zJGLFUJ9N_ejd;
+	private dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd mode = dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd.dje_zS83D66TL_ejd;
+	private short propertyCount = 6;
+	public PageSettings() {
+	}
+	private dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd GetMode() {
+		return mode;
+	}
+	private void SetMode(dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd value) {
+		mode = value;
+	}
+	public short PropertyCount {
+		get {
+			return propertyCount;
+		}
+	}
+	public void SetPropertyCount(short a) {
+		propertyCount = a;
+	}
+	public void Attach(ISettingSetter a) {
+		if (!SerializationHelper.yby) {
+			base.Attach(a);
+		}
+		// The count is written before the six values, so it must match how many follow; a reader
+		// relying on it would misread if a value is added or removed without updating it.
+		SerializationHelper.yce(a, PropertyCount);
+		// The write order here defines the stored layout and must not be rearranged.
+		a.__n6bd54a87fff95c919b5bf7d7<ItemParameters>(primaryParameters);
+		a.__n6bd54a87fff95c919b5bf7d7(firstValue);
+		a.__n6bd54a87fff95c919b5bf7d7(secondValue);
+		a.__n6bd54a87fff95c919b5bf7d7<ItemParameters>(secondaryParameters);
+		a.__n6bd54a87fff95c919b5bf7d7(offset);
+		a.__n6bd54a87fff95c919b5bf7d7(GetMode());
+	}
+}
+internal static class StoreHolder {
+	private static StoreContext context;
+	[ThreadStatic]
+	private static System.IO.Stream threadStream;
+	/// <summary>
+	/// Synchronized keeps two threads from each creating a context on the first call. Every engine
+	/// returned shares the one context, but each call builds a new engine.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public static ScriptEngine GetSharedHandle() {
+		if (context == null) {
+			context = new StoreContext();
+		}
+		return new ScriptEngine(context);
+	}
+	public static string GetDisplayName() {
+		return StringTable.lkx(-1394821212);
+	}
+}
+internal sealed class CurveDemo : SceneBase {
+	protected override void DrawCurve() {
+		// Outline of a page in unit coordinates, with the top-right corner cut from 0.6 to 0.9 for
+		// the fold.
+		SkiaSharp.SKPoint[] a = new SkiaSharp.SKPoint[] {
+			new SkiaSharp.SKPoint(0.1f, 0f),
+			new SkiaSharp.SKPoint(0.1f, 1f),
+			new SkiaSharp.SKPoint(0.9f, 1f),
+			new SkiaSharp.SKPoint(0.9f, 0.3f),
+			new SkiaSharp.SKPoint(0.6f, 0f)
+		};
+		nwf(a, SkiaSharp.SKColors.White, true, StringTable.lkx(-1394808979));
+		// These two lines draw the fold's edges, meeting at (0.6, 0.3).
+		nwo(0.6f, 0f, 0.6f, 0.3f, SkiaSharp.SKColors.Black, 1f);
+		nwo(0.6f, 0.3f, 0.9f, 0.3f, SkiaSharp.SKColors.Black, 1f);
+	}
+}

@@ -1,0 +1,378 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Serialization;
+using SkiaSharp;
+
+public struct Quad2 : IEquatable<Quad2>
+{
+    public int First;
+    public int Second;
+    public int Third;
+    public int Fourth;
+
+    public Quad2(int first, int second, int third, int fourth)
+    {
+        this.First = first;
+        this.Second = second;
+        this.Third = third;
+        this.Fourth = fourth;
+    }
+
+    /// <summary>
+    /// Returns the vector from the point at First to the point at Second; Third and Fourth are not
+    /// used. Both indices must be valid for dataArray.
+    /// </summary>
+    public Vector33 ElementDelta(Vector33[] dataArray)
+    {
+        return dataArray[Second] - dataArray[First];
+    }
+
+    /// <summary>
+    /// Equality is by position, so (1,2,3,4) does not equal (2,1,3,4).
+    /// </summary>
+    public bool Equals(Quad2 other)
+    {
+        return First == other.First && Second == other.Second && Third == other.Third && Fourth == other.Fourth;
+    }
+}
+
+public sealed class ItemCollector : ActionBase2, Component
+{
+    private BaseSpruce spruce;
+    private System.Collections.Generic.List<Beam> frontItems = new System.Collections.Generic.List<Beam>();
+    private System.Collections.Generic.List<Beam> backItems = new System.Collections.Generic.List<Beam>();
+    private System.Collections.Generic.List<DiagramNode> frontLinks = new System.Collections.Generic.List<DiagramNode>();
+    private System.Collections.Generic.List<DiagramNode> backLinks = new System.Collections.Generic.List<DiagramNode>();
+
+    public ItemCollector(BaseSpruce owner)
+    {
+        SetSpruce(owner);
+    }
+
+    private BaseSpruce GetSpruce()
+    {
+        return spruce;
+    }
+
+    private void SetSpruce(BaseSpruce value)
+    {
+        spruce = value;
+    }
+
+    public System.Collections.Generic.List<Beam> GetFrontItems()
+    {
+        return frontItems;
+    }
+
+    public void SetFrontItems(System.Collections.Generic.List<Beam> value)
+    {
+        frontItems = value;
+    }
+
+    public System.Collections.Generic.List<Beam> GetBackItems()
+    {
+        return backItems;
+    }
+
+    public void SetBackItems(System.Collections.Generic.List<Beam> value)
+    {
+        backItems = value;
+    }
+
+    public System.Collections.Generic.List<DiagramNode> GetFrontLinks()
+    {
+        return frontLinks;
+    }
+
+    public void SetFrontLinks(System.Collections.Generic.List<DiagramNode> value)
+    {
+        frontLinks = value;
+    }
+
+    public System.Collections.Generic.List<DiagramNode> GetBackLinks()
+    {
+        return backLinks;
+    }
+
+    public void SetBackLinks(System.Collections.Generic.List<DiagramNode> value)
+    {
+        backLinks = value;
+    }
+
+    /// <summary>
+    /// Back items and links are passed to uot and uoq, then front links and items to uor and uou;
+    /// ApplyChangesReversed swaps front and back, so calling one after the other restores the
+    /// previous state.
+    /// </summary>
+    public void ApplyChanges()
+    {
+        foreach (Beam beam in GetBackItems())
+        {
+            GetSpruce().uot(beam);
+        }
+        foreach (DiagramNode node in GetBackLinks())
+        {
+            GetSpruce().uoq(node);
+        }
+        foreach (DiagramNode node in GetFrontLinks())
+        {
+            GetSpruce().uor(node);
+        }
+        foreach (Beam beam in GetFrontItems())
+        {
+            GetSpruce().uou(beam);
+        }
+        // The three workspace updates run only when mtf returns an object, after all list changes
+        // are done.
+        if (GetSpruce().mtf() != null)
+        {
+            Workspace.oig.kqx(GetSpruce().mtf());
+            Workspace.oig.kqy(GetSpruce().mtf());
+            Workspace.oig.kqz(GetSpruce().mtf());
+        }
+    }
+
+    /// <summary>
+    /// Mirror of ApplyChanges with the front and back lists exchanged.
+    /// </summary>
+    public void ApplyChangesReversed()
+    {
+        foreach (Beam beam in GetFrontItems())
+        {
+            GetSpruce().uot(beam);
+        }
+        foreach (DiagramNode node in GetFrontLinks())
+        {
+            GetSpruce().uoq(node);
+        }
+        foreach (DiagramNode node in GetBackLinks())
+        {
+            GetSpruce().uor(node);
+        }
+        foreach (Beam beam in GetBackItems())
+        {
+            GetSpruce().uou(beam);
+        }
+        if (GetSpruce().mtf() != null)
+        {
+            Workspace.oig.kqx(GetSpruce().mtf());
+            Workspace.oig.kqy(GetSpruce().mtf());
+            Workspace.oig.kqz(GetSpruce().mtf());
+        }
+    }
+
+    /// <summary>
+    /// Apply always runs the forward direction.
+    /// </summary>
+    public void Apply()
+    {
+        ApplyChanges();
+    }
+
+    public string DescribeOwner()
+    {
+        string prefix = StringTable.lkx(-1394803247);
+        string description = prefix + GetSpruce().weh();
+        return description;
+    }
+}
+
+internal static class GraphicsExtensions
+{
+    /// <summary>
+    /// A radius of zero or less gives a plain rectangle; a radius of at least half the shorter side
+    /// gives a capsule, because larger corner arcs would overlap.
+    /// </summary>
+    private static GraphicsPath CreateRoundedRectPath(this Graphics graphics, RectangleF bounds, float radius)
+    {
+        GraphicsPath path = new GraphicsPath();
+        if (radius <= 0.0f)
+        {
+            path.AddRectangle(bounds);
+            path.CloseFigure();
+            return path;
+        }
+        else if (radius >= Math.Min(bounds.Width, bounds.Height) / 2.0)
+        {
+            return CreateCapsulePath(graphics, bounds);
+        }
+        else
+        {
+            // Worked example: radius 5 on a 100x40 rectangle uses 10x10 arc boxes placed at each
+            // corner, drawn clockwise from the top-left.
+            float diameter = radius * 2.0f;
+            SizeF size = new SizeF(diameter, diameter);
+            RectangleF arc = new RectangleF(bounds.Location, size);
+            path.AddArc(arc, 180.0f, 90.0f);
+            arc.X = bounds.Right - diameter;
+            path.AddArc(arc, 270.0f, 90.0f);
+            arc.Y = bounds.Bottom - diameter;
+            path.AddArc(arc, 0.0f, 90.0f);
+            arc.X = bounds.Left;
+            path.AddArc(arc, 90.0f, 90.0f);
+            path.CloseFigure();
+            return path;
+        }
+    }
+
+    private static GraphicsPath CreateCapsulePath(this Graphics graphics, RectangleF bounds)
+    {
+        float diameter = default;
+        RectangleF arc = default;
+        GraphicsPath path = new GraphicsPath();
+        try
+        {
+            // The shorter side becomes the diameter of the two end caps. A square gets a circle.
+            if (bounds.Width > bounds.Height)
+            {
+                float height = bounds.Height;
+                diameter = height;
+                SizeF size = new SizeF(diameter, diameter);
+                RectangleF start = new RectangleF(bounds.Location, size);
+                arc = start;
+                path.AddArc(arc, 90.0f, 180.0f);
+                arc.X = bounds.Right - diameter;
+                path.AddArc(arc, 270.0f, 180.0f);
+            }
+            else if (bounds.Width < bounds.Height)
+            {
+                diameter = bounds.Width;
+                SizeF size = new SizeF(diameter, diameter);
+                arc = new RectangleF(bounds.Location, size);
+                path.AddArc(arc, 180.0f, 180.0f);
+                arc.Y = bounds.Bottom - diameter;
+                path.AddArc(arc, 0.0f, 180.0f);
+            }
+            else
+            {
+                path.AddEllipse(bounds);
+            }
+        }
+        catch
+        {
+            path.AddEllipse(bounds);
+        }
+        finally
+        {
+            path.CloseFigure();
+        }
+        return path;
+    }
+
+    public static void FillRoundedRect(this Graphics graphics, Brush brush, float x, float y, float width, float height, float radius)
+    {
+        RectangleF rect = new RectangleF(x, y, width, height);
+        using (GraphicsPath path = CreateRoundedRectPath(graphics, rect, radius))
+        {
+            // Smoothing mode is restored after the fill so the caller's Graphics settings stay as
+            // they were.
+            SmoothingMode previousMode = graphics.SmoothingMode;
+            graphics.SmoothingMode = SmoothingMode.AntiAlias;
+            graphics.FillPath(brush, path);
+            graphics.SmoothingMode = previousMode;
+        }
+    }
+}
+
+internal sealed class GuideOverlay : SceneBase
+{
+    protected override void DrawGuides()
+    {
+        // Coordinates are fractions of the view, from 0 to 1.
+        nwp(0.2f, 0.3f, 0.8f, 0.8f, SKColors.DimGray, 2.0f);
+        nwo(0.2f, 0.2f, 0.2f, 1f, RenderDefaults.GetForeColor(), 2f);
+        nwo(0.8f, 0.2f, 0.8f, 1f, RenderDefaults.GetForeColor(), 2f);
+        nwo(0.0f, 0.95f, 0.3f, 0.95f, RenderDefaults.GetButtonColor(), 3.0f);
+        nwo(0.7f, 0.95f, 1.0f, 0.95f, RenderDefaults.GetButtonColor(), 3.0f);
+    }
+}
+
+[Command(".printrequest, (Exocad importer)", SettingsCategory.Open, "\nExocad can export a file with a .printrequest extension. This file is an \nxml file that contains information about the .stl models to load, their location on the disk and their orientation. \nCurrent implementation only imports files with rotational orientation. The path to the .printRequest file can be passed to the program over the command line as the first argument.\n", 0)]
+internal sealed class ExocadRequestImporter : ImporterBase
+{
+    private PrintRequest request;
+
+    public ExocadRequestImporter(CompletionCallback callback, LogMessageHandler log, string path) : base(callback, log, path)
+    {
+        siv = true;
+    }
+
+    protected override void ImportModels()
+    {
+        if (string.IsNullOrEmpty(sjc()))
+        {
+            throw new ArgumentNullException(StringTable.lkx(-1394798753));
+        }
+        try
+        {
+            using (var fileStream = new FileStream(sjc(), FileMode.Open))
+            {
+                var serializer = new XmlSerializer(typeof(PrintRequest));
+                var printRequest = (PrintRequest)serializer.Deserialize(fileStream);
+                fileStream.Close();
+
+                request = printRequest;
+            }
+        }
+        catch (Exception ex)
+        {
+            zgi?.Invoke(false, this, ResourceStrings.gmg() + StringTable.lkx(-1394825670) + ex.Message);
+            return;
+        }
+        // Deserialize can yield null for an empty document, so this is reported as a failed import
+        // rather than left to fail in the loop below.
+        if (request == null)
+        {
+            zgi?.Invoke(false, this, ResourceStrings.gmg() + StringTable.lkx(-1394825670) + ResourceStrings.gpk());
+            return;
+        }
+        foreach (FileEntry stlFile in request.vii())
+        {
+            sjf(Path.GetFileName(stlFile.GetPath()));
+            // A missing model file is logged and skipped, so one bad entry does not abort the rest
+            // of the request.
+            if (!File.Exists(stlFile.GetPath()))
+            {
+                mjz(ResourceStrings.gpn() + Environment.NewLine + stlFile.GetPath());
+                continue;
+            }
+            using (var fileStream = File.OpenRead(stlFile.GetPath()))
+            {
+                // pwr decides from the stream whether the model is text or binary; the matching
+                // reader then wraps the same open stream.
+                if (pwr(fileStream))
+                {
+                    using (var reader = new StreamReader(fileStream, Encoding.ASCII, true))
+                    {
+                        pwt(reader);
+                    }
+
+                    continue;
+                }
+
+                using (var reader = new BinaryReader(fileStream, Encoding.ASCII))
+                {
+                    pwt(reader);
+                }
+            }
+        }
+    }
+
+    public override void __n65b76ac07cc798d2cccceee3(StlModel model)
+    {
+        // The model's position in sin is used as the index into the request's entries, so models
+        // must be added in the same order as the entries are listed.
+        var index = sin.IndexOf(model);
+        Matrix4 m = request.vii()[index].GetInfo().yyi();
+        // The orientation matrix from the request is transformed by qpr before it is applied to
+        // the model's first element.
+        m.qpr();
+        model.wel().First().xae(m);
+        sjb.oyi(new CopyItem(model));
+    }
+}
