@@ -42,7 +42,7 @@ internal sealed class ExposureJob : PresenterBase2, IModelItem
     #endregion
 
     #region public override void Update()
-    public override void Update() {
+    public override void Initialize() {
         // Active settings are read at each call, not captured at construction.
         this.owner.ExportModel(this.Items, this.Meshes, Workspace.GetActiveSettings());
     }

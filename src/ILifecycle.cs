@@ -1,9 +1,9 @@
 /// <summary>
-/// Lifecycle order is InitializeLayout, then Activate, then Release.
+/// Lifecycle order is InitializeLayout, then Show, then Hide.
 /// </summary>
 public interface ILifecycle
 {
     void InitializeLayout();
-    void Activate();
-    void Release();
+    void Show();
+    void Hide();
 }

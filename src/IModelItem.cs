@@ -19,8 +19,8 @@ public interface IModelItem
     /// Returns the lifecycle object this item belongs to, not a child or parent item.
     /// </summary>
     ILifecycle GetOwner();
-    void Reset();
-    void Rename(string value);
+    void Initialize();
+    void SerializeHeatProfiles(string value);
     void Refresh();
     bool IsSelected();
     bool IsVisible();

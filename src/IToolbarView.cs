@@ -3,132 +3,59 @@ using System.Collections.Generic;
 using MiteZa.fsettings;
 
 /// <summary>
-/// View contract for the settings and toolbar screen. Behaviour is wired in from outside: each
-/// Set...Click or Set...Changed method takes the EventHandler to run when that control is used.
+/// View contract for the toolbar editor page. Behaviour is wired in from outside: each
+/// Subscribe... method takes the EventHandler to run when that control is used.
 /// </summary>
 public interface IToolbarView : ILifecycle {
     void SetToolbars(List<FToolbar> toolbars);
+    void SelectToolbar(int index);
+    int GetSelectedToolbarIndex();
+    int GetSelectedToolbarCount();
+    void SubscribeAddToolbar(EventHandler value);
+    void SubscribeDeleteToolbar(EventHandler value);
+    void SubscribeRenameToolbar(EventHandler value);
+    void SubscribeMoveToolbarUp(EventHandler value);
+    void SubscribeMoveToolbarDown(EventHandler value);
+    void SubscribeToolbarSelectionChanged(EventHandler value);
+    void SetDeleteEnabled(bool value);
+    void SetRenameEnabled(bool value);
+    void SetMoveToolbarUpEnabled(bool value);
+    void SetMoveToolbarDownEnabled(bool value);
+
+    void SetToolbarTitle(string value);
+    void SetToolbarCommands(List<CommandBase> commands);
+    string GetSelectedCommandId();
+    void SelectCommand(string commandId);
+    int GetSelectedCommandCount();
+    int GetSelectedCommandIndex();
+    bool GetShowInMenu();
+    void SetShowInMenu(bool value);
+    bool GetShowInToolbar();
+    void SetShowInToolbar(bool value);
+    void SubscribeShowInMenuChanged(EventHandler value);
+    void SubscribeShowInToolbarChanged(EventHandler value);
+    void SubscribeToolbarCommandSelectionChanged(EventHandler value);
+    void SubscribeAddCommand(EventHandler value);
+    void SubscribeRemoveCommand(EventHandler value);
+    void SubscribeMoveCommandUp(EventHandler value);
+    void SubscribeMoveCommandDown(EventHandler value);
+    void SetAddCommandEnabled(bool value);
+    void SetRemoveCommandEnabled(bool value);
+    void SetMoveCommandUpEnabled(bool value);
+    void SetMoveCommandDownEnabled(bool value);
 
     /// <summary>
-    /// Language and layout are exchanged as int indexes. Callers must map them back the same way
-    /// SetInterfaceLanguage expects them.
+    /// The command tree lists every registered command; its selection is the command to add.
     /// </summary>
-    int GetInterfaceLanguage();
+    void SubscribeAvailableCommandSelectionChanged(EventHandler value);
+    string GetSelectedAvailableCommand();
 
-    void SetInterfaceLanguage(int languageIndex);
-
-    int GetInterfaceLayout();
-
-    void SetSaveInterfaceLanguageButtonClick(EventHandler value);
-
-    void SetSaveInterfaceLayoutButtonClick(EventHandler value);
-
-    void SetLiveUpdate(bool value);
-
-    void SetTextOnlyButtons(bool value);
-
-    void SetSliceRulerTextLockScaling(bool value);
-
-    void SetStartUpVisualizationMode(bool value);
-
-    void SetStart90DistanceButtonClick(EventHandler value);
-
-    void SetExposingTimeButtonClick(EventHandler value);
-
-    void SetPreferencesButtonClick(EventHandler value);
-
-    void SetSliceMarksButtonClick(EventHandler value);
-
-    void SetBuildClipButtonClick(EventHandler value);
-
-    void SetInterfaceLiveUpdateButtonClick(EventHandler value);
-
-    void SetTextButtonsOnlyButtonClick(EventHandler value);
-
-    void SetRulerTextLockScalingButtonClick(EventHandler value);
-
-    void SetLanguageChanged(EventHandler value);
-
-    void SetLayoutChanged(EventHandler value);
-
-    void SetSelectedPSManagerName(string value);
-
-    void setAvailablePrintProfiles(List<CommandBase> profiles);
-
-    void SetSliceCupsButtonClick(EventHandler value);
-
-    void SetSliceIslandDetectionButtonClick(EventHandler value);
-
-    int GetSelectionUnitsIndex();
-
-    string GetPrintProfile();
-
-    void SetPrintProfile(string value);
-
-    int GetSelectedLayerHeightIndex();
-
-    void FocusInterfaceTab();
-
-    void SetLowForceProfileClick(EventHandler value);
-
-    void SetPrintProfileClick(EventHandler value);
-
-    string GetSelectedPrintProfileName();
-
-    void SetBuildCupsClick(EventHandler value);
-
-    void SetSliceDefinedOverhangClick(EventHandler value);
-
-    void SetSliceIslandsClick(EventHandler value);
-
-    void SetSliceOverhangClick(EventHandler value);
-
-    void SetSliceWarnTechnicalDetailButtonClick(EventHandler value);
-
-    void SetMachineFavoritesManageMachinesClick(EventHandler value);
-
-    void SetMachineFavoritesMoveUpClick(EventHandler value);
-
-    void SetMachineFavoritesMoveDownClick(EventHandler value);
-
-    void SetLowForceEnabled(bool value);
-
-    void SetHighPrecisionTrackbar(bool value);
-
-    void SetEncryptSearch3DFilters(bool value);
-
-    void SetLowForceDoubleCheck(bool value);
+    void SetCommandDescription(string value);
+    void SetShortcutText(string value);
+    void SetShortcutEnabled(bool value);
 
     /// <summary>
-    /// Returns bool despite the name. Treat it as an on/off flag that pairs with
-    /// SetLowForceDefinedCount.
+    /// The handler is called with the new key as sender.
     /// </summary>
-    bool GetLowForceDefinedCount();
-
-    void SetLowForceDefinedCount(bool value);
-
-    bool GetCreasesEnabled();
-
-    void SetCreasesEnabled(bool value);
-
-    void SetMachineFavoritesSelectionChanged(EventHandler value);
-
-    void SetMachineDataEventHandler(EventHandler value);
-
-    void SetBurnInButtonClick(EventHandler value);
-
-    void SetExportBurnInClick(EventHandler value);
-
-    void SetSearch3DUrl(string value);
-
-    void SetDefaultPrintprofile(string value);
-
-    void SetEnabledButtonPressed(bool value);
-
-    /// <summary>
-    /// Unsubscribe with the same delegate instance that was added.
-    /// </summary>
-    void AddClosingHandler(EventHandler value);
-
-    void RemoveClosingHandler(EventHandler value);
+    void SubscribeShortcutChanged(EventHandler value);
 }

@@ -120,7 +120,7 @@ internal class PresenterBase2 : IModelItem
     /// <summary>
     /// Empty hook for subclasses; the base class does nothing here.
     /// </summary>
-    public virtual void OnGenerateHeatSettings()
+    public virtual void Initialize()
     {
     }
 

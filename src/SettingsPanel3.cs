@@ -186,5 +186,5 @@ public sealed class SettingsPanel3 : UserControl, INamedItem, ILifecycle
   /// </summary>
   void ILifecycle.Hide() => this.Hide();
 
-  void ILifecycle.__neab900c6470606ebfa4314b5() => this.Show();
+  void ILifecycle.Show() => this.Show();
 }

@@ -21,7 +21,7 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
     {
         AppHost.efn().__n5fc397cb8877592b87c6ac50(namedItem.GetTooltip());
     }
-    public void __n8ffa3ab0fcfe4feeb94abda8()
+    public void Initialize()
     {
         namedItem.AddTitleChanged(new System.EventHandler(OnTitleChanged));
         // The two handlers are crossed: a title change pushes the tooltip and a tooltip change

@@ -26,7 +26,7 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
 
     public void Initialize()
     {
-        view.Initialize();
+        view.InitializeLayout();
         view.SubscribeAddToolbar((sender, e) =>
         {
             // The default name offered is the localized new-toolbar text with a suffix appended.

@@ -24,6 +24,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         cancelButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap161());
         resetButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
         saveButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap162());
+        InitializeTree();
     }
 
     #region API
@@ -50,10 +51,10 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         return this.toolbarListBox.SelectedIndex;
     }
 
-    public void SetSelectedToolbarIndex(int i)
+    public void SelectToolbar(int i)
     {
         // -1 clears the selection. Setting the index raises SelectedIndexChanged for the handlers
-        // added through AddToolbarSelectionHandler.
+        // added through SubscribeToolbarSelectionChanged.
         this.toolbarListBox.SelectedIndex = i;
     }
 
@@ -66,7 +67,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
     /// Each Handler/Listener pair attaches to the same button event. A delegate registered through
     /// both runs twice per click.
     /// </summary>
-    public void AddSaveClickListener(EventHandler _Handler)
+    public void SubscribeAddToolbar(EventHandler _Handler)
     {
         this.saveButton.Click += _Handler;
     }
@@ -76,7 +77,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         this.saveButton.Click += _Handler;
     }
 
-    public void AddCancelClickHandler(EventHandler _Handler)
+    public void SubscribeMoveToolbarDown(EventHandler _Handler)
     {
         this.cancelButton.Click += _Handler;
     }
@@ -86,7 +87,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         this.cancelButton.Click += _Handler;
     }
 
-    public void AddRemoveClickHandler(EventHandler _Handler)
+    public void SubscribeDeleteToolbar(EventHandler _Handler)
     {
         this.removeButton.Click += _Handler;
     }
@@ -96,7 +97,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         this.removeButton.Click += _Handler;
     }
 
-    public void AddResetClickHandler(EventHandler _Handler)
+    public void SubscribeRenameToolbar(EventHandler _Handler)
     {
         this.resetButton.Click += _Handler;
     }
@@ -106,7 +107,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         this.resetButton.Click += _Handler;
     }
 
-    public void AddClearClickHandler(EventHandler _Handler)
+    public void SubscribeMoveToolbarUp(EventHandler _Handler)
     {
         this.clearButton.Click += _Handler;
     }
@@ -116,7 +117,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         this.clearButton.Click += _Handler;
     }
 
-    public void AddToolbarSelectionHandler(EventHandler _Handler)
+    public void SubscribeToolbarSelectionChanged(EventHandler _Handler)
     {
         this.toolbarListBox.SelectedIndexChanged += _Handler;
     }
@@ -127,32 +128,32 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
     }
 
 
-    public void SetClearEnabled(bool _param)
+    public void SetMoveToolbarUpEnabled(bool _param)
     {
         this.clearButton.Enabled = _param;
     }
 
-    public void SetRemoveEnabled(bool _param)
+    public void SetDeleteEnabled(bool _param)
     {
         this.removeButton.Enabled = _param;
     }
 
-    public void SetResetEnabled(bool _param)
+    public void SetRenameEnabled(bool _param)
     {
         this.resetButton.Enabled = _param;
     }
 
-    public void SetCancelEnabled(bool _param)
+    public void SetMoveToolbarDownEnabled(bool _param)
     {
         this.cancelButton.Enabled = _param;
     }
 
-    public void SetIconGroupTitle(string _text)
+    public void SetToolbarTitle(string _text)
     {
         this.iconGroupBox.Text = _text;
     }
 
-    public void LoadIconItems(List<CommandBase> _Type)
+    public void SetToolbarCommands(List<CommandBase> _Type)
     {
         iconListView.SmallImageList = ImageListSmall;
         this.iconListView.HideSelection = false;
@@ -169,7 +170,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         }
     }
 
-    public string GetSelectedIconKey()
+    public string GetSelectedCommandId()
     {
         // MultiSelect is off, so at most one item is selected. The method returns null when
         // nothing is selected.
@@ -180,7 +181,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         return null;
     }
 
-    public void SelectIconByKey(string _Key)
+    public void SelectCommand(string _Key)
     {
         // An unknown key matches no item and leaves the current selection as it is.
         foreach (ListViewItem _Item in iconListView.Items)
@@ -192,27 +193,27 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         }
     }
 
-    public bool IsShowIconsChecked()
+    public bool GetShowInMenu()
     {
         return showIconsCheckBox.Checked;
     }
 
-    public void SetShowIconsChecked(bool _Key)
+    public void SetShowInMenu(bool _Key)
     {
         showIconsCheckBox.Checked = _Key;
     }
 
-    public bool IsShowTextChecked()
+    public bool GetShowInToolbar()
     {
         return showTextCheckBox.Checked;
     }
 
-    public void SetShowTextChecked(bool _Visible)
+    public void SetShowInToolbar(bool _Visible)
     {
         this.showTextCheckBox.Checked = _Visible;
     }
 
-    public void AddShowIconsChangedHandler(EventHandler _Handler)
+    public void SubscribeShowInMenuChanged(EventHandler _Handler)
     {
         showIconsCheckBox.CheckedChanged += _Handler;
     }
@@ -222,7 +223,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         showIconsCheckBox.CheckedChanged += _Handler;
     }
 
-    public void AddShowTextChangedHandler(EventHandler _Handler)
+    public void SubscribeShowInToolbarChanged(EventHandler _Handler)
     {
         showTextCheckBox.CheckedChanged += _Handler;
     }
@@ -232,7 +233,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         showTextCheckBox.CheckedChanged += _Handler;
     }
 
-    public void AddEditClickHandler(EventHandler _Handler)
+    public void SubscribeMoveCommandUp(EventHandler _Handler)
     {
         this.editButton.Click += _Handler;
     }
@@ -242,7 +243,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         this.editButton.Click -= _Handler;
     }
 
-    public void AddAddClickHandler(EventHandler _Handler)
+    public void SubscribeAddCommand(EventHandler _Handler)
     {
         this.addButton.Click += _Handler;
     }
@@ -252,7 +253,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         this.addButton.Click -= _Handler;
     }
 
-    public void AddDeleteClickHandler(EventHandler _Handler)
+    public void SubscribeRemoveCommand(EventHandler _Handler)
     {
         this.deleteButton.Click += _Handler;
     }
@@ -262,7 +263,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         this.deleteButton.Click -= _Handler;
     }
 
-    public void AddBrowseClickHandler(EventHandler _Handler)
+    public void SubscribeMoveCommandDown(EventHandler _Handler)
     {
         browseButton.Click += _Handler;
     }
@@ -272,7 +273,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         browseButton.Click -= _Handler;
     }
 
-    public void AddIconSelectionHandler(EventHandler _Handler)
+    public void SubscribeToolbarCommandSelectionChanged(EventHandler _Handler)
     {
         iconListView.SelectedIndexChanged += _Handler;
     }
@@ -282,33 +283,33 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         iconListView.SelectedIndexChanged -= _Handler;
     }
 
-    public void SetBrowseEnabled(bool _Key)
+    public void SetMoveCommandDownEnabled(bool _Key)
     {
         browseButton.Enabled = _Key;
     }
 
-    public void SetAddEnabled(bool _Key)
+    public void SetAddCommandEnabled(bool _Key)
     {
         addButton.Enabled = _Key;
     }
 
-    public void SetEditEnabled(bool _Key)
+    public void SetMoveCommandUpEnabled(bool _Key)
     {
         editButton.Enabled = _Key;
     }
 
-    public void SetDeleteEnabled(bool _Key)
+    public void SetRemoveCommandEnabled(bool _Key)
     {
         deleteButton.Enabled = _Key;
     }
 
-    public int GetSelectedIconCount()
+    public int GetSelectedCommandCount()
     {
         return this.iconListView.SelectedItems.Count;
     }
 
 
-    public int GetSelectedIconIndex()
+    public int GetSelectedCommandIndex()
     {
         // Returns -1 when nothing is selected, in the same way as GetSelectedToolbarIndex on an
         // empty selection.
@@ -374,7 +375,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         this.treeView1.Leave += new System.EventHandler(OnTreeViewLostFocus);
     }
 
-    public void AddTreeSelectionHandler(EventHandler _Handler)
+    public void SubscribeAvailableCommandSelectionChanged(EventHandler _Handler)
     {
         EventHandler _h = treeSelectionChanged;
         EventHandler _current;
@@ -398,7 +399,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         while (_h != _current);
     }
 
-    public string GetSelectedTreeKey()
+    public string GetSelectedAvailableCommand()
     {
         // Returns null when no node is selected, so callers must handle null before using the key.
         if (this.treeView1.SelectedNode == null)
@@ -412,7 +413,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         return this.treeView1.SelectedNode.Tag.ToString();
     }
 
-    public void SetShortcutGroupTitle(string text)
+    public void SetCommandDescription(string text)
     {
         this.shortcutGroupBox.Text = text;
     }
@@ -422,12 +423,12 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         this.textBox1.Text = text;
     }
 
-    public void SetShortcutGroupEnabled(bool flag)
+    public void SetShortcutEnabled(bool flag)
     {
         this.shortcutGroupBox.Enabled = flag;
     }
 
-    public void AddShortcutKeyHandler(EventHandler _Handler)
+    public void SubscribeShortcutChanged(EventHandler _Handler)
     {
         EventHandler _h = shortcutKeyPressed;
         EventHandler _current;
@@ -483,7 +484,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
 
         MiteZa.fservices.KeyService.FKey vxf = AppHost.GetSchedule().CreateKey((int)_Key, _ModifIsControl, _ModifIsAlt, _ModifIsShift, false);
         // The sender is the new key object, not the text box. A handler must have been added
-        // through AddShortcutKeyHandler first, because the field is invoked without a null check.
+        // through SubscribeShortcutChanged first, because the field is invoked without a null check.
         shortcutKeyPressed.Invoke(vxf, EventArgs.Empty);
     }
 

@@ -110,7 +110,7 @@ internal sealed class ItemSelectionController : PresenterBase
 			{
 				item = new PrintItem(AppHost.Host.__nbf4a099e0ea18a17bdfd62ff(), machine);
 			}
-			item.__ndca2cd3897115203d5655082(machine.Name);
+			item.SetDescription(machine.Name);
 			item.SetThumbnail(machine.aayu(16, false, false));
 			children.Add(item);
 		}
@@ -193,16 +193,16 @@ internal sealed class ItemSelectionController : PresenterBase
 		// never seen.
 		foreach (IModelItem visible in GetVisibleItems())
 		{
-			visible.GetOwner().__n94b8d986d28331fdc2b3ccbf();
+			visible.GetOwner().Hide();
 		}
 		selector.SetCaption(item.GetDescription());
 		selector.SetSelectedItem(item);
 		if (!item.IsVisible())
 		{
-			item.__n8ffa3ab0fcfe4feeb94abda8();
+			item.Initialize();
 		}
-		item.__n6ed65796deeaf731215c3215(true);
-		item.__naca6f1c9c7f1d345d2db812e(argument);
+		item.SetVisible(true);
+		item.SerializeHeatProfiles(argument);
 		item.Refresh();
 	}
 
