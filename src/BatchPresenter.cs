@@ -82,7 +82,7 @@ internal sealed class BatchPresenter : PresenterBase
 		entries = client.GetAnnotations();
 		foreach (SupportEntry item in client.GetAnnotations())
 		{
-			item.Count = client.__na892b9fa150663f4305abbe9();
+			item.Count = client.GetPortNumber();
 		}
 		client.SetAnnotations(entries);
 	}
@@ -220,7 +220,7 @@ internal sealed class BatchPresenter : PresenterBase
 		{
 			float YShift = client.GetProgress();
 			Anchor pos = client.GetState();
-			int supportprofile = client.__ncedf6df288dfed77d8b59b69();
+			int supportprofile = client.GetRetryCount();
 			await Task.Run(delegate
 			{
 				float sizeX = Workspace.onk().SizeX;
@@ -309,6 +309,6 @@ internal sealed class BatchPresenter : PresenterBase
 
 	public void Refresh()
 	{
-		client.__n6e0e9fdce15487e7e3acb14e();
+		client.ShowDialog();
 	}
 }

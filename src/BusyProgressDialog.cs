@@ -176,7 +176,7 @@ public sealed class BusyProgressDialog : System.Windows.Forms.Form, IPrinterInfo
 	/// <summary>
 	/// Goes straight to ShowDialog, so the logo step in Show is skipped.
 	/// </summary>
-	void IFormHost.ShowModal()
+	void IFormHost.ShowDialog()
 	{
 		base.ShowDialog();
 	}

@@ -292,7 +292,7 @@ public sealed class CultureSelectionForm : FormBase, ILocalizationSettings, IInt
         ResumeLayout(false);
     }
 
-    void IFormHost.__neab900c6470606ebfa4314b5()
+    void IFormHost.Show()
     {
         Show();
     }

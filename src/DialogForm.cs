@@ -156,22 +156,22 @@ public sealed partial class DialogForm : FormBase, IPropertyBag, IInteractive, I
         Show();
     }
 
-    void IFormHost.Refresh()
+    void IFormHost.Close()
     {
         Close();
     }
 
-    object IFormHost.InvokeDelegate(Delegate method)
+    object IFormHost.Invoke(Delegate method)
     {
         return Invoke(method);
     }
 
-    bool IFormHost.GetIsDisposed()
+    bool IFormHost.IsHandleCreated()
     {
         return IsHandleCreated;
     }
 
-    bool IFormHost.GetIsBusy()
+    bool IFormHost.IsDisposed()
     {
         return IsDisposed;
     }

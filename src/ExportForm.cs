@@ -392,19 +392,19 @@ public sealed class ExportForm : Form, DocumentView, IFormHost
     private System.Windows.Forms.Button buttonConnect;
     private System.Windows.Forms.ComboBox comboBoxItems;
 
-    bool IFormHost.GetIsDisposed() => IsHandleCreated;
+    bool IFormHost.IsHandleCreated() => IsHandleCreated;
 
-    bool IFormHost.GetIsBusy() => IsDisposed;
+    bool IFormHost.IsDisposed() => IsDisposed;
 
     void IFormHost.Show()
     {
         Show();
     }
 
-    void IFormHost.Refresh()
+    void IFormHost.Close()
     {
         Close();
     }
 
-    object IFormHost.InvokeDelegate(Delegate method) => Invoke(method);
+    object IFormHost.Invoke(Delegate method) => Invoke(method);
 }

@@ -515,22 +515,22 @@ public sealed partial class ExposureEditDialog
 		base.Show();
 	}
 
-	void IFormHost.Refresh()
+	void IFormHost.Close()
 	{
 		base.Close();
 	}
 
-	object IFormHost.InvokeDelegate(Delegate method)
+	object IFormHost.Invoke(Delegate method)
 	{
 		return base.Invoke(method);
 	}
 
-	bool IFormHost.GetIsDisposed()
+	bool IFormHost.IsHandleCreated()
 	{
 		return base.IsHandleCreated;
 	}
 
-	bool IFormHost.GetIsBusy()
+	bool IFormHost.IsDisposed()
 	{
 		return base.IsDisposed;
 	}

@@ -184,7 +184,7 @@ public class FormBase : Form, IInteractive, IFormHost
 		}
 	}
 
-	void IFormHost.ShowModal()
+	void IFormHost.ShowDialog()
 	{
 		ShowDialog();
 	}
@@ -265,27 +265,27 @@ public class FormBase : Form, IInteractive, IFormHost
 		ResumeLayout(false);
 	}
 
-	void IFormHost.ShowWindow()
+	void IFormHost.Show()
 	{
 		base.Show();
 	}
 
-	void IFormHost.Refresh()
+	void IFormHost.Close()
 	{
 		Close();
 	}
 
-	object IFormHost.InvokeDelegate(Delegate method)
+	object IFormHost.Invoke(Delegate method)
 	{
 		return Invoke(method);
 	}
 
-	bool IFormHost.GetIsDisposed()
+	bool IFormHost.IsHandleCreated()
 	{
 		return base.IsHandleCreated;
 	}
 
-	bool IFormHost.GetIsBusy()
+	bool IFormHost.IsDisposed()
 	{
 		return base.IsDisposed;
 	}

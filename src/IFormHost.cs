@@ -1,23 +1,23 @@
 using System;
 
 public interface IFormHost {
+    void ShowDialog();
+
     void Show();
 
-    void Activate();
+    void Close();
 
-    void Refresh();
-
-    object InvokeDelegate(Delegate method);
+    object Invoke(Delegate method);
 
     /// <summary>
     /// Check this before touching the form. When it is true, marshal the work through
-    /// InvokeDelegate.
+    /// Invoke.
     /// </summary>
     bool InvokeRequired { get; }
 
-    bool GetIsDisposed();
+    bool IsHandleCreated();
 
-    bool GetIsBusy();
+    bool IsDisposed();
 
     void Dispose();
 }

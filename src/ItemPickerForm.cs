@@ -199,7 +199,7 @@ public sealed class ItemPickerForm : FormBase, IConfigListView, IInteractive, IF
         ResumeLayout(false);
     }
 
-    void IFormHost.__neab900c6470606ebfa4314b5() {
+    void IFormHost.Show() {
         Show();
     }
 

@@ -331,11 +331,11 @@ public sealed class MachineListForm : FormBase, IMachineListView2, IInteractive,
 
   void IFormHost.Show() => this.Show();
 
-  void IFormHost.Refresh() => this.Close();
+  void IFormHost.Close() => this.Close();
 
-  object IFormHost.InvokeDelegate(Delegate value) => this.Invoke(value);
+  object IFormHost.Invoke(Delegate value) => this.Invoke(value);
 
-  bool IFormHost.GetIsDisposed() => this.IsHandleCreated;
+  bool IFormHost.IsHandleCreated() => this.IsHandleCreated;
 
-  bool IFormHost.GetIsBusy() => this.IsDisposed;
+  bool IFormHost.IsDisposed() => this.IsDisposed;
 }

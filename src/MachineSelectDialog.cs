@@ -162,7 +162,7 @@ public sealed class MachineSelectDialog : FormBase, IMachineListView, IInteracti
 		PerformLayout();
 	}
 
-	void IFormHost.__neab900c6470606ebfa4314b5()
+	void IFormHost.Show()
 	{
 		base.Show();
 	}

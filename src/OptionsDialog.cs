@@ -90,7 +90,7 @@ public sealed class OptionsDialog : Form, IEditableDocument, IFormHost
         return true;
     }
 
-    void IFormHost.ShowEditor()
+    void IFormHost.ShowDialog()
     {
     }
 
@@ -149,27 +149,27 @@ public sealed class OptionsDialog : Form, IEditableDocument, IFormHost
         PerformLayout();
     }
 
-    void IFormHost.ShowWindow()
+    void IFormHost.Show()
     {
         Show();
     }
 
-    void IFormHost.Refresh()
+    void IFormHost.Close()
     {
         Close();
     }
 
-    object IFormHost.InvokeDelegate(Delegate method)
+    object IFormHost.Invoke(Delegate method)
     {
         return Invoke(method);
     }
 
-    bool IFormHost.GetIsDisposed()
+    bool IFormHost.IsHandleCreated()
     {
         return IsHandleCreated;
     }
 
-    bool IFormHost.GetIsBusy()
+    bool IFormHost.IsDisposed()
     {
         return IsDisposed;
     }

@@ -116,29 +116,29 @@ public sealed class PartDialog : FormBase, IMessageSink, IInteractive, IFormHost
     }
     #endregion
 
-    void IFormHost.__neab900c6470606ebfa4314b5()
+    void IFormHost.Show()
     {
         Show();
     }
 
-    void IFormHost.Refresh()
+    void IFormHost.Close()
     {
         Close();
     }
 
-    object IFormHost.InvokeDelegate(Delegate method)
+    object IFormHost.Invoke(Delegate method)
     {
         // Control.Invoke runs the delegate on the form's UI thread, blocks until it finishes and
         // returns its result.
         return Invoke(method);
     }
 
-    bool IFormHost.GetIsDisposed()
+    bool IFormHost.IsHandleCreated()
     {
         return IsHandleCreated;
     }
 
-    bool IFormHost.GetIsBusy()
+    bool IFormHost.IsDisposed()
     {
         return IsDisposed;
     }

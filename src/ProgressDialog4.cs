@@ -125,7 +125,7 @@ public sealed class ProgressDialog4 : Form, IPackageInfo, IFormHost {
 		}
 	}
 
-	void IFormHost.ShowModal() {
+	void IFormHost.ShowDialog() {
 		base.ShowDialog();
 	}
 
@@ -242,24 +242,24 @@ public sealed class ProgressDialog4 : Form, IPackageInfo, IFormHost {
 		base.PerformLayout();
 	}
 
-	void IFormHost.ShowWindow() {
+	void IFormHost.Show() {
 		base.Show();
 	}
 
-	void IFormHost.Refresh() {
+	void IFormHost.Close() {
 		base.Close();
 	}
 
-	object IFormHost.InvokeDelegate(Delegate method) {
+	object IFormHost.Invoke(Delegate method) {
 		// Runs on the UI thread and blocks until done; the window handle must already exist.
 		return base.Invoke(method);
 	}
 
-	bool IFormHost.GetIsDisposed() {
+	bool IFormHost.IsHandleCreated() {
 		return base.IsHandleCreated;
 	}
 
-	bool IFormHost.GetIsBusy() {
+	bool IFormHost.IsDisposed() {
 		return base.IsDisposed;
 	}
 }

@@ -65,10 +65,10 @@ public sealed class SettingsPanel3 : UserControl, INamedItem, ILifecycle
   }
 
   [System.Runtime.CompilerServices.SpecialName]
-  public bool __ndca9dcbf2352785c4a7a4303() => this.optionCheckBox.Checked;
+  public bool IsPinned() => this.optionCheckBox.Checked;
 
   [System.Runtime.CompilerServices.SpecialName]
-  public void __ncaefa0f46837310858382e69(bool A_0) => this.optionCheckBox.Checked = A_0;
+  public void SetPinned(bool A_0) => this.optionCheckBox.Checked = A_0;
 
   /// <summary>
   /// components owns the tooltip, so disposing it here also releases the tooltip.
@@ -187,4 +187,20 @@ public sealed class SettingsPanel3 : UserControl, INamedItem, ILifecycle
   void ILifecycle.Hide() => this.Hide();
 
   void ILifecycle.Show() => this.Show();
+
+  string INamedItem.GetTitle() => this.PrimaryText;
+
+  void INamedItem.SetTitle(string value) => this.PrimaryText = value;
+
+  void INamedItem.AddTitleChanged(EventHandler handler) => this.primaryButton.Click += handler;
+
+  void INamedItem.RemoveTitleChanged(EventHandler handler) => this.primaryButton.Click -= handler;
+
+  string INamedItem.GetTooltip() => this.SecondaryText;
+
+  void INamedItem.SetTooltip(string value) => this.SecondaryText = value;
+
+  void INamedItem.AddTooltipChanged(EventHandler handler) => this.secondaryButton.Click += handler;
+
+  void INamedItem.RemoveTooltipChanged(EventHandler handler) => this.secondaryButton.Click -= handler;
 }

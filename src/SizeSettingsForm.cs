@@ -208,22 +208,22 @@ public sealed class SizeSettingsForm : FormBase, IStatefulItem, IInteractive, IF
 		((Form)this).Show();
 	}
 
-	void IFormHost.Refresh()
+	void IFormHost.Close()
 	{
 		((Form)this).Close();
 	}
 
-	object IFormHost.InvokeDelegate(Delegate method)
+	object IFormHost.Invoke(Delegate method)
 	{
 		return ((Control)this).Invoke(method);
 	}
 
-	bool IFormHost.GetIsDisposed()
+	bool IFormHost.IsHandleCreated()
 	{
 		return ((Control)this).IsHandleCreated;
 	}
 
-	bool IFormHost.GetIsBusy()
+	bool IFormHost.IsDisposed()
 	{
 		return ((Control)this).IsDisposed;
 	}

@@ -405,7 +405,7 @@ public sealed class MessageDialog2 : FormBase, IFileSettings, IInteractive, IFor
     /// <summary>
     /// ShowDialog blocks until the dialog closes, so BringToFront runs only after it is gone.
     /// </summary>
-    void IFormHost.ShowModal()
+    void IFormHost.ShowDialog()
     {
         base.ShowDialog();
         base.BringToFront();
@@ -477,7 +477,7 @@ public sealed class MessageDialog2 : FormBase, IFileSettings, IInteractive, IFor
         base.PerformLayout();
     }
 
-    void IFormHost.ShowWindow()
+    void IFormHost.Show()
     {
         base.Show();
     }

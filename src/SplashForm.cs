@@ -89,15 +89,15 @@ public sealed class SplashForm : FormBase, IPreviewHost, IInteractive, IFormHost
         this.ResumeLayout(false);
     }
 
-    void IFormHost.__neab900c6470606ebfa4314b5() {
+    void IFormHost.Show() {
         this.Show();
     }
 
-    void IFormHost.Refresh() {
+    void IFormHost.Close() {
         this.Close();
     }
 
-    object IFormHost.InvokeDelegate(Delegate method) {
+    object IFormHost.Invoke(Delegate method) {
 
         // Runs on the thread owning the handle and blocks until it returns. It throws if no handle
         // has been created yet.
@@ -106,14 +106,14 @@ public sealed class SplashForm : FormBase, IPreviewHost, IInteractive, IFormHost
         return result;
     }
 
-    bool IFormHost.GetIsDisposed() {
+    bool IFormHost.IsHandleCreated() {
 
         bool handleCreated = IsHandleCreated;
 
         return handleCreated;
     }
 
-    bool IFormHost.GetIsBusy() {
+    bool IFormHost.IsDisposed() {
 
         bool disposed = IsDisposed;
 

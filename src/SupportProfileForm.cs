@@ -349,7 +349,27 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
         return IsDisposed;
     }
 
-    public void ShowModal()
+    void IConnectionClient.AddOnlineChanged(EventHandler p0) => EnableClicked += p0;
+    void IConnectionClient.RemoveOnlineChanged(EventHandler p0) => EnableClicked -= p0;
+    void IConnectionClient.AddTimeoutChanged(EventHandler p0) => LimitChanged += p0;
+    void IConnectionClient.RemoveTimeoutChanged(EventHandler p0) => LimitChanged -= p0;
+    void IConnectionClient.AddSessionChanged(EventHandler p0) => TransportChanged += p0;
+    void IConnectionClient.RemoveSessionChanged(EventHandler p0) => TransportChanged -= p0;
+    void IConnectionClient.AddErrorChanged(EventHandler p0) => ProfileChanged += p0;
+    void IConnectionClient.RemoveErrorChanged(EventHandler p0) => ProfileChanged -= p0;
+    void IConnectionClient.AddProgressChanged(EventHandler p0) => CancelClicked += p0;
+    void IConnectionClient.RemoveProgressChanged(EventHandler p0) => CancelClicked -= p0;
+    void IConnectionClient.AddStateChanged(EventHandler p0) => RunClicked += p0;
+    void IConnectionClient.RemoveStateChanged(EventHandler p0) => RunClicked -= p0;
+    // Raised when the dialog is closed (the presenter then drops the batch state).
+    void IConnectionClient.AddCompleted(EventHandler p0) => Closed += p0;
+    void IConnectionClient.RemoveCompleted(EventHandler p0) => Closed -= p0;
+    List<SupportEntry> IConnectionClient.GetAnnotations() => Entries;
+    void IConnectionClient.SetAnnotations(List<SupportEntry> p0) => Entries = p0;
+    string IConnectionClient.GetHostName() => SelectedProfile;
+    void IConnectionClient.SetServerName(string p0) => Status = p0;
+
+    void IFormHost.ShowDialog()
     {
         // Blocks until the dialog closes, and the result is not used.
         DialogResult dialogResult = ShowDialog();

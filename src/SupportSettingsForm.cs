@@ -91,15 +91,15 @@ public sealed partial class SupportSettingsForm : FormBase, ISupportSettings, II
     void IFormHost.Close() => Close();
     #endregion
 
-    #region object IFormHost.InvokeDelegate(Delegate method)
-    object IFormHost.InvokeDelegate(Delegate method) => Invoke(method);
+    #region object IFormHost.Invoke(Delegate method)
+    object IFormHost.Invoke(Delegate method) => Invoke(method);
     #endregion
 
-    #region bool IFormHost.HasHandle()
-    bool IFormHost.HasHandle() => IsHandleCreated;
+    #region bool IFormHost.IsHandleCreated()
+    bool IFormHost.IsHandleCreated() => IsHandleCreated;
     #endregion
 
-    #region bool IFormHost.HasBeenDisposed()
-    bool IFormHost.HasBeenDisposed() => IsDisposed;
+    #region bool IFormHost.IsDisposed()
+    bool IFormHost.IsDisposed() => IsDisposed;
     #endregion
 }

@@ -69,7 +69,7 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
         text += Environment.NewLine;
         namedItem.SetTitle(text);
         // The checkbox starts from the saved LogOpenGLErrors setting; IsSelected writes it back.
-        namedItem.__ncaefa0f46837310858382e69(Workspace.onv().LogOpenGLErrors);
+        namedItem.SetPinned(Workspace.onv().LogOpenGLErrors);
         string text2;
         text2 = string.Empty;
         // Every logged line is joined with a newline after each, including the last.
@@ -87,12 +87,12 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
                 text2 = text2 + text4.Replace(StringTable.lkx(-1394793157), Environment.NewLine) + Environment.NewLine;
             }
         }
-        namedItem.__ne66f5ee93c5cfa8babce2f28(text2);
+        namedItem.SetTooltip(text2);
     }
     public override bool IsSelected()
     {
         // Selecting the panel stores the checkbox into the setting and always returns false.
-        Workspace.onv().LogOpenGLErrors = namedItem.__ndca9dcbf2352785c4a7a4303();
+        Workspace.onv().LogOpenGLErrors = namedItem.IsPinned();
         return false;
     }
 }
