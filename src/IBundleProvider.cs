@@ -1,5 +1,3 @@
-using MiteZa.code;
-
 /// <summary>
 /// Exposes a single value source.
 /// </summary>

@@ -185,9 +185,9 @@ internal static partial class StringTable
           // The enumerator's release call runs in finally even if stepping throws.
           try
           {
-            while (enumerator.__n3460fef45b6375e72a2380bd())
+            while (enumerator.MoveNext())
             {
-              int current = enumerator.__n5598a746cc26e126e8c52894();
+              int current = enumerator.GetCurrent();
               mixed ^= current - step;
               step -= mixed + 3 >> 8;
             }
@@ -195,7 +195,7 @@ internal static partial class StringTable
           finally
           {
             if (enumerator != null)
-              enumerator.__nf64717fb91a18b7e12ec7462();
+              enumerator.Commit();
           }
           int product = ((e ^ 295559974) - o) * mixed % (e + 268076900 ^ o);
           int offset = (1049367003 ^ e) - o + product ^ (-160495367 + e ^ o);
