@@ -31,7 +31,7 @@ internal sealed class LicenseManager : ILicenseService {
         object[] args = new object[] { this, cryptoLicense };
         return (bool)StoreHolder.GetSharedHandle().clj(StoreHolder.rdy(), "?=-s/%9lq;", args);
     }
-    public void ShowStatus(IMessageView view) {
+    public void SetMessageView(IMessageView view) {
         object[] args = new object[] { this, view };
         StoreHolder.GetSharedHandle().ccn(StoreHolder.rdy(), "?=-qR8m>D#", args);
     }
@@ -47,7 +47,7 @@ internal sealed class LicenseManager : ILicenseService {
         object[] args = new object[] { this };
         StoreHolder.GetSharedHandle().ccn(StoreHolder.rdy(), "?=-s\"F^%sN", args);
     }
-    public void Refresh() {
+    public void Validate() {
         object[] args = new object[] { this };
         StoreHolder.GetSharedHandle().ccn(StoreHolder.rdy(), "?=-rnBNnSA", args);
     }
@@ -63,7 +63,7 @@ internal sealed class LicenseManager : ILicenseService {
         object[] args = new object[] { this, cryptoLicense };
         return (bool)StoreHolder.GetSharedHandle().clj(StoreHolder.rdy(), "?=-ql!aAc0", args);
     }
-    public bool IsLicenseUsable(LogicNP.CryptoLicensing.CryptoLicense cryptoLicense) {
+    public bool CheckLicense(LogicNP.CryptoLicensing.CryptoLicense cryptoLicense) {
         object[] args = new object[] { this, cryptoLicense };
         return (bool)StoreHolder.GetSharedHandle().clj(StoreHolder.rdy(), "?=-s@>[(<5", args);
     }

@@ -59,6 +59,12 @@ internal static class StoreHolder {
 		}
 		return new ScriptEngine(context);
 	}
+	/// <summary>
+	/// The store stream of this thread. The store is withheld (ScriptEngine.cs), so none is opened.
+	/// </summary>
+	public static System.IO.Stream rdy() {
+		return threadStream;
+	}
 	public static string GetDisplayName() {
 		return StringTable.lkx(-1394821212);
 	}
