@@ -1,0 +1,214 @@
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Three-component float vector: positions, directions and normals of meshes and the 3D view.
+/// Several members stand under a second name that callers use (obfuscated names kept as aliases).
+/// </summary>
+[Serializable]
+[StructLayout(LayoutKind.Sequential)]
+public struct Vector33 : IEquatable<Vector33>
+{
+	public float X;
+
+	public float Y;
+
+	public float Z;
+
+	public static readonly Vector33 UnitX = new Vector33(1f, 0f, 0f);
+
+	public static readonly Vector33 UnitY = new Vector33(0f, 1f, 0f);
+
+	public static readonly Vector33 UnitZ = new Vector33(0f, 0f, 1f);
+
+	public static readonly Vector33 Zero = default(Vector33);
+
+	public static readonly Vector33 One = new Vector33(1f);
+
+	public static readonly int SizeInBytes = Marshal.SizeOf(typeof(Vector33));
+
+	public static Vector33 Empty2 => Zero;
+
+	public static Vector33 dje_zS83D66TL_ejd => Zero;
+
+	public static Vector33 dje_zJGLFUJ9N_ejd => UnitX;
+
+	public static Vector33 dje_zQA7PAUKD_ejd => UnitY;
+
+	public static Vector33 dje_zXUKS48KR_ejd => UnitZ;
+
+	public static Vector33 AxisX => UnitX;
+
+	public static Vector33 AxisY => UnitY;
+
+	public static Vector33 AxisZ => UnitZ;
+
+	public static Vector33 Normal => UnitZ;
+
+	public static Vector33 DefaultAxis => UnitZ;
+
+	public static int dje_zND8MLE5HJCTSW32_ejd => SizeInBytes;
+
+	public float dje_z8MWMKZ93_ejd { get => X; set => X = value; }
+
+	public float dje_zN2R629XJ_ejd { get => Y; set => Y = value; }
+
+	public float dje_zGEG3GU5L_ejd { get => Z; set => Z = value; }
+
+	public Vector33(float value)
+	{
+		X = value;
+		Y = value;
+		Z = value;
+	}
+
+	public Vector33(float x, float y, float z)
+	{
+		X = x;
+		Y = y;
+		Z = z;
+	}
+
+	public Vector33(Vector2 v, float z)
+	{
+		X = v.X;
+		Y = v.Y;
+		Z = z;
+	}
+
+	public Vector33(Vector33 v)
+	{
+		X = v.X;
+		Y = v.Y;
+		Z = v.Z;
+	}
+
+	public float this[int index]
+	{
+		get => index == 0 ? X : index == 1 ? Y : index == 2 ? Z : throw new IndexOutOfRangeException();
+		set
+		{
+			if (index == 0) X = value;
+			else if (index == 1) Y = value;
+			else if (index == 2) Z = value;
+			else throw new IndexOutOfRangeException();
+		}
+	}
+
+	public float Length() => (float)Math.Sqrt(X * X + Y * Y + Z * Z);
+
+	public float abum() => Length();
+
+	public float GetLength() => Length();
+
+	public float LengthSquared() => X * X + Y * Y + Z * Z;
+
+	public float abuo() => LengthSquared();
+
+	public Vector33 Normalized()
+	{
+		Vector33 v = this;
+		v.Normalize();
+		return v;
+	}
+
+	public Vector33 abup() => Normalized();
+
+	public Vector33 GetUnitized() => Normalized();
+
+	public void Normalize()
+	{
+		float scale = 1f / Length();
+		X *= scale;
+		Y *= scale;
+		Z *= scale;
+	}
+
+	public Vector2 Xy() => new Vector2(X, Y);
+
+	public Vector2 abvm() => Xy();
+
+	public static Vector33 Normalize(Vector33 v) => v.Normalized();
+
+	public static Vector33 abut(Vector33 a, Vector33 b) => a - b;
+
+	public static float Dot(Vector33 a, Vector33 b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
+
+	public static float abvb(Vector33 a, Vector33 b) => Dot(a, b);
+
+	public static Vector33 Cross(Vector33 a, Vector33 b) => new Vector33(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
+
+	public static Vector33 abvc(Vector33 a, Vector33 b) => Cross(a, b);
+
+	public static Vector33 Min(Vector33 a, Vector33 b) => new Vector33(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Min(a.Z, b.Z));
+
+	public static Vector33 abuw(Vector33 a, Vector33 b) => Min(a, b);
+
+	public static Vector33 Max(Vector33 a, Vector33 b) => new Vector33(Math.Max(a.X, b.X), Math.Max(a.Y, b.Y), Math.Max(a.Z, b.Z));
+
+	public static Vector33 abux(Vector33 a, Vector33 b) => Max(a, b);
+
+	public static Vector33 Midpoint(Vector33 a, Vector33 b) => (a + b) * 0.5f;
+
+	/// <summary>The angle between two vectors, in radians.</summary>
+	public static float Angle(Vector33 a, Vector33 b) => (float)Math.Acos(Math.Max(-1f, Math.Min(1f, Dot(a, b) / (a.Length() * b.Length()))));
+
+	/// <summary>Transforms a position by a row-vector matrix (translation in Row3).</summary>
+	public static Vector33 Transform(Vector33 v, Matrix4 m)
+	{
+		return new Vector33(
+			v.X * m.Row0.X + v.Y * m.Row1.X + v.Z * m.Row2.X + m.Row3.X,
+			v.X * m.Row0.Y + v.Y * m.Row1.Y + v.Z * m.Row2.Y + m.Row3.Y,
+			v.X * m.Row0.Z + v.Y * m.Row1.Z + v.Z * m.Row2.Z + m.Row3.Z);
+	}
+
+	public static Vector33 abvj(Vector33 v, Matrix4 m) => Transform(v, m);
+
+	/// <summary>Transforms a direction by the matrix, leaving out the translation.</summary>
+	public static Vector33 TransformVector(Vector33 v, Matrix4 m)
+	{
+		return new Vector33(
+			v.X * m.Row0.X + v.Y * m.Row1.X + v.Z * m.Row2.X,
+			v.X * m.Row0.Y + v.Y * m.Row1.Y + v.Z * m.Row2.Y,
+			v.X * m.Row0.Z + v.Y * m.Row1.Z + v.Z * m.Row2.Z);
+	}
+
+	/// <summary>Transforms a normal by the inverse of the matrix that moved its surface (the transpose of that inverse).</summary>
+	public static Vector33 TransformNormalInverse(Vector33 n, Matrix4 inverse)
+	{
+		return new Vector33(
+			n.X * inverse.Row0.X + n.Y * inverse.Row0.Y + n.Z * inverse.Row0.Z,
+			n.X * inverse.Row1.X + n.Y * inverse.Row1.Y + n.Z * inverse.Row1.Z,
+			n.X * inverse.Row2.X + n.Y * inverse.Row2.Y + n.Z * inverse.Row2.Z);
+	}
+
+	public static Vector33 abvh(Vector33 n, Matrix4 inverse) => TransformNormalInverse(n, inverse);
+
+	public static Vector33 operator +(Vector33 a, Vector33 b) => new Vector33(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+
+	public static Vector33 operator -(Vector33 a, Vector33 b) => new Vector33(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+
+	public static Vector33 operator -(Vector33 v) => new Vector33(-v.X, -v.Y, -v.Z);
+
+	public static Vector33 operator *(Vector33 v, float s) => new Vector33(v.X * s, v.Y * s, v.Z * s);
+
+	public static Vector33 operator *(float s, Vector33 v) => v * s;
+
+	public static Vector33 operator *(Vector33 a, Vector33 b) => new Vector33(a.X * b.X, a.Y * b.Y, a.Z * b.Z);
+
+	public static Vector33 operator /(Vector33 v, float s) => v * (1f / s);
+
+	public static Vector33 operator /(Vector33 a, Vector33 b) => new Vector33(a.X / b.X, a.Y / b.Y, a.Z / b.Z);
+
+	public static bool operator ==(Vector33 a, Vector33 b) => a.Equals(b);
+
+	public static bool operator !=(Vector33 a, Vector33 b) => !a.Equals(b);
+
+	public bool Equals(Vector33 other) => X == other.X && Y == other.Y && Z == other.Z;
+
+	public override bool Equals(object obj) => obj is Vector33 v && Equals(v);
+
+	public override int GetHashCode() => (X.GetHashCode() * 397 ^ Y.GetHashCode()) * 397 ^ Z.GetHashCode();
+
+	public override string ToString() => $"({X}, {Y}, {Z})";
+}
