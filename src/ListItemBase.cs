@@ -83,6 +83,10 @@ public abstract class ListItemBase : Attribute
         set { order = value; }
     }
 
+    public bool RequiresRestart { get; set; }
+
+    public bool Indented { get; set; }
+
     public bool HasDefaultValue
     {
         get { return hasDefaultValue; }

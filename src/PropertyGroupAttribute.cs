@@ -2,6 +2,11 @@ using System;
 
 internal sealed class PropertyGroupAttribute : System.ComponentModel.CategoryAttribute
 {
+	public PropertyGroupAttribute(string category)
+		: base(category)
+	{
+	}
+
 	protected override string GetLocalizedString(string value)
 	{
 		// Returns the key itself when the lookup gives null or empty, or throws.

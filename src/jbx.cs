@@ -170,6 +170,10 @@ internal sealed class ExportFormatAttribute : Attribute
         get => category;
         set => category = value;
     }
+
+    public string Extension { get; set; }
+
+    public bool IsEditable { get; set; }
 }
 
 internal sealed class CornerSketch : SceneBase
