@@ -8,6 +8,8 @@ public interface IMachineListView2 : IInteractive, IFormHost {
     /// </summary>
     void SetMachines(List<FMachineListDto> value);
 
+    void AddCheckedHandler(EventHandler value);
+
     /// <summary>
     /// Machines are listed by Guid but selected by a string through Get/SetSelectedMachine. Mapping
     /// a selection back to an id must go through the list data.
@@ -67,7 +69,7 @@ public interface IMachineListView2 : IInteractive, IFormHost {
 
     void SetIsSortable(bool value);
 
-    bool GetIsSortable();
+    bool GetIsReadOnly();
 
     void SetIsReadOnly(bool value);
 

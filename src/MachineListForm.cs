@@ -194,6 +194,8 @@ public sealed class MachineListForm : FormBase, IMachineListView2, IInteractive,
 
   public void SetIsReadOnly(bool value) => this.forceCheckBox.Checked = value;
 
+  public void AddCheckedHandler(EventHandler value) => this.forceCheckBox.CheckedChanged += value;
+
   public void SetEmptyMessage(string value) => this.typeLabel.Text = value;
 
   private void TypesListView_MouseDoubleClick(object sender, MouseEventArgs e)

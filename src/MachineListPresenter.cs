@@ -35,7 +35,7 @@ internal sealed class MachineListPresenter : PresenterBase2, IModelItem
         });
         panel.AddNewHandler(delegate (object sender, System.EventArgs e)
         {
-            MachinePresenter machinePresenter = new MachinePresenter(AppHost.Host.GetMainWindow());
+            MachinePresenter machinePresenter = new MachinePresenter(AppHost.Host.GetMachineListView());
             machinePresenter.ResetView();
             MessageBus.GetInstance().Publish(new MachineListChanged());
             RefreshMachines();

@@ -54,7 +54,7 @@ internal sealed class MachinePresenter
         settingsControl.AddRefreshHandler(SettingsProfilesPprinter_FilterMachinesList);
         settingsControl.AddImportHandler(SettingsProfilesPprinter_Download);
         settingsControl.AddMachineEditHandler(SettingsProfilesPprinter_CheckedChangedMachinesList);
-        settingsControl.AddMachineSelectedHandler(SettingsProfilesPprinter_MachineSelected);
+        settingsControl.AddMachineAddHandler(SettingsProfilesPprinter_MachineSelected);
         settingsControl.AddExportHandler(SettingsProfilesPprinter_Remove);
         settingsControl.AddMachineDeleteHandler(SettingsControl_ResetMachines);
     }
@@ -111,7 +111,7 @@ internal sealed class MachinePresenter
 
     public void ResetView()
     {
-        settingsControl.ResetFilters();
+        settingsControl.ShowDialog();
     }
 
     private void SetMachinesFromDB()
@@ -125,7 +125,7 @@ internal sealed class MachinePresenter
     /// <summary>
     /// Default entries are built locally and added at once, then the next queued entry follows.
     /// Other entries are downloaded, and the queue continues in downloadMachineCompletedCallback.
-    /// FinishAddingSlaVariables runs only when the queue is empty.
+    /// Close runs only when the queue is empty.
     /// </summary>
     private void MachinesAdd(FMachineListDto machine)
     {
@@ -137,14 +137,14 @@ internal sealed class MachinePresenter
             if (machinesToAdd.Count > 0)
                 MachinesAdd(machinesToAdd.Dequeue());
             else
-                settingsControl.FinishAddingSlaVariables();
+                settingsControl.Close();
         }
         else
         {
             SetUserInteraction(false);
             settingsControl.SetFilterText(ResourceStrings.sProtocols());
 
-            machinePrinterProcess.SendDB_GetMachine(100, machine.TypeId, settingsControl.GetSelectedMachinesID(), downloadCallback, downloadMachineCompletedCallback);
+            machinePrinterProcess.SendDB_GetMachine(100, machine.TypeId, settingsControl.GetIsReadOnly(), downloadCallback, downloadMachineCompletedCallback);
         }
     }
     /// <summary>
@@ -181,7 +181,7 @@ internal sealed class MachinePresenter
             if (machinesToAdd.Count > 0)
                 MachinesAdd(machinesToAdd.Dequeue());
             else
-                settingsControl.FinishAddingSlaVariables();
+                settingsControl.Close();
         }
     }
     private void downloadCallback(string res, int totalItems, int currentItems, string message)
@@ -275,7 +275,7 @@ internal sealed class MachinePresenter
     {
         // This requires confirmation and at least one checked id. Ids not found in machines are
         // skipped.
-        if (!settingsControl.Get_DialogResultDelete())
+        if (!settingsControl.GetIsEditable())
             return;
 
         if (settingsControl.GetMachineIds().Count == 0)
