@@ -175,9 +175,9 @@ sealed class LanguageSettingsPresenter : PresenterBase
     {
         this.settings = view;
 
-        view.SetAcceptHandler(this.OnAccepted);
+        view.AddAcceptHandler(this.OnAccepted);
 
-        view.SetCloseHandler(this.OnCloseRequested);
+        view.AddCancelHandler(this.OnCloseRequested);
 
         view.SetLanguageChangedHandler(this.OnLanguageChanged);
 
@@ -246,12 +246,12 @@ sealed class LanguageSettingsPresenter : PresenterBase
 
     public void RunInitialization()
     {
-        this.settings.Initialize();
+        this.settings.ShowDialog();
     }
 
     public void OnStatusReceived(string message, int errorCode, int processId, string details)
     {
-        if (this.settings.IsClosed())
+        if (this.settings.IsDisposed())
             return;
 
         ItemCommands.QueueAction(() => this.settings.SetStatusText(message));
@@ -259,7 +259,7 @@ sealed class LanguageSettingsPresenter : PresenterBase
 
     public void OnFileListLoaded(bool isCancelled, object payload, string errorMessage)
     {
-        if (this.settings.IsClosed())
+        if (this.settings.IsDisposed())
             return;
 
         ItemCommands.QueueAction(

@@ -153,6 +153,18 @@ public sealed class CultureSelectionForm : FormBase, ILocalizationSettings, IInt
         }
     }
 
+    void ILocalizationSettings.SetAvailableLanguages(List<CultureInfo> languages) => Cultures = languages;
+
+    CultureInfo ILocalizationSettings.GetSelectedLanguage() => SelectedCulture;
+
+    void ILocalizationSettings.SetSelectedLanguage(CultureInfo language) => SelectedCulture = language;
+
+    void ILocalizationSettings.SetItemNames(List<string> names) => Pages = names;
+
+    void ILocalizationSettings.SetStatusText(string text) => PageStatus = text;
+
+    void ILocalizationSettings.SetLanguageChangedHandler(EventHandler handler) => SelectedCultureChanged += handler;
+
     protected override void Dispose(bool disposing)
     {
         if (disposing && components != null)

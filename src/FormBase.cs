@@ -48,7 +48,7 @@ public class FormBase : Form, IInteractive, IFormHost
 	/// Compare-and-swap loop: if another thread replaced the delegate between the read and the
 	/// swap, it retries, so no subscription is lost. The other three methods follow the same rule.
 	/// </summary>
-	public void AddConfirmed(EventHandler a)
+	public void AddAcceptHandler(EventHandler a)
 	{
 		EventHandler load = confirmed;
 		EventHandler value;
@@ -61,7 +61,7 @@ public class FormBase : Form, IInteractive, IFormHost
 		while ((object)load != value);
 	}
 
-	public void RemoveConfirmed(EventHandler a)
+	public void RemoveAcceptHandler(EventHandler a)
 	{
 		EventHandler load = confirmed;
 		EventHandler value;
@@ -74,7 +74,7 @@ public class FormBase : Form, IInteractive, IFormHost
 		while ((object)load != value);
 	}
 
-	public void AddCancelled(EventHandler a)
+	public void AddCancelHandler(EventHandler a)
 	{
 		EventHandler beforeClosing = cancelled;
 		EventHandler value;
@@ -87,7 +87,7 @@ public class FormBase : Form, IInteractive, IFormHost
 		while ((object)beforeClosing != value);
 	}
 
-	public void RemoveCancelled(EventHandler a)
+	public void RemoveCancelHandler(EventHandler a)
 	{
 		EventHandler beforeClosing = cancelled;
 		EventHandler value;
@@ -128,6 +128,10 @@ public class FormBase : Form, IInteractive, IFormHost
 	{
 		beforeDisableCheck = a;
 	}
+
+	Func<bool> IInteractive.GetCanCancel() => ConfirmGuard;
+
+	void IInteractive.SetCanCancel(Func<bool> a) => ConfirmGuard = a;
 
 	protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 	{

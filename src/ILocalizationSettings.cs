@@ -7,22 +7,19 @@ using System.Globalization;
 /// </summary>
 public interface ILocalizationSettings : IInteractive, IFormHost
 {
-    void SetLanguages(List<CultureInfo> languages);
+    void SetAvailableLanguages(List<CultureInfo> languages);
     CultureInfo GetSelectedLanguage();
     void SetSelectedLanguage(CultureInfo language);
     /// <summary>
     /// Call after changing the selected language so the labels are rebuilt in that culture.
     /// </summary>
     void ApplyLocalizedText();
-    void SetPageNames(List<string> names);
+    void SetItemNames(List<string> names);
     /// <summary>
     /// Index into the list passed to SetPageNames.
     /// </summary>
     int SelectedPageIndex { get; set; }
-    void SetDescription(string description);
+    void SetStatusText(string text);
     bool IsDefaultChecked { get; set; }
-    void AddLanguageChangedHandler(EventHandler handler);
-    void AddPageChangedHandler(EventHandler handler);
-    void AddApplyClickHandler(EventHandler handler);
-    void AddResetClickHandler(EventHandler handler);
+    void SetLanguageChangedHandler(EventHandler handler);
 }
