@@ -552,7 +552,7 @@ internal sealed class BuildPlateScene
 
 		// Depth testing is off so the background and thumbnail never hide or clip the scene drawn
 		// afterward.
-		AppHost.GetGraphics().Disable(Capability.DepthTest);
+		AppHost.GetClock().Disable(Capability.DepthTest);
 
 		Background.Draw(Matrix4.Identity);
 		if (RenderDefaults.ThumbnailImage != null)
@@ -619,7 +619,7 @@ internal sealed class BuildPlateScene
 		}
 
 		// Depth testing and the projection are restored so the 3D scene draws normally afterward.
-		AppHost.GetGraphics().Enable(Capability.DepthTest);
+		AppHost.GetClock().Enable(Capability.DepthTest);
 		Workspace.PopProjection();
 	}
 

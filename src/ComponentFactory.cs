@@ -14,158 +14,158 @@ using FWinForms.ui;
 /// interface. Each method must return a new instance, because callers may show or dispose the
 /// result independently of any other view.
 /// </summary>
-public sealed class ComponentFactory : aef
+public sealed class ComponentFactory : IAppServices
 {
-    #region aef Members
+    #region IAppServices Members
 
-    public PatternModel CreateInstance1() => new ang();
+    public PatternModel GetPatternModel() => new CachePolicyPanel();
 
-    public IMaterialSettings CreateInstance2() => new CaptureOptionsPanel();
+    public IMaterialSettings GetSelectionService() => new CaptureOptionsPanel();
 
-    public ColorPicker CreateInstance3() => new acy();
+    public ColorPicker GetColorPicker() => new acy();
 
-    public IImageCanvas CreateInstance4() => new ImagePreviewForm();
+    public IImageCanvas GetCameraService() => new ImagePreviewForm();
 
-    public ISettingsEditor CreateInstance5() => new AttachedObjectEditor();
+    public ISettingsEditor GetObjectSettings() => new AttachedObjectEditor();
 
-    public IPrinterInfo CreateInstance6() => new BusyProgressDialog();
+    public IPrinterInfo GetTextService() => new BusyProgressDialog();
 
-    public IExposureTimes CreateInstance7() => new SettingsPanel();
+    public IExposureTimes GetRenderService() => new SettingsPanel();
 
-    public IImageProperties CreateInstance8() => new ImagePreviewForm3();
+    public IImageProperties GetImageProperties() => new ImagePreviewForm3();
 
-    public IImageWriter CreateInstance9() => new ImagePreviewForm2();
+    public IImageWriter GetSceneService() => new ImagePreviewForm2();
 
-    public ISupportView CreateInstance10() => new SupportForm();
+    public ISupportView GetLayoutPanel() => new SupportForm();
 
-    public akk CreateInstance11() => new PropertyGridPanel();
+    public IAttachmentView GetAttachmentService() => new PropertyGridPanel();
 
-    public anq CreateInstance12() => new brt();
+    public IGcodeService GetGcodeService() => new OptionsPanel3();
 
-    public IBitmapSettingsItem CreateInstance13() => new ImagePreviewPanel();
+    public IBitmapSettingsItem GetLocalizationService() => new ImagePreviewPanel();
 
-    public IBatchReceiver CreateInstance14() => new ItemTreeForm();
+    public IBatchReceiver GetDocumentService() => new ItemTreeForm();
 
-    public ILayerSettings CreateInstance15() => new MeshErrorPanel();
+    public ILayerSettings GetLayerSettings() => new MeshErrorPanel();
 
-    public ITreeNode CreateInstance16() => new ProgressForm();
+    public ITreeNode GetSlicerService() => new ProgressForm();
 
-    public gi CreateInstance17() => new bcw();
+    public IGcodeSettingsView GetGcodeSettingsView() => new bcw();
 
     /// <summary>
     /// Returns the orientation options panel; callers read its flags through IStatusFlags.
     /// </summary>
-    public IStatusFlags CreateInstance18() => new OptionsForm();
+    public IStatusFlags GetExportService() => new OptionsForm();
 
-    public IGeometryControl CreateInstance19() => new aat();
+    public IGeometryControl GetSegmentService() => new ColorAdjustPanel();
 
-    public IPrintSettingsView2 CreateInstance20() => new aqe();
+    public IPrintSettingsView2 GetProfileService() => new aqe();
 
-    public IReportWriter CreateInstance21() => new bko();
+    public IReportWriter GetReportWriter() => new FileOpenDialog();
 
-    public IDisplayItem CreateInstance22() => new bic();
+    public IDisplayItem GetSupportService() => new FolderBrowser();
 
-    public IEditableDocument CreateInstance23() => new awn();
+    public IEditableDocument GetPrinterService() => new OptionsDialog();
 
-    public ISliceSettingsView CreateInstance24() => new ProgressDialog();
+    public ISliceSettingsView GetInputService() => new ProgressDialog();
 
-    public IItemListReceiver CreateInstance25() => new tr();
+    public IItemListReceiver GetHistoryService() => new ObjectTreeView();
 
-    public ILiftSettings CreateInstance26() => new CacheSettingsForm();
+    public ILiftSettings GetValidationService() => new CacheSettingsForm();
 
-    public IOffsetSettings CreateInstance27() => new aej();
+    public IOffsetSettings GetDialogService() => new ParameterForm();
 
-    public IPropertyBag CreateInstance28() => new bpf();
+    public IPropertyBag GetFileService() => new DialogForm();
 
-    public IValueControl CreateInstance29() => new ProgressDialog2();
+    public IValueControl GetValueControl() => new ProgressDialog2();
 
-    public IDataSource CreateInstance30() => new SaveFileDialogHelper();
+    public IDataSource GetDataSource() => new SaveFileDialogHelper();
 
-    public ISliderSettings CreateInstance31() => new ParameterPanel();
+    public ISliderSettings GetPathService() => new ParameterPanel();
 
-    public hj CreateInstance32() => new aku();
+    public ILogView GetLogService() => new aku();
 
-    public IPrintSettingsView CreateInstance33() => new px();
+    public IPrintSettingsView GetMenuService() => new px();
 
-    public ISupportProfileHost CreateInstance34() => new aqz();
+    public ISupportProfileHost GetToolbarService() => new SupportProfilePicker();
 
-    public IPrinterSettings CreateInstance35() => new OptionsForm2();
+    public IPrinterSettings GetPanelService() => new OptionsForm2();
 
-    public IPrintSettingsPanel CreateInstance36() => new SettingsPanel2();
+    public IPrintSettingsPanel GetShortcutService() => new SettingsPanel2();
 
-    public IPrintSettingsHost CreateInstance37() => new bru();
+    public IPrintSettingsHost GetTimerService() => new bru();
 
-    public ITaggable CreateInstance38() => new bkc();
+    public ITaggable GetPlatformService() => new bkc();
 
-    public IConfigListView CreateInstance39() => new ItemPickerForm();
+    public IConfigListView GetCloudService() => new ItemPickerForm();
 
-    public ILocalizationSettings CreateInstance40() => new CultureSelectionForm();
+    public ILocalizationSettings GetUpdateService() => new CultureSelectionForm();
 
-    public IMachineProfileView CreateInstance41() => new PrintSetupDialog();
+    public IMachineProfileView GetConfigService() => new PrintSetupDialog();
 
-    public IPreviewHost CreateInstance42() => new acn();
+    public IPreviewHost GetSettingsStore() => new SplashForm();
 
-    public IFileSettings CreateInstance43() => new MessageDialog2();
+    public IFileSettings GetRecentService() => new MessageDialog2();
 
-    public IPreviewHost2 CreateInstance44() => new brf();
+    public IPreviewHost2 GetPreviewHost() => new brf();
 
-    public IConnectionClient CreateInstance45() => new SupportProfileForm();
+    public IConnectionClient GetConnectionClient() => new SupportProfileForm();
 
     /// <summary>
     /// The constructor argument is deliberately null here. Any dependency it would carry must be
     /// supplied later by whoever uses the package info.
     /// </summary>
-    public IPackageInfo CreateInstance46() => new aqm(null);
+    public IPackageInfo GetPluginService() => new ProgressDialog4(null);
 
-    public IStatefulItem CreateInstance47() => new bqf();
+    public IStatefulItem GetCameraPresetService() => new SizeSettingsForm();
 
-    public IMachineSettingsView CreateInstance48() => new MachinePrintForm();
+    public IMachineSettingsView GetMeasureService() => new MachinePrintForm();
 
-    public DocumentView CreateInstance49() => new jo();
+    public DocumentView GetRemoteSettingsView() => new ExportForm();
 
-    public IItemSource CreateInstance50() => new boe();
+    public IItemSource GetBoxService() => new boe();
 
-    public IItemSelector CreateInstance51() => new ot();
+    public IItemSelector GetKeyService() => new ot();
 
-    public IToolbarView CreateInstance52() => new bch();
+    public IToolbarView GetMainWindowView() => new ToolbarSettingsPanel();
 
-    public IModelExporter CreateInstance53() => new OptionsPanel();
+    public IModelExporter GetLicenseService() => new OptionsPanel();
 
-    public IPanelController CreateInstance54() => new afv();
+    public IPanelController GetPanelController() => new afv();
 
-    public IMachineView CreateInstance55() => new MachineExportSettingsPanel();
+    public IMachineView GetMachineView() => new MachineExportSettingsPanel();
 
-    public INamedItem CreateInstance56() => new bou();
+    public INamedItem GetSegmentView() => new SettingsPanel3();
 
-    public agn CreateInstance57() => new axm();
+    public IMachineListView2 GetMachineListView() => new MachineListForm();
 
-    public MiteZa.fui.Configuration.Dialogs.EditExposure.IEditExposureView CreateInstance58() => new wh();
+    public MiteZa.fui.Configuration.Dialogs.EditExposure.IEditExposureView GetEditExposureView() => new ExposureEditDialog();
 
-    public aja CreateInstance59() => new ij();
+    public IPayloadHolder GetNotificationService() => new ij();
 
-    public IMessageSink CreateInstance60() => new als();
+    public IMessageSink GetCompressionService() => new PartDialog();
 
-    public IRenderSettings CreateInstance61() => new PreviewSettingsDialog();
+    public IRenderSettings GetNetworkService() => new PreviewSettingsDialog();
 
-    public IExportSettings CreateInstance62() => new aqk();
+    public IExportSettings GetReportService() => new aqk();
 
-    public MiteZa.fui.Configuration.Dialogs.PrintProfile.IPrintProfileView CreateInstance63() => new PrintProfileView();
+    public MiteZa.fui.Configuration.Dialogs.PrintProfile.IPrintProfileView GetPrintProfileView() => new PrintProfileView();
 
-    public ISupportSettings CreateInstance64() => new ant();
+    public ISupportSettings GetLanguageService() => new SupportSettingsForm();
 
-    public IMachineListView CreateInstance65() => new MachineSelectDialog();
+    public IMachineListView GetFontService() => new MachineSelectDialog();
 
-    public MiteZa.fui.Configuration.Dialogs.SupportProfile.ISupportProfileView CreateInstance66() => new SupportProfileView();
+    public MiteZa.fui.Configuration.Dialogs.SupportProfile.ISupportProfileView GetSupportProfileView() => new SupportProfileView();
 
-    public IPageGrid CreateInstance67() => new PageGridForm();
+    public IPageGrid GetDisplaySettingsView() => new PageGridForm();
 
-    public IMaterialPanel CreateInstance68() => new MaterialSettingsForm();
+    public IMaterialPanel GetMaterialPanel() => new MaterialSettingsForm();
 
-    public INanoDlpSettings CreateInstance69() => new ProfileSelectionForm();
+    public INanoDlpSettings GetColorService() => new ProfileSelectionForm();
 
-    public IMessageView CreateInstance70() => new ProgressDialog3();
+    public IMessageView GetClipboardService() => new ProgressDialog3();
 
-    public IDimensionalControl CreateInstance71() => new OperationPanel();
+    public IDimensionalControl GetBuildPlateService() => new OperationPanel();
 
     /// <summary>
     /// Keeps the default colour format and depth buffer, fixes the stencil buffer at 8 bits, and
@@ -173,14 +173,14 @@ public sealed class ComponentFactory : aef
     /// requests none. If the driver cannot provide the requested format, context creation can fail,
     /// so callers may need to retry with fewer samples.
     /// </summary>
-    public akq CreateGraphicsContext(int samples) =>
+    public IToolbarView2 GetViewByIndex(int samples) =>
         new vu(new GraphicsMode(GraphicsMode.Default.ColorFormat, GraphicsMode.Default.Depth, 8, samples));
 
     /// <summary>
     /// The main window is created here like every other view, so this factory must be in place
     /// before startup builds it.
     /// </summary>
-    public MainWindow CreateInstance72() => new pc();
+    public MainWindow GetMainWindow() => new MainForm();
 
     #endregion
 }

@@ -375,7 +375,7 @@ public static class ControlHelper
         t.FormBorderStyle = FormBorderStyle.FixedDialog;
         t.MaximizeBox = false;
         t.MinimizeBox = false;
-        AppHost.GetOptions().ApplyLogo(RenderDefaults.GetLogoImage(), form_base);
+        AppHost.GetOptions().DrawBitmapTo(RenderDefaults.GetLogoImage(), form_base);
         t.AutoScaleMode = AutoScaleMode.None;
         // Only controls present at this call are affected.
         foreach (Control ctrl in GetFormControls(t))

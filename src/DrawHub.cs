@@ -163,7 +163,7 @@ internal static class DrawHub
 
 	public static void LogCurrent(string p)
 	{
-		AppHost.efp().__n5e60d5dc18a3393a38b30bd4();
+		AppHost.GetClock().GetError2();
 	}
 
 	/// <summary>
@@ -176,7 +176,7 @@ internal static class DrawHub
 		{
 			LogLines.Clear();
 		}
-		GlErrorCode val = AppHost.efp().__n5e60d5dc18a3393a38b30bd4();
+		GlErrorCode val = AppHost.GetClock().GetError2();
 		string[] obj = new string[5]
 		{
 			DateTime.Now.ToShortTimeString(),

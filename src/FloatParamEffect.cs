@@ -22,12 +22,12 @@ internal sealed class FloatParamEffect : ShaderEffect
     /// </summary>
     public void ApplyFade(Matrix4 transform, float lineWidth, bool stippled)
     {
-        AppHost.Graphics().SetLineWidth(lineWidth);
+        AppHost.GetClock().SetLineWidth(lineWidth);
         if (stippled)
         {
-            AppHost.Graphics().Enable(Capability.LineStipple);
+            AppHost.GetClock().Enable(Capability.LineStipple);
             // Factor 1 with pattern 255 draws runs of eight pixels on and eight off.
-            AppHost.Graphics().SetLineStipple(1, 255);
+            AppHost.GetClock().SetLineStipple(1, 255);
         }
         Begin();
         SetUniform(StringTable.Get(-1394847986), transform);
@@ -39,7 +39,7 @@ internal sealed class FloatParamEffect : ShaderEffect
 
     public void ApplyFade(Matrix4 transform, float lineWidth, float value)
     {
-        AppHost.Graphics().SetLineWidth(lineWidth);
+        AppHost.GetClock().SetLineWidth(lineWidth);
         Begin();
         SetUniform(StringTable.Get(-1394847986), transform);
         SetUniform(StringTable.Get(-1394757122), value);
@@ -53,7 +53,7 @@ internal sealed class FloatParamEffect : ShaderEffect
     public override void Cleanup()
     {
         base.Cleanup();
-        AppHost.Graphics().SetLineWidth(1f);
-        AppHost.Graphics().Disable(Capability.LineStipple);
+        AppHost.GetClock().SetLineWidth(1f);
+        AppHost.GetClock().Disable(Capability.LineStipple);
     }
 }

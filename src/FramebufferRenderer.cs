@@ -66,44 +66,44 @@ internal sealed class FramebufferRenderer : IDisposable
     private void Init()
     {
         Workspace.MakeContextCurrent();
-        AppHost.GetGl().GenFramebuffers(1, out FramebufferId);
-        AppHost.GetGl().BindFramebuffer(FramebufferTarget.Framebuffer, FramebufferId);
+        AppHost.GetClock().GenFramebuffers(1, out FramebufferId);
+        AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, FramebufferId);
 
         if (Multisampled)
         {
-            AppHost.GetGl().GenRenderbuffers(1, out ColorRenderbufferId);
-            AppHost.GetGl().BindRenderbuffer(RenderbufferTarget.Renderbuffer, ColorRenderbufferId);
+            AppHost.GetClock().GenRenderbuffers(1, out ColorRenderbufferId);
+            AppHost.GetClock().BindRenderbuffer(RenderbufferTarget.Renderbuffer, ColorRenderbufferId);
             // The sample count comes from the workspace settings at creation time; later changes
             // to the setting do not resize this buffer.
-            AppHost.GetGl().RenderbufferStorageMultisample(RenderbufferTarget.Renderbuffer, Workspace.GetSettings().GetSampleCount(), RenderbufferFormat.Rgba8, GetWidth(), GetHeight());
-            AppHost.GetGl().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.ColorAttachment0, RenderbufferTarget.Renderbuffer, ColorRenderbufferId);
+            AppHost.GetClock().RenderbufferStorageMultisample(RenderbufferTarget.Renderbuffer, Workspace.GetSettings().GetSampleCount(), RenderbufferFormat.Rgba8, GetWidth(), GetHeight());
+            AppHost.GetClock().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.ColorAttachment0, RenderbufferTarget.Renderbuffer, ColorRenderbufferId);
 
-            AppHost.GetGl().GenRenderbuffers(1, out DepthRenderbufferId);
-            AppHost.GetGl().BindRenderbuffer(RenderbufferTarget.Renderbuffer, DepthRenderbufferId);
-            AppHost.GetGl().RenderbufferStorageMultisample(RenderbufferTarget.Renderbuffer, Workspace.GetSettings().GetSampleCount(), RenderbufferFormat.Depth24Stencil8, GetWidth(), GetHeight());
-            AppHost.GetGl().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.DepthStencilAttachment, RenderbufferTarget.Renderbuffer, DepthRenderbufferId);
+            AppHost.GetClock().GenRenderbuffers(1, out DepthRenderbufferId);
+            AppHost.GetClock().BindRenderbuffer(RenderbufferTarget.Renderbuffer, DepthRenderbufferId);
+            AppHost.GetClock().RenderbufferStorageMultisample(RenderbufferTarget.Renderbuffer, Workspace.GetSettings().GetSampleCount(), RenderbufferFormat.Depth24Stencil8, GetWidth(), GetHeight());
+            AppHost.GetClock().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.DepthStencilAttachment, RenderbufferTarget.Renderbuffer, DepthRenderbufferId);
 
-            AppHost.GetGl().GenFramebuffers(1, out ResolveFramebufferId);
-            AppHost.GetGl().BindFramebuffer(FramebufferTarget.Framebuffer, ResolveFramebufferId);
+            AppHost.GetClock().GenFramebuffers(1, out ResolveFramebufferId);
+            AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, ResolveFramebufferId);
 
-            AppHost.GetGl().GenRenderbuffers(1, out ResolveRenderbufferId);
-            AppHost.GetGl().BindRenderbuffer(RenderbufferTarget.Renderbuffer, ResolveRenderbufferId);
-            AppHost.GetGl().RenderbufferStorage(RenderbufferTarget.Renderbuffer, RenderbufferFormat.Rgba8, GetWidth(), GetHeight());
-            AppHost.GetGl().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.ColorAttachment0, RenderbufferTarget.Renderbuffer, ResolveRenderbufferId);
+            AppHost.GetClock().GenRenderbuffers(1, out ResolveRenderbufferId);
+            AppHost.GetClock().BindRenderbuffer(RenderbufferTarget.Renderbuffer, ResolveRenderbufferId);
+            AppHost.GetClock().RenderbufferStorage(RenderbufferTarget.Renderbuffer, RenderbufferFormat.Rgba8, GetWidth(), GetHeight());
+            AppHost.GetClock().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.ColorAttachment0, RenderbufferTarget.Renderbuffer, ResolveRenderbufferId);
             // Leaves the resolve framebuffer bound. Every render rebinds FramebufferId before
             // drawing.
             return;
         }
 
-        AppHost.GetGl().GenRenderbuffers(1, out ColorRenderbufferId);
-        AppHost.GetGl().BindRenderbuffer(RenderbufferTarget.Renderbuffer, ColorRenderbufferId);
-        AppHost.GetGl().RenderbufferStorage(RenderbufferTarget.Renderbuffer, RenderbufferFormat.Rgba8, GetWidth(), GetHeight());
-        AppHost.GetGl().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.ColorAttachment0, RenderbufferTarget.Renderbuffer, ColorRenderbufferId);
+        AppHost.GetClock().GenRenderbuffers(1, out ColorRenderbufferId);
+        AppHost.GetClock().BindRenderbuffer(RenderbufferTarget.Renderbuffer, ColorRenderbufferId);
+        AppHost.GetClock().RenderbufferStorage(RenderbufferTarget.Renderbuffer, RenderbufferFormat.Rgba8, GetWidth(), GetHeight());
+        AppHost.GetClock().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.ColorAttachment0, RenderbufferTarget.Renderbuffer, ColorRenderbufferId);
 
-        AppHost.GetGl().GenRenderbuffers(1, out DepthRenderbufferId);
-        AppHost.GetGl().BindRenderbuffer(RenderbufferTarget.Renderbuffer, DepthRenderbufferId);
-        AppHost.GetGl().RenderbufferStorage(RenderbufferTarget.Renderbuffer, RenderbufferFormat.Depth24Stencil8, GetWidth(), GetHeight());
-        AppHost.GetGl().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.DepthStencilAttachment, RenderbufferTarget.Renderbuffer, DepthRenderbufferId);
+        AppHost.GetClock().GenRenderbuffers(1, out DepthRenderbufferId);
+        AppHost.GetClock().BindRenderbuffer(RenderbufferTarget.Renderbuffer, DepthRenderbufferId);
+        AppHost.GetClock().RenderbufferStorage(RenderbufferTarget.Renderbuffer, RenderbufferFormat.Depth24Stencil8, GetWidth(), GetHeight());
+        AppHost.GetClock().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.DepthStencilAttachment, RenderbufferTarget.Renderbuffer, DepthRenderbufferId);
     }
 
     /// <summary>
@@ -119,7 +119,7 @@ internal sealed class FramebufferRenderer : IDisposable
         {
             Workspace.MakeContextCurrent();
 
-            AppHost.GetGl().DrawBuffer(DrawBufferMode.ColorAttachment0);
+            AppHost.GetClock().DrawBuffer(DrawBufferMode.ColorAttachment0);
 
 
             // Grey read takes just the red channel, one byte per pixel. For example, 100 x 50
@@ -128,17 +128,17 @@ internal sealed class FramebufferRenderer : IDisposable
             {
                 // Pack alignment 1 keeps rows tightly packed when width is not a multiple of 4. It
                 // is put back to 4 afterwards for other reads.
-                AppHost.GetGl().PixelStore(PixelStoreParameter.PackAlignment, 1);
+                AppHost.GetClock().PixelStore(PixelStoreParameter.PackAlignment, 1);
                 pixels = new byte[width * height];
-                AppHost.GetGl().ReadPixels(0, 0, width, height, PixelFormat.Red, PixelType.UnsignedByte, pixels);
-                AppHost.GetGl().PixelStore(PixelStoreParameter.PackAlignment, 4);
+                AppHost.GetClock().ReadPixels(0, 0, width, height, PixelFormat.Red, PixelType.UnsignedByte, pixels);
+                AppHost.GetClock().PixelStore(PixelStoreParameter.PackAlignment, 4);
             }
             else
             {
                 // BGRA read: four bytes per pixel, so 100 x 50 gives 20000 bytes.
                 pixels = new byte[width * height * 4];
 
-                AppHost.GetGl().ReadPixels(0, 0, width, height, PixelFormat.Bgra, PixelType.UnsignedByte, pixels);
+                AppHost.GetClock().ReadPixels(0, 0, width, height, PixelFormat.Bgra, PixelType.UnsignedByte, pixels);
 
             }
 
@@ -159,20 +159,20 @@ internal sealed class FramebufferRenderer : IDisposable
             Workspace.MakeContextCurrent();
 
 
-            AppHost.GetGl().BindFramebuffer(FramebufferTarget.Framebuffer, 0);
-            AppHost.GetGl().DeleteFramebuffer(FramebufferId);
-            AppHost.GetGl().DeleteRenderbuffer(DepthRenderbufferId);
-            AppHost.GetGl().DeleteRenderbuffer(ColorRenderbufferId);
+            AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, 0);
+            AppHost.GetClock().DeleteFramebuffer(FramebufferId);
+            AppHost.GetClock().DeleteRenderbuffer(DepthRenderbufferId);
+            AppHost.GetClock().DeleteRenderbuffer(ColorRenderbufferId);
 
             if (Multisampled)
             {
-                AppHost.GetGl().DeleteFramebuffer(ResolveFramebufferId);
-                AppHost.GetGl().DeleteRenderbuffer(ResolveRenderbufferId);
+                AppHost.GetClock().DeleteFramebuffer(ResolveFramebufferId);
+                AppHost.GetClock().DeleteRenderbuffer(ResolveRenderbufferId);
             }
 
             if (Workspace.GetSettings().AntiAliasingInterface != AntiAliasingInterface.NoMsaa)
             {
-                AppHost.GetGl().Enable(Capability.Multisample);
+                AppHost.GetClock().Enable(Capability.Multisample);
             }
 
         });
@@ -188,11 +188,11 @@ internal sealed class FramebufferRenderer : IDisposable
         {
             Workspace.MakeContextCurrent();
 
-            AppHost.GetGl().BindFramebuffer(FramebufferTarget.Framebuffer, FramebufferId);
+            AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, FramebufferId);
 
 
             // An incomplete framebuffer is only logged; drawing continues anyway.
-            FramebufferStatus errorCode = AppHost.GetGl().CheckFramebufferStatus(FramebufferTarget.Framebuffer);
+            FramebufferStatus errorCode = AppHost.GetClock().CheckFramebufferStatus(FramebufferTarget.Framebuffer);
             if (errorCode != FramebufferStatus.FramebufferComplete)
             {
                 if (errorCode != FramebufferStatus.FramebufferComplete)
@@ -203,13 +203,13 @@ internal sealed class FramebufferRenderer : IDisposable
             }
 
 
-            AppHost.GetGl().Viewport(0, 0, GetWidth(), GetHeight());
+            AppHost.GetClock().Viewport(0, 0, GetWidth(), GetHeight());
 
-            AppHost.GetGl().ClearColor(0, 0, 0, 255);
-            AppHost.GetGl().Clear(ClearMask.ColorBufferBit | ClearMask.DepthBufferBit | ClearMask.StencilBufferBit);
-            AppHost.GetGl().Enable(Capability.CullFace);
-            AppHost.GetGl().Enable(Capability.DepthTest);
-            AppHost.GetGl().Disable(Capability.Multisample);
+            AppHost.GetClock().ClearColor(0, 0, 0, 255);
+            AppHost.GetClock().Clear(ClearMask.ColorBufferBit | ClearMask.DepthBufferBit | ClearMask.StencilBufferBit);
+            AppHost.GetClock().Enable(Capability.CullFace);
+            AppHost.GetClock().Enable(Capability.DepthTest);
+            AppHost.GetClock().Disable(Capability.Multisample);
 
             Workspace.SaveMatrices();
             // The near and far values are passed as 1000 and -1000, so depth spans plus and minus
@@ -248,11 +248,11 @@ internal sealed class FramebufferRenderer : IDisposable
         {
             Workspace.MakeContextCurrent();
 
-            AppHost.GetGl().BindFramebuffer(FramebufferTarget.Framebuffer, FramebufferId);
+            AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, FramebufferId);
 
 
 
-            FramebufferStatus errorCode = AppHost.GetGl().CheckFramebufferStatus(FramebufferTarget.Framebuffer);
+            FramebufferStatus errorCode = AppHost.GetClock().CheckFramebufferStatus(FramebufferTarget.Framebuffer);
             if (errorCode != FramebufferStatus.FramebufferComplete)
             {
                 if (errorCode != FramebufferStatus.FramebufferComplete)
@@ -264,20 +264,20 @@ internal sealed class FramebufferRenderer : IDisposable
 
 
 
-            AppHost.GetGl().Viewport(0, 0, GetWidth(), GetHeight());
+            AppHost.GetClock().Viewport(0, 0, GetWidth(), GetHeight());
 
-            AppHost.GetGl().ClearColor(clearColor.Red, clearColor.Green, clearColor.Blue, clearColor.Alpha);
-            AppHost.GetGl().Clear(ClearMask.ColorBufferBit | ClearMask.DepthBufferBit | ClearMask.StencilBufferBit);
-            AppHost.GetGl().Enable(Capability.CullFace);
-            AppHost.GetGl().Enable(Capability.DepthTest);
+            AppHost.GetClock().ClearColor(clearColor.Red, clearColor.Green, clearColor.Blue, clearColor.Alpha);
+            AppHost.GetClock().Clear(ClearMask.ColorBufferBit | ClearMask.DepthBufferBit | ClearMask.StencilBufferBit);
+            AppHost.GetClock().Enable(Capability.CullFace);
+            AppHost.GetClock().Enable(Capability.DepthTest);
             if (this.Multisampled)
             {
-                AppHost.GetGl().Enable(Capability.Multisample);
+                AppHost.GetClock().Enable(Capability.Multisample);
             }
             else
             {
 
-                AppHost.GetGl().Disable(Capability.Multisample);
+                AppHost.GetClock().Disable(Capability.Multisample);
             }
             Workspace.SaveMatrices();
 
@@ -347,10 +347,10 @@ internal sealed class FramebufferRenderer : IDisposable
             // for reading, so a later ReadPixels reads the resolved pixels.
             if (this.Multisampled)
             {
-                AppHost.GetGl().BindFramebuffer(FramebufferTarget.ReadFramebuffer, FramebufferId);
-                AppHost.GetGl().BindFramebuffer(FramebufferTarget.DrawFramebuffer, ResolveFramebufferId);
-                AppHost.GetGl().BlitFramebuffer(0, 0, GetWidth(), GetHeight(), 0, 0, GetWidth(), GetHeight(), ClearMask.ColorBufferBit, TextureFilter.Linear);
-                AppHost.GetGl().BindFramebuffer(FramebufferTarget.ReadFramebuffer, ResolveFramebufferId);
+                AppHost.GetClock().BindFramebuffer(FramebufferTarget.ReadFramebuffer, FramebufferId);
+                AppHost.GetClock().BindFramebuffer(FramebufferTarget.DrawFramebuffer, ResolveFramebufferId);
+                AppHost.GetClock().BlitFramebuffer(0, 0, GetWidth(), GetHeight(), 0, 0, GetWidth(), GetHeight(), ClearMask.ColorBufferBit, TextureFilter.Linear);
+                AppHost.GetClock().BindFramebuffer(FramebufferTarget.ReadFramebuffer, ResolveFramebufferId);
             }
         });
     }
@@ -367,10 +367,10 @@ internal sealed class FramebufferRenderer : IDisposable
             Workspace.MakeContextCurrent();
 
 
-            AppHost.GetGl().BindFramebuffer(FramebufferTarget.Framebuffer, FramebufferId);
+            AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, FramebufferId);
 
 
-            FramebufferStatus errorCode = AppHost.GetGl().CheckFramebufferStatus(FramebufferTarget.Framebuffer);
+            FramebufferStatus errorCode = AppHost.GetClock().CheckFramebufferStatus(FramebufferTarget.Framebuffer);
             if (errorCode != FramebufferStatus.FramebufferComplete)
             {
                 if (errorCode != FramebufferStatus.FramebufferComplete)
@@ -383,22 +383,22 @@ internal sealed class FramebufferRenderer : IDisposable
 
 
 
-            AppHost.GetGl().Viewport(0, 0, GetWidth(), GetHeight());
+            AppHost.GetClock().Viewport(0, 0, GetWidth(), GetHeight());
 
-            AppHost.GetGl().ClearColor(clearColor.Red, clearColor.Green, clearColor.Blue, clearColor.Alpha);
-            AppHost.GetGl().Clear(ClearMask.ColorBufferBit | ClearMask.DepthBufferBit | ClearMask.StencilBufferBit);
-            AppHost.GetGl().Enable(Capability.CullFace);
-            AppHost.GetGl().Enable(Capability.DepthTest);
+            AppHost.GetClock().ClearColor(clearColor.Red, clearColor.Green, clearColor.Blue, clearColor.Alpha);
+            AppHost.GetClock().Clear(ClearMask.ColorBufferBit | ClearMask.DepthBufferBit | ClearMask.StencilBufferBit);
+            AppHost.GetClock().Enable(Capability.CullFace);
+            AppHost.GetClock().Enable(Capability.DepthTest);
 
 
             if (this.Multisampled)
             {
-                AppHost.GetGl().Enable(Capability.Multisample);
+                AppHost.GetClock().Enable(Capability.Multisample);
             }
             else
             {
 
-                AppHost.GetGl().Disable(Capability.Multisample);
+                AppHost.GetClock().Disable(Capability.Multisample);
             }
             int num = 0;
 
@@ -480,10 +480,10 @@ internal sealed class FramebufferRenderer : IDisposable
 
             if (this.Multisampled)
             {
-                AppHost.GetGl().BindFramebuffer(FramebufferTarget.ReadFramebuffer, FramebufferId);
-                AppHost.GetGl().BindFramebuffer(FramebufferTarget.DrawFramebuffer, ResolveFramebufferId);
-                AppHost.GetGl().BlitFramebuffer(0, 0, GetWidth(), GetHeight(), 0, 0, GetWidth(), GetHeight(), ClearMask.ColorBufferBit, TextureFilter.Linear);
-                AppHost.GetGl().BindFramebuffer(FramebufferTarget.ReadFramebuffer, ResolveFramebufferId);
+                AppHost.GetClock().BindFramebuffer(FramebufferTarget.ReadFramebuffer, FramebufferId);
+                AppHost.GetClock().BindFramebuffer(FramebufferTarget.DrawFramebuffer, ResolveFramebufferId);
+                AppHost.GetClock().BlitFramebuffer(0, 0, GetWidth(), GetHeight(), 0, 0, GetWidth(), GetHeight(), ClearMask.ColorBufferBit, TextureFilter.Linear);
+                AppHost.GetClock().BindFramebuffer(FramebufferTarget.ReadFramebuffer, ResolveFramebufferId);
             }
         });
     }

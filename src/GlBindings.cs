@@ -19,15 +19,15 @@ public sealed partial class GlBindings : IGlBindings {
         GL.BlitFramebuffer(srcX0, srcY0, srcX1, srcY1, dstX0, dstY0, dstX1, dstY1, mask, filter);
     }
 
-    public void BlendFunc(alv source, alv destination) {
+    public void BlendFunc(BlendFactor source, BlendFactor destination) {
         GL.BlendFunc(source, destination);
     }
 
-    public void SetState(ajm mode) {
+    public void SetState(BlendEquation mode) {
         GL.BlendEquation(mode);
     }
 
-    public void BindTexture(bha target, int texture) {
+    public void BindTexture(TextureTarget target, int texture) {
         GL.BindTexture(target, texture);
     }
 
@@ -67,7 +67,7 @@ public sealed partial class GlBindings : IGlBindings {
         GL.LineWidth(width);
     }
 
-    public void LineStipple(int factor, short pattern) {
+    public void SetLineStipple(int factor, short pattern) {
         GL.LineStipple(factor, pattern);
     }
 
@@ -110,7 +110,7 @@ public sealed partial class GlBindings : IGlBindings {
         GL.ClearStencil(value);
     }
 
-    public void SetColorMask(bool red, bool green, bool blue, bool alpha) {
+    public void ColorMask(bool red, bool green, bool blue, bool alpha) {
         GL.ColorMask(red, green, blue, alpha);
     }
 
@@ -126,7 +126,7 @@ public sealed partial class GlBindings : IGlBindings {
         return GL.CreateShader(stage);
     }
 
-    public void CullFace(ColorBuffer mode) {
+    public void CullFace(CullFaceMode mode) {
         GL.CullFace(mode);
     }
 
@@ -194,7 +194,7 @@ public sealed partial class GlBindings : IGlBindings {
         return GL.GenBuffer();
     }
 
-    public void GenerateMipmap(sn target) {
+    public void GenerateMipmap(MipmapTarget target) {
         GL.GenerateMipmap(target);
     }
 
@@ -225,11 +225,11 @@ public sealed partial class GlBindings : IGlBindings {
         return GL.GetError();
     }
 
-    public int GetInteger(ank name) {
+    public int GetInteger(ParameterName name) {
         return GL.GetInteger(name);
     }
 
-    public void GetInteger(ank name, int[] values) {
+    public void GetInteger(ParameterName name, int[] values) {
         GL.GetInteger(name, values);
     }
 
@@ -241,11 +241,11 @@ public sealed partial class GlBindings : IGlBindings {
         return GL.GetShaderInfoLog(shader);
     }
 
-    public void GetShader(int shader, adx parameter, out int value) {
+    public void GetShader(int shader, ProgramParameter parameter, out int value) {
         GL.GetShader(shader, parameter, out value);
     }
 
-    public string GetString(ayl name) {
+    public string GetString(StringName name) {
         return GL.GetString(name);
     }
 
@@ -261,7 +261,7 @@ public sealed partial class GlBindings : IGlBindings {
         GL.PointSize(size);
     }
 
-    public void PolygonMode(bqi face, baf mode) {
+    public void PolygonMode(MaterialFace face, PolygonMode mode) {
         GL.PolygonMode(face, mode);
     }
 
@@ -281,6 +281,10 @@ public sealed partial class GlBindings : IGlBindings {
     /// pixels must hold width * height * bytes-per-pixel for format and type, after pack alignment.
     /// For example, 640x480 RGBA unsigned bytes need 1,228,800 bytes, which is 307,200 ints.
     /// </summary>
+    public void DrawBuffer(DrawBufferMode mode) {
+        GL.DrawBuffer(mode);
+    }
+
     public void ReadPixels<T>(int x, int y, int width, int height, PixelFormat format, PixelType type, T[] pixels) where T : struct {
         GL.ReadPixels<T>(x, y, width, height, format, type, pixels);
     }
@@ -320,23 +324,23 @@ public sealed partial class GlBindings : IGlBindings {
     /// pixels is an unmanaged address. Zero allocates the level's storage without uploading data,
     /// leaving its contents undefined.
     /// </summary>
-    public void TexImage2D(bha target, int level, auz internalFormat, int width, int height, int border, PixelFormat format, PixelType type, nint pixels) {
+    public void TexImage2D(TextureTarget target, int level, InternalPixelFormat internalFormat, int width, int height, int border, PixelFormat format, PixelType type, nint pixels) {
         GL.TexImage2D(target, level, internalFormat, width, height, border, format, type, pixels);
     }
 
-    public void TexImage2D<T>(bha target, int level, auz internalFormat, int width, int height, int border, PixelFormat format, PixelType type, T[] pixels) where T : struct {
+    public void TexImage2D<T>(TextureTarget target, int level, InternalPixelFormat internalFormat, int width, int height, int border, PixelFormat format, PixelType type, T[] pixels) where T : struct {
         GL.TexImage2D<T>(target, level, internalFormat, width, height, border, format, type, pixels);
     }
 
-    public void TexParameter(bha target, gc parameter, int value) {
+    public void TexParameter(TextureTarget target, TextureParameter parameter, int value) {
         GL.TexParameter(target, parameter, value);
     }
 
-    public void Uniform1(int location, int value) {
+    public void SetUniform(int location, int value) {
         GL.Uniform1(location, value);
     }
 
-    public void Uniform1(int location, float value) {
+    public void SetUniform(int location, float value) {
         GL.Uniform1(location, value);
     }
 

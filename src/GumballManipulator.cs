@@ -993,7 +993,7 @@ public sealed class GumballManipulator : IDisposable
             return;
         }
 
-        AppHost.GetGl().Disable(Capability.DepthTest);
+        AppHost.GetClock().Disable(Capability.DepthTest);
         float ringRadius;
         bool showAllHandles = Workspace.ActiveGumballMode == GumballMode.Full || Workspace.ActiveGumballMode == GumballMode.Compact;
         // In the full and compact modes the size scales with camera distance to keep a constant
@@ -1076,7 +1076,7 @@ public sealed class GumballManipulator : IDisposable
         }
 
         // Culling is off so the flat plane squares show from both sides.
-        AppHost.GetGl().Disable(Capability.CullFace);
+        AppHost.GetClock().Disable(Capability.CullFace);
         viewDirection = Vector33.Normalize(Workspace.GetCameraPosition() - GetPosition());
         if (handles.IsAutoSupportEnabled() && (Math.Abs(viewDirection.Z) > planeVisibilityThreshold))
         {
@@ -1133,7 +1133,7 @@ public sealed class GumballManipulator : IDisposable
             }
         }
 
-        AppHost.GetGl().Enable(Capability.CullFace);
+        AppHost.GetClock().Enable(Capability.CullFace);
         if (handles.SupportAuto && (Workspace.ActiveGumballMode != GumballMode.RotateX && Workspace.ActiveGumballMode != GumballMode.TiltX))
         {
             DrawMoveArrow(Workspace.GetSettings().XGumballColor, xMoveHandleId, new Vector33(GetPosition().X + gumballSize, GetPosition().Y, GetPosition().Z));
@@ -1162,9 +1162,9 @@ public sealed class GumballManipulator : IDisposable
             }
             else
             {
-                AppHost.GetGl().Enable(Capability.Blend);
+                AppHost.GetClock().Enable(Capability.Blend);
                 TexturedQuad.DrawQuad(GetPosition(), gumballSize * 0.3f, gumballSize * 0.3f, Workspace.CameraDirection, DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().PlaneGumballColor));
-                AppHost.GetGl().Disable(Capability.Blend);
+                AppHost.GetClock().Disable(Capability.Blend);
             }
         }
 
@@ -1222,7 +1222,7 @@ public sealed class GumballManipulator : IDisposable
             }
         }
 
-        AppHost.GetGl().Enable(Capability.DepthTest);
+        AppHost.GetClock().Enable(Capability.DepthTest);
     }
 
     /// <summary>

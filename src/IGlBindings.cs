@@ -7,7 +7,7 @@ using System;
 /// </summary>
 internal interface IGlBindings
 {
-    void SetBlendFunction(BlendFactor source, BlendFactor destination);
+    void BlendFunc(BlendFactor source, BlendFactor destination);
     void SetState(BlendEquation mode);
     void SetMode(int mode);
     void BindTexture(TextureTarget target, int texture);
@@ -15,8 +15,8 @@ internal interface IGlBindings
     void BindFramebuffer(FramebufferTarget target, int framebuffer);
     void BindBuffer(BufferTarget target, int buffer);
     void SetLabel(int program, int index, string name);
-    void SetViewport(int x, int y, int width, int height);
-    void BindVertexArray(int array);
+    void Viewport(int x, int y, int width, int height);
+    void LinkProgram(int program);
     void DisableCapability(int index);
     void AttachShader(int program, int shader);
     void SetLineWidth(float width);
@@ -29,7 +29,7 @@ internal interface IGlBindings
     /// <summary>
     /// The size argument is in bytes, not in elements of the array.
     /// </summary>
-    void SetBufferData<T>(BufferTarget target, IntPtr size, T[] data, BufferUsage usage)
+    void BufferData<T>(BufferTarget target, IntPtr size, T[] data, BufferUsage usage)
         where T : struct;
     FramebufferStatus CheckFramebufferStatus(FramebufferTarget target);
     void Clear(ClearMask mask);
@@ -37,14 +37,14 @@ internal interface IGlBindings
     /// Integer and float overloads both exist; callers pick the float one for normalised 0 to 1
     /// colours.
     /// </summary>
-    void SetClearColor(int red, int green, int blue, int alpha);
-    void SetClearColor(float red, float green, float blue, float alpha);
-    void SetClearStencil(int value);
-    void SetColorMask(bool red, bool green, bool blue, bool alpha);
+    void ClearColor(int red, int green, int blue, int alpha);
+    void ClearColor(float red, float green, float blue, float alpha);
+    void ClearStencil(int value);
+    void ColorMask(bool red, bool green, bool blue, bool alpha);
     void CompileShader(int shader);
     int GetError();
     int CreateShader(ShaderStage stage);
-    void SetCullFace(CullFaceMode mode);
+    void CullFace(CullFaceMode mode);
     void DeleteBuffer(int buffer);
     void DeleteFramebuffer(int framebuffer);
     void DeleteProgram(int program);
@@ -52,64 +52,66 @@ internal interface IGlBindings
     void DeleteShader(int shader);
     void DeleteTexture(int texture);
     void DeleteVertexArray(int array);
-    void SetDepthMask(bool enabled);
+    void DepthMask(bool enabled);
     void DetachShader(int program, int shader);
     void Disable(Capability capability);
     void Enable(Capability capability);
-    void DrawArrays(PrimitiveType mode, int first, int count);
+    void DrawArrays(DrawMode mode, int first, int count);
     void EnableVertexAttribArray(int index);
-    void AttachRenderbuffer(FramebufferTarget target, FramebufferAttachment attachment, RenderbufferTarget renderbufferTarget, int renderbuffer);
-    void SetFrontFace(FrontFaceDirection direction);
+    void FramebufferRenderbuffer(FramebufferTarget target, FramebufferAttachment attachment, RenderbufferTarget renderbufferTarget, int renderbuffer);
+    void FrontFace(EnableFlag direction);
     int GetStatus();
     void GenerateMipmap(MipmapTarget target);
     /// <summary>
     /// Fills a single handle through the out parameter, so count is expected to be one.
     /// </summary>
-    void GenerateFramebuffers(int count, out int framebuffer);
-    void GenerateRenderbuffers(int count, out int renderbuffer);
-    int GenerateTexture();
-    void GenerateVertexArrays(int count, out int array);
+    void GenFramebuffers(int count, out int framebuffer);
+    void GenRenderbuffers(int count, out int renderbuffer);
+    int GenTexture();
+    void GenVertexArrays(int count, out int array);
     int GetAttribLocation(int program, string name);
     /// <summary>
     /// Typed counterpart of GetError, mapped onto GlErrorCode.
     /// </summary>
-    GlErrorCode GetErrorCode();
-    void SetDebugCallback(Action<string> callback);
+    GlErrorCode GetError2();
+    void EnableDebugOutput(Action<string> callback);
     int GetInteger(ParameterName name);
     /// <summary>
     /// The values array must be large enough for every integer the parameter returns.
     /// </summary>
     void GetInteger(ParameterName name, int[] values);
+    string GetShaderInfoLog(int shader);
     string GetString(int program);
-    void GetProgramParameter(int program, ProgramParameter parameter, out int value);
-    string GetDriverString(StringName name);
+    void GetShader(int program, ProgramParameter parameter, out int value);
+    string GetString(StringName name);
     int GetUniformLocation(int program, string name);
-    void SetPixelStore(PixelStoreParameter parameter, int value);
-    void SetPointSize(float size);
-    void SetPolygonMode(MaterialFace face, PolygonMode mode);
-    void SetPolygonOffset(float factor, float units);
-    void SetScissor(int x, int y, int width, int height);
-    void SetReadBuffer(DrawBufferMode mode);
+    void PixelStore(PixelStoreParameter parameter, int value);
+    void PointSize(float size);
+    void PolygonMode(MaterialFace face, PolygonMode mode);
+    void PolygonOffset(float factor, float units);
+    void Scissor(int x, int y, int width, int height);
+    void ReadBuffer(DrawBufferMode mode);
+    void DrawBuffer(DrawBufferMode mode);
     /// <summary>
     /// The pixels array must hold width times height times the size of one pixel for the chosen
     /// format and type.
     /// </summary>
     void ReadPixels<T>(int x, int y, int width, int height, PixelFormat format, PixelType type, T[] pixels)
         where T : struct;
-    void SetRenderbufferStorage(RenderbufferTarget target, RenderbufferFormat format, int width, int height);
-    void SetRenderbufferStorageMultisample(RenderbufferTarget target, int samples, RenderbufferFormat format, int width, int height);
-    void SetShaderSource(int shader, string source);
-    void SetStencilFunction(StencilFunction function, int reference, uint mask);
-    void SetStencilFunctionSeparate(StencilFace face, StencilFunction function, int reference, uint mask);
-    void SetStencilMask(uint mask);
-    void SetStencilOperation(StencilOperation fail, StencilOperation depthFail, StencilOperation pass);
+    void RenderbufferStorage(RenderbufferTarget target, RenderbufferFormat format, int width, int height);
+    void RenderbufferStorageMultisample(RenderbufferTarget target, int samples, RenderbufferFormat format, int width, int height);
+    void ShaderSource(int shader, string source);
+    void StencilFunc(CompareFunc function, int reference, uint mask);
+    void StencilFuncSeparate(StencilFace face, CompareFunc function, int reference, uint mask);
+    void StencilMask(uint mask);
+    void StencilOp(StencilOperation fail, StencilOperation depthFail, StencilOperation pass);
     /// <summary>
     /// Passing a zero pointer allocates storage without uploading any pixel data.
     /// </summary>
-    void SetTextureImage(TextureTarget target, int level, InternalPixelFormat internalFormat, int width, int height, int border, PixelFormat format, PixelType type, IntPtr pixels);
-    void SetTextureImage<T>(TextureTarget target, int level, InternalPixelFormat internalFormat, int width, int height, int border, PixelFormat format, PixelType type, T[] pixels)
+    void TexImage2D(TextureTarget target, int level, InternalPixelFormat internalFormat, int width, int height, int border, PixelFormat format, PixelType type, IntPtr pixels);
+    void TexImage2D<T>(TextureTarget target, int level, InternalPixelFormat internalFormat, int width, int height, int border, PixelFormat format, PixelType type, T[] pixels)
         where T : struct;
-    void SetTextureParameter(TextureTarget target, TextureParameter parameter, int value);
+    void TexParameter(TextureTarget target, TextureParameter parameter, int value);
     void SetUniform(int location, int value);
     void SetUniform(int location, float value);
     void SetUniformVector3(int location, float x, float y, float z);
@@ -119,6 +121,6 @@ internal interface IGlBindings
     /// reads them.
     /// </summary>
     void SetMatrix(int location, bool transpose, float m11, float m12, float m13, float m14, float m21, float m22, float m23, float m24, float m31, float m32, float m33, float m34, float m41, float m42, float m43, float m44);
-    void DrawElements(int index, int size, VertexAttribType type, bool normalized, int stride, int offset);
+    void DrawElements(int index, int size, ComponentType type, bool normalized, int stride, int offset);
 }
 #pragma warning restore 1591

@@ -127,7 +127,7 @@ internal sealed class TileShape : BitmapTexture
         float num5 = (float)((!flipX) ? 1 : (-1));
         // The CullFace calls bracket only the quad; a negative width or height reverses its
         // winding.
-        AppHost.GetClock().__nf621892a4b7cb04961d9c30e(Capability.CullFace);
+        AppHost.GetClock().Disable(Capability.CullFace);
         SetRepeat(repeat);
         Vector33 position = new Vector33(0f, 0f, z);
         if (Workspace.isShowingTools)
@@ -140,7 +140,7 @@ internal sealed class TileShape : BitmapTexture
         }
 
         Unbind();
-        AppHost.GetClock().__n842e77c92e28a80682fb501f(Capability.CullFace);
+        AppHost.GetClock().Enable(Capability.CullFace);
         // The corners use unsigned sizes, so the grid and frame ignore flips.
         bottomLeft = new Vector2((0f - num2) / 2f, (0f - num3) / 2f);
         bottomRight = new Vector2(num2 / 2f, (0f - num3) / 2f);
@@ -165,7 +165,7 @@ internal sealed class TileShape : BitmapTexture
 
                 if (step > 0)
                 {
-                    AppHost.GetClock().__nf621892a4b7cb04961d9c30e(Capability.Multisample);
+                    AppHost.GetClock().Disable(Capability.Multisample);
                     int j = 0;
                     // Lines start at 0 and stop below Width(), so the far edge gets no line.
                     while (j < Width())
@@ -182,7 +182,7 @@ internal sealed class TileShape : BitmapTexture
                         k += step;
                     }
 
-                    AppHost.GetClock().__n842e77c92e28a80682fb501f(Capability.Multisample);
+                    AppHost.GetClock().Enable(Capability.Multisample);
                 }
             }
 

@@ -14,11 +14,11 @@ internal sealed class KeyboardController
     public KeyboardController(MainWindow a)
     {
         mainWindow = a;
-        this.Canvas = new CanvasController(a.__n910b9dc6000ad8f853517ae9());
-        mainWindow.__n3961e4e6f022b35a05e3db9e(new EventHandler(this.OnWindowLoaded));
-        a.__n36af63005cdaf40539c7f71d(new EventHandler(this.OnKeyPressed));
-        a.__n1f57da1b3cefa77dbcb3d6ee(new EventHandler(this.OnFilesDropped));
-        a.__ned0118da98cbd5bf5462a2c9(new EventHandler(this.OnWindowEvent));
+        this.Canvas = new CanvasController(a.GetSettingsView());
+        mainWindow.AddSliceStartHandler(new EventHandler(this.OnWindowLoaded));
+        a.AddZoomHandler(new EventHandler(this.OnKeyPressed));
+        a.AddRotateHandler(new EventHandler(this.OnFilesDropped));
+        a.AddClosingHandler(new EventHandler(this.OnWindowEvent));
     }
     private void OnWindowEvent(object a, EventArgs d)
     {
@@ -44,14 +44,14 @@ internal sealed class KeyboardController
         // The window state is read once here and reused by the three guarded blocks below, so only
         // those blocks depend on it. The command loop above calls the same test again for each
         // candidate.
-        bool flag = this.mainWindow.__n79dcbb1de3077517a0762777();
+        bool flag = this.mainWindow.GetIsRunning();
         FKey fKey = (FKey)a;
         // Every view-toolbar command whose assigned key equals this key runs, provided its three
         // checks pass and the window test is true. Several commands sharing one key would all run.
         foreach (CommandBase candidate in ToolBarRegistry.ViewToolBarGroup.aabz())
         {
             command = candidate;
-            if (command.__nf92daa097cb97b9f311513a4() && command.__n02eee556930c44abe77176db() && command.__n9c5453ea32f42cd672203c7a() && this.mainWindow.__n79dcbb1de3077517a0762777() && command.__ncd71f998999cc024e0c7c3dc() == fKey)
+            if (command.__nf92daa097cb97b9f311513a4() && command.__n02eee556930c44abe77176db() && command.__n9c5453ea32f42cd672203c7a() && this.mainWindow.GetIsRunning() && command.__ncd71f998999cc024e0c7c3dc() == fKey)
             {
                 command.__n4cdb907c5a85a67d814ed9ed();
             }
@@ -221,11 +221,11 @@ internal sealed class KeyboardController
             {
                 Workspace.ooh(Workspace.ToolKind.None, false);
             }
-            else if (AppHost.eev() != null)
+            else if (AppHost.GetPrinters() != null)
             {
-                if (this.mainWindow.__n2a83dd8227afcaba8a0498b6(WindowPanel.Tool) && AppHost.eev().IsOpen())
+                if (this.mainWindow.IsPanelVisible(WindowPanel.Tool) && AppHost.GetPrinters().IsOpen())
                 {
-                    AppHost.eev().Flush();
+                    AppHost.GetPrinters().Flush();
                 }
             }
         }
@@ -241,7 +241,7 @@ internal sealed class KeyboardController
             {
                 Workspace.ooh(Workspace.ToolKind.None, true);
             }
-            else if (AppHost.eev() != null)
+            else if (AppHost.GetPrinters() != null)
             {
                 this.DeactivateTool();
             }
@@ -253,7 +253,7 @@ internal sealed class KeyboardController
         {
             Workspace.oip.qyw();
             this.Canvas.uan(true);
-            ToolPanel toolPanel = AppHost.eer();
+            ToolPanel toolPanel = AppHost.GetProfiles();
             if (toolPanel == null)
             {
                 return;
@@ -267,18 +267,18 @@ internal sealed class KeyboardController
         // built from them. Panels are created after the window setup calls. The two toolbar
         // commands run after the canvas is prepared. Files queued before load are imported last,
         // once state has been reset.
-        AppHost.egk(this.mainWindow.__n210c6eb4d92de2e67d470e93());
-        this.mainWindow.__nbfef26a9c5a54a0f70e92d41();
+        AppHost.Activate(this.mainWindow.GetWindowHandle());
+        this.mainWindow.HideGrid();
         this.ApplyShortcuts();
         this.BuildToolbars();
         this.BuildMenus();
         this.BuildFixedCommandLists();
-        this.mainWindow.__na254c3a796d59d1b181b63b4();
-        this.mainWindow.__n1b9b8621f05075d41a71c7ff();
-        AppHost.egl();
+        this.mainWindow.ShowGrid();
+        this.mainWindow.Redraw();
+        AppHost.LoadStartupMachine();
         this.CreatePanels();
         Workspace.oqe();
-        AppHost.egr();
+        AppHost.ResolveServices();
         this.Canvas.uag(true);
         this.Canvas.uah();
         this.Canvas.ual();
@@ -303,17 +303,17 @@ internal sealed class KeyboardController
         list.Add(ToolBarRegistry.smz);
         list.Add(ToolBarRegistry.sms);
         list.Add(ToolBarRegistry.sld);
-        this.mainWindow.__n29885e770d51b76bebc6e3aa(list);
+        this.mainWindow.SetLayers(list);
         List<ICommandItem> list2 = new List<ICommandItem>();
         list2.Add(ToolBarRegistry.sli);
         list2.Add(ToolBarRegistry.sld);
         list2.Add(ToolBarRegistry.sle);
-        this.mainWindow.__n1fade0e8624375f633c6544b(list2);
+        this.mainWindow.AddLayers(list2);
         List<ICommandItem> list3 = new List<ICommandItem>();
         list3.Add(ToolBarRegistry.spo);
         list3.Add(ToolBarRegistry.spp);
         list3.Add(ToolBarRegistry.spq);
-        this.mainWindow.__nf0b246539f685d6321d047e4(list3);
+        this.mainWindow.RemoveLayers(list3);
     }
     private void ApplyShortcuts()
     {
@@ -364,7 +364,7 @@ internal sealed class KeyboardController
                                 list.Add(command);
                             }
                         }
-                        this.mainWindow.__ne37817686a532bc1da2923bf(list, ftoolbar.NameKey);
+                        this.mainWindow.ShowLayers(list, ftoolbar.NameKey);
                     }
                     return;
                 }
@@ -380,7 +380,7 @@ internal sealed class KeyboardController
                         list2.Add(command2);
                     }
                 }
-                this.mainWindow.__n526f4ff7760601e08618cb3a(list2);
+                this.mainWindow.ShowAllLayers(list2);
             }
         }
     }
@@ -401,14 +401,14 @@ internal sealed class KeyboardController
                     list.Add(command);
                 }
             }
-            this.mainWindow.__n6b4f5588186791df28dd4f32(list, ftoolbar.NameKey);
+            this.mainWindow.HighlightLayers(list, ftoolbar.NameKey);
         }
     }
     private void CreatePanels()
     {
-        ISupportProfileHost supportProfileHost = AppHost.edi.__nce210fc6ef8741fe8fcc9aac();
-        AppHost.eey(new ToolOutline(supportProfileHost));
-        this.mainWindow.__n1127d4f7aa3b0c9aaf35d666(WindowPanel.Supports, supportProfileHost);
+        ISupportProfileHost supportProfileHost = AppHost.Host.GetToolbarService();
+        AppHost.SetNetwork(new ToolOutline(supportProfileHost));
+        this.mainWindow.SetObjectView(WindowPanel.Supports, supportProfileHost);
         // If no "LeftToolbarModel" entry is configured, its side panel stays empty and the rest of
         // the panel setup still runs.
         FToolbar ftoolbar = Workspace.onv().ToolBars.Where((FToolbar a) => a.NameKey.Equals("LeftToolbarModel")).FirstOrDefault();
@@ -419,66 +419,66 @@ internal sealed class KeyboardController
                 CommandBase command = ToolBarRegistry.FindCommand(b);
                 if (command != null && command.__n02eee556930c44abe77176db())
                 {
-                    this.mainWindow.__n4902670a60bed563201cfead(command);
+                    this.mainWindow.ExecuteCommand(command);
                 }
             }
         }
-        IBatchReceiver batchReceiver = AppHost.edi.__n45c284c538c7c95980aeaa46();
-        AppHost.eeu(new MachinePanel(batchReceiver));
-        this.mainWindow.__n1127d4f7aa3b0c9aaf35d666(WindowPanel.Machine, batchReceiver);
-        this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Machine, false, false);
-        IItemListReceiver itemListReceiver = AppHost.edi.__n3d7846e3e60d7237787a58e5();
-        AppHost.ees(new ToolPanel(itemListReceiver));
-        this.mainWindow.__n1127d4f7aa3b0c9aaf35d666(WindowPanel.PartList, itemListReceiver);
-        IPrintSettingsHost printSettingsHost = AppHost.edi.__n75106678595c6b4a697961bd();
-        AppHost.eeq(new qc(printSettingsHost));
-        this.mainWindow.__n1127d4f7aa3b0c9aaf35d666(WindowPanel.PrintSettings, printSettingsHost);
+        IBatchReceiver batchReceiver = AppHost.Host.GetDocumentService();
+        AppHost.SetDisplay(new MachinePanel(batchReceiver));
+        this.mainWindow.SetObjectView(WindowPanel.Machine, batchReceiver);
+        this.mainWindow.ShowPanel(WindowPanel.Machine, false, false);
+        IItemListReceiver itemListReceiver = AppHost.Host.GetHistoryService();
+        AppHost.SetProfiles(new ToolPanel(itemListReceiver));
+        this.mainWindow.SetObjectView(WindowPanel.PartList, itemListReceiver);
+        IPrintSettingsHost printSettingsHost = AppHost.Host.GetTimerService();
+        AppHost.SetJournal(new PrinterSettingsPresenter(printSettingsHost));
+        this.mainWindow.SetObjectView(WindowPanel.PrintSettings, printSettingsHost);
         MiteZa.fsettings.v2.ProductMediaDto productMediaDto = MiteZa.fsettings.v2.ProductMediaDto.abid();
         // The bitmap tool session starts only when ProductMediaDto.abid() returns data. The
         // Supports panel is then hidden, because ActivateTool may have shown it.
         if (productMediaDto != null)
         {
-            IBitmapSettingsItem bitmapSettings = AppHost.edi.__nbb556180922f9aeb6dbf3000();
+            IBitmapSettingsItem bitmapSettings = AppHost.Host.GetLocalizationService();
             this.ActivateTool(new ToolSession(bitmapSettings, productMediaDto), bitmapSettings);
-            this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Supports, false, false);
+            this.mainWindow.ShowPanel(WindowPanel.Supports, false, false);
         }
     }
     public void ActivateTool(IReadableSource a, IRefreshable d)
     {
         // Activating a tool of the same runtime type as the current one does nothing, so the
         // existing session is kept rather than rebuilt.
-        if (AppHost.eev() != null && AppHost.eev().GetType().Equals(a.GetType()))
+        if (AppHost.GetPrinters() != null && AppHost.GetPrinters().GetType().Equals(a.GetType()))
         {
             return;
         }
-        this.mainWindow.__nbfef26a9c5a54a0f70e92d41();
+        this.mainWindow.HideGrid();
         // The previous tool is disposed before the new one is stored, so only one tool session is
         // held at a time.
         this.DeactivateTool();
-        this.mainWindow.__n1127d4f7aa3b0c9aaf35d666(WindowPanel.Tool, d);
-        this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Tool, true, false);
-        AppHost.eew(a);
-        AppHost.eev().Close();
+        this.mainWindow.SetObjectView(WindowPanel.Tool, d);
+        this.mainWindow.ShowPanel(WindowPanel.Tool, true, false);
+        AppHost.SetPrinters(a);
+        AppHost.GetPrinters().Close();
         d.Reset();
-        this.mainWindow.__n73ac77b14aeea1ec74bac02e(AppHost.eev().GetSource());
+        this.mainWindow.ShowMessage(AppHost.GetPrinters().GetSource());
         // This setting hides the print settings and part list panels and ensures the Supports
         // panel is visible, checking each panel's state first.
         if (Workspace.onv().HideMachineAndPartListWhenEnteringTool)
         {
-            if (this.mainWindow.__n2a83dd8227afcaba8a0498b6(WindowPanel.PrintSettings))
+            if (this.mainWindow.IsPanelVisible(WindowPanel.PrintSettings))
             {
-                this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.PrintSettings, false, false);
+                this.mainWindow.ShowPanel(WindowPanel.PrintSettings, false, false);
             }
-            if (this.mainWindow.__n2a83dd8227afcaba8a0498b6(WindowPanel.PartList))
+            if (this.mainWindow.IsPanelVisible(WindowPanel.PartList))
             {
-                this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.PartList, false, false);
+                this.mainWindow.ShowPanel(WindowPanel.PartList, false, false);
             }
-            if (!this.mainWindow.__n2a83dd8227afcaba8a0498b6(WindowPanel.Supports))
+            if (!this.mainWindow.IsPanelVisible(WindowPanel.Supports))
             {
-                this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Supports, true, false);
+                this.mainWindow.ShowPanel(WindowPanel.Supports, true, false);
             }
         }
-        this.mainWindow.__na254c3a796d59d1b181b63b4();
+        this.mainWindow.ShowGrid();
     }
     /// <summary>
     /// The return value is inverted relative to the name. It gives false when a tool of type T is
@@ -486,11 +486,11 @@ internal sealed class KeyboardController
     /// </summary>
     public bool IsActiveTool<T>()
     {
-        if (AppHost.eev() != null && AppHost.eev().GetType().Equals(typeof(T)))
+        if (AppHost.GetPrinters() != null && AppHost.GetPrinters().GetType().Equals(typeof(T)))
         {
-            if (!this.mainWindow.__n2a83dd8227afcaba8a0498b6(WindowPanel.Tool))
+            if (!this.mainWindow.IsPanelVisible(WindowPanel.Tool))
             {
-                this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Tool, true, false);
+                this.mainWindow.ShowPanel(WindowPanel.Tool, true, false);
             }
             return false;
         }
@@ -501,37 +501,37 @@ internal sealed class KeyboardController
     /// </summary>
     public void RefreshPanel(bool a)
     {
-        this.mainWindow.__nc3cd939ebad67b5bc5e94098(WindowPanel.Machine, true, true);
+        this.mainWindow.ShowPanel(WindowPanel.Machine, true, true);
     }
     public void RefreshCurrentTool()
     {
-        if (AppHost.eev() != null)
+        if (AppHost.GetPrinters() != null)
         {
-            this.mainWindow.__n73ac77b14aeea1ec74bac02e(AppHost.eev().GetSource());
+            this.mainWindow.ShowMessage(AppHost.GetPrinters().GetSource());
         }
     }
     public void CloseToolOfType<T>()
     {
-        if (AppHost.eev() == null)
+        if (AppHost.GetPrinters() == null)
         {
             return;
         }
         // Deactivation happens only on the main thread. A call from another thread returns without
         // closing the tool.
-        if (ItemCommands.IsOnMainThread() && AppHost.eev().GetType() == typeof(T))
+        if (ItemCommands.IsOnMainThread() && AppHost.GetPrinters().GetType() == typeof(T))
         {
             this.DeactivateTool();
         }
     }
     public void DeactivateTool()
     {
-        if (AppHost.eev() == null)
+        if (AppHost.GetPrinters() == null)
         {
             return;
         }
-        AppHost.eev().Dispose();
-        AppHost.eew(null);
-        this.mainWindow.__n31a493e4d82a8130fc5cbd98();
+        AppHost.GetPrinters().Dispose();
+        AppHost.SetPrinters(null);
+        this.mainWindow.ClearView();
     }
     public void ResetState()
     {
@@ -571,7 +571,7 @@ internal sealed class KeyboardController
     }
     public void ResetView()
     {
-        this.mainWindow.__n9812d72766d2c9da10dea21a();
+        this.mainWindow.ResetCamera();
     }
     public void ReturnToHome()
     {
@@ -580,7 +580,7 @@ internal sealed class KeyboardController
         ItemCommands.QueueAction(new Action(() =>
         {
             this.SetViewMode(InputMode.Home);
-            AppHost.een().Canvas.uco(true);
+            AppHost.GetStorage().Canvas.uco(true);
             Workspace.ooi(false);
         }));
     }
@@ -590,36 +590,36 @@ internal sealed class KeyboardController
         {
             this.SetViewMode(InputMode.Edit);
             Workspace.ooi(true);
-            AppHost.een().Canvas.uco(false);
+            AppHost.GetStorage().Canvas.uco(false);
         }));
     }
     public void SetViewMode(InputMode a)
     {
-        this.mainWindow.__nbb4cf866c2ef2eaeb47a747f(a);
+        this.mainWindow.ApplyInputMode(a);
     }
     public void SetStatusText(string a)
     {
-        this.mainWindow.__n1ff57eb806c040fa0522b55b(a);
+        this.mainWindow.SetTitle(a);
     }
     public void SetCursorPosition(int a, int b)
     {
-        this.mainWindow.__nad7baebc5112b43b0a70252d(a, b);
+        this.mainWindow.SetCursor(a, b);
     }
     public void SetScrollPosition(int a, int b)
     {
-        this.mainWindow.__ndc50e95ae8dff2853bde4bd5(a, b);
+        this.mainWindow.SetSelection(a, b);
     }
     public void SetViewOrigin(int a, int b)
     {
-        this.mainWindow.__n8e3c515c4d5902aa374d4f3a(a, b);
+        this.mainWindow.SetViewport(a, b);
     }
     public void QueueAction(Action a)
     {
-        this.mainWindow.__n733d7d0b3685edb126a6f84e(a);
+        this.mainWindow.RunOnUiThread(a);
     }
     public void ResetSelection()
     {
-        this.mainWindow.__n70a635216f35c03729c9411e();
+        this.mainWindow.FocusView();
     }
     public void CollapseCanvas()
     {

@@ -284,7 +284,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
     {
 
-        byte[] data = AppHost.efr().__nea9de1019df2cbc9e2ea2b85(StringTable.lkx(-1394791122));
+        byte[] data = AppHost.GetNavigator().LoadBytes(StringTable.lkx(-1394791122));
 
         ItemCommands.EnterEditMode();
 

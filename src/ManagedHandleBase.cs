@@ -37,17 +37,17 @@ public abstract class ManagedHandleBase
     {
         if (SecondaryHandle != -1)
         {
-            AppHost.efp().__n7e323c5db7f0cca9917e897a(SecondaryHandle);
+            AppHost.GetClock().DeleteBuffer(SecondaryHandle);
             SecondaryHandle = -1;
         }
         if (TertiaryHandle != -1)
         {
-            AppHost.efp().__n7e323c5db7f0cca9917e897a(TertiaryHandle);
+            AppHost.GetClock().DeleteBuffer(TertiaryHandle);
             TertiaryHandle = -1;
         }
         if (PrimaryHandle != -1)
         {
-            AppHost.efp().__n7040d4fe539a78297ebcc9a7(PrimaryHandle);
+            AppHost.GetClock().DeleteVertexArray(PrimaryHandle);
             PrimaryHandle = -1;
         }
     }

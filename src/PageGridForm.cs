@@ -48,7 +48,7 @@ public sealed class PageGridForm : FormBase, IPageGrid, IInteractive, IFormHost
 
         // PictureBox does not dispose an assigned Image, so the image's lifetime is not tied to
         // this form.
-        picLogo.Image = (Image)ControlHelper.vai(AppHost.efr().__n97489161bec5612b7305c361(StringTable.lkx(-1394698953)));
+        picLogo.Image = (Image)ControlHelper.vai(AppHost.GetNavigator().LoadBitmap(StringTable.lkx(-1394698953)));
         picLogo.SizeMode = PictureBoxSizeMode.StretchImage;
     }
 

@@ -18,7 +18,7 @@ sealed class ProjectStateController : MeshErrorBase
         String st2 = AppHost.GetExecutableFolder() + StringTable.GetString(-1394823880) + MeshRepairJob.ExecutableName;
         // Preselected and collapsed only with auto-repair on and the repair executable present;
         // otherwise unselected and expanded.
-        if (AppHost.GetOptions().IsAutoRepairEnabled())
+        if (AppHost.GetOptions().IsReady())
         {
             if (File.Exists(st2))
             {

@@ -14,9 +14,9 @@ sealed class QuadRenderer : ManagedHandleBase
     {
         // A value of -1 means nothing has been uploaded yet.
         if (this.PrimaryHandle == -1) return;
-        AppHost.GetGl().SetMode(this.PrimaryHandle);
-        AppHost.GetGl().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
-        AppHost.GetGl().SetMode(0);
+        AppHost.GetClock().SetMode(this.PrimaryHandle);
+        AppHost.GetClock().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
+        AppHost.GetClock().SetMode(0);
     }
 
     /// <summary>
@@ -27,9 +27,9 @@ sealed class QuadRenderer : ManagedHandleBase
         if (this.PrimaryHandle == -1) return;
         // ApplyFade is always paired with Restore after drawing.
         ServiceRegistry.GetNetwork().ApplyFade(a, d, false);
-        AppHost.GetGl().SetMode(this.PrimaryHandle);
-        AppHost.GetGl().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
-        AppHost.GetGl().SetMode(0);
+        AppHost.GetClock().SetMode(this.PrimaryHandle);
+        AppHost.GetClock().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
+        AppHost.GetClock().SetMode(0);
         ServiceRegistry.GetNetwork().Restore();
     }
 
@@ -39,9 +39,9 @@ sealed class QuadRenderer : ManagedHandleBase
         // result.
         Matrix4 lmatrix = Matrix4.CreateScale(d, e, 1f) * Mate.AxisRotation(Vector33.UnitZ, o, Vector33.Empty2) * Matrix4.CreateTranslation(a);
         ServiceRegistry.GetNetwork().ApplyFade(lmatrix, t, false);
-        AppHost.GetGl().SetMode(this.PrimaryHandle);
-        AppHost.GetGl().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
-        AppHost.GetGl().SetMode(0);
+        AppHost.GetClock().SetMode(this.PrimaryHandle);
+        AppHost.GetClock().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
+        AppHost.GetClock().SetMode(0);
         ServiceRegistry.GetNetwork().Restore();
     }
 
@@ -52,23 +52,23 @@ sealed class QuadRenderer : ManagedHandleBase
         if (!ItemCommands.IsOnMainThread())
             return;
         SpareHandle = a.Length;
-        AppHost.GetGl().GenVertexArrays(1, out PrimaryHandle);
-        AppHost.GetGl().SetMode(PrimaryHandle);
-        SecondaryHandle = AppHost.GetGl().GetStatus();
-        TertiaryHandle = AppHost.GetGl().GetStatus();
-        AppHost.GetGl().BindBuffer(GlBufferTarget.ArrayBuffer, SecondaryHandle);
-        AppHost.GetGl().BufferData<Vector33>(GlBufferTarget.ArrayBuffer, new IntPtr(a.Length * Vector33.SizeInBytes), a, GlBufferUsage.StaticDraw);
+        AppHost.GetClock().GenVertexArrays(1, out PrimaryHandle);
+        AppHost.GetClock().SetMode(PrimaryHandle);
+        SecondaryHandle = AppHost.GetClock().GetStatus();
+        TertiaryHandle = AppHost.GetClock().GetStatus();
+        AppHost.GetClock().BindBuffer(GlBufferTarget.ArrayBuffer, SecondaryHandle);
+        AppHost.GetClock().BufferData<Vector33>(GlBufferTarget.ArrayBuffer, new IntPtr(a.Length * Vector33.SizeInBytes), a, GlBufferUsage.StaticDraw);
         // Attribute 0 holds positions and attribute 1 holds colours, with three floats per vertex
         // each.
-        AppHost.GetGl().DrawElements(0, 3, GlVertexAttribType.Float, false, Vector33.SizeInBytes, 0);
-        AppHost.GetGl().EnableVertexAttribArray(0);
-        AppHost.GetGl().BindBuffer(GlBufferTarget.ArrayBuffer, TertiaryHandle);
-        AppHost.GetGl().BufferData<Vector33>(GlBufferTarget.ArrayBuffer, new IntPtr(d.Length * Vector33.SizeInBytes), d, GlBufferUsage.StaticDraw);
-        AppHost.GetGl().DrawElements(1, 3, GlVertexAttribType.Float, false, Vector33.SizeInBytes, 0);
-        AppHost.GetGl().EnableVertexAttribArray(1);
+        AppHost.GetClock().DrawElements(0, 3, GlVertexAttribType.Float, false, Vector33.SizeInBytes, 0);
+        AppHost.GetClock().EnableVertexAttribArray(0);
+        AppHost.GetClock().BindBuffer(GlBufferTarget.ArrayBuffer, TertiaryHandle);
+        AppHost.GetClock().BufferData<Vector33>(GlBufferTarget.ArrayBuffer, new IntPtr(d.Length * Vector33.SizeInBytes), d, GlBufferUsage.StaticDraw);
+        AppHost.GetClock().DrawElements(1, 3, GlVertexAttribType.Float, false, Vector33.SizeInBytes, 0);
+        AppHost.GetClock().EnableVertexAttribArray(1);
         // Unbinding here stops later buffer calls from altering this vertex array.
-        AppHost.GetGl().SetMode(0);
-        AppHost.GetGl().BindBuffer(GlBufferTarget.ArrayBuffer, 0);
+        AppHost.GetClock().SetMode(0);
+        AppHost.GetClock().BindBuffer(GlBufferTarget.ArrayBuffer, 0);
     }
 
     public void UploadSprites(List<LineSegment2> a)

@@ -677,10 +677,10 @@ internal static class RenderDefaults
 	/// </summary>
 	private static void LoadImages()
 	{
-		SetLogoImage(AppHost.efr().__n97489161bec5612b7305c361(StringTable.lkx(-1394826510)));
-		SetBannerImage(AppHost.efr().__n97489161bec5612b7305c361(StringTable.lkx(-1394826521)));
-		MainImage = AppHost.efr().__n97489161bec5612b7305c361(StringTable.lkx(-1394826517));
-		ThumbnailImage = AppHost.efr().__n97489161bec5612b7305c361(StringTable.lkx(-1394826530));
+		SetLogoImage(AppHost.GetNavigator().LoadBitmap(StringTable.lkx(-1394826510)));
+		SetBannerImage(AppHost.GetNavigator().LoadBitmap(StringTable.lkx(-1394826521)));
+		MainImage = AppHost.GetNavigator().LoadBitmap(StringTable.lkx(-1394826517));
+		ThumbnailImage = AppHost.GetNavigator().LoadBitmap(StringTable.lkx(-1394826530));
 		// The subtitle is derived only when it is null; an empty string is kept as it is. It has
 		// to be set before the badges below, which draw it.
 		if (GetSubtitleText() == null)

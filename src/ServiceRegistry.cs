@@ -177,7 +177,7 @@ internal static class ServiceRegistry
     }
     public static void ResetNativeState()
     {
-        AppHost.efp().__n126685a8d844296b815922f3(0);
+        AppHost.GetClock().DisableCapability(0);
     }
     /// <summary>
     /// Each setter runs before its Components.Add, because Add reads the service back through its

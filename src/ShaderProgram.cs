@@ -31,7 +31,7 @@ internal sealed class ShaderProgram : ShaderProgram2
         base.Bind();
 
         // While this program is bound, lines are 20 wide; Unbind sets them back to 3.
-        AppHost.GetClock().LineWidth(20f);
+        AppHost.GetClock().SetLineWidth(20f);
         base.SetUniform(StringTable.GetString(-1394847986), mvp);
         // The uint is passed as an int with its bits unchanged, since the cast is unchecked.
         base.SetUniform(StringTable.GetString(-1394755273), (int)Color);
@@ -43,6 +43,6 @@ internal sealed class ShaderProgram : ShaderProgram2
     public override void Unbind()
     {
         base.Unbind();
-        AppHost.GetClock().LineWidth(3f);
+        AppHost.GetClock().SetLineWidth(3f);
     }
 }

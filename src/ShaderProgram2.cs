@@ -67,7 +67,7 @@ internal class ShaderProgram2
     {
       ShaderSource2 shader = part;
       shader.wkg();
-      AppHost.GetClock().__n11135a0b4c10f592800b7946(this.programId, shader.wkd());
+      AppHost.GetClock().AttachShader(this.programId, shader.wkd());
       if (shader.wke() != null)
       {
         // Each name is passed with its array position, so the order of coordNames decides which
@@ -76,13 +76,13 @@ internal class ShaderProgram2
           AppHost.GetClock().SetLabel(this.programId, index, shader.wke()[index]);
       }
     }
-    AppHost.GetClock().__n1b2e91d3b1bc6510efefa443(this.programId);
+    AppHost.GetClock().LinkProgram(this.programId);
     // This pass runs only after the program-wide call above, and it visits every part a second
     // time.
     foreach (ShaderSource2 shader in this.shaders)
     {
-      AppHost.GetClock().__n34c058bfcdff312241091d41(this.programId, shader.wkd());
-      AppHost.GetClock().__n473028d6ff542e62ddaa597e(shader.wkd());
+      AppHost.GetClock().DetachShader(this.programId, shader.wkd());
+      AppHost.GetClock().DeleteShader(shader.wkd());
     }
     this.infoLog = AppHost.GetClock().GetString(this.programId);
     // The prefix and newline rewrite apply only to a non-empty log, so an empty log stays empty
@@ -142,11 +142,11 @@ internal class ShaderProgram2
   /// </summary>
   public virtual void Unbind() => AppHost.GetClock().DisableCapability(0);
 
-  public void Release() => AppHost.GetClock().__n423e99aa9865e46e18206f54(this.programId);
+  public void Release() => AppHost.GetClock().DeleteProgram(this.programId);
 
   public void RegisterUniform(string attribName)
   {
-    int num = AppHost.GetClock().__nb4c8467e7fc879785b2a6330(this.programId, attribName);
+    int num = AppHost.GetClock().GetUniformLocation(this.programId, attribName);
     this.uniformLocations[attribName] = num;
   }
 
@@ -179,14 +179,14 @@ internal class ShaderProgram2
   {
     if (this.uniformLocations[uniformName] == -1)
       return;
-    AppHost.GetClock().__nf0642aef8f2b44a8fcd7fac6(this.uniformLocations[uniformName], val);
+    AppHost.GetClock().SetUniform(this.uniformLocations[uniformName], val);
   }
 
   protected void SetUniform(string uniformName, float val)
   {
     if (this.uniformLocations[uniformName] == -1)
       return;
-    AppHost.GetClock().__nf0642aef8f2b44a8fcd7fac6(this.uniformLocations[uniformName], val);
+    AppHost.GetClock().SetUniform(this.uniformLocations[uniformName], val);
   }
 
   protected void SetDefaultUniforms()

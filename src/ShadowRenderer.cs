@@ -204,7 +204,7 @@ internal sealed class ShadowRenderer
 			// Clip plane uses lightPosition as its normal and -depthOffset as its constant term.
 			Workspace.ActiveSlicePlane = new Vector4(owner.lightPosition.X, owner.lightPosition.Y, owner.lightPosition.Z, -depthOffset);
 			AppHost.GetClock().Enable(Capability.ClipDistance0);
-			AppHost.GetClock().DrawBuffer(ColorBuffer.Back);
+			AppHost.GetClock().DrawBuffer(DrawBufferMode.Back);
 			AppHost.GetClock().Enable(Capability.StencilTest);
 			// 127 is the neutral count, leaving room to count up or down.
 			AppHost.GetClock().ClearStencil(127);
@@ -233,7 +233,7 @@ internal sealed class ShadowRenderer
 			// 127 and stay black.
 			AppHost.GetClock().StencilFunc(CompareFunc.Less, 127, uint.MaxValue);
 			AppHost.GetClock().StencilOp(StencilOperation.Keep, StencilOperation.Keep, StencilOperation.Keep);
-			AppHost.GetClock().DrawBuffer(ColorBuffer.Back);
+			AppHost.GetClock().DrawBuffer(DrawBufferMode.Back);
 			// Clipping is off for the fill so the full-screen quad is not cut by the plane.
 			AppHost.GetClock().Disable(Capability.ClipDistance0);
 			AppHost.GetStorage().QuadRenderer.FillScreen(SKColors.White, owner.width, owner.height, 0f);

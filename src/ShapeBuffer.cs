@@ -152,18 +152,18 @@ public sealed class ShapeBuffer : ManagedHandleBase
             return;
         }
         SpareHandle = 0;
-        AppHost.GetClock().__n1160513ae5528b88b42ec190(1, out PrimaryHandle);
-        AppHost.GetClock().__nb5597815fb90b2b1ca3e0a34(PrimaryHandle);
-        SecondaryHandle = AppHost.GetClock().__n562a565a77ba58906bc98474();
-        AppHost.GetClock().__nfba75336e5ebb22407cef4ac(BufferTarget.ArrayBuffer, SecondaryHandle);
+        AppHost.GetClock().GenVertexArrays(1, out PrimaryHandle);
+        AppHost.GetClock().SetMode(PrimaryHandle);
+        SecondaryHandle = AppHost.GetClock().GetStatus();
+        AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, SecondaryHandle);
         // The whole array is sent, empty slots included. Size is the slot count times the vertex
         // stride.
-        AppHost.GetClock().__ne82f16b785e367411698f559<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(points.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), points, BufferUsage.StreamDraw);
+        AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(points.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), points, BufferUsage.StreamDraw);
         // Attribute 0 reads three floats per vertex.
-        AppHost.GetClock().__nb5be7d10f75978381dd54e3f(0, 3, ComponentType.Float, false, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
-        AppHost.GetClock().__nc4b2352f6910be96e9fcbac0(0);
-        AppHost.GetClock().__nb5597815fb90b2b1ca3e0a34(0);
-        AppHost.GetClock().__nfba75336e5ebb22407cef4ac(BufferTarget.ArrayBuffer, 0);
+        AppHost.GetClock().DrawElements(0, 3, ComponentType.Float, false, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
+        AppHost.GetClock().EnableVertexAttribArray(0);
+        AppHost.GetClock().SetMode(0);
+        AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);
     }
 
     public void Draw(Matrix4 matrix, dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd color, float size)
@@ -180,9 +180,9 @@ public sealed class ShapeBuffer : ManagedHandleBase
         if (dirty)
         {
             // Changes since the last draw re-send the full array before drawing.
-            AppHost.GetClock().__nfba75336e5ebb22407cef4ac(BufferTarget.ArrayBuffer, SecondaryHandle);
-            AppHost.GetClock().__ne82f16b785e367411698f559<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(points.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), points, BufferUsage.StreamDraw);
-            AppHost.GetClock().__nfba75336e5ebb22407cef4ac(BufferTarget.ArrayBuffer, 0);
+            AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, SecondaryHandle);
+            AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(points.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), points, BufferUsage.StreamDraw);
+            AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);
             dirty = false;
         }
         if (Workspace.isShowingTools)
@@ -195,9 +195,9 @@ public sealed class ShapeBuffer : ManagedHandleBase
         {
             ServiceRegistry.GetInput().lax(matrix, color, size);
         }
-        AppHost.GetClock().__nb5597815fb90b2b1ca3e0a34(PrimaryHandle);
-        AppHost.GetClock().__ncb9a73f9834172b34cc806b2(DrawMode.Points, 0, SpareHandle);
-        AppHost.GetClock().__nb5597815fb90b2b1ca3e0a34(0);
+        AppHost.GetClock().SetMode(PrimaryHandle);
+        AppHost.GetClock().DrawArrays(DrawMode.Points, 0, SpareHandle);
+        AppHost.GetClock().SetMode(0);
         if (Workspace.isShowingTools)
         {
             ServiceRegistry.GetCamera().__nc5501183e8224afe5216ffe2();

@@ -11,10 +11,10 @@ internal sealed class SupportMeshRenderer : ManagedHandleBase
 			return;
 		}
 		ServiceRegistry.GetParticles().Begin(transform);
-		AppHost.GetGl().SetMode(PrimaryHandle);
+		AppHost.GetClock().SetMode(PrimaryHandle);
 		// SpareHandle holds the vertex count set in UploadBuffers, four per box.
-		AppHost.GetGl().DrawArrays(PrimitiveMode.Quads, 0, SpareHandle);
-		AppHost.GetGl().SetMode(0);
+		AppHost.GetClock().DrawArrays(PrimitiveMode.Quads, 0, SpareHandle);
+		AppHost.GetClock().SetMode(0);
 		ServiceRegistry.GetParticles().End();
 	}
 
@@ -51,21 +51,21 @@ internal sealed class SupportMeshRenderer : ManagedHandleBase
 			return;
 		}
 		SpareHandle = vertices.Length;
-		AppHost.GetGl().GenerateArrays(1, out PrimaryHandle);
-		AppHost.GetGl().SetMode(PrimaryHandle);
-		SecondaryHandle = AppHost.GetGl().GetStatus();
-		TertiaryHandle = AppHost.GetGl().GetStatus();
-		AppHost.GetGl().BindBuffer(BufferTargetKind.ArrayBuffer, SecondaryHandle);
-		AppHost.GetGl().BufferData<Vector33>(BufferTargetKind.ArrayBuffer, new IntPtr(vertices.Length * Vector33.SizeInBytes), vertices, BufferUsageKind.StaticDraw);
+		AppHost.GetClock().GenVertexArrays(1, out PrimaryHandle);
+		AppHost.GetClock().SetMode(PrimaryHandle);
+		SecondaryHandle = AppHost.GetClock().GetStatus();
+		TertiaryHandle = AppHost.GetClock().GetStatus();
+		AppHost.GetClock().BindBuffer(BufferTargetKind.ArrayBuffer, SecondaryHandle);
+		AppHost.GetClock().BufferData<Vector33>(BufferTargetKind.ArrayBuffer, new IntPtr(vertices.Length * Vector33.SizeInBytes), vertices, BufferUsageKind.StaticDraw);
 		// Attribute 0 takes three floats per vertex position; attribute 1 below takes normalised
 		// normals.
-		AppHost.GetGl().DrawElements(0, 3, ValueKind.Float, false, Vector33.SizeInBytes, 0);
-		AppHost.GetGl().EnableAttribute(0);
-		AppHost.GetGl().BindBuffer(BufferTargetKind.ArrayBuffer, TertiaryHandle);
-		AppHost.GetGl().BufferData<Vector33>(BufferTargetKind.ArrayBuffer, new IntPtr(normals.Length * Vector33.SizeInBytes), normals, BufferUsageKind.StaticDraw);
-		AppHost.GetGl().DrawElements(1, 3, ValueKind.Float, true, Vector33.SizeInBytes, 0);
-		AppHost.GetGl().EnableAttribute(1);
-		AppHost.GetGl().SetMode(0);
-		AppHost.GetGl().BindBuffer(BufferTargetKind.ArrayBuffer, 0);
+		AppHost.GetClock().DrawElements(0, 3, ValueKind.Float, false, Vector33.SizeInBytes, 0);
+		AppHost.GetClock().EnableVertexAttribArray(0);
+		AppHost.GetClock().BindBuffer(BufferTargetKind.ArrayBuffer, TertiaryHandle);
+		AppHost.GetClock().BufferData<Vector33>(BufferTargetKind.ArrayBuffer, new IntPtr(normals.Length * Vector33.SizeInBytes), normals, BufferUsageKind.StaticDraw);
+		AppHost.GetClock().DrawElements(1, 3, ValueKind.Float, true, Vector33.SizeInBytes, 0);
+		AppHost.GetClock().EnableVertexAttribArray(1);
+		AppHost.GetClock().SetMode(0);
+		AppHost.GetClock().BindBuffer(BufferTargetKind.ArrayBuffer, 0);
 	}
 }

@@ -273,7 +273,7 @@ public sealed class SupportNode2 : IPropertyHost
 
 	public static void ResetTool()
 	{
-		AppHost.GetGl().DisableCapability(0);
+		AppHost.GetClock().DisableCapability(0);
 		ServiceRegistry.SetFrameCount(1);
 	}
 

@@ -203,7 +203,7 @@ public sealed class SupportOverlay : IDisposable
         }
         // This DepthTest call is paired with the one at the end of Draw. Every early return sits
         // above it, so the pair is never split.
-        AppHost.GetClock().__nf621892a4b7cb04961d9c30e(Capability.DepthTest);
+        AppHost.GetClock().Disable(Capability.DepthTest);
         if (this.partCups != null)
         {
             if (Workspace.onv().ShowCups || ShowAllSupports)
@@ -258,7 +258,7 @@ public sealed class SupportOverlay : IDisposable
                 ServiceRegistry.GetRenderer().__nc5501183e8224afe5216ffe2();
             }
         }
-        AppHost.GetClock().__n842e77c92e28a80682fb501f(Capability.DepthTest);
+        AppHost.GetClock().Enable(Capability.DepthTest);
     }
 
     /// <summary>

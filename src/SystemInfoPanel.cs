@@ -33,31 +33,31 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
         string text;
         text = string.Empty;
         text += StringTable.lkx(-1394792990);
-        text += AppHost.efp().__n48f8c4da3f8ef94b15c320fc(ayl.Vendor);
+        text += AppHost.GetClock().GetString(StringName.Vendor);
         text += Environment.NewLine;
         text += StringTable.lkx(-1394793005);
-        text += AppHost.efp().__n48f8c4da3f8ef94b15c320fc(ayl.Version);
+        text += AppHost.GetClock().GetString(StringName.Version);
         text += Environment.NewLine;
         text += StringTable.lkx(-1394793021);
-        text += AppHost.efp().__n48f8c4da3f8ef94b15c320fc(ayl.Renderer);
+        text += AppHost.GetClock().GetString(StringName.Renderer);
         text += Environment.NewLine;
         text += StringTable.lkx(-1394793038);
-        text += AppHost.efp().__n48f8c4da3f8ef94b15c320fc(ayl.ShadingLanguageVersion);
+        text += AppHost.GetClock().GetString(StringName.ShadingLanguageVersion);
         text += Environment.NewLine;
         // The result of this first MaxRenderbufferSize query is not used; the value shown comes
         // from the query further down.
-        AppHost.efp().__n1df3d8ba53feecfeb0a74e61(ank.MaxRenderbufferSize);
+        AppHost.GetClock().GetInteger(ParameterName.MaxRenderbufferSize);
         int[] array = new int[2];
         // The maximum viewport has two values, width then height, so a two-element array is
         // passed.
-        AppHost.efp().__n1df3d8ba53feecfeb0a74e61(ank.MaxViewportDims, array);
+        AppHost.GetClock().GetInteger(ParameterName.MaxViewportDims, array);
         text += StringTable.lkx(-1394793046);
         text += array[0].ToString();
         text += StringTable.lkx(-1394743472);
         text += array[1].ToString();
         text += Environment.NewLine;
         int[] array2 = new int[1];
-        AppHost.efp().__n1df3d8ba53feecfeb0a74e61(ank.MaxRenderbufferSize, array2);
+        AppHost.GetClock().GetInteger(ParameterName.MaxRenderbufferSize, array2);
         text += StringTable.lkx(-1394793098);
         text += array2[0].ToString();
         text += Environment.NewLine;

@@ -211,24 +211,24 @@ public sealed class VertexBatch : ManagedHandleBase
         {
             return;
         }
-        AppHost.efp().__n1160513ae5528b88b42ec190(1, out PrimaryHandle);
-        AppHost.efp().__nb5597815fb90b2b1ca3e0a34(PrimaryHandle);
-        SecondaryHandle = AppHost.efp().__n562a565a77ba58906bc98474();
-        TertiaryHandle = AppHost.efp().__n562a565a77ba58906bc98474();
-        AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, SecondaryHandle);
-        AppHost.efp().__ne82f16b785e367411698f559<Vector33>(mi.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, iv.StreamDraw);
+        AppHost.GetClock().GenVertexArrays(1, out PrimaryHandle);
+        AppHost.GetClock().SetMode(PrimaryHandle);
+        SecondaryHandle = AppHost.GetClock().GetStatus();
+        TertiaryHandle = AppHost.GetClock().GetStatus();
+        AppHost.GetClock().BindBuffer(mi.ArrayBuffer, SecondaryHandle);
+        AppHost.GetClock().BufferData<Vector33>(mi.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, iv.StreamDraw);
         // Attribute 0 takes positions: three floats per vertex, tightly packed.
-        AppHost.efp().__nb5be7d10f75978381dd54e3f(0, 3, ig.Float, false, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
-        AppHost.efp().__nc4b2352f6910be96e9fcbac0(0);
-        AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, TertiaryHandle);
-        AppHost.efp().__ne82f16b785e367411698f559<Vector33>(mi.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, iv.StreamDraw);
+        AppHost.GetClock().DrawElements(0, 3, ig.Float, false, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
+        AppHost.GetClock().EnableVertexAttribArray(0);
+        AppHost.GetClock().BindBuffer(mi.ArrayBuffer, TertiaryHandle);
+        AppHost.GetClock().BufferData<Vector33>(mi.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, iv.StreamDraw);
         // Attribute 1 takes normals and is passed true for normalization.
-        AppHost.efp().__nb5be7d10f75978381dd54e3f(1, 3, ig.Float, true, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
-        AppHost.efp().__nc4b2352f6910be96e9fcbac0(1);
+        AppHost.GetClock().DrawElements(1, 3, ig.Float, true, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
+        AppHost.GetClock().EnableVertexAttribArray(1);
         // The vertex array and array buffer are unbound so later calls elsewhere do not change
         // this batch's state.
-        AppHost.efp().__nb5597815fb90b2b1ca3e0a34(0);
-        AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, 0);
+        AppHost.GetClock().SetMode(0);
+        AppHost.GetClock().BindBuffer(mi.ArrayBuffer, 0);
     }
     public void Draw(Matrix4 matrix, dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd color)
     {
@@ -244,11 +244,11 @@ public sealed class VertexBatch : ManagedHandleBase
         // Buffer data is only resent after a change, once per change rather than once per frame.
         if (dirty)
         {
-            AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, SecondaryHandle);
-            AppHost.efp().__ne82f16b785e367411698f559<Vector33>(mi.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, iv.StreamDraw);
-            AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, TertiaryHandle);
-            AppHost.efp().__ne82f16b785e367411698f559<Vector33>(mi.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, iv.StreamDraw);
-            AppHost.efp().__nfba75336e5ebb22407cef4ac(mi.ArrayBuffer, 0);
+            AppHost.GetClock().BindBuffer(mi.ArrayBuffer, SecondaryHandle);
+            AppHost.GetClock().BufferData<Vector33>(mi.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, iv.StreamDraw);
+            AppHost.GetClock().BindBuffer(mi.ArrayBuffer, TertiaryHandle);
+            AppHost.GetClock().BufferData<Vector33>(mi.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, iv.StreamDraw);
+            AppHost.GetClock().BindBuffer(mi.ArrayBuffer, 0);
             dirty = false;
         }
         // Workspace.oiv picks the fonts shader with the id base; otherwise resources draws with
@@ -261,9 +261,9 @@ public sealed class VertexBatch : ManagedHandleBase
         {
             ServiceRegistry.GetResources().jkg(matrix, color);
         }
-        AppHost.efp().__nb5597815fb90b2b1ca3e0a34(PrimaryHandle);
-        AppHost.efp().__ncb9a73f9834172b34cc806b2(mg.Triangles, 0, SpareHandle);
-        AppHost.efp().__nb5597815fb90b2b1ca3e0a34(0);
+        AppHost.GetClock().SetMode(PrimaryHandle);
+        AppHost.GetClock().DrawArrays(mg.Triangles, 0, SpareHandle);
+        AppHost.GetClock().SetMode(0);
         if (Workspace.oiv)
         {
             ServiceRegistry.GetFonts().__nc5501183e8224afe5216ffe2();

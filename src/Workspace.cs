@@ -1996,26 +1996,26 @@ public static partial class Workspace
         }
         if (!isSliceActive)
         {
-            AppHost.GetClock().DisableCapability(Capability.LowerClipPlane);
-            AppHost.GetClock().DisableCapability(Capability.UpperClipPlane);
+            AppHost.GetClock().Disable(Capability.LowerClipPlane);
+            AppHost.GetClock().Disable(Capability.UpperClipPlane);
         }
     }
 
     public static void ClearSlicePlanes()
     {
-        AppHost.GetClock().DisableCapability(Capability.LowerClipPlane);
-        AppHost.GetClock().DisableCapability(Capability.UpperClipPlane);
+        AppHost.GetClock().Disable(Capability.LowerClipPlane);
+        AppHost.GetClock().Disable(Capability.UpperClipPlane);
     }
 
     public static void ShowSlicePlanes()
     {
         if (hasLowerSlice)
         {
-            AppHost.GetClock().EnableCapability(Capability.LowerClipPlane);
+            AppHost.GetClock().Enable(Capability.LowerClipPlane);
         }
         if (hasUpperSlice)
         {
-            AppHost.GetClock().EnableCapability(Capability.UpperClipPlane);
+            AppHost.GetClock().Enable(Capability.UpperClipPlane);
         }
     }
 }

@@ -35,7 +35,7 @@ internal sealed class RightViewSwitcher : SkinReset
 
 [Flag(1)]
 [FlagAttribute2(0)]
-public sealed class PropertyGridPanel : BaseForm, IPropertyPanel, IRefreshable, IUiDispatcher
+public sealed class PropertyGridPanel : BaseForm, IAttachmentView, IRefreshable, IUiDispatcher
 {
     private EventHandler changed;
     [FlagAttribute2(0)]

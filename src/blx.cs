@@ -41,7 +41,7 @@ internal sealed class FilePicker
 	public FilePicker(IItemSource source)
 	{
 		itemSource = source;
-		labels = AppHost.GetOptions().__n0fa769175e64643e424929b6("COMBINE_LIST").ToList();
+		labels = AppHost.GetOptions().ListEntries("COMBINE_LIST").ToList();
 		source.SetKeywords(labels);
 		source.AddItemsChanged(delegate
 		{

@@ -464,17 +464,17 @@ internal sealed class SelectionBuffer : IDisposable
         // One packed id per pixel, plus a 4-byte RGBA staging array sized for the read-back.
         mSelection = new uint[backupW * backupH];
         arr = new byte[backupW * backupH * 4];
-        AppHost.GetClock().__n0d3d9c60c856839f50c6e310(1, out Framebuffer);
-        AppHost.GetClock().__nd23892c2a66f58247ea33c63(FramebufferTarget.Framebuffer, Framebuffer);
-        AppHost.GetClock().__n817a1893b02cc82162fe7850(1, out RenderTexture);
-        AppHost.GetClock().__n96ac0cb1634dacf48f94b7b0(RenderbufferTarget.Renderbuffer, RenderTexture);
-        AppHost.GetClock().__n44f06cdf5bba7c0a81c7a1c9(RenderbufferTarget.Renderbuffer, RenderbufferFormat.Rgba8, backupW, backupH);
-        AppHost.GetClock().__nafb016e09d78cae8ffcbef76(FramebufferTarget.Framebuffer, FramebufferAttachment.ColorAttachment0, RenderbufferTarget.Renderbuffer, RenderTexture);
-        AppHost.GetClock().__n817a1893b02cc82162fe7850(1, out Renderbuffer);
-        AppHost.GetClock().__n96ac0cb1634dacf48f94b7b0(RenderbufferTarget.Renderbuffer, Renderbuffer);
-        AppHost.GetClock().__n44f06cdf5bba7c0a81c7a1c9(RenderbufferTarget.Renderbuffer, RenderbufferFormat.DepthStencil, backupW, backupH);
-        AppHost.GetClock().__nafb016e09d78cae8ffcbef76(FramebufferTarget.Framebuffer, FramebufferAttachment.DepthStencilAttachment, RenderbufferTarget.Renderbuffer, Renderbuffer);
-        AppHost.GetClock().__nd23892c2a66f58247ea33c63(FramebufferTarget.Framebuffer, 0);
+        AppHost.GetClock().GenFramebuffers(1, out Framebuffer);
+        AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, Framebuffer);
+        AppHost.GetClock().GenRenderbuffers(1, out RenderTexture);
+        AppHost.GetClock().BindRenderbuffer(RenderbufferTarget.Renderbuffer, RenderTexture);
+        AppHost.GetClock().RenderbufferStorage(RenderbufferTarget.Renderbuffer, RenderbufferFormat.Rgba8, backupW, backupH);
+        AppHost.GetClock().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.ColorAttachment0, RenderbufferTarget.Renderbuffer, RenderTexture);
+        AppHost.GetClock().GenRenderbuffers(1, out Renderbuffer);
+        AppHost.GetClock().BindRenderbuffer(RenderbufferTarget.Renderbuffer, Renderbuffer);
+        AppHost.GetClock().RenderbufferStorage(RenderbufferTarget.Renderbuffer, RenderbufferFormat.DepthStencil, backupW, backupH);
+        AppHost.GetClock().FramebufferRenderbuffer(FramebufferTarget.Framebuffer, FramebufferAttachment.DepthStencilAttachment, RenderbufferTarget.Renderbuffer, Renderbuffer);
+        AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, 0);
     }
     /// <summary>
     /// Any coordinate outside the buffer yields uint.MaxValue.
@@ -564,17 +564,17 @@ internal sealed class SelectionBuffer : IDisposable
         // scene keeps its own setting.
         bool isShowingTools = Workspace.isShowingTools;
         Workspace.isShowingTools = true;
-        AppHost.GetClock().__nd23892c2a66f58247ea33c63(FramebufferTarget.Framebuffer, Framebuffer);
+        AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, Framebuffer);
         // The (1,1,1,1) fill sets all four bytes of an empty pixel to 255, which pack to
         // uint.MaxValue, the same value GetIdAt returns outside the buffer.
-        AppHost.GetClock().__n80e587e1e98a18c46c2e322f(1, 1, 1, 1);
-        AppHost.GetClock().__n25d9d766bf6f6e7eaa2eae11(ClearMask.ColorBufferBit | ClearMask.DepthBufferBit | ClearMask.StencilBufferBit);
-        AppHost.GetClock().__n96d139ec8fd7893170802155(ColorBuffer.Back);
-        AppHost.GetClock().__n842e77c92e28a80682fb501f(Capability.CullFace);
+        AppHost.GetClock().ClearColor(1, 1, 1, 1);
+        AppHost.GetClock().Clear(ClearMask.ColorBufferBit | ClearMask.DepthBufferBit | ClearMask.StencilBufferBit);
+        AppHost.GetClock().DrawBuffer(DrawBufferMode.Back);
+        AppHost.GetClock().Enable(Capability.CullFace);
         // Multisample is off while drawing ids and is turned back on at the end only when
         // AntiAliasingInterface is non-zero. Blended edge pixels would pack into ids that match no
         // object.
-        AppHost.GetClock().__nf621892a4b7cb04961d9c30e(Capability.Multisample);
+        AppHost.GetClock().Disable(Capability.Multisample);
         Workspace.oqs();
         Workspace.oom();
         Workspace.oqr();
@@ -591,8 +591,8 @@ internal sealed class SelectionBuffer : IDisposable
         {
             AppHost.GetStorage().ntx.tyi.kyo(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 20f);
         }
-        AppHost.GetClock().__nb5e25d13ee8d90362414ed1c(DrawBufferMode.ColorAttachment0);
-        AppHost.GetClock().__n27e8ff43420fd050cd680781<byte>(0, 0, backupW, backupH, PixelFormat.Rgba, PixelType.UnsignedByte, arr);
+        AppHost.GetClock().ReadBuffer(DrawBufferMode.ColorAttachment0);
+        AppHost.GetClock().ReadPixels<byte>(0, 0, backupW, backupH, PixelFormat.Rgba, PixelType.UnsignedByte, arr);
         for (int i = 0; i < mSelection.Length; i++)
         {
             // Byte 0 is the least significant. R = 0x01, G = 0x02, B = 0, A = 0 gives 0x0201 =
@@ -600,11 +600,11 @@ internal sealed class SelectionBuffer : IDisposable
             mSelection[i] = arr[i * 4] | ((uint)arr[i * 4 + 1] << 8) | ((uint)arr[i * 4 + 2] << 16) | ((uint)arr[i * 4 + 3] << 24);
         }
         // Framebuffer 0 is bound again so later drawing does not land in the id buffer.
-        AppHost.GetClock().__nd23892c2a66f58247ea33c63(FramebufferTarget.Framebuffer, 0);
+        AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, 0);
         Workspace.isShowingTools = isShowingTools;
         if ((int)Workspace.onv().AntiAliasingInterface != 0)
         {
-            AppHost.GetClock().__n842e77c92e28a80682fb501f(Capability.Multisample);
+            AppHost.GetClock().Enable(Capability.Multisample);
         }
         // Cleared only after the read-back, so GetIdAt and CollectIds use fresh data from here on.
         delayUpdate = false;
@@ -645,9 +645,9 @@ internal sealed class SelectionBuffer : IDisposable
     {
         if (Framebuffer != -1)
         {
-            AppHost.GetClock().__n9ffafbac385e5d20e906aa29(Framebuffer);
-            AppHost.GetClock().__ne8d911762f6924d1f0e106a6(Renderbuffer);
-            AppHost.GetClock().__ne8d911762f6924d1f0e106a6(RenderTexture);
+            AppHost.GetClock().DeleteFramebuffer(Framebuffer);
+            AppHost.GetClock().DeleteRenderbuffer(Renderbuffer);
+            AppHost.GetClock().DeleteRenderbuffer(RenderTexture);
         }
     }
 }

@@ -15,11 +15,11 @@ public sealed class MeshRenderer : ManagedHandleBase
             return;
         }
         ServiceRegistry.GetInput().Draw(transform, color, width);
-        AppHost.GetClock().BindVertexArray(PrimaryHandle);
+        AppHost.GetClock().SetMode(PrimaryHandle);
         // SpareHandle holds the vertex count stored by UploadVertices, so every uploaded vertex is
         // drawn as a point.
         AppHost.GetClock().DrawArrays(DrawMode.Points, 0, SpareHandle);
-        AppHost.GetClock().BindVertexArray(0);
+        AppHost.GetClock().SetMode(0);
         ServiceRegistry.GetInput().OnActivated();
     }
 
@@ -30,9 +30,9 @@ public sealed class MeshRenderer : ManagedHandleBase
             return;
         }
         ServiceRegistry.GetCamera().Render(transform, id, false, 20f);
-        AppHost.GetClock().BindVertexArray(PrimaryHandle);
+        AppHost.GetClock().SetMode(PrimaryHandle);
         AppHost.GetClock().DrawArrays(DrawMode.Points, 0, SpareHandle);
-        AppHost.GetClock().BindVertexArray(0);
+        AppHost.GetClock().SetMode(0);
         ServiceRegistry.GetInput().OnActivated();
     }
 
@@ -48,13 +48,13 @@ public sealed class MeshRenderer : ManagedHandleBase
         // DrawArrays.
         SpareHandle = vertices.Length;
         AppHost.GetClock().GenVertexArrays(1, out PrimaryHandle);
-        AppHost.GetClock().BindVertexArray(PrimaryHandle);
-        SecondaryHandle = AppHost.GetClock().GenBuffer();
+        AppHost.GetClock().SetMode(PrimaryHandle);
+        SecondaryHandle = AppHost.GetClock().GetStatus();
         AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, SecondaryHandle);
         AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(vertices.Length * Vector33.SizeInBytes), vertices, BufferUsage.StaticDraw);
-        AppHost.GetClock().VertexAttribPointer(0, 3, ComponentType.Float, false, Vector33.SizeInBytes, 0);
+        AppHost.GetClock().DrawElements(0, 3, ComponentType.Float, false, Vector33.SizeInBytes, 0);
         AppHost.GetClock().EnableVertexAttribArray(0);
-        AppHost.GetClock().BindVertexArray(0);
+        AppHost.GetClock().SetMode(0);
         // The attribute pointer has already captured the buffer, so unbinding it after the vertex
         // array leaves the array's setup intact.
         AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);

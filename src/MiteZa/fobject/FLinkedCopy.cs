@@ -163,7 +163,7 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
 
             // Render meshes and support attachments are drawn at 0.5 alpha, which needs blending
             // on; it is turned off again before the scene reset.
-            AppHost.GetGraphics().Enable(Capability.Blend);
+            AppHost.GetClock().Enable(Capability.Blend);
 
             foreach (Mesh2 yt in source.GetRenderMeshes())
             {
@@ -184,7 +184,7 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
                         m1.Render();
                     }
 
-            AppHost.GetGraphics().Disable(Capability.Blend);
+            AppHost.GetClock().Disable(Capability.Blend);
             ServiceRegistry.GetScene().Reset();
         }
     }

@@ -1,0 +1,357 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using MiteZa.fservices.KeyService;
+
+/// <summary>
+/// The main window: menus, toolbars, the 3D view in the middle, and the side panels (machine and
+/// part list on the left; tool, supports and print settings on the right). KeyboardController
+/// fills it when it has loaded: HighlightLayers adds a menu, ShowLayers a toolbar on the left,
+/// ShowAllLayers a toolbar on top, SetLayers/AddLayers/RemoveLayers the three fixed command bars
+/// (file, quick and view commands), ExecuteCommand a button of the left model bar.
+/// Its events: SliceStart when the window has loaded, Zoom for each key (the sender is the FKey),
+/// Rotate for dropped files (the sender is the string[] of paths), Closing when it closes.
+/// </summary>
+public sealed class MainForm : Form, MainWindow
+{
+    private readonly MenuStrip menu = new MenuStrip();
+    private readonly ToolStripPanel topBars = new ToolStripPanel { Dock = DockStyle.Top };
+    private readonly ToolStripPanel leftBars = new ToolStripPanel { Dock = DockStyle.Left, Orientation = Orientation.Vertical };
+    private readonly ToolStrip fileBar = new ToolStrip();
+    private readonly ToolStrip quickBar = new ToolStrip();
+    private readonly ToolStrip viewBar = new ToolStrip();
+    private readonly ToolStrip modelBar = new ToolStrip { Dock = DockStyle.Top };
+    private readonly FlowLayoutPanel leftSide = new FlowLayoutPanel { Dock = DockStyle.Left, Width = 300, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
+    private readonly FlowLayoutPanel rightSide = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 320, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
+    private readonly Dictionary<WindowPanel, Panel> panels = new Dictionary<WindowPanel, Panel>();
+    private readonly StatusStrip status = new StatusStrip();
+    private readonly ToolStripStatusLabel message = new ToolStripStatusLabel();
+    private readonly ToolStripStatusLabel position = new ToolStripStatusLabel();
+    private readonly ToolStripStatusLabel selection = new ToolStripStatusLabel();
+    private readonly ToolStripStatusLabel viewSize = new ToolStripStatusLabel();
+    private readonly IToolbarView2 view;
+    private EventHandler sliceStart;
+    private EventHandler closing;
+    private EventHandler zoom;
+    private EventHandler rotate;
+
+    public MainForm()
+    {
+        Text = RenderDefaults.GetTitleText();
+        Size = new Size(1280, 800);
+        KeyPreview = true;
+        AllowDrop = true;
+        view = AppHost.Host.GetViewByIndex(Workspace.GetSettings().GetAntiAliasingSamples());
+        Control viewControl = (Control)view;
+        viewControl.Dock = DockStyle.Fill;
+        leftSide.Controls.Add(modelBar);
+        AddPanel(leftSide, WindowPanel.Machine);
+        AddPanel(leftSide, WindowPanel.PartList);
+        AddPanel(rightSide, WindowPanel.Tool);
+        AddPanel(rightSide, WindowPanel.Supports);
+        AddPanel(rightSide, WindowPanel.PrintSettings);
+        topBars.Join(fileBar);
+        topBars.Join(quickBar);
+        topBars.Join(viewBar);
+        status.Items.AddRange(new ToolStripItem[] { message, position, selection, viewSize });
+        Controls.Add(viewControl);
+        Controls.Add(leftSide);
+        Controls.Add(rightSide);
+        Controls.Add(leftBars);
+        Controls.Add(topBars);
+        Controls.Add(menu);
+        Controls.Add(status);
+        MainMenuStrip = menu;
+        Load += (s, e) => sliceStart?.Invoke(s, e);
+        FormClosing += (s, e) => closing?.Invoke(s, e);
+        FormClosed += (s, e) => AppHost.Shutdown();
+        KeyDown += OnKeyDown;
+        DragEnter += (s, e) => e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
+        DragDrop += (s, e) => rotate?.Invoke(e.Data.GetData(DataFormats.FileDrop) as string[] ?? new string[0], e);
+    }
+
+    /// <summary>
+    /// The 3D view, made with the anti-aliasing samples of the settings.
+    /// </summary>
+    public IToolbarView2 GetSettingsView()
+    {
+        return view;
+    }
+
+    private void AddPanel(FlowLayoutPanel side, WindowPanel panel)
+    {
+        Panel host = new Panel { Width = side.Width - 25, Height = 360, Visible = false };
+        panels[panel] = host;
+        side.Controls.Add(host);
+    }
+
+    private void OnKeyDown(object sender, KeyEventArgs e)
+    {
+        FKey key = AppHost.GetSchedule().CreateKey((int)e.KeyCode, e.Control, e.Alt, e.Shift, false);
+        zoom?.Invoke(key, e);
+    }
+
+    public string GetTitle()
+    {
+        return Text;
+    }
+
+    public void SetTitle(string value)
+    {
+        Text = value;
+    }
+
+    /// <summary>
+    /// Keys reach the view commands only while no text field has the focus.
+    /// </summary>
+    public bool GetIsRunning()
+    {
+        Control focused = ActiveControl;
+        while (focused is ContainerControl container && container.ActiveControl != null)
+        {
+            focused = container.ActiveControl;
+        }
+        return !(focused is TextBoxBase || focused is UpDownBase || focused is ComboBox);
+    }
+
+    public void ShowLayers(List<ICommandItem> items, string name)
+    {
+        ToolStrip bar = new ToolStrip { Name = name, LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow };
+        bar.Items.AddRange(CreateButtons(items));
+        leftBars.Join(bar);
+    }
+
+    public void ShowAllLayers(List<ICommandItem> items)
+    {
+        ToolStrip bar = new ToolStrip();
+        bar.Items.AddRange(CreateButtons(items));
+        topBars.Join(bar, topBars.Rows.Length);
+    }
+
+    public void HighlightLayers(List<ICommandItem> items, string name)
+    {
+        ToolStripMenuItem item = new ToolStripMenuItem(name);
+        item.DropDownItems.AddRange(CreateButtons(items, true));
+        menu.Items.Add(item);
+    }
+
+    public nint GetWindowHandle()
+    {
+        return Handle;
+    }
+
+    public void AddSliceStartHandler(EventHandler value)
+    {
+        sliceStart += value;
+    }
+
+    public void RemoveSliceStartHandler(EventHandler value)
+    {
+        sliceStart -= value;
+    }
+
+    public void AddClosingHandler(EventHandler value)
+    {
+        closing += value;
+    }
+
+    public void RemoveClosingHandler(EventHandler value)
+    {
+        closing -= value;
+    }
+
+    public void AddZoomHandler(EventHandler value)
+    {
+        zoom += value;
+    }
+
+    public void RemoveZoomHandler(EventHandler value)
+    {
+        zoom -= value;
+    }
+
+    public void AddRotateHandler(EventHandler value)
+    {
+        rotate += value;
+    }
+
+    public void RemoveRotateHandler(EventHandler value)
+    {
+        rotate -= value;
+    }
+
+    public void SetLayers(List<ICommandItem> items)
+    {
+        fileBar.Items.AddRange(CreateButtons(items));
+    }
+
+    public void AddLayers(List<ICommandItem> items)
+    {
+        quickBar.Items.AddRange(CreateButtons(items));
+    }
+
+    public void RemoveLayers(List<ICommandItem> items)
+    {
+        viewBar.Items.AddRange(CreateButtons(items));
+    }
+
+    public void SetViewport(int width, int height)
+    {
+        viewSize.Text = width + " x " + height;
+    }
+
+    public void SetSelection(int start, int end)
+    {
+        selection.Text = start + " / " + end;
+    }
+
+    public void SetCursor(int x, int y)
+    {
+        position.Text = x + ", " + y;
+    }
+
+    /// <summary>
+    /// Empties the tool panel when a tool is closed.
+    /// </summary>
+    public void ClearView()
+    {
+        panels[WindowPanel.Tool].Controls.Clear();
+        panels[WindowPanel.Tool].Visible = false;
+    }
+
+    public void ApplyInputMode(InputMode mode)
+    {
+        view.SetInputMode(mode);
+    }
+
+    /// <summary>
+    /// The second flag also gives the panel the focus.
+    /// </summary>
+    public void ShowPanel(WindowPanel panel, bool visible, bool docked)
+    {
+        panels[panel].Visible = visible;
+        if (visible && docked)
+        {
+            panels[panel].Focus();
+        }
+    }
+
+    public void SetObjectView(WindowPanel panel, IRefreshable view)
+    {
+        Control control = (Control)view;
+        control.Dock = DockStyle.Fill;
+        panels[panel].Controls.Clear();
+        panels[panel].Controls.Add(control);
+    }
+
+    public void ExecuteCommand(ICommandItem item)
+    {
+        modelBar.Items.AddRange(CreateButtons(new List<ICommandItem> { item }));
+    }
+
+    public void ShowMessage(string message)
+    {
+        this.message.Text = message;
+    }
+
+    public bool IsPanelVisible(WindowPanel panel)
+    {
+        return panels[panel].Visible;
+    }
+
+    public void Redraw()
+    {
+        view.RefreshToolbar();
+    }
+
+    public void ResetCamera()
+    {
+        ((Control)view).Invalidate();
+    }
+
+    public void RunOnUiThread(Action action)
+    {
+        if (InvokeRequired)
+        {
+            BeginInvoke(action);
+            return;
+        }
+        action();
+    }
+
+    /// <summary>
+    /// Shows the toolbars and side panels again after HideGrid.
+    /// </summary>
+    public void ShowGrid()
+    {
+        ResumeLayout(true);
+    }
+
+    /// <summary>
+    /// Holds the layout while the window's bars and panels change; ShowGrid lays them out.
+    /// </summary>
+    public void HideGrid()
+    {
+        SuspendLayout();
+    }
+
+    public void FocusView()
+    {
+        ((Control)view).Focus();
+    }
+
+    public object InvokeDelegate(Delegate method)
+    {
+        return Invoke(method);
+    }
+
+    public bool GetIsDisposed()
+    {
+        return IsDisposed;
+    }
+
+    public bool GetIsBusy()
+    {
+        return UseWaitCursor;
+    }
+
+    /// <summary>
+    /// One button (or menu entry) a command: its name, description, icon, key and state; a click
+    /// runs it.
+    /// </summary>
+    private static ToolStripItem[] CreateButtons(List<ICommandItem> items, bool menuItems = false)
+    {
+        List<ToolStripItem> buttons = new List<ToolStripItem>();
+        foreach (ICommandItem item in items)
+        {
+            ToolStripItem button = menuItems ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
+            button.Text = item.GetFileName();
+            button.ToolTipText = item.GetDescription() + (item.GetKey() == FKey.Unknown ? "" : " (" + item.GetKey().ToShortcutText() + ")");
+            button.Image = ToImage(item.GetThumbnail());
+            button.DisplayStyle = button.Image == null || menuItems ? ToolStripItemDisplayStyle.ImageAndText : ToolStripItemDisplayStyle.Image;
+            button.Enabled = item.GetIsEnabled();
+            button.Visible = item.GetIsVisible();
+            if (button is ToolStripButton toolButton)
+            {
+                toolButton.Checked = item.GetIsChecked();
+            }
+            button.Click += (s, e) => item.Activate();
+            buttons.Add(button);
+        }
+        return buttons.ToArray();
+    }
+
+    private static Image ToImage(SkiaSharp.SKBitmap bitmap)
+    {
+        if (bitmap == null)
+        {
+            return null;
+        }
+        using (SkiaSharp.SKData data = bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100))
+        {
+            return Image.FromStream(new MemoryStream(data.ToArray()));
+        }
+    }
+}
