@@ -194,6 +194,8 @@ public sealed class MachineListForm : FormBase, IMachineListView2, IInteractive,
 
   public void SetIsReadOnly(bool value) => this.forceCheckBox.Checked = value;
 
+  public void AddCheckedHandler(EventHandler value) => this.forceCheckBox.CheckedChanged += value;
+
   public void SetEmptyMessage(string value) => this.typeLabel.Text = value;
 
   private void TypesListView_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -331,11 +333,11 @@ public sealed class MachineListForm : FormBase, IMachineListView2, IInteractive,
 
   void IFormHost.Show() => this.Show();
 
-  void IFormHost.Refresh() => this.Close();
+  void IFormHost.Close() => this.Close();
 
-  object IFormHost.InvokeDelegate(Delegate value) => this.Invoke(value);
+  object IFormHost.Invoke(Delegate value) => this.Invoke(value);
 
-  bool IFormHost.GetIsDisposed() => this.IsHandleCreated;
+  bool IFormHost.IsHandleCreated() => this.IsHandleCreated;
 
-  bool IFormHost.GetIsBusy() => this.IsDisposed;
+  bool IFormHost.IsDisposed() => this.IsDisposed;
 }

@@ -21,7 +21,7 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
     {
         AppHost.efn().__n5fc397cb8877592b87c6ac50(namedItem.GetTooltip());
     }
-    public void __n8ffa3ab0fcfe4feeb94abda8()
+    public void Initialize()
     {
         namedItem.AddTitleChanged(new System.EventHandler(OnTitleChanged));
         // The two handlers are crossed: a title change pushes the tooltip and a tooltip change
@@ -69,7 +69,7 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
         text += Environment.NewLine;
         namedItem.SetTitle(text);
         // The checkbox starts from the saved LogOpenGLErrors setting; IsSelected writes it back.
-        namedItem.__ncaefa0f46837310858382e69(Workspace.onv().LogOpenGLErrors);
+        namedItem.SetPinned(Workspace.onv().LogOpenGLErrors);
         string text2;
         text2 = string.Empty;
         // Every logged line is joined with a newline after each, including the last.
@@ -87,12 +87,12 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
                 text2 = text2 + text4.Replace(StringTable.lkx(-1394793157), Environment.NewLine) + Environment.NewLine;
             }
         }
-        namedItem.__ne66f5ee93c5cfa8babce2f28(text2);
+        namedItem.SetTooltip(text2);
     }
     public override bool IsSelected()
     {
         // Selecting the panel stores the checkbox into the setting and always returns false.
-        Workspace.onv().LogOpenGLErrors = namedItem.__ndca9dcbf2352785c4a7a4303();
+        Workspace.onv().LogOpenGLErrors = namedItem.IsPinned();
         return false;
     }
 }
