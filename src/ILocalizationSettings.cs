@@ -16,7 +16,7 @@ public interface ILocalizationSettings : IInteractive, IFormHost
     void ApplyLocalizedText();
     void SetItemNames(List<string> names);
     /// <summary>
-    /// Index into the list passed to SetPageNames.
+    /// Index into the list passed to SetItemNames.
     /// </summary>
     int SelectedPageIndex { get; set; }
     void SetStatusText(string text);
