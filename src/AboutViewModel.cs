@@ -34,7 +34,7 @@ internal sealed class AboutViewModel : PresenterBase
 
     public void Refresh()
     {
-        view.__n6e0e9fdce15487e7e3acb14e();
+        view.ShowDialog();
     }
 
     private string GetVersion()

@@ -131,6 +131,6 @@ internal sealed class DocumentController : PresenterBase
     }
     public void Refresh()
     {
-        myControl.__n6e0e9fdce15487e7e3acb14e();
+        myControl.ShowDialog();
     }
 }

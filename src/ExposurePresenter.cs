@@ -14,8 +14,8 @@ internal sealed class ExposurePresenter : PresenterBase
         this.printProfile = printProfile;
         this.view = view;
 
-        view.__nd58f32f4f5e55579de42eeff(OnApply);
-        view.__nef92325d25f0d64bad36f18f(OnCancel);
+        view.AddAcceptHandler(OnApply);
+        view.AddCancelHandler(OnCancel);
 
         // Zero values in the profile are replaced by these defaults. The defaults are written into
         // the profile itself, so they are saved on Apply.
@@ -88,7 +88,7 @@ internal sealed class ExposurePresenter : PresenterBase
     
     public void CloseView()
     {
-        view.__n6e0e9fdce15487e7e3acb14e();
+        view.ShowDialog();
     }
     
     private void OnValueChanged(object? sender, EventArgs e)

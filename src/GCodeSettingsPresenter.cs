@@ -50,7 +50,7 @@ internal sealed class GCodeSettingsPresenter
         view.SetIsValidated(machine.Type == MachineType.SLA);
         // Attached after the fields are filled, so filling them does not save back through this
         // handler.
-        view.__nd58f32f4f5e55579de42eeff(new EventHandler(this.OnChanged));
+        view.AddAcceptHandler(new EventHandler(this.OnChanged));
         view.AddStartGcodeHandler(new EventHandler(this.OnHelp));
     }
 
@@ -235,7 +235,7 @@ internal sealed class GCodeSettingsPresenter
 
     public void ShowView()
     {
-        this.view.__n6e0e9fdce15487e7e3acb14e();
+        this.view.ShowDialog();
     }
 
     public string GetGCodeFilename()

@@ -611,7 +611,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
     {
 
-        View.__n6e0e9fdce15487e7e3acb14e();
+        View.ShowDialog();
 
     }
 

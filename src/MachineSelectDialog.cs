@@ -162,6 +162,14 @@ public sealed class MachineSelectDialog : FormBase, IMachineListView, IInteracti
 		PerformLayout();
 	}
 
+	void IMachineListView.SetMachines(List<Machine> machines) => Machines = machines;
+
+	Machine IMachineListView.GetSelectedMachine() => SelectedMachine;
+
+	void IMachineListView.SetPreviewImage(SKBitmap image) => Preview = image;
+
+	void IMachineListView.AddSelectionChangedHandler(EventHandler handler) => SelectedMachineChanged += handler;
+
 	void IFormHost.Show()
 	{
 		base.Show();

@@ -12,8 +12,8 @@ internal sealed class PreviewRenderer : PresenterBase
     {
         this.settings = settings;
         this.machine = machine;
-        settings.__nd58f32f4f5e55579de42eeff(new EventHandler(this.OnAccepted));
-        settings.__nef92325d25f0d64bad36f18f(new EventHandler(this.OnCanceled));
+        settings.AddAcceptHandler(new EventHandler(this.OnAccepted));
+        settings.AddCancelHandler(new EventHandler(this.OnCanceled));
         settings.AddUpdated(new EventHandler(this.OnUpdated));
         // Defaults: the contrast is the width divided by 15. The grid has 10 columns, the column
         // spacing is the width divided by 10, and the row spacing equals the column spacing. The
@@ -119,6 +119,6 @@ internal sealed class PreviewRenderer : PresenterBase
 
     public void Refresh()
     {
-        this.settings.__n6e0e9fdce15487e7e3acb14e();
+        this.settings.ShowDialog();
     }
 }

@@ -94,8 +94,8 @@ internal sealed class PrintProfilePresenter
                 this.UpdateUserInterface();
             }
         };
-        view.__nd58f32f4f5e55579de42eeff(whenFormFinished);
-        view.__nef92325d25f0d64bad36f18f(FormSubmissionForm_FormClosing);
+        view.AddAcceptHandler(whenFormFinished);
+        view.AddCancelHandler(FormSubmissionForm_FormClosing);
 
         Func<bool> checkProfileName = () =>
         {
@@ -263,6 +263,6 @@ internal sealed class PrintProfilePresenter
 
     public void Dismiss()
     {
-        mfView.__n6e0e9fdce15487e7e3acb14e();
+        mfView.ShowDialog();
     }
 }

@@ -13,11 +13,11 @@ internal sealed class SupportProfilePresenter2 : PresenterBase
     {
         this.settings = view;
         this.profile = profile;
-        this.settings.__nd58f32f4f5e55579de42eeff((sender, args) =>
+        this.settings.AddAcceptHandler((sender, args) =>
         {
             this.profile.ApplyPresetDimensions(this.settings.GetOffsetX(), this.settings.GetOffsetY(), this.settings.GetOffsetZ(), this.settings.__n11d8af9a251a5b27eacd2e96());
         });
-        this.settings.__nef92325d25f0d64bad36f18f((sender, args) => { });
+        this.settings.AddCancelHandler((sender, args) => { });
         this.ApplyProfile(SupportProfile.CreateMediumSize());
         this.settings.AddStateChanged((sender, args) =>
         {
@@ -49,6 +49,6 @@ internal sealed class SupportProfilePresenter2 : PresenterBase
 
     public void Reset()
     {
-        settings.__n6e0e9fdce15487e7e3acb14e();
+        settings.ShowDialog();
     }
 }

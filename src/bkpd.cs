@@ -14,9 +14,9 @@ internal sealed class ItemSelectionController : PresenterBase
 	{
 		this.selector = selector;
 		this.items = items;
-		selector.__nef92325d25f0d64bad36f18f(OnRefreshRequested);
+		selector.AddCancelHandler(OnRefreshRequested);
 		selector.AddSelectionChanged(OnSelectionChanged);
-		selector.__nd58f32f4f5e55579de42eeff(OnValueChanged);
+		selector.AddAcceptHandler(OnValueChanged);
 		selector.AddItemsChanged(OnItemsChanged);
 		selector.SetName(ResourceStrings.geq());
 		// Machine entries must exist before the initial selection so a machine label can be
@@ -223,7 +223,7 @@ internal sealed class ItemSelectionController : PresenterBase
 
 	public void Apply()
 	{
-		selector.__n6e0e9fdce15487e7e3acb14e();
+		selector.ShowDialog();
 	}
 
 	private IItemSelector selector;

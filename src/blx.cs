@@ -52,7 +52,7 @@ internal sealed class FilePicker
 				source.SetLabel(labels[itemSource.GetPriority()]);
 			}
 		});
-		source.__nef92325d25f0d64bad36f18f(delegate
+		source.AddCancelHandler(delegate
 		{
 			source.SetLabel(string.Empty);
 		});
@@ -65,7 +65,7 @@ internal sealed class FilePicker
 
 	public void ApplySelection()
 	{
-		itemSource.__n6e0e9fdce15487e7e3acb14e();
+		itemSource.ShowDialog();
 	}
 }
 internal sealed class BedPreviewDrawing : SceneBase
