@@ -199,6 +199,16 @@ public sealed class ItemPickerForm : FormBase, IConfigListView, IInteractive, IF
         ResumeLayout(false);
     }
 
+    void IConfigListView.SetItems(List<ICommandItem> items) => Items = items;
+
+    List<ICommandItem> IConfigListView.GetItems() => SelectedItems;
+
+    void IConfigListView.SetSelectedItems(List<ICommandItem> items) => SelectedItems = items;
+
+    void IConfigListView.AddSelectionChangedHandler(EventHandler handler) => CheckAllRequested += handler;
+
+    void IConfigListView.AddItemActivatedHandler(EventHandler handler) => AddAcceptHandler(handler);
+
     void IFormHost.Show() {
         Show();
     }

@@ -220,7 +220,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
         SelectedMachine.LightMaskCustomPath = path;
 
-        View.__neb9153ee24b1b3181b1499c8();
+        View.Close();
 
     }
 
@@ -335,7 +335,7 @@ internal sealed class LightMaskPresenter : PresenterBase
             // cell is added to each axis, leaving half a cell of margin on each side.
             float cellWidth = SelectedMachine.SizeX / (View.GetLayerIndex() + two);
 
-            float cellHeight = SelectedMachine.SizeY / (View.__n0452a0fe23c8e2ffeb428cbe() + two);
+            float cellHeight = SelectedMachine.SizeY / (View.GetMaxLayers() + two);
 
 
             float halfWidth = cellWidth / 2f;
@@ -391,7 +391,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             {
 
-                for (int j = 0; j < View.__n0452a0fe23c8e2ffeb428cbe(); j++)
+                for (int j = 0; j < View.GetMaxLayers(); j++)
 
                 {
 
@@ -434,7 +434,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             float yTop = y + cellHeight;
 
-            float yBottom = y + cellHeight * (View.__n0452a0fe23c8e2ffeb428cbe() - 1);
+            float yBottom = y + cellHeight * (View.GetMaxLayers() - 1);
 
 
 
@@ -531,7 +531,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             
 
-            View.__neb9153ee24b1b3181b1499c8();
+            View.Close();
 
 
 
@@ -556,14 +556,14 @@ internal sealed class LightMaskPresenter : PresenterBase
 
         
 
-        int half = View.__n010f9bded8b98216c0fa6992() / 2;
+        int half = View.GetSortIndex() / 2;
 
 
         // Both values are clamped to at least 1 so a short preview range never gives a zero
         // exposure. For example, 40 gives 20 and 1, and 1 gives 1 and 1.
         View.SetDensity(Math.Max(1, half));
 
-        View.SetColorIndex(Math.Max(1, View.__n010f9bded8b98216c0fa6992() / 30));
+        View.SetColorIndex(Math.Max(1, View.GetSortIndex() / 30));
 
     }
 
@@ -579,7 +579,7 @@ internal sealed class LightMaskPresenter : PresenterBase
     {
 
 
-        View.__nade996812cfc59ed2d6b3795(false);
+        View.SetSelected(false);
 
         View.SetDescription(ResourceStrings.haa() + StringTable.lkx(-1394820649) + ResourceStrings.hby());
 
@@ -767,7 +767,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             // This re-enables the control that InitializeMachineSettings turned off, even when the
             // request fails.
-            View.__nade996812cfc59ed2d6b3795(true);
+            View.SetSelected(true);
 
 
         };

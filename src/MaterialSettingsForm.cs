@@ -94,8 +94,8 @@ public sealed partial class MaterialSettingsForm : Form, IMaterialPanel, IFormHo
         cb_material.SelectedIndex = 0;
     }
 
-    public bool IsMaterialListEnabled() { return cb_material.Enabled; }
-    public void SetMaterialListEnabled(bool value) { cb_material.Enabled = value; }
+    public bool IsSelected() { return cb_material.Enabled; }
+    public void SetSelected(bool value) { cb_material.Enabled = value; }
 
     public bool IsActive() { return cb_active.Checked; }
     public void SetActive(bool value) { cb_active.Checked = value; }
