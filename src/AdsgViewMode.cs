@@ -276,7 +276,7 @@ sealed class LanguageSettingsPresenter : PresenterBase
 
                 if (!string.IsNullOrEmpty(errorMessage))
                 {
-                    AppHost.GetTheme().ShowError(errorMessage);
+                    AppHost.GetTheme().Delete(errorMessage);
                     return;
                 }
 

@@ -344,7 +344,7 @@ public abstract class Annotation : IDisposable
 		}
 		catch (Exception ex)
 		{
-			AppHost.GetTheme().__n3d3987a581cca79325019be3(ex, ResourceStrings.gfo() + "Full disk or cowardly access.", this.FilePath);
+			AppHost.GetTheme().Report(ex, ResourceStrings.gfo() + "Full disk or cowardly access.", this.FilePath);
 			return false;
 		}
 		return true;

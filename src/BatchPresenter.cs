@@ -49,11 +49,11 @@ internal sealed class BatchPresenter : PresenterBase
 	{
 		if (isRunning)
 		{
-			AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.gdb());
+			AppHost.GetTheme().ShowInfo(ResourceStrings.gdb());
 			abortRequested = true;
 			return;
 		}
-		AppHost.een().ntx.ual();
+		AppHost.GetStorage().Canvas.ual();
 		ToolBarRegistry.sln.ybb(null, null);
 	}
 
@@ -112,7 +112,7 @@ internal sealed class BatchPresenter : PresenterBase
 		list = entries.Where(entry => entry.IsActive).Select(entry => entry.Id).ToList();
 		if (entries.Count(entry => entry.IsActive) == 0)
 		{
-			AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.hsb(), ResourceStrings.hsb());
+			AppHost.GetTheme().ShowInfo(ResourceStrings.hsb(), ResourceStrings.hsb());
 			return;
 		}
 		client.SetLogEnabled(false);
@@ -137,7 +137,7 @@ internal sealed class BatchPresenter : PresenterBase
 				Workspace.omp().Dispose();
 				Workspace.omq(null);
 			});
-			AppHost.een().nuo(false, false);
+			AppHost.GetStorage().ScheduleCleanup(false, false);
 		}
 		foreach (SupportEntry item3 in entries.Where(entry => entry.IsActive && entry.ProfileName != ResourceStrings.hge()))
 		{
@@ -159,8 +159,8 @@ internal sealed class BatchPresenter : PresenterBase
 				job.Dispose();
 				Workspace.omq(null);
 			});
-			AppHost.een().ntx.ual();
-			AppHost.een().nuo(false, false);
+			AppHost.GetStorage().Canvas.ual();
+			AppHost.GetStorage().ScheduleCleanup(false, false);
 		}
 		ActionBatch batch = new ActionBatch();
 		// This collection does not filter on IsActive, so inactive entries that match the profile
@@ -257,7 +257,7 @@ internal sealed class BatchPresenter : PresenterBase
 
 	private void OnAbort(object sender, EventArgs e)
 	{
-		if (AppHost.eff().__nc41da71a3e21a03da9bf4874(ResourceStrings.fzo(), ResourceStrings.fzo()))
+		if (AppHost.GetTheme().Validate(ResourceStrings.fzo(), ResourceStrings.fzo()))
 		{
 			abortRequested = true;
 			if (Workspace.omp() != null)
@@ -299,9 +299,9 @@ internal sealed class BatchPresenter : PresenterBase
 			{
 				abortRequested = false;
 			}
-			AppHost.een().ntx.ual();
+			AppHost.GetStorage().Canvas.ual();
 			ToolBarRegistry.sln.ybb(null, null);
-			AppHost.een().nuo(true, false);
+			AppHost.GetStorage().ScheduleCleanup(true, false);
 			client.SetTraceEnabled(false);
 			isRunning = false;
 		});

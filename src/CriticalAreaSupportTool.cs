@@ -39,12 +39,12 @@ internal sealed class CriticalAreaSupportTool : SkinReset
     {
         Workspace.onu();
 
-        if (AppHost.een().ntx.tyh.ogz() == 0)
+        if (AppHost.GetStorage().Canvas.tyh.ogz() == 0)
             return;
 
         // The model is taken from the first selected triangle only; triangles from other models
         // are still added to the outline.
-        var model = Workspace.Stls.FirstOrDefault(x => x.__n8761370d600beaf104d18dc0().Equals(AppHost.een().ntx.tyh.oha().First().woi()));
+        var model = Workspace.Stls.FirstOrDefault(x => x.__n8761370d600beaf104d18dc0().Equals(AppHost.GetStorage().Canvas.tyh.oha().First().woi()));
 
         if (model == null)
             return;
@@ -57,7 +57,7 @@ internal sealed class CriticalAreaSupportTool : SkinReset
 
         // Collects every vertex projected to XY for the outline, and tracks the 3D bounding box as
         // a fallback.
-        foreach (Triangle2 triangle in AppHost.een().ntx.tyh.oha())
+        foreach (Triangle2 triangle in AppHost.GetStorage().Canvas.tyh.oha())
         {
             points.Add(triangle.wnw().abvm());
             points.Add(triangle.wny().abvm());
@@ -90,7 +90,7 @@ internal sealed class CriticalAreaSupportTool : SkinReset
         Workspace.oig.kre(new AddSupportCommand(model, area), false);
 
         // Clears the selection only after the command is queued.
-        AppHost.een().ntx.ubz();
+        AppHost.GetStorage().Canvas.ubz();
 
         ItemCommands.ExitEditMode();
 

@@ -71,7 +71,7 @@ internal sealed class DeselectAllCommand : CommandBase
 		// changes.
 		if (notify)
 		{
-			AppHost.een().nuo(true, true);
+			AppHost.GetStorage().ScheduleCleanup(true, true);
 			AppHost.eer()?.uia(Workspace.Stls, Workspace.LinkedCopies);
 			AppHost.eet()?.dvb(Workspace.oid);
 		}

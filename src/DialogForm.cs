@@ -51,7 +51,7 @@ public sealed partial class DialogForm : FormBase, IPropertyBag, IInteractive, I
         {
             if (!string.IsNullOrEmpty(sMsg))
             {
-                AppHost.GetTheme().ShowNotification(sMsg);
+                AppHost.GetTheme().ShowInfo(sMsg);
             }
             Workspace.SetActiveTask(null);
             // Setting OK before Close makes OnFormClosing take the finished path instead of asking

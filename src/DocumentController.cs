@@ -56,7 +56,7 @@ internal sealed class DocumentController : PresenterBase
         }
         catch (Exception ex)
         {
-            AppHost.eff().__n2483d33b9d56b52e22af49f4(ResourceStrings.glx() + Environment.NewLine + ex.Message);
+            AppHost.GetTheme().Delete(ResourceStrings.glx() + Environment.NewLine + ex.Message);
             return;
         }
         myControl.__n2823512d25e03ad2dd400f29(myItems);
@@ -75,7 +75,7 @@ internal sealed class DocumentController : PresenterBase
     {
         if (myModel.__na4b65fbaf0fcbd34c4567798())
         {
-            AppHost.eff().__neab900c6470606ebfa4314b5(ResourceStrings.ifb(), ResourceStrings.gcm(), MessageKind.Warning);
+            AppHost.GetTheme().ShowMessage(ResourceStrings.ifb(), ResourceStrings.gcm(), MessageKind.Warning);
             return;
         }
 
@@ -88,7 +88,7 @@ internal sealed class DocumentController : PresenterBase
 
         if (!string.IsNullOrEmpty(result))
         {
-            AppHost.eff().__neab900c6470606ebfa4314b5(result, ResourceStrings.glx(), MessageKind.Error);
+            AppHost.GetTheme().ShowMessage(result, ResourceStrings.glx(), MessageKind.Error);
             return;
         }
         myControl.__nf9afc01de34d2442e80bde89(false);
@@ -115,7 +115,7 @@ internal sealed class DocumentController : PresenterBase
                 // Success with any message but the expected one is still shown as an error.
                 if (message != ResourceStrings.gda())
                 {
-                    AppHost.eff().__neab900c6470606ebfa4314b5(message, ResourceStrings.glx(), MessageKind.Error);
+                    AppHost.GetTheme().ShowMessage(message, ResourceStrings.glx(), MessageKind.Error);
                     myControl.__n7c9aeb2900eb430c5c57c64f(ResourceStrings.gmi());
                     return;
                 }
@@ -123,7 +123,7 @@ internal sealed class DocumentController : PresenterBase
                 return;
             }
             myControl.__n7c9aeb2900eb430c5c57c64f(ResourceStrings.ifa());
-            if (AppHost.eff().__nc41da71a3e21a03da9bf4874(ResourceStrings.gkj(), ResourceStrings.hxv() + StringTable.lkx(-1394823651)))
+            if (AppHost.GetTheme().Validate(ResourceStrings.gkj(), ResourceStrings.hxv() + StringTable.lkx(-1394823651)))
             {
                 myModel.__n177dc050ad1be8a9e3bb472d(myControl.__n1f25c12cba581e5bc2215c3e());
             }

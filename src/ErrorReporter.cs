@@ -129,7 +129,7 @@ internal sealed class ErrorReporter
             }
             catch (Exception)
             {
-                AppHost.GetTheme().ShowError(ResourceStrings.SaveFailed());
+                AppHost.GetTheme().Delete(ResourceStrings.SaveFailed());
             }
         }
 
@@ -211,7 +211,7 @@ internal sealed class ErrorReporter
             String msg = ResourceStrings.UploadFailed();
             ItemCommands.QueueAction(() =>
             {
-                AppHost.GetTheme().ShowError(msg + StringTable.GetString(-1394769353));
+                AppHost.GetTheme().Delete(msg + StringTable.GetString(-1394769353));
                 _reset();
             });
         }

@@ -38,7 +38,7 @@ sealed class ExportConfigurationCommand : CommandBase
                 }
                 catch (Exception y)
                 {
-                    AppHost.GetTheme().ShowError(ResourceStrings.ExportFailed() + StringTable.GetString(-1394825670) + y.Message);
+                    AppHost.GetTheme().Delete(ResourceStrings.ExportFailed() + StringTable.GetString(-1394825670) + y.Message);
                 }
 
             }

@@ -91,7 +91,7 @@ internal sealed class FloorPlacer : BaseTool
         // Earlier floors are removed only if at least one exists and the user confirms. Removals
         // go into the same batch as the new part and are submitted together.
         if (Workspace.Stls.Where(x => x.ablw() == PartState.Floor).Count() > 0 &&
-            AppHost.eff().Validate(ResourceStrings.gid(), ResourceStrings.ghz()))
+            AppHost.GetTheme().Validate(ResourceStrings.gid(), ResourceStrings.ghz()))
         {
             foreach (StlModel c in Workspace.Stls.Where(x => x.ablw() == PartState.Floor))
             {
@@ -282,7 +282,7 @@ internal sealed class FloorPlacer : BaseTool
                 continue;
 
             // Warns at most once per build; the break stops the scan at the first outside vertex.
-            AppHost.efh().__n9a183ee3d101ab97577d433a(ResourceStrings.gqm(), MessageKind.Warning,
+            AppHost.GetLogger().ShowSaveDialog(ResourceStrings.gqm(), MessageKind.Warning,
                 ItemGroup.Floor);
 
             break;
@@ -301,20 +301,20 @@ internal sealed class FloorPlacer : BaseTool
         // Old floor warnings are cleared first, so any warning shown comes from this build only.
         ClearFloorMessages();
 
-        AppHost.een().ntx.ubu(true);
+        AppHost.GetStorage().Canvas.ubu(true);
 
         SurfaceMesh preview = GenerateHomePart(false);
 
-        AppHost.een().ntx.ubv(preview, default(Matrix4?));
+        AppHost.GetStorage().Canvas.ubv(preview, default(Matrix4?));
 
         uen = false;
 
-        AppHost.een().ntx.uan(false);
+        AppHost.GetStorage().Canvas.uan(false);
     }
 
     private void ClearFloorMessages()
     {
-        AppHost.efh().__ndd6357b09ebb19b704e7db01(ItemGroup.Floor);
+        AppHost.GetLogger().ShowOpenDialog(ItemGroup.Floor);
     }
 
     /// <summary>
@@ -388,7 +388,7 @@ internal sealed class FloorPlacer : BaseTool
         Workspace.onv().UIAddFloor = settings.__n5502d6acebf9cabc98b99f38();
         
         // Reverses the preview state set in Regenerate.
-        AppHost.een().ntx.ubu(true);
-        AppHost.een().ntx.uan(false);
+        AppHost.GetStorage().Canvas.ubu(true);
+        AppHost.GetStorage().Canvas.uan(false);
     }
 }

@@ -18,10 +18,10 @@ internal sealed class FloorTool : CommandBase
         base.OnActivate(a);
 
         // A FloorPlacer is built only when this check returns true.
-        if (AppHost.een().nui<FloorPlacer>())
+        if (AppHost.GetStorage().IsActiveTool<FloorPlacer>())
         {
             // The same settings object goes to both the placer and xsv.
-            IExposureTimes fStl = AppHost.edi.__na9956a9ecb8c8961f9560bb5();
+            IExposureTimes fStl = AppHost.Host.GetRenderService();
             
             FloorPlacer t = new FloorPlacer(fStl);
             

@@ -142,17 +142,17 @@ internal sealed class GCodeSettingsPresenter
             }
             report += Environment.NewLine;
         }
-        AppHost.GetTheme().__n6681fb1902d3d71526631da5(report, ResourceStrings.grj());
+        AppHost.GetTheme().Emit(report, ResourceStrings.grj());
     }
 
     private void OnTestExport(object sender, EventArgs e)
     {
         // Saved first because the writer reads the templates from the machine, not from the view.
         this.SaveToMachine();
-        string input = AppHost.GetTheme().__ncd2093b9fec054cf568439c0(ResourceStrings.gui(), StringTable.GetString(-1394793364), false, false, null).Item1;
+        string input = AppHost.GetTheme().SplitPair(ResourceStrings.gui(), StringTable.GetString(-1394793364), false, false, null).Item1;
         if (string.IsNullOrEmpty(input))
         {
-            AppHost.GetTheme().__n2483d33b9d56b52e22af49f4(ResourceStrings.gmf());
+            AppHost.GetTheme().Delete(ResourceStrings.gmf());
             return;
         }
         int layerCount = 0;
@@ -194,7 +194,7 @@ internal sealed class GCodeSettingsPresenter
                             printProfile = Workspace.onp();
                         }
                         writer.WriteGCodeFile(dataSource.GetSourceName(), sliceJob, this.machine, printProfile, new SliceBuildConfig(printProfile, this.machine));
-                        AppHost.GetTheme().__n45218ffdaf4f34dcecb95976(string.Concat(new string[]
+                        AppHost.GetTheme().ShowInfo(string.Concat(new string[]
                         {
                             ResourceStrings.hqf(),
                             StringTable.GetString(-1394825670),
@@ -219,17 +219,17 @@ internal sealed class GCodeSettingsPresenter
                     }
                     catch (Exception)
                     {
-                        AppHost.GetTheme().__n2483d33b9d56b52e22af49f4(ResourceStrings.gry());
+                        AppHost.GetTheme().Delete(ResourceStrings.gry());
                         return;
                     }
                 }
-                AppHost.GetTheme().__n2483d33b9d56b52e22af49f4(ResourceStrings.grx());
+                AppHost.GetTheme().Delete(ResourceStrings.grx());
                 return;
             }
         }
         else
         {
-            AppHost.GetTheme().__n2483d33b9d56b52e22af49f4(ResourceStrings.gmf());
+            AppHost.GetTheme().Delete(ResourceStrings.gmf());
         }
     }
 

@@ -65,13 +65,13 @@ internal static class FileImportExport
     public static void BeginFileLoad(string path)
     {
         SetCurrentFilePath(path);
-        AppHost.een().nut(Path.GetFileName(GetCurrentFilePath()) + StringTable.lkx(-1394823181) + RenderDefaults.GetTitleText());
+        AppHost.GetStorage().SetStatusText(Path.GetFileName(GetCurrentFilePath()) + StringTable.lkx(-1394823181) + RenderDefaults.GetTitleText());
     }
 
     public static void ClearCurrentFile()
     {
         SetCurrentFilePath(string.Empty);
-        AppHost.een().nut(RenderDefaults.GetTitleText());
+        AppHost.GetStorage().SetStatusText(RenderDefaults.GetTitleText());
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ internal static class FileImportExport
         Workspace.oig.ResetTransactionCount();
         Workspace.ops();
         Workspace.oqe();
-        AppHost.een().nuo(refreshList: true, status: false);
+        AppHost.GetStorage().ScheduleCleanup(refreshList: true, status: false);
     }
 
     /// <summary>
@@ -109,7 +109,7 @@ internal static class FileImportExport
         AppHost.efj().__n177d4d7534a565f3b0f27475();
         if (!File.Exists(path))
         {
-            AppHost.eff().Delete(ResourceStrings.gpn() + Environment.NewLine + path);
+            AppHost.GetTheme().Delete(ResourceStrings.gpn() + Environment.NewLine + path);
             return;
         }
         // Runs a toolbar action when no operation is active, before the file checks below.
@@ -123,20 +123,20 @@ internal static class FileImportExport
         string text = fileInfo.Extension.ToLower().Replace(StringTable.lkx(-1394822569), string.Empty);
         if (!AppHost.efz().Select((ExportOption exportOption) => exportOption.zyk()).Contains(text))
         {
-            AppHost.eff().Delete(ResourceStrings.ieo() + StringTable.lkx(-1394826772) + Environment.NewLine + text);
+            AppHost.GetTheme().Delete(ResourceStrings.ieo() + StringTable.lkx(-1394826772) + Environment.NewLine + text);
             return;
         }
         // Empty files are rejected before any importer is made.
         if (fileInfo.Length == 0L)
         {
-            AppHost.eff().Delete(ResourceStrings.gpk() + StringTable.lkx(-1394825670) + fileInfo.Name);
+            AppHost.GetTheme().Delete(ResourceStrings.gpk() + StringTable.lkx(-1394825670) + fileInfo.Name);
             return;
         }
         // Files over 20,000,000 bytes stop here with no prompt, for this brand and only when this
         // check on the current state passes.
         if (fileInfo.Length > 20000000 && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.efj().__n97cfb1666dc31a59035fe650(AppHost.efj().__nc41a3489b692b9231c9fb643()))
         {
-            AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.gqz() + StringTable.lkx(-1394820649) + fileInfo.Length + StringTable.lkx(-1394830604), ResourceStrings.gmo());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.gqz() + StringTable.lkx(-1394820649) + fileInfo.Length + StringTable.lkx(-1394830604), ResourceStrings.gmo());
             return;
         }
         // Files over 500,000,000 bytes need the user's confirmation when the large-file warning
@@ -146,7 +146,7 @@ internal static class FileImportExport
             // Converts bytes to whole megabytes for the prompt; for example, 750,000,000 bytes
             // shows as 750.
             long num = (long)((float)fileInfo.Length / 1000000f);
-            if (!AppHost.eff().Validate(string.Format(ResourceStrings.gyc(), fileInfo.Name, num), ResourceStrings.igx(), MessageKind.bai))
+            if (!AppHost.GetTheme().Validate(string.Format(ResourceStrings.gyc(), fileInfo.Name, num), ResourceStrings.igx(), MessageKind.bai))
             {
                 return;
             }
@@ -258,7 +258,7 @@ internal static class FileImportExport
     public static void RunOperation(ObjectImporter operation, bool runOption)
     {
         Workspace.omq(operation);
-        AppHost.een().nuq();
+        AppHost.GetStorage().ShowEditModeDeferred();
         operation.__n8ed50e35cb657afa7f4cf72f(runOption);
     }
 
@@ -269,7 +269,7 @@ internal static class FileImportExport
     {
         ItemCommands.QueueAction(delegate
         {
-            AppHost.een().ntx.ucp(firstValue, secondValue, message);
+            AppHost.GetStorage().Canvas.ucp(firstValue, secondValue, message);
         });
     }
 
@@ -283,7 +283,7 @@ internal static class FileImportExport
             ObjectImporter importer = (ObjectImporter)operation;
             if (!string.IsNullOrEmpty(errorMessage))
             {
-                AppHost.eff().Delete(errorMessage);
+                AppHost.GetTheme().Delete(errorMessage);
             }
             else
             {
@@ -298,7 +298,7 @@ internal static class FileImportExport
             }
             else
             {
-                AppHost.een().nur();
+                AppHost.GetStorage().ReturnToHome();
             }
         });
     }
@@ -310,17 +310,17 @@ internal static class FileImportExport
         // dropped.
         if (Workspace.omp() != null)
         {
-            AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.igv());
+            AppHost.GetTheme().ShowWarning(ResourceStrings.igv());
             return;
         }
         if (string.IsNullOrEmpty(path))
         {
-            AppHost.eff().Delete(ResourceStrings.gpo() + StringTable.lkx(-1394830617));
+            AppHost.GetTheme().Delete(ResourceStrings.gpo() + StringTable.lkx(-1394830617));
             return;
         }
         if (ProjectFileBase.CountFilteredStls(selectedOnly) == 0)
         {
-            AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.hgq());
+            AppHost.GetTheme().ShowWarning(ResourceStrings.hgq());
             ToolBarRegistry.Shell.suh = false;
             return;
         }
@@ -329,7 +329,7 @@ internal static class FileImportExport
         // current state passes.
         if (text != RenderDefaults.GetWebsiteText() && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.efj().__n97cfb1666dc31a59035fe650(AppHost.efj().__nc41a3489b692b9231c9fb643()))
         {
-            AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.grb(), ResourceStrings.gmo());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.grb(), ResourceStrings.gmo());
             return;
         }
         // Five of the mesh formats warn first when the items to export include a linked item;
@@ -341,7 +341,7 @@ internal static class FileImportExport
             StringTable.lkx(-1394830652),
             StringTable.lkx(-1394830647),
             StringTable.lkx(-1394830658)
-        }.Contains(text) && ProjectFileBase.HasLinkedItemOfKind(selectedOnly) && !AppHost.eff().Validate(ResourceStrings.gtt(), ResourceStrings.igx(), MessageKind.bai))
+        }.Contains(text) && ProjectFileBase.HasLinkedItemOfKind(selectedOnly) && !AppHost.GetTheme().Validate(ResourceStrings.gtt(), ResourceStrings.igx(), MessageKind.bai))
         {
             ToolBarRegistry.Shell.suh = false;
             return;
@@ -401,7 +401,7 @@ internal static class FileImportExport
         }
         else
         {
-            AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.ieo());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.ieo());
         }
         if (exporter != null)
         {
@@ -412,7 +412,7 @@ internal static class FileImportExport
     public static void RunExport(ProjectFileBase exporter)
     {
         Workspace.omq(exporter);
-        AppHost.een().nuq();
+        AppHost.GetStorage().ShowEditModeDeferred();
         exporter.__n8ed50e35cb657afa7f4cf72f(false);
     }
 
@@ -420,7 +420,7 @@ internal static class FileImportExport
     {
         ItemCommands.QueueAction(delegate
         {
-            AppHost.een().ntx.ucp(firstValue, secondValue, message);
+            AppHost.GetStorage().Canvas.ucp(firstValue, secondValue, message);
         });
     }
 
@@ -432,7 +432,7 @@ internal static class FileImportExport
             // active operation, since it is cleared only after this call.
             Workspace.omp().__n4c132060f3a0976ed739eb1b(resultPath);
             Workspace.omq(null);
-            AppHost.een().nur();
+            AppHost.GetStorage().ReturnToHome();
             // A reset or refresh asked for during the export is put off until now and run once,
             // with its flag cleared first.
             if (resetRequested)

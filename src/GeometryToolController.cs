@@ -31,7 +31,7 @@ internal sealed class GeometryToolController : BaseTool
 		{
 			if (!uen)
 			{
-				hg.een().ntx.uca();
+				AppHost.GetStorage().Canvas.uca();
 				RequestRefresh();
 			}
 		});
@@ -63,7 +63,7 @@ internal sealed class GeometryToolController : BaseTool
 	{
 		if (!uen)
 		{
-			hg.een().ntx.uca();
+			AppHost.GetStorage().Canvas.uca();
 			ClearSelection();
 			RequestRefresh();
 		}
@@ -83,7 +83,7 @@ internal sealed class GeometryToolController : BaseTool
 		{
 			item.Highlight(0u);
 		}
-		hg.een().ntx.uan(false);
+		AppHost.GetStorage().Canvas.uan(false);
 	}
 
 	private void OnPointsChanged(PointsChangedEvent arg)
@@ -94,13 +94,13 @@ internal sealed class GeometryToolController : BaseTool
 		}
 		// An empty path adopts the incoming model; a point on a different model while points exist
 		// clears the path first, so one path never spans two models.
-		if (hg.een().ntx.tyi.kyf() == 0)
+		if (AppHost.GetStorage().Canvas.tyi.kyf() == 0)
 		{
 			model = arg.scg;
 		}
-		else if (hg.een().ntx.tyi.kyf() > 0 && model != arg.scg)
+		else if (AppHost.GetStorage().Canvas.tyi.kyf() > 0 && model != arg.scg)
 		{
-			hg.een().ntx.uca();
+			AppHost.GetStorage().Canvas.uca();
 			model = arg.scg;
 		}
 		if (settings.GetMaterial() == ImageFormat.Line)
@@ -111,7 +111,7 @@ internal sealed class GeometryToolController : BaseTool
 		{
 			// Circle and Arc are defined by exactly three points; a fourth pick is ignored and
 			// returns before the refresh.
-			if (hg.een().ntx.tyi.kyf() == 3)
+			if (AppHost.GetStorage().Canvas.tyi.kyf() == 3)
 			{
 				return;
 			}
@@ -125,7 +125,7 @@ internal sealed class GeometryToolController : BaseTool
 			}
 			else if (settings.GetMaterial() == ImageFormat.Arc)
 			{
-				if (hg.een().ntx.tyi.kyf() == 3)
+				if (AppHost.GetStorage().Canvas.tyi.kyf() == 3)
 				{
 					return;
 				}
@@ -143,7 +143,7 @@ internal sealed class GeometryToolController : BaseTool
 		}
 		if (!(arg.zyh is BaseSpruce))
 		{
-			hg.eff().ShowMessage(ResourceStrings.hli());
+			AppHost.GetTheme().ShowMessage(ResourceStrings.hli());
 			return;
 		}
 		List<DiagramNode> list = ((BaseSpruce)arg.zyh).uny();
@@ -151,7 +151,7 @@ internal sealed class GeometryToolController : BaseTool
 		// with a message.
 		if (list.Count((DiagramNode node) => node.GetKind() == NodeKind.Primary) != 1)
 		{
-			hg.eff().ShowMessage(ResourceStrings.hli());
+			AppHost.GetTheme().ShowMessage(ResourceStrings.hli());
 			return;
 		}
 		// Selecting on a different model drops the earlier selection, as copies are added to a
@@ -192,14 +192,14 @@ internal sealed class GeometryToolController : BaseTool
 		ItemCommands.EnterEditMode();
 		ProcessPath(true);
 		ItemCommands.ExitEditMode();
-		hg.een().ntx.uca();
+		AppHost.GetStorage().Canvas.uca();
 		ClearSelection();
 		RequestRefresh();
 	}
 
 	private void ProcessPath(bool commit)
 	{
-		List<NodeInput> list = hg.een().ntx.tyi.kyg();
+		List<NodeInput> list = AppHost.GetStorage().Canvas.tyi.kyg();
 		List<Vector33> points = list.Select((NodeInput node) => node.nkx).ToList();
 		List<Vector33> normals = list.Select((NodeInput node) => node.nky).ToList();
 		if (points.Count < 2)
@@ -283,7 +283,7 @@ internal sealed class GeometryToolController : BaseTool
 			{
 				// Guide lines are lifted 0.01 along each point's normal so they are drawn just
 				// above the surface instead of fighting it.
-				hg.een().ntx.ubx(points[i] + normals[i] * 0.01f, points[i + 1] + normals[i + 1] * 0.01f, SKColors.Gray, 2f);
+				AppHost.GetStorage().Canvas.ubx(points[i] + normals[i] * 0.01f, points[i + 1] + normals[i + 1] * 0.01f, SKColors.Gray, 2f);
 			}
 			return;
 		}
@@ -305,12 +305,12 @@ internal sealed class GeometryToolController : BaseTool
 			}
 			for (int j = 0; j < list.Count - 1; j++)
 			{
-				hg.een().ntx.ubx(list[j], list[j + 1], SKColors.Gray, 2f);
+				AppHost.GetStorage().Canvas.ubx(list[j], list[j + 1], SKColors.Gray, 2f);
 			}
 			// Only a full circle is closed back to its first point; an arc stays open.
 			if (settings.GetMaterial() == ImageFormat.Circle)
 			{
-				hg.een().ntx.ubx(list[list.Count - 1], list[0], SKColors.Gray, 2f);
+				AppHost.GetStorage().Canvas.ubx(list[list.Count - 1], list[0], SKColors.Gray, 2f);
 			}
 		}
 		else
@@ -321,9 +321,9 @@ internal sealed class GeometryToolController : BaseTool
 			}
 			for (int k = 0; k < points.Count - 1; k++)
 			{
-				hg.een().ntx.ubx(points[k] + normals[k] * 0.01f, points[k + 1] + normals[k + 1] * 0.01f, SKColors.Gray, 2f);
+				AppHost.GetStorage().Canvas.ubx(points[k] + normals[k] * 0.01f, points[k + 1] + normals[k + 1] * 0.01f, SKColors.Gray, 2f);
 			}
-			hg.een().ntx.ubx(points[points.Count - 1] + normals[points.Count - 1] * 0.01f, points[0] + normals[0] * 0.01f, SKColors.Gray, 2f);
+			AppHost.GetStorage().Canvas.ubx(points[points.Count - 1] + normals[points.Count - 1] * 0.01f, points[0] + normals[0] * 0.01f, SKColors.Gray, 2f);
 		}
 	}
 
@@ -410,15 +410,15 @@ internal sealed class GeometryToolController : BaseTool
 					continue;
 				}
 				Tuple<Vector33, Vector33, List<Vector33>, List<Vector33>> tuple2 = ConnectedLines.kfl(list, model);
-				hg.een().ntx.uby(tuple2.Item1);
-				hg.een().ntx.uby(tuple2.Item2);
-				hg.een().ntx.ubx(tuple2.Item1, tuple2.Item2, Workspace.onv().NodeLineColor, 2f);
+				AppHost.GetStorage().Canvas.uby(tuple2.Item1);
+				AppHost.GetStorage().Canvas.uby(tuple2.Item2);
+				AppHost.GetStorage().Canvas.ubx(tuple2.Item1, tuple2.Item2, Workspace.onv().NodeLineColor, 2f);
 				for (int k = 0; k < tuple2.Item3.Count; k++)
 				{
-					hg.een().ntx.uby(tuple2.Item3[k]);
-					hg.een().ntx.uby(tuple2.Item4[k]);
-					hg.een().ntx.ubx(tuple2.Item2, tuple2.Item3[k], Workspace.onv().NodeLineColor, 2f);
-					hg.een().ntx.ubx(tuple2.Item3[k], tuple2.Item4[k], Workspace.onv().NodeLineColor, 2f);
+					AppHost.GetStorage().Canvas.uby(tuple2.Item3[k]);
+					AppHost.GetStorage().Canvas.uby(tuple2.Item4[k]);
+					AppHost.GetStorage().Canvas.ubx(tuple2.Item2, tuple2.Item3[k], Workspace.onv().NodeLineColor, 2f);
+					AppHost.GetStorage().Canvas.ubx(tuple2.Item3[k], tuple2.Item4[k], Workspace.onv().NodeLineColor, 2f);
 				}
 				previewCount++;
 			}
@@ -447,7 +447,7 @@ internal sealed class GeometryToolController : BaseTool
 					}
 					foreach (Mesh2 mesh in item3.wel())
 					{
-						hg.een().ntx.ubv(mesh, matrix);
+						AppHost.GetStorage().Canvas.ubv(mesh, matrix);
 					}
 					previewCount++;
 				}
@@ -465,11 +465,11 @@ internal sealed class GeometryToolController : BaseTool
 	{
 		for (int i = 0; i < list.Count - 1; i++)
 		{
-			hg.een().ntx.uby(list[i]);
-			hg.een().ntx.ubx(list[i], list[i + 1], Workspace.onv().NodeLineColor, 2f);
+			AppHost.GetStorage().Canvas.uby(list[i]);
+			AppHost.GetStorage().Canvas.ubx(list[i], list[i + 1], Workspace.onv().NodeLineColor, 2f);
 		}
 		// Last throws on an empty list, so callers must pass at least one point.
-		hg.een().ntx.uby(list.Last());
+		AppHost.GetStorage().Canvas.uby(list.Last());
 	}
 
 	private void ClearSelection()
@@ -486,7 +486,7 @@ internal sealed class GeometryToolController : BaseTool
 
 	public override void Dispose()
 	{
-		hg.een().ntx.uca();
+		AppHost.GetStorage().Canvas.uca();
 		ClearSelection();
 		elementCache.Clear();
 		MessageBus.vod().Unsubscribe<BatchChangedArgs>(OnBatchChanged);
@@ -496,8 +496,8 @@ internal sealed class GeometryToolController : BaseTool
 		// The tooltip value taken from the workspace at construction is written back when the tool
 		// closes.
 		Workspace.onv().UIArrayCopySupport = settings.GetTooltip();
-		hg.een().ntx.ubu(true);
-		hg.een().ntx.uan(false);
+		AppHost.GetStorage().Canvas.ubu(true);
+		AppHost.GetStorage().Canvas.uan(false);
 	}
 
 	private void Refresh()
@@ -505,8 +505,8 @@ internal sealed class GeometryToolController : BaseTool
 		// This flag is raised while the panel is rebuilt, so setter calls below that fire the
 		// material, option or density handlers do not clear the path or start another refresh.
 		uen = true;
-		hg.een().ntx.ubu(true);
-		hg.een().ntx.ubt();
+		AppHost.GetStorage().Canvas.ubu(true);
+		AppHost.GetStorage().Canvas.ubt();
 		previewCount = 0;
 		if (model == null)
 		{
@@ -554,6 +554,6 @@ internal sealed class GeometryToolController : BaseTool
 		// The secondary action is enabled only when the preview drew at least one item.
 		settings.SetSecondary(previewCount > 0);
 		uen = false;
-		hg.een().ntx.uan(false);
+		AppHost.GetStorage().Canvas.uan(false);
 	}
 }

@@ -7,9 +7,9 @@ using SkiaSharp;
 /// </summary>
 internal interface IMessageLogger
 {
-    void Show(string message, string caption);
-    void Show(string message);
-    void Show(string message, string caption, MessageKind kind);
+    void ShowMessage(string message, string caption);
+    void ShowMessage(string message);
+    void ShowMessage(string message, string caption, MessageKind kind);
     /// <summary>
     /// Returns the user's yes or no answer.
     /// </summary>
@@ -28,9 +28,9 @@ internal interface IMessageLogger
     void Transfer(string source, string target, string message, string caption);
     void Emit(string message, string caption);
     void Emit(string message);
-    void Warn(string message);
-    void Warn(string message, string caption);
-    void Trace(string message);
+    void ShowInfo(string message);
+    void ShowInfo(string message, string caption);
+    void ShowWarning(string message);
     void Delete(string key);
     /// <summary>
     /// Shows an exception along with a message and caption.

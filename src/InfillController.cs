@@ -101,7 +101,7 @@ internal sealed class InfillController : MeshErrorBase
 					ToolBarRegistry.slx.__n4cdb907c5a85a67d814ed9ed();
 				}
 				// FinishInfillShowTip is cleared and saved only when the dialog call returns true.
-				if (Workspace.onv().FinishInfillShowTip && AppHost.GetTheme().__nd79dd8fc75500f2af538dbb4(ResourceStrings.ick() + StringTable.GetString(-1394825670) + ResourceStrings.iea(), ResourceStrings.icr(), BitmapCache.GetCachedBitmap022()))
+				if (Workspace.onv().FinishInfillShowTip && AppHost.GetTheme().MatchImage(ResourceStrings.ick() + StringTable.GetString(-1394825670) + ResourceStrings.iea(), ResourceStrings.icr(), BitmapCache.GetCachedBitmap022()))
 				{
 					Workspace.onv().FinishInfillShowTip = false;
 					PrintJob.puz(Workspace.onv(), string.Empty);

@@ -25,27 +25,27 @@ internal sealed class InternalSupportTool : SkinReset
     public void CreateInternalSupport()
     {
         // At least two picked points are needed; otherwise the user only gets a message.
-        if (AppHost.een().ntx.tyi.kyf() > 1)
+        if (AppHost.GetStorage().Canvas.tyi.kyf() > 1)
         {
             ItemCommands.EnterEditMode();
 
             Workspace.onu();
 
-            var clickNumbers = AppHost.een().ntx.tyi.kyg();
+            var clickNumbers = AppHost.GetStorage().Canvas.tyi.kyg();
             // The pick with the largest Z value becomes the anchor, and its object owns the
             // support.
             var clickNumberDownLeftPoint = clickNumbers.OrderByDescending(o => o.nkx.dje_zGEG3GU5L_ejd).First();
             var clickNumberDownLeftPointFStl = clickNumberDownLeftPoint.nlb;
             // The anchor is removed from the picks before the rest are gathered, so the anchor is
             // not repeated in val1 or val2.
-            AppHost.een().ntx.tyi.kyj(clickNumberDownLeftPoint);
+            AppHost.GetStorage().Canvas.tyi.kyj(clickNumberDownLeftPoint);
 
             List<Vector33> val1 = new List<Vector33>();
             List<Vector33> val2 = new List<Vector33>();
-            for (int index = 0; index < AppHost.een().ntx.tyi.kyf(); ++index)
+            for (int index = 0; index < AppHost.GetStorage().Canvas.tyi.kyf(); ++index)
             {
-                val1.Add(AppHost.een().ntx.tyi.kyg()[index].nkx);
-                val2.Add(AppHost.een().ntx.tyi.kyg()[index].nky);
+                val1.Add(AppHost.GetStorage().Canvas.tyi.kyg()[index].nkx);
+                val2.Add(AppHost.GetStorage().Canvas.tyi.kyg()[index].nky);
             }
 
             // The name is numbered from the existing support count, e.g. 2 supports give suffix 3.
@@ -54,8 +54,8 @@ internal sealed class InternalSupportTool : SkinReset
 
             Workspace.oig.kre(new AddSupportCommand(clickNumberDownLeftPointFStl, settings), false);
 
-            AppHost.een().ntx.uca();
-            AppHost.een().ntx.uca();
+            AppHost.GetStorage().Canvas.uca();
+            AppHost.GetStorage().Canvas.uca();
 
             ItemCommands.ExitEditMode();
 
@@ -64,7 +64,7 @@ internal sealed class InternalSupportTool : SkinReset
         }
         else
         {
-            AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.hsl());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.hsl());
         }
     }
 }

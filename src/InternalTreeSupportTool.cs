@@ -59,7 +59,7 @@ sealed class InternalTreeSupportTool : SkinReset
             SetActiveTool(Workspace.ToolKind.Select);
         }
         else
-            AppHost.GetTheme().ShowError(ResourceStrings.SelectMorePoints());
+            AppHost.GetTheme().Delete(ResourceStrings.SelectMorePoints());
     }
 
 }

@@ -555,14 +555,14 @@ internal sealed class KeyboardController
         // when it runs, and only logs if that field is null.
         this.ScheduleCleanup(false, false);
     }
-    public void ScheduleCleanup(bool a, bool d)
+    public void ScheduleCleanup(bool refreshList, bool status)
     {
         ItemCommands.QueueAction(delegate
         {
             if (this.Canvas != null)
             {
                 Workspace.oip.qyw();
-                this.Canvas.uan(d);
+                this.Canvas.uan(status);
                 Workspace.oqe();
                 return;
             }

@@ -90,7 +90,7 @@ internal sealed class LightMaskPresenter : PresenterBase
         {
 
 
-            AppHost.eff().__n6681fb1902d3d71526631da5(ResourceStrings.iga(), ResourceStrings.gtg());
+            AppHost.GetTheme().Emit(ResourceStrings.iga(), ResourceStrings.gtg());
 
 
         });
@@ -108,7 +108,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             {
 
-                using (IImageWriter writer = AppHost.edi.__nd06d264e00c1878de8951182())
+                using (IImageWriter writer = AppHost.Host.GetSceneService())
 
                 {
 
@@ -127,7 +127,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             {
 
-                using (IImageWriter writer = AppHost.edi.__nd06d264e00c1878de8951182())
+                using (IImageWriter writer = AppHost.Host.GetSceneService())
 
                 {
 
@@ -157,7 +157,7 @@ internal sealed class LightMaskPresenter : PresenterBase
        
             
 
-        AppHost.eff().__n6681fb1902d3d71526631da5(ResourceStrings.igb(), ResourceStrings.gtg());
+        AppHost.GetTheme().Emit(ResourceStrings.igb(), ResourceStrings.gtg());
 
     }
 
@@ -655,7 +655,7 @@ internal sealed class LightMaskPresenter : PresenterBase
                     {
 
 
-                        AppHost.eff().__n2483d33b9d56b52e22af49f4(message);
+                        AppHost.GetTheme().Delete(message);
 
 
                         View.SetDescription(string.Empty);
@@ -684,7 +684,7 @@ internal sealed class LightMaskPresenter : PresenterBase
                             {
 
 
-                                AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.igc());
+                                AppHost.GetTheme().ShowWarning(ResourceStrings.igc());
 
 
                                 MaskMode = MaskMode.Normal;
@@ -737,7 +737,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
         {
 
-            AppHost.eff().__n2483d33b9d56b52e22af49f4(message);
+            AppHost.GetTheme().Delete(message);
             
 
             var list = new List<MaterialDto>();

@@ -56,7 +56,7 @@ internal sealed class MachineListPresenter : PresenterBase2, IModelItem
                 return;
             }
 
-            if (AppHost.GetTheme().Confirm(ResourceStrings.DeleteMachinesQuestion(), ResourceStrings.DeleteTitle()))
+            if (AppHost.GetTheme().Validate(ResourceStrings.DeleteMachinesQuestion(), ResourceStrings.DeleteTitle()))
             {
                 // Records whether the current machine was among the deleted, so a replacement can
                 // be chosen afterwards.
@@ -213,7 +213,7 @@ internal sealed class MachineListPresenter : PresenterBase2, IModelItem
                     }
                     catch (System.Exception ex)
                     {
-                        AppHost.GetTheme().ShowError(ResourceStrings.ExportFailed() + StringTable.GetString(-1394825670) + ex.Message);
+                        AppHost.GetTheme().Delete(ResourceStrings.ExportFailed() + StringTable.GetString(-1394825670) + ex.Message);
                         return;
                     }
                 }
@@ -238,7 +238,7 @@ internal sealed class MachineListPresenter : PresenterBase2, IModelItem
                     }
                     catch (System.Exception ex2)
                     {
-                        AppHost.GetTheme().ShowError(ResourceStrings.ExportFailed() + StringTable.GetString(-1394825670) + ex2.Message);
+                        AppHost.GetTheme().Delete(ResourceStrings.ExportFailed() + StringTable.GetString(-1394825670) + ex2.Message);
                         return;
                     }
                 }
@@ -294,7 +294,7 @@ internal sealed class MachineListPresenter : PresenterBase2, IModelItem
             }
             catch (System.Exception ex)
             {
-                AppHost.GetTheme().ShowError(ResourceStrings.ImportFailed() + StringTable.GetString(-1394825670) + ex.Message);
+                AppHost.GetTheme().Delete(ResourceStrings.ImportFailed() + StringTable.GetString(-1394825670) + ex.Message);
             }
         }
     }
@@ -344,7 +344,7 @@ internal sealed class MachineListPresenter : PresenterBase2, IModelItem
         // as loaded below.
         if (failed)
         {
-            AppHost.GetTheme().ShowError(message.Replace(StringTable.GetString(-1394826856), string.Empty));
+            AppHost.GetTheme().Delete(message.Replace(StringTable.GetString(-1394826856), string.Empty));
         }
         else
         {
@@ -401,7 +401,7 @@ internal sealed class MachineListPresenter : PresenterBase2, IModelItem
             }
         }
 
-        if (pendingTypeIds.Count > 0 && AppHost.GetTheme().Confirm(ResourceStrings.UpdateMachinesQuestion(), ResourceStrings.UpdateTitle()))
+        if (pendingTypeIds.Count > 0 && AppHost.GetTheme().Validate(ResourceStrings.UpdateMachinesQuestion(), ResourceStrings.UpdateTitle()))
         {
             SetControlsEnabled(false);
             panel.SetStatusText(ResourceStrings.Updating());
@@ -436,7 +436,7 @@ internal sealed class MachineListPresenter : PresenterBase2, IModelItem
         {
             if (!string.IsNullOrEmpty(message))
             {
-                AppHost.GetTheme().ShowError(message.Replace(StringTable.GetString(-1394826856), string.Empty));
+                AppHost.GetTheme().Delete(message.Replace(StringTable.GetString(-1394826856), string.Empty));
             }
 
             // A failure stops the chain, and the controls come back with the button state

@@ -41,7 +41,7 @@ sealed class OrientToPlaneCommand : CommandBase
         {
             if (AppHost.GetStorage().ntx.tyi.kyf() < 3)
             {
-                AppHost.GetTheme().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.hsj());
+                AppHost.GetTheme().ShowWarning(ResourceStrings.hsj());
                 return;
             }
             // The part comes from the first pick only; points from every pick go into the fit.

@@ -17,7 +17,7 @@ internal sealed class PartInfoTool : CommandBase {
     /// </summary>
     protected override void OnActivate(EventArgs e) {
         base.OnActivate(e);
-        hj context = AppHost.edi.__nf04fe2d45708138d2da9702f();
+        ILogView context = AppHost.Host.GetLogService();
         te view = new te(context);
         xsv(view, context);
     }

@@ -59,7 +59,7 @@ internal sealed class PasteLinkedCopiesCommand : CommandBase
 
       ItemCommands.ExitEditMode();
       
-      AppHost.een().nuo(true, true);
+      AppHost.GetStorage().ScheduleCleanup(true, true);
 
       // Broadcast after leaving edit mode so listeners see the final state.
       MessageBus.vod().__nec1777596d76b609c5f657e3<BatchChangedArgs>(new BatchChangedArgs());

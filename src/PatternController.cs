@@ -57,13 +57,13 @@ internal sealed class PatternController : BaseTool
         if (model.IsHandleCreated()) { model.__n8b4a0e966c67f42c70c0988d(!model.__ncfd75fee278bba4ed747cba9()); }
         DrawPreview();
         uen = false;
-        AppHost.een().ntx.uan(false);
+        AppHost.GetStorage().Canvas.uan(false);
     }
 
     private void DrawPreview()
     {
         // Clear the old preview first so the early return below leaves nothing stale on screen.
-        AppHost.een().ntx.ubu(true);
+        AppHost.GetStorage().Canvas.ubu(true);
 
         // A count under 2 means no copies beyond the original, so there is nothing to preview.
         if (model.__n58f0c3c9d68e73a0dfab5100() < 2)
@@ -106,14 +106,14 @@ internal sealed class PatternController : BaseTool
                         {
                             var eType = new BoundingBox2(fStlObject.abmc().xqy(), fStlObject.abmc().xqw());
                             eType.xrj(fDisplacementVector);
-                            AppHost.een().ntx.ubw(eType);
+                            AppHost.GetStorage().Canvas.ubw(eType);
                         }
                         else
                         {
-                            AppHost.een().ntx.ubv(first, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
+                            AppHost.GetStorage().Canvas.ubv(first, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
                             foreach (var sup in fStlObject.__n7c1160213a6bcc9454bfdfdd())
                             {
-                                AppHost.een().ntx.ubv(sup, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
+                                AppHost.GetStorage().Canvas.ubv(sup, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
                             }
                         }
                     }
@@ -127,14 +127,14 @@ internal sealed class PatternController : BaseTool
     {
         if (model.__n58f0c3c9d68e73a0dfab5100() < 2)
         {
-            AppHost.eff().__n2483d33b9d56b52e22af49f4(ResourceStrings.gde());
+            AppHost.GetTheme().Delete(ResourceStrings.gde());
             return;
         }
         // Stacking more than one layer along the fXb axis is refused while any selected object
         // reports abnj.
         if (model.__ndfbbcf7a70e33458a216b9b9() > 1 && Workspace.onh().Count(fe => fe.abnj()) > 0)
         {
-            AppHost.eff().__n2483d33b9d56b52e22af49f4(ResourceStrings.gdf());
+            AppHost.GetTheme().Delete(ResourceStrings.gdf());
             return;
         }
 
@@ -194,8 +194,8 @@ internal sealed class PatternController : BaseTool
     public override void Dispose()
     {
         // Remove the preview and persist the copy setting so the next session starts from it.
-        AppHost.een().ntx.ubu(true);
-        AppHost.een().ntx.uan(false);
+        AppHost.GetStorage().Canvas.ubu(true);
+        AppHost.GetStorage().Canvas.uan(false);
         MessageBus.vod().ForEachBatch<BatchChangedArgs>(args => { OnBatchChanged(args); });
         Workspace.onv().UICopy = model.__n5502d6acebf9cabc98b99f38();
     }

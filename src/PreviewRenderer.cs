@@ -113,7 +113,7 @@ internal sealed class PreviewRenderer : PresenterBase
         string message = this.machine.aazs(enabled, brightness, columns, rows, diameter, spacingX, spacingY);
         if (!string.IsNullOrEmpty(message))
         {
-            AppHost.eff().__n2483d33b9d56b52e22af49f4(message);
+            AppHost.GetTheme().Delete(message);
         }
     }
 

@@ -70,7 +70,7 @@ internal sealed class PrintProfilePresenter
         view.ButtonCalculateExposureClick += (_, __) =>
         {
             // run exposure test
-            ExposurePresenter fa = new ExposurePresenter(AppHost.edi.__ne77e7c3b52bff0ac3960c5b7(), settings, view.LayerThickness);
+            ExposurePresenter fa = new ExposurePresenter(AppHost.Host.GetEditExposureView(), settings, view.LayerThickness);
 
             fa.CloseView();
 
@@ -81,7 +81,7 @@ internal sealed class PrintProfilePresenter
         view.PanelColorClick += (_, __) =>
         {
             // use a simple color picker
-            using (ColorPicker cp = AppHost.edi.__n92aa0e005c4c8515daff5238())
+            using (ColorPicker cp = AppHost.Host.GetColorPicker())
             {
                 SKColor color = cp.__n6e0e9fdce15487e7e3acb14e();
                 // An empty colour means no colour was chosen, so the view and previews stay
@@ -102,7 +102,7 @@ internal sealed class PrintProfilePresenter
             // An empty profile name is rejected with a message and blocks saving.
             if (String.IsNullOrEmpty(mfView.PName))
             {
-                AppHost.eff().__n2483d33b9d56b52e22af49f4(ResourceStrings.heu() + StringTable.lkx(-1394820649) + ResourceStrings.hop());
+                AppHost.GetTheme().Delete(ResourceStrings.heu() + StringTable.lkx(-1394820649) + ResourceStrings.hop());
                 return false;
             }
 

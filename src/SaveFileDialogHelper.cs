@@ -81,7 +81,7 @@ internal sealed class SaveFileDialogHelper : IDataSource, IDisposable
         // the caller sees false as for a cancel.
         if (!this.IsReady())
         {
-            IMessageLogger logger = AppHost.eff();
+            IMessageLogger logger = AppHost.GetTheme();
             logger.Delete(FileTypeMapper.myq("情報 : 指定されたファイルは対応形式外です。") + "\r\n保存先 = " + GetDialog().FileName);
             return false;
         }

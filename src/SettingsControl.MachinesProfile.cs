@@ -159,7 +159,7 @@ internal sealed class MachinePresenter
         {
             if (!string.IsNullOrEmpty(message))
             {
-                AppHost.GetTheme().DetailedNotification(message.Replace("(Note:  You can safely proceed without this profile!)", string.Empty));
+                AppHost.GetTheme().Emit(message.Replace("(Note:  You can safely proceed without this profile!)", string.Empty));
             }
         }
         else
@@ -200,7 +200,7 @@ internal sealed class MachinePresenter
             if (error)
             {
                 if (!string.IsNullOrEmpty(message))
-                    AppHost.GetTheme().DetailedNotification(ResourceStrings.sProtocolsDownloadFailed() + Environment.NewLine + Environment.NewLine + Environment.NewLine + message.Replace("(Note:  You can safely proceed without this profile!)", string.Empty));
+                    AppHost.GetTheme().Emit(ResourceStrings.sProtocolsDownloadFailed() + Environment.NewLine + Environment.NewLine + Environment.NewLine + message.Replace("(Note:  You can safely proceed without this profile!)", string.Empty));
             }
             else
             {
@@ -280,7 +280,7 @@ internal sealed class MachinePresenter
 
         if (settingsControl.GetMachineIds().Count == 0)
         {
-            AppHost.GetTheme().DetailedNotification(ResourceStrings.sError(), ResourceStrings.sProtocolsNoToRemove());
+            AppHost.GetTheme().Emit(ResourceStrings.sError(), ResourceStrings.sProtocolsNoToRemove());
             return;
         }
 

@@ -30,7 +30,7 @@ internal sealed class ShowIslandsCommand : CommandBase
         }
 
         // Redraws the view after the change.
-        AppHost.een().ntx.uan(false);
+        AppHost.GetStorage().Canvas.uan(false);
     }
     public override void RefreshIcon()
     {

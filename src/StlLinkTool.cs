@@ -23,8 +23,8 @@ internal sealed class StlLinkTool : CommandBase {
     /// </summary>
     public void PrepareExport(string path) {
         if (string.IsNullOrEmpty(path)) {
-            if (AppHost.eff().__nc41da71a3e21a03da9bf4874(ResourceStrings.hyk(), ResourceStrings.hss())) {
-                FilePicker picker = new FilePicker(AppHost.edi.__nc77b586fb59537f3f738d67d());
+            if (AppHost.GetTheme().Validate(ResourceStrings.hyk(), ResourceStrings.hss())) {
+                FilePicker picker = new FilePicker(AppHost.Host.GetBoxService());
                 picker.yky();
                 if (string.IsNullOrEmpty(picker.ykx())) {
                     return;
@@ -54,7 +54,7 @@ internal sealed class StlLinkTool : CommandBase {
             ExportPending = true;
             FileImportExport.ExportFile(TempFilePath, true, false);
         } else {
-            AppHost.eff().__n2483d33b9d56b52e22af49f4(Workspace.onk().StlLinkPath + StringTable.lkx(-1394820649) + ResourceStrings.hgr());
+            AppHost.GetTheme().Delete(Workspace.onk().StlLinkPath + StringTable.lkx(-1394820649) + ResourceStrings.hgr());
         }
     }
 

@@ -35,7 +35,7 @@ internal sealed class SupportFeetConnectorCommand : SkinReset
 
         if (nrLines == 0)
         {
-            AppHost.GetTheme().ShowFeedback(ResourceStrings.NoSupportFeetFound());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.NoSupportFeetFound());
             return;
         }
 

@@ -339,7 +339,7 @@ public sealed class SupportOverlay : IDisposable
         }
         if (isVert2 == false)
         {
-            AppHost.GetLogger().__ndd6357b09ebb19b704e7db01(ItemGroup.Analysis);
+            AppHost.GetLogger().ShowOpenDialog(ItemGroup.Analysis);
         }
         AppHost.GetStorage().nuo(true, false);
     }

@@ -410,7 +410,7 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
         }
         catch (Exception)
         {
-            AppHost.GetTheme().__n2483d33b9d56b52e22af49f4(ResourceStrings.gpn());
+            AppHost.GetTheme().Delete(ResourceStrings.gpn());
         }
     }
 

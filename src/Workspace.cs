@@ -1760,7 +1760,7 @@ public static partial class Workspace
     private static void OnLogLinkClicked(object sender, EventArgs e)
     {
         string message = ResourceStrings.NewVersionText() + StringTable.GetString(-1394820641) + LatestVersionText + StringTable.GetString(-1394820667) + VersionText + StringTable.GetString(-1394820685) + Environment.NewLine + Environment.NewLine + ResourceStrings.DownloadPromptText();
-        if (AppHost.GetTheme().Confirm(message, ResourceStrings.NewVersionText()))
+        if (AppHost.GetTheme().Validate(message, ResourceStrings.NewVersionText()))
         {
             try
             {

@@ -30,6 +30,6 @@ internal sealed class ZBleedClearAction : CommandBase
         }
 
         MessageBus.vod().__nec1777596d76b609c5f657e3<BatchChangedArgs>(new BatchChangedArgs());
-        AppHost.een().nuo(true, true);
+        AppHost.GetStorage().ScheduleCleanup(true, true);
     }
 }

@@ -32,7 +32,7 @@ internal sealed class ZBleedCorrectionAction : CommandBase
         {
             return;
         }
-        IMessageLogger fSharedDialogsService = AppHost.eff();
+        IMessageLogger fSharedDialogsService = AppHost.GetTheme();
         string text = ResourceStrings.iim() + "MESHG190";
         // The dialog is prefilled with the current ZBleedCorrection value and the
         // ZBleedIgnoreBottom flag.
@@ -48,7 +48,7 @@ internal sealed class ZBleedCorrectionAction : CommandBase
             // A value of zero shows a message and applies nothing.
             if (enteredTime == 0f)
             {
-                AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.gmf());
+                AppHost.GetTheme().ShowWarning(ResourceStrings.gmf());
                 return;
             }
 

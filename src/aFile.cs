@@ -436,7 +436,7 @@ internal sealed class FileOpenDialog : IReportWriter, IDisposable {
     if (this.GetDialog().ShowDialog() != DialogResult.OK)
       return false;
     if (TypeList != null && !this.HasValidExtension()) {
-      AppHost.GetTheme().__n2483d33b9d56b52e22af49f4(FileTypeMapper.Localize(StringTable.GetString(-1394843970)) + StringTable.GetString(-1394825670) + this.GetDialog().FileName);
+      AppHost.GetTheme().Delete(FileTypeMapper.Localize(StringTable.GetString(-1394843970)) + StringTable.GetString(-1394825670) + this.GetDialog().FileName);
       return false;
     }
     return true;

@@ -158,7 +158,7 @@ internal sealed class ItemSelectionController : PresenterBase
 		// runs.
 		if (anySelected)
 		{
-			AppHost.GetTheme().__n45218ffdaf4f34dcecb95976(ResourceStrings.gdj(), ResourceStrings.hpa());
+			AppHost.GetTheme().ShowInfo(ResourceStrings.gdj(), ResourceStrings.hpa());
 		}
 		PrintJob.puz(Workspace.onv(), string.Empty);
 		AppHost.GetStorage().nun();

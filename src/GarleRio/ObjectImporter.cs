@@ -434,7 +434,7 @@ internal abstract class ObjectImporter : bof
 					model.__n6a7bcb847691ca0729d36353(1f, true, 1, false);
 					return true;
 				}
-				ChoiceResult choice = AppHost.eff().__n2f2a481e008ddb58127eac10(ResourceStrings.hdt(), ResourceStrings.hqp() + StringTable.lkx(-1394820640) + model.weh() + StringTable.lkx(-1394822918));
+				ChoiceResult choice = AppHost.GetTheme().Lookup(ResourceStrings.hdt(), ResourceStrings.hqp() + StringTable.lkx(-1394820640) + model.weh() + StringTable.lkx(-1394822918));
 				// Dismissing the dialog counts the same as No; No-to-all also stops the check for
 				// the rest of this import.
 				if (choice == ChoiceResult.None || choice == ChoiceResult.No || choice == ChoiceResult.NoToAll)
@@ -550,7 +550,7 @@ internal abstract class ObjectImporter : bof
 		}
 		else
 		{
-			AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.hju() + StringTable.lkx(-1394820640) + stl.weh() + StringTable.lkx(-1394822918));
+			AppHost.GetTheme().ShowWarning(ResourceStrings.hju() + StringTable.lkx(-1394820640) + stl.weh() + StringTable.lkx(-1394822918));
 		}
 	}
 }
