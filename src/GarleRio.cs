@@ -406,7 +406,7 @@ sealed class TextPath
         for (int index = 1; index < paths.Count; index += 1)
         {
             Vector2 direction = paths[index] - paths[index - 1];
-            Vector2 directionNormalize = direction.Normalize();
+            Vector2 directionNormalize = direction.Normalized();
             var distance = direction.Length();
             var angle = (Single)Math.Atan2(direction.Y, direction.X) * MathHelper.RadiansToDegrees;
 

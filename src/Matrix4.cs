@@ -70,6 +70,44 @@ public struct Matrix4 : IEquatable<Matrix4>
 
 	public Vector33 ExtractTranslation() => Row3.Xyz();
 
+	public Vector33 GetTranslation() => ExtractTranslation();
+
+	public float GetM11() => Row0.X;
+
+	public float GetM12() => Row0.Y;
+
+	public float GetM13() => Row0.Z;
+
+	public float GetM21() => Row1.X;
+
+	public float GetM22() => Row1.Y;
+
+	public float GetM23() => Row1.Z;
+
+	public float GetM31() => Row2.X;
+
+	public float GetM32() => Row2.Y;
+
+	public float GetM33() => Row2.Z;
+
+	/// <summary>The scale along X, negative when the matrix mirrors (an odd number of flipped axes).</summary>
+	public float GetScaleX() => Math.Sign(Vector33.Dot(Row0.Xyz(), Vector33.Cross(Row1.Xyz(), Row2.Xyz()))) * Row0.Xyz().Length();
+
+	public float GetScaleY() => Row1.Xyz().Length();
+
+	public float GetScaleZ() => Row2.Xyz().Length();
+
+	/// <summary>The matrix that carries normals along with this one: the transposed inverse, without translation.</summary>
+	public Matrix4 GetNormalMatrix()
+	{
+		Matrix4 m = this;
+		m.Row3 = new Vector44(0f, 0f, 0f, 1f);
+		return Transpose(Invert(m));
+	}
+
+	/// <summary>Turns a matrix written for column vectors into this row-vector form.</summary>
+	public void qpr() => Transpose();
+
 	public void Transpose() => this = Transpose(this);
 
 	public static Matrix4 Transpose(Matrix4 m)
@@ -219,6 +257,47 @@ public struct Matrix4 : IEquatable<Matrix4>
 	}
 
 	public static Matrix4 qpz(Vector33 axis, float angle) => CreateFromAxisAngle(axis, angle);
+
+	public static Matrix4 CreateFromQuaternion(Rotation rotation)
+	{
+		rotation.ToAxisAngle(out Vector33 axis, out float angle);
+		return CreateFromAxisAngle(axis, angle);
+	}
+
+	public static Matrix4 qqf(Rotation rotation) => CreateFromQuaternion(rotation);
+
+	/// <summary>The rotation part of the matrix, its rows first freed of scale.</summary>
+	public Rotation ExtractRotation()
+	{
+		Vector33 r0 = Row0.Xyz().Normalized();
+		Vector33 r1 = Row1.Xyz().Normalized();
+		Vector33 r2 = Row2.Xyz().Normalized();
+		float trace = r0.X + r1.Y + r2.Z;
+		Rotation q;
+		if (trace > 0f)
+		{
+			float s = (float)Math.Sqrt(trace + 1f) * 2f;
+			q = new Rotation((r1.Z - r2.Y) / s, (r2.X - r0.Z) / s, (r0.Y - r1.X) / s, 0.25f * s);
+		}
+		else if (r0.X > r1.Y && r0.X > r2.Z)
+		{
+			float s = (float)Math.Sqrt(1f + r0.X - r1.Y - r2.Z) * 2f;
+			q = new Rotation(0.25f * s, (r1.X + r0.Y) / s, (r2.X + r0.Z) / s, (r1.Z - r2.Y) / s);
+		}
+		else if (r1.Y > r2.Z)
+		{
+			float s = (float)Math.Sqrt(1f + r1.Y - r0.X - r2.Z) * 2f;
+			q = new Rotation((r1.X + r0.Y) / s, 0.25f * s, (r2.Y + r1.Z) / s, (r2.X - r0.Z) / s);
+		}
+		else
+		{
+			float s = (float)Math.Sqrt(1f + r2.Z - r0.X - r1.Y) * 2f;
+			q = new Rotation((r2.X + r0.Z) / s, (r2.Y + r1.Z) / s, 0.25f * s, (r0.Y - r1.X) / s);
+		}
+		return q;
+	}
+
+	public Rotation qpw() => ExtractRotation();
 
 	public static Matrix4 CreateOrthographicOffCenter(float left, float right, float bottom, float top, float zNear, float zFar)
 	{

@@ -17,6 +17,17 @@ public struct Point2D : IEquatable<Point2D>
 
 	public double dje_zN2R629XJ_ejd { get => Y; set => Y = value; }
 
+	public double this[int index]
+	{
+		get => index == 0 ? X : index == 1 ? Y : throw new IndexOutOfRangeException();
+		set
+		{
+			if (index == 0) X = value;
+			else if (index == 1) Y = value;
+			else throw new IndexOutOfRangeException();
+		}
+	}
+
 	public Point2D(double value)
 	{
 		X = value;
@@ -34,6 +45,8 @@ public struct Point2D : IEquatable<Point2D>
 	public double acnb() => Length();
 
 	public double LengthSquared() => X * X + Y * Y;
+
+	public double acnc() => LengthSquared();
 
 	public Point2D Normalized()
 	{

@@ -45,6 +45,8 @@ public struct Vector2 : IEquatable<Vector2>
 
 	public float abxn() => Length();
 
+	public float Magnitude() => Length();
+
 	public float LengthSquared() => X * X + Y * Y;
 
 	public Vector2 Normalized()
@@ -53,6 +55,8 @@ public struct Vector2 : IEquatable<Vector2>
 		v.Normalize();
 		return v;
 	}
+
+	public Vector2 abxs() => Normalized();
 
 	public void Normalize()
 	{
@@ -77,6 +81,11 @@ public struct Vector2 : IEquatable<Vector2>
 
 	/// <summary>Transforms a point in the XY plane by a row-vector matrix (translation in Row3).</summary>
 	public static Vector2 Transform(Vector2 v, Matrix4 m) => Vector33.Transform(new Vector33(v, 0f), m).Xy();
+
+	/// <summary>Turns a point of the XY plane by a rotation (about Z for a plane rotation).</summary>
+	public static Vector2 Transform(Vector2 v, Rotation rotation) => rotation.Rotate(new Vector33(v, 0f)).Xy();
+
+	public static Vector2 Rotate(Vector2 v, Rotation rotation) => Transform(v, rotation);
 
 	public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.X + b.X, a.Y + b.Y);
 

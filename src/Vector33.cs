@@ -47,6 +47,13 @@ public struct Vector33 : IEquatable<Vector33>
 
 	public static Vector33 DefaultAxis => UnitZ;
 
+	/// <summary>Directions of the plane-cut anchors and the isometric look direction.</summary>
+	public static Vector33 BottomCenter => UnitZ;
+
+	public static Vector33 Center => UnitX;
+
+	public static Vector33 BottomLeft => UnitY;
+
 	public static int dje_zND8MLE5HJCTSW32_ejd => SizeInBytes;
 
 	public float dje_z8MWMKZ93_ejd { get => X; set => X = value; }
@@ -54,6 +61,12 @@ public struct Vector33 : IEquatable<Vector33>
 	public float dje_zN2R629XJ_ejd { get => Y; set => Y = value; }
 
 	public float dje_zGEG3GU5L_ejd { get => Z; set => Z = value; }
+
+	public float x { get => X; set => X = value; }
+
+	public float y { get => Y; set => Y = value; }
+
+	public float z { get => Z; set => Z = value; }
 
 	public Vector33(float value)
 	{
@@ -74,6 +87,11 @@ public struct Vector33 : IEquatable<Vector33>
 		X = v.X;
 		Y = v.Y;
 		Z = z;
+	}
+
+	public Vector33(Vector2 v)
+		: this(v, 0f)
+	{
 	}
 
 	public Vector33(Vector33 v)
@@ -105,6 +123,8 @@ public struct Vector33 : IEquatable<Vector33>
 
 	public float abuo() => LengthSquared();
 
+	public float GetLengthSquared() => LengthSquared();
+
 	public Vector33 Normalized()
 	{
 		Vector33 v = this;
@@ -115,6 +135,10 @@ public struct Vector33 : IEquatable<Vector33>
 	public Vector33 abup() => Normalized();
 
 	public Vector33 GetUnitized() => Normalized();
+
+	public Vector33 GetNormalized() => Normalized();
+
+	public Vector33 Round() => new Vector33((float)Math.Round(X), (float)Math.Round(Y), (float)Math.Round(Z));
 
 	public void Normalize()
 	{
@@ -128,6 +152,22 @@ public struct Vector33 : IEquatable<Vector33>
 
 	public Vector2 abvm() => Xy();
 
+	public Vector2 ToXy() => Xy();
+
+	public Vector2 ToXY() => Xy();
+
+	public Vector2 ToVector2() => Xy();
+
+	public Vector2 ToXz() => new Vector2(X, Z);
+
+	public Vector2 ToYz() => new Vector2(Y, Z);
+
+	public void abvn(Vector2 v)
+	{
+		X = v.X;
+		Y = v.Y;
+	}
+
 	public static Vector33 Normalize(Vector33 v) => v.Normalized();
 
 	public static Vector33 abut(Vector33 a, Vector33 b) => a - b;
@@ -135,6 +175,9 @@ public struct Vector33 : IEquatable<Vector33>
 	public static float Dot(Vector33 a, Vector33 b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
 
 	public static float abvb(Vector33 a, Vector33 b) => Dot(a, b);
+
+	/// <summary>The dot product summed in double precision.</summary>
+	public static float DotPosAccurate(Vector33 a, Vector33 b) => (float)((double)a.X * b.X + (double)a.Y * b.Y + (double)a.Z * b.Z);
 
 	public static Vector33 Cross(Vector33 a, Vector33 b) => new Vector33(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
 

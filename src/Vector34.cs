@@ -31,6 +31,24 @@ public struct Vector34 : IEquatable<Vector34>
 
 	public double dje_zGEG3GU5L_ejd { get => Z; set => Z = value; }
 
+	public double x { get => X; set => X = value; }
+
+	public double y { get => Y; set => Y = value; }
+
+	public double z { get => Z; set => Z = value; }
+
+	public double this[int index]
+	{
+		get => index == 0 ? X : index == 1 ? Y : index == 2 ? Z : throw new IndexOutOfRangeException();
+		set
+		{
+			if (index == 0) X = value;
+			else if (index == 1) Y = value;
+			else if (index == 2) Z = value;
+			else throw new IndexOutOfRangeException();
+		}
+	}
+
 	public Vector34(double value)
 	{
 		X = value;
