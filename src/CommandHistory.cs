@@ -111,7 +111,7 @@ public sealed class CommandHistory
         {
             // An empty batch returns before BeginTransaction, so the transaction count and the
             // pending lists stay unchanged.
-            if(!commandBatch.HasCommands())
+            if(!commandBatch.HasChildren())
             {
                 return;
             }

@@ -23,7 +23,7 @@ sealed class CopyItem : ActionBase2, Component
     /// Despite the name, puts the model into the workspace parts and queues update, refresh and
     /// rebuild.
     /// </summary>
-    public void AddToSelection()
+    public void Redo()
     {
         Workspace.PrepareModel(StlItem());
         Workspace.Parts.Add(StlItem());
@@ -31,7 +31,7 @@ sealed class CopyItem : ActionBase2, Component
         Workspace.Scene.AddPendingRefresh(StlItem());
         Workspace.Scene.AddPendingRebuild(StlItem());
     }
-    public void RemoveFromSelection()
+    public void Undo()
     {
 
         // Scene updates are queued even when the model was not in the parts.
@@ -41,11 +41,11 @@ sealed class CopyItem : ActionBase2, Component
         Workspace.Scene.AddPendingRebuild(StlItem());
 
     }
-    public void Execute()
+    public void Apply()
     {
-        AddToSelection();
+        Redo();
     }
-    public string GetDisplayName()
+    public string GetDescription()
     {
         return StlItem().GetLabel() + StringTable.GetString(-1394803490);
     }

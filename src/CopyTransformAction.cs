@@ -36,19 +36,19 @@ sealed class CopyTransformAction : ActionBase2, Component
         }
     }
 
-    public void ApplyPrimary()
+    public void Redo()
     {
         ApplyTransform(transform);
     }
 
-    public void ApplySecondary()
+    public void Undo()
     {
         ApplyTransform(previous);
     }
 
-    public void ApplyDefault()
+    public void Apply()
     {
-        ApplyPrimary();
+        Redo();
     }
 
     private void ApplyTransform(Matrix4 matrix)
@@ -108,7 +108,7 @@ sealed class CopyTransformAction : ActionBase2, Component
         }
     }
 
-    public string GetLabel()
+    public string GetDescription()
     {
         return StringTable.GetString(-1394804065);
     }

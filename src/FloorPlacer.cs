@@ -26,7 +26,7 @@ internal sealed class FloorPlacer : BaseTool
         s.SetTooltip(Workspace.onv().UIAddFloor);
 
         // Subscribed here and unsubscribed in Dispose with the same handler; keep the two in step.
-        MessageBus.vod().__n6d24c11d3e97a8d17b86984a<arq>(new Action<arq>(GenerateQuartzeHome));
+        MessageBus.GetInstance().ForEachItem<arq>(new Action<arq>(GenerateQuartzeHome));
 
         s.SetSpacing(Workspace.onk().SizeZ / 2f);
         // The offset is read back in GenerateHomePart as the wall angle in degrees.
@@ -381,7 +381,7 @@ internal sealed class FloorPlacer : BaseTool
     {
         ClearFloorMessages();
         
-        MessageBus.vod().__n8cfe41560f06fc21c8890546<arq>(
+        MessageBus.GetInstance().ForEachBatch<arq>(
             new Action<arq>(GenerateQuartzeHome));
         
         // Stores the settings tooltip back into the workspace when the tool closes.

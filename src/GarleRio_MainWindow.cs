@@ -74,12 +74,12 @@ sealed class LinkedCopyHolder : ActionBase2, Component
     /// Removes whatever copy is held now, so replacing it after AddToRegistry leaves the earlier
     /// copy registered.
     /// </summary>
-    public void RemoveFromRegistry()
+    public void Redo()
     {
         Workspace.LinkedCopies2.Remove(this.GetLinkedCopy());
     }
 
-    public void AddToRegistry()
+    public void Undo()
     {
         Workspace.LinkedCopies2.Add(this.GetLinkedCopy());
     }
@@ -87,12 +87,12 @@ sealed class LinkedCopyHolder : ActionBase2, Component
     /// <summary>
     /// Releasing only unregisters; the linked copy reference stays set.
     /// </summary>
-    public void Release()
+    public void Apply()
     {
-        RemoveFromRegistry();
+        Redo();
     }
 
-    public string GetDisplayText()
+    public string GetDescription()
     {
         // Throws NullReferenceException if no linked copy is held.
         string text = StringTable.GetString(-1394803607) + this.GetLinkedCopy().GetName();

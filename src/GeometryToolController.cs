@@ -21,10 +21,10 @@ internal sealed class GeometryToolController : BaseTool
 	{
 		settings = aSettings;
 		aSettings.SetTooltip(Workspace.onv().UIArrayCopySupport);
-		MessageBus.vod().Subscribe<BatchChangedArgs>(OnBatchChanged);
-		MessageBus.vod().Subscribe<PointsChangedEvent>(OnPointsChanged);
-		MessageBus.vod().Subscribe<ChildSelectCommand>(OnChildSelected);
-		MessageBus.vod().Subscribe<DocumentLoadedEvent>(OnDocumentLoaded);
+		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.GetInstance().ForEachItem<PointsChangedEvent>(OnPointsChanged);
+		MessageBus.GetInstance().ForEachItem<ChildSelectCommand>(OnChildSelected);
+		MessageBus.GetInstance().ForEachItem<DocumentLoadedEvent>(OnDocumentLoaded);
 		aSettings.AddMaterialChanged(OnMaterialChanged);
 		aSettings.AddOptionChanged(OnOptionChanged);
 		aSettings.AddDensityChanged(delegate
@@ -54,7 +54,7 @@ internal sealed class GeometryToolController : BaseTool
 	{
 		if (model == null)
 		{
-			model = arg.lbs.nlb;
+			model = arg.Item.Model;
 		}
 		RequestRefresh();
 	}
@@ -90,22 +90,22 @@ internal sealed class GeometryToolController : BaseTool
 	{
 		if (model == null)
 		{
-			model = arg.scg;
+			model = arg.stlModel;
 		}
 		// An empty path adopts the incoming model; a point on a different model while points exist
 		// clears the path first, so one path never spans two models.
 		if (hg.een().ntx.tyi.kyf() == 0)
 		{
-			model = arg.scg;
+			model = arg.stlModel;
 		}
-		else if (hg.een().ntx.tyi.kyf() > 0 && model != arg.scg)
+		else if (hg.een().ntx.tyi.kyf() > 0 && model != arg.stlModel)
 		{
 			hg.een().ntx.uca();
-			model = arg.scg;
+			model = arg.stlModel;
 		}
 		if (settings.GetMaterial() == ImageFormat.Line)
 		{
-			Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.scg, arg.sch, arg.sci, false, null, 12f, null, null)), false);
+			Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
 		}
 		else if (settings.GetMaterial() == ImageFormat.Circle)
 		{
@@ -115,13 +115,13 @@ internal sealed class GeometryToolController : BaseTool
 			{
 				return;
 			}
-			Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.scg, arg.sch, arg.sci, false, null, 12f, null, null)), false);
+			Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
 		}
 		else if (settings.GetMaterial() != ImageFormat.Manual)
 		{
 			if (settings.GetMaterial() == ImageFormat.Area)
 			{
-				Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.scg, arg.sch, arg.sci, false, null, 12f, null, null)), false);
+				Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
 			}
 			else if (settings.GetMaterial() == ImageFormat.Arc)
 			{
@@ -129,7 +129,7 @@ internal sealed class GeometryToolController : BaseTool
 				{
 					return;
 				}
-				Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.scg, arg.sch, arg.sci, false, null, 12f, null, null)), false);
+				Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
 			}
 		}
 		RequestRefresh();
@@ -141,12 +141,12 @@ internal sealed class GeometryToolController : BaseTool
 		{
 			return;
 		}
-		if (!(arg.zyh is BaseSpruce))
+		if (!(arg.Attachment is BaseSpruce))
 		{
 			hg.eff().ShowMessage(ResourceStrings.hli());
 			return;
 		}
-		List<DiagramNode> list = ((BaseSpruce)arg.zyh).uny();
+		List<DiagramNode> list = ((BaseSpruce)arg.Attachment).uny();
 		// Only supports with exactly one primary node can be copied, so anything else is rejected
 		// with a message.
 		if (list.Count((DiagramNode node) => node.GetKind() == NodeKind.Primary) != 1)
@@ -161,7 +161,7 @@ internal sealed class GeometryToolController : BaseTool
 			ClearSelection();
 		}
 		model = arg.zyg;
-		BaseSpruce item = (BaseSpruce)arg.zyh;
+		BaseSpruce item = (BaseSpruce)arg.Attachment;
 		// Clicking an already selected support toggles it off; the loop below then highlights
 		// whatever remains selected.
 		if (selectedElements.Contains(item))
@@ -489,10 +489,10 @@ internal sealed class GeometryToolController : BaseTool
 		hg.een().ntx.uca();
 		ClearSelection();
 		elementCache.Clear();
-		MessageBus.vod().Unsubscribe<BatchChangedArgs>(OnBatchChanged);
-		MessageBus.vod().Unsubscribe<PointsChangedEvent>(OnPointsChanged);
-		MessageBus.vod().Unsubscribe<ChildSelectCommand>(OnChildSelected);
-		MessageBus.vod().Unsubscribe<DocumentLoadedEvent>(OnDocumentLoaded);
+		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.GetInstance().ForEachBatch<PointsChangedEvent>(OnPointsChanged);
+		MessageBus.GetInstance().ForEachBatch<ChildSelectCommand>(OnChildSelected);
+		MessageBus.GetInstance().ForEachBatch<DocumentLoadedEvent>(OnDocumentLoaded);
 		// The tooltip value taken from the workspace at construction is written back when the tool
 		// closes.
 		Workspace.onv().UIArrayCopySupport = settings.GetTooltip();

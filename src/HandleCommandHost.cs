@@ -45,8 +45,8 @@ sealed class HandleCommandHost : CommandBase {
                 if (model.IsInLayer(pickId)) {
                     // Pending and queued bus messages are dropped before the new surface hit, so
                     // an earlier pick cannot be delivered after this one.
-                    MessageBus.Default().CancelPending();
-                    MessageBus.Default().ClearQueue();
+                    MessageBus.GetInstance().Reset();
+                    MessageBus.GetInstance().Reset();
                     // The triangle is resolved first and the ray is then intersected with it.
                     // Either step can miss, for example at a triangle edge, and a miss ends the
                     // click silently.
@@ -66,7 +66,7 @@ sealed class HandleCommandHost : CommandBase {
                         ToolBarRegistry.SculptTool.Pick(model, point, normal);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Paint || Workspace.ActiveTool == Workspace.ToolKind.PaintChildren
                         || Workspace.ActiveTool == Workspace.ToolKind.Fill || Workspace.ActiveTool == Workspace.ToolKind.Brush) {
-                        MessageBus.Default().Publish<PointsChangedEvent>(new PointsChangedEvent(model, point, normal, triangle.ShellIndex()));
+                        MessageBus.GetInstance().Publish<PointsChangedEvent>(new PointsChangedEvent(model, point, normal, triangle.ShellIndex()));
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Orient) {
                         ToolBarRegistry.OrientTool.Pick(model, point, normal);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Pivot) {
@@ -157,7 +157,7 @@ sealed class HandleCommandHost : CommandBase {
                         || Workspace.ActiveTool == Workspace.ToolKind.Fill) {
                         var attachment = model.Attachments().Where(child => child.IsInLayer(pickId)).FirstOrDefault();
                         if (attachment != null) {
-                            MessageBus.Default().Publish<ChildSelectCommand>(new ChildSelectCommand(model, attachment));
+                            MessageBus.GetInstance().Publish<ChildSelectCommand>(new ChildSelectCommand(model, attachment));
                         }
                     } else {
                         var mesh = model.MeshForPick(pickId);
@@ -381,7 +381,7 @@ sealed class HandleCommandHost : CommandBase {
                     }
                 }
             }
-            MessageBus.Default().Publish<RefreshCommand>(new RefreshCommand(changed));
+            MessageBus.GetInstance().Publish<RefreshCommand>(new RefreshCommand(changed));
         } else {
             foreach (uint pickId in pickIds) {
                 SelectPick(pickId, false);
@@ -443,7 +443,7 @@ sealed class HandleCommandHost : CommandBase {
             if (model.IsInLayer(pickId)) {
                 // A batch-changed message is posted for every model and attachment matched by this
                 // pick.
-                MessageBus.Default().Post<BatchChangedArgs>(new BatchChangedArgs());
+                MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());
                 if (Workspace.IsRemoveFromSelection() && model.IsHighlighted(pickId)) {
                     model.SetSelectedPick(0u);
                     Workspace.Viewport.Refresh();
@@ -463,7 +463,7 @@ sealed class HandleCommandHost : CommandBase {
 
                 foreach (AttachableBase attachment in model.Attachments()) {
                     if (attachment.IsInLayer(pickId)) {
-                        MessageBus.Default().Post<BatchChangedArgs>(new BatchChangedArgs());
+                        MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());
                         if (Workspace.IsRemoveFromSelection() && attachment.IsHighlighted(pickId)) {
                             attachment.SetSelectedPick(pickId);
                             Workspace.Viewport.Refresh();

@@ -5,7 +5,7 @@ using System;
 /// </summary>
 internal interface IJobRunner
 {
-    void Apply<T>(T item) where T : IPrintable;
+    void Publish<T>(T item) where T : IPrintable;
     void Revert<T>(T item) where T : IPrintable;
     /// <summary>
     /// Clear has no IPrintable constraint, unlike the other generic members.

@@ -22,24 +22,24 @@ internal sealed class ItemChangeCommand :
 	/// Apply removes the target from the scene shapes and Revert adds it back. Both publish a
 	/// DocumentLoadedEvent for the target.
 	/// </summary>
-	public void Apply()
+	public void Redo()
 	{
 		AppHost.GetStorage().Scene.Shapes.Remove(GetTarget());
 		MessageBus.GetInstance().Publish(new DocumentLoadedEvent(GetTarget()));
 	}
 
-	public void Revert()
+	public void Undo()
 	{
 		AppHost.GetStorage().Scene.Shapes.Add(GetTarget());
 		MessageBus.GetInstance().Publish(new DocumentLoadedEvent(GetTarget()));
 	}
 
-	public void Execute()
+	public void Apply()
 	{
-		Apply();
+		Redo();
 	}
 
-	public string Describe()
+	public string GetDescription()
 	{
 		return "Changed PrintProfile to " + GetTarget().Model.GetName();
 	}

@@ -28,20 +28,20 @@ internal sealed class ItemLink : ActionBase2, Component {
         support = bundle;
     }
 
-    public void ClearSupport() {
+    public void Redo() {
         GetObject().SupportBundle = null;
     }
 
-    public void RestoreSupport() {
+    public void Undo() {
         // Restores the bundle stored in this link, not whatever the object holds at that moment.
         GetObject().SupportBundle = GetSupport();
     }
 
-    public void DetachSupport() {
-        ClearSupport();
+    public void Apply() {
+        Redo();
     }
 
-    public string GetDisplayName() {
+    public string GetDescription() {
         return StringTable.GetString(-1394803433) + GetObject().GetName();
     }
 }

@@ -235,7 +235,7 @@ internal sealed class KeyboardController
             {
                 Workspace.omp().__ne4761bd75d4459822ce6b60d();
                 Workspace.omp().__n9ea1b7b9f7a91b69137c84df();
-                MessageBus.vod().__nc424beaa94dcb8795d381c12(new ClosedMessage());
+                MessageBus.GetInstance().Publish(new ClosedMessage());
             }
             else if (Workspace.ojd != Workspace.ToolKind.None)
             {

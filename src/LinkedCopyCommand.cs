@@ -12,14 +12,14 @@ internal sealed class LinkedCopyCommand : ActionBase2, Component {
         linkedCopy = fobByUser;
         inverseTransform = component.Inverted();
     }
-    public void ApplySource()
+    public void Redo()
         => ApplyTransform(sourceTransform);
 
-    public void ApplyLinked()
+    public void Undo()
         => ApplyTransform(inverseTransform);
 
-    public void Run()
-        => ApplySource();
+    public void Apply()
+        => Redo();
 
     /// <summary>
     /// Only the translation part of the matrix reaches the linked copy; rotation or scale in it are

@@ -35,7 +35,7 @@ internal sealed class LinkedCopyOffsetCommand :
     /// Apply moves the copy along Z by the new offset minus the previous one. For example, previous
     /// 2 and new 5 move it +3, and Revert moves it by -3.
     /// </summary>
-    public void Apply()
+    public void Redo()
     {
         GetLinkedCopy().SetScale(GetPreviousZOffset());
 
@@ -47,7 +47,7 @@ internal sealed class LinkedCopyOffsetCommand :
         Workspace.Redraw();
     }
 
-    public void Revert()
+    public void Undo()
     {
         GetLinkedCopy().SetScale(GetZOffset());
 
@@ -58,12 +58,12 @@ internal sealed class LinkedCopyOffsetCommand :
         Workspace.Redraw();
     }
 
-    public void Execute()
+    public void Apply()
     {
-        Apply();
+        Redo();
     }
 
-    public string Describe()
+    public string GetDescription()
     {
         return "Changed Z from '" + GetLinkedCopy().GetName() + "' to '" + GetPreviousZOffset();
     }

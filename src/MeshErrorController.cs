@@ -12,8 +12,8 @@ internal sealed class MeshErrorController : MeshErrorBase
 		View = wnd;
 		wnd.AddFinished(new EventHandler(OnRepairClicked));
 		wnd.AddStarted(new EventHandler(OnIssueToggled));
-		MessageBus.GetDefault().Subscribe<BatchChangedArgs>(OnBatchChanged);
-		MessageBus.GetDefault().Subscribe<ClosedMessage>(OnClosed);
+		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
 		Recalculate();
 	}
 
@@ -196,7 +196,7 @@ internal sealed class MeshErrorController : MeshErrorBase
 		Workspace.ShowDuplicateFaces = false;
 		Workspace.ShowDisjointParts = false;
 		Workspace.ShowNonPlanarHoles = false;
-		MessageBus.GetDefault().Unsubscribe<BatchChangedArgs>(OnBatchChanged);
-		MessageBus.GetDefault().Unsubscribe<ClosedMessage>(OnClosed);
+		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.GetInstance().ForEachBatch<ClosedMessage>(OnClosed);
 	}
 }

@@ -19,7 +19,7 @@ internal sealed class MessageBus : IJobRunner
         return App;
     }
 
-    public void Post<T>(T theMessage) where T : IPrintable
+    public void Publish<T>(T theMessage) where T : IPrintable
     {
         if (aDictionary.TryGetValue(typeof(T), out List<object> typeList))
         {
@@ -75,7 +75,7 @@ internal sealed class MessageBus : IJobRunner
         aDictionary.Clear();
     }
 
-    public void Release<T>()
+    public void Clear<T>()
     {
         foreach (var not in aNotifications.ToList())
         {

@@ -212,7 +212,7 @@ internal sealed class AttachedObjectSwitcher : ActionBase2, Component
         m_oldAttachedSettings = aOldAttachedSettings;
         m_gModel = aModel;
     }
-    public void ApplyPrimarySettings()
+    public void Redo()
     {
         m_gModel.ApplySettings(m_NewAttachedSettings);
 
@@ -225,7 +225,7 @@ internal sealed class AttachedObjectSwitcher : ActionBase2, Component
         }
 
     }
-    public void ApplySecondarySettings()
+    public void Undo()
     {
         m_gModel.ApplySettings(m_oldAttachedSettings);
         if (m_gModel.Model() != null)
@@ -238,10 +238,10 @@ internal sealed class AttachedObjectSwitcher : ActionBase2, Component
 
     public void Apply()
     {
-        ApplyPrimarySettings();
+        Redo();
     }
 
-    public string DescribeState()
+    public string GetDescription()
     {
         return StringTable.GetString(-1394803558) + m_gModel.GetLabel() + StringTable.GetString(-1394822926)
                + m_gModel.Model().GetLabel() + StringTable.GetString(-1394822918);

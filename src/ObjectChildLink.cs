@@ -39,7 +39,7 @@ internal sealed class ObjectChildLink : ActionBase2, Component
     /// <summary>
     /// Does nothing when the model has no child container; removes only the first matching link.
     /// </summary>
-    public void RemoveFromChildren()
+    public void Redo()
     {
       if (this.GetItem().abll == null)
         return;
@@ -50,7 +50,7 @@ internal sealed class ObjectChildLink : ActionBase2, Component
     /// <summary>
     /// Adding does not check for duplicates, so calling it twice lists the link twice.
     /// </summary>
-    public void AddToChildren()
+    public void Undo()
     {
       if (this.GetItem().abll == null)
         return;
@@ -58,12 +58,12 @@ internal sealed class ObjectChildLink : ActionBase2, Component
       children.Add(this.GetLink());
     }
 
-    public void Detach()
+    public void Apply()
     {
-      this.RemoveFromChildren();
+      this.Redo();
     }
 
-    public string GetDisplayName()
+    public string GetDescription()
     {
       return StringTable.lkx(-1394803689) + this.GetItem().weh();
     }

@@ -47,7 +47,7 @@ internal sealed class ObjectPlacement : ActionBase2, Component
 	/// Uses the same move call as ApplyOffsetX and differs only in which stored offset it passes.
 	/// The scene and workspace calls then run for the moved model.
 	/// </summary>
-	public void ApplyOffsetY()
+	public void Redo()
 	{
 		GetObject().ablv(GetOffsetY());
 		Workspace.Scene.kqx(GetObject());
@@ -57,7 +57,7 @@ internal sealed class ObjectPlacement : ActionBase2, Component
 		Workspace.oqe();
 	}
 
-	public void ApplyOffsetX()
+	public void Undo()
 	{
 		GetObject().ablv(GetOffsetX());
 		Workspace.Scene.kqx(GetObject());
@@ -70,15 +70,15 @@ internal sealed class ObjectPlacement : ActionBase2, Component
 	/// <summary>
 	/// The default applies the Y offset only.
 	/// </summary>
-	public void ApplyDefault()
+	public void Apply()
 	{
-		ApplyOffsetY();
+		Redo();
 	}
 
 	/// <summary>
 	/// The text reports the Y offset, the one ApplyDefault applies.
 	/// </summary>
-	public string BuildDescription()
+	public string GetDescription()
 	{
 		return StringTable.GetString(-1394803359) + GetObject().weh() + StringTable.GetString(-1394803372) + GetOffsetY();
 	}

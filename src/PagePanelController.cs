@@ -19,8 +19,8 @@ internal sealed class PagePanelController : MeshErrorBase
 		a.AddApplyClickHandler(OnApplyClick);
 		a.AddValueChangedHandler(OnValueChanged);
 		a.SetTooltip(Workspace.GetSettings().UIHollow);
-		MessageBus.GetDefault().ForEachItem<BatchChangedArgs>(OnBatchChanged);
-		MessageBus.GetDefault().ForEachItem<ClosedMessage>(OnClosed);
+		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
 		a.SetImage(BitmapCache.GetCachedBitmap004());
 		Refresh();
 	}
@@ -129,8 +129,8 @@ internal sealed class PagePanelController : MeshErrorBase
 	/// </summary>
 	public override void Dispose()
 	{
-		MessageBus.GetDefault().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
-		MessageBus.GetDefault().ForEachBatch<ClosedMessage>(OnClosed);
+		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.GetInstance().ForEachBatch<ClosedMessage>(OnClosed);
 		FSettings fSettings = Workspace.GetSettings();
 		fSettings.UIHollow = Panel.GetTooltip();
 	}

@@ -144,9 +144,9 @@ internal sealed class PanelController : MeshErrorBase
 	{
 		// Handlers are passed to the bus on disposal, and the view's current orientation value is
 		// stored back into settings.
-		MessageBus.vod().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
-		MessageBus.vod().ForEachBatch<ItemChangedArgs>(OnItemChanged);
-		MessageBus.vod().ForEachBatch<ClosedMessage>(OnClosed);
+		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.GetInstance().ForEachBatch<ItemChangedArgs>(OnItemChanged);
+		MessageBus.GetInstance().ForEachBatch<ClosedMessage>(OnClosed);
 		Workspace.onv().UIOrient = Presenter.__n5502d6acebf9cabc98b99f38();
 	}
 

@@ -89,6 +89,6 @@ sealed class PasteGcodesAction : CommandBase
 
         AppHost.GetViewManager().requestGLContext(true, true);
 
-        MessageBus.GetInstance().Post<BatchChangedArgs>(new BatchChangedArgs());
+        MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());
     }
 }

@@ -62,6 +62,6 @@ internal sealed class PasteLinkedCopiesCommand : CommandBase
       AppHost.een().nuo(true, true);
 
       // Broadcast after leaving edit mode so listeners see the final state.
-      MessageBus.vod().__nec1777596d76b609c5f657e3<BatchChangedArgs>(new BatchChangedArgs());
+      MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());
     }
 }

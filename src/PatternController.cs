@@ -35,7 +35,7 @@ internal sealed class PatternController : BaseTool
         });
         patternModel.SetTooltip(Workspace.onv().UICopy);
 
-        MessageBus.vod().ForEachItem<BatchChangedArgs>(args => { OnBatchChanged(args); });
+        MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(args => { OnBatchChanged(args); });
 
         UpdateState();
     }
@@ -196,7 +196,7 @@ internal sealed class PatternController : BaseTool
         // Remove the preview and persist the copy setting so the next session starts from it.
         AppHost.een().ntx.ubu(true);
         AppHost.een().ntx.uan(false);
-        MessageBus.vod().ForEachBatch<BatchChangedArgs>(args => { OnBatchChanged(args); });
+        MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(args => { OnBatchChanged(args); });
         Workspace.onv().UICopy = model.__n5502d6acebf9cabc98b99f38();
     }
 }

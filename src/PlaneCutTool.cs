@@ -19,7 +19,7 @@ internal sealed class PlaneCutTool : BaseTool
 		parent.SetTooltip(Workspace.ConfigSys().UIPlaneCut);
 		parent.AddRetracted(ButtonPressed_Apply);
 		parent.AddStarted(PositionChanged);
-		MessageBus.Get().ForEachItem<PointsChangedEvent>(OnSTLListChange);
+		MessageBus.GetInstance().ForEachItem<PointsChangedEvent>(OnSTLListChange);
 		// A cut plane is only preselected when exactly one STL, or else exactly one item, is
 		// selected.
 		if (Workspace.GetSelectedStlCount() == 1)
@@ -207,7 +207,7 @@ internal sealed class PlaneCutTool : BaseTool
 	{
 		NullCutPlane();
 		// Dispose unsubscribes from the same event that the constructor subscribed to.
-		MessageBus.Get().ForEachBatch<PointsChangedEvent>(OnSTLListChange);
+		MessageBus.GetInstance().ForEachBatch<PointsChangedEvent>(OnSTLListChange);
 		Workspace.ConfigSys().UIPlaneCut = m_parent.GetTooltip();
 		AppHost.GetMainWindow().ViewSystem.Redraw(false);
 		// NullCutPlane already set the plane to null, so this check only removes a plane created

@@ -26,7 +26,7 @@ internal sealed class ResetConfigurationTool : CommandBase
 			}
 
 			// Published last, after the reset and any machine setup.
-			MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new ProfileUpdatedMessage());
+			MessageBus.GetInstance().Publish(new ProfileUpdatedMessage());
 		}
 	}
 }

@@ -24,8 +24,8 @@ internal sealed class ShrinkWrapHandler : MeshErrorBase
 			}
 		});
 		setting.SetTooltip(Workspace.ConfigSys().UIShrinkWrap);
-		MessageBus.Get().ForEachItem<BatchChangedArgs>(OnBatchChanged);
-		MessageBus.Get().ForEachItem<ClosedMessage>(OnSceneClosed);
+		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnSceneClosed);
 		RefreshState();
 	}
 
@@ -119,8 +119,8 @@ internal sealed class ShrinkWrapHandler : MeshErrorBase
 
 	public override void Dispose()
 	{
-		MessageBus.Get().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
-		MessageBus.Get().ForEachBatch<ClosedMessage>(OnSceneClosed);
+		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.GetInstance().ForEachBatch<ClosedMessage>(OnSceneClosed);
 		Workspace.ConfigSys().UIShrinkWrap = m_setting.GetTooltip();
 	}
 }

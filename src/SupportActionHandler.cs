@@ -17,19 +17,19 @@ internal sealed class SupportActionHandler : ActionBase2, Component {
     /// Executing takes the part out of the scene batch, and RemoveSupports puts it back without
     /// adding it twice.
     /// </summary>
-    public void AddSupports() {
+    public void Redo() {
         AppHost.GetMain().Scene.Batch.Remove(GetSupportPart());
     }
 
-    public void RemoveSupports() {
+    public void Undo() {
         AppHost.GetMain().Scene.Batch.AddIfAbsent(GetSupportPart());
     }
 
-    public void Execute() {
-        AddSupports();
+    public void Apply() {
+        Redo();
     }
 
-    public string GetTitle() {
+    public string GetDescription() {
         return StringTable.Get(-1394803531);
     }
 }

@@ -9,7 +9,7 @@ internal sealed class SupportActivator : ActionBase2, Component
         _index = index;
     }
 
-    public void ActivateSupports()
+    public void Redo()
     {
         _support.Enable(_index);
 
@@ -25,7 +25,7 @@ internal sealed class SupportActivator : ActionBase2, Component
         Workspace.Redraw();
     }
 
-    public void DeactivateSupports()
+    public void Undo()
     {
         _support.Disable(_index);
 
@@ -39,9 +39,9 @@ internal sealed class SupportActivator : ActionBase2, Component
         Workspace.Redraw();
     }
 
-    public void RunActivation()
+    public void Apply()
     {
-        ActivateSupports();
+        Redo();
     }
 
     public string GetDescription()

@@ -47,7 +47,7 @@ class TrackController : ActionBase2, Component {
 	/// Puts the New parts back on the model and rebuilds its view, tower ground stats and the
 	/// display.
 	/// </summary>
-	public void ApplyOwnedItems() {
+	public void Redo() {
 		GetTarget().SetParts(GetOwnedItems());
 
 		GetTarget().SetViewStyle(false);
@@ -57,7 +57,7 @@ class TrackController : ActionBase2, Component {
 		Workspace.RefreshView();
 	}
 
-	public void ApplySelectedItems() {
+	public void Undo() {
 		GetTarget().SetParts(GetSelectedItems());
 		GetTarget().SetViewStyle(false);
 		Workspace.Scene.AddPartToView(GetTarget());
@@ -69,8 +69,8 @@ class TrackController : ActionBase2, Component {
 	/// <summary>
 	/// Refresh shows the Old parts, not the New ones.
 	/// </summary>
-	public void Refresh() {
-		ApplySelectedItems();
+	public void Apply() {
+		Undo();
 	}
 
 	public string GetDescription() {

@@ -240,27 +240,27 @@ public sealed class ActionBatch : ActionBase2, Component
 	/// <summary>
 	/// Children are called in insertion order; Add does not reject duplicates.
 	/// </summary>
-	public void Start()
+	public void Redo()
 	{
 		foreach (Component item in Children)
 		{
-			item.Start();
+			item.Redo();
 		}
 	}
 
-	public void Stop()
+	public void Undo()
 	{
 		foreach (Component item in Children)
 		{
-			item.Stop();
+			item.Undo();
 		}
 	}
 
-	public void Reset()
+	public void Apply()
 	{
 		foreach (Component item in Children)
 		{
-			item.Reset();
+			item.Apply();
 		}
 	}
 
@@ -292,12 +292,12 @@ public sealed class ActionBatch : ActionBase2, Component
 	/// <summary>
 	/// A header line, then one line per child, each ending in a newline.
 	/// </summary>
-	public string Describe()
+	public string GetDescription()
 	{
 		string text = StringTable.GetString(-1394803378) + Environment.NewLine;
 		foreach (Component item in Children)
 		{
-			text = text + item.Describe() + Environment.NewLine;
+			text = text + item.GetDescription() + Environment.NewLine;
 		}
 		return text;
 	}

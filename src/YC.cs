@@ -237,7 +237,7 @@ internal sealed class StyleApplier : ActionBase2, Component
     /// <summary>
     /// 物件往正方向移動。
     /// </summary>
-    public void ApplyOffset()
+    public void Redo()
     {
         // Move along the chosen axis first, then apply the change to the model. The list and views
         // below read the moved model.
@@ -256,7 +256,7 @@ internal sealed class StyleApplier : ActionBase2, Component
     /// <summary>
     /// 物件往反方向移動。
     /// </summary>
-    public void ApplyNegatedOffset()
+    public void Undo()
     {
         // This is the same sequence as ApplyOffset with the step negated, so one instance can
         // nudge either way.
@@ -273,13 +273,13 @@ internal sealed class StyleApplier : ActionBase2, Component
     public void Apply()
     {
         // The default action moves in the positive direction.
-        ApplyOffset();
+        Redo();
     }
 
     /// <summary>
     /// 數值增減 顯示 XX :X.X
     /// </summary>
-    public string Describe()
+    public string GetDescription()
     {
         string tResult = "+/- ";
         // Step 0.5 on file "part.stl" gives "+/- 0.5 : part.stl". float.ToString follows the

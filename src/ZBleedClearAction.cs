@@ -29,7 +29,7 @@ internal sealed class ZBleedClearAction : CommandBase
             item.__na0398027bddc7b8d05a31e6d(0u);
         }
 
-        MessageBus.vod().__nec1777596d76b609c5f657e3<BatchChangedArgs>(new BatchChangedArgs());
+        MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());
         AppHost.een().nuo(true, true);
     }
 }

@@ -141,7 +141,7 @@ internal sealed class ItemSelectionController : PresenterBase
 	private void OnRefreshRequested(object sender, EventArgs e)
 	{
 		AppHost.GetStorage().nun();
-		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new ProfileUpdatedMessage());
+		MessageBus.GetInstance().Publish(new ProfileUpdatedMessage());
 	}
 
 	private void SaveChanges()
@@ -162,7 +162,7 @@ internal sealed class ItemSelectionController : PresenterBase
 		}
 		PrintJob.puz(Workspace.onv(), string.Empty);
 		AppHost.GetStorage().nun();
-		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new ProfileUpdatedMessage());
+		MessageBus.GetInstance().Publish(new ProfileUpdatedMessage());
 	}
 
 	private void SelectItem(string name)
@@ -258,7 +258,7 @@ internal sealed class LayerStackBuilder : ItemCollection, ISliceProcessor
 			LayerSlice slice = new LayerSlice(layerThickness, (i + 0.5f) * layerThickness, i);
 			GetItems().Add(slice);
 		}
-		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new LayersChangedMessage());
+		MessageBus.GetInstance().Publish(new LayersChangedMessage());
 	}
 
 	public int __ncebeaa0f50751c7dbef04b8e(int layer, PrintProfile profile, MiteZa.fsettings.Machine machine)

@@ -109,7 +109,7 @@ public sealed class ItemCollector : ActionBase2, Component
     /// ApplyChangesReversed swaps front and back, so calling one after the other restores the
     /// previous state.
     /// </summary>
-    public void ApplyChanges()
+    public void Redo()
     {
         foreach (Beam beam in GetBackItems())
         {
@@ -140,7 +140,7 @@ public sealed class ItemCollector : ActionBase2, Component
     /// <summary>
     /// Mirror of ApplyChanges with the front and back lists exchanged.
     /// </summary>
-    public void ApplyChangesReversed()
+    public void Undo()
     {
         foreach (Beam beam in GetFrontItems())
         {
@@ -171,10 +171,10 @@ public sealed class ItemCollector : ActionBase2, Component
     /// </summary>
     public void Apply()
     {
-        ApplyChanges();
+        Redo();
     }
 
-    public string DescribeOwner()
+    public string GetDescription()
     {
         string prefix = StringTable.lkx(-1394803247);
         string description = prefix + GetSpruce().weh();

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker of the messages sent through MessageBus.
+/// </summary>
+internal interface IPrintable
+{
+}

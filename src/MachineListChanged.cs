@@ -1,0 +1,6 @@
+/// <summary>
+/// Published when machines were added, removed or renamed.
+/// </summary>
+internal sealed class MachineListChanged : IPrintable
+{
+}

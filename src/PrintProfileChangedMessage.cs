@@ -1,0 +1,6 @@
+/// <summary>
+/// Published when another print profile was selected.
+/// </summary>
+internal sealed class PrintProfileChangedMessage : IPrintable
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Published when the scene changed.
+/// </summary>
+internal sealed class SceneChangedMessage : IPrintable
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Published when the selected parts changed.
+/// </summary>
+internal sealed class SelectionChangedMessage : IPrintable
+{
+}

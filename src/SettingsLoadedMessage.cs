@@ -1,0 +1,6 @@
+/// <summary>
+/// Published when the settings were loaded.
+/// </summary>
+internal sealed class SettingsLoadedMessage : IPrintable
+{
+}

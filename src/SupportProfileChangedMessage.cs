@@ -1,0 +1,6 @@
+/// <summary>
+/// Published when another support profile was selected.
+/// </summary>
+internal sealed class SupportProfileChangedMessage : IPrintable
+{
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// How parts are drawn in the 3D view.
+/// </summary>
+public enum ViewStyle
+{
+	Shaded,
+	Layers,
+	Filled,
+	Wireframe,
+	Transparent
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Panels of the main window.
+/// </summary>
+public enum WindowPanel
+{
+	Tool,
+	Supports,
+	Machine,
+	PartList,
+	PrintSettings
+}
