@@ -21,7 +21,7 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
     {
         AppHost.efn().__n5fc397cb8877592b87c6ac50(namedItem.GetTooltip());
     }
-    public void __n8ffa3ab0fcfe4feeb94abda8()
+    public void Initialize()
     {
         namedItem.AddTitleChanged(new System.EventHandler(OnTitleChanged));
         // The two handlers are crossed: a title change pushes the tooltip and a tooltip change
@@ -33,31 +33,31 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
         string text;
         text = string.Empty;
         text += StringTable.lkx(-1394792990);
-        text += AppHost.efp().__n48f8c4da3f8ef94b15c320fc(ayl.Vendor);
+        text += AppHost.GetClock().GetString(StringName.Vendor);
         text += Environment.NewLine;
         text += StringTable.lkx(-1394793005);
-        text += AppHost.efp().__n48f8c4da3f8ef94b15c320fc(ayl.Version);
+        text += AppHost.GetClock().GetString(StringName.Version);
         text += Environment.NewLine;
         text += StringTable.lkx(-1394793021);
-        text += AppHost.efp().__n48f8c4da3f8ef94b15c320fc(ayl.Renderer);
+        text += AppHost.GetClock().GetString(StringName.Renderer);
         text += Environment.NewLine;
         text += StringTable.lkx(-1394793038);
-        text += AppHost.efp().__n48f8c4da3f8ef94b15c320fc(ayl.ShadingLanguageVersion);
+        text += AppHost.GetClock().GetString(StringName.ShadingLanguageVersion);
         text += Environment.NewLine;
         // The result of this first MaxRenderbufferSize query is not used; the value shown comes
         // from the query further down.
-        AppHost.efp().__n1df3d8ba53feecfeb0a74e61(ank.MaxRenderbufferSize);
+        AppHost.GetClock().GetInteger(ParameterName.MaxRenderbufferSize);
         int[] array = new int[2];
         // The maximum viewport has two values, width then height, so a two-element array is
         // passed.
-        AppHost.efp().__n1df3d8ba53feecfeb0a74e61(ank.MaxViewportDims, array);
+        AppHost.GetClock().GetInteger(ParameterName.MaxViewportDims, array);
         text += StringTable.lkx(-1394793046);
         text += array[0].ToString();
         text += StringTable.lkx(-1394743472);
         text += array[1].ToString();
         text += Environment.NewLine;
         int[] array2 = new int[1];
-        AppHost.efp().__n1df3d8ba53feecfeb0a74e61(ank.MaxRenderbufferSize, array2);
+        AppHost.GetClock().GetInteger(ParameterName.MaxRenderbufferSize, array2);
         text += StringTable.lkx(-1394793098);
         text += array2[0].ToString();
         text += Environment.NewLine;
@@ -69,7 +69,7 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
         text += Environment.NewLine;
         namedItem.SetTitle(text);
         // The checkbox starts from the saved LogOpenGLErrors setting; IsSelected writes it back.
-        namedItem.__ncaefa0f46837310858382e69(Workspace.onv().LogOpenGLErrors);
+        namedItem.SetPinned(Workspace.onv().LogOpenGLErrors);
         string text2;
         text2 = string.Empty;
         // Every logged line is joined with a newline after each, including the last.
@@ -87,12 +87,12 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
                 text2 = text2 + text4.Replace(StringTable.lkx(-1394793157), Environment.NewLine) + Environment.NewLine;
             }
         }
-        namedItem.__ne66f5ee93c5cfa8babce2f28(text2);
+        namedItem.SetTooltip(text2);
     }
     public override bool IsSelected()
     {
         // Selecting the panel stores the checkbox into the setting and always returns false.
-        Workspace.onv().LogOpenGLErrors = namedItem.__ndca9dcbf2352785c4a7a4303();
+        Workspace.onv().LogOpenGLErrors = namedItem.IsPinned();
         return false;
     }
 }
