@@ -169,11 +169,11 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394819202)))
         {
-            importer = new bmx(OnImportComplete, ReportImportProgress, path);
+            importer = new ObjModelImporter(OnImportComplete, ReportImportProgress, path);
         }
         else if (text.Equals(StringTable.lkx(-1394819695)))
         {
-            importer = new azy(OnImportComplete, ReportImportProgress, path, true);
+            importer = new AmfLoader(OnImportComplete, ReportImportProgress, path, true);
         }
         else if (text.Equals(StringTable.lkx(-1394820444)))
         {
@@ -195,7 +195,7 @@ internal static class FileImportExport
             {
                 FImportSlcSettings fImportSlcSettings = (FImportSlcSettings)AppHost.eez().mvs();
                 // The importer's flag is the negation of ImportSLC.
-                importer = new bpm(OnImportComplete, ReportImportProgress, path, !fImportSlcSettings.ImportSLC, fImportSlcSettings.XYResolution, fImportSlcSettings.KeepSLCFile, fImportSlcSettings.ReduceMesh, (int)fImportSlcSettings.ReduceMeshPct, fImportSlcSettings.UseMultiThreading);
+                importer = new SliceFileImporter(OnImportComplete, ReportImportProgress, path, !fImportSlcSettings.ImportSLC, fImportSlcSettings.XYResolution, fImportSlcSettings.KeepSLCFile, fImportSlcSettings.ReduceMesh, (int)fImportSlcSettings.ReduceMeshPct, fImportSlcSettings.UseMultiThreading);
             }
             else
             {
@@ -207,7 +207,7 @@ internal static class FileImportExport
             if (AppHost.eez().mvr(SettingTier.bim, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
             {
                 FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.eez().mvs();
-                importer = new wj(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
+                importer = new SvgImporter(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
             }
             else
             {
@@ -219,7 +219,7 @@ internal static class FileImportExport
             if (AppHost.eez().mvr(SettingTier.bim, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
             {
                 FUnit importUnit = ((FImportPlySettings)AppHost.eez().mvs()).ImportUnit;
-                importer = new ble(OnImportComplete, ReportImportProgress, path, importUnit);
+                importer = new PlyImporter(OnImportComplete, ReportImportProgress, path, importUnit);
             }
             else
             {
@@ -389,7 +389,7 @@ internal static class FileImportExport
         {
             if (AppHost.eez().mvr(SettingTier.bil, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
             {
-                exporter = new bcj(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.eez().mvs(), selectedOnly);
+                exporter = new SlcExportJob(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.eez().mvs(), selectedOnly);
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830680)))

@@ -65,11 +65,11 @@ internal sealed class ModelDocument
     /// </summary>
     public int SumObjectVolumes()
     {
-        if (Resources == null || Resources.object_ == null) return 0;
+        if (Resources == null || Resources.Objects == null) return 0;
         int VectorAmmount = 0;
-        if (Resources.object_.Count > 0)
+        if (Resources.Objects.Count > 0)
         {
-            foreach (ModelObject2 item in Resources.object_)
+            foreach (ModelObject2 item in Resources.Objects)
             {
                 // Each object's total count is added as an int; a very large sum would overflow
                 // rather than throw in unchecked arithmetic.

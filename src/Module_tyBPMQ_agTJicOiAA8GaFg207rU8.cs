@@ -695,7 +695,7 @@ internal sealed class ModelObject2
         {
             List<ModelObject> source = this.Meshes;
             // Example: meshes with 12 and 8 triangles give 20.
-            return source.Sum(mesh => mesh.Triangles.Items.Count);
+            return source.Sum(mesh => mesh.Triangles.Triangles.Count);
         }
         return 0;
     }

@@ -105,8 +105,8 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
         List<MetadataEntry> metadata = document.Metadata;
 
         MetadataEntry titleEntry = new MetadataEntry();
-        titleEntry.adgt = StringTable.GetString(-1394770510);
-        titleEntry.adgu = StringTable.GetString(-1394770528) + RenderDefaults.GetTitleText();
+        titleEntry.Name = StringTable.GetString(-1394770510);
+        titleEntry.Value = StringTable.GetString(-1394770528) + RenderDefaults.GetTitleText();
         metadata.Add(titleEntry);
 
         document.Language = StringTable.GetString(-1394810880);
@@ -165,7 +165,7 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
             // sharing a single vertex list.
             meshObject = new ModelObject() {
                 Triangles = new VertexList() {
-                    acre = new List<ObjectTriangle>()
+                    Triangles = new List<ObjectTriangle>()
                 },
                 Vertices = new VerticesXml() {
                     Vertices = new List<VertexRecord>()
@@ -212,9 +212,9 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
             Vector33 vertex = mesh.wzd(mesh.wxb()[i]);
 
             vertexRecord = new VertexRecord() {
-                adfm = vertex.dje_z8MWMKZ93_ejd,
-                adfn = vertex.dje_zN2R629XJ_ejd,
-                adfo = vertex.dje_zGEG3GU5L_ejd
+                X = vertex.dje_z8MWMKZ93_ejd,
+                Y = vertex.dje_zN2R629XJ_ejd,
+                Z = vertex.dje_zGEG3GU5L_ejd
             };
             target.Vertices.Vertices.Add(vertexRecord);
 
@@ -227,7 +227,7 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
                 Vertex2 = mesh.wxd()[i].zjo[1] + GetVertexOffset(),
                 Vertex3 = mesh.wxd()[i].zjo[2] + GetVertexOffset()
             };
-            target.Triangles.acre.Add(triangle);
+            target.Triangles.Triangles.Add(triangle);
         }
 
         // The offset is advanced only after the triangles, so this mesh's triangles use the offset

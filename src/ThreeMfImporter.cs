@@ -62,13 +62,13 @@ internal sealed class ThreeMfImporter : ObjectImporter
             // indices are looked up only in the vertex array of their own mesh.
             foreach (ModelObject part in modelObject.Meshes)
             {
-                var vertexValues = part.Vertices.Vertex;
+                var vertexValues = part.Vertices.Vertices;
 
-                foreach (var triangle in part.Triangles.Triangle)
+                foreach (var triangle in part.Triangles.Triangles)
                 {
-                    var first = new Vector33(vertexValues[triangle.V1].X, vertexValues[triangle.V1].Y, vertexValues[triangle.V1].Z);
-                    var second = new Vector33(vertexValues[triangle.V2].X, vertexValues[triangle.V2].Y, vertexValues[triangle.V2].Z);
-                    var third = new Vector33(vertexValues[triangle.V3].X, vertexValues[triangle.V3].Y, vertexValues[triangle.V3].Z);
+                    var first = new Vector33(vertexValues[triangle.Vertex1].X, vertexValues[triangle.Vertex1].Y, vertexValues[triangle.Vertex1].Z);
+                    var second = new Vector33(vertexValues[triangle.Vertex2].X, vertexValues[triangle.Vertex2].Y, vertexValues[triangle.Vertex2].Z);
+                    var third = new Vector33(vertexValues[triangle.Vertex3].X, vertexValues[triangle.Vertex3].Y, vertexValues[triangle.Vertex3].Z);
 
                     // One face normal per triangle, taken from the winding order V1, V2, V3; a
                     // degenerate triangle gives a zero cross product before normalising.

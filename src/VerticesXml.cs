@@ -11,10 +11,10 @@ internal sealed class VerticesXml
     /// <summary>
     /// Stays null until the serializer or a caller assigns it.
     /// </summary>
-    private List<bdo> vertices;
+    private List<VertexRecord> vertices;
 
     [XmlElement(ElementName = "vertex", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-    public List<bdo> Vertices
+    public List<VertexRecord> Vertices
     {
         get => this.vertices;
         set => this.vertices = value;
