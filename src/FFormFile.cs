@@ -71,12 +71,12 @@ internal sealed class SlicedPrintFile : FileExporter
         SetOutputPath(ffileName, "PHZS");
         ito(false);
         SKBitmap largePreview = DrawingHelpers.ResizeBitmap(previewimage, 400, 300);
-        this.preview1Data = PixelConverter.vho(DrawingHelpers.GetPixelBytes(largePreview, false), false, true);
+        this.preview1Data = PixelConverter.EncodeWordRuns(DrawingHelpers.GetPixelBytes(largePreview, false), false, true);
         this.preview1Width = 400;
         this.preview1Height = 300;
         this.preview1DataLength = this.preview1Data.Length;
         SKBitmap smallPreview = DrawingHelpers.ResizeBitmap(previewimage, 200, 125);
-        this.preview2Data = PixelConverter.vho(DrawingHelpers.GetPixelBytes(smallPreview, false), false, true);
+        this.preview2Data = PixelConverter.EncodeWordRuns(DrawingHelpers.GetPixelBytes(smallPreview, false), false, true);
         this.preview2Width = 200;
         this.preview2Height = 125;
         this.preview2DataLength = this.preview2Data.Length;
@@ -741,9 +741,9 @@ internal sealed class SlicedPrintFile : FileExporter
         }
         // 36L makes the multiply a long, so a large layer count cannot overflow an int.
         CheckRange(this.TextOffset, 36L * this.LayerCount, streamLength);
-        SKBitmap largePreview = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.vhm(this.preview1Width, this.preview1Height, this.preview1Data), this.preview1Width, this.preview1Height, SKColorType.Bgra8888);
+        SKBitmap largePreview = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsReversed(this.preview1Width, this.preview1Height, this.preview1Data), this.preview1Width, this.preview1Height, SKColorType.Bgra8888);
         this.itj().Add(largePreview);
-        SKBitmap smallPreview = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.vhm(this.preview2Width, this.preview2Height, this.preview2Data), this.preview2Width, this.preview2Height, SKColorType.Bgra8888);
+        SKBitmap smallPreview = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsReversed(this.preview2Width, this.preview2Height, this.preview2Data), this.preview2Width, this.preview2Height, SKColorType.Bgra8888);
         this.itj().Add(smallPreview);
         // Leaves the stream at the start of the layer table for the layer reading that follows.
         stream.Position = (long)this.TextOffset;

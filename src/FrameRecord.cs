@@ -453,7 +453,7 @@ internal sealed class FrameRecord : FileExporter
 			throw new InvalidDataException("Invalid preview image size.");
 		}
 		Pixels = d.ReadBytes((int)previewSize);
-		SKBitmap e = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.vhl(BitmapWidth, BitmapHeight, Pixels), BitmapWidth, BitmapHeight, SKColorType.Bgra8888);
+		SKBitmap e = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsAscending(BitmapWidth, BitmapHeight, Pixels), BitmapWidth, BitmapHeight, SKColorType.Bgra8888);
 		itj().Add(e);
 		d.BaseStream.Position = DataOffset;
 		Trailer = d.ReadChars(12);

@@ -25,15 +25,15 @@ internal sealed class GcodeExporter : ExportJobBase
     {
         // The full constructor always enables CBDDLP output and takes its file name from the
         // machine; the name-only constructor disables it and leaves the file name null.
-        SetSaveAsCBDDLP(true);
-        layerCount = layers;
+        SetIsReady(true);
+        LayerCount = layers;
         SetGcodeFilename(machine.GcodeFilename);
     }
 
     public GcodeExporter(string name)
         : base(name)
     {
-        SetSaveAsCBDDLP(false);
+        SetIsReady(false);
     }
 
     public string GetGcodeFilename()
@@ -46,12 +46,12 @@ internal sealed class GcodeExporter : ExportJobBase
         this.m_copied_gcode_filename = filename;
     }
 
-    public override string GetBaseName() 
+    public override string GetFormatName() 
     {
-        return __absolutefilePath;
+        return FilePath;
     }
 
-    public override void AppendMoves(List<LayerItem> layerItems)
+    public override void EncodeLayers(List<LayerItem> layerItems)
     {
         foreach (var layerItem in layerItems) {
             // Each layer's index is the layer count before it is added, so indices run 0, 1, 2 in
@@ -66,18 +66,18 @@ internal sealed class GcodeExporter : ExportJobBase
         }
     }
 
-    public override void Export(Func<bool> Satisfy)
+    public override void ExportLayers(Func<bool> Satisfy)
     {
-        // With no layers nothing is written and Free and Reset are not called.
+        // With no layers nothing is written and PrepareDirectory and Save are not called.
         if (GetLayers().Count == 0)
             return;
 
-        // Free runs before the file is written and Reset after it, so an exception from Save skips
-        // Reset.
-        Free();
+        // PrepareDirectory runs before the file is written and Save after it, so an exception from
+        // GcodeWriter.Save skips Save.
+        PrepareDirectory();
 
         string filePath =
-            __absolutefilePath +
+            FilePath +
             StringTable.Get(-1394823880) +
             GetGcodeFilename();
 
@@ -88,20 +88,20 @@ internal sealed class GcodeExporter : ExportJobBase
             GetLayers())
         .Save(true);
 
-        Reset();
+        Save();
     }
 
-    protected override void OnProgressChanged(int format)
+    protected override void ReportLayer(int format)
     {
     }
 
-    public override bool TryLoad(Stream inputStream, string inputfilePath)
+    public override bool TryParseFile(Stream inputStream, string inputfilePath)
     {
         // This exporter never reads files; callers always get false.
         return false;
     }
 
-    public override void ApplyLayers(
+    public override void BuildLayers(
         List<LayerInfo> layers, 
         List<ToolChange> gcpath, 
         bool checkerForCBDDLP, 

@@ -543,7 +543,7 @@ internal sealed class ImageDocument : FileExporter
         {
             throw new EndOfStreamException();
         }
-        SKBitmap bm_1 = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.vhl(PixelWidth, PixelHeight, PixelData), PixelWidth, PixelHeight, SKColorType.Bgra8888);
+        SKBitmap bm_1 = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsAscending(PixelWidth, PixelHeight, PixelData), PixelWidth, PixelHeight, SKColorType.Bgra8888);
         itj().Add(bm_1);
 
         if (Version >= 515)

@@ -63,7 +63,7 @@ internal sealed class PrintLayer : FileExporter
 
         //Thumbnail
         SKBitmap bmp = DrawingHelpers.ResizeBitmap(thumnail, (int)previewWidth, (int)previewHeight);
-        previewData = PixelConverter.EncodePreview(DrawingHelpers.GetPixelBytes(bmp, false), false, false);
+        previewData = PixelConverter.EncodeWordRuns(DrawingHelpers.GetPixelBytes(bmp, false), false, false);
         bmp.Dispose();
 
         // The number of printed layers is stored as the image index; a negative count would wrap
@@ -188,7 +188,7 @@ internal sealed class PrintLayer : FileExporter
         {
             throw new EndOfStreamException();
         }
-        SKBitmap bp = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.DecodePreview((int)previewWidth, (int)previewHeight, previewData), (int)previewWidth, (int)previewHeight, SKColorType.Bgra8888);
+        SKBitmap bp = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsAscending((int)previewWidth, (int)previewHeight, previewData), (int)previewWidth, (int)previewHeight, SKColorType.Bgra8888);
         GetPreviews().Add(bp);
 
         ImageIndex = BinaryExtensions.ReadUInt32BigEndian(r);

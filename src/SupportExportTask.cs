@@ -14,97 +14,97 @@ internal sealed class SupportExportTask :
     public SupportExportTask(string fileName, Machine machine, PrintProfile printProfile, SKBitmap interactionThumbnail, int layerCount, float elapsedPrintTimeSeconds)
         : base(machine, fileName)
     {
-        SetHasMachine(true);
+        SetIsReady(true);
         LayerCount = layerCount;
     }
 
     public SupportExportTask(string fileName)
         : base(fileName)
     {
-        SetHasMachine(false);
+        SetIsReady(false);
     }
 
-    public override string GetOutputPath()
+    public override string GetFormatName()
     {
-        return OutputFolder;
+        return FilePath;
     }
 
-    public override void AddItems(List<LayerItem> items)
+    public override void EncodeLayers(List<LayerItem> items)
     {
         foreach (LayerItem model in items)
         {
             // Each new item takes the current item count as its index, so indices run 0, 1, 2 in
             // the order added.
-            var newFSelectedObject = new ScaledCountProvider(GetItems().Count, model.GetOrigin(), model.GetExtent(), null);
+            var newFSelectedObject = new ScaledCountProvider(GetLayers().Count, model.GetOrigin(), model.GetExtent(), null);
             newFSelectedObject.ReplaceLayers(model.GetLayers());
-            GetItems().Add(newFSelectedObject);
+            GetLayers().Add(newFSelectedObject);
         }
     }
 
-    public override void ExportAll(Func<bool> handleAbort)
+    public override void ExportLayers(Func<bool> handleAbort)
     {
-        // With no items, nothing is exported and BeginExport and EndExport are not called.
-        if (GetItems().Count == 0)
+        // With no items, nothing is exported and PrepareDirectory and Save are not called.
+        if (GetLayers().Count == 0)
             return;
 
-        BeginExport();
+        PrepareDirectory();
 
         // The file name comes from the first item expanding the name template. For example, an
-        // expansion of "part" gives OutputFolder\part.stl.
-        string filename = OutputFolder + "\\" + GetItems()[0].ExpandTokens(GetNameTemplate(), this) + ".stl";
-        var saver = new SlcExportJob(null, null, filename, GetItems());
+        // expansion of "part" gives FilePath\part.stl.
+        string filename = FilePath + "\\" + GetLayers()[0].ExpandTokens(GetSliceFileName(), this) + ".stl";
+        var saver = new SlcExportJob(null, null, filename, GetLayers());
         saver.Start(true);
 
-        EndExport();
+        Save();
     }
 
-    protected override void OnProgress(int layers)
+    protected override void ReportLayer(int layers)
     {
     }
 
     /// <summary>
     /// Loading from a stream is not supported and always returns false.
     /// </summary>
-    public override bool TryLoadStream(Stream stream, string nameOnly)
+    public override bool TryParseFile(Stream stream, string nameOnly)
     {
         return false;
     }
 
-    public override void Prepare(List<LayerInfo> layers, List<ToolChange> outlines, bool crossLines, Func<bool> handleAbort)
+    public override void BuildLayers(List<LayerInfo> layers, List<ToolChange> outlines, bool crossLines, Func<bool> handleAbort)
     {
     }
 
-    public override void SelectItem(uint modelId)
-    {
-        throw new NotSupportedException();
-    }
-
-    public override bool IsItemSelected(uint modelId)
+    public override void WriteHeader(uint modelId)
     {
         throw new NotSupportedException();
     }
 
-    public override void SetItemPosition(uint modelId, Vector2 position)
+    public override bool IsEmptyLayer(uint modelId)
     {
         throw new NotSupportedException();
     }
 
-    public override void ClearSelection()
+    public override void EncodeLayerImage(uint modelId, Vector2 position)
     {
         throw new NotSupportedException();
     }
 
-    public override void SaveLayers(int layers)
+    public override void Finish()
     {
         throw new NotSupportedException();
     }
 
-    public override SliceInfo GetPreview()
+    public override void PrepareLayer(int layers)
     {
         throw new NotSupportedException();
     }
 
-    public override void Reset()
+    public override SliceInfo CreateEncoder()
+    {
+        throw new NotSupportedException();
+    }
+
+    public override void Initialize()
     {
         throw new NotSupportedException();
     }

@@ -13,48 +13,48 @@ internal sealed class SvgExportJob : ExportJobBase
     public SvgExportJob(string fileExtension, Machine machine, PrintProfile printProfile, SKBitmap lowerResPixels, int sliceDepthUm, float layerHeight)
         : base(machine, fileExtension)
     {
-        ito(true);
-        acqv = sliceDepthUm;
+        SetIsReady(true);
+        LayerCount = sliceDepthUm;
     }
 
     public SvgExportJob(string fileExtension)
         : base(fileExtension)
     {
-        ito(false);
+        SetIsReady(false);
     }
 
-    public override string OutputPath()
+    public override string GetFormatName()
     {
-        return acqr;
+        return FilePath;
     }
 
-    public override void AddLayers(List<LayerItem> layers)
+    public override void EncodeLayers(List<LayerItem> layers)
     {
         foreach (LayerItem layer in layers)
         {
             // Each layer's SVG index is the layer count at the time it is added, so indices run 0,
             // 1, 2 in insertion order.
-            SvgLayer svgLayer = new SvgLayer(isn().Count, layer.kxf(), layer.kxh(), null);
+            SvgLayer svgLayer = new SvgLayer(GetLayers().Count, layer.kxf(), layer.kxh(), null);
             svgLayer.kxp(layer.kxb());
-            isn().Add(svgLayer);
+            GetLayers().Add(svgLayer);
         }
     }
 
-    public override void Export(Func<bool> periodicCallback)
+    public override void ExportLayers(Func<bool> periodicCallback)
     {
         // With no layers nothing is written and the start and end hooks are not run.
-        if (isn().Count == 0)
+        if (GetLayers().Count == 0)
         {
             return;
         }
-        __nf9427dfa19561d20658805e7();
+        PrepareDirectory();
         FExportSvgSettings exportSvgSettings = Workspace.onv().ExportSvgSettings;
-        string text = acqr;
+        string text = FilePath;
         // When all layers share one file the path is built from the first layer's own name part;
         // otherwise the suffix is appended and the writer expands it per layer.
         if (exportSvgSettings.JoinAllSVGLayersInOneFile)
         {
-            text = acqr + StringTable.lkx(-1394823880) + isn()[0].__n49373ba742c9536886cdae23(isx(), this) + StringTable.lkx(-1394830680);
+            text = FilePath + StringTable.lkx(-1394823880) + GetLayers()[0].__n49373ba742c9536886cdae23(GetSliceFileName(), this) + StringTable.lkx(-1394830680);
         }
         else
         {
@@ -62,58 +62,58 @@ internal sealed class SvgExportJob : ExportJobBase
         }
         // The writer takes inverted flags: polygon output on means per-layer raster off, and mm
         // size on means pixel size off.
-        SvgWriter svgWriter = new SvgWriter(null, null, text, isn(), exportSvgSettings.JoinAllSVGLayersInOneFile, !exportSvgSettings.LayerAsSvgPolygons, !exportSvgSettings.SizeInMm, false, exportSvgSettings);
+        SvgWriter svgWriter = new SvgWriter(null, null, text, GetLayers(), exportSvgSettings.JoinAllSVGLayersInOneFile, !exportSvgSettings.LayerAsSvgPolygons, !exportSvgSettings.SizeInMm, false, exportSvgSettings);
         svgWriter.__n8ed50e35cb657afa7f4cf72f(true);
-        __na216666aca61fc5abe557292();
+        Save();
     }
 
-    protected override void ReportProgress(int progress)
+    protected override void ReportLayer(int progress)
     {
     }
 
-    public override bool TryImport(Stream stream, string fileName)
+    public override bool TryParseFile(Stream stream, string fileName)
     {
         return false;
     }
 
-    public override void Prepare(List<LayerInfo> layers, List<ToolChange> toolChanges, bool flag, Func<bool> periodicCallback)
+    public override void BuildLayers(List<LayerInfo> layers, List<ToolChange> toolChanges, bool flag, Func<bool> periodicCallback)
     {
     }
 
     /// <summary>
     /// This job only writes files, so the item and material members of the base job throw.
     /// </summary>
-    public override void SetItemId(uint id)
+    public override void WriteHeader(uint id)
     {
         throw new NotSupportedException();
     }
 
-    public override bool HasItem(uint id)
+    public override bool IsEmptyLayer(uint id)
     {
         throw new NotSupportedException();
     }
 
-    public override void SetItemPoint(uint id, Vector2 point)
+    public override void EncodeLayerImage(uint id, Vector2 point)
     {
         throw new NotSupportedException();
     }
 
-    public override void ClearItems()
+    public override void Finish()
     {
         throw new NotSupportedException();
     }
 
-    public override void __n4c83ebce605a4ff2b330c000(int value)
+    public override void PrepareLayer(int value)
     {
         throw new NotSupportedException();
     }
 
-    public override SliceInfo GetMaterial()
+    public override SliceInfo CreateEncoder()
     {
         throw new NotSupportedException();
     }
 
-    public override void ResetState()
+    public override void Initialize()
     {
         throw new NotSupportedException();
     }

@@ -162,7 +162,7 @@ internal sealed class SliceFileFormat : FileExporter
         // gets stored.
         byte[] thumbBigArray = DrawingHelpers.GetPixelBytes(thumbBigTmp, false);
 
-        this.PreviewOneData = PixelConverter.vho(thumbBigArray, false, true);
+        this.PreviewOneData = PixelConverter.EncodeWordRuns(thumbBigArray, false, true);
         // Each length must match its data array, because WriteHeader writes both.
         this.PreviewOneLength = PreviewOneData.Length;
 
@@ -173,7 +173,7 @@ internal sealed class SliceFileFormat : FileExporter
 
         byte[] thumbTinyArray = DrawingHelpers.GetPixelBytes(thumbTinyTmp, false);
 
-        this.PreviewTwoData = PixelConverter.vho(thumbTinyArray, false, true);
+        this.PreviewTwoData = PixelConverter.EncodeWordRuns(thumbTinyArray, false, true);
         this.PreviewTwoLength = PreviewTwoData.Length;
 
         thumbTinyTmp.Dispose();
@@ -535,7 +535,7 @@ internal sealed class SliceFileFormat : FileExporter
         ValidatePreviewSize(this.PreviewOneWidth, this.PreviewOneHeight);
         this.PreviewOneData = ReadPreviewBytes(dataReader, mainFileStream, this.PreviewOneOffset, this.PreviewOneLength);
 
-        SKBitmap bmp1 = DrawingHelpers.CreateBitmapFromBytes( PixelConverter.vhk(this.PreviewOneData, (int)this.PreviewOneWidth, (int)this.PreviewOneHeight), this.PreviewOneWidth, this.PreviewOneHeight, SKColorType.Bgra8888 );
+        SKBitmap bmp1 = DrawingHelpers.CreateBitmapFromBytes( PixelConverter.DecodeWordRuns(this.PreviewOneData, (int)this.PreviewOneWidth, (int)this.PreviewOneHeight), this.PreviewOneWidth, this.PreviewOneHeight, SKColorType.Bgra8888 );
 
         this.itj().Add(bmp1);
 
@@ -551,7 +551,7 @@ internal sealed class SliceFileFormat : FileExporter
         ValidatePreviewSize(this.PreviewTwoWidth, this.PreviewTwoHeight);
         this.PreviewTwoData = ReadPreviewBytes(dataReader, mainFileStream, this.PreviewTwoOffset, this.PreviewTwoLength);
 
-        SKBitmap bmp2 = DrawingHelpers.CreateBitmapFromBytes( PixelConverter.vhk(this.PreviewTwoData, (int)this.PreviewTwoWidth, (int)this.PreviewTwoHeight), this.PreviewTwoWidth, this.PreviewTwoHeight, SKColorType.Bgra8888 );
+        SKBitmap bmp2 = DrawingHelpers.CreateBitmapFromBytes( PixelConverter.DecodeWordRuns(this.PreviewTwoData, (int)this.PreviewTwoWidth, (int)this.PreviewTwoHeight), this.PreviewTwoWidth, this.PreviewTwoHeight, SKColorType.Bgra8888 );
 
         this.itj().Add(bmp2);
 

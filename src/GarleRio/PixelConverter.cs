@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 
-namespace GarleRio;
-
 /// <summary>
 /// Every decoder sizes its output from width and height, drops data past the end and leaves pixels
 /// no data reaches at zero.
