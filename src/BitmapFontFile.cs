@@ -199,7 +199,7 @@ internal sealed class BitmapFontFile : FileExporter {
     public uint GetTrailerChecksum() => this.trailerChecksum;
     public void SetTrailerChecksum(uint a) => this.trailerChecksum = a;
 
-    public override void BuildEntries(List<LayerItem> items) {
+    public override void EncodeLayers(List<LayerItem> items) {
         // Reallocated only when missing or sized differently, so a new array starts all zero.
         if (this.GetPageOffsets() == null || this.GetPageOffsets().Length != items.Count) {
             this.SetPageOffsets(new uint[items.Count]);
@@ -210,7 +210,7 @@ internal sealed class BitmapFontFile : FileExporter {
         foreach (LayerItem item in items) {
             // The index follows the number of records already held, so values line up with items
             // only when that list starts empty.
-            index = this.isn().Count;
+            index = this.GetLayers().Count;
             if (item.GetLayers().Count > 0) {
                 // Total contour area scaled by 1000 and truncated, e.g. 12.3456 becomes 12345.
                 area = (uint)(item.GetLayers().Sum(contour => contour.GetArea()) * 1000);
@@ -220,7 +220,7 @@ internal sealed class BitmapFontFile : FileExporter {
             record = new RunLengthRecord(index, item.GetOrigin(), item.GetExtent(), area);
             record.ReplaceLayers(item.GetLayers());
 
-            this.isn().Add(record);
+            this.GetLayers().Add(record);
         }
     }
 
@@ -366,7 +366,7 @@ internal sealed class BitmapFontFile : FileExporter {
 
             SKBitmap previewBitmap = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsBigEndian(GetPreviewSizes()[index].Width, GetPreviewSizes()[index].Height, this.GetPageData()[index]), GetPreviewSizes()[index].Width, GetPreviewSizes()[index].Height, SKColorType.Bgra8888);
 
-            this.itj().Add(previewBitmap);
+            this.GetBitmaps().Add(previewBitmap);
         }
 
         this.SetOriginXBlockLength(BinaryExtensions.ReadUInt32BigEndian(read));
@@ -421,7 +421,7 @@ internal sealed class BitmapFontFile : FileExporter {
             read.ReadBytes(0x02);
         }
 
-        this.psf(GetOriginX(), GetOriginY(), GetColumnCount(), GetRowCount(), GetPageCount());
+        this.InitializeCanvas(GetOriginX(), GetOriginY(), GetColumnCount(), GetRowCount(), GetPageCount());
     }
 
     protected override void WriteItem(Stream stream, int index) {
@@ -429,7 +429,7 @@ internal sealed class BitmapFontFile : FileExporter {
         // 0.125.
         RunLengthRecord sliceData = new RunLengthRecord(index, 0.5f * this.GetStep() + index * this.GetStep(), this.GetStep(), 0);
         sliceData.WriteHeader(stream, this);
-        this.isn().Add(sliceData);
+        this.GetLayers().Add(sliceData);
     }
 
     protected override void WriteTrailer(Stream stream) {

@@ -69,7 +69,7 @@ internal sealed class SlicedPrintFile : FileExporter
     public SlicedPrintFile(string ffileName, MiteZa.fsettings.Machine machine, MiteZa.fsettings.PrintProfile profile, SKBitmap previewimage, int layersCount, float realLayerThickness) : base(machine, profile, ffileName)
     {
         SetOutputPath(ffileName, "PHZS");
-        ito(false);
+        SetIsReady(false);
         SKBitmap largePreview = DrawingHelpers.ResizeBitmap(previewimage, 400, 300);
         this.preview1Data = PixelConverter.EncodeWordRuns(DrawingHelpers.GetPixelBytes(largePreview, false), false, true);
         this.preview1Width = 400;
@@ -560,7 +560,7 @@ internal sealed class SlicedPrintFile : FileExporter
         }
     }
 
-    public override void CollectLayers(List<LayerItem> items)
+    public override void EncodeLayers(List<LayerItem> items)
     {
         // The first BottomLayerCount layers get BottomWaitTime and the rest get LayerWaitTime. The
         // count of layers already collected decides which, so layers kept from earlier calls count
@@ -568,7 +568,7 @@ internal sealed class SlicedPrintFile : FileExporter
         float time = 0f;
         foreach (LayerItem item in items)
         {
-            if (this.isn().Count >= this.BottomLayerCount)
+            if (this.GetLayers().Count >= this.BottomLayerCount)
             {
                 time = this.LayerWaitTime;
             }
@@ -576,9 +576,9 @@ internal sealed class SlicedPrintFile : FileExporter
             {
                 time = this.BottomWaitTime;
             }
-            Layer2 layer = new Layer2(this.isn().Count, item.kxf(), item.kxh(), item.kxo(), time);
+            Layer2 layer = new Layer2(this.GetLayers().Count, item.kxf(), item.kxh(), item.kxo(), time);
             layer.kxp(item.kxb());
-            this.isn().Add(layer);
+            this.GetLayers().Add(layer);
         }
     }
 
@@ -742,12 +742,12 @@ internal sealed class SlicedPrintFile : FileExporter
         // 36L makes the multiply a long, so a large layer count cannot overflow an int.
         CheckRange(this.TextOffset, 36L * this.LayerCount, streamLength);
         SKBitmap largePreview = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsReversed(this.preview1Width, this.preview1Height, this.preview1Data), this.preview1Width, this.preview1Height, SKColorType.Bgra8888);
-        this.itj().Add(largePreview);
+        this.GetBitmaps().Add(largePreview);
         SKBitmap smallPreview = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsReversed(this.preview2Width, this.preview2Height, this.preview2Data), this.preview2Width, this.preview2Height, SKColorType.Bgra8888);
-        this.itj().Add(smallPreview);
+        this.GetBitmaps().Add(smallPreview);
         // Leaves the stream at the start of the layer table for the layer reading that follows.
         stream.Position = (long)this.TextOffset;
-        this.psf(this.BoxWidth, this.BoxDepth, this.ResolutionX, this.ResolutionY, this.LayerCount);
+        this.InitializeCanvas(this.BoxWidth, this.BoxDepth, this.ResolutionX, this.ResolutionY, this.LayerCount);
     }
 
     /// <summary>
@@ -780,7 +780,7 @@ internal sealed class SlicedPrintFile : FileExporter
         // layer 0 is at 0.025 and layer 2 is at 0.125.
         Layer2 layer = new Layer2(layerIndex, (0.5f * this.LayerHeight) + ((float)layerIndex * this.LayerHeight), this.LayerHeight, 0f, 0f);
         layer.__n6d039340197a85af78e9ad4d(layerStream, this);
-        this.isn().Add(layer);
+        this.GetLayers().Add(layer);
         // A checksum of zero, which the constructor always writes, skips this step.
         if (this.checksum > 0U)
         {

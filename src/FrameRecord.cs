@@ -347,13 +347,13 @@ internal sealed class FrameRecord : FileExporter
 		}
 	}
 
-	public override void BuildNodes(List<LayerItem> items)
+	public override void EncodeLayers(List<LayerItem> items)
 	{
 		foreach (LayerItem item in items)
 		{
-			ImageTile tile = new ImageTile(isn().Count, item.kxf(), item.kxh(), item.kxo(), MoveStartX, MoveSpeed);
+			ImageTile tile = new ImageTile(GetLayers().Count, item.kxf(), item.kxh(), item.kxo(), MoveStartX, MoveSpeed);
 			tile.kxp(item.kxb());
-			isn().Add(tile);
+			GetLayers().Add(tile);
 		}
 	}
 
@@ -454,18 +454,18 @@ internal sealed class FrameRecord : FileExporter
 		}
 		Pixels = d.ReadBytes((int)previewSize);
 		SKBitmap e = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsAscending(BitmapWidth, BitmapHeight, Pixels), BitmapWidth, BitmapHeight, SKColorType.Bgra8888);
-		itj().Add(e);
+		GetBitmaps().Add(e);
 		d.BaseStream.Position = DataOffset;
 		Trailer = d.ReadChars(12);
 		ExtraSize = d.ReadUInt32();
 		BlockCount = d.ReadUInt32();
-		psf((float)Width * PixelSize / 1000f, (float)Height * PixelSize / 1000f, Width, Height, (int)BlockCount);
+		InitializeCanvas((float)Width * PixelSize / 1000f, (float)Height * PixelSize / 1000f, Width, Height, (int)BlockCount);
 	}
 
 	protected override void WriteItem(Stream stream, int index)
 	{
 		ImageTile e = new ImageTile(index, 0.5f * RowHeight + (float)index * RowHeight, RowHeight, 0f, 0f, 0f);
 		e.__n6d039340197a85af78e9ad4d(stream, this);
-		isn().Add(e);
+		GetLayers().Add(e);
 	}
 }

@@ -365,13 +365,13 @@ internal sealed class ImageDocument : FileExporter
         kind = value;
     }
 
-    public override void CollectLayers(List<LayerItem> a_1)
+    public override void EncodeLayers(List<LayerItem> a_1)
     {
         foreach (LayerItem item_1 in a_1)
         {
-            StrokeLayer layer_1 = new StrokeLayer(isn().Count, item_1.kxf(), item_1.kxh(), item_1.kxo(), OffsetX, Rotation);
+            StrokeLayer layer_1 = new StrokeLayer(GetLayers().Count, item_1.kxf(), item_1.kxh(), item_1.kxo(), OffsetX, Rotation);
             layer_1.kxp(item_1.kxb());
-            isn().Add(layer_1);
+            GetLayers().Add(layer_1);
         }
     }
     protected override void WriteHeader(Stream a_1)
@@ -544,7 +544,7 @@ internal sealed class ImageDocument : FileExporter
             throw new EndOfStreamException();
         }
         SKBitmap bm_1 = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsAscending(PixelWidth, PixelHeight, PixelData), PixelWidth, PixelHeight, SKColorType.Bgra8888);
-        itj().Add(bm_1);
+        GetBitmaps().Add(bm_1);
 
         if (Version >= 515)
         {
@@ -592,13 +592,13 @@ internal sealed class ImageDocument : FileExporter
         FooterTag = br_1.ReadChars(12);
         FooterVersion = br_1.ReadUInt32();
         TileCount = br_1.ReadUInt32();
-        psf(fw_1, fh_1, Width, Height, (int)TileCount);
+        InitializeCanvas(fw_1, fh_1, Width, Height, (int)TileCount);
 
     }
     protected override void WriteItem(Stream a_1, int a_2)
     {
         StrokeLayer layer_1 = new StrokeLayer(a_2, 0.5f * Size + a_2 * Size, Size, 0f, 0f, 0f);
         layer_1.__n6d039340197a85af78e9ad4d(a_1, this);
-        isn().Add(layer_1);
+        GetLayers().Add(layer_1);
     }
 }

@@ -601,7 +601,7 @@ internal abstract class ExporterBase : Annotation
         return false;
     }
 
-    public override void ToggleTile(int aaId)
+    public override void PrepareLayer(int aaId)
     {
         TileShape vCASToReturn;
 

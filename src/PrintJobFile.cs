@@ -115,7 +115,7 @@ internal sealed class PrintJobFile : FileExporter
     /// </summary>
     public PrintJobFile(int version, string path, Machine machine, PrintProfile profile, SKBitmap preview, int layers, float volume) : base(machine, profile, path)
     {
-        ito(false);
+        SetIsReady(false);
         SetOutputPath(path, StringTable.GetString(-1394810030));
 
         var largePreview = DrawingHelpers.ResizeBitmap(preview, 400, 300);
@@ -367,7 +367,7 @@ internal sealed class PrintJobFile : FileExporter
     /// Each layer's index is the list count before it is added. For example, with BottomLayerCount
     /// 3, indexes 0 to 2 get BottomOffTime and the rest get RestTime.
     /// </summary>
-    public override void AddLayers(List<LayerItem> items)
+    public override void EncodeLayers(List<LayerItem> items)
     {
         LayerItem source = default;
         float offTime = default;
@@ -375,13 +375,13 @@ internal sealed class PrintJobFile : FileExporter
         foreach (var item in items)
         {
             source = item;
-            if (isn().Count < BottomLayerCount)
+            if (GetLayers().Count < BottomLayerCount)
                 offTime = BottomOffTime;
             else offTime = RestTime;
 
-            var layer = new Layer3(isn().Count, source.GetOrigin(), source.GetExtent(), source.GetScaleUnits(), offTime);
+            var layer = new Layer3(GetLayers().Count, source.GetOrigin(), source.GetExtent(), source.GetScaleUnits(), offTime);
             layer.ReplaceLayers(source.GetLayers());
-            isn().Add(layer);
+            GetLayers().Add(layer);
         }
     }
 
@@ -653,13 +653,13 @@ internal sealed class PrintJobFile : FileExporter
 
         // Decoded pixels are BGRA, 4 bytes each, which is the factor used in CheckPreviewSize.
         var largeBitmap = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsReversed(largePreviewWidth, largePreviewHeight, largePreviewData), largePreviewWidth, largePreviewHeight, SKColorType.Bgra8888);
-        itj().Add(largeBitmap);
+        GetBitmaps().Add(largeBitmap);
         var smallBitmap = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsReversed(smallPreviewWidth, smallPreviewHeight, smallPreviewData), smallPreviewWidth, smallPreviewHeight, SKColorType.Bgra8888);
-        itj().Add(smallBitmap);
+        GetBitmaps().Add(smallBitmap);
 
         // Leaves the stream at EndOffset, where the per-layer table begins, before calling psf.
         stream.Position = EndOffset;
-        psf(SizeX, SizeY, ResolutionX, ResolutionY, LayerCount);
+        InitializeCanvas(SizeX, SizeY, ResolutionX, ResolutionY, LayerCount);
     }
 
     /// <summary>
@@ -694,6 +694,6 @@ internal sealed class PrintJobFile : FileExporter
         {
             layer.unm(LinearCongruentialGenerator.ScrambleBytes(GetChunkTimeout(), (uint)index, layer.unl()));
         }
-        isn().Add(layer);
+        GetLayers().Add(layer);
     }
 }

@@ -38,12 +38,12 @@ internal sealed class PrintLayer : FileExporter
 
     public PrintLayer(string filename) : base(filename)
     {
-        SetUsesRlePayload64(false);
+        SetIsReady(false);
     }
 
     public PrintLayer(string filename, MiteZa.fsettings.Machine machine, MiteZa.fsettings.PrintProfile printProfile, SKBitmap thumnail, int nrOfPrintedLayers, float pctPrinted) : base(machine, printProfile, filename)
     {
-        SetUsesRlePayload64(false);
+        SetIsReady(false);
 
         SetOutputPath(filename, "anycubic");
 
@@ -107,7 +107,7 @@ internal sealed class PrintLayer : FileExporter
     #endregion
     #region extra functions
 
-    public override void ImportLayers(List<LayerItem> layers)
+    public override void EncodeLayers(List<LayerItem> layers)
     {
         foreach (LayerItem item in layers)
         {
@@ -189,12 +189,12 @@ internal sealed class PrintLayer : FileExporter
             throw new EndOfStreamException();
         }
         SKBitmap bp = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsAscending((int)previewWidth, (int)previewHeight, previewData), (int)previewWidth, (int)previewHeight, SKColorType.Bgra8888);
-        GetPreviews().Add(bp);
+        GetBitmaps().Add(bp);
 
         ImageIndex = BinaryExtensions.ReadUInt32BigEndian(r);
         // The image index is read after the preview because it follows the preview bytes in the
         // layout.
-        GetPreview(100f, 100f, 100, 100, (int)ImageIndex);
+        InitializeCanvas(100f, 100f, 100, 100, (int)ImageIndex);
     }
 
     protected override void WriteItem(Stream file, int indexFromZero)
@@ -208,8 +208,8 @@ internal sealed class PrintLayer : FileExporter
         // times the pixel scale.
         if (indexFromZero == 0)
         {
-            ChangePreview(new PageMetrics((int)l.width, (int)l.height)); //Set preview size when layer is loaded
-            ChangeBedsize(new Vector2((float)l.width * (float)PixelScale, (float)l.height * (float)PixelScale));
+            SetCanvasSize(new PageMetrics((int)l.width, (int)l.height)); //Set preview size when layer is loaded
+            SetDimensions(new Vector2((float)l.width * (float)PixelScale, (float)l.height * (float)PixelScale));
         }
         GetLayers().Add(l);
     }

@@ -389,7 +389,7 @@ internal sealed class LayerFileExporter : FileExporter
 	public LayerFileExporter(string path, MiteZa.fsettings.Machine machine, MiteZa.fsettings.PrintProfile profile, SkiaSharp.SKBitmap preview, int layerCount, float maxHeight)
 		: base(machine, profile, path)
 	{
-		ito(false);
+		SetIsReady(false);
 		SetOutputPath(path, StringTable.GetString(-1394802110));
 		fileHandle = default(FileHandle);
 		BoundingBox2 bounds = Workspace.oqb();
@@ -463,24 +463,24 @@ internal sealed class LayerFileExporter : FileExporter
 	public float MaxHeight { get; set; }
 
 
-	public override void BuildItems(List<LayerItem> items)
+	public override void EncodeLayers(List<LayerItem> items)
 	{
 		foreach (LayerItem item in items)
 		{
 			// The index is the count before Add, so writers are numbered 0, 1, 2 in list order,
 			// which is what WriteItemAt searches by.
-			PinnedBufferWriter writer = new PinnedBufferWriter(isn().Count, item.GetOrigin(), item.GetExtent());
+			PinnedBufferWriter writer = new PinnedBufferWriter(GetLayers().Count, item.GetOrigin(), item.GetExtent());
 			writer.ReplaceLayers(item.GetLayers());
-			isn().Add(writer);
+			GetLayers().Add(writer);
 		}
 	}
 
-	public override void Open()
+	public override void PrepareDirectory()
 	{
 		// Any earlier file at this path is removed before the encoder opens it.
-		if (File.Exists(acqr))
+		if (File.Exists(FilePath))
 		{
-			File.Delete(acqr);
+			File.Delete(FilePath);
 		}
 		// Each encoder result is only logged; no return value stops the sequence.
 		int openResult = encoder.acnz(fileHandle);
@@ -491,7 +491,7 @@ internal sealed class LayerFileExporter : FileExporter
 		DrawHub.WriteDebug(StringTable.GetString(-1394802147) + layerResult.ToString());
 		int dataPathResult = encoder.acoc(AppHost.BuildDataPath());
 		DrawHub.WriteDebug(StringTable.GetString(-1394802175) + dataPathResult.ToString());
-		int fileResult = encoder.acod(acqr);
+		int fileResult = encoder.acod(FilePath);
 		DrawHub.WriteDebug(StringTable.GetString(-1394801671) + fileResult.ToString());
 		StlExporter stlExporter = new StlExporter(null, null, string.Empty, new MiteZa.fui.io2.FExportStlSettings
 		{
@@ -503,7 +503,7 @@ internal sealed class LayerFileExporter : FileExporter
 		memoryStream.Position = 0L;
 		byte[] modelData = memoryStream.ToArray();
 		memoryStream.Dispose();
-		// The model bytes stay pinned in a field until Close2, so the address passed to acoe stays
+		// The model bytes stay pinned in a field until Save, so the address passed to acoe stays
 		// valid for the whole write.
 		pinnedModel = GCHandle.Alloc(modelData, GCHandleType.Pinned);
 		nint modelPointer = pinnedModel.AddrOfPinnedObject();
@@ -515,10 +515,10 @@ internal sealed class LayerFileExporter : FileExporter
 		DrawHub.WriteDebug(StringTable.GetString(-1394801746) + modeResult.ToString());
 	}
 
-	protected override void WriteItemAt(int layerIndex)
+	protected override void ReportLayer(int layerIndex)
 	{
 		// An index with no writer is skipped without error.
-		PinnedBufferWriter writer = (PinnedBufferWriter)isn().FirstOrDefault(item => item.GetIndex() == layerIndex);
+		PinnedBufferWriter writer = (PinnedBufferWriter)GetLayers().FirstOrDefault(item => item.GetIndex() == layerIndex);
 		if (writer != null)
 		{
 			writer.WriteBody(null, this);
@@ -526,10 +526,10 @@ internal sealed class LayerFileExporter : FileExporter
 	}
 
 	/// <summary>
-	/// Must follow exactly one Open. Freeing a handle that was never allocated, or freeing it
+	/// Must follow exactly one PrepareDirectory. Freeing a handle that was never allocated, or freeing it
 	/// twice, throws InvalidOperationException.
 	/// </summary>
-	public override void Close2()
+	public override void Save()
 	{
 		// Progress is reported as LayerCount of LayerCount before the encoder finishes.
 		Workspace.onx()?.Invoke(ResourceStrings.ihp() + StringTable.GetString(-1394823181) + ResourceStrings.hlm(), LayerCount, LayerCount, string.Empty);
@@ -539,7 +539,7 @@ internal sealed class LayerFileExporter : FileExporter
 		DrawHub.WriteDebug(StringTable.GetString(-1394801808) + closeResult.ToString());
 		encoder.acol();
 		pinnedModel.Free();
-		foreach (LayerItem item in isn())
+		foreach (LayerItem item in GetLayers())
 		{
 			((PinnedBufferWriter)item).PinnedHandle.Free();
 		}
@@ -547,7 +547,7 @@ internal sealed class LayerFileExporter : FileExporter
 
 	protected override void WriteHeaderMapped(Stream stream)
 	{
-		encoder.acom(acqr);
+		encoder.acom(FilePath);
 		string title = string.Empty;
 		string name = string.Empty;
 		double thickness = 0.0;

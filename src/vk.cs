@@ -78,13 +78,13 @@ internal sealed class SliceFileFormat : FileExporter
        : base(fileName)
     {
         // Both constructors make the same call before anything else.
-        this.ito(false);
+        this.SetIsReady(false);
     }
 
     public SliceFileFormat(string fileName, Machine machine, PrintProfile printProfile, SkiaSharp.SKBitmap thumbTmp, int layerCount, float sliceHeight)
        : base(machine, printProfile, fileName)
     {
-        this.ito(false);
+        this.SetIsReady(false);
 
         string mcName = StringTable.lkx(-1394798950);
 
@@ -316,7 +316,7 @@ internal sealed class SliceFileFormat : FileExporter
         return ret;
     }
 
-    public override void BuildLayers(System.Collections.Generic.List<LayerItem> list)
+    public override void EncodeLayers(System.Collections.Generic.List<LayerItem> list)
     {
         LayerItem item = null;
         float num = 0;
@@ -327,7 +327,7 @@ internal sealed class SliceFileFormat : FileExporter
             // The bottom/normal choice depends on how many entries the layer list already holds,
             // not on the position in the incoming list. Entries added earlier therefore count
             // toward BottomLayerCount.
-            if (this.isn().Count < this.BottomLayerCount)
+            if (this.GetLayers().Count < this.BottomLayerCount)
             {
                 num = this.BottomOffTimeBetweenLayers;
             }
@@ -338,10 +338,10 @@ internal sealed class SliceFileFormat : FileExporter
 
             // Entry indices continue from the existing count, so repeated calls append instead of
             // restarting at zero.
-            ExposureLayer lp = new ExposureLayer(this.isn().Count, item.kxf(), item.kxh(), item.kxo(), num);
+            ExposureLayer lp = new ExposureLayer(this.GetLayers().Count, item.kxf(), item.kxh(), item.kxo(), num);
 
             lp.kxp(item.kxb());
-            this.isn().Add(lp);
+            this.GetLayers().Add(lp);
         }
     }
     protected override void WriteHeader(Stream mainFileStream)
@@ -537,7 +537,7 @@ internal sealed class SliceFileFormat : FileExporter
 
         SKBitmap bmp1 = DrawingHelpers.CreateBitmapFromBytes( PixelConverter.DecodeWordRuns(this.PreviewOneData, (int)this.PreviewOneWidth, (int)this.PreviewOneHeight), this.PreviewOneWidth, this.PreviewOneHeight, SKColorType.Bgra8888 );
 
-        this.itj().Add(bmp1);
+        this.GetBitmaps().Add(bmp1);
 
         // Seeks to the second preview descriptor, whose position is stored in LayerTableOffset.
         mainFileStream.Position = this.LayerTableOffset;
@@ -553,7 +553,7 @@ internal sealed class SliceFileFormat : FileExporter
 
         SKBitmap bmp2 = DrawingHelpers.CreateBitmapFromBytes( PixelConverter.DecodeWordRuns(this.PreviewTwoData, (int)this.PreviewTwoWidth, (int)this.PreviewTwoHeight), this.PreviewTwoWidth, this.PreviewTwoHeight, SKColorType.Bgra8888 );
 
-        this.itj().Add(bmp2);
+        this.GetBitmaps().Add(bmp2);
 
         // After ReadPreviewBytes the stream sits at the end of the second preview's data. The
         // revision 2 block is read from there.
@@ -587,7 +587,7 @@ internal sealed class SliceFileFormat : FileExporter
 
         mainFileStream.Position = this.LayerDataOffset;
 
-        this.psf(this.ResolutionX, this.ResolutionY, this.PixelsX, this.PixelsY, this.LayerCount);
+        this.InitializeCanvas(this.ResolutionX, this.ResolutionY, this.PixelsX, this.PixelsY, this.LayerCount);
     }
 
     /// <summary>
@@ -623,7 +623,7 @@ internal sealed class SliceFileFormat : FileExporter
         // sits at 0.025 + 0.1 = 0.125.
         ExposureLayer ppVar = new ExposureLayer(layerIndex, 0.5f * this.LayerThickness + layerIndex * this.LayerThickness, this.LayerThickness, 0.0f, 0.0f);
         ppVar.__n6d039340197a85af78e9ad4d(mainFileStream, this);
-        this.isn().Add(ppVar);
+        this.GetLayers().Add(ppVar);
     }
 }
 /// <summary>
