@@ -88,6 +88,50 @@ internal sealed class FrameRecord : FileExporter
 
 	private uint blockCount;
 
+	public FrameRecord(string path)
+		: base(path)
+	{
+		SetIsReady(false);
+	}
+
+	/// <summary>
+	/// Fills the header from the machine and profile (times and thicknesses are stored in seconds
+	/// and millimetres, the pixel size in microns) and a 224 by 168 preview of two bytes a pixel.
+	/// </summary>
+	public FrameRecord(string path, MiteZa.fsettings.Machine machine, MiteZa.fsettings.PrintProfile profile, SKBitmap preview, int layerCount, float layerHeight)
+		: base(machine, profile, path)
+	{
+		SetIsReady(false);
+		SetOutputPath(path, ".pws");
+		Signature = "ANYCUBIC\0\0\0\0".ToCharArray();
+		FormatVersion = 1;
+		HeaderCount = 4;
+		Tag = "HEADER\0\0\0\0\0\0".ToCharArray();
+		PixelSize = machine.GetPixelSize().X * 1000f;
+		RowHeight = profile.LayerThickness / 1000f;
+		ExposureStart = profile.ExposureTime / 1000f;
+		ExposureStop = profile.ExposureOffTimeBetweenLayers / 1000f;
+		ExposureLevel = profile.ExposureTimeBottom / 1000f;
+		ExposureBias = profile.ExposureNrOfBottomLayers;
+		MoveStartX = profile.ZLiftDistance;
+		MoveStartY = profile.ZLiftSpeed;
+		MoveSpeed = profile.ZLiftSpeedRetract;
+		ColumnCount = MiteZa.fsettings.PrintProfile.GetAntiAliasingSamples(profile.AntiAliasing);
+		Width = machine.PixelsX;
+		Height = machine.PixelsY;
+		Tier = (uint)profile.GetPrintTimeSeconds(machine, layerCount);
+		Label = "PREVIEW\0\0\0\0\0".ToCharArray();
+		Footer = new char[4];
+		BitmapWidth = 224;
+		BitmapHeight = 168;
+		SKBitmap bitmap = DrawingHelpers.ResizeBitmap(preview, BitmapWidth, BitmapHeight);
+		Pixels = PixelConverter.EncodeWordRuns(DrawingHelpers.GetPixelBytes(bitmap, false), false, false);
+		bitmap.Dispose();
+		Trailer = "LAYERDEF\0\0\0\0".ToCharArray();
+		BlockCount = (uint)layerCount;
+		ExtraSize = 4u + 32u * BlockCount;
+	}
+
 	[PropertyGroup("OtherFileProperties")]
 	[ReadOnly(true)]
 	public uint FormatVersion

@@ -158,6 +158,50 @@ internal sealed class ImageDocument : FileExporter
     [PropertyGroup("OtherFileProperties")]
     public uint TileCount { get { return this.tileCount; } set { this.tileCount = value; } }
 
+    public ImageDocument(string path)
+        : base(path)
+    {
+        SetIsReady(false);
+    }
+
+    /// <summary>
+    /// Writes version 515: the header from the machine and profile (seconds, millimetres, the
+    /// pixel size in microns), a 224 by 168 preview of two bytes a pixel and the table entries,
+    /// then the layer table at ChunkOffset, which lies 172 bytes plus the preview and the 48
+    /// table bytes from the start.
+    /// </summary>
+    public ImageDocument(string path, MiteZa.fsettings.Machine machine, MiteZa.fsettings.PrintProfile profile, SKBitmap preview, int layerCount, float layerHeight)
+        : base(machine, profile, path)
+    {
+        SetIsReady(false);
+        SetOutputPath(path, Path.GetExtension(path));
+        HeaderTag = "ANYCUBIC\0\0\0\0".ToCharArray();
+        Version = 515;
+        Signature = "HEADER\0\0\0\0\0\0".ToCharArray();
+        Zoom = machine.GetPixelSize().X * 1000f;
+        Size = profile.LayerThickness / 1000f;
+        Brightness = profile.ExposureTime / 1000f;
+        Contrast = profile.ExposureOffTimeBetweenLayers / 1000f;
+        Gamma = profile.ExposureTimeBottom / 1000f;
+        Saturation = profile.ExposureNrOfBottomLayers;
+        OffsetX = profile.ZLiftDistance;
+        OffsetY = profile.ZLiftSpeed;
+        Rotation = profile.ZLiftSpeedRetract;
+        Index = MiteZa.fsettings.PrintProfile.GetAntiAliasingSamples(profile.AntiAliasing);
+        Width = machine.PixelsX;
+        Height = machine.PixelsY;
+        Mode = profile.GetPrintTimeSeconds(machine, layerCount);
+        Label = "PREVIEW\0\0\0\0\0".ToCharArray();
+        PixelWidth = 224;
+        PixelHeight = 168;
+        SKBitmap bitmap = DrawingHelpers.ResizeBitmap(preview, PixelWidth, PixelHeight);
+        PixelData = PixelConverter.EncodeWordRuns(DrawingHelpers.GetPixelBytes(bitmap, false), false, false);
+        bitmap.Dispose();
+        FooterTag = "LAYERDEF\0\0\0\0".ToCharArray();
+        TileCount = (uint)layerCount;
+        ChunkOffset = (uint)(172 + PixelData.Length + 4 * TableEntries.Length);
+    }
+
     public uint GetClipIndex()
     {
         return clipIndex;
