@@ -408,7 +408,7 @@ public abstract class Annotation : IDisposable
 			bool hasAdaptiveHeight = Workspace.oqc() != null && Workspace.oqc() is AdaptiveLayerSlicer && Workspace.oqc().__nb2d99c5b5fc3a806b58cb19f() > i;
 			if (hasAdaptiveHeight)
 			{
-				item.layerheight = Workspace.oqc().__n502c448972c92698f8fdb557(i).msj().ToString("0.00###");
+				item.layerheight = Workspace.oqc().__n502c448972c92698f8fdb557(i).SizeZ.ToString("0.00###");
 			}
 			// Only ExportWriterBase layers report a used-pixel count; other layers leave
 			// white_pixel_count unset.

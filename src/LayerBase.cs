@@ -217,7 +217,7 @@ internal abstract class ExporterBase : Annotation
 
             foreach (ToolChange vPixProc in toolChanges)
             {
-                vPixProc.WriteBlock(vPart, slice_index, GetLayers().Count);
+                vPixProc.CollectMatch(vPart, slice_index, GetLayers().Count);
             }
 
             if (isFinalizeLayer)

@@ -252,9 +252,9 @@ internal sealed class LayoutEngine {
     /// </summary>
     private void BuildLevelIndex()
     {
-        float start = this.slices[0].msk();
-        float end = this.slices.Last<LayerSlice>().msl();
-        float maxHeight = this.slices.Max((LayerSlice s) => s.msc);
+        float start = this.slices[0].GetBottom();
+        float end = this.slices.Last<LayerSlice>().GetTop();
+        float maxHeight = this.slices.Max((LayerSlice s) => s.SizeZ);
         // For example, start 0, end 5 and a largest height of 0.05 give (5.05 * 1000) = 5050, so
         // the array holds 5051 entries. The largest height is added so lookups above the last
         // slice stay in range.
@@ -268,7 +268,7 @@ internal sealed class LayoutEngine {
         {
             // Truncating the height to an int means two slices within 0.001 of each other share
             // one entry, and the later one wins.
-            int position = (int)(this.slices[j].msd * 1000f);
+            int position = (int)(this.slices[j].Height * 1000f);
             this.levelIndex[position].X = j;
         }
         int last = -1;
@@ -388,7 +388,7 @@ internal sealed class LayoutEngine {
         this.Results = new List<LayerItem>();
         for (int i = 0; i < this.LaneCount; i++)
         {
-            LayerItem item = new xq(i, this.slices[i].msd, this.slices[i].msc);
+            LayerItem item = new xq(i, this.slices[i].Height, this.slices[i].SizeZ);
             item.kxc(new List<Contour>());
             this.Results.Add(item);
         }

@@ -244,9 +244,9 @@ internal sealed class LayerStackBuilder : ItemCollection, ISliceProcessor
 		}
 		count = Math.Max(count, 0);
 		// Keeps the current stack, and posts no LayersChangedMessage, when the count matches and
-		// the first slice's msc is within 1E-05 of the thickness. An empty stack is always
+		// the first slice's SizeZ is within 1E-05 of the thickness. An empty stack is always
 		// rebuilt.
-		if (GetItems() != null && GetItems().Count == count && GetItems().Count > 0 && PointConverter.njf(GetItems()[0].msc, layerThickness, 1E-05f))
+		if (GetItems() != null && GetItems().Count == count && GetItems().Count > 0 && PointConverter.njf(GetItems()[0].SizeZ, layerThickness, 1E-05f))
 		{
 			return;
 		}
