@@ -47,12 +47,12 @@ internal abstract class ExportWriterBase : LayerItem
 
     protected virtual IRasterEncoder CreateBounds(ExporterBase exporter)
     {
-        return new LayerEncoder(exporter.GetPageMetrics().Width, exporter.GetPageMetrics().Height);
+        return new RasterBuffer(exporter.GetCanvasSize().Width, exporter.GetCanvasSize().Height);
     }
 
     public virtual Tuple<Vector2, PageMetrics> GetLayout(ExporterBase exporter)
     {
-        return new Tuple<Vector2, PageMetrics>(exporter.GetPixelSize(), exporter.GetPageMetrics());
+        return new Tuple<Vector2, PageMetrics>(exporter.GetPixelSize(), exporter.GetCanvasSize());
     }
 
     /// <summary>
@@ -64,10 +64,10 @@ internal abstract class ExportWriterBase : LayerItem
         RasterState state;
 
         LayerRasterizer rasterizer = new LayerRasterizer(new RasterTarget(), options);
-        rasterizer.SetViewport(0d, 0d, exporter.GetPageMetrics().Width, exporter.GetPageMetrics().Height);
+        rasterizer.SetViewport(0d, 0d, exporter.GetCanvasSize().Width, exporter.GetCanvasSize().Height);
         foreach (Contour contour in GetContours())
         {
-            rasterizer.AddContour(contour.Points, exporter.GetPixelSize(), exporter.GetPageMetrics());
+            rasterizer.AddContour(contour.Points, exporter.GetPixelSize(), exporter.GetCanvasSize());
         }
         PixelCounter counter = new PixelCounter();
 
@@ -81,7 +81,7 @@ internal abstract class ExportWriterBase : LayerItem
         rasterizer.Release();
         // TotalCount is the page area in pixels; on a 1440 by 2560 page it is 3686400, and
         // SavedCount is what stays unfilled. Large pages can overflow int.
-        this.TotalCount = exporter.GetPageMetrics().Width * exporter.GetPageMetrics().Height;
+        this.TotalCount = exporter.GetCanvasSize().Width * exporter.GetCanvasSize().Height;
         this.UsedCount = counter.FilledPixels;
         this.SavedCount = TotalCount - UsedCount;
         return encoder;
