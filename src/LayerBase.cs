@@ -217,7 +217,7 @@ internal abstract class ExporterBase : Annotation
 
             foreach (ToolChange vPixProc in toolChanges)
             {
-                vPixProc.WriteBlock(vPart, slice_index, GetLayers().Count);
+                vPixProc.CollectMatch(vPart, slice_index, GetLayers().Count);
             }
 
             if (isFinalizeLayer)
@@ -601,7 +601,7 @@ internal abstract class ExporterBase : Annotation
         return false;
     }
 
-    public override void ToggleTile(int aaId)
+    public override void PrepareLayer(int aaId)
     {
         TileShape vCASToReturn;
 
