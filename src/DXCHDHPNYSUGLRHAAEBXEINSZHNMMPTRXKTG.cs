@@ -319,7 +319,7 @@ public sealed class LineBatch : ManagedHandleBase
 
 internal static class BindingHelper
 {
-	public static void CopyProperties(object source, Type mapper, object target)
+	public static void CopyToView(object source, Type mapper, object target)
 	{
 		PropertyInfo[] properties = source.GetType().GetProperties();
 		PropertyInfo[] properties2 = target.GetType().GetProperties();
@@ -340,7 +340,7 @@ internal static class BindingHelper
 		}
 	}
 
-	public static void CopyPropertiesBack(object source, Type mapper, object target)
+	public static void CopyFromView(object source, Type mapper, object target)
 	{
 		PropertyInfo[] properties = source.GetType().GetProperties();
 		PropertyInfo[] properties2 = target.GetType().GetProperties();

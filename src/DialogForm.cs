@@ -107,9 +107,9 @@ public sealed partial class DialogForm : FormBase, IPropertyBag, IInteractive, I
     {
         // The abort button closes with Cancel. Confirmation is asked only once per run, and while
         // a task is still active the form stays open until Notify or Publish closes it with OK.
-        if (!cancelRequested && DialogResult == DialogResult.Cancel && GetCanExecute() != null)
+        if (!cancelRequested && DialogResult == DialogResult.Cancel && GetCanCancel() != null)
         {
-            if (GetCanExecute().Invoke())
+            if (GetCanCancel().Invoke())
             {
                 cancelRequested = true;
                 if (Workspace.GetActiveTask() != null)

@@ -28,7 +28,7 @@ internal sealed class ExposurePresenter : PresenterBase
 
         view.LayerThickness = initialLayerthickness;
 
-        BindingHelper.wry(
+        BindingHelper.CopyToView(
             printProfile, typeof(IEditExposureView), view);
 
         view.ValuesChanged += OnValueChanged;
@@ -69,7 +69,7 @@ internal sealed class ExposurePresenter : PresenterBase
 
     private void SaveProfile()
     {
-        BindingHelper.wrz(printProfile, typeof(IEditExposureView), view);
+        BindingHelper.CopyFromView(printProfile, typeof(IEditExposureView), view);
     }
 
     private void OnCancel(object sender, EventArgs e)

@@ -116,7 +116,7 @@ public class FormBase : Form, IInteractive, IFormHost
 		}
 	}
 
-	public Func<bool> GetCanExecute()
+	public Func<bool> GetCanCancel()
 	{
 		return beforeDisableCheck;
 	}
@@ -124,14 +124,14 @@ public class FormBase : Form, IInteractive, IFormHost
 	/// <summary>
 	/// Guard for every close whose DialogResult is not OK; returning false keeps the form open.
 	/// </summary>
-	public void SetCanExecute(Func<bool> a)
+	public void SetCanCancel(Func<bool> a)
 	{
 		beforeDisableCheck = a;
 	}
 
-	Func<bool> IInteractive.GetCanCancel() => ConfirmGuard;
+	public Func<bool> GetCanExecute() => ConfirmGuard;
 
-	void IInteractive.SetCanCancel(Func<bool> a) => ConfirmGuard = a;
+	public void SetCanExecute(Func<bool> a) => ConfirmGuard = a;
 
 	protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 	{
@@ -179,7 +179,7 @@ public class FormBase : Form, IInteractive, IFormHost
 		}
 		else
 		{
-			if (GetCanExecute() != null && !GetCanExecute()())
+			if (GetCanCancel() != null && !GetCanCancel()())
 			{
 				e.Cancel = true;
 				return;

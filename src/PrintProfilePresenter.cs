@@ -25,7 +25,7 @@ internal sealed class PrintProfilePresenter
 
         // Copies the profile values into the view before any handler is attached, so filling the
         // fields does not fire the change handlers below.
-        BindingHelper.wry(settings, typeof(IPrintProfileView), view);
+        BindingHelper.CopyToView(settings, typeof(IPrintProfileView), view);
 
         // show / hide sections
         view.SectionZBleedVisible = mach.SettingZBleedCorrection;
@@ -111,7 +111,7 @@ internal sealed class PrintProfilePresenter
         };
         // The name check is combined with the validation delegate the view already holds, so the
         // existing checks still run.
-        view.__n178fb7a19e8b1a0b4f991c58(view.__n2a1b6976ed914573ddb209f0() + checkProfileName);
+        view.SetCanExecute(view.GetCanExecute() + checkProfileName);
 
 
         view.LayerThicknessChanged += (_, __) => { this.UpdateUserInterface(); };
@@ -258,7 +258,7 @@ internal sealed class PrintProfilePresenter
     private void whenFormFinished(object sender, EventArgs e)
     {
         // Writes the view values back into the settings object when the form completes.
-        BindingHelper.wrz(mfSettings, typeof(IPrintProfileView), mfView);
+        BindingHelper.CopyFromView(mfSettings, typeof(IPrintProfileView), mfView);
     }
 
     public void Dismiss()
