@@ -28,13 +28,13 @@ internal sealed class GCodeSettingsPresenter
         view.SetEndGcodeLines(variables);
         // The text is cleared first. Each variable is then appended onto the value read back from
         // the view, one per line.
-        view.__n7c727abdff15a5f2c5109f4c(string.Empty);
+        view.SetResumeGcode(string.Empty);
         if (variables.Count > 0)
         {
-            view.__n7c727abdff15a5f2c5109f4c(ResourceStrings.hiz() + StringTable.GetString(-1394820649) + ResourceStrings.hav() + StringTable.GetString(-1394826772));
+            view.SetResumeGcode(ResourceStrings.hiz() + StringTable.GetString(-1394820649) + ResourceStrings.hav() + StringTable.GetString(-1394826772));
             foreach (string value in variables)
             {
-                view.__n7c727abdff15a5f2c5109f4c(view.__n96d1c929fe7c54efce6bf121() + StringTable.GetString(-1394793305) + value + Environment.NewLine);
+                view.SetResumeGcode(view.GetResumeGcode() + StringTable.GetString(-1394793305) + value + Environment.NewLine);
             }
         }
         // View and machine fields pair crosswise: the view's end field holds GCodeStart, pause
