@@ -165,7 +165,7 @@ sealed class ImageTile : ExportWriterBase
         }
     }
 
-    public override byte[] DecodePixels(ExporterBase exporter)
+    public override byte[] GetSliceImage(ExporterBase exporter)
     {
         FrameRecord record = (FrameRecord)(object)exporter;
 
@@ -202,7 +202,7 @@ sealed class ImageTile : ExportWriterBase
         return pixels;
     }
 
-    public override void EncodePixels(byte[] pixels, ExporterBase exporter)
+    public override void StoreImage(byte[] pixels, ExporterBase exporter)
     {
         FrameRecord record = (FrameRecord)(object)exporter;
 

@@ -16,8 +16,8 @@ internal abstract class ExportWriterBase : LayerItem
 
     public abstract void WriteHeader(Stream stream, ExporterBase exporter);
     public abstract void WriteBody(Stream stream, ExporterBase exporter);
-    public abstract byte[] Encode(ExporterBase exporter);
-    public abstract void Decode(byte[] bytes, ExporterBase exporter);
+    public abstract byte[] GetSliceImage(ExporterBase exporter);
+    public abstract void StoreImage(byte[] bytes, ExporterBase exporter);
 
     private List<byte[]> chunks = new List<byte[]>();
 
@@ -50,7 +50,7 @@ internal abstract class ExportWriterBase : LayerItem
         return new RasterBuffer(exporter.GetCanvasSize().Width, exporter.GetCanvasSize().Height);
     }
 
-    public virtual Tuple<Vector2, PageMetrics> GetLayout(ExporterBase exporter)
+    public virtual Tuple<Vector2, PageMetrics> GetCanvasMetrics(ExporterBase exporter)
     {
         return new Tuple<Vector2, PageMetrics>(exporter.GetPixelSize(), exporter.GetCanvasSize());
     }

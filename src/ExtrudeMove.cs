@@ -6,7 +6,7 @@ sealed class ExtrudeMove : LayerItem
     }
 
 
-    public override long GetByteSize()
+    public override long GetByteCount()
     {
         // Estimates 16 bytes per point (8 × 2), so 100 points give 1600.
         var size = GetLayers().Sum(x => x.Points.Count) * 8 * 2;

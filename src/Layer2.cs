@@ -75,13 +75,13 @@ internal sealed class Layer2 : ExportWriterBase
         binaryWriter.Write(GetData());
     }
 
-    public override byte[] SerializeMsg(ExporterBase moduleProperty)
+    public override byte[] GetSliceImage(ExporterBase moduleProperty)
     {
         var printProperty = (SlicedPrintFile)moduleProperty;
         return PixelConverter.ExpandByteRuns(printProperty.ResolutionX, printProperty.ResolutionY, GetData());
     }
 
-    public override void OnBlend(byte[] _byte, ExporterBase moduleProperty)
+    public override void StoreImage(byte[] _byte, ExporterBase moduleProperty)
     {
         var printProperty = (SlicedPrintFile)moduleProperty;
         // For example, layer 10 at LayerHeight 0.05 gives 0.5.

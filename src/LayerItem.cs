@@ -22,7 +22,7 @@ public abstract class LayerItem : IDisposable
 
     private float scale;
 
-    public abstract long __n8be6821dfab7dd1a0417759e();
+    public abstract long GetByteCount();
 
     public abstract void Dispose();
 

@@ -101,12 +101,12 @@ internal sealed class LayerSettings : ExportWriterBase
     /// <summary>
     /// Expands the parallel run lists into an image of acxe by acxf.
     /// </summary>
-    public override byte[] __n3453243de05e89eaca435597(ExporterBase exporter)
+    public override byte[] GetSliceImage(ExporterBase exporter)
     {
         var v = (ajr)exporter;
         return PixelConverter.ExpandRunsWithCounts((int)v.acxe, (int)v.acxf, ImageLengths, ImageColors);
     }
-    public override void __nd439b94ccce2f81ff55e00ff(byte[] data, ExporterBase exporter)
+    public override void StoreImage(byte[] data, ExporterBase exporter)
     {
         _ = (ajr)exporter;
         // GroupRuns returns run lengths in Item1 and colors in Item2. The two lists stay parallel.

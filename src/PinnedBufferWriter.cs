@@ -37,7 +37,7 @@ internal sealed class PinnedBufferWriter : ExportWriterBase
     /// Expands greyscale to four bytes per pixel, repeating the value three times and ending with
     /// 255. For example, 3 pixels become 12 bytes.
     /// </summary>
-    public override void SetLayerImage(byte[] image, ExporterBase exporter)
+    public override void StoreImage(byte[] image, ExporterBase exporter)
     {
         buffer = new byte[image.Length * 4];
         for (int i = 0; i < image.Length; i++)

@@ -45,7 +45,7 @@ class PngCodec : ExportWriterBase
     /// Returns one byte per canvas pixel. For 24 and 32 bit images only the first channel is kept,
     /// because EncodePixels writes the same gray value to R, G and B.
     /// </summary>
-    public override byte[] DecodePixels(ExporterBase exporter)
+    public override byte[] GetSliceImage(ExporterBase exporter)
     {
         LayerImageWriter writer = (LayerImageWriter)exporter;
         var ms = new MemoryStream(GetData());
@@ -111,7 +111,7 @@ class PngCodec : ExportWriterBase
         }
     }
 
-    public override void EncodePixels(byte[] pixelData, ExporterBase exporter)
+    public override void StoreImage(byte[] pixelData, ExporterBase exporter)
     {
         LayerImageWriter writer = (LayerImageWriter)exporter;
 
@@ -206,7 +206,7 @@ class PngCodec : ExportWriterBase
     /// Reads only the PNG header to size the page. Its bits per pixel go back to the writer, e.g.
     /// 8-bit RGB reports 24.
     /// </summary>
-    public override Tuple<Vector2, PageMetrics> CreateCanvas(ExporterBase exporter)
+    public override Tuple<Vector2, PageMetrics> GetCanvasMetrics(ExporterBase exporter)
     {
         LayerImageWriter writer = (LayerImageWriter)exporter;
 

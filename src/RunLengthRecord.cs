@@ -76,7 +76,7 @@ internal sealed class RunLengthRecord : ExportWriterBase
 		binaryWriter.Write(GetTrailer());
 	}
 
-	public override byte[] DecodeImage(ExporterBase exporter)
+	public override byte[] GetSliceImage(ExporterBase exporter)
 	{
 		BitmapFontFile file = (BitmapFontFile)exporter;
 		int columns = file.GetColumnCount();
@@ -112,7 +112,7 @@ internal sealed class RunLengthRecord : ExportWriterBase
 		return pixels;
 	}
 
-	public override void EncodeImage(byte[] pixels, ExporterBase exporter)
+	public override void StoreImage(byte[] pixels, ExporterBase exporter)
 	{
 		BitmapFontFile file = (BitmapFontFile)exporter;
 		int width = file.GetColumnCount();

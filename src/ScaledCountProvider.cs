@@ -8,7 +8,7 @@ internal sealed class ScaledCountProvider: LayerItem
     {
     }
 
-    public override long __n8be6821dfab7dd1a0417759e()
+    public override long GetByteCount()
     {
         // The result is the number of viy entries across all contours times 8 times 2; 100 entries
         // give 1600.

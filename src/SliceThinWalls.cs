@@ -259,7 +259,7 @@ sealed class PolarChart : LayerItem
             Mappeds.Add(level, list);
         }
     }
-    public override long GetMemorySize()
+    public override long GetByteCount()
     {
         // The estimate counts 8 bytes for each of the two coordinates of every contour point.
         // Example: 1000 points give 16000.
