@@ -27,7 +27,7 @@ sealed class PolarChart : LayerItem
         StreamWriter sw = new StreamWriter(stream);
         try
         {
-            sw.WriteLine("TotalSize={0}", this.GetMemorySize());
+            sw.WriteLine("TotalSize={0}", this.GetByteCount());
             foreach(int i in Mappeds.Keys)
             {
                 z = i;
