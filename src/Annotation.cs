@@ -438,7 +438,7 @@ public abstract class Annotation : IDisposable
 			bool isSlices = exportFile.FTypeId == MachineExportFileType.Slices;
 			if (isSlices)
 			{
-				sliceJob.abrp(this.FilePath + "/" + exportFile.FFileName);
+				sliceJob.Save(this.FilePath + "/" + exportFile.FFileName);
 			}
 			else
 			{
@@ -553,9 +553,9 @@ public abstract class Annotation : IDisposable
 		{
 			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.ihp() + ": " + "Create CWS build config");
 			SliceBuildConfig sliceBuildConfig = new SliceBuildConfig(Workspace.onp(), Workspace.onk());
-			sliceBuildConfig.abtl(this.FilePath + "/");
+			sliceBuildConfig.Save(this.FilePath + "/");
 			manifest manifest = new manifest(sliceJob);
-			manifest.abts(this.FilePath + "/");
+			manifest.Save(this.FilePath + "/");
 			GCodeWriter cwsGcodeWriter = new GCodeWriter(true);
 			string gcodeFile = "gcode/build_file.gcode";
 			bool invalidCwsGcode = !cwsGcodeWriter.ParseAndValidate(Workspace.onk().GCodeStart, Workspace.onk().GCodeLayer, Workspace.onk().GCodeEnd);
