@@ -59,7 +59,7 @@ internal abstract class ExportWriterBase : LayerItem
     /// Rasterizes this layer's contours over the full page and records filled pixel counts as a
     /// side effect of building.
     /// </summary>
-    public virtual IRasterEncoder Build(ExporterBase exporter, RasterOptions options, List<SolidBase> solids)
+    public virtual IRasterEncoder Build(ExporterBase exporter, AntiAliasLevel options, List<SolidBase> solids)
     {
         RasterState state;
 
@@ -90,7 +90,7 @@ internal abstract class ExportWriterBase : LayerItem
     /// <summary>
     /// The annotation must be an ExporterBase, or the cast throws.
     /// </summary>
-    public override string ReplaceTokens(string text, Annotation annotation)
+    public override string ExpandTokens(string text, Annotation annotation)
     {
         ExporterBase exporter = (ExporterBase)annotation;
         string source = text;
@@ -101,7 +101,7 @@ internal abstract class ExportWriterBase : LayerItem
         text = replaced;
         text = text.Replace(StringTable.Get(-1394807277), UsedCount.ToString());
         text = text.Replace(StringTable.Get(-1394807285), SavedCount.ToString());
-        string result = base.ReplaceTokens(text, annotation);
+        string result = base.ExpandTokens(text, annotation);
         return result;
     }
 

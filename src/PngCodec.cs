@@ -6,9 +6,9 @@ using Hjg.Pngcs;
 /// </summary>
 class PngCodec : ExportWriterBase
 {
-    public override string ReplaceTokens(string text, Annotation annotation)
+    public override string ExpandTokens(string text, Annotation annotation)
     {
-        return base.ReplaceTokens(text, annotation) + StringTable.GetString(-1394808924);
+        return base.ExpandTokens(text, annotation) + StringTable.GetString(-1394808924);
     }
 
     protected override IRasterEncoder CreateBounds(ExporterBase exporter)

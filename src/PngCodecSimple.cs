@@ -1,8 +1,8 @@
 sealed class PngCodecSimple : PngCodec
 {
-    public override string ReplaceTokens(string text, Annotation annotation)
+    public override string ExpandTokens(string text, Annotation annotation)
     {
-        return base.ReplaceTokens(text, annotation);
+        return base.ExpandTokens(text, annotation);
     }
 
     /// <summary>

@@ -16,9 +16,9 @@ sealed class PolarChart : LayerItem
     {
         Mappeds = new Dictionary<int, List<Intersection>>();
     }
-    public override string FormatLabel(string fileName, Annotation annotation)
+    public override string ExpandTokens(string fileName, Annotation annotation)
     {
-        return base.FormatLabel(fileName, annotation) + ".cylinder";
+        return base.ExpandTokens(fileName, annotation) + ".cylinder";
     }
     public void SaveData(Stream stream, MachineParams @params)
     {

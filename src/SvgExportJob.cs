@@ -54,7 +54,7 @@ internal sealed class SvgExportJob : ExportJobBase
         // otherwise the suffix is appended and the writer expands it per layer.
         if (exportSvgSettings.JoinAllSVGLayersInOneFile)
         {
-            text = FilePath + StringTable.lkx(-1394823880) + GetLayers()[0].__n49373ba742c9536886cdae23(GetSliceFileName(), this) + StringTable.lkx(-1394830680);
+            text = FilePath + StringTable.lkx(-1394823880) + GetLayers()[0].ExpandTokens(GetSliceFileName(), this) + StringTable.lkx(-1394830680);
         }
         else
         {
