@@ -72,8 +72,8 @@ internal sealed class DeselectAllCommand : CommandBase
 		if (notify)
 		{
 			AppHost.GetStorage().ScheduleCleanup(true, true);
-			AppHost.eer()?.uia(Workspace.Stls, Workspace.LinkedCopies);
-			AppHost.eet()?.dvb(Workspace.oid);
+			AppHost.GetProfiles()?.ShowParts(Workspace.Stls, Workspace.LinkedCopies);
+			AppHost.GetDisplay()?.ShowSliceFiles(Workspace.oid);
 		}
 	}
 }

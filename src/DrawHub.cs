@@ -231,7 +231,7 @@ internal static class DrawHub
 	/// </summary>
 	public static void WriteCrashLog(Exception ex)
 	{
-		string path = AppHost.egu() + StringTable.lkx(-1394826167) + DateTime.Now.Ticks + StringTable.lkx(-1394826201);
+		string path = AppHost.BuildDataPath() + StringTable.lkx(-1394826167) + DateTime.Now.Ticks + StringTable.lkx(-1394826201);
 		try
 		{
 			File.WriteAllText(path, ex.ToString());

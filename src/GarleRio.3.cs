@@ -106,7 +106,7 @@ internal static class FileImportExport
     /// </summary>
     public static void ImportFile(string path, bool useExistingObjects, bool runOption)
     {
-        AppHost.efj().__n177d4d7534a565f3b0f27475();
+        AppHost.GetUpdater().__n177d4d7534a565f3b0f27475();
         if (!File.Exists(path))
         {
             AppHost.GetTheme().Delete(ResourceStrings.gpn() + Environment.NewLine + path);
@@ -121,7 +121,7 @@ internal static class FileImportExport
         // The extension is lowercased and the separator stripped so it can be compared with the
         // entries of the supported-format list.
         string text = fileInfo.Extension.ToLower().Replace(StringTable.lkx(-1394822569), string.Empty);
-        if (!AppHost.efz().Select((ExportOption exportOption) => exportOption.zyk()).Contains(text))
+        if (!AppHost.GetPrintLinks().Select((ExportOption exportOption) => exportOption.zyk()).Contains(text))
         {
             AppHost.GetTheme().Delete(ResourceStrings.ieo() + StringTable.lkx(-1394826772) + Environment.NewLine + text);
             return;
@@ -134,7 +134,7 @@ internal static class FileImportExport
         }
         // Files over 20,000,000 bytes stop here with no prompt, for this brand and only when this
         // check on the current state passes.
-        if (fileInfo.Length > 20000000 && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.efj().__n97cfb1666dc31a59035fe650(AppHost.efj().__nc41a3489b692b9231c9fb643()))
+        if (fileInfo.Length > 20000000 && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.GetUpdater().__n97cfb1666dc31a59035fe650(AppHost.GetUpdater().__nc41a3489b692b9231c9fb643()))
         {
             AppHost.GetTheme().ShowInfo(ResourceStrings.gqz() + StringTable.lkx(-1394820649) + fileInfo.Length + StringTable.lkx(-1394830604), ResourceStrings.gmo());
             return;
@@ -191,9 +191,9 @@ internal static class FileImportExport
         {
             // For this format and the next two, the settings dialog decides: cancelling it aborts
             // the import, and its values configure the importer.
-            if (AppHost.eez().mvr(SettingTier.bim, ModelMesh.Slc, Workspace.onv().ImportSlcSettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Slc, Workspace.onv().ImportSlcSettings))
             {
-                FImportSlcSettings fImportSlcSettings = (FImportSlcSettings)AppHost.eez().mvs();
+                FImportSlcSettings fImportSlcSettings = (FImportSlcSettings)AppHost.GetDevices().mvs();
                 // The importer's flag is the negation of ImportSLC.
                 importer = new bpm(OnImportComplete, ReportImportProgress, path, !fImportSlcSettings.ImportSLC, fImportSlcSettings.XYResolution, fImportSlcSettings.KeepSLCFile, fImportSlcSettings.ReduceMesh, (int)fImportSlcSettings.ReduceMeshPct, fImportSlcSettings.UseMultiThreading);
             }
@@ -204,9 +204,9 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394820384)))
         {
-            if (AppHost.eez().mvr(SettingTier.bim, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
             {
-                FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.eez().mvs();
+                FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.GetDevices().mvs();
                 importer = new wj(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
             }
             else
@@ -216,9 +216,9 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394819806)))
         {
-            if (AppHost.eez().mvr(SettingTier.bim, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
             {
-                FUnit importUnit = ((FImportPlySettings)AppHost.eez().mvs()).ImportUnit;
+                FUnit importUnit = ((FImportPlySettings)AppHost.GetDevices().mvs()).ImportUnit;
                 importer = new ble(OnImportComplete, ReportImportProgress, path, importUnit);
             }
             else
@@ -305,7 +305,7 @@ internal static class FileImportExport
 
     public static void ExportFile(string path, bool useDefaultSettings, bool selectedOnly)
     {
-        AppHost.efj().__n177d4d7534a565f3b0f27475();
+        AppHost.GetUpdater().__n177d4d7534a565f3b0f27475();
         // Exports are never queued; if anything is running the user is told and the export is
         // dropped.
         if (Workspace.omp() != null)
@@ -327,7 +327,7 @@ internal static class FileImportExport
         string text = Path.GetExtension(path).ToLower();
         // For this brand, only the native project format can be exported when this check on the
         // current state passes.
-        if (text != RenderDefaults.GetWebsiteText() && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.efj().__n97cfb1666dc31a59035fe650(AppHost.efj().__nc41a3489b692b9231c9fb643()))
+        if (text != RenderDefaults.GetWebsiteText() && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.GetUpdater().__n97cfb1666dc31a59035fe650(AppHost.GetUpdater().__nc41a3489b692b9231c9fb643()))
         {
             AppHost.GetTheme().ShowInfo(ResourceStrings.grb(), ResourceStrings.gmo());
             return;
@@ -355,9 +355,9 @@ internal static class FileImportExport
         else if (text.Equals(StringTable.lkx(-1394830614)))
         {
             FExportStlSettings settings = new FExportStlSettings();
-            if (!useDefaultSettings && AppHost.eez().mvr(SettingTier.bil, ModelMesh.Stl, Workspace.onv().ExportStlSettings))
+            if (!useDefaultSettings && AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Stl, Workspace.onv().ExportStlSettings))
             {
-                settings = (FExportStlSettings)AppHost.eez().mvs();
+                settings = (FExportStlSettings)AppHost.GetDevices().mvs();
             }
             exporter = new StlExporter(OnExportComplete, ReportExportProgress, path, settings, selectedOnly, null, null);
         }
@@ -372,9 +372,9 @@ internal static class FileImportExport
         else if (text.Equals(StringTable.lkx(-1394830652)))
         {
             // If the settings dialog is cancelled, no exporter is made and nothing runs.
-            if (AppHost.eez().mvr(SettingTier.bil, ModelMesh.Ply, Workspace.onv().ExportPlySettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Ply, Workspace.onv().ExportPlySettings))
             {
-                exporter = new aqc(OnExportComplete, ReportExportProgress, path, (FExportPlySettings)AppHost.eez().mvs(), selectedOnly);
+                exporter = new aqc(OnExportComplete, ReportExportProgress, path, (FExportPlySettings)AppHost.GetDevices().mvs(), selectedOnly);
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830647)))
@@ -387,16 +387,16 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394830685)))
         {
-            if (AppHost.eez().mvr(SettingTier.bil, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
             {
-                exporter = new bcj(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.eez().mvs(), selectedOnly);
+                exporter = new bcj(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.GetDevices().mvs(), selectedOnly);
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830680)))
         {
-            if (AppHost.eez().mvr(SettingTier.bil, ModelMesh.Svg, Workspace.onv().ExportSvgSettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Svg, Workspace.onv().ExportSvgSettings))
             {
-                exporter = new SvgWriter(OnExportComplete, ReportExportProgress, path, (FExportSvgSettings)AppHost.eez().mvs(), selectedOnly);
+                exporter = new SvgWriter(OnExportComplete, ReportExportProgress, path, (FExportSvgSettings)AppHost.GetDevices().mvs(), selectedOnly);
             }
         }
         else

@@ -38,4 +38,21 @@ internal sealed class WindowMessenger
     /// </summary>
     [DllImport("user32.dll", EntryPoint = "SendMessage")]
     private static extern int SendMessage(nint hWnd, int msg, nint wParam, nint lParam);
+
+    /// <summary>
+    /// Sends the message to the window that bears the program's title. user32.dll is there on
+    /// Windows only; elsewhere nothing is sent.
+    /// </summary>
+    public static void FinalizeForm(int message)
+    {
+        if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+        {
+            return;
+        }
+        int window = FindWindow(null, RenderDefaults.GetTitleText());
+        if (window != 0)
+        {
+            SendMessage(window, message, IntPtr.Zero, IntPtr.Zero);
+        }
+    }
 }

@@ -139,31 +139,31 @@ internal sealed class KeyboardController
                 this.Canvas.ubg(fKey);
             }
         }
-        // Five control combinations select indices 0 to 4 on the object returned by AppHost.eex().
+        // Five control combinations select support profiles 0 to 4 in the supports panel (AppHost.GetNetwork()).
         // Nothing happens when that object is null.
         if (fKey == (FKey.Escape | FKey.F1 | FKey.F15 | FKey.Control) || fKey == (FKey.F3 | FKey.F15 | FKey.Control) || fKey == (FKey.Escape | FKey.F3 | FKey.F15 | FKey.Control) || fKey == (FKey.F1 | FKey.F3 | FKey.F15 | FKey.Control) || fKey == (FKey.Escape | FKey.F1 | FKey.F3 | FKey.F15 | FKey.Control))
         {
-            if (AppHost.eex() != null)
+            if (AppHost.GetNetwork() != null)
             {
                 if (fKey == (FKey.Escape | FKey.F1 | FKey.F15 | FKey.Control))
                 {
-                    AppHost.eex().uhb(0);
+                    AppHost.GetNetwork().SelectProfile(0);
                 }
                 else if (fKey == (FKey.F3 | FKey.F15 | FKey.Control))
                 {
-                    AppHost.eex().uhb(1);
+                    AppHost.GetNetwork().SelectProfile(1);
                 }
                 else if (fKey == (FKey.Escape | FKey.F3 | FKey.F15 | FKey.Control))
                 {
-                    AppHost.eex().uhb(2);
+                    AppHost.GetNetwork().SelectProfile(2);
                 }
                 else if (fKey == (FKey.F1 | FKey.F3 | FKey.F15 | FKey.Control))
                 {
-                    AppHost.eex().uhb(3);
+                    AppHost.GetNetwork().SelectProfile(3);
                 }
                 else if (fKey == (FKey.Escape | FKey.F1 | FKey.F3 | FKey.F15 | FKey.Control))
                 {
-                    AppHost.eex().uhb(4);
+                    AppHost.GetNetwork().SelectProfile(4);
                 }
             }
         }
@@ -258,7 +258,7 @@ internal sealed class KeyboardController
             {
                 return;
             }
-            toolPanel.uia(Workspace.Stls, Workspace.LinkedCopies);
+            toolPanel.ShowParts(Workspace.Stls, Workspace.LinkedCopies);
         }
     }
     private void OnWindowLoaded(object a, EventArgs d)

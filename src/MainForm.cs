@@ -302,19 +302,19 @@ public sealed class MainForm : Form, MainWindow
         ((Control)view).Focus();
     }
 
-    public object InvokeDelegate(Delegate method)
+    void IFormHost.ShowDialog()
     {
-        return Invoke(method);
+        ShowDialog();
     }
 
-    public bool GetIsDisposed()
+    bool IFormHost.IsHandleCreated()
+    {
+        return IsHandleCreated;
+    }
+
+    bool IFormHost.IsDisposed()
     {
         return IsDisposed;
-    }
-
-    public bool GetIsBusy()
-    {
-        return UseWaitCursor;
     }
 
     /// <summary>

@@ -48,7 +48,7 @@ internal sealed class StlLinkTool : CommandBase {
             string extension = fileType.ToString().ToLower();
             // The temp name gets a fresh GUID on every run, so repeated exports never overwrite
             // one another; the extension is the lower-cased file type name.
-            TempFilePath = AppHost.egu() + System.Guid.NewGuid().ToString() + StringTable.lkx(-1394822569) + extension;
+            TempFilePath = AppHost.BuildDataPath() + System.Guid.NewGuid().ToString() + StringTable.lkx(-1394822569) + extension;
             StlLinkPath = path;
             // ExportPending is raised before the export starts.
             ExportPending = true;
