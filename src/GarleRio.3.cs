@@ -169,11 +169,11 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394819202)))
         {
-            importer = new bmx(OnImportComplete, ReportImportProgress, path);
+            importer = new ObjModelImporter(OnImportComplete, ReportImportProgress, path);
         }
         else if (text.Equals(StringTable.lkx(-1394819695)))
         {
-            importer = new azy(OnImportComplete, ReportImportProgress, path, true);
+            importer = new AmfLoader(OnImportComplete, ReportImportProgress, path, true);
         }
         else if (text.Equals(StringTable.lkx(-1394820444)))
         {
@@ -195,7 +195,7 @@ internal static class FileImportExport
             {
                 FImportSlcSettings fImportSlcSettings = (FImportSlcSettings)AppHost.GetDevices().mvs();
                 // The importer's flag is the negation of ImportSLC.
-                importer = new bpm(OnImportComplete, ReportImportProgress, path, !fImportSlcSettings.ImportSLC, fImportSlcSettings.XYResolution, fImportSlcSettings.KeepSLCFile, fImportSlcSettings.ReduceMesh, (int)fImportSlcSettings.ReduceMeshPct, fImportSlcSettings.UseMultiThreading);
+                importer = new SliceFileImporter(OnImportComplete, ReportImportProgress, path, !fImportSlcSettings.ImportSLC, fImportSlcSettings.XYResolution, fImportSlcSettings.KeepSLCFile, fImportSlcSettings.ReduceMesh, (int)fImportSlcSettings.ReduceMeshPct, fImportSlcSettings.UseMultiThreading);
             }
             else
             {
@@ -206,8 +206,13 @@ internal static class FileImportExport
         {
             if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
             {
+<<<<<<< HEAD
                 FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.GetDevices().mvs();
                 importer = new wj(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
+=======
+                FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.eez().mvs();
+                importer = new SvgImporter(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
+>>>>>>> main
             }
             else
             {
@@ -218,8 +223,13 @@ internal static class FileImportExport
         {
             if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
             {
+<<<<<<< HEAD
                 FUnit importUnit = ((FImportPlySettings)AppHost.GetDevices().mvs()).ImportUnit;
                 importer = new ble(OnImportComplete, ReportImportProgress, path, importUnit);
+=======
+                FUnit importUnit = ((FImportPlySettings)AppHost.eez().mvs()).ImportUnit;
+                importer = new PlyImporter(OnImportComplete, ReportImportProgress, path, importUnit);
+>>>>>>> main
             }
             else
             {
@@ -389,7 +399,11 @@ internal static class FileImportExport
         {
             if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
             {
+<<<<<<< HEAD
                 exporter = new bcj(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.GetDevices().mvs(), selectedOnly);
+=======
+                exporter = new SlcExportJob(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.eez().mvs(), selectedOnly);
+>>>>>>> main
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830680)))

@@ -14,9 +14,9 @@ internal sealed class ItemSelectionController : PresenterBase
 	{
 		this.selector = selector;
 		this.items = items;
-		selector.__nef92325d25f0d64bad36f18f(OnRefreshRequested);
+		selector.AddCancelHandler(OnRefreshRequested);
 		selector.AddSelectionChanged(OnSelectionChanged);
-		selector.__nd58f32f4f5e55579de42eeff(OnValueChanged);
+		selector.AddAcceptHandler(OnValueChanged);
 		selector.AddItemsChanged(OnItemsChanged);
 		selector.SetName(ResourceStrings.geq());
 		// Machine entries must exist before the initial selection so a machine label can be
@@ -223,7 +223,7 @@ internal sealed class ItemSelectionController : PresenterBase
 
 	public void Apply()
 	{
-		selector.__n6e0e9fdce15487e7e3acb14e();
+		selector.ShowDialog();
 	}
 
 	private IItemSelector selector;
@@ -244,9 +244,9 @@ internal sealed class LayerStackBuilder : ItemCollection, ISliceProcessor
 		}
 		count = Math.Max(count, 0);
 		// Keeps the current stack, and posts no LayersChangedMessage, when the count matches and
-		// the first slice's msc is within 1E-05 of the thickness. An empty stack is always
+		// the first slice's SizeZ is within 1E-05 of the thickness. An empty stack is always
 		// rebuilt.
-		if (GetItems() != null && GetItems().Count == count && GetItems().Count > 0 && PointConverter.njf(GetItems()[0].msc, layerThickness, 1E-05f))
+		if (GetItems() != null && GetItems().Count == count && GetItems().Count > 0 && PointConverter.njf(GetItems()[0].SizeZ, layerThickness, 1E-05f))
 		{
 			return;
 		}
