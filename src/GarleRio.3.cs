@@ -206,13 +206,8 @@ internal static class FileImportExport
         {
             if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
             {
-<<<<<<< HEAD
                 FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.GetDevices().mvs();
-                importer = new wj(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
-=======
-                FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.eez().mvs();
                 importer = new SvgImporter(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
->>>>>>> main
             }
             else
             {
@@ -223,13 +218,8 @@ internal static class FileImportExport
         {
             if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
             {
-<<<<<<< HEAD
                 FUnit importUnit = ((FImportPlySettings)AppHost.GetDevices().mvs()).ImportUnit;
-                importer = new ble(OnImportComplete, ReportImportProgress, path, importUnit);
-=======
-                FUnit importUnit = ((FImportPlySettings)AppHost.eez().mvs()).ImportUnit;
                 importer = new PlyImporter(OnImportComplete, ReportImportProgress, path, importUnit);
->>>>>>> main
             }
             else
             {
@@ -399,11 +389,7 @@ internal static class FileImportExport
         {
             if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
             {
-<<<<<<< HEAD
-                exporter = new bcj(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.GetDevices().mvs(), selectedOnly);
-=======
-                exporter = new SlcExportJob(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.eez().mvs(), selectedOnly);
->>>>>>> main
+                exporter = new SlcExportJob(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.GetDevices().mvs(), selectedOnly);
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830680)))
