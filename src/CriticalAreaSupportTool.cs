@@ -7,7 +7,6 @@ using MiteZa.io;
 using MiteZa.ui;
 using MiteZa.utils;
 using MiteZa.objects;
-using geometry3Sharp;
 using Collision;
 using MiteZa.services;
 using MiteZa.types;

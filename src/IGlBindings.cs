@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 using System;
+using OpenTK.Graphics.OpenGL;
 
 /// <summary>
 /// Thin wrapper over the graphics API so rendering code can be driven through an interface instead

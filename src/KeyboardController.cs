@@ -4,7 +4,6 @@ using MiteZa.fsettings;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using OpenTK.Mathematics;
 using MiteZa.fservices.KeyService;
 
 internal sealed class KeyboardController

@@ -1,4 +1,3 @@
-using geometry3Sharp;
 using SkiaSharp;
 using MiteZa.objects;
 using MiteZa.interfaces;

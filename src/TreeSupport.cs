@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using geometry3Sharp;
 
 using MiteZa.hoster;
 using MiteZa.interfaces;

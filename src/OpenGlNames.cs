@@ -1,0 +1,50 @@
+// The OpenGL enum names that the files use, several under the names the obfuscator gave them,
+// pointed at the served OpenTK 2 bindings (OpenTK.Graphics.OpenGL). BlendingFactor (OpenTK 3 and
+// later) and its other names stand for BlendingFactorSrc, which has the same values as
+// BlendingFactorDest.
+global using alv = OpenTK.Graphics.OpenGL.BlendingFactorSrc;
+global using BlendFactor = OpenTK.Graphics.OpenGL.BlendingFactorSrc;
+global using BlendingFactor = OpenTK.Graphics.OpenGL.BlendingFactorSrc;
+global using ajm = OpenTK.Graphics.OpenGL.BlendEquationMode;
+global using BlendEquation = OpenTK.Graphics.OpenGL.BlendEquationMode;
+global using bha = OpenTK.Graphics.OpenGL.TextureTarget;
+global using TextureTarget = OpenTK.Graphics.OpenGL.TextureTarget;
+global using sn = OpenTK.Graphics.OpenGL.GenerateMipmapTarget;
+global using MipmapTarget = OpenTK.Graphics.OpenGL.GenerateMipmapTarget;
+global using auz = OpenTK.Graphics.OpenGL.PixelInternalFormat;
+global using InternalPixelFormat = OpenTK.Graphics.OpenGL.PixelInternalFormat;
+global using PixelInternalFormat = OpenTK.Graphics.OpenGL.PixelInternalFormat;
+global using ank = OpenTK.Graphics.OpenGL.GetPName;
+global using ParameterName = OpenTK.Graphics.OpenGL.GetPName;
+global using adx = OpenTK.Graphics.OpenGL.ShaderParameter;
+global using ProgramParameter = OpenTK.Graphics.OpenGL.ProgramParameter;
+global using ayl = OpenTK.Graphics.OpenGL.StringName;
+global using bqi = OpenTK.Graphics.OpenGL.MaterialFace;
+global using baf = OpenTK.Graphics.OpenGL.PolygonMode;
+global using gc = OpenTK.Graphics.OpenGL.TextureParameterName;
+global using TextureParameter = OpenTK.Graphics.OpenGL.TextureParameterName;
+global using TextureParameterName = OpenTK.Graphics.OpenGL.TextureParameterName;
+global using Capability = OpenTK.Graphics.OpenGL.EnableCap;
+global using ClearMask = OpenTK.Graphics.OpenGL.ClearBufferMask;
+global using TextureFilter = OpenTK.Graphics.OpenGL.BlitFramebufferFilter;
+global using BufferUsage = OpenTK.Graphics.OpenGL.BufferUsageHint;
+global using BufferTarget = OpenTK.Graphics.OpenGL.BufferTarget;
+global using RenderbufferTarget = OpenTK.Graphics.OpenGL.RenderbufferTarget;
+global using RenderbufferFormat = OpenTK.Graphics.OpenGL.RenderbufferStorage;
+global using FramebufferTarget = OpenTK.Graphics.OpenGL.FramebufferTarget;
+global using FramebufferAttachment = OpenTK.Graphics.OpenGL.FramebufferAttachment;
+global using FramebufferStatus = OpenTK.Graphics.OpenGL.FramebufferErrorCode;
+global using PixelFormat = OpenTK.Graphics.OpenGL.PixelFormat;
+global using PixelType = OpenTK.Graphics.OpenGL.PixelType;
+global using PixelStoreParameter = OpenTK.Graphics.OpenGL.PixelStoreParameter;
+global using DrawBufferMode = OpenTK.Graphics.OpenGL.DrawBufferMode;
+global using StencilFace = OpenTK.Graphics.OpenGL.StencilFace;
+global using StencilFunction = OpenTK.Graphics.OpenGL.StencilFunction;
+global using CompareFunc = OpenTK.Graphics.OpenGL.StencilFunction;
+global using StencilOperation = OpenTK.Graphics.OpenGL.StencilOp;
+global using PrimitiveType = OpenTK.Graphics.OpenGL.PrimitiveType;
+global using DrawMode = OpenTK.Graphics.OpenGL.PrimitiveType;
+global using EnableFlag = OpenTK.Graphics.OpenGL.FrontFaceDirection;
+global using ColorBuffer = OpenTK.Graphics.OpenGL.CullFaceMode;
+global using ComponentType = OpenTK.Graphics.OpenGL.VertexAttribPointerType;
+global using VertexAttribType = OpenTK.Graphics.OpenGL.VertexAttribPointerType;
