@@ -110,7 +110,7 @@ internal sealed class ItemSelectionController : PresenterBase
 			{
 				item = new PrintItem(AppHost.Host.__nbf4a099e0ea18a17bdfd62ff(), machine);
 			}
-			item.__ndca2cd3897115203d5655082(machine.Name);
+			item.SetDescription(machine.Name);
 			item.SetThumbnail(machine.aayu(16, false, false));
 			children.Add(item);
 		}
@@ -141,7 +141,7 @@ internal sealed class ItemSelectionController : PresenterBase
 	private void OnRefreshRequested(object sender, EventArgs e)
 	{
 		AppHost.GetStorage().nun();
-		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new ProfileUpdatedMessage());
+		MessageBus.GetInstance().Publish(new ProfileUpdatedMessage());
 	}
 
 	private void SaveChanges()
@@ -162,7 +162,7 @@ internal sealed class ItemSelectionController : PresenterBase
 		}
 		PrintJob.puz(Workspace.onv(), string.Empty);
 		AppHost.GetStorage().nun();
-		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new ProfileUpdatedMessage());
+		MessageBus.GetInstance().Publish(new ProfileUpdatedMessage());
 	}
 
 	private void SelectItem(string name)
@@ -193,16 +193,16 @@ internal sealed class ItemSelectionController : PresenterBase
 		// never seen.
 		foreach (IModelItem visible in GetVisibleItems())
 		{
-			visible.GetOwner().__n94b8d986d28331fdc2b3ccbf();
+			visible.GetOwner().Hide();
 		}
 		selector.SetCaption(item.GetDescription());
 		selector.SetSelectedItem(item);
 		if (!item.IsVisible())
 		{
-			item.__n8ffa3ab0fcfe4feeb94abda8();
+			item.Initialize();
 		}
-		item.__n6ed65796deeaf731215c3215(true);
-		item.__naca6f1c9c7f1d345d2db812e(argument);
+		item.SetVisible(true);
+		item.SerializeHeatProfiles(argument);
 		item.Refresh();
 	}
 
@@ -258,7 +258,7 @@ internal sealed class LayerStackBuilder : ItemCollection, ISliceProcessor
 			LayerSlice slice = new LayerSlice(layerThickness, (i + 0.5f) * layerThickness, i);
 			GetItems().Add(slice);
 		}
-		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new LayersChangedMessage());
+		MessageBus.GetInstance().Publish(new LayersChangedMessage());
 	}
 
 	public int __ncebeaa0f50751c7dbef04b8e(int layer, PrintProfile profile, MiteZa.fsettings.Machine machine)
