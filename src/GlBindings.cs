@@ -15,12 +15,16 @@ public sealed partial class GlBindings : IGlBindings {
     /// </summary>
     public static OpenTK.Graphics.OpenGL.DebugProc DebugCallback = new OpenTK.Graphics.OpenGL.DebugProc(nbw);
 
+    private static void nbw(OpenTK.Graphics.OpenGL.DebugSource source, OpenTK.Graphics.OpenGL.DebugType type, int id, OpenTK.Graphics.OpenGL.DebugSeverity severity, int length, IntPtr message, IntPtr userParam) {
+        debugLog?.Invoke(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(message, length));
+    }
+
     public void BlitFramebuffer(int srcX0, int srcY0, int srcX1, int srcY1, int dstX0, int dstY0, int dstX1, int dstY1, ClearMask mask, TextureFilter filter) {
         GL.BlitFramebuffer(srcX0, srcY0, srcX1, srcY1, dstX0, dstY0, dstX1, dstY1, mask, filter);
     }
 
     public void BlendFunc(BlendFactor source, BlendFactor destination) {
-        GL.BlendFunc(source, destination);
+        GL.BlendFunc(source, (OpenTK.Graphics.OpenGL.BlendingFactorDest)destination);
     }
 
     public void SetState(BlendEquation mode) {
@@ -123,7 +127,7 @@ public sealed partial class GlBindings : IGlBindings {
     }
 
     public int CreateShader(ShaderStage stage) {
-        return GL.CreateShader(stage);
+        return GL.CreateShader((OpenTK.Graphics.OpenGL.ShaderType)stage);
     }
 
     public void CullFace(CullFaceMode mode) {
@@ -222,7 +226,7 @@ public sealed partial class GlBindings : IGlBindings {
     }
 
     public GlErrorCode GetError2() {
-        return GL.GetError();
+        return (GlErrorCode)GL.GetError();
     }
 
     public int GetInteger(ParameterName name) {
@@ -274,7 +278,7 @@ public sealed partial class GlBindings : IGlBindings {
     }
 
     public void ReadBuffer(DrawBufferMode mode) {
-        GL.ReadBuffer(mode);
+        GL.ReadBuffer((OpenTK.Graphics.OpenGL.ReadBufferMode)mode);
     }
 
     /// <summary>

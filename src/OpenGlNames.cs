@@ -1,6 +1,7 @@
 // The OpenGL enum names that the files use, some of them under other names than OpenTK's, pointed
 // at the served OpenTK 2 bindings (OpenTK.Graphics.OpenGL). BlendFactor and BlendingFactor (the
-// OpenTK 3 name) stand for BlendingFactorSrc, which has the same values as BlendingFactorDest.
+// OpenTK 3 name) stand for BlendingFactorSrc, which has the same values as BlendingFactorDest;
+// ProgramParameter is what GlBindings.GetShader takes, OpenTK's ShaderParameter.
 global using BlendFactor = OpenTK.Graphics.OpenGL.BlendingFactorSrc;
 global using BlendingFactor = OpenTK.Graphics.OpenGL.BlendingFactorSrc;
 global using BlendEquation = OpenTK.Graphics.OpenGL.BlendEquationMode;
@@ -9,7 +10,7 @@ global using MipmapTarget = OpenTK.Graphics.OpenGL.GenerateMipmapTarget;
 global using InternalPixelFormat = OpenTK.Graphics.OpenGL.PixelInternalFormat;
 global using PixelInternalFormat = OpenTK.Graphics.OpenGL.PixelInternalFormat;
 global using ParameterName = OpenTK.Graphics.OpenGL.GetPName;
-global using ProgramParameter = OpenTK.Graphics.OpenGL.ProgramParameter;
+global using ProgramParameter = OpenTK.Graphics.OpenGL.ShaderParameter;
 global using TextureParameter = OpenTK.Graphics.OpenGL.TextureParameterName;
 global using TextureParameterName = OpenTK.Graphics.OpenGL.TextureParameterName;
 global using Capability = OpenTK.Graphics.OpenGL.EnableCap;
