@@ -59,7 +59,7 @@ internal sealed class PasteLinkedCopiesCommand : CommandBase
 
       ItemCommands.ExitEditMode();
       
-      AppHost.een().nuo(true, true);
+      AppHost.GetStorage().ScheduleCleanup(true, true);
 
       // Broadcast after leaving edit mode so listeners see the final state.
       MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());

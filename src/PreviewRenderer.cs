@@ -12,8 +12,8 @@ internal sealed class PreviewRenderer : PresenterBase
     {
         this.settings = settings;
         this.machine = machine;
-        settings.__nd58f32f4f5e55579de42eeff(new EventHandler(this.OnAccepted));
-        settings.__nef92325d25f0d64bad36f18f(new EventHandler(this.OnCanceled));
+        settings.AddAcceptHandler(new EventHandler(this.OnAccepted));
+        settings.AddCancelHandler(new EventHandler(this.OnCanceled));
         settings.AddUpdated(new EventHandler(this.OnUpdated));
         // Defaults: the contrast is the width divided by 15. The grid has 10 columns, the column
         // spacing is the width divided by 10, and the row spacing equals the column spacing. The
@@ -113,12 +113,12 @@ internal sealed class PreviewRenderer : PresenterBase
         string message = this.machine.aazs(enabled, brightness, columns, rows, diameter, spacingX, spacingY);
         if (!string.IsNullOrEmpty(message))
         {
-            AppHost.eff().__n2483d33b9d56b52e22af49f4(message);
+            AppHost.GetTheme().Delete(message);
         }
     }
 
     public void Refresh()
     {
-        this.settings.__n6e0e9fdce15487e7e3acb14e();
+        this.settings.ShowDialog();
     }
 }

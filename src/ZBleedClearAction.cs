@@ -30,6 +30,6 @@ internal sealed class ZBleedClearAction : CommandBase
         }
 
         MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());
-        AppHost.een().nuo(true, true);
+        AppHost.GetStorage().ScheduleCleanup(true, true);
     }
 }
