@@ -1,13 +1,6 @@
-using MiteZa.fctl;
-using MiteZa.fCtl.fctl.MiteZa.fCtl;
-using MiteZa.fLayerTable;
 using MiteZa.fsettings;
 using MiteZa.fui.Configuration.Dialogs.SupportProfile;
-using MiteZa.fui.Configuration.Dialogs.Tabletop;
-using MiteZa.fumeas;
-using MiteZa.gMath;
 using MiteZa.objects;
-using MiteZa.operating;
 using SkiaSharp;
 using System;
 using System.Collections.Generic;

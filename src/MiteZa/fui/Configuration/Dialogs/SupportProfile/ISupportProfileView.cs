@@ -9,6 +9,10 @@ namespace MiteZa.fui.Configuration.Dialogs.SupportProfile
 {
     public interface ISupportProfileView : IInteractive, IFormHost
     {
+        /// <summary>
+        /// The presenter copies the dialog's values back into the profile when it closes.
+        /// </summary>
+        event System.Windows.Forms.FormClosingEventHandler FormClosing;
         event EventHandler ButtonQuickSetupClick;
         string SName { get; set; }
         SKBitmap Image { set; }
