@@ -147,11 +147,11 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
             base.Attach(a);
         }
         SerializationHelper.WriteDepth(a, this.PropertyCount);
-        a.__n6bd54a87fff95c919b5bf7d7(this.GetCellSize());
-        a.__n6bd54a87fff95c919b5bf7d7(this.GetWallSize());
-        a.__n6bd54a87fff95c919b5bf7d7(this.GetFacets());
-        a.__n6bd54a87fff95c919b5bf7d7((int)this.GetSampling());
-        a.__n6bd54a87fff95c919b5bf7d7(this.GetEdgeLoops());
+        a.Write(this.GetCellSize());
+        a.Write(this.GetWallSize());
+        a.Write(this.GetFacets());
+        a.Write((int)this.GetSampling());
+        a.Write(this.GetEdgeLoops());
     }
 
     public void Detach(ISettingsReader a)
@@ -162,11 +162,11 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         }
         // This reads in the same order Attach wrote.
         SerializationHelper.ReadDepth(a);
-        this.SetCellSize(a.__nc55e3f38daebcf29e87efedc());
-        this.SetWallSize(a.__nc55e3f38daebcf29e87efedc());
-        this.SetFacets(a.__n86718fdd10d69adeee9b9fe6());
-        this.SetSampling((MiteZa.fsettings.PointSampling)a.__na57f4af966746915a7abaabe());
-        this.SetEdgeLoops(a.__nfaafc747ad99267ee13ebd8d());
+        this.SetCellSize(a.ReadFloat());
+        this.SetWallSize(a.ReadFloat());
+        this.SetFacets(a.ReadIntList());
+        this.SetSampling((MiteZa.fsettings.PointSampling)a.ReadInt());
+        this.SetEdgeLoops(a.ReadContours());
     }
 
     public override ItemLink2 CloneWithSource(StlModel a)

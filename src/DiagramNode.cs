@@ -192,7 +192,7 @@ public sealed class DiagramNode : IPropertyHost
         SetId(fReader.ReadGuid());
         SetUuid(fReader.ReadGuid());
         SetKind((NodeKind)fReader.ReadInt());
-        SetPosition(fReader.ReadVector());
+        SetPosition(fReader.ReadVector3());
         SetSize(fReader.ReadFloat());
         SetVisible(fReader.ReadFlag());
         SetLevel(fReader.ReadInt());

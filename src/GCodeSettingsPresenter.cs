@@ -22,7 +22,7 @@ internal sealed class GCodeSettingsPresenter
         // The pause-gcode handler runs the test export, and the end-gcode handler runs validation.
         this.view.AddPauseGcodeHandler(new EventHandler(this.OnTestExport));
         this.view.AddEndGcodeHandler(new EventHandler(this.OnValidate));
-        List<string> variables = machine.aazw();
+        List<string> variables = MiteZa.fsettings.Machine.TemplateKeywords.ToList();
         view.SetPauseGcodeLines(variables);
         view.SetStartGcodeLines(variables);
         view.SetEndGcodeLines(variables);

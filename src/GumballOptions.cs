@@ -41,14 +41,14 @@ public struct GumballOptions : IPropertyHost {
         // The header records PropertyCount, which must stay equal to the number of flags written
         // below.
         SerializationHelper.WriteHeader(w, PropertyCount);
-        w.WriteFlag(SupportAuto);
-        w.WriteFlag(SupportLinear);
-        w.WriteFlag(SupportZigzag);
-        w.WriteFlag(InteriorSupports);
-        w.WriteFlag(TreeSupports);
-        w.WriteFlag(RaftSupports);
-        w.WriteFlag(ModelSupports);
-        w.WriteFlag(PlatformSupports);
+        w.Write(SupportAuto);
+        w.Write(SupportLinear);
+        w.Write(SupportZigzag);
+        w.Write(InteriorSupports);
+        w.Write(TreeSupports);
+        w.Write(RaftSupports);
+        w.Write(ModelSupports);
+        w.Write(PlatformSupports);
     }
 
     public short PropertyCount => PROPERTY_COUNT;

@@ -94,21 +94,21 @@ public class ItemLink2 : IPropertyHost, IDisposable
     public void Attach(ISettingSetter writer)
     {
         SerializationHelper.WriteDepth(writer, PropertyCount);
-        writer.__n6bd54a87fff95c919b5bf7d7(GetId());
-        writer.__n6bd54a87fff95c919b5bf7d7(GetName());
-        writer.__n6bd54a87fff95c919b5bf7d7(IsEnabled());
-        writer.__n6bd54a87fff95c919b5bf7d7(GetFlags());
-        writer.__n6bd54a87fff95c919b5bf7d7(GetColour());
+        writer.Write(GetId());
+        writer.Write(GetName());
+        writer.Write(IsEnabled());
+        writer.Write(GetFlags());
+        writer.Write(GetColour());
     }
 
     public void Detach(ISettingsReader reader)
     {
         SerializationHelper.ReadDepth(reader);
-        SetId(reader.__nda9f644ae69d82f34d27e06b());
+        SetId(reader.ReadGuid());
         SetName(reader.ReadString());
         SetEnabled(reader.ReadFlag());
-        SetFlags(reader.__n0d671b5b00f1b5d22551ca76());
-        SetColour(reader.__n1c2298a0d0607599a1939f07());
+        SetFlags(reader.ReadUInt());
+        SetColour(reader.ReadSkColor());
     }
 
     public bool IsLocked()

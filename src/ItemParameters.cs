@@ -26,16 +26,16 @@ internal class ItemParameters : IPropertyHost {
     public void Detach(ISettingsReader reader)
     {
         SerializationHelper.ReadHeader(reader);
-        value1 = reader.ReadInt32();
-        value2 = reader.ReadInt32();
-        value3 = reader.ReadInt32();
+        value1 = reader.ReadInt();
+        value2 = reader.ReadInt();
+        value3 = reader.ReadInt();
     }
 
     public void Attach(ISettingSetter writer)
     {
         SerializationHelper.WriteHeader(writer, PropertyCount);
-        writer.WriteInt32(value1);
-        writer.WriteInt32(value2);
-        writer.WriteInt32(value3);
+        writer.Write(value1);
+        writer.Write(value2);
+        writer.Write(value3);
     }
 }

@@ -24,7 +24,7 @@ internal sealed class PlacementSolver : ImportJobBase, ISessionScope, IDisposabl
         this.overhangAngle = overhangAngle;
         this.meshes = meshes;
 
-        this.machineSize = machine.aazp();
+        this.machineSize = machine.GetBuildVolume();
     }
 
     protected override void RunSearch()

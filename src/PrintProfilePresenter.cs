@@ -141,7 +141,7 @@ internal sealed class PrintProfilePresenter
     private void UpdateUserInterface()
     {
         // Printer table supplying the pixel size used for the XY and dimming previews.
-        var EnPrintTable = mfMachine.aayz();
+        var EnPrintTable = mfMachine.GetPixelSize();
 
         float b;
 
@@ -187,10 +187,10 @@ internal sealed class PrintProfilePresenter
 
         // offset
         XyOffsetCalculator EnXYOffsetGenerator = new XyOffsetCalculator(mfView.XYCompensation);
-        mfView.ImageXYOffset = EnXYOffsetGenerator.dsh(100, 30, mfMachine.aayz().dje_z8MWMKZ93_ejd);
+        mfView.ImageXYOffset = EnXYOffsetGenerator.dsh(100, 30, mfMachine.GetPixelSize().dje_z8MWMKZ93_ejd);
 
         // pixel dimming
-        PixelDimmingCalculator EnDimmingGen = new PixelDimmingCalculator(100, 72, mfMachine.aayz().dje_z8MWMKZ93_ejd * 100f, mfView.PixelDimmingPct, mfView.PixelDimmingWallThickness, 0);
+        PixelDimmingCalculator EnDimmingGen = new PixelDimmingCalculator(100, 72, mfMachine.GetPixelSize().dje_z8MWMKZ93_ejd * 100f, mfView.PixelDimmingPct, mfView.PixelDimmingWallThickness, 0);
         mfView.ImagePixelDimming = EnDimmingGen.uew();
 
         mfView.ImageCurveReduction = PrintProfile.CreateMeasurementImage(100, 30);

@@ -26,8 +26,8 @@ internal sealed class ProjectHeader : ItemParameters, IPropertyHost
 		// The read order here, base fields, header, then the two offsets, must match the write
 		// order in Attach or the offsets are read from the wrong bytes.
 		SerializationHelper.ReadHeader(r);
-		offsetToConfig = r.ReadInt32();
-		offsetToCfgTextData = r.ReadInt32();
+		offsetToConfig = r.ReadInt();
+		offsetToCfgTextData = r.ReadInt();
 	}
 
 	[Flag(1)]

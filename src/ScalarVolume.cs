@@ -69,9 +69,9 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         // The write order (depth, point count, lower, upper) must match the read order in Detach.
         // PropertyCount must match the number of values written.
         SerializationHelper.WriteDepth(writer, PropertyCount);
-        writer.__n6bd54a87fff95c919b5bf7d7(GetPointCount());
-        writer.__n6bd54a87fff95c919b5bf7d7(GetLowerCurves());
-        writer.__n6bd54a87fff95c919b5bf7d7(GetUpperCurves());
+        writer.Write(GetPointCount());
+        writer.Write(GetLowerCurves());
+        writer.Write(GetUpperCurves());
     }
 
     public void Detach(ISettingsReader reader)
@@ -82,9 +82,9 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         }
         // Reads in the same order that Attach writes.
         SerializationHelper.ReadDepth(reader);
-        SetPointCount(reader.__na57f4af966746915a7abaabe());
-        SetLowerCurves(reader.__n5a85909123b189b5d3ad1e06());
-        SetUpperCurves(reader.__n5a85909123b189b5d3ad1e06());
+        SetPointCount(reader.ReadInt());
+        SetLowerCurves(reader.ReadEdgeLayers());
+        SetUpperCurves(reader.ReadEdgeLayers());
     }
 
     public ScalarVolume CloneDisplay()

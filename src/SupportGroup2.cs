@@ -82,9 +82,9 @@ internal sealed class SupportGroup2 : ItemLink2, IPropertyHost
         if (!SerializationHelper.IsScanning)
             base.Detach(reader);
         SerializationHelper.ReadDepth(reader);
-        SetDiameter(reader.ReadSingle());
-        SetHeight(reader.ReadSingle());
-        SetIndices(reader.ReadInt32List());
+        SetDiameter(reader.ReadFloat());
+        SetHeight(reader.ReadFloat());
+        SetIndices(reader.ReadIntList());
     }
 
     public override ItemLink2 CloneWithSource(StlModel source)

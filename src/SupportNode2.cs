@@ -141,15 +141,15 @@ public sealed class SupportNode2 : IPropertyHost
 	public void Detach(ISettingsReader buffer)
 	{
 		SerializationHelper.ReadHeader(buffer);
-		LocalRoot = buffer.ReadVector();
-		LocalTip = buffer.ReadVector();
+		LocalRoot = buffer.ReadVector3();
+		LocalTip = buffer.ReadVector3();
 		SetText(buffer.ReadString());
-		Kind = (PlacementKind)buffer.ReadInt32();
+		Kind = (PlacementKind)buffer.ReadInt();
 		IsLabelDefault = buffer.ReadFlag();
 		Id = buffer.ReadGuid();
-		FStlMemoryChunkAddress = buffer.ReadUInt32();
-		Number = buffer.ReadInt32();
-		Stage = buffer.ReadInt32();
+		FStlMemoryChunkAddress = buffer.ReadUInt();
+		Number = buffer.ReadInt();
+		Stage = buffer.ReadInt();
 	}
 
 	public void ResetState()

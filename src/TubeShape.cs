@@ -53,7 +53,7 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         if (!SerializationHelper.yby) base.Attach(b);
         SerializationHelper.yce(b, PropertyCount);
         // Only the side count is stored, which matches PropertyCount of 1.
-        b.__n6bd54a87fff95c919b5bf7d7(GetSideCount());
+        b.Write(GetSideCount());
     }
     
     public void Detach(ISettingsReader br)
@@ -61,7 +61,7 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         if (!SerializationHelper.yby) base.Detach(br);
         SerializationHelper.ycd(br);
         // Reads back in the same order Attach wrote.
-        SetSideCount(br.__na57f4af966746915a7abaabe());
+        SetSideCount(br.ReadInt());
     }
 
     public TubeShape Clone()

@@ -128,21 +128,21 @@ public sealed partial class Beam : IPropertyHost {
     // The read order in Detach must match this write order exactly. PropertyCount has to equal the
     // number of values written here. Nodes, element, highlight and samples are not saved.
     SerializationHelper.WriteDepth(writer, PropertyCount);
-    writer.__n6bd54a87fff95c919b5bf7d7(GetId());
-    writer.__n6bd54a87fff95c919b5bf7d7(GetSecondaryId());
-    writer.__n6bd54a87fff95c919b5bf7d7((int)GetDocument());
-    writer.__n6bd54a87fff95c919b5bf7d7(GetIsEnabled());
-    writer.__n6bd54a87fff95c919b5bf7d7(GetLineKind());
-    writer.__n6bd54a87fff95c919b5bf7d7(GetIndices());
+    writer.Write(GetId());
+    writer.Write(GetSecondaryId());
+    writer.Write((int)GetDocument());
+    writer.Write(GetIsEnabled());
+    writer.Write(GetLineKind());
+    writer.Write(GetIndices());
   }
   public void Detach(ISettingsReader reader) {
     SerializationHelper.ReadDepth(reader);
-    SetId(reader.__nda9f644ae69d82f34d27e06b());
-    SetSecondaryId(reader.__nda9f644ae69d82f34d27e06b());
-    SetDocument((BeamKind)reader.__na57f4af966746915a7abaabe());
+    SetId(reader.ReadGuid());
+    SetSecondaryId(reader.ReadGuid());
+    SetDocument((BeamKind)reader.ReadInt());
     SetIsEnabled(reader.ReadFlag());
-    SetLineKind(reader.__na57f4af966746915a7abaabe());
-    SetIndices(reader.__n86718fdd10d69adeee9b9fe6());
+    SetLineKind(reader.ReadInt());
+    SetIndices(reader.ReadIntList());
   }
   public List<DiagramNode> GetNodes() {
     return nodes;

@@ -111,7 +111,7 @@ internal sealed class ItemSelectionController : PresenterBase
 				item = new PrintItem(AppHost.Host.__nbf4a099e0ea18a17bdfd62ff(), machine);
 			}
 			item.__ndca2cd3897115203d5655082(machine.Name);
-			item.SetThumbnail(machine.aayu(16, false, false));
+			item.SetThumbnail(machine.CreateThumbnail(16, false, false));
 			children.Add(item);
 		}
 		bookmarks.SetChildren(children);

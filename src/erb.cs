@@ -36,12 +36,12 @@ internal sealed class PageSettings : SerializableBase, IPropertyHost {
 		// relying on it would misread if a value is added or removed without updating it.
 		SerializationHelper.yce(a, PropertyCount);
 		// The write order here defines the stored layout and must not be rearranged.
-		a.__n6bd54a87fff95c919b5bf7d7<ItemParameters>(primaryParameters);
-		a.__n6bd54a87fff95c919b5bf7d7(firstValue);
-		a.__n6bd54a87fff95c919b5bf7d7(secondValue);
-		a.__n6bd54a87fff95c919b5bf7d7<ItemParameters>(secondaryParameters);
-		a.__n6bd54a87fff95c919b5bf7d7(offset);
-		a.__n6bd54a87fff95c919b5bf7d7(GetMode());
+		a.Write<ItemParameters>(primaryParameters);
+		a.Write(firstValue);
+		a.Write(secondValue);
+		a.Write<ItemParameters>(secondaryParameters);
+		a.Write(offset);
+		a.Write(GetMode());
 	}
 }
 internal static class StoreHolder {

@@ -10,8 +10,6 @@ using MiteZa.fobject;
 using MiteZa.objects;
 using SkiaSharp;
 
-namespace GarleRio;
-
 internal sealed class AxisRange
 {
 	public AxisRange(Vector33 left, Vector33 leftInner, Vector33 rightInner, Vector33 right, float scale)

@@ -59,10 +59,10 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
         if (!SerializationHelper.BinaryConversion)
             base.Attach(streamIo);
         SerializationHelper.WritePropertyCount(streamIo, PropertyCount);
-        streamIo.Set(GetObjectId());
-        streamIo.Set(GetPosition());
-        streamIo.Set<GumballOptions>(Options);
-        streamIo.Set(GetScale());
+        streamIo.Write(GetObjectId());
+        streamIo.Write(GetPosition());
+        streamIo.Write<GumballOptions>(Options);
+        streamIo.Write(GetScale());
     }
 
     public FLinkedCopy Clone() => (FLinkedCopy)CloneCore();

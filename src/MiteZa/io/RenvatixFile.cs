@@ -35,8 +35,8 @@ namespace MiteZa.io
         {
             // The header must be read before the version because the writer emits bytes first and
             // then the int. Swapping the order would misread both.
-            this.header = Encoding.UTF8.GetString(br.ReadBytes());
-            this.version = br.ReadInt32();
+            this.header = Encoding.UTF8.GetString(br.ReadByteArray());
+            this.version = br.ReadInt();
             // Files from a newer format version are rejected. Equal or older versions continue on
             // to the brand checks.
             if (this.version > Workspace.RenvatixFileVersion)
@@ -110,7 +110,7 @@ namespace MiteZa.io
             {
                 using (FBuffer buff = new FBuffer(fileStream))
                 {
-                    string header = Encoding.UTF8.GetString(buff.ReadBytes());
+                    string header = Encoding.UTF8.GetString(buff.ReadByteArray());
                     // This value is overwritten by TryParse and serves only as a placeholder.
                     WhiteLabel wl = RenderDefaults.GetBrand();
                     if (!Enum.TryParse(header.Trim(), true, out wl))

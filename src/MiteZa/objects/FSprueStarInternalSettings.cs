@@ -34,9 +34,9 @@ namespace MiteZa.objects
             // The count comes before the three floats, and Detach reads them back in exactly this
             // order.
             SerializationHelper.WritePropertyCount(stream, PropertyCount);
-            stream.WriteFloat(DiameterObject);
-            stream.WriteFloat(DiameterMiddle);
-            stream.WriteFloat(DiameterJoint);
+            stream.Write(DiameterObject);
+            stream.Write(DiameterMiddle);
+            stream.Write(DiameterJoint);
         }
         public void Detach(ISettingsReader stream)
         {

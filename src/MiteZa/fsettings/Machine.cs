@@ -1,0 +1,315 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using System.Xml.Serialization;
+using MiteZa.slicer.gcode;
+using SkiaSharp;
+
+namespace MiteZa.fsettings
+{
+    /// <summary>
+    /// A printer: its build platform, slice output and G-code texts, with its print and support
+    /// profiles. Stored with the settings by XmlSerializer, so every stored value is a public
+    /// read/write property and the parameterless constructor is kept. The names match IMachineView,
+    /// whose presenter copies the same-named properties.
+    /// </summary>
+    [Serializable]
+    public sealed class Machine
+    {
+        /// <summary>
+        /// Placeholders a G-code text or file name may hold; PrintProfile.ExpandPlaceholders fills
+        /// them in.
+        /// </summary>
+        public static readonly string[] TemplateKeywords = { "{LayerNr}", "{LayerCount}", "{LayerThickness}", "{ExposureTime}", "{ZPosition}" };
+
+        public static readonly string[] ExtendedTemplateKeywords = { "{LayerNr}", "{LayerCount}", "{LayerThickness}", "{ExposureTime}", "{ZPosition}", "{LiftHeight}", "{LiftSpeed}", "{RetractSpeed}", "{JobName}", "{MachineName}" };
+
+        public Guid Id { get; set; }
+        public Guid TypeId { get; set; }
+        public string Name { get; set; }
+        public MachineType Type { get; set; }
+        public bool Default { get; set; }
+        public DateTime LastUpdated { get; set; }
+        public string MachineVersion { get; set; }
+        public string IntegrationGuide { get; set; }
+        public string UserRemarks { get; set; }
+
+        public float SizeX { get; set; } = 120f;
+        public float SizeY { get; set; } = 68f;
+        public float SizeZ { get; set; } = 150f;
+        public int PixelsX { get; set; } = 1920;
+        public int PixelsY { get; set; } = 1080;
+        public bool SectionDeadZone { get; set; }
+        public float DeadzoneXmin { get; set; }
+        public float DeadzoneXmax { get; set; }
+        public float DeadzoneYmin { get; set; }
+        public float DeadzoneYmax { get; set; }
+        public float OriginX { get; set; }
+        public float OriginY { get; set; }
+        public bool PlatformDraw { get; set; }
+        public bool PlatformAutoCenter { get; set; }
+        public string PlatformStlColor { get; set; }
+        public string PlatformStlFileName { get; set; }
+        public float BuildTableDistanceLow { get; set; }
+        public float BuildTableDistanceHigh { get; set; }
+        public int RequiredMaterialMl { get; set; }
+        public string PlatformLabelXmin { get; set; }
+        public string PlatformLabelXmax { get; set; }
+        public string PlatformLabelYmin { get; set; }
+        public string PlatformLabelYmax { get; set; }
+        public bool PlatformUseCustomLabels { get; set; }
+        public float CriticalBuildAngle { get; set; } = 30f;
+
+        public bool LightMaskActivated { get; set; }
+        public string LightMaskCustomPath { get; set; }
+        public bool SectionSlaCoordinateCorrection { get; set; }
+        public bool SlaCoordinateCorrection { get; set; }
+        public string SlaCoordinateCorrectionX { get; set; }
+        public string SlaCoordinateCorrectionY { get; set; }
+        public InkjetType InkjetMachineType { get; set; }
+        public bool InkjetCircularOutputPng { get; set; }
+        public float InkjetCircularInnerRadiusMm { get; set; }
+        public int NrOfSwaths { get; set; }
+        public float SwathWidth { get; set; }
+        public int SwathNozzleCount { get; set; }
+
+        public bool SettingZBleedCorrection { get; set; } = true;
+        public bool SettingShrinkageScaling { get; set; } = true;
+        public bool SettingCurveReduction { get; set; } = true;
+        public bool SettingAntiAliasing { get; set; } = true;
+        public bool SettingPixelDimming { get; set; } = true;
+        public bool SettingXYCorrection { get; set; } = true;
+
+        public SliceFormat SliceFormatId { get; set; }
+        public string SliceFileName { get; set; } = "{LayerNr}";
+        public string SliceJobName { get; set; } = "{JobName}";
+        public bool FlipX { get; set; }
+        public bool FlipY { get; set; }
+        public bool GCodeExportForDlp { get; set; }
+        public bool Zip { get; set; }
+        public string ZipExtension { get; set; } = "zip";
+        public bool DeleteFolderAfterZip { get; set; }
+        public bool ExternalProgram { get; set; }
+        public bool ExternalProgramSurpressQuestionToOpen { get; set; }
+        public string ExternalProgramPath { get; set; }
+        public string ExternalProgramName { get; set; }
+        public string ExternalProgramArguments { get; set; }
+        public string StlLinkPath { get; set; }
+        public StlLinkTyp StlLinkFileType { get; set; }
+        public bool NanoDLP { get; set; }
+        public string NanoDLPIPAddress { get; set; }
+        public string HttpUploadUrl { get; set; }
+        public string HttpUploadParamName { get; set; }
+        public string HttpUploadParamFileName { get; set; }
+        public bool HttpUploadStartAfterSlicing { get; set; }
+        public int UdpServerPort { get; set; }
+        public int UdpClientPort { get; set; }
+        public bool UdpUploadStartAfterSlicing { get; set; }
+
+        public string GcodeFilename { get; set; } = "print.gcode";
+        public string GCodeStart { get; set; } = string.Empty;
+        public string GCodeLayer { get; set; } = string.Empty;
+        public string GCodeEnd { get; set; } = string.Empty;
+        public string GCodeLineFormat { get; set; } = string.Empty;
+        public GCodeEndOfLineChar GCodeLineEnding { get; set; }
+
+        public List<PrintProfile> printprofiles { get; set; } = new List<PrintProfile>();
+        public List<SupportProfile> supportprofiles { get; set; } = new List<SupportProfile>();
+        public List<MachineExportFile> exportfiles { get; set; } = new List<MachineExportFile>();
+
+        public Machine()
+        {
+        }
+
+        public Machine(MachineType type, string name)
+        {
+            Id = Guid.NewGuid();
+            TypeId = Guid.NewGuid();
+            Type = type;
+            Name = name;
+            LastUpdated = DateTime.Now;
+        }
+
+        /// <summary>
+        /// Gives a new machine its first print and support profile, so the selection code that takes
+        /// the first of each finds one.
+        /// </summary>
+        public void CreateDefaultVariations()
+        {
+            PrintProfile printProfile = new PrintProfile(Id);
+            printProfile.Default = true;
+            printprofiles.Add(printProfile);
+            supportprofiles.Add(new SupportProfile(Id));
+        }
+
+        /// <summary>
+        /// A machine added from the list gets its own ids and time stamp, and its profiles follow the
+        /// new machine id.
+        /// </summary>
+        public void SetNewMachineVariables()
+        {
+            Id = Guid.NewGuid();
+            LastUpdated = DateTime.Now;
+            foreach (PrintProfile p in printprofiles)
+            {
+                p.PMachineId = Id;
+            }
+            foreach (SupportProfile s in supportprofiles)
+            {
+                s.SMachineId = Id;
+            }
+            if (printprofiles.Count == 0 || supportprofiles.Count == 0)
+            {
+                CreateDefaultVariations();
+            }
+        }
+
+        public void ResetId()
+        {
+            SetNewMachineVariables();
+        }
+
+        public void SetDefault()
+        {
+            foreach (Machine m in Workspace.GetSettings().Machines2)
+            {
+                m.Default = m == this;
+            }
+        }
+
+        /// <summary>
+        /// A deep copy made by an XML round trip, so a slice job can change it freely.
+        /// </summary>
+        public Machine Clone()
+        {
+            XmlSerializer xs = new XmlSerializer(typeof(Machine));
+            using (MemoryStream ms = new MemoryStream())
+            {
+                xs.Serialize(ms, this);
+                ms.Position = 0;
+                return (Machine)xs.Deserialize(ms);
+            }
+        }
+
+        public Machine GetMachineCopy()
+        {
+            return Clone();
+        }
+
+        public string GetFileName()
+        {
+            string safe = Name ?? string.Empty;
+            foreach (char c in Path.GetInvalidFileNameChars())
+            {
+                safe = safe.Replace(c, '-');
+            }
+            return safe;
+        }
+
+        public void Export(string filePath)
+        {
+            XmlSerializer xs = new XmlSerializer(typeof(Machine));
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.NewLineHandling = NewLineHandling.Entitize;
+            settings.Indent = true;
+            using (XmlWriter writer = XmlWriter.Create(filePath, settings))
+            {
+                xs.Serialize(writer, this);
+            }
+        }
+
+        /// <summary>
+        /// Millimetres per pixel in X and Y; for example 120 mm over 1920 pixels gives 0.0625.
+        /// </summary>
+        public Vector33 GetPixelSize()
+        {
+            return new Vector33(SizeX / PixelsX, SizeY / PixelsY, 0f);
+        }
+
+        public Vector33 GetBuildVolume()
+        {
+            return new Vector33(SizeX, SizeY, SizeZ);
+        }
+
+        /// <summary>
+        /// The platform is centred on the origin: X and Y run from minus to plus half the size, Z
+        /// from 0 to SizeZ.
+        /// </summary>
+        public BoundingBox2 GetBuildArea()
+        {
+            return new BoundingBox2(new Vector33(-SizeX / 2f, -SizeY / 2f, 0f), new Vector33(SizeX / 2f, SizeY / 2f, SizeZ));
+        }
+
+        public Vector33 GetBuildPlatePoint()
+        {
+            return new Vector33(0f, 0f, 0f);
+        }
+
+        /// <summary>
+        /// The axis cross starts at the platform corner the machine's origin names.
+        /// </summary>
+        public Vector33 GetAxisOrigin()
+        {
+            return new Vector33(-SizeX / 2f + OriginX, -SizeY / 2f + OriginY, 0f);
+        }
+
+        public float GetAxisLength()
+        {
+            return Math.Min(SizeX, SizeY) / 4f;
+        }
+
+        /// <summary>
+        /// Marks the platform model for loading; the build-plate scene loads it on its next draw.
+        /// </summary>
+        public void RequestPlatformStlFileLoading()
+        {
+            PlatformStlLoadRequested = true;
+        }
+
+        [XmlIgnore]
+        public bool PlatformStlLoadRequested { get; set; }
+
+        public static SKBitmap GetMachineLogo(MachineType t)
+        {
+            SKBitmap bitmap = new SKBitmap(64, 64);
+            using (SKCanvas canvas = new SKCanvas(bitmap))
+            using (SKPaint paint = new SKPaint { Color = t == MachineType.SLA ? SKColors.SteelBlue : t == MachineType.Inkjet ? SKColors.SeaGreen : SKColors.DarkOrange, IsAntialias = true })
+            {
+                canvas.Clear(SKColors.Transparent);
+                canvas.DrawRect(8, 40, 48, 16, paint);
+                canvas.DrawRect(20, 8, 24, 28, paint);
+            }
+            return bitmap;
+        }
+
+        /// <summary>
+        /// The machine's logo scaled to a square of the given size; border adds a grey frame, gray
+        /// draws it without colour.
+        /// </summary>
+        public SKBitmap CreateThumbnail(int size, bool border, bool gray)
+        {
+            SKBitmap logo = GetMachineLogo(Type);
+            SKBitmap bitmap = new SKBitmap(size, size);
+            using (SKCanvas canvas = new SKCanvas(bitmap))
+            using (SKPaint paint = new SKPaint { FilterQuality = SKFilterQuality.Medium })
+            {
+                canvas.Clear(SKColors.Transparent);
+                if (gray)
+                {
+                    paint.ColorFilter = SKColorFilter.CreateColorMatrix(new float[] { 0.3f, 0.59f, 0.11f, 0, 0, 0.3f, 0.59f, 0.11f, 0, 0, 0.3f, 0.59f, 0.11f, 0, 0, 0, 0, 0, 1, 0 });
+                }
+                canvas.DrawBitmap(logo, new SKRect(0, 0, size, size), paint);
+                if (border)
+                {
+                    using (SKPaint frame = new SKPaint { Color = SKColors.Gray, Style = SKPaintStyle.Stroke })
+                    {
+                        canvas.DrawRect(0, 0, size - 1, size - 1, frame);
+                    }
+                }
+            }
+            return bitmap;
+        }
+    }
+}
