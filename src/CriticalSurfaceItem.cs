@@ -15,7 +15,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
 
     private MiteZa.fsettings.PointSampling sampling;
 
-    private List<List<afr>> edgeLoops;
+    private List<List<ContourPoint>> edgeLoops;
 
     private FillBatch fillBatch = new FillBatch();
 
@@ -30,7 +30,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         SetCellSize(cellsize);
         SetWallSize(wallsize);
         SetSampling(samplingType);
-        SetEdgeLoops(new List<List<afr>>());
+        SetEdgeLoops(new List<List<ContourPoint>>());
         // This chains the boundary keys into loops. Each key has two ends, Column and Row. A loop
         // grows from its first key by taking a remaining key that shares the current open end.
         List<GridKey> list = facets.xbr().ToList();
@@ -39,10 +39,10 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         // x counts removed keys, so the list is never empty when First() runs.
         while (x < count)
         {
-            List<afr> loop = new List<afr>();
+            List<ContourPoint> loop = new List<ContourPoint>();
             GridKey item = list.First();
             list.Remove(item);
-            loop.Add(new afr(item));
+            loop.Add(new ContourPoint(item));
             x++;
             int next = item.Row;
             while (next != -1)
@@ -61,7 +61,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                 {
                     list.Remove(link);
                     x++;
-                    loop.Add(new afr(link.Column, link.Row, link.Level, link.Index));
+                    loop.Add(new ContourPoint(link.Column, link.Row, link.Level, link.Index));
                     next = link.Row;
                 }
                 else if (link.Row == next)
@@ -70,7 +70,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                     x++;
                     // The key is stored reversed so the edge starts where the previous one ended.
                     // Its ends and its Index/Level are swapped together.
-                    loop.Add(new afr(link.Row, link.Column, link.Index, link.Level));
+                    loop.Add(new ContourPoint(link.Row, link.Column, link.Index, link.Level));
                     next = link.Column;
                 }
             }
@@ -118,12 +118,12 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         this.sampling = a;
     }
 
-    public List<List<afr>> GetEdgeLoops()
+    public List<List<ContourPoint>> GetEdgeLoops()
     {
         return this.edgeLoops;
     }
 
-    public void SetEdgeLoops(List<List<afr>> a)
+    public void SetEdgeLoops(List<List<ContourPoint>> a)
     {
         this.edgeLoops = a;
     }
@@ -182,13 +182,13 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         // iterate it.
         if (this.GetEdgeLoops() == null)
         {
-            this.SetEdgeLoops(new List<List<afr>>());
+            this.SetEdgeLoops(new List<List<ContourPoint>>());
         }
-        clone.SetEdgeLoops(new List<List<afr>>());
-        foreach (List<afr> source in this.GetEdgeLoops())
+        clone.SetEdgeLoops(new List<List<ContourPoint>>());
+        foreach (List<ContourPoint> source in this.GetEdgeLoops())
         {
-            // Each loop's list is copied, and its afr entries go in as they are.
-            clone.GetEdgeLoops().Add(source.ToList<afr>());
+            // Each loop's list is copied, and its ContourPoint entries go in as they are.
+            clone.GetEdgeLoops().Add(source.ToList<ContourPoint>());
         }
         return clone;
     }
@@ -198,10 +198,10 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         this.__nf853e3f2369dec5bc5f53969(b);
         // One node is placed every cell size along each loop. The offset carries from edge to edge
         // within a loop and restarts at 0 for each new loop.
-        foreach (List<afr> list in this.GetEdgeLoops())
+        foreach (List<ContourPoint> list in this.GetEdgeLoops())
         {
             float offset = 0f;
-            foreach (afr item in list)
+            foreach (ContourPoint item in list)
             {
                 item.nsw(a);
                 Vector33 start = item.nss;

@@ -53,9 +53,7 @@ public interface ISettingSetter
     void Write(long value);
     void Write(Vector2 value);
     void Write(Vector33 value);
-    void Write(Vector4 value);
-    void Write(Transform3 value);
-    void Write(Plane3 value);
+    void Write(Vector44 value);
     void Write(Matrix4 value);
     void Write(BoundingBox2 value);
 }

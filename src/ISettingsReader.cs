@@ -55,9 +55,7 @@ public interface ISettingsReader
     long ReadLong();
     Vector2 ReadVector2();
     Vector33 ReadVector3();
-    Vector4 ReadVector4();
-    Transform3 ReadTransform();
-    Plane3 ReadPlane();
+    Vector44 ReadVector4();
     Matrix4 ReadMatrix();
     BoundingBox2 ReadBoundingBox();
 }
