@@ -40,6 +40,16 @@ public class AttachableBase : ClonedObject, IPropertyHost
         p_writer.Write(this.Settings());
     }
 
+    public void Detach(ISettingsReader p_reader)
+    {
+        if (!SerializationHelper.IsScanning)
+        {
+            base.Detach(p_reader);
+        }
+        SerializationHelper.ReadDepth(p_reader);
+        SetSettings(p_reader.ReadObject<FAttachedObjectSettings>());
+    }
+
     public StlModel Model()
     {
         return this._fAttachedStl;
@@ -99,7 +109,7 @@ public class AttachableBase : ClonedObject, IPropertyHost
         }
         else if (Model() != null)
         {
-            return Model().GetBounds();
+            return Model().GetBounds().GetCenter();
         }
 
         return Vector33.Empty2;

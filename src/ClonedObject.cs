@@ -70,6 +70,74 @@ public class ClonedObject : IPropertyHost {
         ser.Write(GetKind());
     }
 
+    public void Detach(ISettingsReader reader) {
+        SerializationHelper.ReadDepth(reader);
+        SetUniqueId(reader.ReadGuid());
+        SetLabel(reader.ReadString());
+        _visible = reader.ReadBool();
+        SetItems(reader.ReadList<Mesh2>());
+        SetKind(reader.ReadVector3());
+    }
+
+    private bool _selected;
+    private bool _requiresPick;
+
+    public long GetByteSize() { return GetParts().Sum(m => m.GetByteSize()); }
+
+    public Guid GetId() { return _uniqueId; }
+    public Guid __n8761370d600beaf104d18dc0() { return _uniqueId; }
+    public Guid getUUID() { return _uniqueId; }
+    public Guid getID() { return _uniqueId; }
+    public string GetName() { return _label; }
+    public string weh() { return _label; }
+    public bool isVisible() { return _visible; }
+    public bool isVisable() { return _visible; }
+    public void setvisible(bool value) { SetVisible(value); }
+    public List<Mesh2> GetMeshes() { return _items; }
+    public List<Mesh2> wel() { return _items; }
+    public List<Mesh2> getGroups() { return _items; }
+
+    public bool IsSelected() { return _selected; }
+    public bool wej() { return _selected; }
+    public virtual void SetSelected(bool value) { _selected = value; }
+    public void wek(bool value) { SetSelected(value); }
+    public bool GetRequiresPick() { return _requiresPick; }
+    public void SetRequiresPick(bool value) { _requiresPick = value; }
+
+    /// <summary>
+    /// Only visible, unlocked objects take part in select all.
+    /// </summary>
+    public virtual bool CanSelect() { return IsVisible() && !IsLocked(); }
+
+    /// <summary>
+    /// The pick id names what was clicked; 0 selects the whole object.
+    /// </summary>
+    public virtual void OnActivate(uint pid) { SetSelected(true); }
+    public virtual void OnDeactivate(uint pid) { SetSelected(false); }
+    public void __n9565349c8da24849ed2a55bb(uint pid) { OnDeactivate(pid); }
+    public void SetSelectedPick(uint pid) { OnDeactivate(pid); }
+
+    /// <summary>
+    /// True when one of the object's meshes carries the pick id.
+    /// </summary>
+    public virtual bool IsInLayer(uint pid) { return _items != null && _items.Any(m => m.GetId() == pid); }
+    public bool IsHighlighted(uint pid) { return IsSelected() && IsInLayer(pid); }
+
+    public virtual void Draw() { }
+    public virtual void DrawOutline() { }
+    public virtual void InitializeAppearance() { }
+    public virtual void Transform(float x, float y, float z) { Shift(x, y, z); }
+    public void __n2af09c87475a33a31d0b7288(Vector33 offset) { Transform(offset.X, offset.Y, offset.Z); }
+    public void __n2c26aef885d066bec4d578bb(float x, float y, float z, Vector33 pivot) { Move(x, y, z, pivot); }
+
+    /// <summary>
+    /// The size of the meshes' world box along X.
+    /// </summary>
+    public virtual float GetSourceWidth() {
+        List<BoundingBox2> boxes = GetParts().Select(m => m.wyq()).ToList();
+        return boxes.Count == 0 ? 0f : boxes.Max(b => b.GetMax().X) - boxes.Min(b => b.GetMin().X);
+    }
+
     public uint GetFlags() { return _flags; }
     public void SetFlags(uint value) { _flags = value; }
 

@@ -1,3 +1,556 @@
-public class Mesh2 : ObjectBase
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SkiaSharp;
+
+/// <summary>
+/// Base of every mesh of a part or a support: shared vertices and indexed faces in local
+/// coordinates, a model matrix that places them in the world, a colour and a pick id. The
+/// obfuscated names are the forms the callers use: wxb/wxc vertices, wxd/wxe faces, xaf the model
+/// matrix, wzd a local point in world coordinates.
+/// </summary>
+[ModelType(MiteZa.io.FTypes.FGeometry)]
+public class Mesh2 : IPropertyHost
 {
+    protected Vector33[] wvd = new Vector33[0];
+    protected Triangle3[] wve = new Triangle3[0];
+    private SKColor color;
+    private uint pickId;
+    private Guid key = Guid.NewGuid();
+    private Matrix4 transform = Matrix4.Identity;
+    private BoundingBox2 bounds;
+    private float volume;
+    private float area;
+    private bool selected;
+    private string name = string.Empty;
+
+    /// <summary>
+    /// False once the vertices changed, so that the volume and the area are computed again.
+    /// </summary>
+    public bool wvy;
+    public bool wvz;
+
+    public GumballOptions Options;
+
+    /// <summary>
+    /// Faces whose corners fell onto one vertex when welding; their vertex triples.
+    /// </summary>
+    public List<int[]> wwp = new List<int[]>();
+    public HashSet<EdgeKey> wwi;
+    public HashSet<EdgeKey> wwj;
+    public List<int> wwo;
+    public List<List<EdgeKey>> wwk;
+    public List<List<EdgeKey>> wwl;
+    public HashSet<int> wwq;
+    public List<IndexPair2> wwm;
+    public List<LineSegment2> wwn;
+
+    /// <summary>
+    /// For each vertex, the faces that use it; built by xas.
+    /// </summary>
+    public List<int>[] wwf = new List<int>[0];
+
+    protected Mesh2()
+    {
+    }
+
+    public Mesh2(uint id, SKColor color)
+    {
+        pickId = id;
+        this.color = color;
+    }
+
+    public GumballOptions Gumball
+    {
+        get { return Options; }
+        set { Options = value; }
+    }
+
+    public short PropertyCount => 6;
+
+    /// <summary>
+    /// Stores the geometry in local coordinates with its matrix, so a part opens where it was saved.
+    /// </summary>
+    public void Attach(ISettingSetter writer)
+    {
+        SerializationHelper.WriteDepth(writer, PropertyCount);
+        writer.Write(key);
+        writer.Write(name);
+        writer.Write(color);
+        writer.Write(transform);
+        writer.Write(wvd);
+        writer.Write(wve);
+    }
+
+    public void Detach(ISettingsReader reader)
+    {
+        SerializationHelper.ReadDepth(reader);
+        key = reader.ReadGuid();
+        name = reader.ReadString();
+        color = reader.ReadSkColor();
+        transform = reader.ReadMatrix();
+        wvd = reader.ReadVector3Array();
+        wve = reader.ReadTriangles();
+        wyd();
+        wyp();
+    }
+
+    public Vector33[] wxb() => wvd;
+    public void wxc(Vector33[] value) => wvd = value;
+    public Triangle3[] wxd() => wve;
+    public void wxe(Triangle3[] value) => wve = value;
+    public Vector33[] GetVertices() => wvd;
+    public void SetVertices(Vector33[] value) => wvd = value;
+    public Triangle3[] GetFaces() => wve;
+    public Triangle3[] GetTriangles() => wve;
+    public void SetFaces(Triangle3[] value) => wve = value;
+    public Vector33[] getPoints() => wvd;
+    public Triangle3[] getTriangles() => wve;
+
+    /// <summary>
+    /// The number of faces.
+    /// </summary>
+    public virtual int __n7f6d2c25bceaac29313936ed() => wve.Length;
+    public int GetTriangleCount() => __n7f6d2c25bceaac29313936ed();
+    public int Triangles() => __n7f6d2c25bceaac29313936ed();
+    public int wyl() => __n7f6d2c25bceaac29313936ed();
+    public bool IsEmpty() => wve.Length == 0 || wvd.Length == 0;
+    public bool IsValid() => !IsEmpty() && wve.All(t => t.Vertices[0] < wvd.Length && t.Vertices[1] < wvd.Length && t.Vertices[2] < wvd.Length);
+
+    public Vector33 GetVertex(int index) => wzd(wvd[index]);
+
+    /// <summary>
+    /// The face's three corners in world coordinates.
+    /// </summary>
+    public Vector33[] GetTriangle(int face)
+    {
+        FaceIndices v = wve[face].Vertices;
+        return new[] { wzd(wvd[v[0]]), wzd(wvd[v[1]]), wzd(wvd[v[2]]) };
+    }
+
+    public Vector33[] wze(int face) => GetTriangle(face);
+
+    public Vector33 wyr(int face) => GetFaceNormal(face);
+
+    /// <summary>
+    /// A corner of a face in local coordinates.
+    /// </summary>
+    public Vector33 wyz(int face, int corner) => wvd[wve[face].Vertices[corner]];
+
+    public Vector33 GetFaceNormal(int face) => wyr(wve[face].Normal);
+
+    public Vector33[] GetNormals() => wve.Select(t => t.Normal).ToArray();
+
+    public SKColor wwx() => color;
+    public SKColor GetColor() => color;
+    public SKColor getColor() => color;
+    public void SetColor(SKColor value) => color = value;
+
+    public uint wyj() => pickId;
+    public uint GetId() => pickId;
+    public void wyi(uint value) => pickId = value;
+    public void SetLayer(uint value) => pickId = value;
+    public Guid GetKey() => key;
+    public Guid GetGuid() => key;
+    public string GetName() => name;
+    public string GetLabel() => name;
+    public void SetName(string value) => name = value;
+
+    public bool wxs() => selected;
+    public bool Selected() => selected;
+    public bool IsSelected() => selected;
+    public void Select() => selected = true;
+    public void Unselect() => selected = false;
+
+    /// <summary>
+    /// The model matrix (row vectors: world = local * matrix). The flag is kept for the callers
+    /// that ask for it; both forms give the stored matrix.
+    /// </summary>
+    public Matrix4 xaf(bool withPending) => transform;
+    public Matrix4 GetTransform(bool withPending = false) => transform;
+    public Matrix4 GetModelMatrix(bool withPending) => transform;
+    public void SetTransform(Matrix4 value) => transform = value;
+
+    /// <summary>
+    /// Applies a matrix after the current one.
+    /// </summary>
+    public void xae(Matrix4 matrix) => transform = transform * matrix;
+    public void Transform(Matrix4 matrix) => xae(matrix);
+    public void xab(Vector33 offset) => xae(Matrix4.CreateTranslation(offset));
+    public void Translate(float x, float y, float z) => xae(Matrix4.CreateTranslation(x, y, z));
+    public void TransformTranslate(float x, float y, float z) => Translate(x, y, z);
+
+    /// <summary>
+    /// Rotates by the angles in radians about X, then Y, then Z, around the given world point.
+    /// </summary>
+    public void Rotate(float x, float y, float z, Vector33 center, bool local = false)
+    {
+        xae(Matrix4.CreateTranslation(-center.X, -center.Y, -center.Z) * Matrix4.CreateRotationX(x) * Matrix4.CreateRotationY(y) * Matrix4.CreateRotationZ(z) * Matrix4.CreateTranslation(center));
+    }
+
+    public void TransformRotate(float x, float y, float z, Vector33 center, bool local) => Rotate(x, y, z, center, local);
+
+    public void Scale(float x, float y, float z, Vector33 origin)
+    {
+        xae(Matrix4.CreateTranslation(-origin.X, -origin.Y, -origin.Z) * Matrix4.CreateScale(x, y, z) * Matrix4.CreateTranslation(origin));
+    }
+
+    public Vector33 wzd(Vector33 local) => Vector33.Transform(local, transform);
+    public Vector33 ToWorld(Vector33 local) => wzd(local);
+    public Vector33 TransformPoint(Vector33 local) => wzd(local);
+    public Vector33 getPoint(Vector33 local) => wzd(local);
+
+    /// <summary>
+    /// A local normal turned into the world: rotated by the matrix and made unit length again.
+    /// </summary>
+    public Vector33 wyr(Vector33 normal) => Vector33.TransformNormalInverse(normal, transform.Inverted()).Normalized();
+
+    /// <summary>
+    /// Reverses the winding of every face, which turns its normal around.
+    /// </summary>
+    public void FlipNormals()
+    {
+        for (int i = 0; i < wve.Length; i++)
+        {
+            int first = wve[i].Vertices[1];
+            wve[i].Vertices[1] = wve[i].Vertices[2];
+            wve[i].Vertices[2] = first;
+            wve[i].Normal = new Vector33(-wve[i].Normal.X, -wve[i].Normal.Y, -wve[i].Normal.Z);
+        }
+        wyd();
+    }
+
+    public void FlipFaces() => FlipNormals();
+
+    /// <summary>
+    /// The box around the local vertices.
+    /// </summary>
+    public BoundingBox2 wxl()
+    {
+        if (bounds == null)
+        {
+            wyp();
+        }
+        return bounds;
+    }
+
+    public void wxm(BoundingBox2 value) => bounds = value;
+
+    /// <summary>
+    /// The box around the vertices in world coordinates.
+    /// </summary>
+    public BoundingBox2 wyq()
+    {
+        if (wvd.Length == 0)
+        {
+            return new BoundingBox2(wzd(Vector33.Zero), wzd(Vector33.Zero));
+        }
+        Vector33 min = new Vector33(float.MaxValue);
+        Vector33 max = new Vector33(float.MinValue);
+        foreach (Vector33 v in wvd)
+        {
+            Vector33 w = wzd(v);
+            min = Vector33.Min(min, w);
+            max = Vector33.Max(max, w);
+        }
+        return new BoundingBox2(min, max);
+    }
+
+    public BoundingBox2 GetBounds() => wyq();
+
+    public Vector33 GetCenter() => wyq().GetCenter();
+
+    /// <summary>
+    /// Recomputes the local box after the vertices changed.
+    /// </summary>
+    public void wyp()
+    {
+        if (wvd.Length == 0)
+        {
+            bounds = new BoundingBox2(Vector33.Zero, Vector33.Zero);
+            return;
+        }
+        Vector33 min = new Vector33(float.MaxValue);
+        Vector33 max = new Vector33(float.MinValue);
+        foreach (Vector33 v in wvd)
+        {
+            min = Vector33.Min(min, v);
+            max = Vector33.Max(max, v);
+        }
+        bounds = new BoundingBox2(min, max);
+    }
+
+    /// <summary>
+    /// Forgets everything computed from the geometry: box, volume, area and the vertex-to-face map.
+    /// </summary>
+    public void wyd()
+    {
+        bounds = null;
+        wvy = false;
+        wvz = false;
+        wwf = new List<int>[0];
+    }
+
+    public void ResetCaches() => wyd();
+    public void wyk() => wyd();
+    public void xai() => wyp();
+
+    /// <summary>
+    /// Builds the map from each vertex to the faces that use it.
+    /// </summary>
+    public void xas()
+    {
+        wwf = new List<int>[wvd.Length];
+        for (int i = 0; i < wwf.Length; i++)
+        {
+            wwf[i] = new List<int>();
+        }
+        for (int face = 0; face < wve.Length; face++)
+        {
+            for (int j = 0; j < 3; j++)
+            {
+                wwf[wve[face].Vertices[j]].Add(face);
+            }
+        }
+    }
+
+    public void wxk(float value)
+    {
+        volume = value;
+        wvy = true;
+    }
+
+    public void wxi(float value)
+    {
+        area = value;
+        wvz = true;
+    }
+
+    /// <summary>
+    /// The enclosed volume in world units, by the divergence theorem (sum of signed tetrahedra);
+    /// a closed mesh with outward normals gives a positive value.
+    /// </summary>
+    public virtual float GetVolume()
+    {
+        if (!wvy)
+        {
+            double sum = 0;
+            for (int i = 0; i < wve.Length; i++)
+            {
+                Vector33[] t = GetTriangle(i);
+                sum += Vector33.Dot(t[0], Vector33.Cross(t[1], t[2])) / 6.0;
+            }
+            wxk((float)sum);
+        }
+        return volume;
+    }
+
+    public virtual float GetSurfaceArea()
+    {
+        if (!wvz)
+        {
+            double sum = 0;
+            for (int i = 0; i < wve.Length; i++)
+            {
+                sum += wzb(i);
+            }
+            wxi((float)sum);
+        }
+        return area;
+    }
+
+    /// <summary>
+    /// The area of one face in world units.
+    /// </summary>
+    public float wzb(int face)
+    {
+        Vector33[] t = GetTriangle(face);
+        return Vector33.Cross(t[1] - t[0], t[2] - t[0]).Length() / 2f;
+    }
+
+    private Quad2[] creases = new Quad2[0];
+    private bool holdingSupport;
+
+    /// <summary>
+    /// The sharp edges found by LinkNeighbours: two vertices and the two faces beside them.
+    /// </summary>
+    public void wxg(Quad2[] value) => creases = value;
+    public Quad2[] GetCreases() => creases;
+
+    /// <summary>
+    /// True for the meshes of an attached object that carry a support.
+    /// </summary>
+    public bool isHoldingSupport() => holdingSupport;
+    public void SetHoldingSupport(bool value) => holdingSupport = value;
+
+    /// <summary>
+    /// Takes the given vertices (none keeps the current ones) and computes every face normal from
+    /// its corners, counter-clockwise seen from outside.
+    /// </summary>
+    public virtual void __n2c58d969bd118481135cfce1(Vector33[] points = null)
+    {
+        if (points != null)
+        {
+            wvd = points;
+        }
+        for (int i = 0; i < wve.Length; i++)
+        {
+            FaceIndices v = wve[i].Vertices;
+            wve[i].Normal = Vector33.Cross(wvd[v[1]] - wvd[v[0]], wvd[v[2]] - wvd[v[0]]).Normalized();
+        }
+        wyd();
+    }
+
+    public void wyo(Vector33[] points) => __n2c58d969bd118481135cfce1(points);
+
+    public virtual float GetCachedArea() => GetSurfaceArea();
+
+    /// <summary>
+    /// The height of the mesh's world box, the length of a beam-like mesh.
+    /// </summary>
+    public virtual float GetCachedLength()
+    {
+        BoundingBox2 box = wyq();
+        return box.GetMax().Z - box.GetMin().Z;
+    }
+
+    /// <summary>
+    /// The bytes the mesh takes in a project file: 12 per vertex, 36 per face.
+    /// </summary>
+    public long GetByteSize() => 12L * wvd.Length + 36L * wve.Length;
+
+    /// <summary>
+    /// A mesh owns one pick id per face, from its id on: the id of face i is id + i.
+    /// </summary>
+    public virtual bool IsWithinRange(uint index) => index >= pickId && index < pickId + (uint)__n7f6d2c25bceaac29313936ed();
+    public bool ContainsFlag(uint index) => IsWithinRange(index);
+    public int GetSpanIndex(uint index) => (int)(index - pickId);
+    public Triangle3[] GetSpans() => wve;
+    public Vector33[] GetSpanGroups() => wvd;
+
+    /// <summary>
+    /// The lowest and highest corner of a face, in local coordinates.
+    /// </summary>
+    public Vector33 GetMinPoint(int face)
+    {
+        FaceIndices v = wve[face].Vertices;
+        return Vector33.Min(wvd[v[0]], Vector33.Min(wvd[v[1]], wvd[v[2]]));
+    }
+
+    public Vector33 GetMaxPoint(int face)
+    {
+        FaceIndices v = wve[face].Vertices;
+        return Vector33.Max(wvd[v[0]], Vector33.Max(wvd[v[1]], wvd[v[2]]));
+    }
+
+    public Vector33 TransformMinPoint(Vector33 local) => wzd(local);
+    public Vector33 TransformMaxPoint(Vector33 local) => wzd(local);
+
+    public void TransformRotateBy(float x, float y, float z, Vector33 center) => Rotate(x, y, z, center);
+
+    /// <summary>
+    /// Rotates by the angles about the pivot, then moves by the offset.
+    /// </summary>
+    public void TransformRotate(Vector33 angles, Vector33 pivot, Vector33 offset, bool local)
+    {
+        Rotate(angles.X, angles.Y, angles.Z, pivot, local);
+        xab(offset);
+    }
+
+    /// <summary>
+    /// The faces in world coordinates, one entry per face, tagged with the face's pick id.
+    /// </summary>
+    public Triangle5[] CollectPrimitives()
+    {
+        Triangle5[] result = new Triangle5[wve.Length];
+        for (int i = 0; i < wve.Length; i++)
+        {
+            Vector33[] t = GetTriangle(i);
+            Vector33 centroid = (t[0] + t[1] + t[2]) / 3f;
+            result[i] = new Triangle5(t[0], centroid, 0, centroid, pickId + (uint)i, GetFaceNormal(i), t[0], t[1], t[2]);
+        }
+        return result;
+    }
+
+    public HitTestContext[] CollectMaterials()
+    {
+        HitTestContext[] result = new HitTestContext[wve.Length];
+        for (int i = 0; i < wve.Length; i++)
+        {
+            result[i] = new HitTestContext(this, i);
+        }
+        return result;
+    }
+
+    public HitTestContext wzs(int face) => new HitTestContext(this, face);
+    public HitTestContext[] wzr() => CollectMaterials();
+
+    public List<Triangle2> RenderAsModel(int layer, SKColor color)
+    {
+        List<Triangle2> result = new List<Triangle2>(wve.Length);
+        for (int i = 0; i < wve.Length; i++)
+        {
+            Vector33[] t = GetTriangle(i);
+            result.Add(new Triangle2(t[0], t[1], t[2]));
+        }
+        return result;
+    }
+
+    private object mark;
+    private bool hidden;
+    private float weight;
+    private float height;
+
+    public void SetMark(object value) => mark = value;
+    public object GetMark() => mark;
+    public void NowShowing() => hidden = false;
+    public bool IsHidden() => hidden;
+    public void ResetState()
+    {
+        Unselect();
+        mark = null;
+    }
+
+    public void RefreshAll()
+    {
+        wyd();
+        wyp();
+    }
+
+    public void PrepareAll() => xas();
+    public void UpdateAll() => wyp();
+    public void ResetAllMaterials() => mark = null;
+
+    /// <summary>
+    /// The weight in grams of resin the mesh holds, at 1.1 g/cm3 (volume in mm3).
+    /// </summary>
+    public void CalculateWeight() => weight = GetVolume() * 1.1f / 1000f;
+    public float GetWeight() => weight;
+    public void CalculateHeight()
+    {
+        BoundingBox2 box = wyq();
+        height = box.GetMax().Z - box.GetMin().Z;
+    }
+
+    public float GetHeight() => height;
+
+    /// <summary>
+    /// A deep copy: its own vertex and face arrays and a new key, so editing it leaves this mesh
+    /// as it is.
+    /// </summary>
+    public Mesh2 Copy() => CloneCore();
+
+    protected virtual Mesh2 CloneCore() => CloneShape();
+    protected virtual Mesh2 CloneShape() => CreateCopy();
+    protected virtual Mesh2 CreateCopy() => __nc0a9b7ffbaa0abc2c26475e1();
+
+    protected virtual Mesh2 __nc0a9b7ffbaa0abc2c26475e1()
+    {
+        Mesh2 copy = (Mesh2)MemberwiseClone();
+        copy.key = Guid.NewGuid();
+        copy.wvd = (Vector33[])wvd.Clone();
+        copy.wve = wve.Select(t => new Triangle3(t.Vertices[0], t.Vertices[1], t.Vertices[2], t.Normal, t.Neighbors[0], t.Neighbors[1], t.Neighbors[2])).ToArray();
+        copy.wyd();
+        return copy;
+    }
 }

@@ -32,7 +32,7 @@ internal sealed class SelectAllCommand : CommandBase
                     continue;
                 }
 
-                foreach (ItemLink2 link in stl.Supports.GetItems())
+                foreach (ItemLink2 link in stl.Supports.GetGroups())
                 {
                     link.SetSelected(true);
                 }
@@ -42,7 +42,7 @@ internal sealed class SelectAllCommand : CommandBase
         {
             // Only parts that can be selected and are idle get activated; busy parts keep their
             // state.
-            foreach (StlModel stl in Workspace.Stls.Where(s => s.CanSelect()).Where(s => s.GetState() == PartState.Idle))
+            foreach (StlModel stl in Workspace.Stls.Where(s => s.CanSelect()).Where(s => s.GetState() == PartState.Normal))
             {
                 stl.OnActivate(0u);
             }

@@ -1,7 +1,420 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using MiteZa.io;
 
-[ModelType(MiteZa.io.FTypes.FStl)]
+/// <summary>
+/// A part on the build platform: its meshes (the items of ClonedObject), the objects attached to
+/// it (supports, drain holes, modifiers), its critical-feature bundle and its kind. The callers
+/// use several names for one member (GetAttachments, ably, getModifiers ...); they stand side by
+/// side here.
+/// </summary>
+[ModelType(FTypes.FStl)]
 public class StlModel : ClonedObject, IPropertyHost
 {
+    private List<AttachableBase> attachments = new List<AttachableBase>();
+    private PartState kind = PartState.None;
+    private string fileName = string.Empty;
+    private float scale = 1f;
+    private bool busy;
+    private bool hollow;
+    private BoundingBox2 bounds;
+
+    /// <summary>
+    /// The critical features (creases, surfaces, points) found for support generation.
+    /// </summary>
+    public SceneBundle abll;
+
+    /// <summary>
+    /// The overhang and island overlay shown while supporting; made by SupportOverlay.
+    /// </summary>
+    public SupportOverlay ablt;
+
+    /// <summary>
+    /// The linked part this one was mirrored or copied from, if any.
+    /// </summary>
+    public StlModel FLinkParent;
+
+    public StlModel()
+    {
+    }
+
+    public StlModel(string name) : base(name)
+    {
+        fileName = name;
+    }
+
+    public StlModel(string name, Mesh2 mesh) : this(name)
+    {
+        GetItems().Add(mesh);
+        ComputeBounds();
+    }
+
+    public StlModel(string name, List<Mesh2> meshes) : this(name)
+    {
+        GetItems().AddRange(meshes);
+        ComputeBounds();
+    }
+
+    public SceneBundle SupportBundle
+    {
+        get { return abll; }
+        set { abll = value; }
+    }
+
+    public SceneBundle Supports => abll;
+
+    public new short PropertyCount => 5;
+
+    /// <summary>
+    /// After ClonedObject's part (id, label, visibility, meshes): the attached objects, the kind,
+    /// the file name, the scale and the critical-feature bundle.
+    /// </summary>
+    public new void Attach(ISettingSetter writer)
+    {
+        if (!SerializationHelper.IsScanning)
+        {
+            base.Attach(writer);
+        }
+        SerializationHelper.WriteDepth(writer, PropertyCount);
+        writer.Write(attachments);
+        writer.Write((int)kind);
+        writer.Write(fileName);
+        writer.Write(scale);
+        writer.Write(abll);
+    }
+
+    public new void Detach(ISettingsReader reader)
+    {
+        if (!SerializationHelper.IsScanning)
+        {
+            base.Detach(reader);
+        }
+        SerializationHelper.ReadDepth(reader);
+        attachments = reader.ReadList<AttachableBase>() ?? new List<AttachableBase>();
+        foreach (AttachableBase attachment in attachments)
+        {
+            attachment.SetModel(this);
+        }
+        kind = (PartState)reader.ReadInt();
+        fileName = reader.ReadString();
+        scale = reader.ReadFloat();
+        abll = reader.ReadObject<SceneBundle>();
+        ComputeBounds();
+    }
+
+    public string GetSwarmId() => GetLabel();
+    public string GetFileName() => fileName;
+    public string getFileName() => fileName;
+    public void SetFileName(string value) => fileName = value;
+    public Guid StlGuid() => GetUniqueId();
+    public StlModel StlSettings() => this;
+
+    public List<Mesh2> GetMeshList() => GetItems();
+    public List<Mesh2> GetObjects() => GetItems();
+    public List<Mesh2> GetRenderMeshes() => GetItems();
+    public Mesh2 GetMesh() => GetItems().FirstOrDefault();
+
+    public List<AttachableBase> GetAttachments() => attachments;
+    public List<AttachableBase> Attachments() => attachments;
+    public List<AttachableBase> GetAttachedObjects() => attachments;
+    public List<AttachableBase> GetChildren() => attachments;
+    public List<AttachableBase> GetEntities() => attachments;
+    public List<AttachableBase> GetSupports() => attachments;
+    public List<AttachableBase> getSupports() => attachments;
+    public List<AttachableBase> getModifiers() => attachments;
+    public List<AttachableBase> ably() => attachments;
+    public List<AttachableBase> GetSupportObjects() => attachments;
+    public bool HasSupports() => attachments.Count > 0;
+
+    /// <summary>
+    /// The kind of part: an ordinary part (None), a floor, a model ...
+    /// </summary>
+    public PartState ablw() => kind;
+    public PartState GetPartState() => kind;
+    public PartState getMaterial() => kind;
+    public void ablx(PartState value) => kind = value;
+
+    /// <summary>
+    /// The display state: Selected while selected, else Normal.
+    /// </summary>
+    public PartState GetState() => IsSelected() ? PartState.Selected : PartState.Normal;
+
+    public bool IsBusy() => busy;
+    public void SetBusy(bool value) => busy = value;
+    public bool IsHollow() => hollow;
+    public void SetHollow(bool value) => hollow = value;
+    public float GetScale() => scale;
+
+    /// <summary>
+    /// The box around all meshes in world coordinates; computed again by ComputeBounds after a
+    /// change.
+    /// </summary>
+    public new BoundingBox2 GetBounds()
+    {
+        if (bounds == null)
+        {
+            ComputeBounds();
+        }
+        return bounds;
+    }
+
+    public void ComputeBounds()
+    {
+        List<BoundingBox2> boxes = GetItems().Where(m => !m.IsEmpty()).Select(m => m.wyq()).ToList();
+        if (boxes.Count == 0)
+        {
+            bounds = new BoundingBox2(Vector33.Zero, Vector33.Zero);
+            return;
+        }
+        Vector33 min = boxes.Select(b => b.GetMin()).Aggregate(Vector33.Min);
+        Vector33 max = boxes.Select(b => b.GetMax()).Aggregate(Vector33.Max);
+        bounds = new BoundingBox2(min, max);
+    }
+
+    public BoundingBox2 GetBoundingBox() => GetBounds();
+    public BoundingBox2 GetWorldBounds() => GetBounds();
+    public BoundingBox2 GetWorldBoundingBox() => GetBounds();
+    public BoundingBox2 GetMeshBounds() => GetBounds();
+    public BoundingBox2 GetBoundingBoxInWorld() => GetBounds();
+    public BoundingBox2 abma() => GetBounds();
+    public BoundingBox2 abmc() => GetBounds();
+    public void abmb(BoundingBox2 value) => bounds = value;
+    public void abmd(BoundingBox2 value) => bounds = value;
+
+    /// <summary>
+    /// The footprint: the box flattened onto the part's lowest Z, which is what must lie on the
+    /// platform.
+    /// </summary>
+    public BoundingBox2 GetBaseBounds()
+    {
+        BoundingBox2 box = GetBounds();
+        return new BoundingBox2(box.GetMin(), new Vector33(box.GetMax().X, box.GetMax().Y, box.GetMin().Z));
+    }
+
+    /// <summary>
+    /// The part's box grown by the boxes of its attached objects' meshes.
+    /// </summary>
+    public BoundingBox2 GetWorldBoundingBoxInclSupports()
+    {
+        BoundingBox2 box = GetBounds();
+        Vector33 min = box.GetMin();
+        Vector33 max = box.GetMax();
+        foreach (Mesh2 mesh in attachments.SelectMany(a => a.GetItems()).Where(m => !m.IsEmpty()))
+        {
+            BoundingBox2 b = mesh.wyq();
+            min = Vector33.Min(min, b.GetMin());
+            max = Vector33.Max(max, b.GetMax());
+        }
+        return new BoundingBox2(min, max);
+    }
+
+    public float GetMinZ() => GetBounds().GetMin().Z;
+    public float GetBottomZ() => GetMinZ();
+    public float GetPlateZ() => GetMinZ();
+    public float GetSliceZStart() => GetMinZ();
+    public float ablu() => GetMinZ();
+    public Vector33 GetCenterPosition() => GetBounds().GetCenter();
+    public Vector33 GetPosition() => GetCenterPosition();
+
+    public override float GetSourceWidth()
+    {
+        BoundingBox2 box = GetBounds();
+        return box.GetMax().X - box.GetMin().X;
+    }
+
+    public float GetSourceHeight()
+    {
+        BoundingBox2 box = GetBounds();
+        return box.GetMax().Y - box.GetMin().Y;
+    }
+
+    /// <summary>
+    /// Moves the part with everything attached to it.
+    /// </summary>
+    public override void Transform(float x, float y, float z)
+    {
+        ApplyMatrix(Matrix4.CreateTranslation(x, y, z));
+    }
+
+    public void Transform(Vector33 offset) => Transform(offset.X, offset.Y, offset.Z);
+
+    /// <summary>
+    /// Rotates by the angles in radians about X, then Y, then Z, around the pivot.
+    /// </summary>
+    public void Rotate(float x, float y, float z, Vector33 pivot)
+    {
+        ApplyMatrix(Matrix4.CreateTranslation(-pivot) * Matrix4.CreateRotationX(x) * Matrix4.CreateRotationY(y) * Matrix4.CreateRotationZ(z) * Matrix4.CreateTranslation(pivot));
+    }
+
+    /// <summary>
+    /// Scales around the pivot; a uniform factor is kept in the part's scale.
+    /// </summary>
+    public void Scale(float x, float y, float z, Vector33 pivot)
+    {
+        ApplyMatrix(Matrix4.CreateTranslation(-pivot) * Matrix4.CreateScale(x, y, z) * Matrix4.CreateTranslation(pivot));
+        if (x == y && y == z)
+        {
+            scale *= x;
+        }
+    }
+
+    /// <summary>
+    /// Applies a matrix after the current placement of the meshes and of the attached objects.
+    /// </summary>
+    public void ApplyMatrix(Matrix4 matrix)
+    {
+        foreach (Mesh2 mesh in GetItems())
+        {
+            mesh.xae(matrix);
+        }
+        ApplyChildMatrix(matrix);
+        ComputeBounds();
+    }
+
+    public void ApplyChildMatrix(Matrix4 matrix)
+    {
+        foreach (Mesh2 mesh in attachments.SelectMany(a => a.GetItems()))
+        {
+            mesh.xae(matrix);
+        }
+    }
+
+    public void ApplyTransform(Matrix4 matrix, bool childrenOnly)
+    {
+        if (childrenOnly)
+        {
+            ApplyChildMatrix(matrix);
+        }
+        else
+        {
+            ApplyMatrix(matrix);
+        }
+    }
+
+    /// <summary>
+    /// Moves the part up or down so that its lowest point lies at the given height.
+    /// </summary>
+    public void PlaceOnPlatform(float z)
+    {
+        Transform(0f, 0f, z - GetMinZ());
+    }
+
+    /// <summary>
+    /// Mirrors over the planes through the part's centre whose flags are set. An odd number of
+    /// mirrors turns the faces inside out, so their winding is reversed.
+    /// </summary>
+    public void Mirror(bool x, bool y, bool z)
+    {
+        Vector33 center = GetCenterPosition();
+        ApplyMatrix(Matrix4.CreateTranslation(-center) * Matrix4.CreateScale(x ? -1f : 1f, y ? -1f : 1f, z ? -1f : 1f) * Matrix4.CreateTranslation(center));
+        if (((x ? 1 : 0) + (y ? 1 : 0) + (z ? 1 : 0)) % 2 == 1)
+        {
+            InvertNormals();
+        }
+    }
+
+    public void InvertNormals()
+    {
+        foreach (Mesh2 mesh in GetItems())
+        {
+            mesh.FlipNormals();
+        }
+    }
+
+    public float GetVolume() => GetItems().Sum(m => m.GetVolume());
+    public float __na74e2a17c69794ef06f88ada() => GetVolume();
+    public float GetSurfaceArea() => GetItems().Sum(m => m.GetSurfaceArea());
+    public float GetSupportVolume() => attachments.SelectMany(a => a.GetItems()).Sum(m => m.GetVolume());
+
+    /// <summary>
+    /// The values the part info panel shows.
+    /// </summary>
+    public PartProperties GetFNCCalculations()
+    {
+        BoundingBox2 box = GetBounds();
+        float area = GetSurfaceArea();
+        float volume = GetVolume();
+        return new PartProperties
+        {
+            DisplayName = GetLabel(),
+            SurfaceAreaMm2 = area,
+            SurfaceAreaCm2 = area / 100f,
+            VolumeMm3 = volume,
+            VolumeMl = volume / 1000f,
+            SizeX = box.GetMax().X - box.GetMin().X,
+            SizeY = box.GetMax().Y - box.GetMin().Y,
+            SizeZ = box.GetMax().Z - box.GetMin().Z,
+            VolumeSupportMm3 = GetSupportVolume(),
+            FaceCount = GetItems().Sum(m => m.GetTriangleCount()),
+            VertexCount = GetItems().Sum(m => m.GetVertices().Length),
+            FloorZ = box.GetMin().Z,
+        };
+    }
+
+    /// <summary>
+    /// A new part with copies of the meshes and attached objects, a new id, and not selected.
+    /// </summary>
+    public StlModel duplicate()
+    {
+        StlModel copy = (StlModel)CloneCore();
+        copy.attachments = attachments.Select(a => a.Clone()).ToList();
+        copy.setupFlatConnected();
+        copy.SetSelected(false);
+        copy.bounds = null;
+        return copy;
+    }
+
+    public StlModel abmo() => duplicate();
+
+    /// <summary>
+    /// Points every attached object at this part, as after a copy or a load.
+    /// </summary>
+    public void setupFlatConnected()
+    {
+        foreach (AttachableBase attachment in attachments)
+        {
+            attachment.SetModel(this);
+        }
+    }
+
+    public override void OnActivate(uint pid)
+    {
+        SetSelected(true);
+    }
+
+    public override void OnDeactivate(uint pid)
+    {
+        SetSelected(false);
+        foreach (Mesh2 mesh in GetItems())
+        {
+            mesh.Unselect();
+        }
+    }
+
+    /// <summary>
+    /// Work to do after an undo step restored the part: its box is computed again.
+    /// </summary>
+    public void ApplyUpdate() => ComputeBounds();
+
+    public void Refresh()
+    {
+        foreach (Mesh2 mesh in GetItems())
+        {
+            mesh.RefreshAll();
+        }
+        ComputeBounds();
+    }
+
+    public void Rebuild()
+    {
+        setupFlatConnected();
+        ComputeBounds();
+    }
+
+    public void DisposeMesh()
+    {
+        GetItems().Clear();
+        bounds = null;
+    }
 }

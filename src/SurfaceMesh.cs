@@ -9,6 +9,17 @@ using Skia = SkiaSharp;
 [ModelTypeAttribute(MiteZa.io.FTypes.FMesh)]
 public partial class SurfaceMesh : Mesh2, IPropertyHost
 {
+    public SurfaceMesh(uint id, Skia.SKColor skcolor) : base(id, skcolor)
+    {
+    }
+
+    /// <summary>
+    /// For the project reader, which fills the mesh in Detach.
+    /// </summary>
+    private SurfaceMesh()
+    {
+    }
+
     /// <summary>
     /// Builds the shared-vertex mesh straight from loose triangles; the capacity passed to the base
     /// is the triangle count.
@@ -572,20 +583,20 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             while (!done)
             {
                 EdgeKey? next = (from m in remaining
-                                 where m.yld == current.yle || m.yle == current.yle
+                                 where m.First == current.Second || m.Second == current.Second
                                  select m).Cast<EdgeKey?>().FirstOrDefault();
                 if (next.HasValue)
                 {
                     EdgeKey value = next.Value;
                     remaining.Remove(value);
-                    EdgeKey oriented = new EdgeKey(value.yld, value.yle);
-                    if (value.yle == current.yle)
+                    EdgeKey oriented = new EdgeKey(value.First, value.Second);
+                    if (value.Second == current.Second)
                     {
-                        oriented = new EdgeKey(value.yle, value.yld);
+                        oriented = new EdgeKey(value.Second, value.First);
                     }
                     loop.Add(oriented);
                     // The loop closes when the chain returns to the first edge's start vertex.
-                    if (oriented.yle == first.yld)
+                    if (oriented.Second == first.First)
                     {
                         loops.Add(loop);
                         loop = new List<EdgeKey>();
@@ -611,14 +622,14 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             if (item.Count >= 3)
             {
                 EdgeKey edge = item[0];
-                Vector33 fromVect = edge.ylf(wxb());
+                Vector33 fromVect = edge.ComputeDifference(wxb());
                 edge = item[1];
                 // The reference normal comes from the first two edge vectors. An edge is treated
                 // as out of plane when its dot product with that normal is above 0.01.
-                Vector33 normal = Vector33.abvc(fromVect, edge.ylf(wxb()));
+                Vector33 normal = Vector33.abvc(fromVect, edge.ComputeDifference(wxb()));
                 foreach (EdgeKey item2 in item)
                 {
-                    if (Vector33.abvb(item2.ylf(wxb()), normal) > 0.01f)
+                    if (Vector33.abvb(item2.ComputeDifference(wxb()), normal) > 0.01f)
                     {
                         planar = false;
                         break;
@@ -630,15 +641,15 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 // edge in the same direction, ylg is called on each edge of the loop.
                 foreach (Triangle3 face in faces)
                 {
-                    if (face.ContainsVertexPair(start.yld, start.yle))
+                    if (face.ContainsVertexPair(start.First, start.Second))
                     {
                         break;
                     }
-                    if (face.HasEdgeFrom(start.yld, start.yle))
+                    if (face.HasEdgeFrom(start.First, start.Second))
                     {
                         foreach (EdgeKey item3 in item)
                         {
-                            item3.ylg();
+                            item3.Swap();
                         }
                         break;
                     }

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using MiteZa.io;
 using MiteZa.objects;
 using SkiaSharp;
@@ -63,6 +65,18 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
         streamIo.Write(GetPosition());
         streamIo.Write<GumballOptions>(Options);
         streamIo.Write(GetScale());
+    }
+
+    public new void Detach(ISettingsReader streamIo)
+    {
+        if (!SerializationHelper.BinaryConversion)
+            base.Detach(streamIo);
+        SerializationHelper.ReadDepth(streamIo);
+        SetObjectId(streamIo.ReadGuid());
+        SetPosition(streamIo.ReadVector3());
+        Options = streamIo.ReadObject<GumballOptions>();
+        SetScale(streamIo.ReadFloat());
+        _pickId = Workspace.NextPickId(1);
     }
 
     public FLinkedCopy Clone() => (FLinkedCopy)CloneCore();

@@ -5,7 +5,6 @@ using System.Text;
 using MiteZa.fobject;
 using MiteZa.fsettings;
 using MiteZa.fsettings.v2;
-using MiteZa.function;
 using MiteZa.objects;
 
 namespace MiteZa.io
@@ -44,7 +43,7 @@ namespace MiteZa.io
                 throw new Exception("The 3sl file is saved by an updated Renvatix 3D version, please update this software to the latest version");
             }
             
-            WhiteLabel wl = WhiteLabel.Renvatix3D;
+            WhiteLabel wl = RenderDefaults.GetBrand();
             // The header is matched to a WhiteLabel name ignoring case. Any text that is not a
             // known brand fails here.
             if(!Enum.TryParse(this.header.Trim(), true, out wl))
