@@ -48,7 +48,7 @@ public class FormBase : Form, IInteractive, IFormHost
 	/// Compare-and-swap loop: if another thread replaced the delegate between the read and the
 	/// swap, it retries, so no subscription is lost. The other three methods follow the same rule.
 	/// </summary>
-	public void AddConfirmed(EventHandler a)
+	public void AddAcceptHandler(EventHandler a)
 	{
 		EventHandler load = confirmed;
 		EventHandler value;
@@ -61,7 +61,7 @@ public class FormBase : Form, IInteractive, IFormHost
 		while ((object)load != value);
 	}
 
-	public void RemoveConfirmed(EventHandler a)
+	public void RemoveAcceptHandler(EventHandler a)
 	{
 		EventHandler load = confirmed;
 		EventHandler value;
@@ -74,7 +74,7 @@ public class FormBase : Form, IInteractive, IFormHost
 		while ((object)load != value);
 	}
 
-	public void AddCancelled(EventHandler a)
+	public void AddCancelHandler(EventHandler a)
 	{
 		EventHandler beforeClosing = cancelled;
 		EventHandler value;
@@ -87,7 +87,7 @@ public class FormBase : Form, IInteractive, IFormHost
 		while ((object)beforeClosing != value);
 	}
 
-	public void RemoveCancelled(EventHandler a)
+	public void RemoveCancelHandler(EventHandler a)
 	{
 		EventHandler beforeClosing = cancelled;
 		EventHandler value;
@@ -116,7 +116,7 @@ public class FormBase : Form, IInteractive, IFormHost
 		}
 	}
 
-	public Func<bool> GetCanExecute()
+	public Func<bool> GetCanCancel()
 	{
 		return beforeDisableCheck;
 	}
@@ -124,10 +124,14 @@ public class FormBase : Form, IInteractive, IFormHost
 	/// <summary>
 	/// Guard for every close whose DialogResult is not OK; returning false keeps the form open.
 	/// </summary>
-	public void SetCanExecute(Func<bool> a)
+	public void SetCanCancel(Func<bool> a)
 	{
 		beforeDisableCheck = a;
 	}
+
+	public Func<bool> GetCanExecute() => ConfirmGuard;
+
+	public void SetCanExecute(Func<bool> a) => ConfirmGuard = a;
 
 	protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 	{
@@ -175,7 +179,7 @@ public class FormBase : Form, IInteractive, IFormHost
 		}
 		else
 		{
-			if (GetCanExecute() != null && !GetCanExecute()())
+			if (GetCanCancel() != null && !GetCanCancel()())
 			{
 				e.Cancel = true;
 				return;

@@ -88,6 +88,50 @@ internal sealed class FrameRecord : FileExporter
 
 	private uint blockCount;
 
+	public FrameRecord(string path)
+		: base(path)
+	{
+		SetIsReady(false);
+	}
+
+	/// <summary>
+	/// Fills the header from the machine and profile (times and thicknesses are stored in seconds
+	/// and millimetres, the pixel size in microns) and a 224 by 168 preview of two bytes a pixel.
+	/// </summary>
+	public FrameRecord(string path, MiteZa.fsettings.Machine machine, MiteZa.fsettings.PrintProfile profile, SKBitmap preview, int layerCount, float layerHeight)
+		: base(machine, profile, path)
+	{
+		SetIsReady(false);
+		SetOutputPath(path, ".pws");
+		Signature = "ANYCUBIC\0\0\0\0".ToCharArray();
+		FormatVersion = 1;
+		HeaderCount = 4;
+		Tag = "HEADER\0\0\0\0\0\0".ToCharArray();
+		PixelSize = machine.GetPixelSize().X * 1000f;
+		RowHeight = profile.LayerThickness / 1000f;
+		ExposureStart = profile.ExposureTime / 1000f;
+		ExposureStop = profile.ExposureOffTimeBetweenLayers / 1000f;
+		ExposureLevel = profile.ExposureTimeBottom / 1000f;
+		ExposureBias = profile.ExposureNrOfBottomLayers;
+		MoveStartX = profile.ZLiftDistance;
+		MoveStartY = profile.ZLiftSpeed;
+		MoveSpeed = profile.ZLiftSpeedRetract;
+		ColumnCount = MiteZa.fsettings.PrintProfile.GetAntiAliasingSamples(profile.AntiAliasing);
+		Width = machine.PixelsX;
+		Height = machine.PixelsY;
+		Tier = (uint)profile.GetPrintTimeSeconds(machine, layerCount);
+		Label = "PREVIEW\0\0\0\0\0".ToCharArray();
+		Footer = new char[4];
+		BitmapWidth = 224;
+		BitmapHeight = 168;
+		SKBitmap bitmap = DrawingHelpers.ResizeBitmap(preview, BitmapWidth, BitmapHeight);
+		Pixels = PixelConverter.EncodeWordRuns(DrawingHelpers.GetPixelBytes(bitmap, false), false, false);
+		bitmap.Dispose();
+		Trailer = "LAYERDEF\0\0\0\0".ToCharArray();
+		BlockCount = (uint)layerCount;
+		ExtraSize = 4u + 32u * BlockCount;
+	}
+
 	[PropertyGroup("OtherFileProperties")]
 	[ReadOnly(true)]
 	public uint FormatVersion
@@ -347,13 +391,13 @@ internal sealed class FrameRecord : FileExporter
 		}
 	}
 
-	public override void BuildNodes(List<LayerItem> items)
+	public override void EncodeLayers(List<LayerItem> items)
 	{
 		foreach (LayerItem item in items)
 		{
-			ImageTile tile = new ImageTile(isn().Count, item.kxf(), item.kxh(), item.kxo(), MoveStartX, MoveSpeed);
+			ImageTile tile = new ImageTile(GetLayers().Count, item.kxf(), item.kxh(), item.kxo(), MoveStartX, MoveSpeed);
 			tile.kxp(item.kxb());
-			isn().Add(tile);
+			GetLayers().Add(tile);
 		}
 	}
 
@@ -453,19 +497,19 @@ internal sealed class FrameRecord : FileExporter
 			throw new InvalidDataException("Invalid preview image size.");
 		}
 		Pixels = d.ReadBytes((int)previewSize);
-		SKBitmap e = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.vhl(BitmapWidth, BitmapHeight, Pixels), BitmapWidth, BitmapHeight, SKColorType.Bgra8888);
-		itj().Add(e);
+		SKBitmap e = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsAscending(BitmapWidth, BitmapHeight, Pixels), BitmapWidth, BitmapHeight, SKColorType.Bgra8888);
+		GetBitmaps().Add(e);
 		d.BaseStream.Position = DataOffset;
 		Trailer = d.ReadChars(12);
 		ExtraSize = d.ReadUInt32();
 		BlockCount = d.ReadUInt32();
-		psf((float)Width * PixelSize / 1000f, (float)Height * PixelSize / 1000f, Width, Height, (int)BlockCount);
+		InitializeCanvas((float)Width * PixelSize / 1000f, (float)Height * PixelSize / 1000f, Width, Height, (int)BlockCount);
 	}
 
 	protected override void WriteItem(Stream stream, int index)
 	{
 		ImageTile e = new ImageTile(index, 0.5f * RowHeight + (float)index * RowHeight, RowHeight, 0f, 0f, 0f);
 		e.__n6d039340197a85af78e9ad4d(stream, this);
-		isn().Add(e);
+		GetLayers().Add(e);
 	}
 }

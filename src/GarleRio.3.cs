@@ -65,13 +65,13 @@ internal static class FileImportExport
     public static void BeginFileLoad(string path)
     {
         SetCurrentFilePath(path);
-        AppHost.een().nut(Path.GetFileName(GetCurrentFilePath()) + StringTable.lkx(-1394823181) + RenderDefaults.GetTitleText());
+        AppHost.GetStorage().SetStatusText(Path.GetFileName(GetCurrentFilePath()) + StringTable.lkx(-1394823181) + RenderDefaults.GetTitleText());
     }
 
     public static void ClearCurrentFile()
     {
         SetCurrentFilePath(string.Empty);
-        AppHost.een().nut(RenderDefaults.GetTitleText());
+        AppHost.GetStorage().SetStatusText(RenderDefaults.GetTitleText());
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ internal static class FileImportExport
         Workspace.oig.ResetTransactionCount();
         Workspace.ops();
         Workspace.oqe();
-        AppHost.een().nuo(refreshList: true, status: false);
+        AppHost.GetStorage().ScheduleCleanup(refreshList: true, status: false);
     }
 
     /// <summary>
@@ -106,10 +106,10 @@ internal static class FileImportExport
     /// </summary>
     public static void ImportFile(string path, bool useExistingObjects, bool runOption)
     {
-        AppHost.efj().__n177d4d7534a565f3b0f27475();
+        AppHost.GetUpdater().__n177d4d7534a565f3b0f27475();
         if (!File.Exists(path))
         {
-            AppHost.eff().Delete(ResourceStrings.gpn() + Environment.NewLine + path);
+            AppHost.GetTheme().Delete(ResourceStrings.gpn() + Environment.NewLine + path);
             return;
         }
         // Runs a toolbar action when no operation is active, before the file checks below.
@@ -121,22 +121,22 @@ internal static class FileImportExport
         // The extension is lowercased and the separator stripped so it can be compared with the
         // entries of the supported-format list.
         string text = fileInfo.Extension.ToLower().Replace(StringTable.lkx(-1394822569), string.Empty);
-        if (!AppHost.efz().Select((ExportOption exportOption) => exportOption.zyk()).Contains(text))
+        if (!AppHost.GetPrintLinks().Select((ExportOption exportOption) => exportOption.zyk()).Contains(text))
         {
-            AppHost.eff().Delete(ResourceStrings.ieo() + StringTable.lkx(-1394826772) + Environment.NewLine + text);
+            AppHost.GetTheme().Delete(ResourceStrings.ieo() + StringTable.lkx(-1394826772) + Environment.NewLine + text);
             return;
         }
         // Empty files are rejected before any importer is made.
         if (fileInfo.Length == 0L)
         {
-            AppHost.eff().Delete(ResourceStrings.gpk() + StringTable.lkx(-1394825670) + fileInfo.Name);
+            AppHost.GetTheme().Delete(ResourceStrings.gpk() + StringTable.lkx(-1394825670) + fileInfo.Name);
             return;
         }
         // Files over 20,000,000 bytes stop here with no prompt, for this brand and only when this
         // check on the current state passes.
-        if (fileInfo.Length > 20000000 && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.efj().__n97cfb1666dc31a59035fe650(AppHost.efj().__nc41a3489b692b9231c9fb643()))
+        if (fileInfo.Length > 20000000 && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.GetUpdater().__n97cfb1666dc31a59035fe650(AppHost.GetUpdater().__nc41a3489b692b9231c9fb643()))
         {
-            AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.gqz() + StringTable.lkx(-1394820649) + fileInfo.Length + StringTable.lkx(-1394830604), ResourceStrings.gmo());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.gqz() + StringTable.lkx(-1394820649) + fileInfo.Length + StringTable.lkx(-1394830604), ResourceStrings.gmo());
             return;
         }
         // Files over 500,000,000 bytes need the user's confirmation when the large-file warning
@@ -146,7 +146,7 @@ internal static class FileImportExport
             // Converts bytes to whole megabytes for the prompt; for example, 750,000,000 bytes
             // shows as 750.
             long num = (long)((float)fileInfo.Length / 1000000f);
-            if (!AppHost.eff().Validate(string.Format(ResourceStrings.gyc(), fileInfo.Name, num), ResourceStrings.igx(), MessageKind.bai))
+            if (!AppHost.GetTheme().Validate(string.Format(ResourceStrings.gyc(), fileInfo.Name, num), ResourceStrings.igx(), MessageKind.bai))
             {
                 return;
             }
@@ -169,11 +169,11 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394819202)))
         {
-            importer = new bmx(OnImportComplete, ReportImportProgress, path);
+            importer = new ObjModelImporter(OnImportComplete, ReportImportProgress, path);
         }
         else if (text.Equals(StringTable.lkx(-1394819695)))
         {
-            importer = new azy(OnImportComplete, ReportImportProgress, path, true);
+            importer = new AmfLoader(OnImportComplete, ReportImportProgress, path, true);
         }
         else if (text.Equals(StringTable.lkx(-1394820444)))
         {
@@ -191,11 +191,11 @@ internal static class FileImportExport
         {
             // For this format and the next two, the settings dialog decides: cancelling it aborts
             // the import, and its values configure the importer.
-            if (AppHost.eez().mvr(SettingTier.bim, ModelMesh.Slc, Workspace.onv().ImportSlcSettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Slc, Workspace.onv().ImportSlcSettings))
             {
-                FImportSlcSettings fImportSlcSettings = (FImportSlcSettings)AppHost.eez().mvs();
+                FImportSlcSettings fImportSlcSettings = (FImportSlcSettings)AppHost.GetDevices().mvs();
                 // The importer's flag is the negation of ImportSLC.
-                importer = new bpm(OnImportComplete, ReportImportProgress, path, !fImportSlcSettings.ImportSLC, fImportSlcSettings.XYResolution, fImportSlcSettings.KeepSLCFile, fImportSlcSettings.ReduceMesh, (int)fImportSlcSettings.ReduceMeshPct, fImportSlcSettings.UseMultiThreading);
+                importer = new SliceFileImporter(OnImportComplete, ReportImportProgress, path, !fImportSlcSettings.ImportSLC, fImportSlcSettings.XYResolution, fImportSlcSettings.KeepSLCFile, fImportSlcSettings.ReduceMesh, (int)fImportSlcSettings.ReduceMeshPct, fImportSlcSettings.UseMultiThreading);
             }
             else
             {
@@ -204,10 +204,15 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394820384)))
         {
-            if (AppHost.eez().mvr(SettingTier.bim, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
             {
-                FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.eez().mvs();
+<<<<<<< HEAD
+                FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.GetDevices().mvs();
                 importer = new wj(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
+=======
+                FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.eez().mvs();
+                importer = new SvgImporter(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
+>>>>>>> main
             }
             else
             {
@@ -216,10 +221,15 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394819806)))
         {
-            if (AppHost.eez().mvr(SettingTier.bim, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
             {
-                FUnit importUnit = ((FImportPlySettings)AppHost.eez().mvs()).ImportUnit;
+<<<<<<< HEAD
+                FUnit importUnit = ((FImportPlySettings)AppHost.GetDevices().mvs()).ImportUnit;
                 importer = new ble(OnImportComplete, ReportImportProgress, path, importUnit);
+=======
+                FUnit importUnit = ((FImportPlySettings)AppHost.eez().mvs()).ImportUnit;
+                importer = new PlyImporter(OnImportComplete, ReportImportProgress, path, importUnit);
+>>>>>>> main
             }
             else
             {
@@ -258,7 +268,7 @@ internal static class FileImportExport
     public static void RunOperation(ObjectImporter operation, bool runOption)
     {
         Workspace.omq(operation);
-        AppHost.een().nuq();
+        AppHost.GetStorage().ShowEditModeDeferred();
         operation.__n8ed50e35cb657afa7f4cf72f(runOption);
     }
 
@@ -269,7 +279,7 @@ internal static class FileImportExport
     {
         ItemCommands.QueueAction(delegate
         {
-            AppHost.een().ntx.ucp(firstValue, secondValue, message);
+            AppHost.GetStorage().Canvas.ucp(firstValue, secondValue, message);
         });
     }
 
@@ -283,7 +293,7 @@ internal static class FileImportExport
             ObjectImporter importer = (ObjectImporter)operation;
             if (!string.IsNullOrEmpty(errorMessage))
             {
-                AppHost.eff().Delete(errorMessage);
+                AppHost.GetTheme().Delete(errorMessage);
             }
             else
             {
@@ -298,38 +308,38 @@ internal static class FileImportExport
             }
             else
             {
-                AppHost.een().nur();
+                AppHost.GetStorage().ReturnToHome();
             }
         });
     }
 
     public static void ExportFile(string path, bool useDefaultSettings, bool selectedOnly)
     {
-        AppHost.efj().__n177d4d7534a565f3b0f27475();
+        AppHost.GetUpdater().__n177d4d7534a565f3b0f27475();
         // Exports are never queued; if anything is running the user is told and the export is
         // dropped.
         if (Workspace.omp() != null)
         {
-            AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.igv());
+            AppHost.GetTheme().ShowWarning(ResourceStrings.igv());
             return;
         }
         if (string.IsNullOrEmpty(path))
         {
-            AppHost.eff().Delete(ResourceStrings.gpo() + StringTable.lkx(-1394830617));
+            AppHost.GetTheme().Delete(ResourceStrings.gpo() + StringTable.lkx(-1394830617));
             return;
         }
         if (ProjectFileBase.CountFilteredStls(selectedOnly) == 0)
         {
-            AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.hgq());
+            AppHost.GetTheme().ShowWarning(ResourceStrings.hgq());
             ToolBarRegistry.Shell.suh = false;
             return;
         }
         string text = Path.GetExtension(path).ToLower();
         // For this brand, only the native project format can be exported when this check on the
         // current state passes.
-        if (text != RenderDefaults.GetWebsiteText() && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.efj().__n97cfb1666dc31a59035fe650(AppHost.efj().__nc41a3489b692b9231c9fb643()))
+        if (text != RenderDefaults.GetWebsiteText() && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.GetUpdater().__n97cfb1666dc31a59035fe650(AppHost.GetUpdater().__nc41a3489b692b9231c9fb643()))
         {
-            AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.grb(), ResourceStrings.gmo());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.grb(), ResourceStrings.gmo());
             return;
         }
         // Five of the mesh formats warn first when the items to export include a linked item;
@@ -341,7 +351,7 @@ internal static class FileImportExport
             StringTable.lkx(-1394830652),
             StringTable.lkx(-1394830647),
             StringTable.lkx(-1394830658)
-        }.Contains(text) && ProjectFileBase.HasLinkedItemOfKind(selectedOnly) && !AppHost.eff().Validate(ResourceStrings.gtt(), ResourceStrings.igx(), MessageKind.bai))
+        }.Contains(text) && ProjectFileBase.HasLinkedItemOfKind(selectedOnly) && !AppHost.GetTheme().Validate(ResourceStrings.gtt(), ResourceStrings.igx(), MessageKind.bai))
         {
             ToolBarRegistry.Shell.suh = false;
             return;
@@ -355,9 +365,9 @@ internal static class FileImportExport
         else if (text.Equals(StringTable.lkx(-1394830614)))
         {
             FExportStlSettings settings = new FExportStlSettings();
-            if (!useDefaultSettings && AppHost.eez().mvr(SettingTier.bil, ModelMesh.Stl, Workspace.onv().ExportStlSettings))
+            if (!useDefaultSettings && AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Stl, Workspace.onv().ExportStlSettings))
             {
-                settings = (FExportStlSettings)AppHost.eez().mvs();
+                settings = (FExportStlSettings)AppHost.GetDevices().mvs();
             }
             exporter = new StlExporter(OnExportComplete, ReportExportProgress, path, settings, selectedOnly, null, null);
         }
@@ -372,9 +382,9 @@ internal static class FileImportExport
         else if (text.Equals(StringTable.lkx(-1394830652)))
         {
             // If the settings dialog is cancelled, no exporter is made and nothing runs.
-            if (AppHost.eez().mvr(SettingTier.bil, ModelMesh.Ply, Workspace.onv().ExportPlySettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Ply, Workspace.onv().ExportPlySettings))
             {
-                exporter = new aqc(OnExportComplete, ReportExportProgress, path, (FExportPlySettings)AppHost.eez().mvs(), selectedOnly);
+                exporter = new aqc(OnExportComplete, ReportExportProgress, path, (FExportPlySettings)AppHost.GetDevices().mvs(), selectedOnly);
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830647)))
@@ -387,21 +397,25 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394830685)))
         {
-            if (AppHost.eez().mvr(SettingTier.bil, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
             {
-                exporter = new bcj(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.eez().mvs(), selectedOnly);
+<<<<<<< HEAD
+                exporter = new bcj(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.GetDevices().mvs(), selectedOnly);
+=======
+                exporter = new SlcExportJob(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.eez().mvs(), selectedOnly);
+>>>>>>> main
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830680)))
         {
-            if (AppHost.eez().mvr(SettingTier.bil, ModelMesh.Svg, Workspace.onv().ExportSvgSettings))
+            if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Svg, Workspace.onv().ExportSvgSettings))
             {
-                exporter = new SvgWriter(OnExportComplete, ReportExportProgress, path, (FExportSvgSettings)AppHost.eez().mvs(), selectedOnly);
+                exporter = new SvgWriter(OnExportComplete, ReportExportProgress, path, (FExportSvgSettings)AppHost.GetDevices().mvs(), selectedOnly);
             }
         }
         else
         {
-            AppHost.eff().__n45218ffdaf4f34dcecb95976(ResourceStrings.ieo());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.ieo());
         }
         if (exporter != null)
         {
@@ -412,7 +426,7 @@ internal static class FileImportExport
     public static void RunExport(ProjectFileBase exporter)
     {
         Workspace.omq(exporter);
-        AppHost.een().nuq();
+        AppHost.GetStorage().ShowEditModeDeferred();
         exporter.__n8ed50e35cb657afa7f4cf72f(false);
     }
 
@@ -420,7 +434,7 @@ internal static class FileImportExport
     {
         ItemCommands.QueueAction(delegate
         {
-            AppHost.een().ntx.ucp(firstValue, secondValue, message);
+            AppHost.GetStorage().Canvas.ucp(firstValue, secondValue, message);
         });
     }
 
@@ -432,7 +446,7 @@ internal static class FileImportExport
             // active operation, since it is cleared only after this call.
             Workspace.omp().__n4c132060f3a0976ed739eb1b(resultPath);
             Workspace.omq(null);
-            AppHost.een().nur();
+            AppHost.GetStorage().ReturnToHome();
             // A reset or refresh asked for during the export is put off until now and run once,
             // with its flag cleared first.
             if (resetRequested)

@@ -15,19 +15,23 @@ public sealed partial class GlBindings : IGlBindings {
     /// </summary>
     public static OpenTK.Graphics.OpenGL.DebugProc DebugCallback = new OpenTK.Graphics.OpenGL.DebugProc(nbw);
 
+    private static void nbw(OpenTK.Graphics.OpenGL.DebugSource source, OpenTK.Graphics.OpenGL.DebugType type, int id, OpenTK.Graphics.OpenGL.DebugSeverity severity, int length, IntPtr message, IntPtr userParam) {
+        debugLog?.Invoke(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(message, length));
+    }
+
     public void BlitFramebuffer(int srcX0, int srcY0, int srcX1, int srcY1, int dstX0, int dstY0, int dstX1, int dstY1, ClearMask mask, TextureFilter filter) {
         GL.BlitFramebuffer(srcX0, srcY0, srcX1, srcY1, dstX0, dstY0, dstX1, dstY1, mask, filter);
     }
 
-    public void BlendFunc(alv source, alv destination) {
-        GL.BlendFunc(source, destination);
+    public void BlendFunc(BlendFactor source, BlendFactor destination) {
+        GL.BlendFunc(source, (OpenTK.Graphics.OpenGL.BlendingFactorDest)destination);
     }
 
-    public void SetState(ajm mode) {
+    public void SetState(BlendEquation mode) {
         GL.BlendEquation(mode);
     }
 
-    public void BindTexture(bha target, int texture) {
+    public void BindTexture(TextureTarget target, int texture) {
         GL.BindTexture(target, texture);
     }
 
@@ -67,7 +71,7 @@ public sealed partial class GlBindings : IGlBindings {
         GL.LineWidth(width);
     }
 
-    public void LineStipple(int factor, short pattern) {
+    public void SetLineStipple(int factor, short pattern) {
         GL.LineStipple(factor, pattern);
     }
 
@@ -110,7 +114,7 @@ public sealed partial class GlBindings : IGlBindings {
         GL.ClearStencil(value);
     }
 
-    public void SetColorMask(bool red, bool green, bool blue, bool alpha) {
+    public void ColorMask(bool red, bool green, bool blue, bool alpha) {
         GL.ColorMask(red, green, blue, alpha);
     }
 
@@ -123,10 +127,10 @@ public sealed partial class GlBindings : IGlBindings {
     }
 
     public int CreateShader(ShaderStage stage) {
-        return GL.CreateShader(stage);
+        return GL.CreateShader((OpenTK.Graphics.OpenGL.ShaderType)stage);
     }
 
-    public void CullFace(ColorBuffer mode) {
+    public void CullFace(CullFaceMode mode) {
         GL.CullFace(mode);
     }
 
@@ -194,7 +198,7 @@ public sealed partial class GlBindings : IGlBindings {
         return GL.GenBuffer();
     }
 
-    public void GenerateMipmap(sn target) {
+    public void GenerateMipmap(MipmapTarget target) {
         GL.GenerateMipmap(target);
     }
 
@@ -222,14 +226,14 @@ public sealed partial class GlBindings : IGlBindings {
     }
 
     public GlErrorCode GetError2() {
-        return GL.GetError();
+        return (GlErrorCode)GL.GetError();
     }
 
-    public int GetInteger(ank name) {
+    public int GetInteger(ParameterName name) {
         return GL.GetInteger(name);
     }
 
-    public void GetInteger(ank name, int[] values) {
+    public void GetInteger(ParameterName name, int[] values) {
         GL.GetInteger(name, values);
     }
 
@@ -241,11 +245,11 @@ public sealed partial class GlBindings : IGlBindings {
         return GL.GetShaderInfoLog(shader);
     }
 
-    public void GetShader(int shader, adx parameter, out int value) {
+    public void GetShader(int shader, ProgramParameter parameter, out int value) {
         GL.GetShader(shader, parameter, out value);
     }
 
-    public string GetString(ayl name) {
+    public string GetString(StringName name) {
         return GL.GetString(name);
     }
 
@@ -261,7 +265,7 @@ public sealed partial class GlBindings : IGlBindings {
         GL.PointSize(size);
     }
 
-    public void PolygonMode(bqi face, baf mode) {
+    public void PolygonMode(MaterialFace face, PolygonMode mode) {
         GL.PolygonMode(face, mode);
     }
 
@@ -274,13 +278,17 @@ public sealed partial class GlBindings : IGlBindings {
     }
 
     public void ReadBuffer(DrawBufferMode mode) {
-        GL.ReadBuffer(mode);
+        GL.ReadBuffer((OpenTK.Graphics.OpenGL.ReadBufferMode)mode);
     }
 
     /// <summary>
     /// pixels must hold width * height * bytes-per-pixel for format and type, after pack alignment.
     /// For example, 640x480 RGBA unsigned bytes need 1,228,800 bytes, which is 307,200 ints.
     /// </summary>
+    public void DrawBuffer(DrawBufferMode mode) {
+        GL.DrawBuffer(mode);
+    }
+
     public void ReadPixels<T>(int x, int y, int width, int height, PixelFormat format, PixelType type, T[] pixels) where T : struct {
         GL.ReadPixels<T>(x, y, width, height, format, type, pixels);
     }
@@ -320,23 +328,23 @@ public sealed partial class GlBindings : IGlBindings {
     /// pixels is an unmanaged address. Zero allocates the level's storage without uploading data,
     /// leaving its contents undefined.
     /// </summary>
-    public void TexImage2D(bha target, int level, auz internalFormat, int width, int height, int border, PixelFormat format, PixelType type, nint pixels) {
+    public void TexImage2D(TextureTarget target, int level, InternalPixelFormat internalFormat, int width, int height, int border, PixelFormat format, PixelType type, nint pixels) {
         GL.TexImage2D(target, level, internalFormat, width, height, border, format, type, pixels);
     }
 
-    public void TexImage2D<T>(bha target, int level, auz internalFormat, int width, int height, int border, PixelFormat format, PixelType type, T[] pixels) where T : struct {
+    public void TexImage2D<T>(TextureTarget target, int level, InternalPixelFormat internalFormat, int width, int height, int border, PixelFormat format, PixelType type, T[] pixels) where T : struct {
         GL.TexImage2D<T>(target, level, internalFormat, width, height, border, format, type, pixels);
     }
 
-    public void TexParameter(bha target, gc parameter, int value) {
+    public void TexParameter(TextureTarget target, TextureParameter parameter, int value) {
         GL.TexParameter(target, parameter, value);
     }
 
-    public void Uniform1(int location, int value) {
+    public void SetUniform(int location, int value) {
         GL.Uniform1(location, value);
     }
 
-    public void Uniform1(int location, float value) {
+    public void SetUniform(int location, float value) {
         GL.Uniform1(location, value);
     }
 

@@ -158,6 +158,50 @@ internal sealed class ImageDocument : FileExporter
     [PropertyGroup("OtherFileProperties")]
     public uint TileCount { get { return this.tileCount; } set { this.tileCount = value; } }
 
+    public ImageDocument(string path)
+        : base(path)
+    {
+        SetIsReady(false);
+    }
+
+    /// <summary>
+    /// Writes version 515: the header from the machine and profile (seconds, millimetres, the
+    /// pixel size in microns), a 224 by 168 preview of two bytes a pixel and the table entries,
+    /// then the layer table at ChunkOffset, which lies 172 bytes plus the preview and the 48
+    /// table bytes from the start.
+    /// </summary>
+    public ImageDocument(string path, MiteZa.fsettings.Machine machine, MiteZa.fsettings.PrintProfile profile, SKBitmap preview, int layerCount, float layerHeight)
+        : base(machine, profile, path)
+    {
+        SetIsReady(false);
+        SetOutputPath(path, Path.GetExtension(path));
+        HeaderTag = "ANYCUBIC\0\0\0\0".ToCharArray();
+        Version = 515;
+        Signature = "HEADER\0\0\0\0\0\0".ToCharArray();
+        Zoom = machine.GetPixelSize().X * 1000f;
+        Size = profile.LayerThickness / 1000f;
+        Brightness = profile.ExposureTime / 1000f;
+        Contrast = profile.ExposureOffTimeBetweenLayers / 1000f;
+        Gamma = profile.ExposureTimeBottom / 1000f;
+        Saturation = profile.ExposureNrOfBottomLayers;
+        OffsetX = profile.ZLiftDistance;
+        OffsetY = profile.ZLiftSpeed;
+        Rotation = profile.ZLiftSpeedRetract;
+        Index = MiteZa.fsettings.PrintProfile.GetAntiAliasingSamples(profile.AntiAliasing);
+        Width = machine.PixelsX;
+        Height = machine.PixelsY;
+        Mode = profile.GetPrintTimeSeconds(machine, layerCount);
+        Label = "PREVIEW\0\0\0\0\0".ToCharArray();
+        PixelWidth = 224;
+        PixelHeight = 168;
+        SKBitmap bitmap = DrawingHelpers.ResizeBitmap(preview, PixelWidth, PixelHeight);
+        PixelData = PixelConverter.EncodeWordRuns(DrawingHelpers.GetPixelBytes(bitmap, false), false, false);
+        bitmap.Dispose();
+        FooterTag = "LAYERDEF\0\0\0\0".ToCharArray();
+        TileCount = (uint)layerCount;
+        ChunkOffset = (uint)(172 + PixelData.Length + 4 * TableEntries.Length);
+    }
+
     public uint GetClipIndex()
     {
         return clipIndex;
@@ -365,13 +409,13 @@ internal sealed class ImageDocument : FileExporter
         kind = value;
     }
 
-    public override void CollectLayers(List<LayerItem> a_1)
+    public override void EncodeLayers(List<LayerItem> a_1)
     {
         foreach (LayerItem item_1 in a_1)
         {
-            StrokeLayer layer_1 = new StrokeLayer(isn().Count, item_1.kxf(), item_1.kxh(), item_1.kxo(), OffsetX, Rotation);
+            StrokeLayer layer_1 = new StrokeLayer(GetLayers().Count, item_1.kxf(), item_1.kxh(), item_1.kxo(), OffsetX, Rotation);
             layer_1.kxp(item_1.kxb());
-            isn().Add(layer_1);
+            GetLayers().Add(layer_1);
         }
     }
     protected override void WriteHeader(Stream a_1)
@@ -543,8 +587,8 @@ internal sealed class ImageDocument : FileExporter
         {
             throw new EndOfStreamException();
         }
-        SKBitmap bm_1 = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.vhl(PixelWidth, PixelHeight, PixelData), PixelWidth, PixelHeight, SKColorType.Bgra8888);
-        itj().Add(bm_1);
+        SKBitmap bm_1 = DrawingHelpers.CreateBitmapFromBytes(PixelConverter.ExpandWordRunsAscending(PixelWidth, PixelHeight, PixelData), PixelWidth, PixelHeight, SKColorType.Bgra8888);
+        GetBitmaps().Add(bm_1);
 
         if (Version >= 515)
         {
@@ -592,13 +636,13 @@ internal sealed class ImageDocument : FileExporter
         FooterTag = br_1.ReadChars(12);
         FooterVersion = br_1.ReadUInt32();
         TileCount = br_1.ReadUInt32();
-        psf(fw_1, fh_1, Width, Height, (int)TileCount);
+        InitializeCanvas(fw_1, fh_1, Width, Height, (int)TileCount);
 
     }
     protected override void WriteItem(Stream a_1, int a_2)
     {
         StrokeLayer layer_1 = new StrokeLayer(a_2, 0.5f * Size + a_2 * Size, Size, 0f, 0f, 0f);
         layer_1.__n6d039340197a85af78e9ad4d(a_1, this);
-        isn().Add(layer_1);
+        GetLayers().Add(layer_1);
     }
 }

@@ -23,8 +23,8 @@ internal sealed class StlLinkTool : CommandBase {
     /// </summary>
     public void PrepareExport(string path) {
         if (string.IsNullOrEmpty(path)) {
-            if (AppHost.eff().__nc41da71a3e21a03da9bf4874(ResourceStrings.hyk(), ResourceStrings.hss())) {
-                FilePicker picker = new FilePicker(AppHost.edi.__nc77b586fb59537f3f738d67d());
+            if (AppHost.GetTheme().Validate(ResourceStrings.hyk(), ResourceStrings.hss())) {
+                FilePicker picker = new FilePicker(AppHost.Host.GetBoxService());
                 picker.yky();
                 if (string.IsNullOrEmpty(picker.ykx())) {
                     return;
@@ -48,13 +48,13 @@ internal sealed class StlLinkTool : CommandBase {
             string extension = fileType.ToString().ToLower();
             // The temp name gets a fresh GUID on every run, so repeated exports never overwrite
             // one another; the extension is the lower-cased file type name.
-            TempFilePath = AppHost.egu() + System.Guid.NewGuid().ToString() + StringTable.lkx(-1394822569) + extension;
+            TempFilePath = AppHost.BuildDataPath() + System.Guid.NewGuid().ToString() + StringTable.lkx(-1394822569) + extension;
             StlLinkPath = path;
             // ExportPending is raised before the export starts.
             ExportPending = true;
             FileImportExport.ExportFile(TempFilePath, true, false);
         } else {
-            AppHost.eff().__n2483d33b9d56b52e22af49f4(Workspace.onk().StlLinkPath + StringTable.lkx(-1394820649) + ResourceStrings.hgr());
+            AppHost.GetTheme().Delete(Workspace.onk().StlLinkPath + StringTable.lkx(-1394820649) + ResourceStrings.hgr());
         }
     }
 

@@ -1760,7 +1760,7 @@ public static partial class Workspace
     private static void OnLogLinkClicked(object sender, EventArgs e)
     {
         string message = ResourceStrings.NewVersionText() + StringTable.GetString(-1394820641) + LatestVersionText + StringTable.GetString(-1394820667) + VersionText + StringTable.GetString(-1394820685) + Environment.NewLine + Environment.NewLine + ResourceStrings.DownloadPromptText();
-        if (AppHost.GetTheme().Confirm(message, ResourceStrings.NewVersionText()))
+        if (AppHost.GetTheme().Validate(message, ResourceStrings.NewVersionText()))
         {
             try
             {
@@ -1996,26 +1996,26 @@ public static partial class Workspace
         }
         if (!isSliceActive)
         {
-            AppHost.GetClock().DisableCapability(Capability.LowerClipPlane);
-            AppHost.GetClock().DisableCapability(Capability.UpperClipPlane);
+            AppHost.GetClock().Disable(Capability.LowerClipPlane);
+            AppHost.GetClock().Disable(Capability.UpperClipPlane);
         }
     }
 
     public static void ClearSlicePlanes()
     {
-        AppHost.GetClock().DisableCapability(Capability.LowerClipPlane);
-        AppHost.GetClock().DisableCapability(Capability.UpperClipPlane);
+        AppHost.GetClock().Disable(Capability.LowerClipPlane);
+        AppHost.GetClock().Disable(Capability.UpperClipPlane);
     }
 
     public static void ShowSlicePlanes()
     {
         if (hasLowerSlice)
         {
-            AppHost.GetClock().EnableCapability(Capability.LowerClipPlane);
+            AppHost.GetClock().Enable(Capability.LowerClipPlane);
         }
         if (hasUpperSlice)
         {
-            AppHost.GetClock().EnableCapability(Capability.UpperClipPlane);
+            AppHost.GetClock().Enable(Capability.UpperClipPlane);
         }
     }
 }

@@ -14,9 +14,9 @@ internal sealed class ItemSelectionController : PresenterBase
 	{
 		this.selector = selector;
 		this.items = items;
-		selector.__nef92325d25f0d64bad36f18f(OnRefreshRequested);
+		selector.AddCancelHandler(OnRefreshRequested);
 		selector.AddSelectionChanged(OnSelectionChanged);
-		selector.__nd58f32f4f5e55579de42eeff(OnValueChanged);
+		selector.AddAcceptHandler(OnValueChanged);
 		selector.AddItemsChanged(OnItemsChanged);
 		selector.SetName(ResourceStrings.geq());
 		// Machine entries must exist before the initial selection so a machine label can be
@@ -141,7 +141,7 @@ internal sealed class ItemSelectionController : PresenterBase
 	private void OnRefreshRequested(object sender, EventArgs e)
 	{
 		AppHost.GetStorage().nun();
-		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new ProfileUpdatedMessage());
+		MessageBus.GetInstance().Publish(new ProfileUpdatedMessage());
 	}
 
 	private void SaveChanges()
@@ -158,11 +158,11 @@ internal sealed class ItemSelectionController : PresenterBase
 		// runs.
 		if (anySelected)
 		{
-			AppHost.GetTheme().__n45218ffdaf4f34dcecb95976(ResourceStrings.gdj(), ResourceStrings.hpa());
+			AppHost.GetTheme().ShowInfo(ResourceStrings.gdj(), ResourceStrings.hpa());
 		}
 		PrintJob.puz(Workspace.onv(), string.Empty);
 		AppHost.GetStorage().nun();
-		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new ProfileUpdatedMessage());
+		MessageBus.GetInstance().Publish(new ProfileUpdatedMessage());
 	}
 
 	private void SelectItem(string name)
@@ -223,7 +223,7 @@ internal sealed class ItemSelectionController : PresenterBase
 
 	public void Apply()
 	{
-		selector.__n6e0e9fdce15487e7e3acb14e();
+		selector.ShowDialog();
 	}
 
 	private IItemSelector selector;
@@ -244,9 +244,9 @@ internal sealed class LayerStackBuilder : ItemCollection, ISliceProcessor
 		}
 		count = Math.Max(count, 0);
 		// Keeps the current stack, and posts no LayersChangedMessage, when the count matches and
-		// the first slice's msc is within 1E-05 of the thickness. An empty stack is always
+		// the first slice's SizeZ is within 1E-05 of the thickness. An empty stack is always
 		// rebuilt.
-		if (GetItems() != null && GetItems().Count == count && GetItems().Count > 0 && PointConverter.njf(GetItems()[0].msc, layerThickness, 1E-05f))
+		if (GetItems() != null && GetItems().Count == count && GetItems().Count > 0 && PointConverter.njf(GetItems()[0].SizeZ, layerThickness, 1E-05f))
 		{
 			return;
 		}
@@ -258,7 +258,7 @@ internal sealed class LayerStackBuilder : ItemCollection, ISliceProcessor
 			LayerSlice slice = new LayerSlice(layerThickness, (i + 0.5f) * layerThickness, i);
 			GetItems().Add(slice);
 		}
-		MessageBus.GetInstance().__nc424beaa94dcb8795d381c12(new LayersChangedMessage());
+		MessageBus.GetInstance().Publish(new LayersChangedMessage());
 	}
 
 	public int __ncebeaa0f50751c7dbef04b8e(int layer, PrintProfile profile, MiteZa.fsettings.Machine machine)
