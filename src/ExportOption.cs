@@ -1,3 +1,42 @@
-public class ExportOption
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// A file type a dialog offers: its description and extension, as file-dialog filter entries.
+/// </summary>
+public sealed class ExportOption
 {
+    private readonly string description;
+    private readonly string extension;
+
+    public ExportOption(string description, string extension)
+    {
+        this.description = description;
+        this.extension = extension;
+    }
+
+    /// <summary>
+    /// The extension in lower case without its dot, as a file's extension is compared.
+    /// </summary>
+    public string GetNormalizedName() => extension.Trim().TrimStart('.').ToLowerInvariant();
+
+    public string zyk() => GetNormalizedName();
+
+    /// <summary>
+    /// One filter entry, for example "Stereolithography (*.stl)|*.stl".
+    /// </summary>
+    public string BuildQualifiedName() => description + " (*." + GetNormalizedName() + ")|*." + GetNormalizedName();
+
+    public string zyo() => BuildQualifiedName();
+
+    /// <summary>
+    /// The entry that takes every listed type at once, for example "*.stl;*.3mf|*.stl;*.3mf".
+    /// </summary>
+    public static string JoinNames(List<ExportOption> options)
+    {
+        string patterns = string.Join(";", options.Select(o => "*." + o.GetNormalizedName()).Distinct());
+        return patterns + "|" + patterns;
+    }
+
+    public static string zyp(List<ExportOption> options) => JoinNames(options);
 }
