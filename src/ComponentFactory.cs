@@ -93,7 +93,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IPrintSettingsPanel GetShortcutService() => new SettingsPanel2();
 
-    public IPrintSettingsHost GetTimerService() => new bru();
+    public IPrintSettingsHost GetTimerService() => new PrintSettingsPanel();
 
     public ITaggable GetPlatformService() => new bkc();
 
@@ -107,7 +107,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IFileSettings GetRecentService() => new MessageDialog2();
 
-    public IPreviewHost2 GetPreviewHost() => new brf();
+    public IPreviewHost2 GetPreviewHost() => new AboutForm();
 
     public IConnectionClient GetConnectionClient() => new SupportProfileForm();
 
