@@ -16,9 +16,9 @@ sealed class PolarChart : LayerItem
     {
         Mappeds = new Dictionary<int, List<Intersection>>();
     }
-    public override string FormatLabel(string fileName, Annotation annotation)
+    public override string ExpandTokens(string fileName, Annotation annotation)
     {
-        return base.FormatLabel(fileName, annotation) + ".cylinder";
+        return base.ExpandTokens(fileName, annotation) + ".cylinder";
     }
     public void SaveData(Stream stream, MachineParams @params)
     {
@@ -27,7 +27,7 @@ sealed class PolarChart : LayerItem
         StreamWriter sw = new StreamWriter(stream);
         try
         {
-            sw.WriteLine("TotalSize={0}", this.GetMemorySize());
+            sw.WriteLine("TotalSize={0}", this.GetByteCount());
             foreach(int i in Mappeds.Keys)
             {
                 z = i;
@@ -259,7 +259,7 @@ sealed class PolarChart : LayerItem
             Mappeds.Add(level, list);
         }
     }
-    public override long GetMemorySize()
+    public override long GetByteCount()
     {
         // The estimate counts 8 bytes for each of the two coordinates of every contour point.
         // Example: 1000 points give 16000.
