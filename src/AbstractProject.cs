@@ -16,7 +16,7 @@ sealed class ObjModelImporter : ObjectImporter
     /// <summary>
     /// A null or empty path throws before any file is opened.
     /// </summary>
-    protected override void ReadContent()
+    protected override void Run()
     {
         if (string.IsNullOrEmpty(FilePath))
         {

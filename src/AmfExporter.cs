@@ -30,7 +30,7 @@ internal sealed class AmfExporter : ProjectFileBase
 	}
 
 	// Writes the AMF document as a zipped .xml file to the output path.
-	protected override void WriteFile()
+	protected override void Run()
 	{
 		if (string.IsNullOrEmpty(GetFilePath()))
 			throw new ArgumentNullException(StringTable.GetString(-1394798753));

@@ -23,7 +23,7 @@ internal sealed class AmfLoader : ObjectImporter
     /// <summary>
     /// Validation loads the whole file, so any zip or XML error surfaces here.
     /// </summary>
-    protected override void ValidateFile()
+    protected override void Run()
     {
         if (string.IsNullOrEmpty(FilePath))
         {

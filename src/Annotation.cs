@@ -522,7 +522,7 @@ public abstract class Annotation : IDisposable
 										bool isPartStls = exportFile.FTypeId == MachineExportFileType.PartStls;
 										if (isPartStls)
 										{
-											new StlExporter(null, null, this.FilePath, Workspace.onv().ExportStlSettings, false, Workspace.onb(), Workspace.onc()).__n8ed50e35cb657afa7f4cf72f(true);
+											new StlExporter(null, null, this.FilePath, Workspace.onv().ExportStlSettings, false, Workspace.onb(), Workspace.onc()).Start(true);
 										}
 									}
 								}

@@ -1085,7 +1085,7 @@ public class BaseSpruce : AttachableBase, IPropertyHost
         DiagramNode endNode = this.GetOrCreateNode(collector, end, endMesh);
         Beam beam = new Beam(BeamKind.Connection, startNode, endNode, -1f, SupportLink.None);
         collector.GetFrontItems().Add(beam);
-        Workspace.Scene.Execute(collector, false);
+        Workspace.Scene.ExecuteCommand(collector, false);
         return true;
     }
 
@@ -1099,7 +1099,7 @@ public class BaseSpruce : AttachableBase, IPropertyHost
         DiagramNode endNode = this.GetOrCreateNode(collector, end, endMesh);
         Beam beam = new Beam(BeamKind.Tip, startNode, endNode, Workspace.GetSupportSettings().TipBeamDiameter, SupportLink.None);
         collector.GetFrontItems().Add(beam);
-        Workspace.Scene.Execute(collector, false);
+        Workspace.Scene.ExecuteCommand(collector, false);
     }
 
     /// <summary>

@@ -133,7 +133,7 @@ internal sealed class BatchPresenter : PresenterBase
 				// runs.
 				PlacementSolver solver = new PlacementSolver(new LogMessageHandler(ReportProgress), new StatusCallback(IgnoreStatus), Workspace.onk(), new List<StlModel>(1) { item2.Store }, 8, item2.Kind, Workspace.onn(), 0f);
 				Workspace.omq(solver);
-				Workspace.omp().__n8ed50e35cb657afa7f4cf72f(true);
+				Workspace.omp().Start(true);
 				Workspace.omp().Dispose();
 				Workspace.omq(null);
 			});
@@ -168,9 +168,9 @@ internal sealed class BatchPresenter : PresenterBase
 		foreach (SupportEntry item4 in entries.Where(entry => entry.ProfileName == ResourceStrings.hge() && entry.Kind != OptimizationGoal.None))
 		{
 			ActionBatch result = item4.Store.abnh(true, true);
-			if (result.oyh())
+			if (result.HasChildren())
 			{
-				batch.oyj(result.oyg);
+				batch.AddRange(result.Children);
 			}
 		}
 		ToolBarRegistry.slg.sey(false);
@@ -198,23 +198,23 @@ internal sealed class BatchPresenter : PresenterBase
 						list2 = new List<FLinkedCopy>();
 					}
 					FLinkedCopy fLinkedCopy = new FLinkedCopy(item5.Store, Vector33.Empty2);
-					batch.oyi(new LinkedCopyItem(fLinkedCopy));
+					batch.Add(new LinkedCopyItem(fLinkedCopy));
 					list2.Add(fLinkedCopy);
 					continue;
 				}
 				StlModel obj = item5.Store.abmo();
 				obj.OnActivate(0u);
 				obj.__ncf6b7fe5f2e700f08c6fc912();
-				batch.oyi(new CopyItem(obj));
+				batch.Add(new CopyItem(obj));
 				obj.__n9565349c8da24849ed2a55bb(0u);
 				list.Add(obj.__n8761370d600beaf104d18dc0());
 			}
 		}
 		// All copy and support results go to the undo history as one batch, so a single undo
 		// reverses them together. An empty batch is never recorded.
-		if (batch.oyh())
+		if (batch.HasChildren())
 		{
-			Workspace.oig.kre(batch, false);
+			Workspace.Scene.ExecuteCommand(batch, false);
 		}
 		if (client.IsBusy())
 		{
@@ -244,7 +244,7 @@ internal sealed class BatchPresenter : PresenterBase
 				{
 					Workspace.omq(new NestingPlanner(new LogMessageHandler(ReportProgress), new StatusCallback(FinishBatch), YShift, supportprofile, false, list, list2));
 				}
-				Workspace.omp().__n8ed50e35cb657afa7f4cf72f(true);
+				Workspace.omp().Start(true);
 				Workspace.omp().Dispose();
 				Workspace.omq(null);
 				Workspace.oms(null);

@@ -55,7 +55,7 @@ sealed class SupportOrientCommand : CommandBase
             // pair by index.
             var supportsData = new SupportsData(model, AppHost.GetStorage().Supports.Selection.GetItems().Select(s => s.Start).ToList(), AppHost.GetStorage().Supports.Selection.GetItems().Select(s => s.End).ToList());
             // Recording the change on the scene puts it into the undo history.
-            Workspace.Scene.RecordAction(new AddSupportCommand(model, supportsData), false);
+            Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, supportsData), false);
             AppHost.GetStorage().Supports.NeedUpdate();
             ItemCommands.ExitEditMode();
             // Leaves the orient tool once it has been applied.

@@ -70,7 +70,7 @@ sealed class CopyTransformAction : ActionBase2, Component
                 }
                 else
                 {
-                    Workspace.Scene.UpdatePlacement(stl);
+                    Workspace.Scene.AddPendingRefresh(stl);
                 }
                 if (applyChildren)
                 {
@@ -78,9 +78,9 @@ sealed class CopyTransformAction : ActionBase2, Component
                 }
                 else
                 {
-                    Workspace.Scene.UpdateSupports(stl);
+                    Workspace.Scene.AddPendingRebuild(stl);
                 }
-                Workspace.Scene.UpdateModel(stl);
+                Workspace.Scene.AddPendingUpdate(stl);
                 // A model target is fully handled here. The path below covers only other
                 // attachables.
                 return;
@@ -89,20 +89,20 @@ sealed class CopyTransformAction : ActionBase2, Component
             {
                 if (target is BaseSpruce spruce)
                 {
-                    Workspace.Scene.UpdateSpruce(spruce);
+                    Workspace.Scene.AddPendingCallback(spruce);
                 }
                 // Attachments without a model update only the spruce.
                 if (!applyDirect && attachable.Model() != null)
                 {
-                    Workspace.Scene.UpdatePlacement(attachable.Model());
+                    Workspace.Scene.AddPendingRefresh(attachable.Model());
                 }
                 if (!applyChildren && attachable.Model() != null)
                 {
-                    Workspace.Scene.UpdateSupports(attachable.Model());
+                    Workspace.Scene.AddPendingRebuild(attachable.Model());
                 }
                 if (attachable.Model() != null)
                 {
-                    Workspace.Scene.UpdateModel(attachable.Model());
+                    Workspace.Scene.AddPendingUpdate(attachable.Model());
                 }
             }
         }

@@ -64,12 +64,12 @@ internal sealed class CostSummaryPanel : MeshErrorBase
         // the callback arrives on.
         uep((IUiDispatcher)Host, () =>
         {
-            Workspace.omp().__n4c132060f3a0976ed739eb1b(text);
+            Workspace.omp().SetMessage(text);
             // The batch is applied only when not silent and no message text came back.
             if (!silent && string.IsNullOrEmpty(text))
             {
                 ActionBatch batch = (ActionBatch)source;
-                Workspace.Scene.kre(batch, false);
+                Workspace.Scene.ExecuteCommand(batch, false);
             }
 
             __ne5d893f0c4e4edb1ea07690b(ResourceStrings.hnx());

@@ -87,7 +87,7 @@ internal sealed class CriticalAreaSupportTool : SkinReset
 
         // The support reaches up to the highest Z among the selected vertices.
         var area = new SupportArea(model, outline, max.dje_zGEG3GU5L_ejd);
-        Workspace.oig.kre(new AddSupportCommand(model, area), false);
+        Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, area), false);
 
         // Clears the selection only after the command is queued.
         AppHost.een().ntx.ubz();

@@ -86,7 +86,7 @@ internal sealed class FloorPlacer : BaseTool
         ActionBatch addObjectAction =
             new ActionBatch();
             
-        addObjectAction.oyi(new CopyItem(fStl));
+        addObjectAction.Add(new CopyItem(fStl));
 
         // Earlier floors are removed only if at least one exists and the user confirms. Removals
         // go into the same batch as the new part and are submitted together.
@@ -95,11 +95,11 @@ internal sealed class FloorPlacer : BaseTool
         {
             foreach (StlModel c in Workspace.Stls.Where(x => x.ablw() == PartState.Floor))
             {
-                addObjectAction.oyi(new aep(c));
+                addObjectAction.Add(new aep(c));
             }
         }
             
-        Workspace.oig.kre(addObjectAction, false);
+        Workspace.Scene.ExecuteCommand(addObjectAction, false);
 
         ItemCommands.ExitEditMode();
     }

@@ -93,8 +93,8 @@ internal static class FileImportExport
         Workspace.oid.Clear();
         Workspace.opd();
         ClearCurrentFile();
-        Workspace.oig.InitializeStacks();
-        Workspace.oig.ResetTransactionCount();
+        Workspace.Scene.InitializeStacks();
+        Workspace.Scene.ResetTransactionCount();
         Workspace.ops();
         Workspace.oqe();
         AppHost.een().nuo(refreshList: true, status: false);
@@ -259,7 +259,7 @@ internal static class FileImportExport
     {
         Workspace.omq(operation);
         AppHost.een().nuq();
-        operation.__n8ed50e35cb657afa7f4cf72f(runOption);
+        operation.Start(runOption);
     }
 
     /// <summary>
@@ -287,7 +287,7 @@ internal static class FileImportExport
             }
             else
             {
-                importer.__n4c132060f3a0976ed739eb1b(null);
+                importer.SetMessage(null);
                 importer.ImportAll();
             }
             if (deferredOperations.Count() > 0)
@@ -413,7 +413,7 @@ internal static class FileImportExport
     {
         Workspace.omq(exporter);
         AppHost.een().nuq();
-        exporter.__n8ed50e35cb657afa7f4cf72f(false);
+        exporter.Start(false);
     }
 
     public static void ReportExportProgress(string message, int firstValue, int secondValue, string details)
@@ -430,7 +430,7 @@ internal static class FileImportExport
         {
             // Runs on the queued UI action; it assumes the exporter is still registered as the
             // active operation, since it is cleared only after this call.
-            Workspace.omp().__n4c132060f3a0976ed739eb1b(resultPath);
+            Workspace.omp().SetMessage(resultPath);
             Workspace.omq(null);
             AppHost.een().nur();
             // A reset or refresh asked for during the export is put off until now and run once,

@@ -165,7 +165,7 @@ internal sealed class GcodeWriter : ProjectFileBase
 		}
 	}
 
-	protected override void WriteOutput()
+	protected override void Run()
 	{
 		if (string.IsNullOrEmpty(GetFilePath()))
 		{

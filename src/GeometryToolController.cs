@@ -105,7 +105,7 @@ internal sealed class GeometryToolController : BaseTool
 		}
 		if (settings.GetMaterial() == ImageFormat.Line)
 		{
-			Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
+			Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
 		}
 		else if (settings.GetMaterial() == ImageFormat.Circle)
 		{
@@ -115,13 +115,13 @@ internal sealed class GeometryToolController : BaseTool
 			{
 				return;
 			}
-			Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
+			Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
 		}
 		else if (settings.GetMaterial() != ImageFormat.Manual)
 		{
 			if (settings.GetMaterial() == ImageFormat.Area)
 			{
-				Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
+				Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
 			}
 			else if (settings.GetMaterial() == ImageFormat.Arc)
 			{
@@ -129,7 +129,7 @@ internal sealed class GeometryToolController : BaseTool
 				{
 					return;
 				}
-				Workspace.oig.kre(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
+				Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(arg.stlModel, arg.minCorner, arg.maxCorner, false, null, 12f, null, null)), false);
 			}
 		}
 		RequestRefresh();
@@ -156,11 +156,11 @@ internal sealed class GeometryToolController : BaseTool
 		}
 		// Selecting on a different model drops the earlier selection, as copies are added to a
 		// single model.
-		if (model != null && arg.zyg != model)
+		if (model != null && arg.Model != model)
 		{
 			ClearSelection();
 		}
-		model = arg.zyg;
+		model = arg.Model;
 		BaseSpruce item = (BaseSpruce)arg.Attachment;
 		// Clicking an already selected support toggles it off; the loop below then highlights
 		// whatever remains selected.
@@ -367,7 +367,7 @@ internal sealed class GeometryToolController : BaseTool
 				if (commit)
 				{
 					SingleSupport support = new SingleSupport(model, item[i], item2[i], true, null);
-					batch.oyi(new AddSupportCommand(model, support));
+					batch.Add(new AddSupportCommand(model, support));
 				}
 				else
 				{
@@ -381,7 +381,7 @@ internal sealed class GeometryToolController : BaseTool
 			if (commit)
 			{
 				LatticeObject lattice = new LatticeObject(StringTable.lkx(-1394820623), item, item2, model, null);
-				batch.oyi(new AddSupportCommand(model, lattice));
+				batch.Add(new AddSupportCommand(model, lattice));
 			}
 			else
 			{
@@ -406,7 +406,7 @@ internal sealed class GeometryToolController : BaseTool
 				if (commit)
 				{
 					ConnectedLines lines = new ConnectedLines(ResourceStrings.ibh(), model, list, list2);
-					batch.oyi(new AddSupportCommand(model, lines));
+					batch.Add(new AddSupportCommand(model, lines));
 					continue;
 				}
 				Tuple<Vector33, Vector33, List<Vector33>, List<Vector33>> tuple2 = ConnectedLines.kfl(list, model);
@@ -442,7 +442,7 @@ internal sealed class GeometryToolController : BaseTool
 						BaseSpruce copy = item3.uoc();
 						copy.Translate(offset.X, offset.Y, offset.Z);
 						copy.Unhighlight(0u);
-						batch.oyi(new AddSupportCommand(model, copy));
+						batch.Add(new AddSupportCommand(model, copy));
 						continue;
 					}
 					foreach (Mesh2 mesh in item3.wel())
@@ -455,9 +455,9 @@ internal sealed class GeometryToolController : BaseTool
 		}
 		// The batch is only sent when it holds commands, so a preview pass never adds an empty
 		// undo step.
-		if (batch.oyh())
+		if (batch.HasChildren())
 		{
-			Workspace.oig.kre(batch, false);
+			Workspace.Scene.ExecuteCommand(batch, false);
 		}
 	}
 

@@ -34,7 +34,7 @@ sealed class HandleCommandHost : CommandBase {
         // tool handling follows.
         var input = AppHost.Current().Scene.Inputs.FindByPick(pickId);
         if (input != null) {
-            Workspace.Commands.Execute(new ItemChangeCommand(input), false);
+            Workspace.Scene.ExecuteCommand(new ItemChangeCommand(input), false);
             return;
         }
 
@@ -72,14 +72,14 @@ sealed class HandleCommandHost : CommandBase {
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Pivot) {
                         ToolBarRegistry.PivotTool.Pick(model, point, normal);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Distance) {
-                        Workspace.Commands.Execute(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
+                        Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
                         // Distance, angle, bridge and align are two-point tools. The second input
                         // added completes the tool.
                         if (AppHost.Current().Scene.Inputs.Count() == 2) {
                             ToolBarRegistry.DistanceTool.Complete();
                         }
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Angle) {
-                        Workspace.Commands.Execute(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
+                        Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
                         if (AppHost.Current().Scene.Inputs.Count() == 2) {
                             ToolBarRegistry.AngleTool.Complete();
                         }
@@ -90,7 +90,7 @@ sealed class HandleCommandHost : CommandBase {
                         if (AppHost.Current().Scene.Inputs.Count() > 0 && AppHost.Current().Scene.Inputs.Items().First().Model != model) {
                             AppHost.Current().Scene.ClearInputs();
                         }
-                        Workspace.Commands.Execute(new CommandWrapper(new NodeInput(model, point, Vector33.Zero, true, default(SKColor?), 12f, null, null)), false);
+                        Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, Vector33.Zero, true, default(SKColor?), 12f, null, null)), false);
                         if (AppHost.Current().Scene.Inputs.Count() == 2) {
                             ToolBarRegistry.BridgeTool.Complete();
                         }
@@ -99,7 +99,7 @@ sealed class HandleCommandHost : CommandBase {
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Drill) {
                         ToolBarRegistry.DrillTool.Pick(model, point, normal);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Marker) {
-                        Workspace.Commands.Execute(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
+                        Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Connector && model.Supports != null) {
                         // Connector placement uses the first mesh only. The point is converted to
                         // its local space, and the direction comes from the hit triangle's shell.
@@ -108,7 +108,7 @@ sealed class HandleCommandHost : CommandBase {
                         var localPoint = model.Meshes().First().ToLocal(point);
                         var direction = model.Meshes().First().DirectionOf(triangle.ShellIndex());
                         var connector = new SupportNode2(model, localPoint, direction, PlacementKind.Manual, Guid.Empty, model.Supports.Connectors().Count);
-                        Workspace.Commands.Execute(new LinkCommand(model, connector), false);
+                        Workspace.Scene.ExecuteCommand(new LinkCommand(model, connector), false);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Hollow || Workspace.ActiveTool == Workspace.ToolKind.Plug
                         || Workspace.ActiveTool == Workspace.ToolKind.Split || Workspace.ActiveTool == Workspace.ToolKind.Drain
                         || Workspace.ActiveTool == Workspace.ToolKind.Engrave || Workspace.ActiveTool == Workspace.ToolKind.Cut
@@ -119,12 +119,12 @@ sealed class HandleCommandHost : CommandBase {
                         if (AppHost.Current().Scene.Inputs.Count() > 0 && model != AppHost.Current().Scene.Inputs.Items().First().Model) {
                             AppHost.Current().Scene.ClearInputs();
                         }
-                        Workspace.Commands.Execute(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
+                        Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Align) {
                         if (AppHost.Current().Scene.Inputs.Count() > 0 && model != AppHost.Current().Scene.Inputs.Items().First().Model) {
                             AppHost.Current().Scene.ClearInputs();
                         }
-                        Workspace.Commands.Execute(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
+                        Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
                         if (AppHost.Current().Scene.Inputs.Count() == 2) {
                             ToolBarRegistry.AlignTool.Complete();
                         }
@@ -145,7 +145,7 @@ sealed class HandleCommandHost : CommandBase {
                                 batch.Add(new ItemReference(shellTriangle));
                             }
                         }
-                        Workspace.Commands.Execute(batch, false);
+                        Workspace.Scene.ExecuteCommand(batch, false);
                     }
                 } else if (model.OwnsChildPick(pickId) || model.IsMappedPick(pickId)) {
                     // Mapped picks are converted to the child's own pick id before attachments and
@@ -167,7 +167,7 @@ sealed class HandleCommandHost : CommandBase {
                                 if (AppHost.Current().Scene.Inputs.Count() > 0 && AppHost.Current().Scene.Inputs.Items().First().Model != model) {
                                     AppHost.Current().Scene.ClearInputs();
                                 }
-                                Workspace.Commands.Execute(new CommandWrapper(new NodeInput(model, meshHit.Value, Vector33.Zero, false, default(SKColor?), 12f, null, mesh)), false);
+                                Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, meshHit.Value, Vector33.Zero, false, default(SKColor?), 12f, null, mesh)), false);
                                 if (AppHost.Current().Scene.Inputs.Count() == 2) {
                                     ToolBarRegistry.BridgeTool.Complete();
                                 }
@@ -185,7 +185,7 @@ sealed class HandleCommandHost : CommandBase {
                 if (Workspace.ActiveTool == Workspace.ToolKind.Connector) {
                     var connector = model.Supports.Connectors().Where(node => node.IsInLayer(pickId)).FirstOrDefault();
                     if (connector != null) {
-                        Workspace.Commands.Execute(new ConnectorCommand(model, connector), false);
+                        Workspace.Scene.ExecuteCommand(new ConnectorCommand(model, connector), false);
                     }
                 } else if (Workspace.ActiveTool == Workspace.ToolKind.Link) {
                     foreach (ItemLink2 link in model.Supports.Links()) {
@@ -205,7 +205,7 @@ sealed class HandleCommandHost : CommandBase {
             if (AppHost.Current().Scene.Triangles.Count() > 0) {
                 var selectedTriangle = AppHost.Current().Scene.Triangles.Find(pickId);
                 if (selectedTriangle != null) {
-                    Workspace.Commands.Execute(new SupportActionHandler(selectedTriangle), false);
+                    Workspace.Scene.ExecuteCommand(new SupportActionHandler(selectedTriangle), false);
                     return;
                 }
             }
@@ -308,7 +308,7 @@ sealed class HandleCommandHost : CommandBase {
                     foreach (Triangle2 triangle in triangles) {
                         batch.Add(new SupportActionHandler(triangle));
                     }
-                    Workspace.Commands.Execute(batch, false);
+                    Workspace.Scene.ExecuteCommand(batch, false);
                 }
             } else {
                 var batch = new ActionBatch();
@@ -323,7 +323,7 @@ sealed class HandleCommandHost : CommandBase {
                     batch.Add(new ItemReference(triangle));
                     id = first.GetId();
                 }
-                Workspace.Commands.Execute(batch, false);
+                Workspace.Scene.ExecuteCommand(batch, false);
                 if (id.Equals(Guid.Empty) == false) {
                     AppHost.Current().Scene.Triangles.SetModel(id);
                 }
@@ -348,8 +348,8 @@ sealed class HandleCommandHost : CommandBase {
             }
             // An empty batch is not executed, so a box containing no connectors adds nothing to
             // the command history.
-            if (batch.HasItems()) {
-                Workspace.Commands.Execute(batch, false);
+            if (batch.HasChildren()) {
+                Workspace.Scene.ExecuteCommand(batch, false);
             }
         } else if (Workspace.ActiveTool == Workspace.ToolKind.Link) {
             foreach (var pickId in pickIds) {

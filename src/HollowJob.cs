@@ -56,7 +56,7 @@ sealed class HollowJob : JobBase, ISessionScope, IDisposable
         base.Dispose();
     }
 
-    protected override void __nfc85f6540cb93934b9f49ed3()
+    protected override void Run()
     {
         Stopwatch stopwatch = new Stopwatch();
         stopwatch.Start();

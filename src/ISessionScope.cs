@@ -1,11 +1,15 @@
 using System;
 
 /// <summary>
-/// Scope for one session; call SetCompleted before Dispose to mark success.
+/// A background job as the workspace holds it: started, stopped or cancelled, given its result message, disposed.
 /// </summary>
 public interface ISessionScope : IDisposable
 {
-    void SetCompleted(bool completed);
+    void Start(bool synchronous);
+
+    void Cancel();
+
+    void Stop();
     /// <summary>
     /// The new keyword hides IDisposable.Dispose, so the call goes through this interface.
     /// </summary>

@@ -10,7 +10,7 @@ using System.Linq;
 /// Arranges parts on the plate in groups of equal height, largest footprint first, from the corner
 /// chosen by the anchor.
 /// </summary>
-internal sealed class ImportPlacementJob : ImportJobBase
+internal sealed class ImportPlacementJob : JobBase
 {
     private int defaultPartCount;
 
@@ -70,7 +70,7 @@ internal sealed class ImportPlacementJob : ImportJobBase
         defaultPartCount = count;
     }
 
-    protected override void ArrangeParts()
+    protected override void Run()
     {
         BoundingBox plateBox = default;
         // Heights are rounded to 3 decimals so that, for example, 10.0004 and 10.0001 fall into
@@ -139,13 +139,13 @@ internal sealed class ImportPlacementJob : ImportJobBase
                 }
                 // Each placed box becomes an obstacle for the boxes after it in the same group.
                 placedBoxes.Add(box);
-                mjx(ResourceStrings.hfm(), i, boxes.Count, string.Empty);
+                Progress(ResourceStrings.hfm(), i, boxes.Count, string.Empty);
             }
         }
         // Flag cleared only after all groups are placed.
         Workspace.oiq = false;
         Workspace.ood();
         arranging = false;
-        mjw(false, null);
+        Finished(false, null);
     }
 }

@@ -32,7 +32,7 @@ internal sealed class ImportReader : ObjectImporter
         mesh = value;
     }
 
-    protected override void ImportFromPath()
+    protected override void Run()
     {
         if(string.IsNullOrEmpty(this.FilePath))
         {

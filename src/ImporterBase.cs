@@ -42,7 +42,7 @@ internal class ImporterBase : ObjectImporter
         autoPlace = false;
     }
 
-    protected override void ImportFile()
+    protected override void Run()
     {
         if (string.IsNullOrEmpty(FilePath)) throw new ArgumentNullException("Filename cannot be null!");
 

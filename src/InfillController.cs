@@ -95,7 +95,7 @@ internal sealed class InfillController : MeshErrorBase
 			if (!Success && string.IsNullOrEmpty(ErrorMessage))
 			{
 				ActionBatch batch = (ActionBatch)Payload;
-				Workspace.Scene.kre(batch, false);
+				Workspace.Scene.ExecuteCommand(batch, false);
 				if (Owner.modelHost.GetIsReversed())
 				{
 					ToolBarRegistry.slx.__n4cdb907c5a85a67d814ed9ed();
@@ -111,7 +111,7 @@ internal sealed class InfillController : MeshErrorBase
 			{
 				// Any other outcome passes the message to the object omp() returns, so one must
 				// exist here.
-				Workspace.omp().__n4c132060f3a0976ed739eb1b(ErrorMessage);
+				Workspace.omp().SetMessage(ErrorMessage);
 			}
 			Owner.__ne5d893f0c4e4edb1ea07690b(ResourceStrings.gse());
 			// Every outcome re-enables the view that the value handler disabled.

@@ -52,7 +52,7 @@ internal sealed class InternalSupportTool : SkinReset
             var settings = new TreeSupport((ResourceStrings.hyt() + StringTable.lkx(-1394820649)) + (clickNumberDownLeftPointFStl.ably().OfType<Support>().Count() + 1).ToString(), clickNumberDownLeftPointFStl, clickNumberDownLeftPoint.nkx,
                 clickNumberDownLeftPoint.nky, val1, val2, null);
 
-            Workspace.oig.kre(new AddSupportCommand(clickNumberDownLeftPointFStl, settings), false);
+            Workspace.Scene.ExecuteCommand(new AddSupportCommand(clickNumberDownLeftPointFStl, settings), false);
 
             AppHost.een().ntx.uca();
             AppHost.een().ntx.uca();

@@ -30,7 +30,7 @@ internal sealed class ItemSelectionView : CommandBase
             MultiSprueSupport v = new MultiSprueSupport(fe,
                 AppHost.GetStorage().SceneState.Selection.GetItems().Select(p => p.Start).ToList(),
                 AppHost.GetStorage().SceneState.Selection.GetItems().Select(p => p.End).ToList());
-            Workspace.Scene.Execute(new AddSupportCommand(fe, v), false);
+            Workspace.Scene.ExecuteCommand(new AddSupportCommand(fe, v), false);
             // The selection is cleared and the tool reset only after the support command has run.
             AppHost.GetStorage().SceneState.ClearSelection();
             SetToolKind(Workspace.ToolKind.None);

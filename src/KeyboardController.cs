@@ -233,8 +233,8 @@ internal sealed class KeyboardController
         {
             if (Workspace.omp() != null)
             {
-                Workspace.omp().__ne4761bd75d4459822ce6b60d();
-                Workspace.omp().__n9ea1b7b9f7a91b69137c84df();
+                Workspace.omp().Stop();
+                Workspace.omp().Cancel();
                 MessageBus.GetInstance().Publish(new ClosedMessage());
             }
             else if (Workspace.ojd != Workspace.ToolKind.None)

@@ -48,7 +48,7 @@ internal sealed class LatticeSupportTool : CommandBase
         }
 
         // All models' supports are applied as one batch.
-        Workspace.Scene.kre(batch, false);
+        Workspace.Scene.ExecuteCommand(batch, false);
         
         AppHost.GetStorage().ntx.uca();
         ItemCommands.ExitEditMode();

@@ -479,7 +479,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             CopyItem item = new CopyItem(new StlModel(StringTable.lkx(-1394791140), combined));
 
-            Workspace.oig.kre(item, false);
+            Workspace.Scene.ExecuteCommand(item, false);
 
 
 

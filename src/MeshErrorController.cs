@@ -89,7 +89,7 @@ internal sealed class MeshErrorController : MeshErrorBase
 		InvokeOnUi(View, new Action(() =>
 		{
 			ISessionScope session = Workspace.GetSession();
-			session.AppendLog(message);
+			session.SetMessage(message);
 			SetStatus(ResourceStrings.RepairComplete());
 		}));
 	}

@@ -46,7 +46,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 		key = Encoding.ASCII.GetBytes("<ENCRYPTION_KEY>");
 		executablePath = AppHost.GetExecutableFolder() + "\\" + ExecutableName;
 	}
-	protected override void ProcessMeshes()
+	protected override void Run()
 	{
 		Mesh2 fVertex3D;
 		StlModel fStl;
@@ -473,7 +473,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 				{
 					result
 				});
-				report.nrt().oyi(track);
+				report.nrt().Add(track);
 				report.nrv().Add("Mesh Name            : " + currentModel.weh());
 				// Differences are signed with "+#;-#;0": 1200 -> 1180 = -20, and no change prints
 				// 0.
@@ -509,7 +509,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 				{
 					result
 				});
-			report.nrt().oyi(track);
+			report.nrt().Add(track);
 			report.nrv().Add("Mesh Name            : " + currentModel.weh());
 			report.nrv().Add($"Total Vertices       : {Old.__n7f6d2c25bceaac29313936ed()} -> {result.__n7f6d2c25bceaac29313936ed()} = {(result.__n7f6d2c25bceaac29313936ed() - Old.__n7f6d2c25bceaac29313936ed()).ToString("+#;-#;0")}");
 			report.nrv().Add($"Total Facets         : {Old.wyl()} -> {result.wyl()} = {(result.wyl() - Old.wyl()).ToString("+#;-#;0")}");

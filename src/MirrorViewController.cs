@@ -90,7 +90,7 @@ internal sealed class MirrorViewController : BaseTool
                 fActionItems.Add(new CopyItem(flippedStl));
             }
 
-            Workspace.Scene.Execute(fActionItems, false);
+            Workspace.Scene.ExecuteCommand(fActionItems, false);
         }
         else
         {

@@ -6,7 +6,7 @@ using MiteZa.fobject;
 using MiteZa.objects;
 using SkiaSharp;
 
-internal sealed class NestingPlanner : ImportJobBase
+internal sealed class NestingPlanner : JobBase
 {
     private int angleLayers;
     private int skippedCount;
@@ -76,7 +76,7 @@ internal sealed class NestingPlanner : ImportJobBase
         }
     }
 
-    protected override void RunNesting()
+    protected override void Run()
     {
         List<float> heights = Workspace.Stls.Where(x => x.ablw() == default(PartState) && x.wej()).Select(x => x.ablu()).Distinct().ToList();
         Workspace.oiq = true;
@@ -127,7 +127,7 @@ internal sealed class NestingPlanner : ImportJobBase
                         parkPosition += new Vector33(width + draw3DBlock * 2f, 0f, 0f);
                     }
                 }
-                mjx.Invoke(ResourceStrings.hfm(), index, shapes.Count, shapes[index].GetLabel());
+                Progress.Invoke(ResourceStrings.hfm(), index, shapes.Count, shapes[index].GetLabel());
             }
             if (!mjt) break;
         }
@@ -135,7 +135,7 @@ internal sealed class NestingPlanner : ImportJobBase
         Workspace.oiq = false;
         Workspace.ood();
         mjt = false;
-        mjw.Invoke(false, null);
+        Finished.Invoke(false, null);
     }
 
     private Polygon CreatePlateShape()

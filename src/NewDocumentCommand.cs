@@ -21,7 +21,7 @@ internal sealed class NewDocumentCommand : CommandBase
     {
         base.OnShown(a);
         // An empty scene is reset without asking.
-        if (Workspace.Scene.GetObjectCount() == 0)
+        if (Workspace.Scene.GetUndoCount() == 0)
         {
             FileImportExport.ResetDocument();
         }

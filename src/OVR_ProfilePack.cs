@@ -219,9 +219,9 @@ internal sealed class AttachedObjectSwitcher : ActionBase2, Component
         // Scene notifications are sent only when the object is attached to a model.
         if (m_gModel.Model() != null)
         {
-            Workspace.Scene.JustInvokeContent(m_gModel.Model());
-            Workspace.Scene.JustInvokeEntity(m_gModel.Model());
-            Workspace.Scene.JustChange(m_gModel.Model());
+            Workspace.Scene.AddPendingUpdate(m_gModel.Model());
+            Workspace.Scene.AddPendingRefresh(m_gModel.Model());
+            Workspace.Scene.AddPendingRebuild(m_gModel.Model());
         }
 
     }
@@ -230,9 +230,9 @@ internal sealed class AttachedObjectSwitcher : ActionBase2, Component
         m_gModel.ApplySettings(m_oldAttachedSettings);
         if (m_gModel.Model() != null)
         {
-            Workspace.Scene.JustInvokeContent(m_gModel.Model());
-            Workspace.Scene.JustInvokeEntity(m_gModel.Model());
-            Workspace.Scene.JustChange(m_gModel.Model());
+            Workspace.Scene.AddPendingUpdate(m_gModel.Model());
+            Workspace.Scene.AddPendingRefresh(m_gModel.Model());
+            Workspace.Scene.AddPendingRebuild(m_gModel.Model());
         }
     }
 

@@ -50,9 +50,9 @@ internal sealed class ObjectPlacement : ActionBase2, Component
 	public void Redo()
 	{
 		GetObject().ablv(GetOffsetY());
-		Workspace.Scene.kqx(GetObject());
-		Workspace.Scene.kqy(GetObject());
-		Workspace.Scene.kqz(GetObject());
+		Workspace.Scene.AddPendingUpdate(GetObject());
+		Workspace.Scene.AddPendingRefresh(GetObject());
+		Workspace.Scene.AddPendingRebuild(GetObject());
 		Workspace.ops();
 		Workspace.oqe();
 	}
@@ -60,9 +60,9 @@ internal sealed class ObjectPlacement : ActionBase2, Component
 	public void Undo()
 	{
 		GetObject().ablv(GetOffsetX());
-		Workspace.Scene.kqx(GetObject());
-		Workspace.Scene.kqy(GetObject());
-		Workspace.Scene.kqz(GetObject());
+		Workspace.Scene.AddPendingUpdate(GetObject());
+		Workspace.Scene.AddPendingRefresh(GetObject());
+		Workspace.Scene.AddPendingRebuild(GetObject());
 		Workspace.ops();
 		Workspace.oqe();
 	}

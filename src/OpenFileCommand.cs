@@ -19,7 +19,7 @@ sealed class OpenFileCommand: CommandBase
     protected override void OnActivated(EventArgs ev)
     {
         base.OnActivated(ev);
-        if (Workspace.Scene.getLayoutMode() == 0)
+        if (Workspace.Scene.GetUndoCount() == 0)
         {
             OpenFiles(false);
             return;

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 /// Compares face groups of one mesh with a reference group and, for groups close enough, finds the
 /// rotation angle that best matches the reference.
 /// </summary>
-internal sealed class OrientationSearch : bof, ISessionScope, IDisposable
+internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
 {
     private StlModel model;
     private float tolerance = 1f;
@@ -34,9 +34,9 @@ internal sealed class OrientationSearch : bof, ISessionScope, IDisposable
         this.searchMode = mode;
     }
 
-    protected override void OnRun()
+    protected override void Run()
     {
-        mjx.Invoke(ResourceStrings.giu(), 0, 10, string.Empty);
+        Progress.Invoke(ResourceStrings.giu(), 0, 10, string.Empty);
         // Only the first mesh of the model is examined.
         Mesh2 shape = this.model.wel().First();
         Vector33[] offsets = shape.wyu();
@@ -47,9 +47,9 @@ internal sealed class OrientationSearch : bof, ISessionScope, IDisposable
             scores[i] = shape.wxd()[i].zkd(vertices, offsets[i]);
         // Cancellation is checked before and after the setup phases; a cancelled run reports
         // completion with no results.
-        if (this.__nfe5263d76e60af68ab15df85())
+        if (this.IsCancelled())
         {
-            zgi.Invoke(true, null, null);
+            Dispatcher.Invoke(true, null, null);
         }
         else
         {
@@ -123,9 +123,9 @@ internal sealed class OrientationSearch : bof, ISessionScope, IDisposable
                 if (cells[i].IsValid)
                     cells[i].GridSetup = new BoundingBox2(cells[i].MinBounds, cells[i].MaxBounds);
             }
-            if (this.__nfe5263d76e60af68ab15df85())
+            if (this.IsCancelled())
             {
-                zgi.Invoke(true, null, null);
+                Dispatcher.Invoke(true, null, null);
             }
             else
             {
@@ -144,7 +144,7 @@ internal sealed class OrientationSearch : bof, ISessionScope, IDisposable
                 // grid is only read.
                 ParallelRunner.nhu(true, 0, this.groupCount, (Action<int, ParallelLoopState>)((index, loopState) =>
                 {
-                    if (this.__nfe5263d76e60af68ab15df85())
+                    if (this.IsCancelled())
                     {
                         loopState.Break();
                     }
@@ -155,7 +155,7 @@ internal sealed class OrientationSearch : bof, ISessionScope, IDisposable
                         // The counter is shared, so it is bumped atomically; progress messages may
                         // arrive out of order.
                         Interlocked.Add(ref counter, 1);
-                        this.mjx.Invoke(ResourceStrings.giu() + StringTable.lkx(-1394820649) + counter.ToString() + StringTable.lkx(-1394826796) + ticks.ToString(), counter, ticks, string.Empty);
+                        this.Progress.Invoke(ResourceStrings.giu() + StringTable.lkx(-1394820649) + counter.ToString() + StringTable.lkx(-1394826796) + ticks.ToString(), counter, ticks, string.Empty);
                         BeamGridSampler cell = cells[index];
                         Vector33[] rotated = new Vector33[offsets.Length];
                         foreach (float angle in angles)
@@ -200,7 +200,7 @@ internal sealed class OrientationSearch : bof, ISessionScope, IDisposable
                 }));
                 // Clear the flag before the completion callback runs.
                 this.mjt = false;
-                this.zgi.Invoke(this.mjs, results.ToList(), null);
+                this.Dispatcher.Invoke(this.mjs, results.ToList(), null);
             }
         }
     }

@@ -174,7 +174,7 @@ internal sealed class PanelController : MeshErrorBase
 		internal void ApplyMessage()
 		{
 			ISessionScope scope = Workspace.omp();
-			scope.__n4c132060f3a0976ed739eb1b(Message);
+			scope.SetMessage(Message);
 			Parent.Presenter.SetStartEnabled(true);
 			Parent.Presenter.SetCancelEnabled(true);
 			Parent.Presenter.SetDefaultModeEnabled(true);

@@ -79,7 +79,7 @@ sealed class PasteGcodesAction : CommandBase
 
         // An empty batch is never executed, so nothing reaches the undo history when no visible
         // item exists.
-        if (batch.HasObjects())
+        if (batch.HasChildren())
         {
             Workspace.ActionController.Execute(batch, false);
         }

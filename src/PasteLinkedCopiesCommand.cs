@@ -50,12 +50,12 @@ internal sealed class PasteLinkedCopiesCommand : CommandBase
       foreach (StlModel temp_stl in Workspace.Stls.Where(z => z.wer()))
       {
         FLinkedCopy new_linked_copy = new FLinkedCopy(temp_stl, new Vector33(Multiplier * incx,  Multiplier * incy, 0f));
-        oc_cmd.oyi(new LinkedCopyItem(new_linked_copy));
+        oc_cmd.Add(new LinkedCopyItem(new_linked_copy));
       }
 
       // Only commits the batch when it holds actions, so an empty selection adds no undo step.
-      if (oc_cmd.oyh())
-        Workspace.oig.kre(oc_cmd, false);
+      if (oc_cmd.HasChildren())
+        Workspace.Scene.ExecuteCommand(oc_cmd, false);
 
       ItemCommands.ExitEditMode();
       

@@ -169,7 +169,7 @@ internal sealed class PatternController : BaseTool
                             var duplication = new MiteZa.fobject.FLinkedCopy(fStlObject,
                                 new Vector33(fDeviationX * fZb,
                                 fDeviationY * fYb, fDeviationZ * fXb));
-                            uoopGroup.oyi(new LinkedCopyItem(duplication));
+                            uoopGroup.Add(new LinkedCopyItem(duplication));
                         }
                         else
                         {
@@ -177,7 +177,7 @@ internal sealed class PatternController : BaseTool
                             fStlCopy.__ncf6b7fe5f2e700f08c6fc912();
                             fStlCopy.Transform(fDeviationX * fZb, fDeviationY * fYb,
                                 fDeviationZ * fXb);
-                            uoopGroup.oyi(new CopyItem(fStlCopy));
+                            uoopGroup.Add(new CopyItem(fStlCopy));
                         }
                     }
                     iNormal++;
@@ -185,7 +185,7 @@ internal sealed class PatternController : BaseTool
             }
         }
 
-        Workspace.oig.kre(uoopGroup, false);
+        Workspace.Scene.ExecuteCommand(uoopGroup, false);
         ItemCommands.ExitEditMode();
         ToolBarRegistry.slg.__n4cdb907c5a85a67d814ed9ed(EventArgs.Empty);
         UpdateState();

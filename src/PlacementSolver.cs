@@ -7,7 +7,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 
-internal sealed class PlacementSolver : ImportJobBase, ISessionScope, IDisposable
+internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 {
     private OptimizationGoal goal;
     private int angleSteps;
@@ -27,7 +27,7 @@ internal sealed class PlacementSolver : ImportJobBase, ISessionScope, IDisposabl
         this.machineSize = machine.aazp();
     }
 
-    protected override void RunSearch()
+    protected override void Run()
     {
         // Culture is fixed for this worker thread only, so number formatting does not depend on
         // the caller's thread.
@@ -156,7 +156,7 @@ internal sealed class PlacementSolver : ImportJobBase, ISessionScope, IDisposabl
                     }
 
                     Interlocked.Add(ref completed, 1);
-                    mjx.Invoke(ResourceStrings.gag(), completed, total, part.weh());
+                    Progress.Invoke(ResourceStrings.gag(), completed, total, part.weh());
                 });
             }
             // Results are applied only when mjs is false and mjt is still true.
@@ -171,7 +171,7 @@ internal sealed class PlacementSolver : ImportJobBase, ISessionScope, IDisposabl
                 }
                 else
                 {
-                    mju.Add(ResourceStrings.hjs() + StringTable.lkx(-1394825670) + part.weh());
+                    ResultMessages.Add(ResourceStrings.hjs() + StringTable.lkx(-1394825670) + part.weh());
                 }
 
                 MeshSettings best = null;
@@ -233,7 +233,7 @@ internal sealed class PlacementSolver : ImportJobBase, ISessionScope, IDisposabl
             }
         }
         mjt = false;
-        mjw.Invoke(false, null);
+        Finished.Invoke(false, null);
     }
 
     public MeshSettings PlaceByGraph(Mesh2 mesh, StlModel part)
@@ -277,7 +277,7 @@ internal sealed class PlacementSolver : ImportJobBase, ISessionScope, IDisposabl
             if (progress * progressStep < visitedCount)
             {
                 progress++;
-                mjx.Invoke(ResourceStrings.gag(), progress, 100, part.weh());
+                Progress.Invoke(ResourceStrings.gag(), progress, 100, part.weh());
             }
 
             while (queue.Count > 0)
@@ -374,7 +374,7 @@ internal sealed class PlacementSolver : ImportJobBase, ISessionScope, IDisposabl
                 if (progress * progressStep < i)
                 {
                     progress++;
-                    mjx.Invoke(ResourceStrings.gag(), progress, 100, part.weh());
+                    Progress.Invoke(ResourceStrings.gag(), progress, 100, part.weh());
                 }
             }
         }

@@ -108,9 +108,9 @@ internal sealed class PlaneCutTool : BaseTool
 				}
 				index++;
 			}
-			if (batch.HasActions())
+			if (batch.HasChildren())
 			{
-				Workspace.History.Execute(batch, false);
+				Workspace.Scene.ExecuteCommand(batch, false);
 			}
 		}
 		// The plane is cleared even when the split failed, so the tool always ends with no active

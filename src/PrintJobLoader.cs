@@ -134,7 +134,7 @@ internal sealed class PrintJobLoader : ObjectImporter
         return moout;
     }
 
-    protected override void ProcessJob()
+    protected override void Run()
     {
         // Order matters here. The settings need the parsed job, and models are added after the
         // saved document so the duplicate check in LoadModels can see the restored models.
@@ -161,18 +161,18 @@ internal sealed class PrintJobLoader : ObjectImporter
             }
             catch (Exception e)
             {
-                mjz("Error: Load Project File: " + e.Message + System.Environment.NewLine);
+                AddResultMessage("Error: Load Project File: " + e.Message + System.Environment.NewLine);
                 return (false);
             }
         }
         else
         {
-            mjz("Error: Can't find project file: " + text + System.Environment.NewLine);
+            AddResultMessage("Error: Can't find project file: " + text + System.Environment.NewLine);
             return (false);
         }
         if (string.IsNullOrEmpty(json))
         {
-            mjz("Error: Project file is empty: " + text + System.Environment.NewLine);
+            AddResultMessage("Error: Project file is empty: " + text + System.Environment.NewLine);
             return (false);
         }
         try
@@ -181,7 +181,7 @@ internal sealed class PrintJobLoader : ObjectImporter
         }
         catch (Exception e)
         {
-            mjz("Error: Load Project File: " + e.Message + System.Environment.NewLine);
+            AddResultMessage("Error: Load Project File: " + e.Message + System.Environment.NewLine);
             return (false);
         }
         GetJob().yua();
@@ -198,7 +198,7 @@ internal sealed class PrintJobLoader : ObjectImporter
             try
             {
                 SetDocument((new ModelDocument2(null, null, FilePath)));
-                GetDocument().__n8ed50e35cb657afa7f4cf72f(true);
+                GetDocument().Start(true);
                 // Restored models are added to SkippedObjects as well as the model list.
                 foreach (StlModel stl in GetDocument().sin)
                 {
@@ -231,7 +231,7 @@ internal sealed class PrintJobLoader : ObjectImporter
             string[] subs = model.Split(new[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
             if (subs.Length < 7)
             {
-                mjz("Error: Invalid model link in project: " + model);
+                AddResultMessage("Error: Invalid model link in project: " + model);
                 // One bad link stops the whole load, and models already added stay in the list.
                 return (false);
             }
@@ -253,7 +253,7 @@ internal sealed class PrintJobLoader : ObjectImporter
                 }
                 catch (Exception e)
                 {
-                    mjz("Error: Can't open model parameters file: " + modelPath + " - " + e.Message + System.Environment.NewLine);
+                    AddResultMessage("Error: Can't open model parameters file: " + modelPath + " - " + e.Message + System.Environment.NewLine);
                     return (false);
                 }
                 machineName = subs[1];
@@ -266,7 +266,7 @@ internal sealed class PrintJobLoader : ObjectImporter
                 }
                 catch (Exception e)
                 {
-                    mjz("Error: Can't parse model parameters file: " + modelPath + " - " + e.Message + System.Environment.NewLine);
+                    AddResultMessage("Error: Can't parse model parameters file: " + modelPath + " - " + e.Message + System.Environment.NewLine);
                     return (false);
                 }
                 if (File.Exists(stlPath) && modelParams != null)

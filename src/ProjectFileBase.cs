@@ -11,7 +11,7 @@ using MiteZa.objects;
 /// <summary>
 /// Shared base for model-file load jobs; holds name, path, load flag and elapsed load time.
 /// </summary>
-abstract class ProjectFileBase : ImportJobBase
+abstract class ProjectFileBase : JobBase
 {
 	public ProjectFileBase(StatusCallback a, LogMessageHandler d, string e, bool o) : base(a, d)
 	{
@@ -68,10 +68,10 @@ abstract class ProjectFileBase : ImportJobBase
 		Thread.CurrentThread.CurrentCulture = new CultureInfo(StringTable.lkx(-1394810880));
 		Thread.CurrentThread.CurrentUICulture = new CultureInfo(StringTable.lkx(-1394810880));
 		// The progress callback is optional; a null callback skips the initial 0 of 100 report.
-		bool flag = this._callback == null;
+		bool flag = this.Progress == null;
 		if (!flag)
 		{
-			this._callback.Invoke(ResourceStrings.hxw(), 0, 100, string.Empty);
+			this.Progress.Invoke(ResourceStrings.hxw(), 0, 100, string.Empty);
 		}
 	}
 	protected void StopTiming()

@@ -25,6 +25,6 @@ internal sealed class RedoCommand : CommandBase
     {
         base.Execute(e);
         // Base execution runs first, then the workspace redo.
-        Workspace.oig.krh();
+        Workspace.Scene.Redo();
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Threading;
 
-sealed class ResourceLoader : LoaderTaskBase
+sealed class ResourceLoader : JobBase
 {
     private string filePath;
     private string quotedPath;
@@ -18,7 +18,7 @@ sealed class ResourceLoader : LoaderTaskBase
         if (!isRaw) quotedPath = ArgumentQuoter.Quote(e);
     }
 
-    protected override void Execute()
+    protected override void Run()
     {
         // A fixed culture keeps number parsing independent of the user's locale.
         Thread.CurrentThread.CurrentCulture = new CultureInfo(StringTable.Get(-1394810880));
@@ -28,7 +28,7 @@ sealed class ResourceLoader : LoaderTaskBase
         if (annotation == null)
         {
             HasError = true;
-            Completed(true, null, ResourceStrings.FileOpenFailed() + Environment.NewLine + quotedPath);
+            Dispatcher(true, null, ResourceStrings.FileOpenFailed() + Environment.NewLine + quotedPath);
             return;
         }
         try
@@ -36,13 +36,13 @@ sealed class ResourceLoader : LoaderTaskBase
             // Parse polls IsCancelled so a cancellation can stop it early.
             annotation.Parse(IsCancelled);
             if (IsCancelled())
-                Completed(true, null, null);
+                Dispatcher(true, null, null);
         }
         catch (Exception ex)
         {
             HasError = true;
-            Completed(true, null, ResourceStrings.FileParseFailed() + Environment.NewLine + ex.Message);
+            Dispatcher(true, null, ResourceStrings.FileParseFailed() + Environment.NewLine + ex.Message);
         }
-        Completed(false, annotation, null);
+        Dispatcher(false, annotation, null);
     }
 }

@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class SafeRunner : ImportJobBase
+internal sealed class SafeRunner : JobBase
 {
     private Annotation _annotation;
 
@@ -9,7 +9,7 @@ internal sealed class SafeRunner : ImportJobBase
         _annotation = annotation;
     }
 
-    protected override void RunSafely()
+    protected override void Run()
     {
         try
         {
@@ -20,7 +20,7 @@ internal sealed class SafeRunner : ImportJobBase
         catch (Exception ex)
         {
             // HasFailed is set before Finished is raised, so handlers reading it see the failure.
-            HasFailed = true;
+            HasError = true;
             Finished.Invoke(true, ResourceStrings.ExportFailed() + Environment.NewLine + ex.Message);
         }
         Finished.Invoke(false, null);

@@ -64,7 +64,7 @@ internal sealed class ShrinkWrapHandler : MeshErrorBase
 			if (!IsCancel && string.IsNullOrEmpty(textual))
 			{
 				ActionBatch batch = (ActionBatch)objRaw;
-				Workspace.History.Execute(batch, false);
+				Workspace.Scene.ExecuteCommand(batch, false);
 			}
 			SetTitle(ResourceStrings.ShrinkWrapTitle());
 			m_setting.SetInteractive(true);

@@ -38,7 +38,7 @@ internal sealed class SlcExportJob : ProjectFileBase
         #endregion
     }
 
-    protected override void Execute()
+    protected override void Run()
     {
         if (string.IsNullOrEmpty(GetFilePath()))
             throw new ArgumentNullException(StringTable.GetString(-1394798753));

@@ -72,7 +72,7 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
         this.sliceOutput = output;
     }
 
-    protected override void ExecuteJob() {
+    protected override void Run() {
         // Sets the thread culture before anything in the job formats or parses numbers.
         resetCulture();
 
@@ -90,14 +90,14 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
         Workspace.GetBuildVolume().OptimizeTriangleCount(Workspace.GetStls(), Workspace.GetLinkedCopies());
         exportPluginSlicers = BuildPipeline();
         // The profile thickness is scaled by 0.001 before slicing, so 50 becomes 0.05.
-        triangleSlicer = CreateSliceData(Workspace.GetStls(), Workspace.GetLinkedCopies(), exportPluginSlicers, () => { return SlicingStopped(); }, LayerThickness * 0.001f, stopwatch);
+        triangleSlicer = CreateSliceData(Workspace.GetStls(), Workspace.GetLinkedCopies(), exportPluginSlicers, () => { return IsCancelled(); }, LayerThickness * 0.001f, stopwatch);
         Layers = triangleSlicer.Results;
         // An empty result marks the job as failed but does not stop the steps below.
         if (triangleSlicer.Results == null || triangleSlicer.Results.Count == 0) {
-            Errors = true;
+            HasError = true;
             AddResultMessage(StringTable.GetString(-1394829607));
         }
-        if (!SlicingStopped()) {
+        if (!IsCancelled()) {
             SetPrintOutput(Annotation.Create(FileName, machine, print, PlainPreview, Layers.Count, MinimumLayerThickness));
             ExportDirectly = Workspace.GetSettings().ForceDirectWriteToDisk;
             // Output of type ExportJobBase is never written directly, whatever the setting says.
@@ -105,21 +105,21 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
                 ExportDirectly = false;
             handlePreview();
         }
-        if (!SlicingStopped()) {
+        if (!IsCancelled()) {
             // The directory must exist before BuildLayers, because direct export writes layers
             // while they are built.
             if (ExportDirectly)
                 GetPrintOutput().PrepareDirectory();
         }
 
-        if (!SlicingStopped()) {
+        if (!IsCancelled()) {
             watchHandleSyncron.Start();
             passes = BuildPasses();
             foreach (var plugin in passes) {
                 plugin.Init(Workspace.GetStls());
             }
             postProcessors = BuildPostProcessors();
-            GetPrintOutput().BuildLayers(passes, postProcessors, ExportDirectly, (Func<bool>)(() => SlicingStopped()));
+            GetPrintOutput().BuildLayers(passes, postProcessors, ExportDirectly, (Func<bool>)(() => IsCancelled()));
             watchHandleSyncron.Stop();
 
             foreach (var plugin in postProcessors) {
@@ -129,12 +129,12 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
 
         // With direct export the layers are already on disk and only Save is left. Otherwise all
         // layers are written here.
-        if (!SlicingStopped()) {
+        if (!IsCancelled()) {
             if (ExportDirectly)
                 GetPrintOutput().Save();
             else {
                 swMeasureFileWrite.Start();
-                GetPrintOutput().ExportLayers(() => SlicingStopped());
+                GetPrintOutput().ExportLayers(() => IsCancelled());
                 swMeasureFileWrite.Stop();
             }
         }
@@ -340,6 +340,6 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
         // Drops the slicer reference so its layer data can be collected.
         this.triangleSlicer = null;
         if (AppHost.GetStorage() != null)
-            Dispatcher.Invoke(SlicingStopped(), GetPrintOutput(), null);
+            Dispatcher.Invoke(IsCancelled(), GetPrintOutput(), null);
     }
 }

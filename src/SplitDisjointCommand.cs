@@ -59,7 +59,7 @@ internal sealed class SplitDisjointCommand : CommandBase
              );
         }
 
-        Workspace.Scene.kre(batch, false);
+        Workspace.Scene.ExecuteCommand(batch, false);
         ItemCommands.ExitEditMode();
     }
 }

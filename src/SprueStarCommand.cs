@@ -33,7 +33,7 @@ sealed class SprueStarCommand : CommandBase
             {
                 return a.Start;
             }).ToList<Vector33>(), null);
-            Workspace.Scene.kre(new AddSupportCommand(model, builder), false);
+            Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, builder), false);
             AppHost.GetStorage().ntx.uca();
             this.xsw(Workspace.ToolKind.None);
         }

@@ -54,7 +54,7 @@ sealed class StlExporter : ProjectFileBase
     /// Throws when no path is set. In separate-files mode the path names a directory, so any
     /// existing file at that path is deleted first to make room for it.
     /// </summary>
-    protected override void WriteFiles()
+    protected override void Run()
     {
         if (string.IsNullOrEmpty(GetFilePath()))
         {

@@ -62,7 +62,7 @@ sealed class StlListController
         // All moves and linked copy offsets are recorded as a single undo batch.
         ActionBatch snap = Workspace.CreateBatch(null);
         snap.AddRange(snapshots);
-        Workspace.Scene.AddNewSnapshotToUndoEvents(snap, false);
+        Workspace.Scene.ExecuteCommand(snap, false);
     }
 
     public float GetMaxHeight()

@@ -34,7 +34,7 @@ internal sealed class StlcFileExporter : ProjectFileBase
         meshes = value;
     }
 
-    protected override void SaveToFile()
+    protected override void Run()
     {
         // A null or empty path is rejected before StartTiming is called.
         if (string.IsNullOrEmpty(GetFilePath())) { throw new ArgumentNullException("Save file name can't be empty"); }

@@ -57,7 +57,7 @@ internal sealed class SupportFeetConnectorCommand : SkinReset
         }
 
         // All removals and additions for every selected item run as one batch.
-        Workspace.Scene.Execute(undolist, false);
+        Workspace.Scene.ExecuteCommand(undolist, false);
 
         // Pairs with EnterEditMode above.
         ItemCommands.ExitEditMode();

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using SkiaSharp;
 
-internal sealed class SupportGenerator : ImportJobBase, ISessionScope, IDisposable
+internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
 {
     public ConcurrentBag<PoleSegment> Bridges = new ConcurrentBag<PoleSegment>();
 
@@ -336,7 +336,7 @@ internal sealed class SupportGenerator : ImportJobBase, ISessionScope, IDisposab
         SetCalculateContacts(contacts);
         SetGenerateSupports(supports);
         Workspace.oos(true);
-        __n8ed50e35cb657afa7f4cf72f(false);
+        Start(false);
     }
 
     public void ApplyFlagsAndResume(bool points, bool contacts, bool supports)
@@ -345,10 +345,10 @@ internal sealed class SupportGenerator : ImportJobBase, ISessionScope, IDisposab
         SetCalculateContacts(contacts);
         SetGenerateSupports(supports);
         Workspace.oos(true);
-        __n8ed50e35cb657afa7f4cf72f(true);
+        Start(true);
     }
 
-    protected override void Execute()
+    protected override void Run()
     {
         Thread.CurrentThread.CurrentUICulture = Workspace.onv().aaoi();
         if (Debugger.IsAttached)
@@ -546,7 +546,7 @@ internal sealed class SupportGenerator : ImportJobBase, ISessionScope, IDisposab
         {
             item5.__n3cccf0c5c38780fde78838be();
         }
-        mjw(mjs, null);
+        Finished(mjs, null);
     }
 
     public void ResetResults()
@@ -616,7 +616,7 @@ internal sealed class SupportGenerator : ImportJobBase, ISessionScope, IDisposab
     {
         progressStep++;
         SetStatusMessage(message);
-        mjx(message, progressStep * 10, 100, GetCurrentStructure().GetLabel());
+        Progress(message, progressStep * 10, 100, GetCurrentStructure().GetLabel());
         GetStopwatch().Restart();
     }
 
@@ -925,7 +925,7 @@ internal sealed class SupportGenerator : ImportJobBase, ISessionScope, IDisposab
             }
         }
         UpdateTimers();
-        mjx(ResourceStrings.fyo() + " " + GetPointTimeMs() + "ms", 100, 100, GetCurrentStructure().GetLabel());
+        Progress(ResourceStrings.fyo() + " " + GetPointTimeMs() + "ms", 100, 100, GetCurrentStructure().GetLabel());
     }
 
     /// <summary>
@@ -1122,18 +1122,18 @@ internal sealed class SupportGenerator : ImportJobBase, ISessionScope, IDisposab
         }
         // Structures from every footprint go in as one batch, and the base plate follows as its
         // own command.
-        Workspace.Scene.kre(GetSupportSet(), false);
+        Workspace.Scene.ExecuteCommand(GetSupportSet(), false);
         if (GetSupportSettings().FootAddBaseplate)
         {
             ReportProgress(ResourceStrings.fxf());
             MiteZa.objects.FSupportBasePlateSetting fSupportBasePlateSetting = (MiteZa.objects.FSupportBasePlateSetting)Workspace.ons().SupportBasePlateSetting.__n153a1b068b48715217dafc97();
             fSupportBasePlateSetting.Height = GetSupportSettings().FootHeight;
             BasePlateSupport obj2 = new BasePlateSupport(ResourceStrings.gat(), GetCurrentStructure(), fSupportBasePlateSetting);
-            Workspace.Scene.kre(new AddSupportCommand(GetCurrentStructure(), obj2), true);
+            Workspace.Scene.ExecuteCommand(new AddSupportCommand(GetCurrentStructure(), obj2), true);
             UpdateTimers();
         }
         DrawHub.WriteDebug("<-- SUPPORTS DONE: " + GetSupportTimeMs() + "ms");
-        mjx(ResourceStrings.hzu() + " " + GetSupportTimeMs() + "ms", 100, 100, GetCurrentStructure().GetLabel());
+        Progress(ResourceStrings.hzu() + " " + GetSupportTimeMs() + "ms", 100, 100, GetCurrentStructure().GetLabel());
     }
 
     private void EvaluateContact(SupportNode2 node)

@@ -279,7 +279,7 @@ public sealed class SupportOverlay : IDisposable
         // and OvChanged then starts a fresh run instead of applying the old result.
         if (this.IsBuilding)
         {
-            this.ovExtents?.__n9ea1b7b9f7a91b69137c84df();
+            this.ovExtents?.Cancel();
             this.redoCalculation = true;
             return;
         }
@@ -300,7 +300,7 @@ public sealed class SupportOverlay : IDisposable
         // The builder takes the toggle values as they are now. Toggles changed later take effect
         // only on the next Refresh.
         this.ovExtents = new IslandBuilder(null, new StatusCallback(this.OvChanged), this.fSTL, Workspace.onv().ShowCups, Workspace.onv().ShowIslands, false, Workspace.onv().CalculateExactPartSupportCollision);
-        this.ovExtents.__n8ed50e35cb657afa7f4cf72f(false);
+        this.ovExtents.Start(false);
     }
 
     private bool redoCalculation = false;

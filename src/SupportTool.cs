@@ -36,6 +36,6 @@ internal sealed class SupportTool : CommandBase
     // Settings are passed as null here.
     SingleSupport support = new SingleSupport(model, start, end, true, settings);
     // The support is added through AddSupportCommand rather than directly.
-    Workspace.Scene.kre(new AddSupportCommand(model, support), false);
+    Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, support), false);
   }
 }

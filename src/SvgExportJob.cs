@@ -63,7 +63,7 @@ internal sealed class SvgExportJob : ExportJobBase
         // The writer takes inverted flags: polygon output on means per-layer raster off, and mm
         // size on means pixel size off.
         SvgWriter svgWriter = new SvgWriter(null, null, text, isn(), exportSvgSettings.JoinAllSVGLayersInOneFile, !exportSvgSettings.LayerAsSvgPolygons, !exportSvgSettings.SizeInMm, false, exportSvgSettings);
-        svgWriter.__n8ed50e35cb657afa7f4cf72f(true);
+        svgWriter.Start(true);
         __na216666aca61fc5abe557292();
     }
 

@@ -26,7 +26,7 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
         vertexOffset = offset;
     }
 
-    protected override void ExportContent() {
+    protected override void Run() {
 
         // An empty path is rejected before timing or progress starts.
         if (string.IsNullOrEmpty(GetFilePath()))

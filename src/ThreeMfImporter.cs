@@ -14,7 +14,7 @@ internal sealed class ThreeMfImporter : ObjectImporter
         hasPrecomputedData = true;
     }
 
-    protected override void ValidateSource()
+    protected override void Run()
     {
         if (String.IsNullOrEmpty(FilePath))
         {

@@ -51,8 +51,8 @@ class TrackController : ActionBase2, Component {
 		GetTarget().SetParts(GetOwnedItems());
 
 		GetTarget().SetViewStyle(false);
-		Workspace.Scene.AddPartToView(GetTarget());
-		Workspace.Scene.UpdatePartInView(GetTarget());
+		Workspace.Scene.AddPendingUpdate(GetTarget());
+		Workspace.Scene.AddPendingRebuild(GetTarget());
 		Workspace.UpdateTowersGroundStats();
 		Workspace.RefreshView();
 	}
@@ -60,8 +60,8 @@ class TrackController : ActionBase2, Component {
 	public void Undo() {
 		GetTarget().SetParts(GetSelectedItems());
 		GetTarget().SetViewStyle(false);
-		Workspace.Scene.AddPartToView(GetTarget());
-		Workspace.Scene.UpdatePartInView(GetTarget());
+		Workspace.Scene.AddPendingUpdate(GetTarget());
+		Workspace.Scene.AddPendingRebuild(GetTarget());
 		Workspace.UpdateTowersGroundStats();
 		Workspace.RefreshView();
 	}

@@ -32,7 +32,7 @@ internal sealed class TreeSupportTool : SkinReset
 			// 3.
 			var name = ResourceStrings.ibh() + StringTable.GetString(-1394820649) + (firstt.ably().OfType<ConnectedLines>().Count() + 1);
 			ConnectedLines mssh = new ConnectedLines(name, firstt, AppHost.GetStorage().ntx.tyi.kyg().Select(a => a.Start).ToList(), AppHost.GetStorage().ntx.tyi.kyg().Select(a => a.End).ToList());
-			Workspace.Scene.kre(new AddSupportCommand(firstt, mssh), false);
+			Workspace.Scene.ExecuteCommand(new AddSupportCommand(firstt, mssh), false);
 			// uca() runs only after the add command has been issued.
 			AppHost.GetStorage().ntx.uca();
 			ItemCommands.ExitEditMode();

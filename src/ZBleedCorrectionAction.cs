@@ -59,9 +59,9 @@ internal sealed class ZBleedCorrectionAction : CommandBase
             ActionBatch zBleedCorrectionCommandObject = new ActionBatch();
             allTypesOf.ForEach(delegate(StlModel t)
             {
-                zBleedCorrectionCommandObject.oyi(new StyleApplier(t, enteredTime, tuple.Item2));
+                zBleedCorrectionCommandObject.Add(new StyleApplier(t, enteredTime, tuple.Item2));
             });
-            Workspace.oig.kre(zBleedCorrectionCommandObject, false);
+            Workspace.Scene.ExecuteCommand(zBleedCorrectionCommandObject, false);
             ItemCommands.ExitEditMode();
         }
     }

@@ -93,7 +93,7 @@ internal sealed class ItemSelectionController : PresenterBase
 
 	private void OnMachineUpdated(MachineUpdated message)
 	{
-		RemoveItem(message.whv);
+		RemoveItem(message.Text);
 	}
 
 	private void OnMachineListChanged(MachineListChanged message)
@@ -120,7 +120,7 @@ internal sealed class ItemSelectionController : PresenterBase
 
 	private void OnLogMessage(LogMessage message)
 	{
-		SelectItem(message.eww);
+		SelectItem(message.Text);
 	}
 
 	private void OnItemsChanged(object sender, EventArgs e)

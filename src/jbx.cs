@@ -112,7 +112,7 @@ internal sealed class DeleteSupportCommand : CommandBase
         // An empty batch is never executed.
         if (batch.HasChildren())
         {
-            Workspace.Scene.Execute(batch, false);
+            Workspace.Scene.ExecuteCommand(batch, false);
         }
         // Both panels are refreshed even when nothing was removed.
         AppHost.GetStorage().Invalidate<SelectionSummary>();
@@ -146,7 +146,7 @@ internal sealed class CreateSupportCommand : CommandBase
             StlModel model = AppHost.GetStorage().Editor.Selection.GetItems().First().Model;
             List<NodeInput> inputs = AppHost.GetStorage().Editor.Selection.GetItems();
             SprueRing ring = new SprueRing(model, inputs.Select(input => input.Start).ToList(), (FSprueRingSettings)null);
-            Workspace.Scene.Execute(new AddSupportCommand(model, ring), false);
+            Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, ring), false);
             // The selection is cleared and the tool reset only after the ring has been added.
             AppHost.GetStorage().Editor.ClearSelection();
             SetActiveTool(Workspace.ToolKind.None);

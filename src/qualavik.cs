@@ -131,9 +131,9 @@ public sealed class ItemCollector : ActionBase2, Component
         // are done.
         if (GetSpruce().mtf() != null)
         {
-            Workspace.oig.kqx(GetSpruce().mtf());
-            Workspace.oig.kqy(GetSpruce().mtf());
-            Workspace.oig.kqz(GetSpruce().mtf());
+            Workspace.Scene.AddPendingUpdate(GetSpruce().mtf());
+            Workspace.Scene.AddPendingRefresh(GetSpruce().mtf());
+            Workspace.Scene.AddPendingRebuild(GetSpruce().mtf());
         }
     }
 
@@ -160,9 +160,9 @@ public sealed class ItemCollector : ActionBase2, Component
         }
         if (GetSpruce().mtf() != null)
         {
-            Workspace.oig.kqx(GetSpruce().mtf());
-            Workspace.oig.kqy(GetSpruce().mtf());
-            Workspace.oig.kqz(GetSpruce().mtf());
+            Workspace.Scene.AddPendingUpdate(GetSpruce().mtf());
+            Workspace.Scene.AddPendingRefresh(GetSpruce().mtf());
+            Workspace.Scene.AddPendingRebuild(GetSpruce().mtf());
         }
     }
 
@@ -302,7 +302,7 @@ internal sealed class ExocadRequestImporter : ImporterBase
         siv = true;
     }
 
-    protected override void ImportModels()
+    protected override void Run()
     {
         if (string.IsNullOrEmpty(sjc()))
         {
@@ -373,6 +373,6 @@ internal sealed class ExocadRequestImporter : ImporterBase
         // the model's first element.
         m.qpr();
         model.wel().First().xae(m);
-        sjb.oyi(new CopyItem(model));
+        sjb.Add(new CopyItem(model));
     }
 }

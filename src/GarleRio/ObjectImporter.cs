@@ -157,7 +157,7 @@ internal sealed class DefaultSeedLayout : SceneBase
 		nwa(new SKPoint(0.5f, 0.6f), 0.3f, RenderDefaults.GetButtonColor(), false);
 	}
 }
-internal abstract class ObjectImporter : bof
+internal abstract class ObjectImporter : JobBase
 {
 	public static bool skipScaleCheck = false;
 
@@ -240,13 +240,13 @@ internal abstract class ObjectImporter : bof
 		Timer.Start();
 		Thread.CurrentThread.CurrentCulture = new CultureInfo(StringTable.lkx(-1394819962));
 		Thread.CurrentThread.CurrentUICulture = new CultureInfo(StringTable.lkx(-1394819962));
-		if (mjx != null)
+		if (Progress != null)
 		{
-			mjx(ResourceStrings.hxx(), 0, 100, null);
+			Progress(ResourceStrings.hxx(), 0, 100, null);
 		}
 	}
 
-	public override void ComputeMeshStats()
+	public override void OnRunEnd()
 	{
 		ProgressReporter.zrf(100, ResourceStrings.hab());
 		if (VertexBuffers.Count > 0)
@@ -323,7 +323,7 @@ internal abstract class ObjectImporter : bof
 				DrawHub.WriteDebugTimed(StringTable.lkx(-1394798802), stopwatch);
 			}
 		}
-		zgi?.Invoke(false, this, null);
+		Dispatcher?.Invoke(false, this, null);
 	}
 
 	public void ImportAll()
@@ -372,10 +372,10 @@ internal abstract class ObjectImporter : bof
 		{
 			copy.wek(true);
 			copy.AssignNewId();
-			CommandBatch.oyi(new LinkedCopyItem(copy));
+			CommandBatch.Add(new LinkedCopyItem(copy));
 		}
 		// The batch is submitted once, after every model and copy has been queued.
-		Workspace.oig.kre(CommandBatch, false);
+		Workspace.Scene.ExecuteCommand(CommandBatch, false);
 		Timer.Stop();
 		if (Workspace.onv().SelectImportedObject)
 		{
@@ -520,7 +520,7 @@ internal abstract class ObjectImporter : bof
 
 	public virtual void QueueCopyCommand(StlModel stl)
 	{
-		CommandBatch.oyi(new CopyItem(stl));
+		CommandBatch.Add(new CopyItem(stl));
 	}
 
 	public virtual void MergeIntoExisting(StlModel stl)
@@ -546,7 +546,7 @@ internal abstract class ObjectImporter : bof
 				stl.wel()[0].xae(existing.wel()[0].xaf(false));
 			}
 			bde item = new bde(existing, stl.wel());
-			CommandBatch.oyi(item);
+			CommandBatch.Add(item);
 		}
 		else
 		{
