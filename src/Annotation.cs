@@ -344,7 +344,7 @@ public abstract class Annotation : IDisposable
 		}
 		catch (Exception ex)
 		{
-			AppHost.GetTheme().__n3d3987a581cca79325019be3(ex, ResourceStrings.gfo() + "Full disk or cowardly access.", this.FilePath);
+			AppHost.GetTheme().Report(ex, ResourceStrings.gfo() + "Full disk or cowardly access.", this.FilePath);
 			return false;
 		}
 		return true;
@@ -408,7 +408,7 @@ public abstract class Annotation : IDisposable
 			bool hasAdaptiveHeight = Workspace.oqc() != null && Workspace.oqc() is AdaptiveLayerSlicer && Workspace.oqc().__nb2d99c5b5fc3a806b58cb19f() > i;
 			if (hasAdaptiveHeight)
 			{
-				item.layerheight = Workspace.oqc().__n502c448972c92698f8fdb557(i).msj().ToString("0.00###");
+				item.layerheight = Workspace.oqc().__n502c448972c92698f8fdb557(i).SizeZ.ToString("0.00###");
 			}
 			// Only ExportWriterBase layers report a used-pixel count; other layers leave
 			// white_pixel_count unset.
@@ -438,7 +438,7 @@ public abstract class Annotation : IDisposable
 			bool isSlices = exportFile.FTypeId == MachineExportFileType.Slices;
 			if (isSlices)
 			{
-				sliceJob.abrp(this.FilePath + "/" + exportFile.FFileName);
+				sliceJob.Save(this.FilePath + "/" + exportFile.FFileName);
 			}
 			else
 			{
@@ -553,9 +553,9 @@ public abstract class Annotation : IDisposable
 		{
 			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.ihp() + ": " + "Create CWS build config");
 			SliceBuildConfig sliceBuildConfig = new SliceBuildConfig(Workspace.onp(), Workspace.onk());
-			sliceBuildConfig.abtl(this.FilePath + "/");
+			sliceBuildConfig.Save(this.FilePath + "/");
 			manifest manifest = new manifest(sliceJob);
-			manifest.abts(this.FilePath + "/");
+			manifest.Save(this.FilePath + "/");
 			GCodeWriter cwsGcodeWriter = new GCodeWriter(true);
 			string gcodeFile = "gcode/build_file.gcode";
 			bool invalidCwsGcode = !cwsGcodeWriter.ParseAndValidate(Workspace.onk().GCodeStart, Workspace.onk().GCodeLayer, Workspace.onk().GCodeEnd);

@@ -71,9 +71,9 @@ internal sealed class DeselectAllCommand : CommandBase
 		// changes.
 		if (notify)
 		{
-			AppHost.een().nuo(true, true);
-			AppHost.eer()?.uia(Workspace.Stls, Workspace.LinkedCopies);
-			AppHost.eet()?.dvb(Workspace.oid);
+			AppHost.GetStorage().ScheduleCleanup(true, true);
+			AppHost.GetProfiles()?.ShowParts(Workspace.Stls, Workspace.LinkedCopies);
+			AppHost.GetDisplay()?.ShowSliceFiles(Workspace.oid);
 		}
 	}
 }

@@ -16,8 +16,8 @@ internal abstract class ExportWriterBase : LayerItem
 
     public abstract void WriteHeader(Stream stream, ExporterBase exporter);
     public abstract void WriteBody(Stream stream, ExporterBase exporter);
-    public abstract byte[] Encode(ExporterBase exporter);
-    public abstract void Decode(byte[] bytes, ExporterBase exporter);
+    public abstract byte[] GetSliceImage(ExporterBase exporter);
+    public abstract void StoreImage(byte[] bytes, ExporterBase exporter);
 
     private List<byte[]> chunks = new List<byte[]>();
 
@@ -47,27 +47,27 @@ internal abstract class ExportWriterBase : LayerItem
 
     protected virtual IRasterEncoder CreateBounds(ExporterBase exporter)
     {
-        return new LayerEncoder(exporter.GetPageMetrics().Width, exporter.GetPageMetrics().Height);
+        return new RasterBuffer(exporter.GetCanvasSize().Width, exporter.GetCanvasSize().Height);
     }
 
-    public virtual Tuple<Vector2, PageMetrics> GetLayout(ExporterBase exporter)
+    public virtual Tuple<Vector2, PageMetrics> GetCanvasMetrics(ExporterBase exporter)
     {
-        return new Tuple<Vector2, PageMetrics>(exporter.GetPixelSize(), exporter.GetPageMetrics());
+        return new Tuple<Vector2, PageMetrics>(exporter.GetPixelSize(), exporter.GetCanvasSize());
     }
 
     /// <summary>
     /// Rasterizes this layer's contours over the full page and records filled pixel counts as a
     /// side effect of building.
     /// </summary>
-    public virtual IRasterEncoder Build(ExporterBase exporter, RasterOptions options, List<SolidBase> solids)
+    public virtual IRasterEncoder Build(ExporterBase exporter, AntiAliasLevel options, List<SolidBase> solids)
     {
         RasterState state;
 
         LayerRasterizer rasterizer = new LayerRasterizer(new RasterTarget(), options);
-        rasterizer.SetViewport(0d, 0d, exporter.GetPageMetrics().Width, exporter.GetPageMetrics().Height);
+        rasterizer.SetViewport(0d, 0d, exporter.GetCanvasSize().Width, exporter.GetCanvasSize().Height);
         foreach (Contour contour in GetContours())
         {
-            rasterizer.AddContour(contour.Points, exporter.GetPixelSize(), exporter.GetPageMetrics());
+            rasterizer.AddContour(contour.Points, exporter.GetPixelSize(), exporter.GetCanvasSize());
         }
         PixelCounter counter = new PixelCounter();
 
@@ -81,7 +81,7 @@ internal abstract class ExportWriterBase : LayerItem
         rasterizer.Release();
         // TotalCount is the page area in pixels; on a 1440 by 2560 page it is 3686400, and
         // SavedCount is what stays unfilled. Large pages can overflow int.
-        this.TotalCount = exporter.GetPageMetrics().Width * exporter.GetPageMetrics().Height;
+        this.TotalCount = exporter.GetCanvasSize().Width * exporter.GetCanvasSize().Height;
         this.UsedCount = counter.FilledPixels;
         this.SavedCount = TotalCount - UsedCount;
         return encoder;
@@ -90,7 +90,7 @@ internal abstract class ExportWriterBase : LayerItem
     /// <summary>
     /// The annotation must be an ExporterBase, or the cast throws.
     /// </summary>
-    public override string ReplaceTokens(string text, Annotation annotation)
+    public override string ExpandTokens(string text, Annotation annotation)
     {
         ExporterBase exporter = (ExporterBase)annotation;
         string source = text;
@@ -101,7 +101,7 @@ internal abstract class ExportWriterBase : LayerItem
         text = replaced;
         text = text.Replace(StringTable.Get(-1394807277), UsedCount.ToString());
         text = text.Replace(StringTable.Get(-1394807285), SavedCount.ToString());
-        string result = base.ReplaceTokens(text, annotation);
+        string result = base.ExpandTokens(text, annotation);
         return result;
     }
 

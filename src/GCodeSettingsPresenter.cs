@@ -28,13 +28,13 @@ internal sealed class GCodeSettingsPresenter
         view.SetEndGcodeLines(variables);
         // The text is cleared first. Each variable is then appended onto the value read back from
         // the view, one per line.
-        view.__n7c727abdff15a5f2c5109f4c(string.Empty);
+        view.SetResumeGcode(string.Empty);
         if (variables.Count > 0)
         {
-            view.__n7c727abdff15a5f2c5109f4c(ResourceStrings.hiz() + StringTable.GetString(-1394820649) + ResourceStrings.hav() + StringTable.GetString(-1394826772));
+            view.SetResumeGcode(ResourceStrings.hiz() + StringTable.GetString(-1394820649) + ResourceStrings.hav() + StringTable.GetString(-1394826772));
             foreach (string value in variables)
             {
-                view.__n7c727abdff15a5f2c5109f4c(view.__n96d1c929fe7c54efce6bf121() + StringTable.GetString(-1394793305) + value + Environment.NewLine);
+                view.SetResumeGcode(view.GetResumeGcode() + StringTable.GetString(-1394793305) + value + Environment.NewLine);
             }
         }
         // View and machine fields pair crosswise: the view's end field holds GCodeStart, pause
@@ -50,7 +50,7 @@ internal sealed class GCodeSettingsPresenter
         view.SetIsValidated(machine.Type == MachineType.SLA);
         // Attached after the fields are filled, so filling them does not save back through this
         // handler.
-        view.__nd58f32f4f5e55579de42eeff(new EventHandler(this.OnChanged));
+        view.AddAcceptHandler(new EventHandler(this.OnChanged));
         view.AddStartGcodeHandler(new EventHandler(this.OnHelp));
     }
 
@@ -142,17 +142,17 @@ internal sealed class GCodeSettingsPresenter
             }
             report += Environment.NewLine;
         }
-        AppHost.GetTheme().__n6681fb1902d3d71526631da5(report, ResourceStrings.grj());
+        AppHost.GetTheme().Emit(report, ResourceStrings.grj());
     }
 
     private void OnTestExport(object sender, EventArgs e)
     {
         // Saved first because the writer reads the templates from the machine, not from the view.
         this.SaveToMachine();
-        string input = AppHost.GetTheme().__ncd2093b9fec054cf568439c0(ResourceStrings.gui(), StringTable.GetString(-1394793364), false, false, null).Item1;
+        string input = AppHost.GetTheme().SplitPair(ResourceStrings.gui(), StringTable.GetString(-1394793364), false, false, null).Item1;
         if (string.IsNullOrEmpty(input))
         {
-            AppHost.GetTheme().__n2483d33b9d56b52e22af49f4(ResourceStrings.gmf());
+            AppHost.GetTheme().Delete(ResourceStrings.gmf());
             return;
         }
         int layerCount = 0;
@@ -194,7 +194,7 @@ internal sealed class GCodeSettingsPresenter
                             printProfile = Workspace.onp();
                         }
                         writer.WriteGCodeFile(dataSource.GetSourceName(), sliceJob, this.machine, printProfile, new SliceBuildConfig(printProfile, this.machine));
-                        AppHost.GetTheme().__n45218ffdaf4f34dcecb95976(string.Concat(new string[]
+                        AppHost.GetTheme().ShowInfo(string.Concat(new string[]
                         {
                             ResourceStrings.hqf(),
                             StringTable.GetString(-1394825670),
@@ -219,23 +219,23 @@ internal sealed class GCodeSettingsPresenter
                     }
                     catch (Exception)
                     {
-                        AppHost.GetTheme().__n2483d33b9d56b52e22af49f4(ResourceStrings.gry());
+                        AppHost.GetTheme().Delete(ResourceStrings.gry());
                         return;
                     }
                 }
-                AppHost.GetTheme().__n2483d33b9d56b52e22af49f4(ResourceStrings.grx());
+                AppHost.GetTheme().Delete(ResourceStrings.grx());
                 return;
             }
         }
         else
         {
-            AppHost.GetTheme().__n2483d33b9d56b52e22af49f4(ResourceStrings.gmf());
+            AppHost.GetTheme().Delete(ResourceStrings.gmf());
         }
     }
 
     public void ShowView()
     {
-        this.view.__n6e0e9fdce15487e7e3acb14e();
+        this.view.ShowDialog();
     }
 
     public string GetGCodeFilename()

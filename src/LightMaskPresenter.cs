@@ -90,7 +90,7 @@ internal sealed class LightMaskPresenter : PresenterBase
         {
 
 
-            AppHost.eff().__n6681fb1902d3d71526631da5(ResourceStrings.iga(), ResourceStrings.gtg());
+            AppHost.GetTheme().Emit(ResourceStrings.iga(), ResourceStrings.gtg());
 
 
         });
@@ -108,7 +108,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             {
 
-                using (IImageWriter writer = AppHost.edi.__nd06d264e00c1878de8951182())
+                using (IImageWriter writer = AppHost.Host.GetSceneService())
 
                 {
 
@@ -127,7 +127,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             {
 
-                using (IImageWriter writer = AppHost.edi.__nd06d264e00c1878de8951182())
+                using (IImageWriter writer = AppHost.Host.GetSceneService())
 
                 {
 
@@ -157,7 +157,7 @@ internal sealed class LightMaskPresenter : PresenterBase
        
             
 
-        AppHost.eff().__n6681fb1902d3d71526631da5(ResourceStrings.igb(), ResourceStrings.gtg());
+        AppHost.GetTheme().Emit(ResourceStrings.igb(), ResourceStrings.gtg());
 
     }
 
@@ -220,7 +220,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
         SelectedMachine.LightMaskCustomPath = path;
 
-        View.__neb9153ee24b1b3181b1499c8();
+        View.Close();
 
     }
 
@@ -232,13 +232,13 @@ internal sealed class LightMaskPresenter : PresenterBase
         
 
 
-        if (AppHost.eeb.__n6e0e9fdce15487e7e3acb14e(AppHost.egb(), true, false, ResourceStrings.hrw(), -1))
+        if (AppHost.Telemetry.__n6e0e9fdce15487e7e3acb14e(AppHost.GetLanguageLinks(), true, false, ResourceStrings.hrw(), -1))
 
         {
 
             // The picked file is decoded before the status text changes. An unreadable file yields
             // a null bitmap that is still passed to the job.
-            SKBitmap bitmap = SKBitmap.Decode(AppHost.eeb.__n1f25c12cba581e5bc2215c3e());
+            SKBitmap bitmap = SKBitmap.Decode(AppHost.Telemetry.__n1f25c12cba581e5bc2215c3e());
 
 
 
@@ -335,7 +335,7 @@ internal sealed class LightMaskPresenter : PresenterBase
             // cell is added to each axis, leaving half a cell of margin on each side.
             float cellWidth = SelectedMachine.SizeX / (View.GetLayerIndex() + two);
 
-            float cellHeight = SelectedMachine.SizeY / (View.__n0452a0fe23c8e2ffeb428cbe() + two);
+            float cellHeight = SelectedMachine.SizeY / (View.GetMaxLayers() + two);
 
 
             float halfWidth = cellWidth / 2f;
@@ -391,7 +391,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             {
 
-                for (int j = 0; j < View.__n0452a0fe23c8e2ffeb428cbe(); j++)
+                for (int j = 0; j < View.GetMaxLayers(); j++)
 
                 {
 
@@ -434,7 +434,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             float yTop = y + cellHeight;
 
-            float yBottom = y + cellHeight * (View.__n0452a0fe23c8e2ffeb428cbe() - 1);
+            float yBottom = y + cellHeight * (View.GetMaxLayers() - 1);
 
 
 
@@ -531,7 +531,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             
 
-            View.__neb9153ee24b1b3181b1499c8();
+            View.Close();
 
 
 
@@ -556,14 +556,14 @@ internal sealed class LightMaskPresenter : PresenterBase
 
         
 
-        int half = View.__n010f9bded8b98216c0fa6992() / 2;
+        int half = View.GetSortIndex() / 2;
 
 
         // Both values are clamped to at least 1 so a short preview range never gives a zero
         // exposure. For example, 40 gives 20 and 1, and 1 gives 1 and 1.
         View.SetDensity(Math.Max(1, half));
 
-        View.SetColorIndex(Math.Max(1, View.__n010f9bded8b98216c0fa6992() / 30));
+        View.SetColorIndex(Math.Max(1, View.GetSortIndex() / 30));
 
     }
 
@@ -579,7 +579,7 @@ internal sealed class LightMaskPresenter : PresenterBase
     {
 
 
-        View.__nade996812cfc59ed2d6b3795(false);
+        View.SetSelected(false);
 
         View.SetDescription(ResourceStrings.haa() + StringTable.lkx(-1394820649) + ResourceStrings.hby());
 
@@ -611,7 +611,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
     {
 
-        View.__n6e0e9fdce15487e7e3acb14e();
+        View.ShowDialog();
 
     }
 
@@ -655,7 +655,7 @@ internal sealed class LightMaskPresenter : PresenterBase
                     {
 
 
-                        AppHost.eff().__n2483d33b9d56b52e22af49f4(message);
+                        AppHost.GetTheme().Delete(message);
 
 
                         View.SetDescription(string.Empty);
@@ -684,7 +684,7 @@ internal sealed class LightMaskPresenter : PresenterBase
                             {
 
 
-                                AppHost.eff().__nf148c2f25fe6bedc69a6b45c(ResourceStrings.igc());
+                                AppHost.GetTheme().ShowWarning(ResourceStrings.igc());
 
 
                                 MaskMode = MaskMode.Normal;
@@ -737,7 +737,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
         {
 
-            AppHost.eff().__n2483d33b9d56b52e22af49f4(message);
+            AppHost.GetTheme().Delete(message);
             
 
             var list = new List<MaterialDto>();
@@ -767,7 +767,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             // This re-enables the control that InitializeMachineSettings turned off, even when the
             // request fails.
-            View.__nade996812cfc59ed2d6b3795(true);
+            View.SetSelected(true);
 
 
         };

@@ -25,7 +25,7 @@ internal sealed class PrintProfilePresenter
 
         // Copies the profile values into the view before any handler is attached, so filling the
         // fields does not fire the change handlers below.
-        BindingHelper.wry(settings, typeof(IPrintProfileView), view);
+        BindingHelper.CopyToView(settings, typeof(IPrintProfileView), view);
 
         // show / hide sections
         view.SectionZBleedVisible = mach.SettingZBleedCorrection;
@@ -70,7 +70,7 @@ internal sealed class PrintProfilePresenter
         view.ButtonCalculateExposureClick += (_, __) =>
         {
             // run exposure test
-            ExposurePresenter fa = new ExposurePresenter(AppHost.edi.__ne77e7c3b52bff0ac3960c5b7(), settings, view.LayerThickness);
+            ExposurePresenter fa = new ExposurePresenter(AppHost.Host.GetEditExposureView(), settings, view.LayerThickness);
 
             fa.CloseView();
 
@@ -81,7 +81,7 @@ internal sealed class PrintProfilePresenter
         view.PanelColorClick += (_, __) =>
         {
             // use a simple color picker
-            using (ColorPicker cp = AppHost.edi.__n92aa0e005c4c8515daff5238())
+            using (ColorPicker cp = AppHost.Host.GetColorPicker())
             {
                 SKColor color = cp.__n6e0e9fdce15487e7e3acb14e();
                 // An empty colour means no colour was chosen, so the view and previews stay
@@ -94,15 +94,15 @@ internal sealed class PrintProfilePresenter
                 this.UpdateUserInterface();
             }
         };
-        view.__nd58f32f4f5e55579de42eeff(whenFormFinished);
-        view.__nef92325d25f0d64bad36f18f(FormSubmissionForm_FormClosing);
+        view.AddAcceptHandler(whenFormFinished);
+        view.AddCancelHandler(FormSubmissionForm_FormClosing);
 
         Func<bool> checkProfileName = () =>
         {
             // An empty profile name is rejected with a message and blocks saving.
             if (String.IsNullOrEmpty(mfView.PName))
             {
-                AppHost.eff().__n2483d33b9d56b52e22af49f4(ResourceStrings.heu() + StringTable.lkx(-1394820649) + ResourceStrings.hop());
+                AppHost.GetTheme().Delete(ResourceStrings.heu() + StringTable.lkx(-1394820649) + ResourceStrings.hop());
                 return false;
             }
 
@@ -111,7 +111,7 @@ internal sealed class PrintProfilePresenter
         };
         // The name check is combined with the validation delegate the view already holds, so the
         // existing checks still run.
-        view.__n178fb7a19e8b1a0b4f991c58(view.__n2a1b6976ed914573ddb209f0() + checkProfileName);
+        view.SetCanExecute(view.GetCanExecute() + checkProfileName);
 
 
         view.LayerThicknessChanged += (_, __) => { this.UpdateUserInterface(); };
@@ -258,11 +258,11 @@ internal sealed class PrintProfilePresenter
     private void whenFormFinished(object sender, EventArgs e)
     {
         // Writes the view values back into the settings object when the form completes.
-        BindingHelper.wrz(mfSettings, typeof(IPrintProfileView), mfView);
+        BindingHelper.CopyFromView(mfSettings, typeof(IPrintProfileView), mfView);
     }
 
     public void Dismiss()
     {
-        mfView.__n6e0e9fdce15487e7e3acb14e();
+        mfView.ShowDialog();
     }
 }
