@@ -93,8 +93,8 @@ internal static class FileImportExport
         Workspace.oid.Clear();
         Workspace.opd();
         ClearCurrentFile();
-        Workspace.oig.InitializeStacks();
-        Workspace.oig.ResetTransactionCount();
+        Workspace.Scene.InitializeStacks();
+        Workspace.Scene.ResetTransactionCount();
         Workspace.ops();
         Workspace.oqe();
         AppHost.GetStorage().ScheduleCleanup(refreshList: true, status: false);
@@ -206,13 +206,8 @@ internal static class FileImportExport
         {
             if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
             {
-<<<<<<< HEAD
                 FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.GetDevices().mvs();
-                importer = new wj(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
-=======
-                FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.eez().mvs();
                 importer = new SvgImporter(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
->>>>>>> main
             }
             else
             {
@@ -223,13 +218,8 @@ internal static class FileImportExport
         {
             if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
             {
-<<<<<<< HEAD
                 FUnit importUnit = ((FImportPlySettings)AppHost.GetDevices().mvs()).ImportUnit;
-                importer = new ble(OnImportComplete, ReportImportProgress, path, importUnit);
-=======
-                FUnit importUnit = ((FImportPlySettings)AppHost.eez().mvs()).ImportUnit;
                 importer = new PlyImporter(OnImportComplete, ReportImportProgress, path, importUnit);
->>>>>>> main
             }
             else
             {
@@ -269,7 +259,7 @@ internal static class FileImportExport
     {
         Workspace.omq(operation);
         AppHost.GetStorage().ShowEditModeDeferred();
-        operation.__n8ed50e35cb657afa7f4cf72f(runOption);
+        operation.Start(runOption);
     }
 
     /// <summary>
@@ -297,7 +287,7 @@ internal static class FileImportExport
             }
             else
             {
-                importer.__n4c132060f3a0976ed739eb1b(null);
+                importer.SetMessage(null);
                 importer.ImportAll();
             }
             if (deferredOperations.Count() > 0)
@@ -399,11 +389,7 @@ internal static class FileImportExport
         {
             if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
             {
-<<<<<<< HEAD
-                exporter = new bcj(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.GetDevices().mvs(), selectedOnly);
-=======
-                exporter = new SlcExportJob(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.eez().mvs(), selectedOnly);
->>>>>>> main
+                exporter = new SlcExportJob(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.GetDevices().mvs(), selectedOnly);
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830680)))
@@ -427,7 +413,7 @@ internal static class FileImportExport
     {
         Workspace.omq(exporter);
         AppHost.GetStorage().ShowEditModeDeferred();
-        exporter.__n8ed50e35cb657afa7f4cf72f(false);
+        exporter.Start(false);
     }
 
     public static void ReportExportProgress(string message, int firstValue, int secondValue, string details)
@@ -444,7 +430,7 @@ internal static class FileImportExport
         {
             // Runs on the queued UI action; it assumes the exporter is still registered as the
             // active operation, since it is cleared only after this call.
-            Workspace.omp().__n4c132060f3a0976ed739eb1b(resultPath);
+            Workspace.omp().SetMessage(resultPath);
             Workspace.omq(null);
             AppHost.GetStorage().ReturnToHome();
             // A reset or refresh asked for during the export is put off until now and run once,
