@@ -93,7 +93,7 @@ internal sealed class ItemSelectionController : PresenterBase
 
 	private void OnMachineUpdated(MachineUpdated message)
 	{
-		RemoveItem(message.whv);
+		RemoveItem(message.Text);
 	}
 
 	private void OnMachineListChanged(MachineListChanged message)
@@ -111,7 +111,7 @@ internal sealed class ItemSelectionController : PresenterBase
 				item = new PrintItem(AppHost.Host.__nbf4a099e0ea18a17bdfd62ff(), machine);
 			}
 			item.SetDescription(machine.Name);
-			item.SetThumbnail(machine.aayu(16, false, false));
+			item.SetThumbnail(machine.CreateThumbnail(16, false, false));
 			children.Add(item);
 		}
 		bookmarks.SetChildren(children);
@@ -120,7 +120,7 @@ internal sealed class ItemSelectionController : PresenterBase
 
 	private void OnLogMessage(LogMessage message)
 	{
-		SelectItem(message.eww);
+		SelectItem(message.Text);
 	}
 
 	private void OnItemsChanged(object sender, EventArgs e)
