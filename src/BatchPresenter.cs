@@ -53,7 +53,7 @@ internal sealed class BatchPresenter : PresenterBase
 			abortRequested = true;
 			return;
 		}
-		AppHost.GetStorage().Canvas.ual();
+		AppHost.GetStorage().Canvas.RelayoutWidgets();
 		ToolBarRegistry.sln.ybb(null, null);
 	}
 
@@ -159,7 +159,7 @@ internal sealed class BatchPresenter : PresenterBase
 				job.Dispose();
 				Workspace.omq(null);
 			});
-			AppHost.GetStorage().Canvas.ual();
+			AppHost.GetStorage().Canvas.RelayoutWidgets();
 			AppHost.GetStorage().ScheduleCleanup(false, false);
 		}
 		ActionBatch batch = new ActionBatch();
@@ -299,7 +299,7 @@ internal sealed class BatchPresenter : PresenterBase
 			{
 				abortRequested = false;
 			}
-			AppHost.GetStorage().Canvas.ual();
+			AppHost.GetStorage().Canvas.RelayoutWidgets();
 			ToolBarRegistry.sln.ybb(null, null);
 			AppHost.GetStorage().ScheduleCleanup(true, false);
 			client.SetTraceEnabled(false);

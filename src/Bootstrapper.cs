@@ -16,6 +16,8 @@ internal static class Bootstrapper
         FileImportExport.ProcessCommandLineArgs(args);
         MainWindow window = services.GetMainWindow();
         AppHost.SetStorage(new KeyboardController(window));
+        AppHost.SetLogger(new ItemManager(AppHost.GetStorage().Canvas));
+        Workspace.SetToolbar(AppHost.GetStorage().Canvas);
         Application.Run((Form)window);
     }
 }

@@ -268,7 +268,7 @@ public sealed class CommandHistory
         // UI refreshing is skipped when there is no main window.
         if (AppHost.GetMainWindow() != null)
         {
-            AppHost.GetMainWindow().Viewport.RequestRedraw(true);
+            AppHost.GetStorage().Canvas.RequestRedraw(true);
             AppHost.GetObjectTree()?.Populate(Workspace.Stls, Workspace.LinkedCopies);
         }
     }

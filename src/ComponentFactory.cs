@@ -174,7 +174,7 @@ public sealed class ComponentFactory : IAppServices
     /// so callers may need to retry with fewer samples.
     /// </summary>
     public IToolbarView2 GetViewByIndex(int samples) =>
-        new vu(new GraphicsMode(GraphicsMode.Default.ColorFormat, GraphicsMode.Default.Depth, 8, samples));
+        new SceneView(new GraphicsMode(GraphicsMode.Default.ColorFormat, GraphicsMode.Default.Depth, 8, samples));
 
     /// <summary>
     /// The main window is created here like every other view, so this factory must be in place

@@ -5,7 +5,7 @@ internal interface ControllerBase {
     /// <summary>
     /// Save takes a file name, MessageKind and ItemGroup, while open needs only the group.
     /// </summary>
-    void ShowSaveDialog(string filename, MessageKind kind, ItemGroup group);
-    void ShowOpenDialog(ItemGroup group);
-    void ShowImagePreview(string fileName, SKBitmap bitmap, bool ok, EventHandler callback);
+    void AddItem(string name, MessageKind kind, ItemGroup group);
+    void DeleteFor(ItemGroup group);
+    void RenderImage(string name, SKBitmap bitmap, bool flag, EventHandler handler);
 }

@@ -282,7 +282,7 @@ internal sealed class FloorPlacer : BaseTool
                 continue;
 
             // Warns at most once per build; the break stops the scan at the first outside vertex.
-            AppHost.GetLogger().ShowSaveDialog(ResourceStrings.gqm(), MessageKind.Warning,
+            AppHost.GetLogger().AddItem(ResourceStrings.gqm(), MessageKind.Warning,
                 ItemGroup.Floor);
 
             break;
@@ -309,12 +309,12 @@ internal sealed class FloorPlacer : BaseTool
 
         uen = false;
 
-        AppHost.GetStorage().Canvas.uan(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 
     private void ClearFloorMessages()
     {
-        AppHost.GetLogger().ShowOpenDialog(ItemGroup.Floor);
+        AppHost.GetLogger().DeleteFor(ItemGroup.Floor);
     }
 
     /// <summary>
@@ -389,6 +389,6 @@ internal sealed class FloorPlacer : BaseTool
         
         // Reverses the preview state set in Regenerate.
         AppHost.GetStorage().Canvas.ubu(true);
-        AppHost.GetStorage().Canvas.uan(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 }

@@ -269,7 +269,7 @@ internal static class FileImportExport
     {
         ItemCommands.QueueAction(delegate
         {
-            AppHost.GetStorage().Canvas.ucp(firstValue, secondValue, message);
+            AppHost.GetStorage().Canvas.ShowProgress(firstValue, secondValue, message);
         });
     }
 
@@ -420,7 +420,7 @@ internal static class FileImportExport
     {
         ItemCommands.QueueAction(delegate
         {
-            AppHost.GetStorage().Canvas.ucp(firstValue, secondValue, message);
+            AppHost.GetStorage().Canvas.ShowProgress(firstValue, secondValue, message);
         });
     }
 

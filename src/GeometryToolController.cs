@@ -83,7 +83,7 @@ internal sealed class GeometryToolController : BaseTool
 		{
 			item.Highlight(0u);
 		}
-		AppHost.GetStorage().Canvas.uan(false);
+		AppHost.GetStorage().Canvas.Redraw(false);
 	}
 
 	private void OnPointsChanged(PointsChangedEvent arg)
@@ -497,7 +497,7 @@ internal sealed class GeometryToolController : BaseTool
 		// closes.
 		Workspace.onv().UIArrayCopySupport = settings.GetTooltip();
 		AppHost.GetStorage().Canvas.ubu(true);
-		AppHost.GetStorage().Canvas.uan(false);
+		AppHost.GetStorage().Canvas.Redraw(false);
 	}
 
 	private void Refresh()
@@ -554,6 +554,6 @@ internal sealed class GeometryToolController : BaseTool
 		// The secondary action is enabled only when the preview drew at least one item.
 		settings.SetSecondary(previewCount > 0);
 		uen = false;
-		AppHost.GetStorage().Canvas.uan(false);
+		AppHost.GetStorage().Canvas.Redraw(false);
 	}
 }

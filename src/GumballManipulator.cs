@@ -248,7 +248,7 @@ public sealed class GumballManipulator : IDisposable
         // with no platform clamp.
         if (Workspace.CurrentTool == Workspace.ToolKind.EditSupports || Workspace.CurrentTool == Workspace.ToolKind.AddSupports)
         {
-            AppHost.GetInstance().Viewport.ActiveGumballTarget?.Move(delta);
+            AppHost.GetStorage().Canvas.ActiveGumballTarget?.Move(delta);
         }
         else
         {
@@ -363,7 +363,7 @@ public sealed class GumballManipulator : IDisposable
         {
             if (Workspace.CurrentTool == Workspace.ToolKind.EditSupports || Workspace.CurrentTool == Workspace.ToolKind.AddSupports)
             {
-                AppHost.GetInstance().Viewport.ActiveGumballTarget.Rotate(rotation.X, rotation.Y, rotation.Z, GetPosition(), false);
+                AppHost.GetStorage().Canvas.ActiveGumballTarget.Rotate(rotation.X, rotation.Y, rotation.Z, GetPosition(), false);
             }
             else
             {
@@ -501,11 +501,11 @@ public sealed class GumballManipulator : IDisposable
         // counts as one item, and the averaged selection is thrown away.
         if (Workspace.CurrentTool == Workspace.ToolKind.EditSupports || Workspace.CurrentTool == Workspace.ToolKind.AddSupports)
         {
-            if (AppHost.GetInstance().Viewport.ActiveGumballTarget != null)
+            if (AppHost.GetStorage().Canvas.ActiveGumballTarget != null)
             {
-                SetPosition(AppHost.GetInstance().Viewport.ActiveGumballTarget.Center);
+                SetPosition(AppHost.GetStorage().Canvas.ActiveGumballTarget.Center);
                 handles.SetAllSupports(true);
-                handles.MergeFrom(AppHost.GetInstance().Viewport.ActiveGumballTarget.Options);
+                handles.MergeFrom(AppHost.GetStorage().Canvas.ActiveGumballTarget.Options);
                 selectionCount = 1;
                 return GetPosition();
             }
@@ -784,7 +784,7 @@ public sealed class GumballManipulator : IDisposable
         accumulatedRotation = Vector3.Zero;
         if (Workspace.CurrentTool == Workspace.ToolKind.EditSupports || Workspace.CurrentTool == Workspace.ToolKind.AddSupports)
         {
-            GumballTarget target = AppHost.GetInstance().Viewport.ActiveGumballTarget;
+            GumballTarget target = AppHost.GetStorage().Canvas.ActiveGumballTarget;
             Matrix4 transform = target.GetTransform();
             // A support target reporting a zero matrix has nothing to apply. Otherwise the gumball
             // follows the moved target's centre.
@@ -971,15 +971,15 @@ public sealed class GumballManipulator : IDisposable
             }
         }
 
-        screenPosition = AppHost.GetInstance().Viewport.WorldToScreen(worldPosition);
-        AppHost.GetInstance().Viewport.BeginOverlay();
+        screenPosition = AppHost.GetStorage().Canvas.WorldToScreen(worldPosition);
+        AppHost.GetStorage().Canvas.BeginOverlay();
         labelTexture.Bind(true);
         // Rounding to whole pixels keeps the 1:1 label texture from being resampled and blurred.
         screenPosition.X = (float)Math.Round((double)screenPosition.X, 0);
         screenPosition.Y = (float)Math.Round((double)screenPosition.Y, 0);
-        AppHost.GetInstance().Viewport.OverlayRenderer.DrawScreenQuad(100f, 20f, screenPosition.X, screenPosition.Y, 0.9f);
+        AppHost.GetStorage().Canvas.OverlayRenderer.DrawScreenQuad(100f, 20f, screenPosition.X, screenPosition.Y, 0.9f);
         labelTexture.Unbind();
-        AppHost.GetInstance().Viewport.EndOverlay();
+        AppHost.GetStorage().Canvas.EndOverlay();
     }
 
     /// <summary>

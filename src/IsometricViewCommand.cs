@@ -49,7 +49,7 @@ internal sealed class IsometricViewCommand : SkinReset
 		}
 		// The camera is updated before the redraw so the frame uses the new iso position and
 		// directions.
-		AppHost.GetMainWindow().ViewSystem.UpdateCamera();
-		AppHost.GetMainWindow().ViewSystem.Redraw(true);
+		AppHost.GetStorage().Canvas.UpdateCamera();
+		AppHost.GetStorage().Canvas.Redraw(true);
 	}
 }

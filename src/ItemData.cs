@@ -261,7 +261,7 @@ public sealed class ItemData : ToolbarItemBase
     public override
         bool
         HandleKey(
-            KeyService.FKey keys)
+            MiteZa.fservices.KeyService.FKey keys)
     {
         return false;
     }

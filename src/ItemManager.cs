@@ -33,7 +33,7 @@ internal sealed class ItemManager : ControllerBase
 
 	public void RenderImage(string name, SKBitmap bitmap, bool flag, EventHandler handler)
 	{
-		canvas.ucq(name, bitmap, flag, handler);
+		canvas.AddButton(name, bitmap, flag, handler);
 	}
 
 	private sealed class RemoveContext
@@ -46,11 +46,11 @@ internal sealed class ItemManager : ControllerBase
 
 		internal void RemoveMatching()
 		{
-			if (owner.canvas.txr == null)
+			if (owner.canvas.Items == null)
 			{
-				owner.canvas.txr = new List<ItemData>();
+				owner.canvas.Items = new List<ItemData>();
 			}
-			List<ItemData> items = owner.canvas.txr;
+			List<ItemData> items = owner.canvas.Items;
 			if (filter == null)
 			{
 				filter = new Func<ItemData, bool>(IsTargetMatch);
@@ -63,10 +63,10 @@ internal sealed class ItemManager : ControllerBase
 			foreach (ItemData item in list)
 			{
 				item.ReleaseResources();
-				owner.canvas.tzx().Remove(item);
-				owner.canvas.txr.Remove(item);
+				owner.canvas.GetWidgets().Remove(item);
+				owner.canvas.Items.Remove(item);
 			}
-			foreach (ItemData item2 in owner.canvas.txr)
+			foreach (ItemData item2 in owner.canvas.Items)
 			{
 				item2.Relayout();
 			}
@@ -92,11 +92,11 @@ internal sealed class ItemManager : ControllerBase
 
 		internal void AddIfMissing()
 		{
-			if (owner.canvas.txr == null)
+			if (owner.canvas.Items == null)
 			{
-				owner.canvas.txr = new List<ItemData>();
+				owner.canvas.Items = new List<ItemData>();
 			}
-			List<ItemData> e = owner.canvas.txr;
+			List<ItemData> e = owner.canvas.Items;
 			if (filter == null)
 			{
 				filter = new Func<ItemData, bool>(IsSameTarget);
@@ -109,8 +109,8 @@ internal sealed class ItemManager : ControllerBase
 			{
 				zpt = target
 			};
-			owner.canvas.txr.Add(item);
-			owner.canvas.tzx().Add(item);
+			owner.canvas.Items.Add(item);
+			owner.canvas.GetWidgets().Add(item);
 			item.Relayout();
 		}
 

@@ -135,7 +135,7 @@ internal sealed class KeyboardController
             // window condition holds.
             if (fKey == FKey.PageUp || fKey == FKey.PageDown || fKey == FKey.Home || fKey == FKey.End || fKey == FKey.Up || fKey == FKey.Down)
             {
-                this.Canvas.ubg(fKey);
+                this.Canvas.HandleKey(fKey);
             }
         }
         // Five control combinations select support profiles 0 to 4 in the supports panel (AppHost.GetNetwork()).
@@ -251,7 +251,7 @@ internal sealed class KeyboardController
         if (fKey != FKey.Shift && fKey != FKey.Control)
         {
             Workspace.oip.qyw();
-            this.Canvas.uan(true);
+            this.Canvas.Redraw(true);
             ToolPanel toolPanel = AppHost.GetProfiles();
             if (toolPanel == null)
             {
@@ -278,10 +278,10 @@ internal sealed class KeyboardController
         this.CreatePanels();
         Workspace.oqe();
         AppHost.ResolveServices();
-        this.Canvas.uag(true);
-        this.Canvas.uah();
-        this.Canvas.ual();
-        this.Canvas.uao();
+        this.Canvas.CreateLayerSlider(true);
+        this.Canvas.CreateProgressBar();
+        this.Canvas.RelayoutWidgets();
+        this.Canvas.RefreshView();
         ToolBarRegistry.sln.__n4cdb907c5a85a67d814ed9ed();
         ToolBarRegistry.slu.__n4cdb907c5a85a67d814ed9ed();
         this.ResetState();
@@ -561,7 +561,7 @@ internal sealed class KeyboardController
             if (this.Canvas != null)
             {
                 Workspace.oip.qyw();
-                this.Canvas.uan(status);
+                this.Canvas.Redraw(status);
                 Workspace.oqe();
                 return;
             }
@@ -579,7 +579,7 @@ internal sealed class KeyboardController
         ItemCommands.QueueAction(new Action(() =>
         {
             this.SetViewMode(InputMode.Home);
-            AppHost.GetStorage().Canvas.uco(true);
+            AppHost.GetStorage().Canvas.SetInputEnabled(true);
             Workspace.ooi(false);
         }));
     }
@@ -589,7 +589,7 @@ internal sealed class KeyboardController
         {
             this.SetViewMode(InputMode.Edit);
             Workspace.ooi(true);
-            AppHost.GetStorage().Canvas.uco(false);
+            AppHost.GetStorage().Canvas.SetInputEnabled(false);
         }));
     }
     public void SetViewMode(InputMode a)
@@ -622,6 +622,6 @@ internal sealed class KeyboardController
     }
     public void CollapseCanvas()
     {
-        this.Canvas.ucl();
+        this.Canvas.ReleaseResources();
     }
 }

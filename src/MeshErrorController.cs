@@ -61,7 +61,7 @@ internal sealed class MeshErrorController : MeshErrorBase
 			Workspace.ShowDisjointParts = !Workspace.ShowDisjointParts;
 		}
 
-		AppHost.GetInstance().Viewport.Refresh(false);
+		AppHost.GetStorage().Canvas.Refresh(false);
 	}
 
 	private void OnRepairClicked(object sender, EventArgs e)

@@ -1,3 +1,4 @@
+using System;
 using SkiaSharp;
 using Clipboard = System.Windows.Forms.Clipboard;
 using DialogResult = System.Windows.Forms.DialogResult;

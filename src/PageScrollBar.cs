@@ -172,9 +172,9 @@ public sealed class PageScrollBar : ToolbarItemBase
 		// Example: an 800x600 host gives Left 760, Top 60, Height 480, Width 16 and labels of
 		// 80x48.
 		float unit = 10f;
-		Left = Host.GetWidth() - 4f * unit;
+		Left = Host.GetViewWidth() - 4f * unit;
 		Top = 6f * unit;
-		Height = Host.GetHeight() - 12f * unit;
+		Height = Host.GetViewHeight() - 12f * unit;
 		Width = 16f;
 		_labelWidth = (int)(Width * 5f);
 		_labelHeight = (int)(Width * 3f);
@@ -269,15 +269,15 @@ public sealed class PageScrollBar : ToolbarItemBase
 		return Height - 3f * Width;
 	}
 
-	public override bool HandleKey(KeyService.FKey key)
+	public override bool HandleKey(MiteZa.fservices.KeyService.FKey key)
 	{
 		int direction = 0;
 		// Up keys raise the index and down keys lower it.
-		if (key == KeyService.FKey.PageUp || (key == KeyService.FKey.Home || key == KeyService.FKey.Up))
+		if (key == MiteZa.fservices.KeyService.FKey.PageUp || (key == MiteZa.fservices.KeyService.FKey.Home || key == MiteZa.fservices.KeyService.FKey.Up))
 		{
 			direction = 1;
 		}
-		else if (key == KeyService.FKey.PageDown || key == KeyService.FKey.End || key == KeyService.FKey.Down)
+		else if (key == MiteZa.fservices.KeyService.FKey.PageDown || key == MiteZa.fservices.KeyService.FKey.End || key == MiteZa.fservices.KeyService.FKey.Down)
 		{
 			direction = -1;
 		}
@@ -298,7 +298,7 @@ public sealed class PageScrollBar : ToolbarItemBase
 				IncrementStart();
 			}
 		}
-		else if (key == KeyService.FKey.PageDown || key == KeyService.FKey.PageUp || key == KeyService.FKey.Down || key == KeyService.FKey.Up)
+		else if (key == MiteZa.fservices.KeyService.FKey.PageDown || key == MiteZa.fservices.KeyService.FKey.PageUp || key == MiteZa.fservices.KeyService.FKey.Down || key == MiteZa.fservices.KeyService.FKey.Up)
 		{
 			if (direction < 0)
 			{

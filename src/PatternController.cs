@@ -57,7 +57,7 @@ internal sealed class PatternController : BaseTool
         if (model.IsHandleCreated()) { model.__n8b4a0e966c67f42c70c0988d(!model.__ncfd75fee278bba4ed747cba9()); }
         DrawPreview();
         uen = false;
-        AppHost.GetStorage().Canvas.uan(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 
     private void DrawPreview()
@@ -195,7 +195,7 @@ internal sealed class PatternController : BaseTool
     {
         // Remove the preview and persist the copy setting so the next session starts from it.
         AppHost.GetStorage().Canvas.ubu(true);
-        AppHost.GetStorage().Canvas.uan(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
         MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(args => { OnBatchChanged(args); });
         Workspace.onv().UICopy = model.__n5502d6acebf9cabc98b99f38();
     }

@@ -48,7 +48,7 @@ internal sealed class PlaneCutTool : BaseTool
 
 	private void ButtonPressed_Apply(object? sender, EventArgs? e)
 	{
-		GumballTarget stackPanelCutPlane = AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane;
+		GumballTarget stackPanelCutPlane = AppHost.GetStorage().Canvas.stackPanelCutPlane;
 		if (stackPanelCutPlane == null || stackPanelCutPlane.Target == null)
 		{
 			return;
@@ -118,7 +118,7 @@ internal sealed class PlaneCutTool : BaseTool
 		NullCutPlane();
 		Workspace.Viewport.Refresh();
 		ItemCommands.ExitEditMode();
-		AppHost.GetMainWindow().ViewSystem.Redraw(true);
+		AppHost.GetStorage().Canvas.Redraw(true);
 	}
 
 	private void UpdateState()
@@ -126,7 +126,7 @@ internal sealed class PlaneCutTool : BaseTool
 		InvokeOnUi((IUiDispatcher)m_parent, delegate
 		{
 			_ignoreUpdates = true;
-			if (AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane != null)
+			if (AppHost.GetStorage().Canvas.stackPanelCutPlane != null)
 			{
 				m_parent.SetInverted(true);
 				m_parent.SetLabelText(string.Empty);
@@ -176,30 +176,30 @@ internal sealed class PlaneCutTool : BaseTool
 		}
 		float rotateDg = obj_stl.GetWorldBounds().GetRotation();
 		// Any earlier plane is removed first so only one gumball target exists at a time.
-		if (AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane != null)
+		if (AppHost.GetStorage().Canvas.stackPanelCutPlane != null)
 		{
-			AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane.Remove();
+			AppHost.GetStorage().Canvas.stackPanelCutPlane.Remove();
 		}
-		AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane = new GumballTarget(obj_stl, GetAnchor(), value, rotateDg);
+		AppHost.GetStorage().Canvas.stackPanelCutPlane = new GumballTarget(obj_stl, GetAnchor(), value, rotateDg);
 		Workspace.Viewport.Refresh();
-		AppHost.GetMainWindow().ViewSystem.Redraw(false);
+		AppHost.GetStorage().Canvas.Redraw(false);
 	}
 
 	public void OnTransformChanged()
 	{
-		GumballTarget stackPanelCutPlane = AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane;
+		GumballTarget stackPanelCutPlane = AppHost.GetStorage().Canvas.stackPanelCutPlane;
 		if (stackPanelCutPlane == null)
 		{
 			return;
 		}
 		stackPanelCutPlane.Update(stackPanelCutPlane.Position, GetAnchor());
-		AppHost.GetMainWindow().ViewSystem.Redraw(false);
+		AppHost.GetStorage().Canvas.Redraw(false);
 	}
 
 	private void NullCutPlane()
 	{
-		AppHost.GetMainWindow().ViewSystem.ResetGumball(true);
-		AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane = null;
+		AppHost.GetStorage().Canvas.ResetGumball(true);
+		AppHost.GetStorage().Canvas.stackPanelCutPlane = null;
 		ToolBarRegistry.Current.RaiseChanged(EventArgs.Empty);
 	}
 
@@ -209,12 +209,12 @@ internal sealed class PlaneCutTool : BaseTool
 		// Dispose unsubscribes from the same event that the constructor subscribed to.
 		MessageBus.GetInstance().ForEachBatch<PointsChangedEvent>(OnSTLListChange);
 		Workspace.ConfigSys().UIPlaneCut = m_parent.GetTooltip();
-		AppHost.GetMainWindow().ViewSystem.Redraw(false);
+		AppHost.GetStorage().Canvas.Redraw(false);
 		// NullCutPlane already set the plane to null, so this check only removes a plane created
 		// after it.
-		if (AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane != null)
+		if (AppHost.GetStorage().Canvas.stackPanelCutPlane != null)
 		{
-			AppHost.GetMainWindow().ViewSystem.stackPanelCutPlane.Remove();
+			AppHost.GetStorage().Canvas.stackPanelCutPlane.Remove();
 		}
 	}
 }

@@ -35,6 +35,6 @@ internal sealed class PointLineModeTool : ModeTool
         }
 
         // Runs after either branch so the view reflects the new mode.
-        AppHost.GetStorage().Canvas.uan(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 }

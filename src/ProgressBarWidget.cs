@@ -33,11 +33,11 @@ public sealed class ProgressBarWidget : ToolbarItemBase
       return;
     // Width is a third of tzo() but never below 400, by integer division: tzo() 1500 gives 500 and
     // tzo() 900 gives 400. Left then centres it.
-    this.Width = Math.Max(this.Host.tzo() / 3, 400);
+    this.Width = Math.Max(this.Host.GetViewWidth() / 3, 400);
     this.Height = 40f;
-    this.Left = (this.Host.tzo() - this.Width) / 2f;
+    this.Left = (this.Host.GetViewWidth() - this.Width) / 2f;
     // Top is rounded to a whole pixel, 10 plus Height above tzq().
-    this.Top = (float) Math.Round((double) (this.Host.tzq() - 10 - this.Height), 0);
+    this.Top = (float) Math.Round((double) (this.Host.GetViewHeight() - 10 - this.Height), 0);
   }
 
   public void RefreshBar()
@@ -65,8 +65,8 @@ public sealed class ProgressBarWidget : ToolbarItemBase
     int margin = 10;
     // Top is recomputed on every draw. It rises by 29 (24 + 10/2) per unit of ucs(), and by
     // another 29 while txp is set.
-    this.Top = (float) Math.Round((double) (this.Host.tzq() - margin - this.Height), 0);
-    this.Top -= this.Host.ucs() * (24 + margin / 2);
+    this.Top = (float) Math.Round((double) (this.Host.GetViewHeight() - margin - this.Height), 0);
+    this.Top -= this.Host.GetItemCount() * (24 + margin / 2);
     if (this.Host.txp != null)
       this.Top -= 24 + margin / 2;
     this.DrawPanel(this.Left, this.Top, this.Width, this.Height, this.Depth + 0.9f, this.TextColor, this.barTexture);

@@ -9,7 +9,7 @@ internal class ResizeSelectionCommand : CommandBase
 	protected override void OnExecute(EventArgs e)
 	{
 		base.OnExecute(e);
-		AppHost.GetMainWindow().ViewSystem.Redraw(true);
+		AppHost.GetStorage().Canvas.Redraw(true);
 	}
 
 	protected void ResizeSelection(float delta_size)

@@ -30,7 +30,7 @@ internal sealed class ShowIslandsCommand : CommandBase
         }
 
         // Redraws the view after the change.
-        AppHost.GetStorage().Canvas.uan(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
     public override void RefreshIcon()
     {

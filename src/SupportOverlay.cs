@@ -339,7 +339,7 @@ public sealed class SupportOverlay : IDisposable
         }
         if (isVert2 == false)
         {
-            AppHost.GetLogger().ShowOpenDialog(ItemGroup.Analysis);
+            AppHost.GetLogger().DeleteFor(ItemGroup.Analysis);
         }
         AppHost.GetStorage().nuo(true, false);
     }

@@ -24,7 +24,7 @@ public sealed class ToolbarButton : ToolbarItemBase
         this.myClickEventAction = actionClick;
         // Position is the stack slot taken from the host at construction; it stays fixed and sets
         // how far down the button sits.
-        this.Position = ogl.ucs();
+        this.Position = ogl.GetItemCount();
         this.ClosesOnClick = closesOnClick;
         UpdateLayout();
         RebuildImage();
@@ -40,13 +40,13 @@ public sealed class ToolbarButton : ToolbarItemBase
 
         // Width follows the host width with a 160 floor, less 80 for margins; e.g. a host of 1000
         // gives 920.
-        Width = Math.Max(160, Host.tzo()) - margin * 8;
+        Width = Math.Max(160, Host.GetViewWidth()) - margin * 8;
         Height = 24;
 
         Left = margin * 4;
         // Buttons stack down from the top by slot: with Height 24 and margin 10 each slot moves 29
         // units, so slot 0 on a 600 host sits at 566 and slot 1 at 537.
-        Top = (float)Math.Round((Math.Max(10, Host.tzq()) - margin - Height - (float)Position * (Height + margin / 2)), 0);
+        Top = (float)Math.Round((Math.Max(10, Host.GetViewHeight()) - margin - Height - (float)Position * (Height + margin / 2)), 0);
     }
 
 

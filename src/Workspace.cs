@@ -1546,30 +1546,30 @@ public static partial class Workspace
     private static void RefreshStatusReport()
     {
         AppHost.GetStorage().Workbench.LayerIndicator.SetLayerCount(GetLayerBuilder().GetCount());
-        AppHost.GetLogger().ShowOpenDialog(ItemGroup.BelowPlatform);
+        AppHost.GetLogger().DeleteFor(ItemGroup.BelowPlatform);
         if (overhangPartCount > 0 && GetSettings().WarningPartBelowBuidPlatform)
         {
-            AppHost.GetLogger().ShowSaveDialog(ResourceStrings.PartsBelowPlatformText() + StringTable.GetString(-1394820640) + overhangPartNames + StringTable.GetString(-1394822918), MessageKind.Warning, ItemGroup.BelowPlatform);
+            AppHost.GetLogger().AddItem(ResourceStrings.PartsBelowPlatformText() + StringTable.GetString(-1394820640) + overhangPartNames + StringTable.GetString(-1394822918), MessageKind.Warning, ItemGroup.BelowPlatform);
         }
-        AppHost.GetLogger().ShowOpenDialog(ItemGroup.OutsidePlatform);
+        AppHost.GetLogger().DeleteFor(ItemGroup.OutsidePlatform);
         if (outsidePartCount > 0 && GetSettings().WarningPartOutsideXYPlatform)
         {
-            AppHost.GetLogger().ShowSaveDialog(ResourceStrings.PartsOutsidePlatformText() + StringTable.GetString(-1394820640) + outsidePartNames + StringTable.GetString(-1394822918), MessageKind.Error, ItemGroup.OutsidePlatform);
+            AppHost.GetLogger().AddItem(ResourceStrings.PartsOutsidePlatformText() + StringTable.GetString(-1394820640) + outsidePartNames + StringTable.GetString(-1394822918), MessageKind.Error, ItemGroup.OutsidePlatform);
         }
-        AppHost.GetLogger().ShowOpenDialog(ItemGroup.Holes);
+        AppHost.GetLogger().DeleteFor(ItemGroup.Holes);
         if (warningPartCount > 0)
         {
-            AppHost.GetLogger().ShowSaveDialog(warningPartCount.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.HolesWarningText() + StringTable.GetString(-1394820640) + warningPartNames + StringTable.GetString(-1394822918), MessageKind.Error, ItemGroup.Holes);
+            AppHost.GetLogger().AddItem(warningPartCount.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.HolesWarningText() + StringTable.GetString(-1394820640) + warningPartNames + StringTable.GetString(-1394822918), MessageKind.Error, ItemGroup.Holes);
         }
-        AppHost.GetLogger().ShowOpenDialog(ItemGroup.Islands);
+        AppHost.GetLogger().DeleteFor(ItemGroup.Islands);
         if (supportPartCount > 0)
         {
-            AppHost.GetLogger().ShowSaveDialog(supportPartCount.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.IslandsWarningText() + StringTable.GetString(-1394820640) + supportPartNames + StringTable.GetString(-1394822918), MessageKind.Error, ItemGroup.Islands);
+            AppHost.GetLogger().AddItem(supportPartCount.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.IslandsWarningText() + StringTable.GetString(-1394820640) + supportPartNames + StringTable.GetString(-1394822918), MessageKind.Error, ItemGroup.Islands);
         }
-        AppHost.GetLogger().ShowOpenDialog(ItemGroup.Fragile);
+        AppHost.GetLogger().DeleteFor(ItemGroup.Fragile);
         if (fragilePartCount > 0)
         {
-            AppHost.GetLogger().ShowSaveDialog(fragilePartCount.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.FragilePartsText() + StringTable.GetString(-1394820640) + fragilePartNames + StringTable.GetString(-1394822918), MessageKind.Warning, ItemGroup.Fragile);
+            AppHost.GetLogger().AddItem(fragilePartCount.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.FragilePartsText() + StringTable.GetString(-1394820640) + fragilePartNames + StringTable.GetString(-1394822918), MessageKind.Warning, ItemGroup.Fragile);
         }
     }
 
@@ -1743,7 +1743,7 @@ public static partial class Workspace
             ControllerBase logger = AppHost.GetLogger();
             if (logger != null)
             {
-                logger.ShowImagePreview(message, BitmapCache.GetCachedBitmap124(), true, OnLogLinkClicked);
+                logger.RenderImage(message, BitmapCache.GetCachedBitmap124(), true, OnLogLinkClicked);
             }
         }
         if (isMachineUpdateAvailable)
@@ -1753,7 +1753,7 @@ public static partial class Workspace
             {
                 return;
             }
-            logger2.ShowImagePreview(ResourceStrings.MachineUpdateText(), BitmapCache.GetCachedBitmap124(), true, OnUpdateLinkClicked);
+            logger2.RenderImage(ResourceStrings.MachineUpdateText(), BitmapCache.GetCachedBitmap124(), true, OnUpdateLinkClicked);
         }
     }
 

@@ -28,8 +28,8 @@ internal sealed class RightViewSwitcher : SkinReset
         // larger scenes put the camera farther out.
         Workspace.LoadView(new Vector33(Workspace.GetScene().GetMaxDimension(), 0f, 0f));
         // Refresh the view state first, then force the redraw so the new camera shows at once.
-        AppHost.GetInstance().Viewport.RefreshView();
-        AppHost.GetInstance().Viewport.Redraw(true);
+        AppHost.GetStorage().Canvas.RefreshView();
+        AppHost.GetStorage().Canvas.Redraw(true);
     }
 }
 

@@ -166,13 +166,13 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
                     bb.ApplyTransform(Workspace.Gumball.Transform.Inverted());
                 }
 
-            AppHost.GetMainWindow().View.BoxRenderer.DrawBox(Matrix4.CreateTranslation(GetPosition()),
+            AppHost.GetStorage().Canvas.BoxRenderer.DrawBox(Matrix4.CreateTranslation(GetPosition()),
                 DrawingHelpers.ToNormalizedVector4(col), 30.0f);
         }
         else
         {
             ServiceRegistry.GetScene().SetupDraw(gf, gf.Inverted(), DrawingHelpers.ToNormalizedVector4(col), 1f, false,
-                AppHost.GetMainWindow().View.HoverPickId == _pickId);
+                AppHost.GetStorage().Canvas.HoverPickId == _pickId);
             tr.Render();
 
             // Render meshes and support attachments are drawn at 0.5 alpha, which needs blending
@@ -214,7 +214,7 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
 
         if (Workspace.GetSettings().BoundingBoxLinkedCopies)
         {
-            AppHost.GetMainWindow().View.BoxRenderer.DrawBoxOutline(
+            AppHost.GetStorage().Canvas.BoxRenderer.DrawBoxOutline(
                 Matrix4.CreateTranslation(GetPosition()),
                 _pickId);
             return;

@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiteZa.fservices.KeyService;
+using SkiaSharp;
+
+/// <summary>
+/// The controller of the 3D view's overlay: the widgets drawn over the scene (the layer slider,
+/// the progress bar, the stacked buttons and the message labels), their layout on the view's
+/// size, and the routing of the view's pointer and key input to them. While the pointer is over a
+/// widget the view is in Overlay input mode, else in Scene mode.
+/// </summary>
+public sealed class CanvasController
+{
+    private readonly IToolbarView2 view;
+    private readonly List<ToolbarItemBase> widgets = new List<ToolbarItemBase>();
+    private PageScrollBar layerSlider;
+    private ProgressBarWidget progressBar;
+    private InputMode inputMode = InputMode.Scene;
+    private bool inputEnabled = true;
+
+    /// <summary>
+    /// The message labels (ItemManager), stacked from the top in this order.
+    /// </summary>
+    public List<ItemData> Items = new List<ItemData>();
+
+    public CanvasController(IToolbarView2 view)
+    {
+        this.view = view;
+        view.AddSaveClickHandler((s, e) => RelayoutWidgets());
+        view.AddSelectionChangedHandler(OnPointerDown);
+        view.AddItemAddedHandler(OnPointerMove);
+        view.AddItemMovedHandler(OnWheel);
+    }
+
+    public List<ToolbarItemBase> GetWidgets()
+    {
+        return widgets;
+    }
+
+    public int GetViewWidth()
+    {
+        return view.GetItemCount();
+    }
+
+    public int GetViewHeight()
+    {
+        return view.GetSelectedIndex();
+    }
+
+    /// <summary>
+    /// The number of stacked buttons; a new button takes the next slot.
+    /// </summary>
+    public int GetItemCount()
+    {
+        return widgets.OfType<ToolbarButton>().Count();
+    }
+
+    public void SetInputMode(InputMode mode)
+    {
+        inputMode = mode;
+        view.SetInputMode(mode);
+    }
+
+    public InputMode GetInputMode()
+    {
+        return inputMode;
+    }
+
+    /// <summary>
+    /// While input is off (a job runs), pointer and keys reach no widget.
+    /// </summary>
+    public void SetInputEnabled(bool enabled)
+    {
+        inputEnabled = enabled;
+    }
+
+    public void RefreshView()
+    {
+        view.RefreshToolbar();
+    }
+
+    /// <summary>
+    /// Draws the view again; with relayout the widgets first follow the view's size.
+    /// </summary>
+    public void Redraw(bool relayout)
+    {
+        if (relayout)
+        {
+            RelayoutWidgets();
+        }
+        RefreshView();
+    }
+
+    public void RelayoutWidgets()
+    {
+        foreach (ToolbarItemBase widget in widgets)
+        {
+            widget.Relayout();
+        }
+    }
+
+    /// <summary>
+    /// The layer slider at the view's right edge; in range mode it has a start and an end handle.
+    /// </summary>
+    public void CreateLayerSlider(bool rangeMode)
+    {
+        layerSlider = new PageScrollBar(this, rangeMode);
+        widgets.Add(layerSlider);
+    }
+
+    public PageScrollBar GetLayerSlider()
+    {
+        return layerSlider;
+    }
+
+    public void CreateProgressBar()
+    {
+        progressBar = new ProgressBarWidget(null, this, RenderDefaults.GetTrackColor(), RenderDefaults.GetTextColor());
+    }
+
+    /// <summary>
+    /// Shows the progress bar with the text and value of maximum; a value at the maximum takes it
+    /// away.
+    /// </summary>
+    public void ShowProgress(int value, int maximum, string label)
+    {
+        if (progressBar == null)
+        {
+            return;
+        }
+        progressBar.SetProgress(label, value, maximum);
+        if (value >= maximum)
+        {
+            widgets.Remove(progressBar);
+        }
+        else if (!widgets.Contains(progressBar))
+        {
+            widgets.Add(progressBar);
+        }
+        RefreshView();
+    }
+
+    /// <summary>
+    /// Adds a button to the stack; it runs the handler when clicked, and goes away then when
+    /// closesOnClick is set.
+    /// </summary>
+    public void AddButton(string tooltip, SKBitmap icon, bool closesOnClick, EventHandler handler)
+    {
+        widgets.Add(new ToolbarButton(tooltip, icon, handler, this, RenderDefaults.GetButtonColor(), RenderDefaults.GetTextColor(), closesOnClick));
+        RefreshView();
+    }
+
+    /// <summary>
+    /// Navigation keys go to the layer slider.
+    /// </summary>
+    public void HandleKey(FKey key)
+    {
+        if (inputEnabled && layerSlider != null && layerSlider.HandleKey(key))
+        {
+            RefreshView();
+        }
+    }
+
+    private void OnPointerDown(object sender, CellEventArgs e)
+    {
+        if (!inputEnabled)
+        {
+            return;
+        }
+        foreach (ToolbarItemBase widget in widgets.ToList())
+        {
+            if (widget.HitTest(e.GetRow(), e.GetColumn()))
+            {
+                widget.SetPointer(e.GetRow(), e.GetColumn());
+                if (widget.HandleClick(e.GetRow(), e.GetColumn()) && widget is ToolbarButton button && button.ClosesOnClick)
+                {
+                    widgets.Remove(widget);
+                    widget.ReleaseResources();
+                }
+                RefreshView();
+                return;
+            }
+        }
+    }
+
+    private void OnPointerMove(object sender, CellEventArgs e)
+    {
+        bool changed = false;
+        foreach (ToolbarItemBase widget in widgets)
+        {
+            changed |= widget.UpdateHover(e.GetRow(), e.GetColumn());
+        }
+        SetInputMode(widgets.Any(w => w.HitTest(e.GetRow(), e.GetColumn())) ? InputMode.Overlay : InputMode.Scene);
+        if (changed)
+        {
+            RefreshView();
+        }
+    }
+
+    private void OnWheel(object sender, CellEventArgs e)
+    {
+        foreach (ToolbarItemBase widget in widgets)
+        {
+            if (inputEnabled && widget.HitTest(e.GetRow(), e.GetColumn()) && widget.HandleWheel(e.GetRow(), e.GetColumn(), e.GetLayer()))
+            {
+                RefreshView();
+                return;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Frees every widget's textures; the view is closing.
+    /// </summary>
+    public void ReleaseResources()
+    {
+        foreach (ToolbarItemBase widget in widgets)
+        {
+            widget.ReleaseResources();
+        }
+        widgets.Clear();
+        view.ReleaseResources();
+    }
+}
