@@ -1134,7 +1134,7 @@ internal sealed class Geometry2 {
 		public static System.Collections.Generic.List<Point2D> MultiplyIntPoints(System.Collections.Generic.List<Point2D> points,double factor) {
 				System.Collections.Generic.List<Point2D> result = new System.Collections.Generic.List<Point2D>(points.Count);
 				foreach (Point2D point in points) {
-					result.Add(PointConverter.Rotate(point, factor));
+					result.Add(point * factor);
 				}
 				return result;
 		}
@@ -1142,7 +1142,7 @@ internal sealed class Geometry2 {
 		public static System.Collections.Generic.List<ClipperLib.IntPoint> MultiplyIntPoints(System.Collections.Generic.List<ClipperLib.IntPoint> points,double factor) {
 				System.Collections.Generic.List<ClipperLib.IntPoint> result = new System.Collections.Generic.List<ClipperLib.IntPoint>(points.Count);
 				foreach (ClipperLib.IntPoint point in points) {
-					result.Add(PointConverter.Rotate(point, factor));
+					result.Add(new ClipperLib.IntPoint(point.X * factor, point.Y * factor));
 				}
 				return result;
 		}
@@ -1246,4 +1246,37 @@ internal sealed class Geometry2 {
 				}
 				return chains;
 		}
+
+		// Other names the callers use for the methods above.
+		public static float SquareOrIntersectSegment(Vector2 start,Vector2 end,Vector2 point) => SquaredDistanceToSegment(start, end, point);
+
+		public static bool BevelTriangle(float distance,Vector2[] corners,bool adjustFirst,bool adjustSecond,bool adjustThird) => TryAdjustTriangle(distance, corners, adjustFirst, adjustSecond, adjustThird);
+
+		public static Point2D ClosestPoint(Point2D start,Point2D end,Point2D point) => ClosestPointOnSegment(start, end, point);
+
+		public static Vector2 ProjectOnLine(Vector2 start,Vector2 end,Vector2 point) => ClosestPointOnSegment(start, end, point);
+
+		public static bool IsLeft(Point2D start,Point2D end,Point2D point) => IsLeftOf(start, end, point);
+
+		public static double Interpolate(System.Collections.Generic.List<Point2D> points,double x) => InterpolateY(points, x);
+
+		public static System.Collections.Generic.List<Vector2> TranslatePath(System.Collections.Generic.List<Vector2> points,Vector2 offset) => ShiftPoints(points, offset);
+
+		public static System.Collections.Generic.List<Vector2> genOffsetedPoly(System.Collections.Generic.List<Vector2> polygon,float distance) => InflatePolygon(polygon, distance);
+
+		public static System.Collections.Generic.List<Vector2> jpz(System.Collections.Generic.List<Vector2> polygon,float distance) => InflatePolygon(polygon, distance);
+
+		public static System.Collections.Generic.List<Vector2> genRoundedCylinderContour(Vector2 center,float radius,int count,bool counterClockwise) => CreateCircleOffsets(center, radius, count, counterClockwise);
+
+		public static char pointInPolygon(System.Collections.Generic.List<Vector2> polygon,Vector2 point) => ClassifyPointInPolygon(polygon, point);
+
+		public static char jqy(System.Collections.Generic.List<Vector2> polygon,Vector2 point) => ClassifyPointInPolygon(polygon, point);
+
+		public static bool jrb(System.Collections.Generic.List<Vector2> points) => IsCounterClockwise(points);
+
+		public static Vector2 jrc(System.Collections.Generic.List<Vector2> points) => ComputeArrowTip(points);
+
+		public static double jpu(System.Collections.Generic.List<Point2D> points) => SignedArea(points);
+
+		public static System.Collections.Generic.List<System.Collections.Generic.List<Point2D>> jqa(System.Collections.Generic.List<System.Collections.Generic.List<Point2D>> polygons,System.Collections.Generic.List<Point2D> path,int scale) => SubtractPathFromPolygons(polygons, path, scale);
 }

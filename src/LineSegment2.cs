@@ -81,6 +81,18 @@ public struct LineSegment2 {
         return t >= 0f && t <= 1f;
     }
 
+    public Vector33 P1 { get => Start; set => Start = value; }
+
+    public Vector33 P2 { get => End; set => End = value; }
+
+    public Vector33 ComputeClosestPoint(Vector33 point) => ClosestPoint(point);
+
+    public bool Contains(Vector33 point) => ContainsProjection(point);
+
+    public bool Online(Vector33 point) => ContainsProjection(point);
+
+    public bool IsInSegment(Vector33 point) => ContainsProjection(point);
+
     /// <summary>
     /// As a struct, calling this on a copy leaves the original unchanged.
     /// </summary>

@@ -512,6 +512,17 @@ public partial struct Matrix3x3 : IEquatable<Matrix3x3>
         InvertTo(ref matrix, out result);
         return result;
     }
+    /// <summary>
+    /// The inverse by the adjugate over the determinant; a singular matrix throws.
+    /// </summary>
+    public static void InvertTo(ref Matrix3x3 matrix, out Matrix3x3 result)
+    {
+        double det = matrix.Determinant();
+        if (det == 0)
+            throw new InvalidOperationException("Matrix is singular and cannot be inverted.");
+        Vector34 c0 = matrix.FirstColumn(), c1 = matrix.SecondColumn(), c2 = matrix.ThirdColumn();
+        result = new Matrix3x3(Vector34.Cross(c1, c2) / det, Vector34.Cross(c2, c0) / det, Vector34.Cross(c0, c1) / det);
+    }
     public static Matrix3x3 Transposed(Matrix3x3 matrix)
     {
         return new Matrix3x3(matrix.FirstColumn(), matrix.SecondColumn(), matrix.ThirdColumn());

@@ -288,7 +288,7 @@ internal sealed class Polygon
 			{
 				Point2D otherPoint = other[j];
 				Point2D shift = point - otherPoint;
-				List<Point2D> moved = Geometry2.OffsetPoints(other, shift);
+				List<Point2D> moved = Geometry2.ShiftPoints(other, shift);
 				List<Edge> movedEdges = new List<Edge>();
 				int previous = moved.Count - 1;
 				int k = 0;
@@ -304,7 +304,7 @@ internal sealed class Polygon
 				bool fits = true;
 				foreach (Point2D item in moved)
 				{
-					char side = Geometry2.ClassifyPoint(GetEdges(), item);
+					char side = Geometry2.ClassifyPointAgainstEdges(GetEdges(), item);
 					if (side == 'o')
 					{
 						fits = false;
@@ -316,7 +316,7 @@ internal sealed class Polygon
 				bool valid = fits;
 				foreach (Point2D own in GetPoints())
 				{
-					char side2 = Geometry2.ClassifyPoint(movedEdges, own);
+					char side2 = Geometry2.ClassifyPointAgainstEdges(movedEdges, own);
 					if (side2 == 'i')
 					{
 						valid = false;
@@ -484,7 +484,7 @@ internal sealed class Polygon
 				DrawHub.AddLine(element);
 			}
 			Point2D center = GetCenter();
-			DrawHub.AddPoint(new Vector33((float)center.X, (float)center.Y, 1f), fixedPixelSize: true, SKColors.Black, 8f, GetLabel());
+			DrawHub.AddPoint(new Vector33((float)center.X, (float)center.Y, 1f), true, SKColors.Black, 8f, GetLabel());
 		}
 	}
 }

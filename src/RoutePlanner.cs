@@ -303,7 +303,7 @@ internal sealed class RoutePlanner
         {
             for (int j = 0; j < target.GetEdges().Count; j++)
             {
-                ExposureSchedule schedule = Geometry2.FindContact(start.GetEdges()[i], target.GetEdges()[j], step);
+                ExposureSchedule schedule = Geometry2.IntersectEdges(start.GetEdges()[i], target.GetEdges()[j], step);
                 if (schedule.Enabled)
                 {
                     Candidate candidate = new Candidate(start.GetEdges()[i], target.GetEdges()[j], schedule, i, j);

@@ -291,7 +291,7 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         // Each edge is first built as a strip of width Width - 2*taper and then offset outward by
         // taper after the union, so it ends at full Width with rounded joins. For example, Width 2
         // gives taper 0.5, a 1 mm strip, then 0.5 added on each side.
-        var newContours = Geometry2.GetCircles(Geometry2.GetOffset(Geometry2.GetUnion(Geometry2.GetSimplification(contours, 1000)), taper, 1000), 1000);
+        var newContours = Geometry2.FromIntPathsF(Geometry2.OffsetPathsScaled(Geometry2.UnionPaths(Geometry2.ToIntPaths(contours, 1000)), taper, 1000), 1000);
         
             {
                 List<List<Vector2>> newContours1 = new List<List<Vector2>>();

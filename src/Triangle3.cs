@@ -101,7 +101,7 @@ public struct Triangle3 : IEquatable<Triangle3>
     /// </summary>
     public bool IsAngleBelowLimit(Vector33 n)
     {
-        if (MathHelper.SafeAcos(-n.Z) * 180f / MathF.PI <= Workspace.GetLowerAngleLimit())
+        if (MathHelper.SafeAcos(-n.Z) * 180f / (float)Math.PI <= Workspace.GetLowerAngleLimit())
         {
             return true;
         }
@@ -115,7 +115,7 @@ public struct Triangle3 : IEquatable<Triangle3>
     /// </summary>
     public bool IsAngleInRange(Vector33 n)
     {
-        float num = MathHelper.SafeAcos(-n.Z) * 180f / MathF.PI;
+        float num = MathHelper.SafeAcos(-n.Z) * 180f / (float)Math.PI;
         if (num <= Workspace.GetUpperAngleLimit() && num > Workspace.GetLowerAngleLimit())
         {
             return true;
@@ -130,7 +130,7 @@ public struct Triangle3 : IEquatable<Triangle3>
     /// </summary>
     public bool IsAngleAtMost(Vector33 n, float epsilon)
     {
-        if (MathHelper.SafeAcos(n.Z) * 180f / MathF.PI <= epsilon)
+        if (MathHelper.SafeAcos(n.Z) * 180f / (float)Math.PI <= epsilon)
         {
             return true;
         }
