@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using MiteZa.io;
 using MiteZa.objects;
 using SkiaSharp;
@@ -59,10 +61,22 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
         if (!SerializationHelper.BinaryConversion)
             base.Attach(streamIo);
         SerializationHelper.WritePropertyCount(streamIo, PropertyCount);
-        streamIo.Set(GetObjectId());
-        streamIo.Set(GetPosition());
-        streamIo.Set<GumballOptions>(Options);
-        streamIo.Set(GetScale());
+        streamIo.Write(GetObjectId());
+        streamIo.Write(GetPosition());
+        streamIo.Write<GumballOptions>(Options);
+        streamIo.Write(GetScale());
+    }
+
+    public new void Detach(ISettingsReader streamIo)
+    {
+        if (!SerializationHelper.BinaryConversion)
+            base.Detach(streamIo);
+        SerializationHelper.ReadDepth(streamIo);
+        SetObjectId(streamIo.ReadGuid());
+        SetPosition(streamIo.ReadVector3());
+        Options = streamIo.ReadObject<GumballOptions>();
+        SetScale(streamIo.ReadFloat());
+        _pickId = Workspace.NextPickId(1);
     }
 
     public FLinkedCopy Clone() => (FLinkedCopy)CloneCore();
