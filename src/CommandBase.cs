@@ -1,3 +1,3 @@
-internal abstract class CommandBase
+public abstract class CommandBase
 {
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using MiteZa;
 using MiteZa.code;
-using MiteZa.dialog;
 using System.IO;
 
 [Command("Export Configuration", SettingsCategory.File, "Will export your current configuration as an .xml file.", 0)]

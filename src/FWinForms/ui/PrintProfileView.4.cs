@@ -1,6 +1,5 @@
 using System;
 using MiteZa.fui.Configuration.Dialogs.PrintProfile;
-using MiteZa.Setup.Data.Hardware;
 namespace FWinForms.ui;
 
 public partial class PrintProfileView : FormBase, IPrintProfileView, IInteractive, IFormHost

@@ -1,3 +1,4 @@
+using System;
 using SkiaSharp;
 
 namespace MiteZa.fsettings;
