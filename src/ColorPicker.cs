@@ -8,6 +8,6 @@ using SkiaSharp;
 /// </summary>
 public interface ColorPicker : IDisposable
 {
-    SKColor GetToolbarBackgroundColor();
+    SKColor PickColor();
     string GetDisplayName();
 }

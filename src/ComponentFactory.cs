@@ -22,7 +22,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IMaterialSettings GetSelectionService() => new CaptureOptionsPanel();
 
-    public ColorPicker GetColorPicker() => new acy();
+    public ColorPicker GetColorPicker() => new ColorPickerDialog();
 
     public IImageCanvas GetCameraService() => new ImagePreviewForm();
 
@@ -50,7 +50,7 @@ public sealed class ComponentFactory : IAppServices
 
     public ITreeNode GetSlicerService() => new ProgressForm();
 
-    public IGcodeSettingsView GetGcodeSettingsView() => new bcw();
+    public IGcodeSettingsView GetGcodeSettingsView() => new GcodeSettingsView();
 
     /// <summary>
     /// Returns the orientation options panel; callers read its flags through IStatusFlags.
@@ -83,7 +83,7 @@ public sealed class ComponentFactory : IAppServices
 
     public ISliderSettings GetPathService() => new ParameterPanel();
 
-    public ILogView GetLogService() => new aku();
+    public IPayloadHolder GetNotificationService() => new PartInfoPanel();
 
     public IPrintSettingsView GetMenuService() => new px();
 
@@ -131,7 +131,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IModelExporter GetLicenseService() => new OptionsPanel();
 
-    public IPanelController GetPanelController() => new afv();
+    public IPanelController GetPanelController() => new MachineListPanel();
 
     public IMachineView GetMachineView() => new MachineExportSettingsPanel();
 
@@ -141,7 +141,7 @@ public sealed class ComponentFactory : IAppServices
 
     public MiteZa.fui.Configuration.Dialogs.EditExposure.IEditExposureView GetEditExposureView() => new ExposureEditDialog();
 
-    public IPayloadHolder GetNotificationService() => new ij();
+    public ILogView GetLogService() => new LogPanel();
 
     public IMessageSink GetCompressionService() => new PartDialog();
 

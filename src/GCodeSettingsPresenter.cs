@@ -160,7 +160,7 @@ internal sealed class GCodeSettingsPresenter
         // layers.
         if (int.TryParse(input, out layerCount))
         {
-            IDataSource dataSource = AppHost.Host.__n52ab851bde2e82cecdf32336();
+            IDataSource dataSource = AppHost.Host.GetDataSource();
             dataSource.SetCredentials(StringTable.GetString(-1394820444), StringTable.GetString(-1394793390));
             dataSource.SetSourceName(this.GetGCodeFilename());
             // If this returns false, nothing is written and no message appears.

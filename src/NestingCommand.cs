@@ -18,7 +18,7 @@ sealed class NestingCommand : CommandBase
         // follows the current UIStyle.
         if (AppHost.GetStorage().nui<xw>())
         {
-            IPrintSettingsView2 x = AppHost.Host.__nf0f02fb6a10b631e5d663454();
+            IPrintSettingsView2 x = AppHost.Host.GetProfileService();
             xw xw = new xw(x, Workspace.onv().UIStyle == MiteZa.code.UIStyle.Advanced);
             this.xsv(xw, x);
         }

@@ -415,9 +415,9 @@ public sealed class IQueueItem
     public void PickColor()
     {
         Annotation annotation = Workspace.Supports.FirstOrDefault(p => p.GetExportId() == GetUniqueId());
-        using (ColorPicker picker = AppHost.Host.CreateColorPicker())
+        using (ColorPicker picker = AppHost.Host.GetColorPicker())
         {
-            SKColor color = picker.SelectColor();
+            SKColor color = picker.PickColor();
             // SKColor.Empty is treated as no choice, and the colour is left unchanged.
             if (color != SKColor.Empty)
             {

@@ -364,7 +364,7 @@ public sealed class PageProperties
 		StlModel stl = Workspace.Stls.FirstOrDefault(x => x.GetId() == GetId());
 		if (stl != null)
 		{
-			using (ColorPicker picker = AppHost.Dialogs.CreateColorPicker())
+			using (ColorPicker picker = AppHost.Host.GetColorPicker())
 			{
 				color = picker.PickColor();
 				if (color != SKColor.Empty)

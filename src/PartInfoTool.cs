@@ -17,8 +17,8 @@ internal sealed class PartInfoTool : CommandBase {
     /// </summary>
     protected override void OnActivate(EventArgs e) {
         base.OnActivate(e);
-        ILogView context = AppHost.Host.GetLogService();
-        te view = new te(context);
+        IPayloadHolder context = AppHost.Host.GetNotificationService();
+        SelectionSummary view = new SelectionSummary(context);
         xsv(view, context);
     }
 }

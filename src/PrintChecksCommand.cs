@@ -23,7 +23,7 @@ internal sealed class PrintChecksCommand : CommandBase
         base.OnActivate(e);
         if (AppHost.GetStorage().nui<avu>())
         {
-            IDimensionalControl item = AppHost.Host.__n3d99be2a5e5a7c7308371209();
+            IDimensionalControl item = AppHost.Host.GetBuildPlateService();
             avu item2 = new avu(item);
             xsv(item2, item);
         }

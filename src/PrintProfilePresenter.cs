@@ -83,7 +83,7 @@ internal sealed class PrintProfilePresenter
             // use a simple color picker
             using (ColorPicker cp = AppHost.Host.GetColorPicker())
             {
-                SKColor color = cp.__n6e0e9fdce15487e7e3acb14e();
+                SKColor color = cp.PickColor();
                 // An empty colour means no colour was chosen, so the view and previews stay
                 // unchanged.
                 if (color == SKColors.Empty) return;

@@ -21,7 +21,7 @@ internal sealed class ResetConfigurationTool : CommandBase
 			// available.
 			if (Workspace.onv().Machines2.Count == 0)
 			{
-				MachinePresenter printer = new MachinePresenter(AppHost.Host.__n44d5932565cc9ea95997ddc5());
+				MachinePresenter printer = new MachinePresenter(AppHost.Host.GetMachineListView());
 				printer.ResetView();
 			}
 
