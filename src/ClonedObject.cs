@@ -79,7 +79,6 @@ public class ClonedObject : IPropertyHost {
         SetKind(reader.ReadVector3());
     }
 
-    private bool _selected;
     private bool _requiresPick;
 
     public long GetByteSize() { return GetParts().Sum(m => m.GetByteSize()); }
@@ -97,9 +96,12 @@ public class ClonedObject : IPropertyHost {
     public List<Mesh2> wel() { return _items; }
     public List<Mesh2> getGroups() { return _items; }
 
-    public bool IsSelected() { return _selected; }
-    public bool wej() { return _selected; }
-    public virtual void SetSelected(bool value) { _selected = value; }
+    /// <summary>
+    /// A selected object is a locked one: SelectByFlags locks it and DeselectByFlags(0) frees it.
+    /// </summary>
+    public bool IsSelected() { return IsLocked(); }
+    public bool wej() { return IsLocked(); }
+    public virtual void SetSelected(bool value) { if (value) { SelectByFlags(0); } else { DeselectByFlags(0); } }
     public void wek(bool value) { SetSelected(value); }
     public bool GetRequiresPick() { return _requiresPick; }
     public void SetRequiresPick(bool value) { _requiresPick = value; }
@@ -112,8 +114,8 @@ public class ClonedObject : IPropertyHost {
     /// <summary>
     /// The pick id names what was clicked; 0 selects the whole object.
     /// </summary>
-    public virtual void OnActivate(uint pid) { SetSelected(true); }
-    public virtual void OnDeactivate(uint pid) { SetSelected(false); }
+    public virtual void OnActivate(uint pid) { SelectByFlags(pid); }
+    public virtual void OnDeactivate(uint pid) { DeselectByFlags(pid); }
     public void __n9565349c8da24849ed2a55bb(uint pid) { OnDeactivate(pid); }
     public void SetSelectedPick(uint pid) { OnDeactivate(pid); }
 

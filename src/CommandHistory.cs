@@ -273,6 +273,12 @@ public sealed class CommandHistory
         }
     }
 
+    public void Execute(Component command, bool applyToLast) => ExecuteCommand(command, applyToLast);
+
+    public void Do(Component command, bool applyToLast) => ExecuteCommand(command, applyToLast);
+
+    public void UpdateUI() => UpdateHistoryState();
+
     public void UpdateHistoryState()
     {
         // Reads the counts through Workspace.History rather than this instance, so the toolbar

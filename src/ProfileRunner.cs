@@ -5,6 +5,10 @@ using MiteZa.io;
 [Command("PRJFILE_EXT", SettingsCategory.Save, "\n    The program's own project files are files which contain objects and supports created by the software. \n    You can use this to open previous print jobs to edit/process them again.\n    ", 0)]
 internal sealed class ProfileRunner : ProjectFileBase
 {
+	public ProfileRunner(StatusCallback a, LogMessageHandler d, string e, bool o) : base(a, d, e, o)
+	{
+	}
+
 	protected override void Run()
 	{
 		if (string.IsNullOrEmpty(GetFilePath()))

@@ -14,6 +14,7 @@ public class StlModel : ClonedObject, IPropertyHost
 {
     private List<AttachableBase> attachments = new List<AttachableBase>();
     private PartState kind = PartState.None;
+    private PartState state = PartState.Normal;
     private string fileName = string.Empty;
     private float scale = 1f;
     private bool busy;
@@ -136,9 +137,10 @@ public class StlModel : ClonedObject, IPropertyHost
     public void ablx(PartState value) => kind = value;
 
     /// <summary>
-    /// The display state: Selected while selected, else Normal.
+    /// The display state; Normal for a part that is shown and can be worked on.
     /// </summary>
-    public PartState GetState() => IsSelected() ? PartState.Selected : PartState.Normal;
+    public PartState GetState() => state;
+    public void SetState(PartState value) => state = value;
 
     public bool IsBusy() => busy;
     public void SetBusy(bool value) => busy = value;
@@ -375,20 +377,6 @@ public class StlModel : ClonedObject, IPropertyHost
         foreach (AttachableBase attachment in attachments)
         {
             attachment.SetModel(this);
-        }
-    }
-
-    public override void OnActivate(uint pid)
-    {
-        SetSelected(true);
-    }
-
-    public override void OnDeactivate(uint pid)
-    {
-        SetSelected(false);
-        foreach (Mesh2 mesh in GetItems())
-        {
-            mesh.Unselect();
         }
     }
 

@@ -133,5 +133,18 @@ namespace MiteZa.io
             bw.Write(this.GetStls());
             bw.Write(this.GetLinkedCopies());
         }
+
+        /// <summary>
+        /// Reads what WriteTo wrote, in the same order, with the header checks of RenvatixFileTest.
+        /// </summary>
+        public void ReadFrom(ISettingsReader br)
+        {
+            RenvatixFileTest test = new RenvatixFileTest();
+            test.ReadFrom(br);
+            this.header = test.header;
+            this.version = test.version;
+            this.SetStls(br.ReadList<StlModel>() ?? new List<StlModel>());
+            this.SetLinkedCopies(br.ReadList<FLinkedCopy>() ?? new List<FLinkedCopy>());
+        }
     }
 }
