@@ -236,9 +236,9 @@ public sealed class CommandHistory
                 stl.ApplyUpdate();
             }
             //  /*At least one object has been restored: mark the project as modified*/
-            if (pendingUpdates.Count > 0 && !Workspace.GetProject().IsModified())
+            if (pendingUpdates.Count > 0 && !Workspace.GetIsDirty())
             {
-                Workspace.GetProject().SetModified(true);
+                Workspace.SetIsDirty(true);
             }
             pendingUpdates = null;
         }

@@ -155,6 +155,25 @@ public static partial class Workspace
     public static SKColor opg() => NextPartColor();
 
     /// <summary>
+    /// Where long jobs report their progress (text, done, total, source).
+    /// </summary>
+    public static LogMessageHandler GetProgressCallback() => GetEditorState();
+    public static LogMessageHandler GetProgress() => GetEditorState();
+    public static LogMessageHandler GetProgressReporter() => GetEditorState();
+    public static LogMessageHandler onx() => GetEditorState();
+
+    /// <summary>
+    /// After an undo step: every part's box is computed again from its meshes.
+    /// </summary>
+    public static void UpdateTransforms()
+    {
+        foreach (StlModel part in Parts)
+        {
+            part.ComputeBounds();
+        }
+    }
+
+    /// <summary>
     /// New project: no parts, no linked copies, no supports, an empty undo history.
     /// </summary>
     public static void NewProject()
