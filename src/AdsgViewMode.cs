@@ -10,21 +10,21 @@ sealed class NormalViewMode : ModeTool
 {
     public NormalViewMode() : base(StringTable.GetString(-1394806002))
     {
-        SetDisplayName(StringTable.GetString(-1394865553));
+        SetText(StringTable.GetString(-1394865553));
 
         SetToolTip(StringTable.GetString(-1394865553));
 
-        SetIcon(BitmapCache.GetCachedBitmap058());
+        SetImage(BitmapCache.GetCachedBitmap058());
 
         // Clicking does not toggle a check state; the click only switches the input mode and
         // redraws.
-        SetCheckOnClick(false);
+        SetCheckable(false);
     }
 
     [FlagAttribute((byte)1)]
-    protected override void OnClick(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnClick(e);
+        base.OnExecute(e);
 
         ActivateTool();
 
@@ -41,19 +41,19 @@ sealed class WireframeViewMode : PanelResetter
     public WireframeViewMode()
         : base(StringTable.GetString(-1394805849))
     {
-        SetDisplayName(StringTable.GetString(-1394845629));
+        SetText(StringTable.GetString(-1394845629));
 
         SetToolTip(StringTable.GetString(-1394845629));
 
-        SetIcon(BitmapCache.GetCachedBitmap020());
+        SetImage(BitmapCache.GetCachedBitmap020());
 
-        HotKey = MiteZa.fservices.KeyService.FKey.F6;
+        SetShortcut(MiteZa.fservices.KeyService.FKey.F6);
     }
 
     [FlagAttribute((byte)1)]
-    protected override void OnClick(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnClick(e);
+        base.OnExecute(e);
 
         // Panels are reset before the style changes and the command is marked checked.
         ResetPanels();

@@ -544,7 +544,7 @@ public abstract class Annotation : IDisposable
 			// A failed validation is only reported; the G-code file is still written afterwards.
 			if (invalidGcode)
 			{
-				((SliceService)Workspace.omp()).mjz("Internal  [1598] : Empty  " + ResourceStrings.grg());
+				((SliceService)Workspace.omp()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.grg());
 			}
 			gcodeWriter.WriteGCodeFile(this.FilePath + "/" + Workspace.onk().GcodeFilename, sliceJob, Workspace.onk(), Workspace.onp());
 		}
@@ -561,7 +561,7 @@ public abstract class Annotation : IDisposable
 			bool invalidCwsGcode = !cwsGcodeWriter.ParseAndValidate(Workspace.onk().GCodeStart, Workspace.onk().GCodeLayer, Workspace.onk().GCodeEnd);
 			if (invalidCwsGcode)
 			{
-				((SliceService)Workspace.omp()).mjz("Internal  [1598] : Empty  " + ResourceStrings.grg());
+				((SliceService)Workspace.omp()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.grg());
 			}
 			cwsGcodeWriter.WriteGCodeFile(this.FilePath + "/" + gcodeFile, sliceJob, Workspace.onk(), Workspace.onp(), new SliceBuildConfig(Workspace.onp(), Workspace.onk()));
 		}

@@ -7,15 +7,15 @@ internal sealed class BottomViewCommand :
 {
     public BottomViewCommand() : base("Bottom\\Bottom View\\")
     {
-        SetName("Bottom\\Bottom View\\");
-        SetCaption("Bottom\\Bottom View\\");
-        SetIcon(BitmapCache.GetCachedBitmap012());
+        SetText("Bottom\\Bottom View\\");
+        SetText("Bottom\\Bottom View\\");
+        SetImage(BitmapCache.GetCachedBitmap012());
         SetShortcut(FKey.Escape | FKey.A | FKey.Control);
     }
 
-    protected override void OnLoaded(EventArgs args)
+    protected override void OnExecute(EventArgs args)
     {
-        base.OnLoaded(args);
+        base.OnExecute(args);
         ResetSettings();
         SetChecked(true);
         Workspace.DefaultDisplayKind = GumballMode.BottomView;

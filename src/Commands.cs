@@ -8,12 +8,12 @@ sealed class CopySupportsCommand : CommandBase
 {
     public CopySupportsCommand() : base(StringTable.GetString(-1394792454))
     {
-        SetName(StringTable.GetString(-1394841106));
+        SetText(StringTable.GetString(-1394841106));
         SetDescription(StringTable.GetString(-1394841145));
-        SetIcon(BitmapCache.GetCachedBitmap055());
-        _help_index = 1038;
+        SetImage(BitmapCache.GetCachedBitmap055());
+        SortIndex = 1038;
     }
-    protected override void OnActivate(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
         Workspace.ShowControlPage(Workspace.ToolKind.SceneSetup, false);
         // Pieces are copied only when the current selection is of pieces; for any other selection,
@@ -31,14 +31,14 @@ sealed class SupportOrientCommand : CommandBase
 {
     public SupportOrientCommand() : base(StringTable.GetString(-1394788270))
     {
-        SetName(StringTable.GetString(-1394843196));
+        SetText(StringTable.GetString(-1394843196));
         SetDescription(StringTable.GetString(-1394843196));
-        SetIcon(BitmapCache.GetCachedBitmap091());
+        SetImage(BitmapCache.GetCachedBitmap091());
         SetRestricted(true);
     }
-    protected override void OnActivate(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
-        base.OnActivate(a);
+        base.OnExecute(a);
         SetActiveTool(Workspace.ToolKind.OrientSupports);
     }
     /// <summary>

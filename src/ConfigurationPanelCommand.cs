@@ -10,13 +10,13 @@ sealed class ConfigurationPanelCommand : CommandBase
     {
         SetText(StringTable.GetString(-1394812701 ));
         SetToolTip(StringTable.GetString(-1394812701 ));
-        SetThumbnail(BitmapCache.GetCachedBitmap166());
+        SetImage(BitmapCache.GetCachedBitmap166());
         SetShortcut(MiteZa.fservices.KeyService.FKey.F1 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Shift | MiteZa.fservices.KeyService.FKey.Control);
     }
 
-    protected override void OnShown(System.EventArgs e)
+    protected override void OnExecute(System.EventArgs e)
     {
-        base.OnShown(e);
+        base.OnExecute(e);
         // Opening from OnShown passes no page or section, so the controller picks the start page.
         OpenSettingsPanel(null, null);
     }

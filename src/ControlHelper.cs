@@ -567,7 +567,7 @@ public static class ControlHelper
 
     public static void PopulateTree(TreeView data, ImageList iconContainer)
     {
-        foreach (ResourceNode cat in ToolBarRegistry.ToolBarGroups)
+        foreach (ToolBarGroup cat in ToolBarRegistry.ToolBarGroups)
         {
             // Category nodes carry the tag "Category" while command nodes carry the command id,
             // which tells the two apart. A category is added even when none of its commands are
@@ -579,19 +579,19 @@ public static class ControlHelper
 
             foreach (var i_len in itemList)
             {
-                var itemNode = new TreeNode(i_len.GetName());
-                itemNode.Tag = i_len.GetId();
-                itemNode.Text = Localize(i_len.GetName());
+                var itemNode = new TreeNode(i_len.GetText());
+                itemNode.Tag = i_len.GetCommandId();
+                itemNode.Text = Localize(i_len.GetText());
                 // Name keeps the untranslated name while Text shows the localized one.
-                itemNode.Name = i_len.GetName();
+                itemNode.Name = i_len.GetText();
 
-                if (i_len.GetIcon() != null)
+                if (i_len.GetImage() != null)
                 {
                     // Icons are stored under the command id so that ImageKey can find them.
                     // Commands without an icon get the key "null".
-                    iconContainer.Images.Add(i_len.GetId(), i_len.GetIcon().ToBitmap2());
-                    itemNode.ImageKey = i_len.GetId();
-                    itemNode.SelectedImageKey = i_len.GetId();
+                    iconContainer.Images.Add(i_len.GetCommandId(), i_len.GetImage().ToBitmap2());
+                    itemNode.ImageKey = i_len.GetCommandId();
+                    itemNode.SelectedImageKey = i_len.GetCommandId();
                 }
                 else
                 {

@@ -17,17 +17,17 @@ internal sealed class CriticalAreaSupportTool : SkinReset
 {
     public CriticalAreaSupportTool() : base(StringTable.lkx(-1394792558))
     {
-        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394808634));
-        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394808634));
-        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap044());
-        xss(true);
+        SetText(StringTable.lkx(-1394808634));
+        SetToolTip(StringTable.lkx(-1394808634));
+        SetImage(BitmapCache.GetCachedBitmap044());
+        SetCheckable(true);
     }
 
-    protected override void OnActivated(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnActivated(e);
+        base.OnExecute(e);
 
-        xsw(Workspace.ToolKind.TriangleSelection);
+        SetActiveTool(Workspace.ToolKind.TriangleSelection);
     }
 
     /// <summary>
@@ -94,6 +94,6 @@ internal sealed class CriticalAreaSupportTool : SkinReset
         ItemCommands.ExitEditMode();
 
         // Drops out of triangle selection once the geometry has been generated.
-        xsw(Workspace.ToolKind.None);
+        SetActiveTool(Workspace.ToolKind.None);
     }
 }

@@ -11,20 +11,20 @@ internal sealed class CriticalMinimaToggle : CommandBase
         StringTable.GetString(-1394790053)
         )
     {
-        SetShortCutKey(StringTable.GetString(-1394850048));
-        SetIconResource(StringTable.GetString(-1394837485));
+        SetShortcut(StringTable.GetString(-1394850048));
+        SetImage(StringTable.GetString(-1394837485));
         // Sync the icon and checked state with the stored setting as soon as the command exists.
-        RefreshMinimaView();
+        RefreshState();
     }
 
     [Flag(1)]
-    protected override void OnZMinimaToggled(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
-        base.OnZMinimaToggled(a);
+        base.OnExecute(a);
         // Flip the setting first, because RefreshMinimaView and each model's minima display read
         // the new value.
         Workspace.GetSettings().ShowZMinima = !Workspace.GetSettings().ShowZMinima;
-        RefreshMinimaView();
+        RefreshState();
         foreach (StlModel stl in Workspace.Parts)
         {
             stl.UpdateMinimaDisplay();
@@ -37,9 +37,9 @@ internal sealed class CriticalMinimaToggle : CommandBase
     /// Icon and checked state both follow ShowZMinima, so calling this after any change keeps the
     /// button in step with the setting.
     /// </summary>
-    public override void RefreshMinimaView()
+    public override void RefreshState()
     {
-        SetIcon(Workspace.GetSettings().ShowZMinima
+        SetImage(Workspace.GetSettings().ShowZMinima
                 ? BitmapCache.GetCachedBitmap068()
                 : BitmapCache.GetCachedBitmap069());
 

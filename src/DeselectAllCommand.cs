@@ -1,6 +1,7 @@
 using System;
 using MiteZa.fobject;
 using MiteZa.fservices;
+using KeyService = MiteZa.fservices.KeyService;
 
 [Command("Deselect all", SettingsCategory.Edit, "Deselect all selected objects.")]
 internal sealed class DeselectAllCommand : CommandBase
@@ -8,20 +9,20 @@ internal sealed class DeselectAllCommand : CommandBase
 	public DeselectAllCommand()
 		: base(StringTable.lkx(-1394806050))
 	{
-		__n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394818643));
-		__nd6d022481dfdfb593a230239(StringTable.lkx(-1394818643));
-		__n96393220e94fb667439825c3(KeyService.FKey.Escape | KeyService.FKey.F1 | KeyService.FKey.A | KeyService.FKey.Control);
-		__n6461e4f38456547a9990eaa6(true);
-		__nf7c522cc4a7cc59ceefaa53d(true);
+		SetText(StringTable.lkx(-1394818643));
+		SetToolTip(StringTable.lkx(-1394818643));
+		SetShortcut(KeyService.FKey.Escape | KeyService.FKey.F1 | KeyService.FKey.A | KeyService.FKey.Control);
+		SetEnabled(true);
+		SetEnabled(true);
 	}
 
 	/// <summary>
 	/// Showing the command runs the deselection at once, through the registry's instance, with
 	/// notification.
 	/// </summary>
-	protected override void OnShown(EventArgs a)
+	protected override void OnExecute(EventArgs a)
 	{
-		base.OnShown(a);
+		base.OnExecute(a);
 		ToolBarRegistry.slg.DeselectAll(notify: true);
 	}
 

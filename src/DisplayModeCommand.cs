@@ -4,9 +4,9 @@ internal sealed class DisplayModeCommand : CommandBase
     /// Switching to the search tool and then enabling updates lets the toolbar reflect the new
     /// active tool.
     /// </summary>
-    protected override void OnClicked(System.EventArgs e)
+    protected override void OnExecute(System.EventArgs e)
     {
-        base.OnClicked(e);
+        base.OnExecute(e);
         this.SetActiveTool(Workspace.ToolKind.THINGI_SEARCH);
         ToolBarRegistry.Dispatcher.SetAllowUpdate(true);
     }

@@ -1,9 +1,9 @@
 [Command(SettingsCategory.View, "This command allows you to toggle the exact calculation of intersections from support structures with your part. For larger parts this calculation will be slower and can also be used from the 'print checks' command to run it just before printing.", 0)]
 internal sealed class ExactSupportCollisionCommand : CommandBase
 {
-    protected override void OnClicked(System.EventArgs e)
+    protected override void OnExecute(System.EventArgs e)
     {
-        base.OnClicked(e);
+        base.OnExecute(e);
         // XOR with true flips the stored setting.
         Workspace.GetSettings().CalculateExactPartSupportCollision = true ^ Workspace.GetSettings().CalculateExactPartSupportCollision;
         // The icon and check state are refreshed before the supports are rebuilt, so the button

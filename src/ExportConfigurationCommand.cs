@@ -17,7 +17,7 @@ sealed class ExportConfigurationCommand : CommandBase
         SetImage(BitmapCache.GetCachedBitmap164());
     }
 
-    protected override void OnRun(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
         using (IDataSource form = AppHost.Host.CreateSaveDialog())
         {

@@ -10,22 +10,22 @@ internal sealed class ExportJobCommand : CommandBase
 {
     public ExportJobCommand() : base("Job")
     {
-        this.Description = "Export a previously sliced print job to a new file. This features gives you the ability to edit\npredefined features of a slice job file. It depends on the file format used what is editable.";
-        this.ToolTipText = "Export a previously sliced print job to a new file. This features gives you the ability to edit\npredefined features of a slice job file. It depends on the file format used what is editable.";
-        this.uiImage = BitmapCache.GetCachedBitmap144();
+        this.SetDescription("Export a previously sliced print job to a new file. This features gives you the ability to edit\npredefined features of a slice job file. It depends on the file format used what is editable.");
+        this.SetToolTip("Export a previously sliced print job to a new file. This features gives you the ability to edit\npredefined features of a slice job file. It depends on the file format used what is editable.");
+        this.SetImage(BitmapCache.GetCachedBitmap144());
 
         // The same empty check is repeated in OnLoaded before the exporter dialog opens.
         if(RenderDefaults.ModelEntries.Count == 0)
         {
-            this.Enabled = false;
+            this.SetEnabled(false);
         }
     }
 
-    protected override void OnLoaded(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
         Annotation current;
 
-        base.OnLoaded(e);
+        base.OnExecute(e);
 
         // Only the first loaded support item is exported.
         current = Workspace.Supports.FirstOrDefault(item => item.GetIsLoaded());

@@ -8,13 +8,13 @@ sealed class ExportSelectedCommand : CommandBase
 {
     public ExportSelectedCommand() : base("Export selected")
     {
-        setIcon("Export_To_STL24");
+        SetText("Export_To_STL24");
         setToolbarIcon(StringTable.Get(-1394854882));
     }
 
-    protected override void ExecuteAction(EventArgs args)
+    protected override void OnExecute(EventArgs args)
     {
-        base.ExecuteAction(args);
+        base.OnExecute(args);
 
         // With no models passing the filter, the user is told and no save dialog opens.
         if (ProjectFileBase.CountFilteredStls(true) == 0)

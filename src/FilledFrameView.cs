@@ -8,15 +8,15 @@ internal sealed class FilledFrameView : PanelResetter
 {
 	public FilledFrameView() : base("Filled frame") 
 	    {
-	        this.Description = "Filled frame: draws the mesh including all triangles.";
-	        this.ToolTipText = "Filled frame: draws the mesh including all triangles.";
-	        this.uiImage = BitmapCache.GetCachedBitmap021();
-	        this.Key = MiteZa.fservices.KeyService.FKey.F7;
+	        this.SetDescription("Filled frame: draws the mesh including all triangles.");
+	        this.SetToolTip("Filled frame: draws the mesh including all triangles.");
+	        this.SetImage(BitmapCache.GetCachedBitmap021());
+	        this.SetShortcut(MiteZa.fservices.KeyService.FKey.F7);
 	    }
 
-	    protected override void OnLoaded(EventArgs e)
+	    protected override void OnExecute(EventArgs e)
 	    {
-	        base.OnLoaded(e);
+	        base.OnExecute(e);
 	        ResetPanels();      
 	        Workspace.DefaultViewStyle = ViewStyle.Filled;
 	        SetChecked(true);   

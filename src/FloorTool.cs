@@ -7,15 +7,15 @@ internal sealed class FloorTool : CommandBase
 {
     public FloorTool() : base(StringTable.lkx(-1394806713))
     {
-        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394807832));
-        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394807832));
-        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap049());
-        __nf7c522cc4a7cc59ceefaa53d(true);
+        SetText(StringTable.lkx(-1394807832));
+        SetToolTip(StringTable.lkx(-1394807832));
+        SetImage(BitmapCache.GetCachedBitmap049());
+        SetEnabled(true);
     }
 
-    protected override void OnActivate(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
-        base.OnActivate(a);
+        base.OnExecute(a);
 
         // A FloorPlacer is built only when this check returns true.
         if (AppHost.GetStorage().IsActiveTool<FloorPlacer>())

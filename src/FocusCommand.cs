@@ -11,15 +11,15 @@ internal sealed class FocusCommand : CommandBase
 {
     public FocusCommand() : base("Focus") 
     {
-        this.Description = "Focus on 1 item. If the current item is already in focus removes the focus by making other objects visible again.";
-        this.ToolTipText = "Focus on 1 item. If the current item is already in focus removes the focus by making other objects visible again.";
-        this.uiImage = BitmapCache.GetCachedBitmap145();
+        this.SetDescription("Focus on 1 item. If the current item is already in focus removes the focus by making other objects visible again.");
+        this.SetToolTip("Focus on 1 item. If the current item is already in focus removes the focus by making other objects visible again.");
+        this.SetImage(BitmapCache.GetCachedBitmap145());
         this.SetKeyDown = true;
     }
 
-    protected override void OnLoaded(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnLoaded(e);
+        base.OnExecute(e);
 
         StlModel Stl = Workspace.GetParts().FirstOrDefault();
 

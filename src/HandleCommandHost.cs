@@ -8,12 +8,12 @@ using System.Linq;
 
 sealed class HandleCommandHost : CommandBase {
     public HandleCommandHost() : base(StringTable.Get(-1394787479)) {
-        SetTitle(StringTable.Get(-1394787507));
-        SetTooltip(StringTable.Get(-1394787507));
+        SetText(StringTable.Get(-1394787507));
+        SetToolTip(StringTable.Get(-1394787507));
     }
 
-    protected override void OnEventRaised(EventArgs a) {
-        base.OnEventRaised(a);
+    protected override void OnExecute(EventArgs a) {
+        base.OnExecute(a);
     }
 
     /// <summary>

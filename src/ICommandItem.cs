@@ -4,29 +4,29 @@ using MiteZa.fservices.KeyService;
 using SkiaSharp;
 
 public interface ICommandItem {
-    string GetFileName();
+    string GetText();
 
-    void SetFileName(string value);
+    void SetText(string value);
 
     List<PropertyCallbacks> GetToolbarEntries();
 
     void SetToolbarEntries(List<PropertyCallbacks> value);
 
     /// <summary>
-    /// SKBitmap is IDisposable. When SetThumbnail replaces an image, the owner of the old one must
+    /// SKBitmap is IDisposable. When SetImage replaces an image, the owner of the old one must
     /// dispose it.
     /// </summary>
-    SKBitmap GetThumbnail();
+    SKBitmap GetImage();
 
-    void SetThumbnail(SKBitmap value);
+    void SetImage(SKBitmap value);
 
     string GetDescription();
 
     void SetDescription(string value);
 
-    string GetSourcePath();
+    string GetToolTip();
 
-    void SetSourcePath(string value);
+    void SetToolTip(string value);
 
     bool GetIsSelected();
 
@@ -36,17 +36,17 @@ public interface ICommandItem {
 
     void SetIsPinned(bool value);
 
-    FKey GetKey();
+    FKey GetShortcut();
 
-    void SetKey(FKey value);
+    void SetShortcut(FKey value);
 
-    bool GetIsEnabled();
+    bool IsEnabled();
 
-    void SetIsEnabled(bool value);
+    void SetEnabled(bool value);
 
-    bool GetIsVisible();
+    bool IsVisible();
 
-    void SetIsVisible(bool value);
+    void SetVisible(bool value);
 
     List<PreviewItem> GetCommandItems();
 
@@ -57,9 +57,9 @@ public interface ICommandItem {
 
     void ActivateWithArgs(EventArgs args);
 
-    bool GetIsChecked();
+    bool IsChecked();
 
-    void SetIsChecked(bool value);
+    void SetChecked(bool value);
 
     bool GetIsExpanded();
 

@@ -7,14 +7,14 @@ internal sealed class InternalPropsTool : SkinReset {
     public InternalPropsTool() : base("Platform mod support") {
         SetImage("platform_closure.png");
         SetCategory("Supports");
-        SetSticky(true);
-        SortOrder = 1038;
-        SetIcon(BitmapCache.GetCachedBitmap041());
+        SetCheckable(true);
+        SortIndex = 1038;
+        SetImage(BitmapCache.GetCachedBitmap041());
     }
 
-    protected override void OnRefresh(EventArgs e) {
-        base.OnRefresh(e);
-        SetOperationMode(Workspace.ToolKind.enUtility);
+    protected override void OnExecute(EventArgs e) {
+        base.OnExecute(e);
+        SetActiveTool(Workspace.ToolKind.enUtility);
     }
 
     public void AddInternalProp() {

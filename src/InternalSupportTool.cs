@@ -11,15 +11,15 @@ internal sealed class InternalSupportTool : SkinReset
 {
     public InternalSupportTool() : base(StringTable.lkx(-1394792817))
     {
-        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394808103));
-        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394808103));
-        xss(true);
-        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap040());
+        SetText(StringTable.lkx(-1394808103));
+        SetToolTip(StringTable.lkx(-1394808103));
+        SetCheckable(true);
+        SetImage(BitmapCache.GetCachedBitmap040());
     }
 
-    protected override void __nb4475a1c87e868155b4d446d(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.__nb4475a1c87e868155b4d446d(e); xsw(Workspace.ToolKind.MultiPointPick);
+        base.OnExecute(e); SetActiveTool(Workspace.ToolKind.MultiPointPick);
     }
 
     public void CreateInternalSupport()
@@ -60,7 +60,7 @@ internal sealed class InternalSupportTool : SkinReset
             ItemCommands.ExitEditMode();
 
             // Return to the select tool so further clicks don't add picks.
-            xsw(Workspace.ToolKind.Select);
+            SetActiveTool(Workspace.ToolKind.Select);
         }
         else
         {

@@ -18,9 +18,9 @@ sealed class InternalTreeSupportTool : SkinReset
         SetCheckable(true);
     }
 
-    protected override void OnShown(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
-        base.OnShown(a);
+        base.OnExecute(a);
         SetActiveTool(Workspace.ToolKind.InternalTreeSupport);
     }
 

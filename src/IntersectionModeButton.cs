@@ -8,11 +8,11 @@ internal sealed class IntersectionModeButton : ModeTool
     public IntersectionModeButton()
         : base("Intersection mode")
     {
-        Category(StringTable.GetString(-1394844684));
-        Group(StringTable.GetString(-1394844684));
-        Icon(BitmapCache.GetCachedBitmap059());
-        Shortcut(MiteZa.fservices.KeyService.FKey.F7 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Shift | MiteZa.fservices.KeyService.FKey.Control);
-        ModelSelected(true);
+        SetCategory(StringTable.GetString(-1394844684));
+        SetGroup(StringTable.GetString(-1394844684));
+        SetImage(BitmapCache.GetCachedBitmap059());
+        SetShortcut(MiteZa.fservices.KeyService.FKey.F7 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Shift | MiteZa.fservices.KeyService.FKey.Control);
+        RequiresSelection = true;
     }
 
     #endregion
@@ -20,10 +20,10 @@ internal sealed class IntersectionModeButton : ModeTool
     /// <summary>
     /// Toggles the mode. Other modes are always reset first, so only one stays active.
     /// </summary>
-    protected override void OnClick(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnClick(e);
-        if (IsActive())
+        base.OnExecute(e);
+        if (IsChecked())
         {
             ResetModes();
             Workspace.InputModeCurrent = ToolMode2.Default;
@@ -31,7 +31,7 @@ internal sealed class IntersectionModeButton : ModeTool
         else
         {
             ResetModes();
-            Mode(true);
+            SetChecked(true);
             Workspace.InputModeCurrent = ToolMode2.Intersecting;
         }
         // The viewport is redrawn in both cases so the change shows at once.

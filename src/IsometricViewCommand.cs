@@ -1,5 +1,6 @@
 using System;
 using MiteZa.fservices;
+using KeyService = MiteZa.fservices.KeyService;
 
 [Command(SettingsCategory.View, "Switch the view to isometric perspective. Isometric perspective is a view without any perspective. It allows you to see your objects in \na direction of choice 'flat'", 0)]
 internal sealed class IsometricViewCommand : SkinReset
@@ -7,9 +8,9 @@ internal sealed class IsometricViewCommand : SkinReset
 	public IsometricViewCommand()
 		: base("_")
 	{
-		SetName("_");
+		SetText("_");
 		SetGroup("_");
-		SetIcon(BitmapCache.GetCachedBitmap011());
+		SetImage(BitmapCache.GetCachedBitmap011());
 		SetShortcut(KeyService.FKey.F7 | KeyService.FKey.A | KeyService.FKey.Alt);
 		SetVisible(false);
 	}

@@ -42,8 +42,8 @@ public sealed class ItemPickerForm : FormBase, IConfigListView, IInteractive, IF
                     // Tag carries the item so SelectedItems and the setter can map a box back to
                     // it.
                     cb.Tag = lr;
-                    cb.Text = FileTypeMapper.myq(lr.__nf4e2c92609fea8f7e80eaa07());
-                    toolTip1.SetToolTip(cb, FileTypeMapper.myq(lr.__na1569f55ea5e58a4be1d73fa()));
+                    cb.Text = FileTypeMapper.myq(lr.GetText());
+                    toolTip1.SetToolTip(cb, FileTypeMapper.myq(lr.GetDescription()));
                     cb.Location = new System.Drawing.Point(x, y);
                     cb.AutoSize = true;
                     cbxList.Add(cb);
@@ -52,7 +52,7 @@ public sealed class ItemPickerForm : FormBase, IConfigListView, IInteractive, IF
                     // Icon sits 60 pixels from the panel's right edge, using the panel width at
                     // the time the list is set.
                     iv.Location = new System.Drawing.Point(panel.Width - 60, y);
-                    iv.Image = ControlHelper.vai(lr.__na3875fd13b7e17ce7f50e023());
+                    iv.Image = ControlHelper.vai(lr.GetImage());
                     panel.Controls.Add(iv);
                     y += 20;
 
@@ -61,7 +61,7 @@ public sealed class ItemPickerForm : FormBase, IConfigListView, IInteractive, IF
                     l.Width = panel.Width - 60;
                     l.Height = 40;
                     l.AutoSize = false;
-                    l.Text = FileTypeMapper.myq(lr.__na1569f55ea5e58a4be1d73fa());
+                    l.Text = FileTypeMapper.myq(lr.GetDescription());
                     l.Location = new System.Drawing.Point(x + 18, y);
                     panel.Controls.Add(l);
 
@@ -101,7 +101,7 @@ public sealed class ItemPickerForm : FormBase, IConfigListView, IInteractive, IF
             foreach (CheckBox cb in cbxList) {
                 foreach (ICommandItem lr in value) {
 
-                    if (((ICommandItem)cb.Tag).__n881ffa1b471c6a450131a922().Equals(lr.__n881ffa1b471c6a450131a922())) {
+                    if (((ICommandItem)cb.Tag).GetText().Equals(lr.GetText())) {
                         cb.Checked = check;
                     }
                 }

@@ -12,10 +12,10 @@ internal sealed class ItemSelectionView : CommandBase
         SetCheckable(true);
     }
 
-    protected override void OnLoad(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
-        base.OnLoad(a);
-        SetToolKind(Workspace.ToolKind.MultiSprue);
+        base.OnExecute(a);
+        SetActiveTool(Workspace.ToolKind.MultiSprue);
     }
 
     public void SubmitSelectedItems()
@@ -33,7 +33,7 @@ internal sealed class ItemSelectionView : CommandBase
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(fe, v), false);
             // The selection is cleared and the tool reset only after the support command has run.
             AppHost.GetStorage().SceneState.ClearSelection();
-            SetToolKind(Workspace.ToolKind.None);
+            SetActiveTool(Workspace.ToolKind.None);
         }
     }
 }

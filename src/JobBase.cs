@@ -100,7 +100,7 @@ internal abstract class JobBase : IDisposable
 		mjt = false;
 	}
 
-	protected void AddResultMessage(string text)
+	public void AddResultMessage(string text)
 	{
 		ResultMessages.Add(text);
 	}

@@ -47,12 +47,12 @@ internal sealed class KeyboardController
         FKey fKey = (FKey)a;
         // Every view-toolbar command whose assigned key equals this key runs, provided its three
         // checks pass and the window test is true. Several commands sharing one key would all run.
-        foreach (CommandBase candidate in ToolBarRegistry.ViewToolBarGroup.aabz())
+        foreach (CommandBase candidate in ToolBarRegistry.ViewToolBarGroup.GetCommands())
         {
             command = candidate;
-            if (command.__nf92daa097cb97b9f311513a4() && command.__n02eee556930c44abe77176db() && command.__n9c5453ea32f42cd672203c7a() && this.mainWindow.GetIsRunning() && command.__ncd71f998999cc024e0c7c3dc() == fKey)
+            if (command.__nf92daa097cb97b9f311513a4() && command.__n02eee556930c44abe77176db() && command.__n9c5453ea32f42cd672203c7a() && this.mainWindow.GetIsRunning() && command.GetShortcut() == fKey)
             {
-                command.__n4cdb907c5a85a67d814ed9ed();
+                command.Activate();
             }
         }
         if (flag)
@@ -543,7 +543,7 @@ internal sealed class KeyboardController
         }
         foreach (CommandBase command in ToolBarRegistry.FlattenCommands())
         {
-            command.__n81607033d789d80e629b37c8();
+            command.RefreshState();
         }
         RectangleShape.mvt = false;
         Workspace.opm(false);

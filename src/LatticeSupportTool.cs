@@ -9,16 +9,16 @@ internal sealed class LatticeSupportTool : CommandBase
     public LatticeSupportTool()
         : base("Lattice Support")
     {
-        __n4c6731ffd73cfe568e5ec642("");
-        __nd6d022481dfdfb593a230239("");
-        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap039());
-        xss(true); 
+        SetText("");
+        SetToolTip("");
+        SetImage(BitmapCache.GetCachedBitmap039());
+        SetCheckable(true); 
     }
 
-    protected override void OnCompleted(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnCompleted(e);
-        xsw(Workspace.ToolKind.SupportGenerator);
+        base.OnExecute(e);
+        SetActiveTool(Workspace.ToolKind.SupportGenerator);
     }
 
     public void GenerateSupports()
@@ -52,6 +52,6 @@ internal sealed class LatticeSupportTool : CommandBase
         
         AppHost.GetStorage().ntx.uca();
         ItemCommands.ExitEditMode();
-        xsw(Workspace.ToolKind.generic);
+        SetActiveTool(Workspace.ToolKind.generic);
     }
 }

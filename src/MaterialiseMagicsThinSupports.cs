@@ -12,14 +12,14 @@ internal sealed class MagicsThinSupportImporter : CommandBase {
     public String SupportFilesSuffix = "";
 
     public MagicsThinSupportImporter() : base(StringTable.GetString(-1394786826)) {
-        IconPath = StringTable.GetString(-1394863132);
+        SetText(StringTable.GetString(-1394863132));
 
-        Shortcut(StringTable.GetString(-1394863132));
+        SetToolTip(StringTable.GetString(-1394863132));
         KeyDownEvent(true);
     }
 
-    protected override void OnSettingsReceived(EventArgs a) {
-        base.OnSettingsReceived(a);
+    protected override void OnExecute(EventArgs a) {
+        base.OnExecute(a);
         // Settings are copied only when the lookup succeeds; otherwise HasSettings, thickness and
         // suffix keep their current values.
         if (AppHost.GetDevices().TryGetConfig(SettingTier.Import, ModelMesh.MaterialiseMagicsThinSupports, Workspace.GetCurrent().ImportSupportSettings)) {

@@ -11,15 +11,15 @@ internal sealed class
 	public MirrorSupportsCommand()
 		: base("Mirror Supports\r\n")
 	{
-		SetName("Mirror Supports\r\n");
-		SetCaption("Mirror Supports\r\n");
-		SetIcon(BitmapCache.GetCachedBitmap054());
+		SetText("Mirror Supports\r\n");
+		SetText("Mirror Supports\r\n");
+		SetImage(BitmapCache.GetCachedBitmap054());
 		DisplayOrder = 1038;
 	}
 
-	protected override void OnLoaded(EventArgs args)
+	protected override void OnExecute(EventArgs args)
 	{
-		base.OnLoaded(args);
+		base.OnExecute(args);
 
 		// The mirror plane tool is selected first. The action only starts when storage reports
 		// that it can run, using the same service instance it was built with.

@@ -7,10 +7,10 @@ internal sealed class MoveToHeightButton : CommandTool
 
     public MoveToHeightButton() : base("Set Height Low")
     {
-        Category(StringTable.GetString(-1394860653));
-        Group(StringTable.GetString(-1394860653));
-        Icon(BitmapCache.GetCachedBitmap024());
-        ModelSelected(true);
+        SetCategory(StringTable.GetString(-1394860653));
+        SetGroup(StringTable.GetString(-1394860653));
+        SetImage(BitmapCache.GetCachedBitmap024());
+        RequiresSelection = true;
     }
 
     #endregion
@@ -18,9 +18,9 @@ internal sealed class MoveToHeightButton : CommandTool
     /// <summary>
     /// The height comes from the device's low build table distance, not from user input.
     /// </summary>
-    protected override void OnClick(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnClick(e);
+        base.OnExecute(e);
         MoveToHeight(Workspace.GetDevice().BuildTableDistanceLow);
     }
 }

@@ -6,15 +6,15 @@ internal sealed class ScaleTool : CommandBase
 {
     public ScaleTool() : base(StringTable.lkx(-1394806311))
     {
-        V_ToolButtonText = "Scale";
-        ToolTipText = "Scale";
-        Icon = BitmapCache.GetCachedBitmap029();
+        SetText("Scale");
+        SetToolTip("Scale");
+        SetImage(BitmapCache.GetCachedBitmap029());
     }
 
-    protected override void OnActivated(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
         // Base activation runs first, before any panel is built.
-        base.OnActivated(e);
+        base.OnExecute(e);
 
         // The floating panel opens only when ScalePanel is enabled; otherwise activation does
         // nothing more.

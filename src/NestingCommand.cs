@@ -5,15 +5,15 @@ sealed class NestingCommand : CommandBase
 {
     public NestingCommand() : base(StringTable.GetString(-1394806353))
     {
-        this.__n4c6731ffd73cfe568e5ec642(StringTable.GetString(-1394861176));
-        this.__nd6d022481dfdfb593a230239(StringTable.GetString(-1394861208));
-        this.__n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap033());
-        this.__nf7c522cc4a7cc59ceefaa53d(true);
+        this.SetText(StringTable.GetString(-1394861176));
+        this.SetToolTip(StringTable.GetString(-1394861208));
+        this.SetImage(BitmapCache.GetCachedBitmap033());
+        this.SetEnabled(true);
     }
 
-    protected override void __nb4475a1c87e868155b4d446d(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.__nb4475a1c87e868155b4d446d(e);
+        base.OnExecute(e);
         // The settings view opens only when nui<xw>() returns true. The advanced flag passed to xw
         // follows the current UIStyle.
         if (AppHost.GetStorage().nui<xw>())

@@ -1,5 +1,6 @@
 using System;
 using MiteZa.fservices;
+using KeyService = MiteZa.fservices.KeyService;
 
 [Command("New", SettingsCategory.File, "Start with a new blank document.", 0)]
 internal sealed class NewDocumentCommand : CommandBase
@@ -12,14 +13,14 @@ internal sealed class NewDocumentCommand : CommandBase
         SetCategory(StringTable.GetString(-1394861246));
         SetGroup(StringTable.GetString(-1394861246));
         SetImage(BitmapCache.GetCachedBitmap152());
-        SetKeyAttribute(KeyService.FKey.Escape | KeyService.FKey.F3 | KeyService.FKey.F7 | KeyService.FKey.A | KeyService.FKey.Control);
+        SetShortcut(KeyService.FKey.Escape | KeyService.FKey.F3 | KeyService.FKey.F7 | KeyService.FKey.A | KeyService.FKey.Control);
     }
 
     protected
         override
-        void OnShown(EventArgs a)
+        void OnExecute(EventArgs a)
     {
-        base.OnShown(a);
+        base.OnExecute(a);
         // An empty scene is reset without asking.
         if (Workspace.Scene.GetUndoCount() == 0)
         {

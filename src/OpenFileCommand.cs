@@ -6,19 +6,19 @@ sealed class OpenFileCommand: CommandBase
 {
     public OpenFileCommand() : base("Open")
     {
-        SetUpdateText(StringTable.GetString(-1394867540));
-        SetUpdateToolTip(StringTable.GetString(-1394867540));
-        SetUpdateImage(BitmapCache.GetCachedBitmap153());
-        SetKeyboardBinding(MiteZa.fservices.KeyService.FKey.F1 | MiteZa.fservices.KeyService.FKey.F3 | MiteZa.fservices.KeyService.FKey.F7 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Control);
+        SetText(StringTable.GetString(-1394867540));
+        SetToolTip(StringTable.GetString(-1394867540));
+        SetImage(BitmapCache.GetCachedBitmap153());
+        SetShortcut(MiteZa.fservices.KeyService.FKey.F1 | MiteZa.fservices.KeyService.FKey.F3 | MiteZa.fservices.KeyService.FKey.F7 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Control);
     }
 
     /// <summary>
     /// In layout mode 0 files open at once; in any other mode the user is asked first, and the
     /// answer picks one of three paths.
     /// </summary>
-    protected override void OnActivated(EventArgs ev)
+    protected override void OnExecute(EventArgs ev)
     {
-        base.OnActivated(ev);
+        base.OnExecute(ev);
         if (Workspace.Scene.GetUndoCount() == 0)
         {
             OpenFiles(false);

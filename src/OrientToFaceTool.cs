@@ -1,6 +1,7 @@
 using System;
 using MiteZa.fservices;
 using MiteZa.objects;
+using KeyService = MiteZa.fservices.KeyService;
 
 [CommandAttribute(SettingsCategory.Move, "The orient to face button allows you to orient your object to a specific mesh face. Select the face to orient your object.  ", 0)]
 sealed class OrientToFaceTool : CommandBase
@@ -8,17 +9,17 @@ sealed class OrientToFaceTool : CommandBase
 
     public OrientToFaceTool() :base(StringTable.GetString(-1394806735))
     {
-        SetCaption(StringTable.GetString(-1394867666));
+        SetText(StringTable.GetString(-1394867666));
         SetToolTip(StringTable.GetString(-1394867666));
         SetImage(BitmapCache.GetCachedBitmap031());
-        AttachEscapeAndF3KEY(KeyService.FKey.Escape | KeyService.FKey.F3 |
+        SetShortcut(KeyService.FKey.Escape | KeyService.FKey.F3 |
                              KeyService.FKey.A | KeyService.FKey.Shift | KeyService.FKey.Control);
     }
 
-    protected override void OnActivate(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
         //do our ancestor's work
-        base.OnActivate(e);
+        base.OnExecute(e);
 
         //start picking a face
         mouse_mode(Workspace.ToolKind.PickFace);

@@ -13,22 +13,22 @@ sealed class OrientToPlaneCommand : CommandBase
     /// </summary>
     public OrientToPlaneCommand() : base(StringTable.GetString(-1394806371))
     {
-        base.__n4c6731ffd73cfe568e5ec642("orient_16x16.png");
-        base.__nd6d022481dfdfb593a230239("orient_16x16.png");
-        base.__n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap036());
-        this.xsa = 1038;
+        base.SetText("orient_16x16.png");
+        base.SetToolTip("orient_16x16.png");
+        base.SetImage(BitmapCache.GetCachedBitmap036());
+        this.SortIndex = 1038;
     }
 
     /// <summary>
     /// show options
     /// </summary>
     /// <param name="e"></param>
-    protected override void OnInitialized(System.EventArgs e)
+    protected override void OnExecute(System.EventArgs e)
     {
-        base.OnInitialized(e);
+        base.OnExecute(e);
         // The edge tool collects picks whose Start points feed the plane fit and whose End vectors
         // pick the side of the normal.
-        xsw(Workspace.ToolKind.Edge);
+        SetActiveTool(Workspace.ToolKind.Edge);
     }
     /// <summary>
     /// do orient part
@@ -48,7 +48,7 @@ sealed class OrientToPlaneCommand : CommandBase
             var part = AppHost.GetStorage().ntx.tyi.kyg().First().Model;
             if (part.ablw() != 0)
             {
-                xsw(Workspace.ToolKind.None);
+                SetActiveTool(Workspace.ToolKind.None);
                 return;
             }
             if (!ItemCommands.FindItemGroup(part)) return;
@@ -84,7 +84,7 @@ sealed class OrientToPlaneCommand : CommandBase
             }
             AppHost.GetStorage().ntx.uca();
             ItemCommands.ExitEditMode();
-            xsw(Workspace.ToolKind.None);
+            SetActiveTool(Workspace.ToolKind.None);
         }
     }
 }

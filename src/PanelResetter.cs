@@ -1,10 +1,14 @@
 internal class PanelResetter : CommandBase
 {
+    public PanelResetter(string id) : base(id)
+    {
+    }
+
     public void ResetPanels()
     {
-        ToolBarRegistry.slv.__nfa7175357b489c8dcdc0dd08(false);
-        ToolBarRegistry.slw.__nfa7175357b489c8dcdc0dd08(false);
-        ToolBarRegistry.slx.__nfa7175357b489c8dcdc0dd08(false);
-        ToolBarRegistry.slu.__nfa7175357b489c8dcdc0dd08(false);
+        ToolBarRegistry.slv.SetChecked(false);
+        ToolBarRegistry.slw.SetChecked(false);
+        ToolBarRegistry.slx.SetChecked(false);
+        ToolBarRegistry.slu.SetChecked(false);
     }
 }

@@ -6,17 +6,17 @@ using System;
 [Command("Show part info", SettingsCategory.Edit, "Will show the part info for the selected parts. When multiple parts are selected it will sum information.\nWhen no tool is loaded in the toolbox this will show automatically when selecting a part.", 0)]
 internal sealed class PartInfoTool : CommandBase {
     public PartInfoTool() : base(StringTable.lkx(-1394806091)) {
-        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394837396));
-        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394837396));
-        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap125());
+        SetText(StringTable.lkx(-1394837396));
+        SetToolTip(StringTable.lkx(-1394837396));
+        SetImage(BitmapCache.GetCachedBitmap125());
     }
 
     /// <summary>
     /// Builds a view over the current context and hands both to xsv once the base activation has
     /// run.
     /// </summary>
-    protected override void OnActivate(EventArgs e) {
-        base.OnActivate(e);
+    protected override void OnExecute(EventArgs e) {
+        base.OnExecute(e);
         ILogView context = AppHost.Host.GetLogService();
         te view = new te(context);
         xsv(view, context);

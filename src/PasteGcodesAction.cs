@@ -3,6 +3,7 @@ using System.Linq;
 using MiteZa.fobject;
 using MiteZa.fservices;
 using MiteZa.objects;
+using KeyService = MiteZa.fservices.KeyService;
 
 [Command("Paste", SettingsCategory.Edit, "Will paste the items copied to the " +
     "clipboard to the build platform.", 0)]
@@ -12,16 +13,16 @@ sealed class PasteGcodesAction : CommandBase
 
     public PasteGcodesAction() : base("Paste")
     {
-        setIcon("paste");
-        setToolbarIcon("paste");
-        setImage(BitmapCache.GetCachedBitmap002());
-        setShortcut(KeyService.FKey.Escape | KeyService.FKey.F3 | KeyService.FKey.F15 | KeyService.FKey.A | KeyService.FKey.Control);
-        setEnabled(true);
+        SetText("paste");
+        SetToolTip("paste");
+        SetImage(BitmapCache.GetCachedBitmap002());
+        SetShortcut(KeyService.FKey.Escape | KeyService.FKey.F3 | KeyService.FKey.F15 | KeyService.FKey.A | KeyService.FKey.Control);
+        SetEnabled(true);
     }
 
-    protected override void ExecuteAction(EventArgs args)
+    protected override void OnExecute(EventArgs args)
     {
-        base.ExecuteAction(args);
+        base.OnExecute(args);
 
         // Reset on every run so the shift direction starts positive each time.
         MirrorSign = 1;

@@ -15,12 +15,12 @@ internal sealed class PasteLinkedCopiesCommand : CommandBase
     public PasteLinkedCopiesCommand()
       : base(StringTable.lkx(-1394787816))
     {
-      this.__n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394864486));
-      this.__nd6d022481dfdfb593a230239(StringTable.lkx(-1394864526));
-      this.__n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap003());
-      this.__n96393220e94fb667439825c3(MiteZa.fservices.KeyService.FKey.Escape | MiteZa.fservices.KeyService.FKey.F3 | MiteZa.fservices.KeyService.FKey.F15 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Shift);
-      this.__n6461e4f38456547a9990eaa6(true);
-      this.xsa = 1038;
+      this.SetText(StringTable.lkx(-1394864486));
+      this.SetToolTip(StringTable.lkx(-1394864526));
+      this.SetImage(BitmapCache.GetCachedBitmap003());
+      this.SetShortcut(MiteZa.fservices.KeyService.FKey.Escape | MiteZa.fservices.KeyService.FKey.F3 | MiteZa.fservices.KeyService.FKey.F15 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Shift);
+      this.SetEnabled(true);
+      this.SortIndex = 1038;
     }
 
     protected override void OnExecute(EventArgs e)

@@ -6,12 +6,12 @@ internal sealed class PlatformClosureTool : SkinReset {
     public PlatformClosureTool() : base("Platform lineart closure") {
         SetImage("platform_closure.png");
         SetCategory("Supports");
-        SetIcon(BitmapCache.GetCachedBitmap056());
+        SetImage(BitmapCache.GetCachedBitmap056());
         SetFixedSize(true);
     }
 
-    protected override void OnSetup(EventArgs e) {
-        base.OnSetup(e);
+    protected override void OnExecute(EventArgs e) {
+        base.OnExecute(e);
         var platformToClose = Workspace.GetActiveMachine().PlatformStlFileName;
         // The tool needs a platform geometry both named in the machine and loaded for it;
         // otherwise the user is told and no brush starts.

@@ -7,19 +7,19 @@ internal sealed class PointLineModeTool : ModeTool
 {
     public PointLineModeTool() : base(StringTable.lkx(-1394805922))
     {
-        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394865549));
-        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394865549));
-        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap057());
-        __n96393220e94fb667439825c3(MiteZa.fservices.KeyService.FKey.F1 | MiteZa.fservices.KeyService.FKey.F3 | MiteZa.fservices.KeyService.FKey.F15 |
+        SetText(StringTable.lkx(-1394865549));
+        SetToolTip(StringTable.lkx(-1394865549));
+        SetImage(BitmapCache.GetCachedBitmap057());
+        SetShortcut(MiteZa.fservices.KeyService.FKey.F1 | MiteZa.fservices.KeyService.FKey.F3 | MiteZa.fservices.KeyService.FKey.F15 |
                 MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Control);
     }
 
     /// <summary>
     /// The tool acts as a toggle: if point-line view is already on, this returns to normal mode.
     /// </summary>
-    protected override void OnActivated(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnActivated(e);
+        base.OnExecute(e);
 
         if (__nce29d9319892c522ffcb3657())
         {
@@ -30,7 +30,7 @@ internal sealed class PointLineModeTool : ModeTool
         {
             // nqm runs on both branches before the mode changes.
             nqm();
-            __nfa7175357b489c8dcdc0dd08(true);
+            SetChecked(true);
             Workspace.ojf = ToolMode2.PointLine;
         }
 

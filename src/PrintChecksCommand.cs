@@ -8,19 +8,19 @@ internal sealed class PrintChecksCommand : CommandBase
     public PrintChecksCommand()
         : base(StringTable.GetString(-1394787382))
     {
-        __n4c6731ffd73cfe568e5ec642(StringTable.GetString(-1394865402));
-        __nd6d022481dfdfb593a230239(StringTable.GetString(-1394865932));
-        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap086());
-        xsa = 1038;
+        SetText(StringTable.GetString(-1394865402));
+        SetToolTip(StringTable.GetString(-1394865932));
+        SetImage(BitmapCache.GetCachedBitmap086());
+        SortIndex = 1038;
     }
 
     /// <summary>
     /// On activation, an avu is built around the host's dimensional control only when
     /// nui&lt;avu&gt;() is true, and both are passed to xsv.
     /// </summary>
-    protected override void OnActivate(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnActivate(e);
+        base.OnExecute(e);
         if (AppHost.GetStorage().nui<avu>())
         {
             IDimensionalControl item = AppHost.Host.__n3d99be2a5e5a7c7308371209();

@@ -6,12 +6,12 @@ internal sealed class ResetConfigurationTool : CommandBase
 	public ResetConfigurationTool()
 		: base(StringTable.GetString(-1394805329))
 	{
-		__n4c6731ffd73cfe568e5ec642(StringTable.GetString(-1394838426));
-		__nd6d022481dfdfb593a230239(StringTable.GetString(-1394838426));
-		__nf7c522cc4a7cc59ceefaa53d(true);
+		SetText(StringTable.GetString(-1394838426));
+		SetToolTip(StringTable.GetString(-1394838426));
+		SetEnabled(true);
 	}
 
-	protected override void OnResetRequested(EventArgs e)
+	protected override void OnExecute(EventArgs e)
 	{
 		// Nothing is reset unless the first Validate call returns true.
 		if (AppHost.GetTheme().Validate(ResourceStrings.hos(), ResourceStrings.fzo()))

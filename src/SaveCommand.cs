@@ -1,23 +1,24 @@
 using System;
 using MiteZa;
 using MiteZa.fservices;
+using KeyService = MiteZa.fservices.KeyService;
 
 [Command("Save", SettingsCategory.File, "Save your work as the current file. Gives the ability to enter a filename if the current work hasn't been saved yet.", 0)]
 sealed class SaveCommand : CommandBase
 {
     public SaveCommand() : base(StringTable.GetString(-1394805683))
     {
-        ImageKey = StringTable.GetString(-1394838652);
-        LargeImageKey = StringTable.GetString(-1394838652);
-        Image = BitmapCache.GetCachedBitmap149();
-        ShortCut = KeyService.FKey.F1 | KeyService.FKey.F15 | KeyService.FKey.A | KeyService.FKey.Control;
+        SetText(StringTable.GetString(-1394838652));
+        SetToolTip(StringTable.GetString(-1394838652));
+        SetImage(BitmapCache.GetCachedBitmap149());
+        SetShortcut(KeyService.FKey.F1 | KeyService.FKey.F15 | KeyService.FKey.A | KeyService.FKey.Control);
     }
 
     public void SetDocumentFlags(bool resetRequested, bool refreshRequested)
     {
         FileImportExport.resetRequested = resetRequested;
         FileImportExport.refreshRequested = refreshRequested;
-        RaiseEvent(EventArgs.Empty);
+        ActivateWithArgs(EventArgs.Empty);
     }
 
     protected override void OnExecute(EventArgs e)

@@ -3,6 +3,7 @@ using System.Linq;
 using MiteZa.fobject;
 using MiteZa.fservices;
 using MiteZa.objects;
+using KeyService = MiteZa.fservices.KeyService;
 
 [CommandAttribute("Select all", SettingsCategory.Edit, "Select all parts on the build platform.", 0)]
 internal sealed class SelectAllCommand : CommandBase

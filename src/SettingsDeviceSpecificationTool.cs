@@ -10,11 +10,11 @@ internal sealed class SettingsDeviceSpecificationTool : CommandBase
 
 
     [Flag(1)]
-    protected override void OnLoad(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
-        base.OnLoad(a);
+        base.OnExecute(a);
         // These run after base.OnLoad, so whatever base loading sets comes first.
-        SetToolKind((Workspace.ToolKind)21);
+        SetActiveTool((Workspace.ToolKind)21);
         ToolBarRegistry.Instance.SetCollapsed(true);
     }
 

@@ -1,4 +1,5 @@
 using MiteZa.fservices;
+using KeyService = MiteZa.fservices.KeyService;
 
 [Command(SettingsCategory.View, "Shaded: draws the only the surface without borders.", 0)]
 internal sealed class ShadedDisplayMode : PanelResetter
@@ -16,9 +17,9 @@ internal sealed class ShadedDisplayMode : PanelResetter
     /// Panels are reset before the Shaded style is applied. The command is then shown checked and
     /// the interface refreshes.
     /// </summary>
-    protected override void OnLoad(System.EventArgs e)
+    protected override void OnExecute(System.EventArgs e)
     {
-        base.OnLoad(e);
+        base.OnExecute(e);
 
         ResetPanels();
 

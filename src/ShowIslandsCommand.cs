@@ -9,19 +9,19 @@ internal sealed class ShowIslandsCommand : CommandBase
 {
     public ShowIslandsCommand() : base(StringTable.lkx(-1394790044))
     {
-        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394837295));
-        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394837297));
-        RefreshIcon();
+        SetText(StringTable.lkx(-1394837295));
+        SetToolTip(StringTable.lkx(-1394837297));
+        RefreshState();
         // Fixed value assigned on creation.
-        xsa = 1037;
+        SortIndex = 1037;
     }
 
-    protected override void Execute(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.Execute(e);
+        base.OnExecute(e);
         // Flips the islands flag, and the icon is then refreshed to match the new state.
         Workspace.onv().ShowIslands = !Workspace.onv().ShowIslands;
-        RefreshIcon();
+        RefreshState();
 
         // updatethe objects as well
         foreach (StlModel i in Workspace.Stls)
@@ -32,10 +32,10 @@ internal sealed class ShowIslandsCommand : CommandBase
         // Redraws the view after the change.
         AppHost.GetStorage().Canvas.uan(false);
     }
-    public override void RefreshIcon()
+    public override void RefreshState()
     {
         // The icon and the checked state both follow the current islands flag.
-        __n1b779ccf08241e30e9e18706(Workspace.onv().ShowIslands ? BitmapCache.GetCachedBitmap072() : BitmapCache.GetCachedBitmap073());
-        __nfa7175357b489c8dcdc0dd08(Workspace.onv().ShowIslands);
+        SetImage(Workspace.onv().ShowIslands ? BitmapCache.GetCachedBitmap072() : BitmapCache.GetCachedBitmap073());
+        SetChecked(Workspace.onv().ShowIslands);
     }
 }

@@ -9,18 +9,18 @@ internal sealed class ShrinkWrapTool : CommandBase
 	public ShrinkWrapTool()
 		: base(StringTable.Get(-1394787720))
 	{
-		SetGroupName(StringTable.Get(-1394837100));
+		SetGroup(StringTable.Get(-1394837100));
 		SetToolTip(StringTable.Get(-1394837117));
-		SetIcon(BitmapCache.GetCachedBitmap096());
+		SetImage(BitmapCache.GetCachedBitmap096());
 	}
 
 	/// <summary>
 	/// Opens the form only when the editor allows another one, bound to the active view at click
 	/// time.
 	/// </summary>
-	protected override void HandleEvent(EventArgs a)
+	protected override void OnExecute(EventArgs a)
 	{
-		base.HandleEvent(a);
+		base.OnExecute(a);
 		if (AppHost.GetEditor().CanOpen<ShrinkWrapForm>())
 		{
 			IPrintSettingsView currentActiveView = AppHost.Shell.GetActiveView();

@@ -3,6 +3,10 @@
 /// </summary>
 internal class SkinReset : CommandBase
 {
+    public SkinReset(string id) : base(id)
+    {
+    }
+
     public void ResetSettings()
     {
         ToolBarRegistry.GridOption.SetChecked(false);

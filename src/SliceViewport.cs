@@ -8,16 +8,16 @@ class SliceViewport : CommandBase
 {
     public SliceViewport() : base(nameof(SliceViewport))
     {
-        Text = nameof(SliceViewport);
-        Name = nameof(SliceViewport);
-        Visible = true;
-        IsDebug = true;
+        SetText(nameof(SliceViewport));
+        SetText(nameof(SliceViewport));
+        SetVisible(true);
+        IsDebugOnly = true;
     }
 
     [Flag(1)]
-    protected override void OnLoaded(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
-        base.OnLoaded(a);
+        base.OnExecute(a);
         // Loading clears all drawings and forces a collection before the busy indicator is turned
         // off.
         DrawHub.ClearAll();

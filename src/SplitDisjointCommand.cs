@@ -11,15 +11,15 @@ internal sealed class SplitDisjointCommand : CommandBase
 {
     public SplitDisjointCommand() : base(StringTable.GetString(-1394787748))
     {
-        __n4c6731ffd73cfe568e5ec642(StringTable.GetString(-1394843578));
-        __nd6d022481dfdfb593a230239(StringTable.GetString(-1394843578));
-        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap104());
-        __nf7c522cc4a7cc59ceefaa53d(true);
+        SetText(StringTable.GetString(-1394843578));
+        SetToolTip(StringTable.GetString(-1394843578));
+        SetImage(BitmapCache.GetCachedBitmap104());
+        SetEnabled(true);
     }
 
-    protected override void OnAction(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
-        base.OnAction(a);
+        base.OnExecute(a);
         if (!ItemCommands.TrySelectStacks(true))
         {
             return;

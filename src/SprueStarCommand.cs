@@ -6,16 +6,16 @@ sealed class SprueStarCommand : CommandBase
 {
     public SprueStarCommand() : base(StringTable.GetString(-1394787921))
     {
-        this.__n4c6731ffd73cfe568e5ec642(StringTable.GetString(-1394843239));
-        this.__nd6d022481dfdfb593a230239(StringTable.GetString(-1394843239));
-        this.__n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap093());
-        this.xss(true);
+        this.SetText(StringTable.GetString(-1394843239));
+        this.SetToolTip(StringTable.GetString(-1394843239));
+        this.SetImage(BitmapCache.GetCachedBitmap093());
+        this.SetCheckable(true);
     }
 
-    protected override void __nb4475a1c87e868155b4d446d(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.__nb4475a1c87e868155b4d446d(e);
-        this.xsw(Workspace.ToolKind.SprueStar);
+        base.OnExecute(e);
+        this.SetActiveTool(Workspace.ToolKind.SprueStar);
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ sealed class SprueStarCommand : CommandBase
             }).ToList<Vector33>(), null);
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, builder), false);
             AppHost.GetStorage().ntx.uca();
-            this.xsw(Workspace.ToolKind.None);
+            this.SetActiveTool(Workspace.ToolKind.None);
         }
     }
 }

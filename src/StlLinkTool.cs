@@ -7,13 +7,13 @@ internal sealed class StlLinkTool : CommandBase {
     private string StlLinkPath = string.Empty;
 
     public StlLinkTool() : base(StringTable.lkx(-1394787968)) {
-        __n4c6731ffd73cfe568e5ec642(StringTable.lkx(-1394839701));
-        __nd6d022481dfdfb593a230239(StringTable.lkx(-1394839746));
-        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap083());
+        SetText(StringTable.lkx(-1394839701));
+        SetToolTip(StringTable.lkx(-1394839746));
+        SetImage(BitmapCache.GetCachedBitmap083());
     }
 
-    protected override void OnActivate(EventArgs e) {
-        base.OnActivate(e);
+    protected override void OnExecute(EventArgs e) {
+        base.OnExecute(e);
         this.PrepareExport(Workspace.onk().StlLinkPath);
     }
 

@@ -51,7 +51,7 @@ internal sealed class StlcFileExporter : ProjectFileBase
             ms.Dispose();
         }
         StopTiming();
-        mjw?.Invoke(false, null);
+        Finished?.Invoke(false, null);
     }
 
    

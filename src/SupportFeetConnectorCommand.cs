@@ -14,14 +14,14 @@ internal sealed class SupportFeetConnectorCommand : SkinReset
 {
     public SupportFeetConnectorCommand() : base("SupportFeetConnectorCommand")
     {
-        _setObject("*.stl");
-        _setObjectName("STL_file");
-        _setIcon(BitmapCache.GetCachedBitmap052());
+        SetText("*.stl");
+        SetToolTip("STL_file");
+        SetImage(BitmapCache.GetCachedBitmap052());
     }
 
-    protected override void Execute(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.Execute(e);
+        base.OnExecute(e);
         if (Workspace.GetSelectionCount() == 0)
         {
             ItemCommands.ReportNoSelection();

@@ -13,9 +13,9 @@ internal sealed class SupportPointTool : ModeTool
         SetShortcut(FKey.F3 | FKey.A | FKey.Control);
     }
 
-    protected override void OnActivated(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
-        base.OnActivated(a);
+        base.OnExecute(a);
 
         // Activating while already checked leaves point mode for the default mode; otherwise it
         // enters point mode. The selection is cleared either way.

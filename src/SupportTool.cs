@@ -13,20 +13,20 @@ internal sealed class SupportTool : CommandBase
   public SupportTool()
     : base(StringTable.GetString(-1394803853))
   {
-    this.__n4c6731ffd73cfe568e5ec642(StringTable.GetString(-1394807911));
-    this.__nd6d022481dfdfb593a230239(StringTable.GetString(-1394807911));
-    this.__n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap037());
+    this.SetText(StringTable.GetString(-1394807911));
+    this.SetToolTip(StringTable.GetString(-1394807911));
+    this.SetImage(BitmapCache.GetCachedBitmap037());
     // The shortcut is a combination of flags.
-    this.__n96393220e94fb667439825c3(MiteZa.fservices.KeyService.FKey.F15 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Control);
-    this.xss(true);
+    this.SetShortcut(MiteZa.fservices.KeyService.FKey.F15 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Control);
+    this.SetCheckable(true);
   }
 
-  protected override void __nb4475a1c87e868155b4d446d(EventArgs args)
+  protected override void OnExecute(EventArgs args)
   {
-    base.__nb4475a1c87e868155b4d446d(args);
+    base.OnExecute(args);
     // Activation switches the workspace to selection, so a model is picked before supports are
     // placed.
-    this.xsw(Workspace.ToolKind.Select);
+    this.SetActiveTool(Workspace.ToolKind.Select);
   }
 
   public void CreateSupports(StlModel model, Vector33 start, Vector33 end)

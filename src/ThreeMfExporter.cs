@@ -93,7 +93,7 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
         }
 
         StopTiming();
-        mjw?.Invoke(false, null);
+        Finished?.Invoke(false, null);
     }
 
     private ModelDocument BuildDocument() {

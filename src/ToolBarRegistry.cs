@@ -768,9 +768,9 @@ static class ToolBarRegistry
         // Re-clicking re-runs the active command so that it picks up the change. Nothing happens
         // when it is not active.
         if (ActiveCommand is not null &&
-            ActiveCommand.IsActive())
+            ActiveCommand.IsChecked())
         {
-            ActiveCommand.PerformClick(new EventArgs());
+            ActiveCommand.ActivateWithArgs(new EventArgs());
         }
     }
 

@@ -13,24 +13,24 @@ sealed class TransparentViewCommand : PanelResetter
     {
         // F8 is passed both to the base constructor and to the key setter below; change both
         // together.
-        base.__n4c6731ffd73cfe568e5ec642("transparent_16x16.png");
-        base.__nd6d022481dfdfb593a230239("transparent_16x16.png");
-        base.__n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap022());
-        base.__n96393220e94fb667439825c3(MiteZa.fservices.KeyService.FKey.F8);
-        base.__nf7c522cc4a7cc59ceefaa53d(true);
+        base.SetText("transparent_16x16.png");
+        base.SetToolTip("transparent_16x16.png");
+        base.SetImage(BitmapCache.GetCachedBitmap022());
+        base.SetShortcut(MiteZa.fservices.KeyService.FKey.F8);
+        base.SetEnabled(true);
     }
     /// <summary>
     /// show transparent
     /// </summary>
     /// <param name="e"></param>
-    protected override void OnInitialized(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnInitialized(e);
+        base.OnExecute(e);
         this.ResetPanels();
         // The view style is set on the Workspace, so it stays in effect for every part until
         // another command changes it.
         Workspace.DefaultViewStyle = ViewStyle.Transparent;
-        this.__nfa7175357b489c8dcdc0dd08(true);
+        this.SetChecked(true);
         AppHost.GetStorage().ntx.uan(false);
     }
 }

@@ -6,16 +6,16 @@ internal sealed class TreeSupportTool : SkinReset
 	public TreeSupportTool()
 		: base(StringTable.GetString(-1394792484))
 	{
-		__n4c6731ffd73cfe568e5ec642(StringTable.GetString(-1394808597));
-		__nd6d022481dfdfb593a230239(StringTable.GetString(-1394808597));
-		__n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap042());
-		xss(true);
+		SetText(StringTable.GetString(-1394808597));
+		SetToolTip(StringTable.GetString(-1394808597));
+		SetImage(BitmapCache.GetCachedBitmap042());
+		SetCheckable(true);
 	}
 
-	protected override void OnCreated(System.EventArgs e)
+	protected override void OnExecute(System.EventArgs e)
 	{
-		base.OnCreated(e);
-		xsw(Workspace.ToolKind.PostViewProcess);
+		base.OnExecute(e);
+		SetActiveTool(Workspace.ToolKind.PostViewProcess);
 	}
 
 	public void AddSupportTree()
@@ -36,7 +36,7 @@ internal sealed class TreeSupportTool : SkinReset
 			// uca() runs only after the add command has been issued.
 			AppHost.GetStorage().ntx.uca();
 			ItemCommands.ExitEditMode();
-			xsw(Workspace.ToolKind.NoPostViewProcess);
+			SetActiveTool(Workspace.ToolKind.NoPostViewProcess);
 		}
 	}
 }

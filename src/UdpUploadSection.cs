@@ -6,16 +6,16 @@ internal sealed class UdpUploadSection : CommandBase
 
     #region public UdpUploadSection()
     public UdpUploadSection() : base(StringTable.GetString(-1394827485)) {
-        this.SetDisplayName("Send the active slice job via UDP to your CTB or Chitubox 3D printer.");
+        this.SetText("Send the active slice job via UDP to your CTB or Chitubox 3D printer.");
         this.SetToolTip("Send the active slice job via UDP to your CTB or Chitubox 3D printer.");
-        this.SetThumbnail(BitmapCache.GetCachedBitmap085());
+        this.SetImage(BitmapCache.GetCachedBitmap085());
         this.SortIndex = 1037;
     }
     #endregion
 
-    #region protected override void OnLoad(EventArgs e)
-    protected override void OnLoad(EventArgs e) {
-        base.OnLoad(e);
+    #region protected override void OnExecute(EventArgs e)
+    protected override void OnExecute(EventArgs e) {
+        base.OnExecute(e);
         // Loading the command starts an upload at once, with no file name.
         UploadSliceJob(null);
     }

@@ -10,15 +10,15 @@ internal sealed class RightViewSwitcher : SkinReset
         SetDescription("In the right of the object.");
         SetToolTip("In the right of the object.");
         SetImage(BitmapCache.GetCachedBitmap008());
-        SetHotKey(FKey.Escape | FKey.F15 | FKey.A | FKey.Control);
+        SetShortcut(FKey.Escape | FKey.F15 | FKey.A | FKey.Control);
     }
 
     [Flag(1)]
-    protected override void OnLoad(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnLoad(e);
+        base.OnExecute(e);
         ResetSettings();
-        SetActive(true);
+        SetChecked(true);
         // The gumball mode, scale and direction are all set before LoadView, so the view is built
         // from these values and not from the previous view.
         Workspace.CurrentGumballMode = GumballMode.ZX;

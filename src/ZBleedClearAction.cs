@@ -9,13 +9,13 @@ internal sealed class ZBleedClearAction : CommandBase
     public ZBleedClearAction()
         : base("CConvexHullCommand")
     {
-        __n4c6731ffd73cfe568e5ec642("Convex Hull");
-        __nd6d022481dfdfb593a230239("Convex Hull");
+        SetText("Convex Hull");
+        SetToolTip("Convex Hull");
     }
 
-    protected override void OnHandleEvent(EventArgs eva)
+    protected override void OnExecute(EventArgs eva)
     {
-        base.OnHandleEvent(eva);
+        base.OnExecute(eva);
     }
 
     /// <summary>

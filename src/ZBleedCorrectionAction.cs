@@ -9,20 +9,20 @@ internal sealed class ZBleedCorrectionAction : CommandBase
     public ZBleedCorrectionAction()
         : base("ZBleedCommand")
     {
-        __n4c6731ffd73cfe568e5ec642("Z Bleed");
-        __nd6d022481dfdfb593a230239("Z Bleed");
-        __n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap108());
-        __nf7c522cc4a7cc59ceefaa53d(true);
+        SetText("Z Bleed");
+        SetToolTip("Z Bleed");
+        SetImage(BitmapCache.GetCachedBitmap108());
+        SetEnabled(true);
     }
 
     /// <summary>
     /// Runs only when stack selection and group combining both succeed; otherwise returns without
     /// asking for a value.
     /// </summary>
-    protected override void OnApplyZBleedCorrection(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
         float num = 1f;
-        base.OnApplyZBleedCorrection(a);
+        base.OnExecute(a);
         if (!ItemCommands.TrySelectStacks(true))
         {
             return;

@@ -378,10 +378,10 @@ internal sealed class PerspectiveViewCommand : SkinReset
 {
 	public PerspectiveViewCommand() : base(StringTable.GetString(-1394805777))
 	{
-		__n4c6731ffd73cfe568e5ec642(StringTable.GetString(-1394850577));
-		__nd6d022481dfdfb593a230239(StringTable.GetString(-1394850577));
-		__n1b779ccf08241e30e9e18706(BitmapCache.GetCachedBitmap013());
-		__nf7c522cc4a7cc59ceefaa53d(true);
+		SetText(StringTable.GetString(-1394850577));
+		SetToolTip(StringTable.GetString(-1394850577));
+		SetImage(BitmapCache.GetCachedBitmap013());
+		SetEnabled(true);
 	}
 
 	protected override void OnExecute(EventArgs e)

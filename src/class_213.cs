@@ -376,13 +376,13 @@ internal sealed class ExportToProgramAction : CommandBase
 		: base("ctb exporter")
 	{
 		SetStatusText("double click item to select");
-		SetToolTipText("double click item to select");
+		SetToolTip("double click item to select");
 		SetShowImageList(true);
 	}
 
-	protected override void OnEventRaised(EventArgs e)
+	protected override void OnExecute(EventArgs e)
 	{
-		base.OnEventRaised(e);
+		base.OnExecute(e);
 		// When an export finishes, the output location is opened in the shell.
 		if (e is ExportCompletedEventArgs)
 		{
@@ -391,7 +391,7 @@ internal sealed class ExportToProgramAction : CommandBase
 		}
 	}
 
-	public override List<PreviewItem> LoadImageItems()
+	public override List<PreviewItem> GetCommandItems()
 	{
 		List<PreviewItem> list = new List<PreviewItem>();
 		List<string> files = AppHost.GetImageStore().GetFiles("output");

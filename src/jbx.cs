@@ -91,13 +91,13 @@ internal sealed class DeleteSupportCommand : CommandBase
         SetText(StringTable.GetString(-1394818833));
         SetToolTip(StringTable.GetString(-1394818833));
         SetShortcut(FKey.F3 | FKey.F7 | FKey.OemBackslash | FKey.Control);
-        SetVisibleInMenu(true);
-        SetVisibleInToolbar(true);
+        SetVisible(true);
+        SetVisible(true);
     }
 
-    protected override void OnActivated(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnActivated(e);
+        base.OnExecute(e);
         // All removals go into one batch, so the scene executes them together as a single action.
         ActionBatch batch = new ActionBatch();
         foreach (StlModel model in Workspace.Parts)
@@ -127,12 +127,12 @@ internal sealed class CreateSupportCommand : CommandBase
         SetText(StringTable.GetString(-1394843314));
         SetToolTip(StringTable.GetString(-1394843314));
         SetImage(BitmapCache.GetCachedBitmap095());
-        SetToggle(true);
+        SetCheckable(true);
     }
 
-    protected override void OnActivated(EventArgs e)
+    protected override void OnExecute(EventArgs e)
     {
-        base.OnActivated(e);
+        base.OnExecute(e);
         SetActiveTool(Workspace.ToolKind.SprueRing);
     }
 

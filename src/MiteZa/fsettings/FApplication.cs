@@ -311,8 +311,8 @@ public sealed class FToolbar
     /// </summary>
     public void AddCommand(CommandBase command)
     {
-        CommandsIds.Add(command.UniqID);
-        FShortCuts.Add(KeyShortcutExtensions.ToShortcutText(command.Shortcut));
+        CommandsIds.Add(command.GetCommandId());
+        FShortCuts.Add(KeyShortcutExtensions.ToShortcutText(command.GetShortcut()));
     }
 
     public void AddCommands(List<CommandBase> commands)
