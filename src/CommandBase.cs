@@ -8,7 +8,7 @@ using SkiaSharp;
 /// shortcut, and enabled, visible and checked states that the toolbar entries registered in
 /// GetToolbarEntries follow. Activate runs the command through OnExecute.
 /// </summary>
-internal abstract class CommandBase : ICommandItem
+public abstract class CommandBase : ICommandItem
 {
 	private readonly string id;
 

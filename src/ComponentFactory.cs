@@ -93,7 +93,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IPrintSettingsPanel GetShortcutService() => new SettingsPanel2();
 
-    public IPrintSettingsHost GetTimerService() => new bru();
+    public IPrintSettingsHost GetTimerService() => new PrintSettingsPanel();
 
     public ITaggable GetPlatformService() => new bkc();
 
@@ -107,7 +107,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IFileSettings GetRecentService() => new MessageDialog2();
 
-    public IPreviewHost2 GetPreviewHost() => new brf();
+    public IPreviewHost2 GetPreviewHost() => new AboutForm();
 
     public IConnectionClient GetConnectionClient() => new SupportProfileForm();
 
@@ -174,7 +174,7 @@ public sealed class ComponentFactory : IAppServices
     /// so callers may need to retry with fewer samples.
     /// </summary>
     public IToolbarView2 GetViewByIndex(int samples) =>
-        new vu(new GraphicsMode(GraphicsMode.Default.ColorFormat, GraphicsMode.Default.Depth, 8, samples));
+        new SceneView(new GraphicsMode(GraphicsMode.Default.ColorFormat, GraphicsMode.Default.Depth, 8, samples));
 
     /// <summary>
     /// The main window is created here like every other view, so this factory must be in place

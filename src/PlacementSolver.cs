@@ -24,7 +24,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         this.overhangAngle = overhangAngle;
         this.meshes = meshes;
 
-        this.machineSize = machine.aazp();
+        this.machineSize = machine.GetBuildVolume();
     }
 
     protected override void Run()

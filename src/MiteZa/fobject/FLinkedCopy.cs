@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using MiteZa.io;
 using MiteZa.objects;
 using SkiaSharp;
@@ -59,10 +61,22 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
         if (!SerializationHelper.BinaryConversion)
             base.Attach(streamIo);
         SerializationHelper.WritePropertyCount(streamIo, PropertyCount);
-        streamIo.Set(GetObjectId());
-        streamIo.Set(GetPosition());
-        streamIo.Set<GumballOptions>(Options);
-        streamIo.Set(GetScale());
+        streamIo.Write(GetObjectId());
+        streamIo.Write(GetPosition());
+        streamIo.Write<GumballOptions>(Options);
+        streamIo.Write(GetScale());
+    }
+
+    public new void Detach(ISettingsReader streamIo)
+    {
+        if (!SerializationHelper.BinaryConversion)
+            base.Detach(streamIo);
+        SerializationHelper.ReadDepth(streamIo);
+        SetObjectId(streamIo.ReadGuid());
+        SetPosition(streamIo.ReadVector3());
+        Options = streamIo.ReadObject<GumballOptions>();
+        SetScale(streamIo.ReadFloat());
+        _pickId = Workspace.NextPickId(1);
     }
 
     public FLinkedCopy Clone() => (FLinkedCopy)CloneCore();
@@ -152,13 +166,13 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
                     bb.ApplyTransform(Workspace.Gumball.Transform.Inverted());
                 }
 
-            AppHost.GetMainWindow().View.BoxRenderer.DrawBox(Matrix4.CreateTranslation(GetPosition()),
+            AppHost.GetStorage().Canvas.BoxRenderer.DrawBox(Matrix4.CreateTranslation(GetPosition()),
                 DrawingHelpers.ToNormalizedVector4(col), 30.0f);
         }
         else
         {
             ServiceRegistry.GetScene().SetupDraw(gf, gf.Inverted(), DrawingHelpers.ToNormalizedVector4(col), 1f, false,
-                AppHost.GetMainWindow().View.HoverPickId == _pickId);
+                AppHost.GetStorage().Canvas.HoverPickId == _pickId);
             tr.Render();
 
             // Render meshes and support attachments are drawn at 0.5 alpha, which needs blending
@@ -200,7 +214,7 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
 
         if (Workspace.GetSettings().BoundingBoxLinkedCopies)
         {
-            AppHost.GetMainWindow().View.BoxRenderer.DrawBoxOutline(
+            AppHost.GetStorage().Canvas.BoxRenderer.DrawBoxOutline(
                 Matrix4.CreateTranslation(GetPosition()),
                 _pickId);
             return;

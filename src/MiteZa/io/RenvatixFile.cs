@@ -5,7 +5,6 @@ using System.Text;
 using MiteZa.fobject;
 using MiteZa.fsettings;
 using MiteZa.fsettings.v2;
-using MiteZa.function;
 using MiteZa.objects;
 
 namespace MiteZa.io
@@ -35,8 +34,8 @@ namespace MiteZa.io
         {
             // The header must be read before the version because the writer emits bytes first and
             // then the int. Swapping the order would misread both.
-            this.header = Encoding.UTF8.GetString(br.ReadBytes());
-            this.version = br.ReadInt32();
+            this.header = Encoding.UTF8.GetString(br.ReadByteArray());
+            this.version = br.ReadInt();
             // Files from a newer format version are rejected. Equal or older versions continue on
             // to the brand checks.
             if (this.version > Workspace.RenvatixFileVersion)
@@ -44,7 +43,7 @@ namespace MiteZa.io
                 throw new Exception("The 3sl file is saved by an updated Renvatix 3D version, please update this software to the latest version");
             }
             
-            WhiteLabel wl = WhiteLabel.Renvatix3D;
+            WhiteLabel wl = RenderDefaults.GetBrand();
             // The header is matched to a WhiteLabel name ignoring case. Any text that is not a
             // known brand fails here.
             if(!Enum.TryParse(this.header.Trim(), true, out wl))
@@ -110,7 +109,7 @@ namespace MiteZa.io
             {
                 using (FBuffer buff = new FBuffer(fileStream))
                 {
-                    string header = Encoding.UTF8.GetString(buff.ReadBytes());
+                    string header = Encoding.UTF8.GetString(buff.ReadByteArray());
                     // This value is overwritten by TryParse and serves only as a placeholder.
                     WhiteLabel wl = RenderDefaults.GetBrand();
                     if (!Enum.TryParse(header.Trim(), true, out wl))
