@@ -70,7 +70,7 @@ internal static class StoreHolder {
 	}
 }
 internal sealed class CurveDemo : SceneBase {
-	protected override void DrawCurve() {
+	protected override void DrawScene() {
 		// Outline of a page in unit coordinates, with the top-right corner cut from 0.6 to 0.9 for
 		// the fold.
 		SkiaSharp.SKPoint[] a = new SkiaSharp.SKPoint[] {
@@ -80,9 +80,9 @@ internal sealed class CurveDemo : SceneBase {
 			new SkiaSharp.SKPoint(0.9f, 0.3f),
 			new SkiaSharp.SKPoint(0.6f, 0f)
 		};
-		nwf(a, SkiaSharp.SKColors.White, true, StringTable.lkx(-1394808979));
+		DrawPolygon(a, SkiaSharp.SKColors.White, true, StringTable.lkx(-1394808979));
 		// These two lines draw the fold's edges, meeting at (0.6, 0.3).
-		nwo(0.6f, 0f, 0.6f, 0.3f, SkiaSharp.SKColors.Black, 1f);
-		nwo(0.6f, 0.3f, 0.9f, 0.3f, SkiaSharp.SKColors.Black, 1f);
+		DrawLine(0.6f, 0f, 0.6f, 0.3f, SkiaSharp.SKColors.Black, 1f);
+		DrawLine(0.6f, 0.3f, 0.9f, 0.3f, SkiaSharp.SKColors.Black, 1f);
 	}
 }
