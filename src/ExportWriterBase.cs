@@ -63,26 +63,26 @@ internal abstract class ExportWriterBase : LayerItem
     {
         RasterState state;
 
-        LayerRasterizer rasterizer = new LayerRasterizer(new RasterTarget(), options);
-        rasterizer.SetViewport(0d, 0d, exporter.GetCanvasSize().Width, exporter.GetCanvasSize().Height);
-        foreach (Contour contour in GetContours())
+        PathStroker rasterizer = new PathStroker(new LineClipper2(), options);
+        rasterizer.DrawRect(0d, 0d, exporter.GetCanvasSize().Width, exporter.GetCanvasSize().Height);
+        foreach (Contour contour in GetLayers())
         {
-            rasterizer.AddContour(contour.Points, exporter.GetPixelSize(), exporter.GetCanvasSize());
+            rasterizer.AddContour(contour.Points, exporter.GetDimensions(), exporter.GetCanvasSize());
         }
-        PixelCounter counter = new PixelCounter();
+        MeshWriter counter = new MeshWriter();
 
         state = new RasterState();
         IRasterEncoder encoder = CreateBounds(exporter);
         encoder.SetSegments(solids);
-        encoder.SetDepth(GetDepth());
-        counter.Run(encoder, rasterizer, state);
+        encoder.SetDepth(GetIndex());
+        counter.EmitMesh(encoder, rasterizer, state);
         // The encoder is finished before the rasterizer is released.
         encoder.Finish();
-        rasterizer.Release();
+        rasterizer.Clear();
         // TotalCount is the page area in pixels; on a 1440 by 2560 page it is 3686400, and
         // SavedCount is what stays unfilled. Large pages can overflow int.
         this.TotalCount = exporter.GetCanvasSize().Width * exporter.GetCanvasSize().Height;
-        this.UsedCount = counter.FilledPixels;
+        this.UsedCount = counter.Checksum;
         this.SavedCount = TotalCount - UsedCount;
         return encoder;
     }

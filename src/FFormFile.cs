@@ -576,8 +576,8 @@ internal sealed class SlicedPrintFile : FileExporter
             {
                 time = this.BottomWaitTime;
             }
-            Layer2 layer = new Layer2(this.GetLayers().Count, item.kxf(), item.kxh(), item.kxo(), time);
-            layer.kxp(item.kxb());
+            Layer2 layer = new Layer2(this.GetLayers().Count, item.GetOrigin(), item.GetExtent(), item.GetScaleUnits(), time);
+            layer.ReplaceLayers(item.GetLayers());
             this.GetLayers().Add(layer);
         }
     }

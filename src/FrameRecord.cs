@@ -395,8 +395,8 @@ internal sealed class FrameRecord : FileExporter
 	{
 		foreach (LayerItem item in items)
 		{
-			ImageTile tile = new ImageTile(GetLayers().Count, item.kxf(), item.kxh(), item.kxo(), MoveStartX, MoveSpeed);
-			tile.kxp(item.kxb());
+			ImageTile tile = new ImageTile(GetLayers().Count, item.GetOrigin(), item.GetExtent(), item.GetScaleUnits(), MoveStartX, MoveSpeed);
+			tile.ReplaceLayers(item.GetLayers());
 			GetLayers().Add(tile);
 		}
 	}

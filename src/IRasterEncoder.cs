@@ -8,7 +8,7 @@ internal interface IRasterEncoder
 {
     List<SolidBase> GetSegments();
     void SetSegments(List<SolidBase> value);
-    bool IsEmpty();
+    bool IsSyncedFromPart();
     int GetWidth();
     int GetHeight();
     int GetDepth();

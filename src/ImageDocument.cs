@@ -413,8 +413,8 @@ internal sealed class ImageDocument : FileExporter
     {
         foreach (LayerItem item_1 in a_1)
         {
-            StrokeLayer layer_1 = new StrokeLayer(GetLayers().Count, item_1.kxf(), item_1.kxh(), item_1.kxo(), OffsetX, Rotation);
-            layer_1.kxp(item_1.kxb());
+            StrokeLayer layer_1 = new StrokeLayer(GetLayers().Count, item_1.GetOrigin(), item_1.GetExtent(), item_1.GetScaleUnits(), OffsetX, Rotation);
+            layer_1.ReplaceLayers(item_1.GetLayers());
             GetLayers().Add(layer_1);
         }
     }

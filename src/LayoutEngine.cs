@@ -65,15 +65,15 @@ internal sealed class LayoutEngine {
         List<LayerItem> result = new List<LayerItem>(items.Count);
         for (int i = 0; i < items.Count; i++)
         {
-            xq item = new xq(i, items[i].kxf(), items[i].kxh());
-            item.kxc(items[i].kxb().Where((Contour t) => t.vje == targetId).ToList<Contour>());
+            xq item = new xq(i, items[i].GetOrigin(), items[i].GetExtent());
+            item.SetLayers(items[i].GetLayers().Where((Contour t) => t.vje == targetId).ToList<Contour>());
             if (flaggedOnly)
             {
-                item.kxc(item.kxb().Where((Contour t) => t.vjl).ToList<Contour>());
+                item.SetLayers(item.GetLayers().Where((Contour t) => t.vjl).ToList<Contour>());
             }
             if (filterSecond)
             {
-                item.kxc(item.kxb().Where((Contour t) => t.vjz()).ToList<Contour>());
+                item.SetLayers(item.GetLayers().Where((Contour t) => t.vjz()).ToList<Contour>());
             }
             result.Add(item);
         }
@@ -241,7 +241,7 @@ internal sealed class LayoutEngine {
     {
         foreach (PrintStepBase handler in this.Handlers)
         {
-            handler.RunLayers(this.Results[index].kxb(), index);
+            handler.RunLayers(this.Results[index].GetLayers(), index);
         }
     }
 
@@ -389,7 +389,7 @@ internal sealed class LayoutEngine {
         for (int i = 0; i < this.LaneCount; i++)
         {
             LayerItem item = new xq(i, this.slices[i].Height, this.slices[i].SizeZ);
-            item.kxc(new List<Contour>());
+            item.SetLayers(new List<Contour>());
             this.Results.Add(item);
         }
         foreach (ContourBuilder current in this.builders)
@@ -399,7 +399,7 @@ internal sealed class LayoutEngine {
                 int level = current.GetLevelOffset(j);
                 if (level >= 0)
                 {
-                    this.Results[level].kxb().AddRange(current.GetContours()[j]);
+                    this.Results[level].GetLayers().AddRange(current.GetContours()[j]);
                     // Contours move into the result lists and the builder's own lists are emptied,
                     // so a builder cannot hand out the same contours twice.
                     current.GetContours()[j].Clear();
@@ -418,7 +418,7 @@ internal sealed class LayoutEngine {
         List<Contour>[] result = new List<Contour>[this.Results.Count];
         for (int i = 0; i < this.Results.Count; i++)
         {
-            result[i] = this.Results[i].kxb();
+            result[i] = this.Results[i].GetLayers();
         }
         return result;
     }

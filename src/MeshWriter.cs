@@ -6,9 +6,9 @@ internal sealed class MeshWriter {
 	private long accumulated;
 
 	public void EmitMesh(IRasterEncoder encoder, ILayerSource source, IBufferedLayers layers) {
-		if (source.HasLayers()) {
+		if (source.HasData()) {
 			layers.Initialize(source.GetWidth(), source.GetHeight());
-			while (source.ReadNext(layers)) {
+			while (source.TryLoad(layers)) {
 				EmitStrip(encoder, layers);
 			}
 		}

@@ -30,7 +30,7 @@ internal sealed partial class PathStroker : ILayerSource
 		state = PathState.Initial;
 	}
 
-	public void Reset()
+	public void Clear()
 	{
 		canvas.Reset();
 		state = PathState.Initial;
@@ -38,7 +38,7 @@ internal sealed partial class PathStroker : ILayerSource
 
 	public void DrawRect(double left, double top, double right, double bottom)
 	{
-		Reset();
+		Clear();
 		clipper.SetBounds(clipper.ScaleToPixels(left), clipper.ScaleToPixels(top), clipper.ScaleToPixels(right), clipper.ScaleToPixels(bottom));
 	}
 
@@ -47,7 +47,7 @@ internal sealed partial class PathStroker : ILayerSource
 		// Once cells are sorted for output, a new move starts a fresh path.
 		if (canvas.IsSorted())
 		{
-			Reset();
+			Clear();
 		}
 		if (autoClose)
 		{
@@ -75,7 +75,7 @@ internal sealed partial class PathStroker : ILayerSource
 		}
 	}
 
-	public void StrokePolyline(List<Point2D> points, Vector2 size, PageMetrics metrics)
+	public void AddContour(List<Point2D> points, Vector2 size, PageMetrics metrics)
 	{
 		// Fewer than three points enclose no area, so nothing is drawn.
 		if (points.Count < 3)
@@ -90,7 +90,7 @@ internal sealed partial class PathStroker : ILayerSource
 		double scaleY = (double)metrics.ResolutionY / (double)size.Y;
 		if (canvas.IsSorted())
 		{
-			Reset();
+			Clear();
 		}
 		px = (points[0].X + halfWidth) * scaleX;
 		// Y is negated because pixel rows grow downward, and half the size moves the origin from
@@ -109,22 +109,22 @@ internal sealed partial class PathStroker : ILayerSource
 		FlushPendingMove();
 	}
 
-	public int GetStartIndex()
+	public int GetWidth()
 	{
 		return canvas.GetMinX();
 	}
 
-	public int GetFirstRow()
+	public int GetLayerCount()
 	{
 		return canvas.GetMinY();
 	}
 
-	public int GetRowCount()
+	public int GetHeight()
 	{
 		return canvas.GetMaxX();
 	}
 
-	public int GetLastRow()
+	public int GetLayerIndex()
 	{
 		return canvas.GetMaxY();
 	}
@@ -132,7 +132,7 @@ internal sealed partial class PathStroker : ILayerSource
 	/// <summary>
 	/// Closes any open contour before sorting; returns false when nothing was drawn.
 	/// </summary>
-	public bool TryAdvanceRow()
+	public bool HasData()
 	{
 		if (autoClose)
 		{
@@ -147,7 +147,7 @@ internal sealed partial class PathStroker : ILayerSource
 		return true;
 	}
 
-	public bool EmitCoverage(IBufferedLayers layers)
+	public bool TryLoad(IBufferedLayers layers)
 	{
 		while (true)
 		{
@@ -195,7 +195,7 @@ internal sealed partial class PathStroker : ILayerSource
 					int alpha = ClampCoverage(cover << (ByteConverter.SubpixelShift + 1));
 					if (alpha != 0)
 					{
-						layers.AddSpan(cellX, cell.X - cellX, alpha);
+						layers.Update(cellX, cell.X - cellX, alpha);
 					}
 				}
 			}

@@ -6,6 +6,10 @@ using Hjg.Pngcs;
 /// </summary>
 class PngCodec : ExportWriterBase
 {
+    public PngCodec(int index, float height, float thickness, string label) : base(index, height, thickness, label)
+    {
+    }
+
     public override string ExpandTokens(string text, Annotation annotation)
     {
         return base.ExpandTokens(text, annotation) + StringTable.GetString(-1394808924);
@@ -14,7 +18,7 @@ class PngCodec : ExportWriterBase
     protected override IRasterEncoder CreateBounds(ExporterBase exporter)
     {
         LayerImageWriter writer = (LayerImageWriter)exporter;
-        return new PngImageWriter(exporter.GetCanvasSize(), exporter.GetDotsPerInch(), writer.GetBitDepth(), writer.GetMirrorX());
+        return new PngImageWriter(exporter.GetCanvasSize().Width, exporter.GetCanvasSize().Height, exporter.GetDotsPerInch().X, exporter.GetDotsPerInch().Y, writer.GetBitDepth(), writer.GetMirrorX());
     }
 
     /// <summary>

@@ -11,6 +11,6 @@ sealed class PngCodecSimple : PngCodec
     protected override IRasterEncoder CreateBounds(ExporterBase exporter)
     {
         GrayscaleImageWriter writer = (GrayscaleImageWriter)exporter;
-        return new PngImageWriter(exporter.GetCanvasSize(), exporter.GetDotsPerInch(), writer.GetBitDepth(), false);
+        return new PngImageWriter(exporter.GetCanvasSize().Width, exporter.GetCanvasSize().Height, exporter.GetDotsPerInch().X, exporter.GetDotsPerInch().Y, writer.GetBitDepth(), false);
     }
 }

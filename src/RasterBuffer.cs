@@ -51,7 +51,7 @@ internal sealed class RasterBuffer : IRasterEncoder
         segments = value;
     }
 
-    public bool IsCompressed()
+    public bool IsSyncedFromPart()
     {
         return false;
     }

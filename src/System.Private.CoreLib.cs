@@ -39,7 +39,7 @@ internal sealed class PngImageWriter : IRasterEncoder {
     private void SetHeight(int value) {
         height = value;
     }
-    public bool GetCanWrite() {
+    public bool IsSyncedFromPart() {
         return true;
     }
     public System.Collections.Generic.List<SolidBase> GetSegments() {
@@ -147,10 +147,10 @@ internal sealed class PngImageWriter : IRasterEncoder {
         stream.Close();
         return data;
     }
-    public void FillRun(int start, int row, int end, byte value, ref long sum) {
+    public void EncodeRun(int start, int row, int end, byte value, ref long sum) {
         int count = end - start + 1;
         int index = start;
-        byte converted = ByteConverter.nrf(value);
+        byte converted = ByteConverter.ToPixel(value);
         int remaining;
         do {
             rowBuffer[index] = converted;
@@ -164,7 +164,7 @@ internal sealed class PngImageWriter : IRasterEncoder {
         int index = start;
         int remaining;
         do {
-            byte converted = ByteConverter.nrf(source[sourceIndex]);
+            byte converted = ByteConverter.ToPixel(source[sourceIndex]);
             rowBuffer[index] = converted;
             sum = sum + converted;
             index = index + 1;

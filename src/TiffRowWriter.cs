@@ -66,11 +66,11 @@ internal sealed class TiffRowWriter : IRasterEncoder{
 		height = value;
 	}
 
-	public bool __nf947a99ad2ef46406affa6c7(){
+	public bool IsSyncedFromPart(){
 		return true;
 	}
 
-	public System.Collections.Generic.List<SolidBase> __n6d17affe75b862c7c7fb84fd(){
+	public System.Collections.Generic.List<SolidBase> GetSegments(){
 		return segments;
 	}
 
@@ -100,8 +100,8 @@ internal sealed class TiffRowWriter : IRasterEncoder{
 	}
 
 	public void Flush(){
-		if(__n6d17affe75b862c7c7fb84fd() != null){
-			foreach(var s in __n6d17affe75b862c7c7fb84fd()){
+		if(GetSegments() != null){
+			foreach(var s in GetSegments()){
 				if(s.Enabled){
 					// Each enabled segment renders its contribution into rowBuffer for the current
 					// row.
@@ -170,11 +170,11 @@ internal sealed class TiffRowWriter : IRasterEncoder{
 	/// <summary>
 	/// The loop is a do-while, so it always writes at least one byte. It expects end &gt;= start.
 	/// </summary>
-	public void __n1507bf31adbefae885f5cbde(int start, int unused, int end, byte value, ref long sum){
+	public void EncodeRun(int start, int unused, int end, byte value, ref long sum){
 		int u = end - start + 1;
 		int i = start;
 
-		byte q = ByteConverter.nrf(value);
+		byte q = ByteConverter.ToPixel(value);
 
 		do{
 			this.rowBuffer[i] = q;
@@ -192,7 +192,7 @@ internal sealed class TiffRowWriter : IRasterEncoder{
 	public void EncodeRows(int start, int unused, int count, byte[] source, int offset, ref long sum){
 		int y = start;
 		do{
-			var z = ByteConverter.nrf(source[offset]);
+			var z = ByteConverter.ToPixel(source[offset]);
 			rowBuffer[y] = z;
 			sum = sum + z;
 

@@ -92,7 +92,7 @@ internal sealed class LineClipper2
 		code2 &= 0xA;
 		if ((code1 | code2) == 0)
 		{
-			canvas.uky(x1, y1, x2, y2);
+			canvas.Line(x1, y1, x2, y2);
 			return;
 		}
 		if (code1 == code2)
@@ -123,7 +123,7 @@ internal sealed class LineClipper2
 			endX = x1 + MulDiv(Bounds.evg - y1, x2 - x1, y2 - y1);
 			endY = Bounds.evg;
 		}
-		canvas.uky(startX, startY, endX, endY);
+		canvas.Line(startX, startY, endX, endY);
 	}
 
 	public void TrackPoint(ILineCanvas canvas, int x, int y)
@@ -221,7 +221,7 @@ internal sealed class LineClipper2
 		}
 		else
 		{
-			canvas.uky(lastX, lastY, x, y);
+			canvas.Line(lastX, lastY, x, y);
 		}
 		lastX = x;
 		lastY = y;

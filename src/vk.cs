@@ -338,9 +338,9 @@ internal sealed class SliceFileFormat : FileExporter
 
             // Entry indices continue from the existing count, so repeated calls append instead of
             // restarting at zero.
-            ExposureLayer lp = new ExposureLayer(this.GetLayers().Count, item.kxf(), item.kxh(), item.kxo(), num);
+            ExposureLayer lp = new ExposureLayer(this.GetLayers().Count, item.GetOrigin(), item.GetExtent(), item.GetScaleUnits(), num);
 
-            lp.kxp(item.kxb());
+            lp.ReplaceLayers(item.GetLayers());
             this.GetLayers().Add(lp);
         }
     }
