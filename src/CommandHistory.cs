@@ -236,9 +236,9 @@ public sealed class CommandHistory
                 stl.ApplyUpdate();
             }
             //  /*At least one object has been restored: mark the project as modified*/
-            if (pendingUpdates.Count > 0 && !Workspace.GetProject().IsModified())
+            if (pendingUpdates.Count > 0 && !Workspace.GetIsDirty())
             {
-                Workspace.GetProject().SetModified(true);
+                Workspace.SetIsDirty(true);
             }
             pendingUpdates = null;
         }
@@ -268,10 +268,16 @@ public sealed class CommandHistory
         // UI refreshing is skipped when there is no main window.
         if (AppHost.GetMainWindow() != null)
         {
-            AppHost.GetMainWindow().Viewport.RequestRedraw(true);
+            AppHost.GetStorage().Canvas.RequestRedraw(true);
             AppHost.GetObjectTree()?.Populate(Workspace.Stls, Workspace.LinkedCopies);
         }
     }
+
+    public void Execute(Component command, bool applyToLast) => ExecuteCommand(command, applyToLast);
+
+    public void Do(Component command, bool applyToLast) => ExecuteCommand(command, applyToLast);
+
+    public void UpdateUI() => UpdateHistoryState();
 
     public void UpdateHistoryState()
     {
