@@ -20,7 +20,7 @@ sealed class CopySupportsCommand : CommandBase
         // activation only switches to the scene setup page.
         if (AppHost.GetStorage().IsSelectionType<PieceSelectionController>())
         {
-            IPrinterSettings settings = AppHost.Host.GetPrinterSettings();
+            IPrinterSettings settings = AppHost.Host.GetPanelService();
             PieceSelectionController cmd = new PieceSelectionController(settings);
             DoAction(cmd, settings);
         }

@@ -95,7 +95,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IPrintSettingsHost GetTimerService() => new PrintSettingsPanel();
 
-    public ITaggable GetPlatformService() => new bkc();
+    public ITaggable GetPlatformService() => new RankChoiceForm();
 
     public IConfigListView GetCloudService() => new ItemPickerForm();
 
@@ -123,9 +123,9 @@ public sealed class ComponentFactory : IAppServices
 
     public DocumentView GetRemoteSettingsView() => new ExportForm();
 
-    public IItemSource GetBoxService() => new boe();
+    public IItemSource GetBoxService() => new ListChoiceForm();
 
-    public IItemSelector GetKeyService() => new ot();
+    public IItemSelector GetKeyService() => new ItemSelectorForm();
 
     public IToolbarView GetMainWindowView() => new ToolbarSettingsPanel();
 

@@ -30,39 +30,39 @@ sealed class ConfigurationPanelCommand : CommandBase
 
         // The general page is the root of the first tree. The interface, toolbar, display, import,
         // export and later pages all hang under it.
-        ExposureJob general = new ExposureJob(StringTable.GetString(-1394853002), ResourceStrings.GeneralSettingsDescription(), AppHost.Host.GetSettings(), SettingTier.General, new List<ModelMesh>() { ModelMesh.InterfaceLanguage, ModelMesh.Layout, ModelMesh.Toolbar, ModelMesh.StartUp, ModelMesh.Units });
-        general.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741260), ResourceStrings.InterfaceSettingsDescription(), AppHost.Host.GetSettings(), SettingTier.Interface, new List<ModelMesh>() { ModelMesh.ObjectManipulator, ModelMesh.RightClickMenu, ModelMesh.LastCommand, ModelMesh.Performance, ModelMesh.Mouse3D, ModelMesh.SliceTrackBar }));
-        general.GetChildren().Add(new ToolbarEditorPresenter(AppHost.Host.GetToolbar()));
+        ExposureJob general = new ExposureJob(StringTable.GetString(-1394853002), ResourceStrings.GeneralSettingsDescription(), AppHost.Host.GetLicenseService(), SettingTier.General, new List<ModelMesh>() { ModelMesh.InterfaceLanguage, ModelMesh.Layout, ModelMesh.Toolbar, ModelMesh.StartUp, ModelMesh.Units });
+        general.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741260), ResourceStrings.InterfaceSettingsDescription(), AppHost.Host.GetLicenseService(), SettingTier.Interface, new List<ModelMesh>() { ModelMesh.ObjectManipulator, ModelMesh.RightClickMenu, ModelMesh.LastCommand, ModelMesh.Performance, ModelMesh.Mouse3D, ModelMesh.SliceTrackBar }));
+        general.GetChildren().Add(new ToolbarEditorPresenter(AppHost.Host.GetMainWindowView()));
 
-        ExposureJob display = new ExposureJob(StringTable.GetString(-1394813274), ResourceStrings.DisplaySettingsDescription(), AppHost.Host.GetSettings(), SettingTier.Display, new List<ModelMesh>() { ModelMesh.BuildPlatform, ModelMesh.Creases });
-        display.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394812138), ResourceStrings.ColorSettingsDescription(), AppHost.Host.GetSettings(), SettingTier.Display, new List<ModelMesh>() { ModelMesh.Colors, ModelMesh.PartColor }));
-        display.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394845495), ResourceStrings.WarningSettingsDescription(), AppHost.Host.GetSettings(), SettingTier.Display, new List<ModelMesh>() { ModelMesh.PlatformWarnings, ModelMesh.Cups, ModelMesh.Overhang, ModelMesh.Islands, ModelMesh.Intersections }));
+        ExposureJob display = new ExposureJob(StringTable.GetString(-1394813274), ResourceStrings.DisplaySettingsDescription(), AppHost.Host.GetLicenseService(), SettingTier.Display, new List<ModelMesh>() { ModelMesh.BuildPlatform, ModelMesh.Creases });
+        display.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394812138), ResourceStrings.ColorSettingsDescription(), AppHost.Host.GetLicenseService(), SettingTier.Display, new List<ModelMesh>() { ModelMesh.Colors, ModelMesh.PartColor }));
+        display.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394845495), ResourceStrings.WarningSettingsDescription(), AppHost.Host.GetLicenseService(), SettingTier.Display, new List<ModelMesh>() { ModelMesh.PlatformWarnings, ModelMesh.Cups, ModelMesh.Overhang, ModelMesh.Islands, ModelMesh.Intersections }));
         general.GetChildren().Add(display);
 
-        ExposureJob import = new ExposureJob(StringTable.GetString(-1394741275), ResourceStrings.ImportSettingsDescription(), AppHost.Host.GetSettings(), SettingTier.Import, new List<ModelMesh>() { ModelMesh.ImportOptions });
-        import.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741272), StringTable.GetString(-1394741288), AppHost.Host.GetSettings(), SettingTier.Import, new List<ModelMesh>() { ModelMesh.Slc }));
-        import.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741298), StringTable.GetString(-1394741314), AppHost.Host.GetSettings(), SettingTier.Import, new List<ModelMesh>() { ModelMesh.Svg }));
-        import.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741340), StringTable.GetString(-1394741356), AppHost.Host.GetSettings(), SettingTier.Import, new List<ModelMesh>() { ModelMesh.Ply }));
-        import.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741350), ResourceStrings.ThinSupportsImportDescription(), AppHost.Host.GetSettings(), SettingTier.Import, new List<ModelMesh>() { ModelMesh.MaterialiseMagicsThinSupports }));
+        ExposureJob import = new ExposureJob(StringTable.GetString(-1394741275), ResourceStrings.ImportSettingsDescription(), AppHost.Host.GetLicenseService(), SettingTier.Import, new List<ModelMesh>() { ModelMesh.ImportOptions });
+        import.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741272), StringTable.GetString(-1394741288), AppHost.Host.GetLicenseService(), SettingTier.Import, new List<ModelMesh>() { ModelMesh.Slc }));
+        import.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741298), StringTable.GetString(-1394741314), AppHost.Host.GetLicenseService(), SettingTier.Import, new List<ModelMesh>() { ModelMesh.Svg }));
+        import.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741340), StringTable.GetString(-1394741356), AppHost.Host.GetLicenseService(), SettingTier.Import, new List<ModelMesh>() { ModelMesh.Ply }));
+        import.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741350), ResourceStrings.ThinSupportsImportDescription(), AppHost.Host.GetLicenseService(), SettingTier.Import, new List<ModelMesh>() { ModelMesh.MaterialiseMagicsThinSupports }));
         general.GetChildren().Add(import);
 
         // The export page has no settings of its own; it only groups the per-format children.
-        ExposureJob export = new ExposureJob(StringTable.GetString(-1394854385), ResourceStrings.ExportSettingsDescription(), AppHost.Host.GetSettings(), SettingTier.Export, new List<ModelMesh>());
-        export.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741408), StringTable.GetString(-1394741424), AppHost.Host.GetSettings(), SettingTier.Export, new List<ModelMesh>() { ModelMesh.Stl }));
-        export.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741434), StringTable.GetString(-1394741288), AppHost.Host.GetSettings(), SettingTier.Export, new List<ModelMesh>() { ModelMesh.Slc }));
-        export.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741450), StringTable.GetString(-1394741314), AppHost.Host.GetSettings(), SettingTier.Export, new List<ModelMesh>() { ModelMesh.Svg }));
-        export.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741466), StringTable.GetString(-1394741356), AppHost.Host.GetSettings(), SettingTier.Export, new List<ModelMesh>() { ModelMesh.Ply }));
+        ExposureJob export = new ExposureJob(StringTable.GetString(-1394854385), ResourceStrings.ExportSettingsDescription(), AppHost.Host.GetLicenseService(), SettingTier.Export, new List<ModelMesh>());
+        export.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741408), StringTable.GetString(-1394741424), AppHost.Host.GetLicenseService(), SettingTier.Export, new List<ModelMesh>() { ModelMesh.Stl }));
+        export.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741434), StringTable.GetString(-1394741288), AppHost.Host.GetLicenseService(), SettingTier.Export, new List<ModelMesh>() { ModelMesh.Slc }));
+        export.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741450), StringTable.GetString(-1394741314), AppHost.Host.GetLicenseService(), SettingTier.Export, new List<ModelMesh>() { ModelMesh.Svg }));
+        export.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394741466), StringTable.GetString(-1394741356), AppHost.Host.GetLicenseService(), SettingTier.Export, new List<ModelMesh>() { ModelMesh.Ply }));
         general.GetChildren().Add(export);
 
-        general.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394840713), ResourceStrings.SupportSettingsDescription(), AppHost.Host.GetSettings(), SettingTier.Support, new List<ModelMesh>() { ModelMesh.Supporting }));
-        general.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394842863), ResourceStrings.SlicingSettingsDescription(), AppHost.Host.GetSettings(), SettingTier.Slicing, new List<ModelMesh>() { ModelMesh.CPUSlicing, ModelMesh.SliceClipping, ModelMesh.SliceSetup }));
-        general.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394853870), ResourceStrings.GraphicsSettingsDescription(), AppHost.Host.GetSettings(), SettingTier.Graphics, new List<ModelMesh>() { ModelMesh.Graphics }));
-        general.GetChildren().Add(new SystemInfoPanel(AppHost.Host.GetSystemInfo()));
+        general.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394840713), ResourceStrings.SupportSettingsDescription(), AppHost.Host.GetLicenseService(), SettingTier.Support, new List<ModelMesh>() { ModelMesh.Supporting }));
+        general.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394842863), ResourceStrings.SlicingSettingsDescription(), AppHost.Host.GetLicenseService(), SettingTier.Slicing, new List<ModelMesh>() { ModelMesh.CPUSlicing, ModelMesh.SliceClipping, ModelMesh.SliceSetup }));
+        general.GetChildren().Add(new ExposureJob(StringTable.GetString(-1394853870), ResourceStrings.GraphicsSettingsDescription(), AppHost.Host.GetLicenseService(), SettingTier.Graphics, new List<ModelMesh>() { ModelMesh.Graphics }));
+        general.GetChildren().Add(new SystemInfoPanel(AppHost.Host.GetSegmentView()));
 
         pages.Add(general);
 
         // The machine list is the second top-level page, beside the general tree.
-        MachineListPresenter machines = new MachineListPresenter(AppHost.Host.GetMachines());
+        MachineListPresenter machines = new MachineListPresenter(AppHost.Host.GetPanelController());
         pages.Add(machines);
 
         ItemSelectionController controller = new ItemSelectionController(AppHost.Host.GetMainWindow(), pages, selectedPage, selectedSection);

@@ -109,7 +109,7 @@ internal sealed class ErrorReporter
         {
             try
             {
-                using var t = AppHost.Host.CreateSource();
+                using var t = AppHost.Host.GetDataSource();
                 t.Import(AppHost.GetAboutLinks(), false);
                 var exceptions = _getExceptionOverView();
                 var exceptionID = exceptions.UniqueId;

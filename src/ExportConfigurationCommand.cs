@@ -18,7 +18,7 @@ sealed class ExportConfigurationCommand : CommandBase
 
     protected override void OnExecute(EventArgs a)
     {
-        using (IDataSource form = AppHost.Host.CreateSaveDialog())
+        using (IDataSource form = AppHost.Host.GetDataSource())
         {
             // Offers a single file type.
             form.Import(new List<ExportOption>() { new ExportOption(StringTable.GetString(-1394790094), StringTable.GetString(-1394790088)) }, false);

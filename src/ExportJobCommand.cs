@@ -80,7 +80,7 @@ internal sealed class ExportJobCommand : CommandBase
             return;
         }
 
-        IPropertyBag progress = AppHost.Host.CreateProgress();
+        IPropertyBag progress = AppHost.Host.GetFileService();
         // The export starts before the modal progress dialog opens. The dialog is disposed once it
         // closes.
         Workspace.Run(new SafeRunner(new StatusCallback(progress.Notify), new LogMessageHandler(progress.Log), current));

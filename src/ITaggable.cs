@@ -13,6 +13,8 @@ public interface ITaggable : IInteractive, IFormHost
     int GetRank();
 
     void SetRank(int p0);
+
+    void SetChangedHandler(EventHandler handler);
 }
 
 /// <summary>

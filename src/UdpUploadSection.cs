@@ -31,7 +31,7 @@ internal sealed class UdpUploadSection : CommandBase
         }
 
         IReportWriter report = AppHost.Diagnostics;
-        DocumentView view = AppHost.Host.GetActiveView();
+        DocumentView view = AppHost.Host.GetRemoteSettingsView();
         // Server port comes first, then client port, both read from app settings.
         var client = new UdpPrinterClient(Workspace.GetAppSettings().UdpServerPort, Workspace.GetAppSettings().UdpClientPort);
         var controller = new DocumentController(report, view, client, fileName);

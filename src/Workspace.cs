@@ -755,7 +755,7 @@ public static partial class Workspace
             {
                 if (AppHost.GetStorage().IsPanelMissing<SupportPanel>())
                 {
-                    ISettingsEditor editor = AppHost.Host.CreateEditor();
+                    ISettingsEditor editor = AppHost.Host.GetObjectSettings();
                     SupportPanel panel = new SupportPanel(editor);
                     AppHost.GetStorage().OpenPanel(panel, editor);
                 }
