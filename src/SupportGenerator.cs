@@ -1028,7 +1028,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             if (GetSupportSettings().SupportStructureType == MiteZa.fsettings.SupportStructureType.LatticeSplit)
             {
                 ReportProgress(ResourceStrings.gcv());
-                MiteZa.objects.FSupportLatticeSplitSettings fSupportLatticeSplitSettings = (MiteZa.objects.FSupportLatticeSplitSettings)Workspace.ons().SupportLatticeSplitSetting.__n153a1b068b48715217dafc97();
+                MiteZa.objects.FSupportLatticeSplitSettings fSupportLatticeSplitSettings = (MiteZa.objects.FSupportLatticeSplitSettings)Workspace.ons().SupportLatticeSplitSetting.CreateInstance();
                 fSupportLatticeSplitSettings.Diameter = GetSupportSettings().Diameter;
                 fSupportLatticeSplitSettings.DiameterScaleFactor = GetSupportSettings().DiameterWideningFactor;
                 fSupportLatticeSplitSettings.DiameterTop = GetSupportSettings().TipDiameter;
@@ -1066,7 +1066,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     // without them.
                     if (!item3.IsCollapsed)
                     {
-                        MiteZa.objects.FSupportSingleSettings fSupportSingleSettings = (MiteZa.objects.FSupportSingleSettings)Workspace.ons().SupportSingleSetting.__n153a1b068b48715217dafc97();
+                        MiteZa.objects.FSupportSingleSettings fSupportSingleSettings = (MiteZa.objects.FSupportSingleSettings)Workspace.ons().SupportSingleSetting.CreateInstance();
                         fSupportSingleSettings.DiameterBottom = GetSupportSettings().Diameter;
                         fSupportSingleSettings.DiameterTop = GetSupportSettings().TipDiameter;
                         fSupportSingleSettings.DiameterMiddle = GetSupportSettings().Diameter;
@@ -1084,7 +1084,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     {
                         continue;
                     }
-                    MiteZa.objects.FSupportInternalSettings fSupportInternalSettings = (MiteZa.objects.FSupportInternalSettings)Workspace.ons().SupportInternalSetting.__n153a1b068b48715217dafc97();
+                    MiteZa.objects.FSupportInternalSettings fSupportInternalSettings = (MiteZa.objects.FSupportInternalSettings)Workspace.ons().SupportInternalSetting.CreateInstance();
                     fSupportInternalSettings.DiameterBottom = GetSupportSettings().Diameter;
                     fSupportInternalSettings.DiameterTop = GetSupportSettings().TipDiameter;
                     fSupportInternalSettings.DiameterMiddle = GetSupportSettings().Diameter;
@@ -1108,7 +1108,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
             if (GetSupportSettings().SupportStructureType == MiteZa.fsettings.SupportStructureType.Lattice)
             {
-                MiteZa.objects.FSupportLatticeSettings fSupportLatticeSettings = (MiteZa.objects.FSupportLatticeSettings)Workspace.ons().SupportLatticeSetting.__n153a1b068b48715217dafc97();
+                MiteZa.objects.FSupportLatticeSettings fSupportLatticeSettings = (MiteZa.objects.FSupportLatticeSettings)Workspace.ons().SupportLatticeSetting.CreateInstance();
                 fSupportLatticeSettings.Diameter = GetSupportSettings().Diameter;
                 fSupportLatticeSettings.DiameterTop = GetSupportSettings().TipDiameter;
                 fSupportLatticeSettings.FootHeight = GetSupportSettings().FootHeight;
@@ -1126,7 +1126,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         if (GetSupportSettings().FootAddBaseplate)
         {
             ReportProgress(ResourceStrings.fxf());
-            MiteZa.objects.FSupportBasePlateSetting fSupportBasePlateSetting = (MiteZa.objects.FSupportBasePlateSetting)Workspace.ons().SupportBasePlateSetting.__n153a1b068b48715217dafc97();
+            MiteZa.objects.FSupportBasePlateSetting fSupportBasePlateSetting = (MiteZa.objects.FSupportBasePlateSetting)Workspace.ons().SupportBasePlateSetting.CreateInstance();
             fSupportBasePlateSetting.Height = GetSupportSettings().FootHeight;
             BasePlateSupport obj2 = new BasePlateSupport(ResourceStrings.gat(), GetCurrentStructure(), fSupportBasePlateSetting);
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(GetCurrentStructure(), obj2), true);

@@ -333,19 +333,19 @@ namespace MiteZa.fsettings
             // Each Clone call must produce a separate instance. Otherwise the clone and the
             // original would still edit the same nested settings. The casts assume every Clone
             // returns its own type.
-            c.SupportSingleSetting = (FSupportSingleSettings)SupportSingleSetting.Clone();
-            c.SupportLatticeSetting = (FSupportLatticeSettings)SupportLatticeSetting.Clone();
-            c.SupportTreeSetting = (FSupportTreeSettings)SupportTreeSetting.Clone();
-            c.SupportInternalSetting = (FSupportInternalSettings)SupportInternalSetting.Clone();
-            c.SupportInternalTreeSetting = (FSupportInternalTreeSettings)SupportInternalTreeSetting.Clone();
-            c.SupportBasePlateSetting = (FSupportBasePlateSetting)SupportBasePlateSetting.Clone();
-            c.SupportLatticeSplitSetting = (FSupportLatticeSplitSettings)SupportLatticeSplitSetting.Clone();
-            c.DrainageHoleSettings = (FDrainageHoleSettings)DrainageHoleSettings.Clone();
-            c.SupportBaseConnectorSetting = (FSupportBaseConnectorSettings)SupportBaseConnectorSetting.Clone();
-            c.SupportScaffoldingSettings= (FSupportScaffoldingSettings)SupportScaffoldingSettings.Clone();
-            c.SupportFeetConnectorSettings = (FSupportFeetConnectorSettings)SupportFeetConnectorSettings.Clone();
-            c.SupportBasicSettings = (FSupportBasicSettings)SupportBasicSettings.Clone();
-            c.SupportInternalPropSettings = (FSupportInternalPropSettings)SupportInternalPropSettings.Clone();
+            c.SupportSingleSetting = (FSupportSingleSettings)SupportSingleSetting.CreateInstance();
+            c.SupportLatticeSetting = (FSupportLatticeSettings)SupportLatticeSetting.CreateInstance();
+            c.SupportTreeSetting = (FSupportTreeSettings)SupportTreeSetting.CreateInstance();
+            c.SupportInternalSetting = (FSupportInternalSettings)SupportInternalSetting.CreateInstance();
+            c.SupportInternalTreeSetting = (FSupportInternalTreeSettings)SupportInternalTreeSetting.CreateInstance();
+            c.SupportBasePlateSetting = (FSupportBasePlateSetting)SupportBasePlateSetting.CreateInstance();
+            c.SupportLatticeSplitSetting = (FSupportLatticeSplitSettings)SupportLatticeSplitSetting.CreateInstance();
+            c.DrainageHoleSettings = (FDrainageHoleSettings)DrainageHoleSettings.CreateInstance();
+            c.SupportBaseConnectorSetting = (FSupportBaseConnectorSettings)SupportBaseConnectorSetting.CreateInstance();
+            c.SupportScaffoldingSettings= (FSupportScaffoldingSettings)SupportScaffoldingSettings.CreateInstance();
+            c.SupportFeetConnectorSettings = (FSupportFeetConnectorSettings)SupportFeetConnectorSettings.CreateInstance();
+            c.SupportBasicSettings = (FSupportBasicSettings)SupportBasicSettings.CreateInstance();
+            c.SupportInternalPropSettings = (FSupportInternalPropSettings)SupportInternalPropSettings.CreateInstance();
 
             // The SArchived status and all plain values are carried over unchanged from the
             // original.

@@ -1,4 +1,3 @@
-using MiteZa.function;
 using MiteZa.io;
 using SkiaSharp;
 using System;

@@ -12,13 +12,13 @@ namespace MiteZa.objects
     [ModelTypeAttribute(FTypes.FSprueStarInternalSettings)]
     public sealed class FSprueStarInternalSettings : FAttachedObjectSettings, IPropertyHost
     {
-        [FRange(Min = 0.1f, Max = 50, Delta = 0.1f, Editable = true, Name = "DiameterAtTheObject")]
+        [FRangeAttribute(Min = 0.1f, Max = 50, Delta = 0.1f, Editable = true, Name = "DiameterAtTheObject")]
         public float DiameterObject = 1;
 
-        [FRange(Min = 0.1f, Max = 50, Delta = 0.1f, Editable = true, Name = "DiameterInTheMiddle")]
+        [FRangeAttribute(Min = 0.1f, Max = 50, Delta = 0.1f, Editable = true, Name = "DiameterInTheMiddle")]
         public float DiameterMiddle = 3;
 
-        [FRange(Min = 0.1f, Max = 50, Delta = 0.1f, Editable = true, Name = "DiameterAtTheJoint")]
+        [FRangeAttribute(Min = 0.1f, Max = 50, Delta = 0.1f, Editable = true, Name = "DiameterAtTheJoint")]
         public float DiameterJoint = 2.5f;
 
         public short PropertyCount => 3;

@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using MiteZa.data;
-using MiteZa.function;
 using MiteZa.fsettings.v2;
 
 namespace MiteZa.fui.io2
@@ -224,5 +222,57 @@ namespace MiteZa.fui.io2
         /// There is no initializer, so the default is the FUnit member with value 0.
         /// </summary>
         private FUnit importUnit;
+    }
+
+    [Serializable]
+    public sealed class FExportSlcSettings : FSubSettings
+    {
+        [MeshDimensions("LayerThickness", null, SettingTier.Export, ModelMesh.Slc, 3, 0.001f, 10.0, 0.01f, "mm")]
+        public float LayerThickness { get { return this.layerThickness; } set { this.layerThickness = value; } }
+        private float layerThickness = 0.05f;
+
+        [MeshDimensions("HorizontalSizeCompensation", null, SettingTier.Export, ModelMesh.Slc, 3, -10.0, 10.0, 0.01f, "mm")]
+        public float HorizontalSizeCompensation { get { return this.horizontalSizeCompensation; } set { this.horizontalSizeCompensation = value; } }
+        private float horizontalSizeCompensation = 0.0f;
+
+        [BoolSetting("ReduceCurves", null, SettingTier.Export, ModelMesh.Slc, true)]
+        public bool ReduceCurves { get { return this.reduceCurves; } set { this.reduceCurves = value; } }
+        private bool reduceCurves = true;
+
+        [MeshDimensions("MaximumDeviationFromCurve", null, SettingTier.Export, ModelMesh.Slc, 3, -10.0, 10.0, 0.01f, "mm", Indented = true)]
+        public float ReduceCurvesAllowedError { get { return this.reduceCurvesAllowedError; } set { this.reduceCurvesAllowedError = value; } }
+        private float reduceCurvesAllowedError = 0.005f;
+
+        [BoolSetting("RemoveIntersections", null, SettingTier.Export, ModelMesh.Slc, true)]
+        public bool RemoveIntersections { get { return this.removeIntersections; } set { this.removeIntersections = value; } }
+        private bool removeIntersections = true;
+
+        [BoolSetting("FirstLayerAtZ0", null, SettingTier.Export, ModelMesh.Slc, false)]
+        public bool FirstLayerAtZ0 { get { return this.firstLayerAtZ0; } set { this.firstLayerAtZ0 = value; } }
+        private bool firstLayerAtZ0 = false;
+
+        [EnumSetting("EndOfLine", null, SettingTier.Export, ModelMesh.Slc, typeof(FEndOfLineChar))]
+        public FEndOfLineChar EndOfLineChar { get { return this.endOfLineChar; } set { this.endOfLineChar = value; } }
+        private FEndOfLineChar endOfLineChar = FEndOfLineChar.CRLF;
+
+        [BoolSetting("ExportSlcSeperateFiles", null, SettingTier.Export, ModelMesh.Slc, false)]
+        public bool SeperateFiles { get { return this.seperateFiles; } set { this.seperateFiles = value; } }
+        private bool seperateFiles = false;
+
+        [BoolSetting("ExportSlcSeperateSupportFiles", null, SettingTier.Export, ModelMesh.Slc, false)]
+        public bool SeperateSupportFiles { get { return this.seperateSupportFiles; } set { this.seperateSupportFiles = value; } }
+        private bool seperateSupportFiles = false;
+
+        [TextSetting("Suffix", null, SettingTier.Export, ModelMesh.Slc, "", true)]
+        public string SeperateSupportFilesSuffix { get { return this.seperateSupportFilesSuffix; } set { this.seperateSupportFilesSuffix = value; } }
+        private string seperateSupportFilesSuffix = string.Empty;
+    }
+
+    /// <summary>
+    /// PLY export options; the PLY exporter reads none yet, so the group is empty.
+    /// </summary>
+    [Serializable]
+    public sealed class FExportPlySettings : FSubSettings
+    {
     }
 }
