@@ -576,8 +576,8 @@ internal sealed class SlicedPrintFile : FileExporter
             {
                 time = this.BottomWaitTime;
             }
-            Layer2 layer = new Layer2(this.GetLayers().Count, item.kxf(), item.kxh(), item.kxo(), time);
-            layer.kxp(item.kxb());
+            Layer2 layer = new Layer2(this.GetLayers().Count, item.GetOrigin(), item.GetExtent(), item.GetScaleUnits(), time);
+            layer.ReplaceLayers(item.GetLayers());
             this.GetLayers().Add(layer);
         }
     }
@@ -904,37 +904,4 @@ internal sealed class TriangleEdge
     public bool IsThirdBoundary;
 
     public int Index;
-}
-
-internal struct LayerPoint
-{
-    /// <summary>
-    /// The parameter only selects this overload. It builds an unset point with empty vectors and
-    /// zero weight.
-    /// </summary>
-    public LayerPoint(bool dummy)
-    {
-        this.IsSet = false;
-        this.Start = Vector33.Empty2;
-        this.Weight = 0f;
-        this.End = Vector33.Empty2;
-    }
-
-    public LayerPoint(Vector33 start, Vector33 end, float weight)
-    {
-        // IsSet tells real points from ones made with the dummy constructor, and from
-        // default(LayerPoint), which is also unset.
-        this.IsSet = true;
-        this.Start = start;
-        this.End = end.abup();
-        this.Weight = weight;
-    }
-
-    public bool IsSet;
-
-    public Vector33 Start;
-
-    public Vector33 End;
-
-    public float Weight;
 }
