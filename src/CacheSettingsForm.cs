@@ -135,6 +135,16 @@ public sealed partial class CacheSettingsForm : BaseForm, ILiftSettings, IRefres
         remove => applyButton.Click -= value;
     }
 
+    void ILiftSettings.AddStarted(EventHandler handler) => SelectionChanged += handler;
+
+    void ILiftSettings.RemoveStarted(EventHandler handler) => SelectionChanged -= handler;
+
+    void ILiftSettings.AddRetracted(EventHandler handler) => RunRequested += handler;
+
+    void ILiftSettings.RemoveRetracted(EventHandler handler) => RunRequested -= handler;
+
+    void ILiftSettings.SetLabelText(string value) => mainErrorLabel.Text = value;
+
     #endregion
 
     object IUiDispatcher.Invoke(Delegate method)

@@ -80,7 +80,11 @@ public sealed class OptionsDialog : Form, IEditableDocument, IFormHost
     /// <summary>
     /// Returns true only when the dialog closes with OK.
     /// </summary>
-    bool IEditableDocument.ShowEditor()
+    void IEditableDocument.SetDisplayName(string p0) => Caption = p0;
+
+    void IEditableDocument.SetItems(List<ListItemBase> p0) => Sections = p0;
+
+    bool IEditableDocument.IsValid()
     {
         if (ShowDialog() != DialogResult.OK)
         {

@@ -46,11 +46,15 @@ public sealed class OptionsForm : BaseForm, IStatusFlags, IRefreshable, IUiDispa
     /// </summary>
     public bool IsConnected() => checkBoxFrontView.Checked;
 
-    public bool IsFlipX() => checkBoxFlipX.Checked;
+    public bool IsPrinting() => checkBoxFlipX.Checked;
 
     public bool IsIdle() => checkBoxFlipY.Checked;
 
     public bool IsFaulted() => checkBoxBackside.Checked;
+
+    void IStatusFlags.AddStatusChanged(EventHandler handler) => ActionButtonClick += handler;
+
+    void IStatusFlags.RemoveStatusChanged(EventHandler handler) => ActionButtonClick -= handler;
 
     /// <summary>
     ///     Clean up any resources being used.

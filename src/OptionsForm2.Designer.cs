@@ -65,7 +65,7 @@ public sealed class OptionsForm2 : BaseForm, IPrinterSettings, IDescribedSetting
         valueTextBox.Text = text;
     }
 
-    public void SetControlsEnabled(bool enabled) {
+    public void SetActionEnabled(bool enabled) {
         settingsGroupBox.Enabled = enabled;
         actionButton.Enabled = enabled;
         secondaryButton.Enabled = enabled;
@@ -161,6 +161,10 @@ public sealed class OptionsForm2 : BaseForm, IPrinterSettings, IDescribedSetting
 
     public void SetCancelEnabled(bool enabled) {
         cancelButton.Enabled = enabled;
+    }
+
+    public void SetCancelVisible(bool visible) {
+        cancelButton.Visible = visible;
     }
 
     public void SetCancelText(string text) {

@@ -77,9 +77,9 @@ public sealed class SettingsPanel : BaseForm, IExposureTimes, IRefreshable, IUiD
 
     public void SetSteps(int value) => ControlHelper.vaa(numPeelSpeed, (decimal)value);
 
-    public int GetLift() => (int)numLift.Value;
+    public int GetDelay() => (int)numLift.Value;
 
-    public void SetLift(int value) => ControlHelper.vaa(numLift, (decimal)value);
+    public void SetDelay(int value) => ControlHelper.vaa(numLift, (decimal)value);
 
     public float GetOpacity() => (float)numDistance.Value;
 
@@ -96,6 +96,14 @@ public sealed class SettingsPanel : BaseForm, IExposureTimes, IRefreshable, IUiD
     float IExposureTimes.GetSpacing() => (float)numIntensity.Value;
 
     void IExposureTimes.SetSpacing(float value) => ControlHelper.vab(numIntensity, value);
+
+    void IExposureTimes.AddChanged(EventHandler handler) => SettingsChanged += handler;
+
+    void IExposureTimes.RemoveChanged(EventHandler handler) => SettingsChanged -= handler;
+
+    void IExposureTimes.AddReset(EventHandler handler) => ApplyClicked += handler;
+
+    void IExposureTimes.RemoveReset(EventHandler handler) => ApplyClicked -= handler;
 
     public override Button ApplyButton
     {

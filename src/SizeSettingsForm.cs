@@ -203,6 +203,10 @@ public sealed class SizeSettingsForm : FormBase, IStatefulItem, IInteractive, IF
 		((Form)this).ResumeLayout(false);
 	}
 
+	void IStatefulItem.AddStateChanged(EventHandler handler) => SettingChanged += handler;
+
+	void IStatefulItem.RemoveStateChanged(EventHandler handler) => SettingChanged -= handler;
+
 	void IFormHost.Show()
 	{
 		((Form)this).Show();

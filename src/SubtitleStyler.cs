@@ -94,8 +94,8 @@ internal sealed class SubtitleStyler
         SetCheckItemDatas(datas);
         // Item data must be handed to the document before the check runs, since the check result
         // is returned straight from it.
-        check.InputTItemDatas(GetCheckItemDatas());
-        return check.DoCheck();
+        check.SetItems(GetCheckItemDatas());
+        return check.IsValid();
 
     }
 

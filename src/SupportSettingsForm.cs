@@ -70,6 +70,10 @@ public sealed partial class SupportSettingsForm : FormBase, ISupportSettings, II
     }
     #endregion
 
+    void ISupportSettings.AddStateChanged(EventHandler handler) => SliderValueChanged += handler;
+
+    void ISupportSettings.RemoveStateChanged(EventHandler handler) => SliderValueChanged -= handler;
+
     #region public SupportSettingsForm()
     public SupportSettingsForm()
         : base(true, true, false)
