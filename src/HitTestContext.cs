@@ -83,4 +83,9 @@ public struct HitTestContext
     public Vector33 qmu() => worldPoint;
     public Vector33 GetHitPoint() => worldPoint;
     public Vector33 GetSurfacePoint() => worldPoint;
+
+    /// <summary>
+    /// The first vertex of the face that was hit.
+    /// </summary>
+    public int GetHitIndex() => qmm.wxd()[qml].Vertices[0];
 }

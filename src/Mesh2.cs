@@ -118,6 +118,7 @@ public class Mesh2 : IPropertyHost
     public bool IsValid() => !IsEmpty() && wve.All(t => t.Vertices[0] < wvd.Length && t.Vertices[1] < wvd.Length && t.Vertices[2] < wvd.Length);
 
     public Vector33 GetVertex(int index) => wzd(wvd[index]);
+    public Vector33 GetPoint(int index) => wzd(wvd[index]);
 
     /// <summary>
     /// The face's three corners in world coordinates.
@@ -482,6 +483,37 @@ public class Mesh2 : IPropertyHost
         return result;
     }
 
+    /// <summary>
+    /// The nearest face a world ray meets, with its hit point in world coordinates; null when the
+    /// ray misses the mesh.
+    /// </summary>
+    public HitTestContext? CastRay(Frame ray)
+    {
+        Matrix4 inverse = transform.Inverted();
+        Frame local = new Frame(Vector33.Transform(ray.GetStart(), inverse), Vector33.TransformVector(ray.GetSize(), inverse));
+        HitTestContext? best = null;
+        float bestDistance = float.MaxValue;
+        for (int i = 0; i < wve.Length; i++)
+        {
+            HitTestContext context = wzs(i);
+            float t = context.qmx(local);
+            if (t == HitTestContext.NoHit)
+            {
+                continue;
+            }
+            context.qmt(local.PointAt(t));
+            context.qmv(wzd(context.qms()));
+            float distance = (context.qmu() - ray.GetStart()).Length();
+            if (distance < bestDistance)
+            {
+                bestDistance = distance;
+                context.qmr(distance);
+                best = context;
+            }
+        }
+        return best;
+    }
+
     public HitTestContext wzs(int face) => new HitTestContext(this, face);
     public HitTestContext[] wzr() => CollectMaterials();
 
@@ -522,9 +554,10 @@ public class Mesh2 : IPropertyHost
     public void ResetAllMaterials() => mark = null;
 
     /// <summary>
-    /// The weight in grams of resin the mesh holds, at 1.1 g/cm3 (volume in mm3).
+    /// The amount of resin the mesh holds: its volume in mm3; the totals turn it into cost and
+    /// weight with the material's density.
     /// </summary>
-    public void CalculateWeight() => weight = GetVolume() * 1.1f / 1000f;
+    public void CalculateWeight() => weight = GetVolume();
     public float GetWeight() => weight;
     public void CalculateHeight()
     {

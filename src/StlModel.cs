@@ -20,6 +20,9 @@ public class StlModel : ClonedObject, IPropertyHost
     private bool busy;
     private bool hollow;
     private BoundingBox2 bounds;
+    private Vector33 originalSize;
+    private uint slot;
+    private OctreeNode collisionTree;
 
     /// <summary>
     /// The critical features (creases, surfaces, points) found for support generation.
@@ -347,6 +350,9 @@ public class StlModel : ClonedObject, IPropertyHost
             SizeX = box.GetMax().X - box.GetMin().X,
             SizeY = box.GetMax().Y - box.GetMin().Y,
             SizeZ = box.GetMax().Z - box.GetMin().Z,
+            OriginalSizeX = originalSize.X,
+            OriginalSizeY = originalSize.Y,
+            OriginalSizeZ = originalSize.Z,
             VolumeSupportMm3 = GetSupportVolume(),
             FaceCount = GetItems().Sum(m => m.GetTriangleCount()),
             VertexCount = GetItems().Sum(m => m.GetVertices().Length),
@@ -387,6 +393,7 @@ public class StlModel : ClonedObject, IPropertyHost
 
     public void Refresh()
     {
+        collisionTree = null;
         foreach (Mesh2 mesh in GetItems())
         {
             mesh.RefreshAll();
@@ -400,9 +407,88 @@ public class StlModel : ClonedObject, IPropertyHost
         ComputeBounds();
     }
 
+    /// <summary>
+    /// The nearest hit of a world ray on the part's meshes; null when it misses them all.
+    /// </summary>
+    public HitTestContext? abmv(Frame ray)
+    {
+        HitTestContext? best = null;
+        foreach (Mesh2 mesh in GetItems())
+        {
+            HitTestContext? hit = mesh.CastRay(ray);
+            if (hit.HasValue && (!best.HasValue || hit.Value.qmq() < best.Value.qmq()))
+            {
+                best = hit;
+            }
+        }
+        return best;
+    }
+
+    public Vector33? abmu(Frame ray)
+    {
+        HitTestContext? hit = abmv(ray);
+        return hit.HasValue ? hit.Value.qmu() : (Vector33?)null;
+    }
+
+    public Vector33? RayCast(Frame ray) => abmu(ray);
+
+    /// <summary>
+    /// True when the pick id belongs to one of the attached objects.
+    /// </summary>
+    public bool OwnsChildPick(uint pid) => attachments.Any(a => a.IsInLayer(pid));
+    public bool ContainsSupportPick(uint pid) => OwnsChildPick(pid);
+
+    /// <summary>
+    /// The size the part had when it was made, shown beside its current size.
+    /// </summary>
+    public void weo(Vector33 size) => originalSize = size;
+    public Vector33 GetOriginalSize() => originalSize;
+
+    public uint GetSlot() => slot;
+    public void SetLayer(uint value) => slot = value;
+
+    public StlModel getDeepClone() => duplicate();
+    public BoundingBox2 getBoundary() => GetBounds();
+    public bool isselected() => IsSelected();
+    public bool isLoaded() => IsVisible();
+    public bool IsEnabled() => IsVisible();
+    public bool IsActive() => IsVisible();
+    public bool IsSolid() => !hollow;
+    public PartState getModelType() => kind;
+    public PartState GetModelType() => kind;
+    public PartState State() => state;
+
+    /// <summary>
+    /// Computes every face normal again from the vertices, as after a mirror.
+    /// </summary>
+    public void UpdateVerticesNormals()
+    {
+        foreach (Mesh2 mesh in GetItems())
+        {
+            mesh.wyo(null);
+        }
+        ComputeBounds();
+    }
+
+    /// <summary>
+    /// The octree over the first mesh's faces, for ray and shape queries; built on first use.
+    /// </summary>
+    public OctreeNode GetCollisionTree()
+    {
+        if (collisionTree == null && GetItems().Count > 0 && !GetItems()[0].IsEmpty())
+        {
+            collisionTree = new OctreeNode(GetItems()[0]);
+        }
+        return collisionTree;
+    }
+
+    public OctreeNode GetSpatialIndex() => GetCollisionTree();
+    public OctreeNode abmg() => GetCollisionTree();
+
     public void DisposeMesh()
     {
         GetItems().Clear();
         bounds = null;
+        collisionTree = null;
     }
 }

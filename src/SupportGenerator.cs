@@ -937,7 +937,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         Vector33 origin = node.WorldRoot + new Vector33(0f, 0f, -0.01f);
         Vector33 direction = node.TopPoint - node.WorldRoot;
         Frame ray = new Frame(origin, direction.abup());
-        List<HitTestContext> list = GetCurrentStructure().abmg().khz(ray, GetSupportModel());
+        List<HitTestContext> list = GetCurrentStructure().abmg().Raycast(ray, GetSupportModel());
         if (list.Count > 0)
         {
             HitTestContext first = list.OrderBy(PredicateCache.heightKeyA ?? (PredicateCache.heightKeyA = PredicateCache.Instance.HeightOf)).FirstOrDefault();
@@ -1157,7 +1157,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         // This ray starts 0.01 along its own direction from WorldRoot, whereas IsObstructed starts
         // 0.01 below it.
         Frame ray = new Frame(helper.contact.WorldRoot + direction.abup() * 0.01f, direction.abup());
-        List<HitTestContext> list = GetCurrentStructure().abmg().khz(ray, GetSupportModel());
+        List<HitTestContext> list = GetCurrentStructure().abmg().Raycast(ray, GetSupportModel());
         if (list.Count > 0)
         {
             HitTestContext firstHit = list.OrderBy(PredicateCache.heightKeyB ?? (PredicateCache.heightKeyB = PredicateCache.Instance.HeightOfAlt)).FirstOrDefault();
@@ -1216,7 +1216,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         bool flag2 = false;
         // A hit below the pole top sets flag2, which skips the fallback at the end. With no hit,
         // BasePoint goes straight down to the ground level captured in Execute.
-        List<HitTestContext> list3 = GetCurrentStructure().abmg().khz(new Frame(helper.contact.TopPoint, -1f * Vector33.dje_zXUKS48KR_ejd), GetSupportModel());
+        List<HitTestContext> list3 = GetCurrentStructure().abmg().Raycast(new Frame(helper.contact.TopPoint, -1f * Vector33.dje_zXUKS48KR_ejd), GetSupportModel());
         if (list3 != null && list3.Count > 0)
         {
             flag2 = true;
@@ -1241,7 +1241,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 if (num2 < GetSupportSettings().InternalSupportsLowerBorder && basePoint.dje_zGEG3GU5L_ejd > 0f && GetSupportSettings().InternalSupportsLowerBorderProps)
                 {
                     Frame ray2 = new Frame(helper.contact.WorldRoot + new Vector33(0f, 0f, -0.01f), -1f * Vector33.dje_zXUKS48KR_ejd);
-                    List<HitTestContext> list4 = GetCurrentStructure().abmg().khz(ray2, GetSupportModel());
+                    List<HitTestContext> list4 = GetCurrentStructure().abmg().Raycast(ray2, GetSupportModel());
                     if (list4 != null && list4.Count > 0)
                     {
                         HitTestContext propHit = list4.OrderBy(PredicateCache.heightKeyD ?? (PredicateCache.heightKeyD = PredicateCache.Instance.HeightOfC)).FirstOrDefault();
@@ -1298,7 +1298,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             foreach (Vector33 item2 in list5)
             {
                 Frame ray3 = new Frame(helper.contact.BasePoint, item2 - helper.contact.BasePoint);
-                List<HitTestContext> list7 = GetCurrentStructure().abmg().khz(ray3, GetSupportModel());
+                List<HitTestContext> list7 = GetCurrentStructure().abmg().Raycast(ray3, GetSupportModel());
                 if (list7.Count > 0)
                 {
                     HitTestContext footHit = list7.OrderBy(PredicateCache.heightKeyE ?? (PredicateCache.heightKeyE = PredicateCache.Instance.HeightOfD)).FirstOrDefault();

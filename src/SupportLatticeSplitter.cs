@@ -428,7 +428,7 @@ internal sealed class SupportLatticeSplitter : BaseSpruce, IPropertyHost {
 					blocked = false;
 					// A candidate is blocked when the nearest hit vertex of the first model item
 					// lies closer than the target along either ray.
-					var hits = Model().GetSpatialIndex().IntersectRay(new Frame(origin, firstTarget - origin), Model().GetItems().First());
+					var hits = Model().GetSpatialIndex().Raycast(new Frame(origin, firstTarget - origin), Model().GetItems().First());
 					if (hits.Count > 0) {
 						var hit = hits.OrderBy(h => h.GetDistance()).FirstOrDefault();
 						var toHit = Model().GetItems().First().GetPoint(hit.GetHitIndex()) - origin;
@@ -439,7 +439,7 @@ internal sealed class SupportLatticeSplitter : BaseSpruce, IPropertyHost {
 						}
 					}
 					if (!blocked) {
-						hits = Model().GetSpatialIndex().IntersectRay(new Frame(origin, secondTarget - origin), Model().GetItems().First());
+						hits = Model().GetSpatialIndex().Raycast(new Frame(origin, secondTarget - origin), Model().GetItems().First());
 						if (hits.Count > 0) {
 							var hit = hits.OrderBy(h => h.GetDistance()).FirstOrDefault();
 							var toHit = Model().GetItems().First().GetPoint(hit.GetHitIndex()) - origin;

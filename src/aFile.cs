@@ -356,14 +356,14 @@ public sealed partial class Beam : IPropertyHost {
       num2 = num2 + topD;
     }
   }
-  public bool IntersectsSamples(Scene ray, Mesh2 transform_matrix) {
+  public bool IntersectsSamples(OctreeNode ray, Mesh2 transform_matrix) {
     if (ray == null)
       return false;
     // Samples are built lazily; the constructor and Clone leave them null.
     if (this.GetSamples() == null)
       this.BuildSamples();
     foreach(ObjectBase sample in this.GetSamples()) {
-      if (ray.khx(sample, transform_matrix).Count > 0)
+      if (ray.Query(sample, transform_matrix).Count > 0)
         return true;
     }
     return false;
