@@ -473,7 +473,7 @@ public class StlModel : ClonedObject, IPropertyHost
     /// <summary>
     /// The octree over the first mesh's faces, for ray and shape queries; built on first use.
     /// </summary>
-    public OctreeNode GetCollisionTree()
+    internal OctreeNode GetCollisionTree()
     {
         if (collisionTree == null && GetItems().Count > 0 && !GetItems()[0].IsEmpty())
         {
@@ -482,8 +482,8 @@ public class StlModel : ClonedObject, IPropertyHost
         return collisionTree;
     }
 
-    public OctreeNode GetSpatialIndex() => GetCollisionTree();
-    public OctreeNode abmg() => GetCollisionTree();
+    internal OctreeNode GetSpatialIndex() => GetCollisionTree();
+    internal OctreeNode abmg() => GetCollisionTree();
 
     public void DisposeMesh()
     {
