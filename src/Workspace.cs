@@ -27,20 +27,9 @@ public static partial class Workspace
     private static ISessionScope sliceCache;
     private static PageLayout cameraState;
     private static CanvasController toolbar;
-    public static List<StlModel> Parts = new List<StlModel>();
-    public static List<FLinkedCopy> LinkedCopies2 = new List<FLinkedCopy>();
     public static List<Annotation> Supports = new List<Annotation>();
     public static ConcurrentDictionary<string, ContourSliceObject> CachedModels = new ConcurrentDictionary<string, ContourSliceObject>();
     public static HashSet<string> KnownNames = new HashSet<string>();
-    public static CommandHistory Scene;
-    private static CommandHistory savedScene;
-    private static Machine currentMachine;
-    private static PrintProfile currentPrintProfile;
-    private static SupportProfile currentSupportProfile;
-    private static FSettings currentSettings;
-    private static LogMessageHandler editorState;
-    private static StatusCallback stateRef;
-    private static CompletionCallback resultCallback;
     public static GumballManipulator ActiveSession = new GumballManipulator();
     public static bool isAutoRotate = false;
     public static bool isAutoSupport = false;
@@ -55,21 +44,16 @@ public static partial class Workspace
     public static Matrix4 SecondaryMaterial = Matrix4.Empty;
     private static Matrix4 savedDefaultMaterial = Matrix4.Empty;
     private static Matrix4 savedSecondaryMaterial = Matrix4.Empty;
-    public static ToolKind PrintStageCurrent = ToolKind.None;
     public static List<StlModel> SelectedParts = new List<StlModel>();
     public static ToolMode2 InputModeCurrent = ToolMode2.None;
     public static bool isGridSnap = false;
-    private static uint currentId = 1000;
     public static List<System.Drawing.Color> CustomColors = new List<System.Drawing.Color>();
-    public static List<SKColor> PaletteColors = new List<SKColor>();
     private static bool isSlicing;
     private static bool isBusy;
     public static bool isSnapping = false;
     private static bool isPreviewing;
     private static float previewHeight;
     private static bool isLocked;
-    private static bool isDirty;
-    private static int colorIndex;
     private static bool isSelecting;
     private static bool isMoving;
     private static bool isRendering;
@@ -283,21 +267,6 @@ public static partial class Workspace
         }
     }
 
-    public static List<StlModel> GetSelectedParts()
-    {
-        return Parts.Where(o => o.IsLocked()).Where(o => o.GetState() == PartState.Normal).ToList();
-    }
-
-    public static List<FLinkedCopy> GetLinkedCopies()
-    {
-        return LinkedCopies2.Where(o => o.IsLocked()).ToList();
-    }
-
-    public static List<StlModel> GetVisibleParts()
-    {
-        return Parts.Where(o => o.IsVisible()).Where(o => o.GetState() == PartState.Normal).ToList();
-    }
-
     /// <summary>
     /// Keeps parts whose base footprint overlaps the build area, sorted by label. A part that
     /// crosses the X or Y edge is kept only when SliceClipping is non-zero. A part entirely outside
@@ -353,21 +322,6 @@ public static partial class Workspace
         return list;
     }
 
-    public static int CountSelectedParts()
-    {
-        return GetSelectedParts().Count;
-    }
-
-    public static int CountLinkedCopies()
-    {
-        return GetLinkedCopies().Count;
-    }
-
-    public static int CountVisibleParts()
-    {
-        return GetVisibleParts().Count;
-    }
-
     /// <summary>
     /// No visible parts gives 0. One visible part gives 1 even if it is not selected. Otherwise the
     /// count of selected parts is returned, matching GetPartsForDisplay.
@@ -393,32 +347,6 @@ public static partial class Workspace
             return GetVisibleParts();
         }
         return GetSelectedParts();
-    }
-
-    /// <summary>
-    /// Only one level is saved. A second push overwrites it. A pop without a push sets Scene to
-    /// null.
-    /// </summary>
-    public static void PushScene()
-    {
-        savedScene = Scene;
-        Scene = new CommandHistory();
-    }
-
-    public static void PopScene()
-    {
-        Scene = savedScene;
-        savedScene = null;
-    }
-
-    public static Machine GetMachine()
-    {
-        return currentMachine;
-    }
-
-    public static void SetMachine(Machine value)
-    {
-        currentMachine = value;
     }
 
     /// <summary>
@@ -448,39 +376,6 @@ public static partial class Workspace
     }
 
     /// <summary>
-    /// The value defaults to 30 and is clamped to 0..90. The overhang angle adds 30 and is clamped
-    /// again, so 45 gives 75 and 70 gives 90.
-    /// </summary>
-    public static float GetCriticalAngle()
-    {
-        float num = 30f;
-        if (GetSupportProfile() != null)
-        {
-            num = GetSupportProfile().CriticalAngle;
-        }
-        else if (GetMachine() != null)
-        {
-            num = GetMachine().CriticalBuildAngle;
-        }
-        return MathHelper.ClampFloat(num, 0f, 90f);
-    }
-
-    public static float GetOverhangAngle()
-    {
-        return MathHelper.ClampFloat(GetCriticalAngle() + 30f, 0f, 90f);
-    }
-
-    public static PrintProfile GetPrintProfile()
-    {
-        return currentPrintProfile;
-    }
-
-    public static void SetPrintProfile(PrintProfile value)
-    {
-        currentPrintProfile = value;
-    }
-
-    /// <summary>
     /// An unknown id leaves the profile null. RecomputeSlices then returns without doing anything.
     /// </summary>
     public static void SelectPrintProfile(Guid profileId)
@@ -502,26 +397,6 @@ public static partial class Workspace
         }
     }
 
-    /// <summary>
-    /// With no profile chosen, this falls back to the machine's first support profile, so the
-    /// machine needs at least one.
-    /// </summary>
-    public static SupportProfile GetSupportProfile()
-    {
-        if (currentSupportProfile == null)
-        {
-            return GetMachine().supportprofiles.First();
-        }
-        return currentSupportProfile;
-    }
-
-    public static void SetSupportProfile(SupportProfile value)
-    {
-        currentSupportProfile = value;
-        // Published on every set, including null.
-        MessageBus.GetInstance().Publish<SupportProfileChangedMessage>(new SupportProfileChangedMessage());
-    }
-
     public static void NotifyEditorSupportChanged()
     {
         if (AppHost.GetPrinters() == null)
@@ -536,46 +411,6 @@ public static partial class Workspace
         {
             profilePanel.ApplyProfile(currentSupportProfile);
         }
-    }
-
-    public static FSettings GetSettings()
-    {
-        return currentSettings;
-    }
-
-    public static void SetSettings(FSettings value)
-    {
-        currentSettings = value;
-    }
-
-    public static LogMessageHandler GetEditorState()
-    {
-        return editorState;
-    }
-
-    public static void SetEditorState(LogMessageHandler value)
-    {
-        editorState = value;
-    }
-
-    public static StatusCallback GetStateRef()
-    {
-        return stateRef;
-    }
-
-    public static void SetStateRef(StatusCallback value)
-    {
-        stateRef = value;
-    }
-
-    public static CompletionCallback GetResultCallback()
-    {
-        return resultCallback;
-    }
-
-    public static void SetResultCallback(CompletionCallback value)
-    {
-        resultCallback = value;
     }
 
     public static void RebuildScene()
@@ -1101,81 +936,6 @@ public static partial class Workspace
     public static void SetIsLocked(bool value)
     {
         isLocked = value;
-    }
-
-    public static bool GetIsDirty()
-    {
-        return isDirty;
-    }
-
-    public static void SetIsDirty(bool value)
-    {
-        isDirty = value;
-    }
-
-    /// <summary>
-    /// Returns the first id of a block of count ids. For example, 1000 with count 5 returns 1000
-    /// and leaves 1005. The arithmetic goes through int with no overflow check.
-    /// </summary>
-    public static uint NextId(int count)
-    {
-        uint num = currentId;
-        currentId = (uint)((int)currentId + count);
-        return num;
-    }
-
-    public static uint GetCurrentId()
-    {
-        return currentId;
-    }
-
-    public static void ResetId()
-    {
-        currentId = 11U;
-    }
-
-    public static int GetColorIndex()
-    {
-        return colorIndex;
-    }
-
-    public static void SetColorIndex(int value)
-    {
-        colorIndex = value;
-    }
-
-    /// <summary>
-    /// The index runs 1 through 8 and wraps from 9 back to 1, so the palette lookup uses entries 0
-    /// to 7. The index advances even when material or default colours are returned.
-    /// </summary>
-    public static SKColor NextPartColor()
-    {
-        SetColorIndex(GetColorIndex() + 1);
-        if (GetColorIndex() == 9)
-        {
-            SetColorIndex(1);
-        }
-        if (PaletteColors.Count == 0)
-        {
-            PaletteColors.Add(SKColors.DodgerBlue);
-            PaletteColors.Add(SKColors.LimeGreen);
-            PaletteColors.Add(SKColors.DarkMagenta);
-            PaletteColors.Add(SKColors.LightCoral);
-            PaletteColors.Add(SKColors.Violet);
-            PaletteColors.Add(SKColors.Khaki);
-            PaletteColors.Add(SKColors.DarkSeaGreen);
-            PaletteColors.Add(SKColors.OliveDrab);
-            PaletteColors.Add(SKColors.YellowGreen);
-        }
-        if (GetSettings().UseMaterialColors)
-        {
-            return GetPrintProfile().GetPreviewColor();
-        }
-        if (GetSettings().RandomColors)
-        {
-            return PaletteColors[GetColorIndex() - 1];
-        }
-        return GetSettings().ObjectDefaultColor;
     }
 
     public static bool GetIsSelecting()
