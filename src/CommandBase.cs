@@ -8,7 +8,7 @@ using SkiaSharp;
 /// shortcut, and enabled, visible and checked states that the toolbar entries registered in
 /// GetToolbarEntries follow. Activate runs the command through OnExecute.
 /// </summary>
-public abstract class CommandBase : ICommandItem
+public abstract partial class CommandBase : ICommandItem
 {
 	private readonly string id;
 
@@ -268,13 +268,5 @@ public abstract class CommandBase : ICommandItem
 	/// </summary>
 	public virtual void RefreshState()
 	{
-	}
-
-	/// <summary>
-	/// Makes kind the workspace's current tool (the same kind again leaves the tool).
-	/// </summary>
-	protected void SetActiveTool(Workspace.ToolKind kind)
-	{
-		Workspace.ChangePrintStage(kind, false);
 	}
 }
