@@ -50,7 +50,7 @@ internal sealed class KeyboardController
         foreach (CommandBase candidate in ToolBarRegistry.ViewToolBarGroup.GetCommands())
         {
             command = candidate;
-            if (command.__nf92daa097cb97b9f311513a4() && command.__n02eee556930c44abe77176db() && command.__n9c5453ea32f42cd672203c7a() && this.mainWindow.GetIsRunning() && command.GetShortcut() == fKey)
+            if (command.IsEnabled() && command.IsVisible() && command.__n9c5453ea32f42cd672203c7a() && this.mainWindow.GetIsRunning() && command.GetShortcut() == fKey)
             {
                 command.Activate();
             }
@@ -282,8 +282,8 @@ internal sealed class KeyboardController
         this.Canvas.CreateProgressBar();
         this.Canvas.RelayoutWidgets();
         this.Canvas.RefreshView();
-        ToolBarRegistry.sln.__n4cdb907c5a85a67d814ed9ed();
-        ToolBarRegistry.slu.__n4cdb907c5a85a67d814ed9ed();
+        ToolBarRegistry.sln.Activate();
+        ToolBarRegistry.slu.Activate();
         this.ResetState();
         FileImportExport.ImportPendingFiles();
     }
@@ -332,7 +332,7 @@ internal sealed class KeyboardController
                     CommandBase command = ToolBarRegistry.FindCommand(ftoolbar.CommandsIds[i]);
                     if (command != null)
                     {
-                        command.__n96393220e94fb667439825c3(KeyShortcutExtensions.ParseShortcut(ftoolbar.FShortCuts[i]));
+                        command.SetShortcut(KeyShortcutExtensions.ParseShortcut(ftoolbar.FShortCuts[i]));
                     }
                 }
             }
@@ -358,7 +358,7 @@ internal sealed class KeyboardController
                         foreach (string b in ftoolbar.CommandsIds)
                         {
                             CommandBase command = ToolBarRegistry.FindCommand(b);
-                            if (command != null && command.__n02eee556930c44abe77176db())
+                            if (command != null && command.IsVisible())
                             {
                                 list.Add(command);
                             }
@@ -374,7 +374,7 @@ internal sealed class KeyboardController
                 foreach (string b2 in ftoolbar3.CommandsIds)
                 {
                     CommandBase command2 = ToolBarRegistry.FindCommand(b2);
-                    if (command2 != null && command2.__n02eee556930c44abe77176db())
+                    if (command2 != null && command2.IsVisible())
                     {
                         list2.Add(command2);
                     }
@@ -395,7 +395,7 @@ internal sealed class KeyboardController
                 CommandBase command = ToolBarRegistry.FindCommand(b);
                 // Menus take a command only if it is found and passes two checks; toolbars require
                 // just the first of these.
-                if (command != null && command.__n02eee556930c44abe77176db() && command.__n192fbdb678b11e082e353632())
+                if (command != null && command.IsVisible() && command.__n192fbdb678b11e082e353632())
                 {
                     list.Add(command);
                 }
@@ -416,7 +416,7 @@ internal sealed class KeyboardController
             foreach (string b in ftoolbar.CommandsIds)
             {
                 CommandBase command = ToolBarRegistry.FindCommand(b);
-                if (command != null && command.__n02eee556930c44abe77176db())
+                if (command != null && command.IsVisible())
                 {
                     this.mainWindow.ExecuteCommand(command);
                 }
