@@ -13,7 +13,7 @@ internal sealed class ActivePrinterSync : BaseTool {
         updateAttachment();
     }
 
-    protected override IRefreshable GetTarget() {
+    protected override IRefreshable GetView() {
         return attachmentView;
     }
 

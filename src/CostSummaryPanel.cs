@@ -6,7 +6,7 @@ using System.Text;
 /// Shows the triangle counts for the selected models before and after reducing them by the percent
 /// held in Host's index, and starts the simplifier.
 /// </summary>
-internal sealed class CostSummaryPanel : MeshErrorBase
+internal sealed class CostSummaryPanel : BaseTool
 {
     public readonly IValueControl Host;
 
@@ -19,17 +19,17 @@ internal sealed class CostSummaryPanel : MeshErrorBase
         control.AddSelectionChanged(OnSelectionChanged);
         control.__n72c7fe395e5cbed0ea3f50ed(delegate
         {
-            // uen is true while Recalculate writes to Host, so a change it causes does not start
+            // isUpdating is true while Recalculate writes to Host, so a change it causes does not start
             // another Recalculate.
-            if (!uen)
+            if (!isUpdating)
             {
-                Recalculate();
+                RefreshState();
             }
         });
         control.__n01dd2bf68547b8142639eef3(Workspace.onv().UIReduce);
         MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
         MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
-        Recalculate();
+        RefreshState();
     }
 
     private void OnSelectionChanged(object sender, EventArgs e)
@@ -44,25 +44,25 @@ internal sealed class CostSummaryPanel : MeshErrorBase
             }
             // Host stays disabled until OnSimplifyFinished enables it again.
             Host.__ncd0698ffb8c0c4add5b1f9b8(false);
-            Workspace.omq(new MeshSimplifier(new LogMessageHandler(__n482add927d06e5fc03e02bbb), new CompletionCallback(OnSimplifyFinished), Workspace.onh().ToList(), Host.GetIndex(), Host.IsActive()));
-            __n8ed50e35cb657afa7f4cf72f();
+            Workspace.omq(new MeshSimplifier(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSimplifyFinished), Workspace.onh().ToList(), Host.GetIndex(), Host.IsActive()));
+            StartRunning();
         }
         else
         {
-            __ne1f259ca4ac153d5c11eeea6();
+            CancelJob();
         }
     }
 
     private void OnClosed(ClosedMessage message)
     {
-        __ne1f259ca4ac153d5c11eeea6();
+        CancelJob();
     }
 
     private void OnSimplifyFinished(bool silent, object source, string text)
     {
         // The UI work goes through uep on Host, so it runs on Host's dispatcher whichever thread
         // the callback arrives on.
-        uep((IUiDispatcher)Host, () =>
+        RunOnUi((IUiDispatcher)Host, () =>
         {
             Workspace.omp().SetMessage(text);
             // The batch is applied only when not silent and no message text came back.
@@ -72,24 +72,24 @@ internal sealed class CostSummaryPanel : MeshErrorBase
                 Workspace.Scene.ExecuteCommand(batch, false);
             }
 
-            __ne5d893f0c4e4edb1ea07690b(ResourceStrings.hnx());
+            SetStatus(ResourceStrings.hnx());
             Host.__ncd0698ffb8c0c4add5b1f9b8(true);
         });
     }
 
     private void OnBatchChanged(BatchChangedArgs args)
     {
-        Recalculate();
+        RefreshState();
     }
 
-    protected override void Recalculate()
+    protected override void RefreshState()
     {
         // Nothing is recalculated while omp() returns an object.
         if (Workspace.omp() != null)
         {
             return;
         }
-        uen = true;
+        isUpdating = true;
         Host.__ncd0698ffb8c0c4add5b1f9b8(Workspace.ong() > 0);
         Host.SetTitle2(Host.GetIndex().ToString() + StringTable.GetString(-1394825146));
         if (Workspace.ong() > 0)
@@ -115,7 +115,7 @@ internal sealed class CostSummaryPanel : MeshErrorBase
         {
             Host.SetLabel(string.Empty);
         }
-        uen = false;
+        isUpdating = false;
     }
 
     public override void Dispose()

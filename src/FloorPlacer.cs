@@ -38,7 +38,7 @@ internal sealed class FloorPlacer : BaseTool
         Regenerate();
     }
 
-    protected override IRefreshable __ne09d08cfd6d0f24c0a27ec96() 
+    protected override IRefreshable GetView() 
     { 
         return settings; 
     }
@@ -295,8 +295,8 @@ internal sealed class FloorPlacer : BaseTool
 
     private void Regenerate()
     {
-        // uen stays true only while the preview is being rebuilt.
-        uen = true;
+        // isUpdating stays true only while the preview is being rebuilt.
+        isUpdating = true;
 
         // Old floor warnings are cleared first, so any warning shown comes from this build only.
         ClearFloorMessages();
@@ -307,7 +307,7 @@ internal sealed class FloorPlacer : BaseTool
 
         AppHost.GetStorage().Canvas.ubv(preview, default(Matrix4?));
 
-        uen = false;
+        isUpdating = false;
 
         AppHost.GetStorage().Canvas.Redraw(false);
     }

@@ -115,7 +115,7 @@ internal static class FileImportExport
         // Runs a toolbar action when no operation is active, before the file checks below.
         if (Workspace.omp() == null)
         {
-            ToolBarRegistry.slg.__n4cdb907c5a85a67d814ed9ed();
+            ToolBarRegistry.slg.Activate();
         }
         FileInfo fileInfo = new FileInfo(path);
         // The extension is lowercased and the separator stripped so it can be compared with the
@@ -447,7 +447,7 @@ internal static class FileImportExport
             }
             if (ToolBarRegistry.sks.lip)
             {
-                ToolBarRegistry.sks.__n4cdb907c5a85a67d814ed9ed(EventArgs.Empty);
+                ToolBarRegistry.sks.ActivateWithArgs(EventArgs.Empty);
             }
             // Consumes the flag set on the export path; the shown failure branches of ExportFile
             // clear it without calling this follow-up.

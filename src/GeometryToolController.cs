@@ -29,7 +29,7 @@ internal sealed class GeometryToolController : BaseTool
 		aSettings.AddOptionChanged(OnOptionChanged);
 		aSettings.AddDensityChanged(delegate
 		{
-			if (!uen)
+			if (!isUpdating)
 			{
 				AppHost.GetStorage().Canvas.uca();
 				RequestRefresh();
@@ -40,7 +40,7 @@ internal sealed class GeometryToolController : BaseTool
 		RequestRefresh();
 	}
 
-	protected override IRefreshable GetTool()
+	protected override IRefreshable GetView()
 	{
 		return settings;
 	}
@@ -61,7 +61,7 @@ internal sealed class GeometryToolController : BaseTool
 
 	private void OnMaterialChanged(object sender, EventArgs e)
 	{
-		if (!uen)
+		if (!isUpdating)
 		{
 			AppHost.GetStorage().Canvas.uca();
 			ClearSelection();
@@ -71,7 +71,7 @@ internal sealed class GeometryToolController : BaseTool
 
 	private void OnOptionChanged(object sender, EventArgs e)
 	{
-		if (!uen)
+		if (!isUpdating)
 		{
 			RequestRefresh();
 		}
@@ -182,7 +182,7 @@ internal sealed class GeometryToolController : BaseTool
 
 	private void RequestRefresh()
 	{
-		uep((IUiDispatcher)settings, Refresh);
+		RunOnUi((IUiDispatcher)settings, Refresh);
 	}
 
 	private void OnStateChanged(object sender, EventArgs e)
@@ -504,7 +504,7 @@ internal sealed class GeometryToolController : BaseTool
 	{
 		// This flag is raised while the panel is rebuilt, so setter calls below that fire the
 		// material, option or density handlers do not clear the path or start another refresh.
-		uen = true;
+		isUpdating = true;
 		AppHost.GetStorage().Canvas.ubu(true);
 		AppHost.GetStorage().Canvas.ubt();
 		previewCount = 0;
@@ -553,7 +553,7 @@ internal sealed class GeometryToolController : BaseTool
 		ProcessPath(false);
 		// The secondary action is enabled only when the preview drew at least one item.
 		settings.SetSecondary(previewCount > 0);
-		uen = false;
+		isUpdating = false;
 		AppHost.GetStorage().Canvas.Redraw(false);
 	}
 }

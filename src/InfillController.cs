@@ -5,7 +5,7 @@ using System.Linq;
 /// Subscribes to the message bus in the constructor. Dispose unsubscribes and writes the view's
 /// value back to UIInfill, the setting the constructor loaded.
 /// </summary>
-internal sealed class InfillController : MeshErrorBase
+internal sealed class InfillController : BaseTool
 {
 	public readonly ISupportView modelHost;
 
@@ -21,23 +21,23 @@ internal sealed class InfillController : MeshErrorBase
 			if (modelHost.__n3c319210f2f0957e72f04009() != ResourceStrings.gcz())
 			{
 				modelHost.__ncd0698ffb8c0c4add5b1f9b8(false);
-				Workspace.omq(new RotarySliceJob(new LogMessageHandler(__n482add927d06e5fc03e02bbb), new CompletionCallback(OnSliceCompleted), Workspace.onh().ToList(), modelHost.GetMaxValue(), modelHost.GetMinValue(), modelHost.GetIsAnimated()));
-				__n8ed50e35cb657afa7f4cf72f();
+				Workspace.omq(new RotarySliceJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSliceCompleted), Workspace.onh().ToList(), modelHost.GetMaxValue(), modelHost.GetMinValue(), modelHost.GetIsAnimated()));
+				StartRunning();
 			}
 			else
 			{
-				__ne1f259ca4ac153d5c11eeea6();
+				CancelJob();
 			}
 		};
 		host.__n01dd2bf68547b8142639eef3(Workspace.onv().UIInfill);
 		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
-		__n3502f32d17759689b989e11b();
+		RefreshState();
 	}
 
 	private void OnClosed(ClosedMessage message)
 	{
-		__ne1f259ca4ac153d5c11eeea6();
+		CancelJob();
 	}
 
 	/// <summary>
@@ -51,23 +51,23 @@ internal sealed class InfillController : MeshErrorBase
 		call.ErrorMessage = errorMessage;
 		call.Payload = payload;
 		call.Owner = this;
-		uep((IUiDispatcher)modelHost, new Action(call.Run));
+		RunOnUi((IUiDispatcher)modelHost, new Action(call.Run));
 	}
 
 	private void OnBatchChanged(BatchChangedArgs args)
 	{
-		__n3502f32d17759689b989e11b();
+		RefreshState();
 	}
 
-	protected override void __n3502f32d17759689b989e11b()
+	protected override void RefreshState()
 	{
-		// Only acts when omp() is null. The view is enabled only when ong() is above zero. uen is
+		// Only acts when omp() is null. The view is enabled only when ong() is above zero. isUpdating is
 		// true only while that call runs.
 		if (Workspace.omp() == null)
 		{
-			uen = true;
+			isUpdating = true;
 			modelHost.__ncd0698ffb8c0c4add5b1f9b8(Workspace.ong() > 0);
-			uen = false;
+			isUpdating = false;
 		}
 	}
 
@@ -98,7 +98,7 @@ internal sealed class InfillController : MeshErrorBase
 				Workspace.Scene.ExecuteCommand(batch, false);
 				if (Owner.modelHost.GetIsReversed())
 				{
-					ToolBarRegistry.slx.__n4cdb907c5a85a67d814ed9ed();
+					ToolBarRegistry.slx.Activate();
 				}
 				// FinishInfillShowTip is cleared and saved only when the dialog call returns true.
 				if (Workspace.onv().FinishInfillShowTip && AppHost.GetTheme().MatchImage(ResourceStrings.ick() + StringTable.GetString(-1394825670) + ResourceStrings.iea(), ResourceStrings.icr(), BitmapCache.GetCachedBitmap022()))
@@ -113,7 +113,7 @@ internal sealed class InfillController : MeshErrorBase
 				// exist here.
 				Workspace.omp().SetMessage(ErrorMessage);
 			}
-			Owner.__ne5d893f0c4e4edb1ea07690b(ResourceStrings.gse());
+			Owner.SetStatus(ResourceStrings.gse());
 			// Every outcome re-enables the view that the value handler disabled.
 			Owner.modelHost.__ncd0698ffb8c0c4add5b1f9b8(true);
 		}

@@ -282,8 +282,8 @@ internal sealed class KeyboardController
         this.Canvas.CreateProgressBar();
         this.Canvas.RelayoutWidgets();
         this.Canvas.RefreshView();
-        ToolBarRegistry.sln.__n4cdb907c5a85a67d814ed9ed();
-        ToolBarRegistry.slu.__n4cdb907c5a85a67d814ed9ed();
+        ToolBarRegistry.sln.Activate();
+        ToolBarRegistry.slu.Activate();
         this.ResetState();
         FileImportExport.ImportPendingFiles();
     }

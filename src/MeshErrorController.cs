@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-internal sealed class MeshErrorController : MeshErrorBase
+internal sealed class MeshErrorController : BaseTool
 {
 	public readonly ILayerSettings View;
 
@@ -14,7 +14,7 @@ internal sealed class MeshErrorController : MeshErrorBase
 		wnd.AddStarted(new EventHandler(OnIssueToggled));
 		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
-		Recalculate();
+		RefreshState();
 	}
 
 	/// <summary>
@@ -71,22 +71,22 @@ internal sealed class MeshErrorController : MeshErrorBase
 		if (Workspace.GetSession() == null)
 		{
 			Workspace.SetSession(new MeshRepairJob(new LogMessageHandler(OnLogMessage), new StatusCallback(OnRepairStatus), Workspace.GetStlModels()));
-			OnRepairStarted();
+			StartRunning();
 			return;
 		}
-		StopRepair();
+		CancelJob();
 	}
 
 	private void OnClosed(ClosedMessage message)
 	{
-		StopRepair();
+		CancelJob();
 	}
 
 	private void OnRepairStatus(bool success, string message)
 	{
 		// The repair reports from outside the UI flow, so the log and status writes are marshaled
 		// through the view.
-		InvokeOnUi(View, new Action(() =>
+		RunOnUi(View, new Action(() =>
 		{
 			ISessionScope session = Workspace.GetSession();
 			session.SetMessage(message);
@@ -101,18 +101,18 @@ internal sealed class MeshErrorController : MeshErrorBase
 		{
 			return;
 		}
-		Recalculate();
+		RefreshState();
 	}
 
-	protected override void Recalculate()
+	protected override void RefreshState()
 	{
 		if (Workspace.GetSession() != null)
 		{
 			return;
 		}
-		// IsUpdating stays true while the view is written, and is cleared even when the handle
+		// isUpdating stays true while the view is written, and is cleared even when the handle
 		// check skips counting.
-		IsUpdating = true;
+		isUpdating = true;
 		View.SetEnabled(Workspace.GetModelCount() > 0);
 		// Without a window handle only the enabled state is set, and the counts are left
 		// untouched.
@@ -180,7 +180,7 @@ internal sealed class MeshErrorController : MeshErrorBase
 			View.SetLiftSpeed(num8);
 			View.SetRetractSpeed(num9);
 		}
-		IsUpdating = false;
+		isUpdating = false;
 	}
 
 	public override void Dispose()

@@ -16,7 +16,7 @@ internal sealed class MirrorViewController : BaseTool
         UpdateEnabledState();
     }
 
-    protected override IRefreshable SourceView()
+    protected override IRefreshable GetView()
     {
         return _UIRevvitManager;
     }
@@ -151,10 +151,10 @@ internal sealed class MirrorViewController : BaseTool
 
     private void UpdateEnabledState()
     {
-        createSilent = true;
+        isUpdating = true;
         // Enabled only while at least one support is selected.
         this._UIRevvitManager.SetEnabled((Workspace.GetSelectedSupportCount() > 0));
-        createSilent = false;
+        isUpdating = false;
     }
 
     public override void Dispose()

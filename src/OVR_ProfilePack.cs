@@ -24,10 +24,7 @@ internal sealed class PrinterSettingsPresenter : BaseTool
         MessageBus.GetInstance().ForEachItem<ProfileUpdatedMessage>(OnProfileUpdated);
     }
 
-    protected override IRefreshable View
-    {
-        get { return m_panelMainContent; }
-    }
+    protected override IRefreshable GetView() => m_panelMainContent;
 
     /// <summary>
     /// m_noLoadPrintProfile is set while the user's own change is being written to the workspace.

@@ -3,7 +3,7 @@ using MiteZa.objects;
 using System;
 using System.Linq;
 
-internal sealed class PagePanelController : MeshErrorBase
+internal sealed class PagePanelController : BaseTool
 {
 	public readonly IImageProperties Panel;
 	/// <summary>
@@ -22,14 +22,14 @@ internal sealed class PagePanelController : MeshErrorBase
 		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
 		a.SetImage(BitmapCache.GetCachedBitmap004());
-		Refresh();
+		RefreshState();
 	}
 	private void OnValueChanged(object sender, EventArgs e)
 	{
 		// Refresh sets control values itself, so change events raised during it are ignored.
-		if (isBusy)
+		if (isUpdating)
 			return;
-		Refresh();
+		RefreshState();
 	}
 	private void OnApplyClick(object sender, EventArgs e)
 	{
@@ -60,7 +60,7 @@ internal sealed class PagePanelController : MeshErrorBase
 	private void OnJobCompleted(bool hasErrors, object obj, string error)
 	{
 		object item = obj;
-		RunOnUiThread((IUiDispatcher)Panel, delegate
+		RunOnUi((IUiDispatcher)Panel, delegate
 		{
 			Workspace.GetRunningJob().Finish(error);
 			if (!hasErrors && string.IsNullOrEmpty(error))
@@ -78,14 +78,14 @@ internal sealed class PagePanelController : MeshErrorBase
 	}
 	private void OnBatchChanged(BatchChangedArgs a)
 	{
-		Refresh();
+		RefreshState();
 	}
-	protected override void Refresh()
+	protected override void RefreshState()
 	{
 		// Settings are left alone while a job runs.
 		if (Workspace.GetRunningJob() != null)
 			return;
-		isBusy = true;
+		isUpdating = true;
 		Panel.SetApplyEnabled(Workspace.GetSelectedCount() > 0);
 		Panel.SetZoomText(Panel.GetZoomValue().ToString() + StringTable.Get(-1394825146));
 		Panel.SetOpacityText(Panel.GetOpacityValue().ToString() + StringTable.Get(-1394825146));
@@ -122,7 +122,7 @@ internal sealed class PagePanelController : MeshErrorBase
 		{
 			Panel.SetInfoText(string.Empty);
 		}
-		isBusy = false;
+		isUpdating = false;
 	}
 	/// <summary>
 	/// Unsubscribes both handlers and saves the tooltip back into the settings.

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using MiteZa.objects;
 
-internal sealed class PanelController : MeshErrorBase
+internal sealed class PanelController : BaseTool
 {
 	public readonly ISliceSettingsView Presenter;
 	private bool isRunning;
@@ -12,18 +12,18 @@ internal sealed class PanelController : MeshErrorBase
 	private void OnBatchChanged(BatchChangedArgs args)
 	{
 		DrawHub.WriteDebug(StringTable.lkx(-1394791402));
-		UpdateControlState();
+		RefreshState();
 	}
 
 	private void OnItemChanged(ItemChangedArgs args)
 	{
 		DrawHub.WriteDebug(StringTable.lkx(-1394791415));
-		UpdateControlState();
+		RefreshState();
 	}
 
 	private void OnToolButtonClick(object sender, EventArgs e)
 	{
-		ToolBarRegistry.sms.__n4cdb907c5a85a67d814ed9ed();
+		ToolBarRegistry.sms.Activate();
 	}
 
 	private void OnStartClick(object sender, EventArgs e)
@@ -51,7 +51,7 @@ internal sealed class PanelController : MeshErrorBase
 			{
 				return;
 			}
-			Workspace.omq(new PlacementSolver(new LogMessageHandler(__n482add927d06e5fc03e02bbb), new StatusCallback(ShowStatusAsync), Workspace.onk(), items, Presenter.GetLayerCount(), Presenter.GetGoal(), Presenter.__n9f1f1b9beae99659b1107206(), Presenter.__ncd695a372b891ecec3dc652e()));
+			Workspace.omq(new PlacementSolver(new LogMessageHandler(OnLogMessage), new StatusCallback(ShowStatusAsync), Workspace.onk(), items, Presenter.GetLayerCount(), Presenter.GetGoal(), Presenter.__n9f1f1b9beae99659b1107206(), Presenter.__ncd695a372b891ecec3dc652e()));
 			// Controls are locked only after the solver is handed over, and they stay locked until
 			// the status callback re-enables them.
 			Presenter.SetStartEnabled(false);
@@ -60,22 +60,22 @@ internal sealed class PanelController : MeshErrorBase
 			Presenter.SetLevelEnabled(false);
 			Presenter.SetWidthEnabled(false);
 			Presenter.SetThresholdEnabled(false);
-			__n8ed50e35cb657afa7f4cf72f();
+			StartRunning();
 			return;
 		}
-		__ne1f259ca4ac153d5c11eeea6();
+		CancelJob();
 	}
 
 	private void OnClosed(ClosedMessage message)
 	{
-		__ne1f259ca4ac153d5c11eeea6();
+		CancelJob();
 	}
 
 	public void ShowStatusAsync(bool done, string message)
 	{
 		// The solver may report from another thread, so the update is dispatched onto the view's
 		// UI thread.
-		uep((IUiDispatcher)Presenter, new StatusMessageUpdater() { Message = message, Parent = this }.ApplyMessage);
+		RunOnUi((IUiDispatcher)Presenter, new StatusMessageUpdater() { Message = message, Parent = this }.ApplyMessage);
 	}
 
 	private void OnResetSelectedClick(object sender, EventArgs e)
@@ -95,7 +95,7 @@ internal sealed class PanelController : MeshErrorBase
 		}
 	}
 
-	protected override void UpdateControlState()
+	protected override void RefreshState()
 	{
 		// While a session is active the controls are owned by the run, so state changes from
 		// events must not unlock them.
@@ -105,7 +105,7 @@ internal sealed class PanelController : MeshErrorBase
 		}
 		// The flag is set around the updates so that control changes made here can be told apart
 		// from user edits.
-		uen = true;
+		isUpdating = true;
 		if (Workspace.ojd == Workspace.ToolKind.AutoPlace)
 		{
 			Presenter.__n557d9b14830eab20f586b8f2(ResourceStrings.gkb());
@@ -137,7 +137,7 @@ internal sealed class PanelController : MeshErrorBase
 				Presenter.SetStartEnabled(true);
 			}
 		}
-		uen = false;
+		isUpdating = false;
 	}
 
 	public override void Dispose()
@@ -181,7 +181,7 @@ internal sealed class PanelController : MeshErrorBase
 			Parent.Presenter.SetLevelEnabled(true);
 			Parent.Presenter.SetWidthEnabled(true);
 			Parent.Presenter.SetThresholdEnabled(true);
-			Parent.__ne5d893f0c4e4edb1ea07690b(ResourceStrings.gaf());
+			Parent.SetStatus(ResourceStrings.gaf());
 		}
 	}
 }

@@ -11,17 +11,17 @@ internal sealed class PatternController : BaseTool
 
         patternModel.__n33086c76c5d39658948959b0((sender, e) => OnApplyClicked(sender, e));
         patternModel.__n076e0ad9d9734f66c8d61dbf((o, e) => {
-            uen = true;
-            // Store the grid product as the copy count; uen suppresses the count-changed handler
+            isUpdating = true;
+            // Store the grid product as the copy count; isUpdating suppresses the count-changed handler
             // so the grid the user typed is not recomputed.
             model.__n3de3e3d46498c9a93b92fe3f(model.__n5e8f7391d987ecf8a374920d() * model.__nf41ce0d50f766137ea577622() * model.__ndfbbcf7a70e33458a216b9b9());
-            uen = false;
+            isUpdating = false;
             UpdateState();
         });
         patternModel.__n54a963b12a6938853b8d3f6d((o, e) => {
             // Skip while the count is being written from the grid or during UpdateState, to avoid
             // a feedback loop.
-            if (uen) { return; }
+            if (isUpdating) { return; }
             // Grow the two counts alternately until their product covers the requested count, e.g.
             // 5 gives 1,1 → 2,1... ending at 3 and 2. A count of zero or less leaves both at 0.
             var fXb = 0; var fYb = 0; var fZb = 0;
@@ -40,7 +40,7 @@ internal sealed class PatternController : BaseTool
         UpdateState();
     }
 
-    protected override IRefreshable GetModel()
+    protected override IRefreshable GetView()
     {
         return model;
     }
@@ -51,12 +51,12 @@ internal sealed class PatternController : BaseTool
 
     private void UpdateState()
     {
-        // uen stays set while the model refreshes, so its change events do not re-derive the grid.
-        uen = true;
+        // isUpdating stays set while the model refreshes, so its change events do not re-derive the grid.
+        isUpdating = true;
         model.SetAllowUpdate(Workspace.ong() > 0);
         if (model.IsHandleCreated()) { model.__n8b4a0e966c67f42c70c0988d(!model.__ncfd75fee278bba4ed747cba9()); }
         DrawPreview();
-        uen = false;
+        isUpdating = false;
         AppHost.GetStorage().Canvas.Redraw(false);
     }
 
@@ -187,7 +187,7 @@ internal sealed class PatternController : BaseTool
 
         Workspace.Scene.ExecuteCommand(uoopGroup, false);
         ItemCommands.ExitEditMode();
-        ToolBarRegistry.slg.__n4cdb907c5a85a67d814ed9ed(EventArgs.Empty);
+        ToolBarRegistry.slg.ActivateWithArgs(EventArgs.Empty);
         UpdateState();
     }
 

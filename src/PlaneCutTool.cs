@@ -33,13 +33,13 @@ internal sealed class PlaneCutTool : BaseTool
 		UpdateState();
 	}
 
-	protected override IRefreshable SettingsView => m_parent;
+	protected override IRefreshable GetView() => m_parent;
 
 	private void PositionChanged(object? sender, EventArgs? e)
 	{
-		// UpdateState sets _ignoreUpdates while it writes the controls, so the events it raises do
+		// UpdateState sets isUpdating while it writes the controls, so the events it raises do
 		// not feed back here.
-		if (!_ignoreUpdates)
+		if (!isUpdating)
 		{
 			OnTransformChanged();
 			UpdateState();
@@ -123,9 +123,9 @@ internal sealed class PlaneCutTool : BaseTool
 
 	private void UpdateState()
 	{
-		InvokeOnUi((IUiDispatcher)m_parent, delegate
+		RunOnUi((IUiDispatcher)m_parent, delegate
 		{
-			_ignoreUpdates = true;
+			isUpdating = true;
 			if (AppHost.GetStorage().Canvas.stackPanelCutPlane != null)
 			{
 				m_parent.SetInverted(true);
@@ -136,7 +136,7 @@ internal sealed class PlaneCutTool : BaseTool
 				m_parent.SetInverted(false);
 				m_parent.SetLabelText(ResourceStrings.SelectObjectHint());
 			}
-			_ignoreUpdates = false;
+			isUpdating = false;
 		});
 	}
 

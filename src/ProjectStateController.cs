@@ -8,7 +8,7 @@ using MiteZa.io;
 using MiteZa.objects;
 using System.Diagnostics.CodeAnalysis;
 
-sealed class ProjectStateController : MeshErrorBase
+sealed class ProjectStateController : BaseTool
 {
     public readonly ITreeNode panel;
     public ProjectStateController(ITreeNode node) : base(node, ResourceStrings.MeshRepair())
@@ -54,8 +54,8 @@ sealed class ProjectStateController : MeshErrorBase
                 return;
             panel.SetLabel(String.Empty);
             isRunning = true;
-            Workspace.StartJob(new MeshRepairJob(OnLog, OnRepairCompleted, Workspace.GetSelectedParts().ToList(), panel.IsExpanded()));
-            ShowProgress();
+            Workspace.StartJob(new MeshRepairJob(OnLogMessage, OnRepairCompleted, Workspace.GetSelectedParts().ToList(), panel.IsExpanded()));
+            StartRunning();
         }
     }
     private void OnClosed(ClosedMessage a)

@@ -57,7 +57,7 @@ internal sealed class ScalePanel : BaseTool
 
     private void OnScaleZChanged(object sender, EventArgs e)
     {
-        if (uen)
+        if (isUpdating)
             return;
 
         // First() throws when nothing is selected. SyncAll disables these sliders when the count
@@ -72,7 +72,7 @@ internal sealed class ScalePanel : BaseTool
 
     private void OnScaleYChanged(object sender, EventArgs e)
     {
-        if (uen)
+        if (isUpdating)
             return;
 
         StlModel model = Workspace.onh().First();
@@ -82,7 +82,7 @@ internal sealed class ScalePanel : BaseTool
 
     private void OnScaleXChanged(object sender, EventArgs e)
     {
-        if (uen)
+        if (isUpdating)
             return;
 
         StlModel model = Workspace.onh().First();
@@ -92,7 +92,7 @@ internal sealed class ScalePanel : BaseTool
 
     private void OnUniformScaleChanged(object sender, EventArgs e)
     {
-        if (uen)
+        if (isUpdating)
             return;
         ApplyScale(sliders.GetOpacity(), true, ScaleMode.All);
     }
@@ -113,9 +113,9 @@ internal sealed class ScalePanel : BaseTool
 
     private void SyncAll()
     {
-        // uen stays raised while sliders are loaded, so the change handlers and ApplyScale ignore
+        // isUpdating stays raised while sliders are loaded, so the change handlers and ApplyScale ignore
         // these programmatic updates. It must be cleared at the end.
-        uen = true;
+        isUpdating = true;
         DrawHub.WriteDebug(StringTable.GetString(-1394790929));
 
         sliders.SetExtraEnabled(false);
@@ -170,7 +170,7 @@ internal sealed class ScalePanel : BaseTool
             sliders.SetScaleEnabled(false);
         }
         sliders.__n86f2b33a863314b9c36dc76b(sliders.GetOpacity().ToString("N4"));
-        uen = false;
+        isUpdating = false;
     }
 
     /// <summary>
@@ -183,7 +183,7 @@ internal sealed class ScalePanel : BaseTool
         float fx;
         float fy;
         float fz;
-        if (uen)
+        if (isUpdating)
             return;
 
         // isAutoRotate stays true only for the duration of the transform loop. It must be reset

@@ -11,22 +11,22 @@ internal sealed class SelectionSummary : BaseTool
 		holder = payloadHolder;
 		payloadHolder.DataContext = null;
 		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnActiveObjectsChanged);
-		Recalculate();
+		RefreshState();
 	}
 
-	protected override IRefreshable Model()
+	protected override IRefreshable GetView()
 	{
 		return holder;
 	}
 
 	private void OnActiveObjectsChanged(BatchChangedArgs args)
 	{
-		Recalculate();
+		RefreshState();
 	}
 
-	private void Recalculate()
+	private void RefreshState()
 	{
-		IsUpdating = true;
+		isUpdating = true;
 		if (Workspace.GetActiveObjectCount() == 0)
 		{
 			holder.DataContext = null;
@@ -82,7 +82,7 @@ internal sealed class SelectionSummary : BaseTool
 			total.SupportRatio = (total.VolumeSupportMm3 / total.VolumeMm3).ToString("#.0'%'");
 			holder.DataContext = total;
 		}
-		IsUpdating = false;
+		isUpdating = false;
 	}
 
 	public override void Dispose()

@@ -4,7 +4,7 @@ using MiteZa.objects;
 
 [Flag(1)]
 [FlagAttribute2(0)]
-internal sealed class ShrinkWrapHandler : MeshErrorBase
+internal sealed class ShrinkWrapHandler : BaseTool
 {
 	public readonly IPrintSettingsView m_setting;
 
@@ -18,7 +18,7 @@ internal sealed class ShrinkWrapHandler : MeshErrorBase
 		setting.AddStartClicked(ComputeStld);
 		setting.AddValueChanged(delegate(object _, EventArgs _)
 		{
-			if (!_ignoreUpdates)
+			if (!isUpdating)
 			{
 				RefreshState();
 			}
@@ -45,18 +45,18 @@ internal sealed class ShrinkWrapHandler : MeshErrorBase
 		}
 		else
 		{
-			StopShrinkWrap();
+			CancelJob();
 		}
 	}
 
 	private void OnSceneClosed(ClosedMessage message)
 	{
-		StopShrinkWrap();
+		CancelJob();
 	}
 
 	private void OnMethodAnviereOutlineAvailable(bool IsCancel, object? objRaw, string textual)
 	{
-		InvokeOnUi((IUiDispatcher)m_setting, delegate
+		RunOnUi((IUiDispatcher)m_setting, delegate
 		{
 			Workspace.GetRunningJob().ShowText(textual);
 			// The batch is applied only when not cancelled and with no error text, so a failed or
@@ -83,7 +83,7 @@ internal sealed class ShrinkWrapHandler : MeshErrorBase
 		{
 			return;
 		}
-		_ignoreUpdates = true;
+		isUpdating = true;
 		m_setting.SetInteractive(Workspace.GetSelectionCount() > 0);
 		m_setting.SetWarningVisible(false);
 		IPrintSettingsView uIShrinkWrap = m_setting;
@@ -114,7 +114,7 @@ internal sealed class ShrinkWrapHandler : MeshErrorBase
 		{
 			m_setting.SetInfoText(string.Empty);
 		}
-		_ignoreUpdates = false;
+		isUpdating = false;
 	}
 
 	public override void Dispose()

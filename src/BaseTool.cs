@@ -1,0 +1,117 @@
+using System;
+
+/// <summary>
+/// Base of the tool panels' presenters: a title, the view (GetView), a flag that is set while the tool
+/// writes to its view so that the view's change events are ignored, marshalling onto the UI thread, and
+/// the running job's progress shown in the view's title.
+/// </summary>
+internal abstract class BaseTool : IDisposable
+{
+	private readonly string title;
+
+	private readonly IDescribedSettings view;
+
+	protected bool isUpdating;
+
+	protected bool isRunning;
+
+	protected BaseTool(string title)
+	{
+		this.title = title;
+	}
+
+	protected BaseTool(IDescribedSettings view, string title)
+		: this(title)
+	{
+		this.view = view;
+		view.SetTitle(title);
+	}
+
+	public string GetTitle()
+	{
+		return title;
+	}
+
+	protected virtual IRefreshable GetView()
+	{
+		return view;
+	}
+
+	/// <summary>
+	/// Brings the view up to date with the workspace.
+	/// </summary>
+	protected virtual void RefreshState()
+	{
+	}
+
+	/// <summary>
+	/// Runs action on the dispatcher's thread; nothing runs once the dispatcher is gone.
+	/// </summary>
+	protected void RunOnUi(IUiDispatcher dispatcher, Action action)
+	{
+		if (dispatcher.IsDisposed() || !dispatcher.IsHandleCreated())
+		{
+			return;
+		}
+		if (dispatcher.InvokeRequired)
+		{
+			dispatcher.Invoke(action);
+		}
+		else
+		{
+			action();
+		}
+	}
+
+	/// <summary>
+	/// A running job's progress, shown in the view's title.
+	/// </summary>
+	protected void OnLogMessage(string message, int value, int maximum, string detail)
+	{
+		if (view == null)
+		{
+			return;
+		}
+		string text = maximum > 0 ? message + " " + (100 * value / maximum) + "%" : message;
+		RunOnUi(view, () => view.SetTitle(text));
+	}
+
+	protected void StartRunning()
+	{
+		isRunning = true;
+		if (view != null)
+		{
+			RunOnUi(view, () => view.SetTitle(ResourceStrings.GetProcessingText()));
+		}
+	}
+
+	/// <summary>
+	/// The job ended: shows text (usually the title) again.
+	/// </summary>
+	protected void SetStatus(string text)
+	{
+		isRunning = false;
+		if (view != null)
+		{
+			RunOnUi(view, () => view.SetTitle(text));
+		}
+	}
+
+	/// <summary>
+	/// Stops the workspace's running job, if any, and shows the title again.
+	/// </summary>
+	protected void CancelJob()
+	{
+		ISessionScope job = Workspace.omp();
+		if (job != null)
+		{
+			job.Dispose();
+			Workspace.omq(null);
+		}
+		SetStatus(title);
+	}
+
+	public virtual void Dispose()
+	{
+	}
+}
