@@ -604,4 +604,54 @@ public static class ControlHelper
 
         return;
     }
+
+    // Other names the forms and panels use for the calls above. A form is localized and set up as
+    // a dialog; a panel (UserControl) has its children localized and is prepared.
+    public static void Apply(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void Init(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void Initialize(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void SetControlLang(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void SetTooltip(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void setOnBack(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void uzs(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void ApplyLanguage(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void ApplyToolbarStyle(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void InitializeControl(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void InitializeForm(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void Translate(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void UpdateSkinControls(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void uzv(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void ApplyTheme(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void ApplyStyle(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void ApplyTheme(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void Prepare(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void apply(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void center(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void vad(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void ApplyStyle(UserControl form_base) => PrepareUserControl(form_base);
+    public static void ApplyTheme(UserControl form_base) => PrepareUserControl(form_base);
+    public static void LoadLanguageFile(UserControl form_base) => PrepareUserControl(form_base);
+    public static void SetSkinControl(UserControl form_base) => PrepareUserControl(form_base);
+    public static void vae(UserControl form_base) => PrepareUserControl(form_base);
+    public static void ApplyLanguage(UserControl form_base) => PrepareUserControl(form_base);
+    public static void SetTrackBarAdvice(TrackBar form, int value) => SetTrackBarValue(form, value);
+    public static void SetDecimalValue(NumericUpDown form, decimal value) => SetNumericValue(form, value);
+    public static void vaa(NumericUpDown form, decimal value) => SetNumericValue(form, value);
+    public static void SetValue(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static void SetValueSafe(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static void SetFloatValue(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static void SetNumericAdvice(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static void DecimalNumericUpDown(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static void vab(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static Bitmap ToBitmap(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap GetImage(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap ScaleBitmap(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap ScaleImage(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap SKBitmapToBitmap(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap VToBitmap(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap vai(SKBitmap sk) => ToBitmap2(sk);
+    public static SKBitmap VToSK(Image img, bool extractAlfa) => ImageToSkBitmap(img, extractAlfa);
+    public static SKBitmap vag(Image img, bool extractAlfa) => ImageToSkBitmap(img, extractAlfa);
+    public static Color ToColor(SKColor a) => ToDrawingColor(a);
+    public static Color vak(SKColor a) => ToDrawingColor(a);
 }

@@ -1258,6 +1258,10 @@ internal sealed class Geometry2 {
 
 		public static bool IsLeft(Point2D start,Point2D end,Point2D point) => IsLeftOf(start, end, point);
 
+		// A slice segment keeps its direction when its face's outward normal lies to its right,
+		// so outer outlines run counter-clockwise.
+		public static bool IsPerpendicular(Vector2 start,Vector2 end,Vector2 point) => IsRightOf(start, end, point);
+
 		public static double Interpolate(System.Collections.Generic.List<Point2D> points,double x) => InterpolateY(points, x);
 
 		public static System.Collections.Generic.List<Vector2> TranslatePath(System.Collections.Generic.List<Vector2> points,Vector2 offset) => ShiftPoints(points, offset);

@@ -66,10 +66,10 @@ public sealed partial class MachineExportSettingsPanel : UserControl, IMachineVi
 	/// ControlHelper rather than setting Value directly.
 	/// </summary>
 	public float InkjetCircularInnerRadiusMm { get => (float)numInkjetCircularInnerRadiusMm.Value; set => ControlHelper.DecimalNumericUpDown(numInkjetCircularInnerRadiusMm, value); }
-	public int NrOfSwaths { get => (int)numNrOfSwaths.Value; set => ControlHelper.NumericUpDown(numNrOfSwaths, value); }
+	public int NrOfSwaths { get => (int)numNrOfSwaths.Value; set => ControlHelper.SetNumericValue(numNrOfSwaths, value); }
 	public bool InkjetCircularOutputPng { get => chkInkjetCircularOutputPng.Checked; set => chkInkjetCircularOutputPng.Checked = value; }
 	public float SwathWidth { get => (float)numInkjetCircularSwathWidth.Value; set => ControlHelper.DecimalNumericUpDown(numInkjetCircularSwathWidth, value); }
-	public int SwathNozzleCount { get => (int)numInkjetCircularSwathNozzleCount.Value; set => ControlHelper.NumericUpDown(numInkjetCircularSwathNozzleCount, value); }
+	public int SwathNozzleCount { get => (int)numInkjetCircularSwathNozzleCount.Value; set => ControlHelper.SetNumericValue(numInkjetCircularSwathNozzleCount, value); }
 	/// <summary>
 	/// Tag mirrors Visible here too, the same as the inkjet section.
 	/// </summary>
@@ -100,8 +100,8 @@ public sealed partial class MachineExportSettingsPanel : UserControl, IMachineVi
 	/// Reading the port truncates the decimal to int. The range is whatever the control's Minimum
 	/// and Maximum allow.
 	/// </summary>
-	public int UdpServerPort { get => (int)numUdpServerPort.Value; set => ControlHelper.NumericUpDown(numUdpServerPort, value); }
-	public int UdpClientPort { get => (int)numUdpClientPort.Value; set => ControlHelper.NumericUpDown(numUdpClientPort, value); }
+	public int UdpServerPort { get => (int)numUdpServerPort.Value; set => ControlHelper.SetNumericValue(numUdpServerPort, value); }
+	public int UdpClientPort { get => (int)numUdpClientPort.Value; set => ControlHelper.SetNumericValue(numUdpClientPort, value); }
 	public bool UdpUploadStartAfterSlicing { get => chkUdpUploadStartAfterSlicing.Checked; set => chkUdpUploadStartAfterSlicing.Checked = value; }
 	/// <summary>
 	/// A null bitmap clears the preview and hides the box. Otherwise the bitmap is converted to a

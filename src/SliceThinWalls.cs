@@ -374,7 +374,7 @@ public sealed class MessageDialog2 : FormBase, IFileSettings, IInteractive, IFor
     {
         this.InitializeComponent();
         ControlHelper.Apply(this, null);
-        ControlHelper.Localize(this);
+        ControlHelper.ConfigureDialogForm(this);
     }
 
     public string OkButtonText

@@ -152,6 +152,8 @@ public struct Vector33 : IEquatable<Vector33>
 
 	public Vector2 abvm() => Xy();
 
+	public Vector33 ToVector3() => this;
+
 	public Vector2 ToXy() => Xy();
 
 	public Vector2 ToXY() => Xy();
