@@ -42,13 +42,13 @@ public sealed class AttachedObjectEditor : BaseForm, ISettingsEditor, IRefreshab
 
     public bool GetIsEditable() { return isEditable; }
 
-    public void SetIsEditable(bool value) { isEditable = value; }
+    public void SetFullView(bool value) { isEditable = value; }
 
     public bool GetActionEnabled() { return ResetButton.Enabled; }
 
     public void SetActionEnabled(bool value) { ResetButton.Enabled = value; }
 
-    public override Button GetActionButton() { return ResetButton; }
+    public override Button ActionButton => ResetButton;
 
     public bool GetActionVisible() { return ResetButton.Visible; }
 
@@ -56,11 +56,11 @@ public sealed class AttachedObjectEditor : BaseForm, ISettingsEditor, IRefreshab
 
     public void SetActionText(string value) { ResetButton.Text = value; }
 
-    public int GetPanelWidth() { return MainPanel.Width; }
+    public int GetPreviewWidth() { return MainPanel.Width; }
 
-    public int GetPanelHeight() { return MainPanel.Height; }
+    public int GetPreviewHeight() { return MainPanel.Height; }
 
-    public void SetPanelBackground(SKBitmap image)
+    public void SetPreviewImage(SKBitmap image)
     {
         if (MainPanel.BackgroundImage != null)
             MainPanel.BackgroundImage.Dispose();
@@ -88,7 +88,7 @@ public sealed class AttachedObjectEditor : BaseForm, ISettingsEditor, IRefreshab
         ResetButton.Click -= clickHandler;
     }
 
-    public Dictionary<string, PositionSettings> GetSettings()
+    public Dictionary<string, PositionSettings> GetPositionSettings()
     {
         Dictionary<string, PositionSettings> settingsControls = new Dictionary<string, PositionSettings>();
 
@@ -126,7 +126,7 @@ public sealed class AttachedObjectEditor : BaseForm, ISettingsEditor, IRefreshab
         return settingsControls;
     }
 
-    public void CopyControlsToSettings(FAttachedObjectSettings settings)
+    public void UpdateSettings(FAttachedObjectSettings settings)
     {
         for (int i = 0; i < SettingFields.Length; i++)
         {
@@ -143,7 +143,7 @@ public sealed class AttachedObjectEditor : BaseForm, ISettingsEditor, IRefreshab
         }
     }
 
-    public void BuildControlsFrom(FAttachedObjectSettings settings)
+    public void SetSettings(FAttachedObjectSettings settings)
     {
         MainPanel.SuspendLayout();
         MainPanel.Controls.Clear();
@@ -275,7 +275,7 @@ public sealed class AttachedObjectEditor : BaseForm, ISettingsEditor, IRefreshab
         MainPanel.ResumeLayout();
     }
 
-    public void AddSettingChanged(EventHandler handler)
+    public void AddChangedHandler(EventHandler handler)
     {
         SettingsChangedEvent += handler;
     }
@@ -305,7 +305,7 @@ public sealed class AttachedObjectEditor : BaseForm, ISettingsEditor, IRefreshab
         SettingsChangedEvent.Invoke(this, EventArgs.Empty);
     }
 
-    public void ApplyControlStates(Dictionary<string, PositionSettings> settings)
+    public void SetPositionSettings(Dictionary<string, PositionSettings> settings)
     {
         foreach (KeyValuePair<string, PositionSettings> pair in settings)
         {
@@ -327,7 +327,7 @@ public sealed class AttachedObjectEditor : BaseForm, ISettingsEditor, IRefreshab
         }
     }
 
-    public void EndPanelLayout()
+    public void Initialize()
     {
         MainPanel.ResumeLayout();
     }

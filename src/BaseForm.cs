@@ -13,14 +13,11 @@ public class BaseForm : System.Windows.Forms.UserControl, IRefreshable, IUiDispa
     /// <summary>
     /// Subclasses override this. With the default null, ClickDefaultButton does nothing.
     /// </summary>
-    public virtual System.Windows.Forms.Button GetDefaultButton()
-    {
-        return null;
-    }
+    public virtual System.Windows.Forms.Button ActionButton => null;
 
     public void ClickDefaultButton()
     {
-        GetDefaultButton()?.PerformClick();
+        ActionButton?.PerformClick();
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ public sealed partial class CaptureOptionsPanel : BaseForm, IMaterialSettings, I
     private ToolTip mainToolTip1;
     private RadioButton _RadioLayerAlternate;
 
-    public override System.Windows.Forms.Button ConfirmButton
+    public override System.Windows.Forms.Button ActionButton
     {
         get { return _button; }
     }

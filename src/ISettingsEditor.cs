@@ -3,31 +3,22 @@ using System.Collections.Generic;
 using MiteZa.objects;
 using SkiaSharp;
 
+/// <summary>
+/// Editor panel for one attached-object settings block: one control a field, over a preview
+/// picture of the part. Position settings place each control beside its spot in the picture.
+/// </summary>
 public interface ISettingsEditor : IRefreshable, IUiDispatcher {
-    void AddAttachedObject(FAttachedObjectSettings value);
-    void RemoveAttachedObject(FAttachedObjectSettings value);
-    Dictionary<string, PositionSettings> GetObjectProperties();
-    void SetObjectProperties(Dictionary<string, PositionSettings> value);
+    void SetFullView(bool value);
+    void SetSettings(FAttachedObjectSettings value);
+    void Initialize();
+    void AddChangedHandler(EventHandler value);
+    int GetPreviewWidth();
+    int GetPreviewHeight();
+    Dictionary<string, PositionSettings> GetPositionSettings();
+    void SetPositionSettings(Dictionary<string, PositionSettings> value);
+    void SetPreviewImage(SKBitmap value);
     /// <summary>
-    /// SKBitmap is IDisposable, so who disposes a replaced thumbnail must be agreed.
+    /// Copies the controls' values into the given settings block.
     /// </summary>
-    void SetObjectThumbnail(SKBitmap value);
-    int GetObjectId();
-    int GetVertexCount();
-    bool GetIsLocked();
-    void SetIsLocked(bool value);
-    bool GetIsSelected();
-    void SetIsSelected(bool value);
-    void SetObjectName(string value);
-    bool GetIsVisible();
-    void SetIsVisible(bool value);
-    /// <summary>
-    /// Changed and deleted handlers come in add/remove pairs. Remove each subscription with the
-    /// same delegate before the subscriber is discarded.
-    /// </summary>
-    void AddObjectChangedHandler(EventHandler value);
-    void RemoveObjectChangedHandler(EventHandler value);
-    void AddObjectDeletedHandler(EventHandler value);
-    void RemoveObjectDeletedHandler(EventHandler value);
-    void ClearObjectSettings();
+    void UpdateSettings(FAttachedObjectSettings value);
 }

@@ -211,7 +211,7 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
         get => startButton.Text;
     }
 
-    public override Button StartButton => startButton;
+    public override Button ActionButton => startButton;
 
     /// <summary>
     /// The designer container is disposed only when disposing explicitly, not from the finalizer.

@@ -29,10 +29,7 @@ public sealed class ImagePreviewPanel : BaseForm, IBitmapSettingsItem, IRefresha
     }
 
     [SpecialName]
-    public override Button GetDefaultButton()
-    {
-        return null;
-    }
+    public override Button ActionButton => null;
 
     [SpecialName]
     public void SetBitmap(SKBitmap bitmap)

@@ -99,9 +99,7 @@ public sealed class OptionsForm2 : BaseForm, IPrinterSettings, IDescribedSetting
         ControlHelper.vab(amountUpDown, amount);
     }
 
-    public override Button GetActionButton() {
-        return actionButton;
-    }
+    public override Button ActionButton => actionButton;
 
     public string GetTitle() {
         return actionButton.Text;

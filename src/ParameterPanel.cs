@@ -64,7 +64,7 @@ public sealed partial class ParameterPanel : BaseForm, ISliderSettings, IRefresh
     /// <summary>
     /// Null leaves the panel without a button bound to Enter.
     /// </summary>
-    public override Button DefaultActionButton {
+    public override Button ActionButton {
         get {
             return null;
         }

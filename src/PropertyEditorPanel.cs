@@ -18,7 +18,7 @@ public sealed class PropertyEditorPanel : BaseForm, IAttachmentView, IRefreshabl
     /// <summary>
     /// With no accept button, Enter is not routed to a default button.
     /// </summary>
-    public override Button AcceptButton
+    public override Button ActionButton
     {
         get
         {

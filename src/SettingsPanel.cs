@@ -105,7 +105,7 @@ public sealed class SettingsPanel : BaseForm, IExposureTimes, IRefreshable, IUiD
 
     void IExposureTimes.RemoveReset(EventHandler handler) => ApplyClicked -= handler;
 
-    public override Button ApplyButton
+    public override Button ActionButton
     {
         get
         {

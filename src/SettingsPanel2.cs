@@ -232,7 +232,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 	/// Hollowing maps to topButton, SupportEditing to middleButton, and every other Workspace.ojd
 	/// value to leftButton.
 	/// </summary>
-	public override Button ActiveButton
+	public override Button ActionButton
 	{
 		get
 		{

@@ -25,7 +25,7 @@ public sealed class
 		ControlHelper.PrepareUserControl(this);
 	}
 
-	public override Button GetDefaultButton() => null;
+	public override Button ActionButton => null;
 
 	public SupportProfile
 		GetSupportProfile() => (SupportProfile)supportType.SelectedItem;

@@ -55,12 +55,8 @@ public sealed class PropertyGridPanel : BaseForm, IAttachmentView, IRefreshable,
         ControlHelper.LoadLanguageFile(this);
     }
 
-    [global::System.Runtime.CompilerServices.SpecialName]
-    public override System.Windows.Forms.Button GetDefaultButton()
-    {
-        // The panel has no default button.
-        return null;
-    }
+    // The panel has no default button.
+    public override System.Windows.Forms.Button ActionButton => null;
 
     /// <summary>
     /// 設定物件
