@@ -1122,7 +1122,7 @@ public abstract class Annotation : IDisposable
 				}
 				else
 				{
-					bool isPng = machine.SliceFormatId == SliceFormat.All || machine.SliceFormatId == SliceFormat.Png24 || machine.SliceFormatId == SliceFormat.Png32 || machine.SliceFormatId == SliceFormat.Png24_MonoScreenXDir;
+					bool isPng = machine.SliceFormatId == SliceFormat.Png8 || machine.SliceFormatId == SliceFormat.Png24 || machine.SliceFormatId == SliceFormat.Png32 || machine.SliceFormatId == SliceFormat.Png24_MonoScreenXDir;
 					if (isPng)
 					{
 						result = new LayerImageWriter(path, machine, profile, preview, layerCount, layerHeight);

@@ -10,7 +10,7 @@ sealed class PngCodecSimple : PngCodec
     /// </summary>
     protected override IRasterEncoder CreateBounds(ExporterBase exporter)
     {
-        GrayscaleImageWriter writer = (GrayscaleImageWriter)exporter;
+        LayerImageWriter writer = (LayerImageWriter)exporter;
         return new PngImageWriter(exporter.GetCanvasSize().Width, exporter.GetCanvasSize().Height, exporter.GetDotsPerInch().X, exporter.GetDotsPerInch().Y, writer.GetBitDepth(), false);
     }
 }

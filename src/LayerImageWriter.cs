@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using System.IO;
+using MiteZa.fsettings;
+using SkiaSharp;
+
+/// <summary>
+/// Print output as a folder (or archive) of PNG images, one a layer, 8-bit grey, 24-bit or 32-bit.
+/// For mono screens that take three pixels in one RGB pixel along X, each PNG pixel holds three
+/// canvas pixels. Layer files are named by the machine's slice file name template.
+/// </summary>
+internal class LayerImageWriter : ExporterBase
+{
+    private int bitDepth = 8;
+
+    private bool mirrorX;
+
+    public LayerImageWriter(string path) : base(path)
+    {
+    }
+
+    public LayerImageWriter(string path, Machine machine, PrintProfile profile, SKBitmap preview, int layerCount, float layerHeight) : base(machine, profile, path)
+    {
+        bitDepth = machine.SliceFormatId == SliceFormat.Png32 ? 32 : machine.SliceFormatId == SliceFormat.Png24 || machine.SliceFormatId == SliceFormat.Png24_MonoScreenXDir ? 24 : 8;
+        mirrorX = machine.SliceFormatId == SliceFormat.Png24_MonoScreenXDir;
+        LayerCount = layerCount;
+        SetIsReady(true);
+    }
+
+    public int GetBitDepth()
+    {
+        return bitDepth;
+    }
+
+    public void SetBitDepth(int value)
+    {
+        bitDepth = value;
+    }
+
+    public bool GetMirrorX()
+    {
+        return mirrorX;
+    }
+
+    public override string GetFormatName()
+    {
+        return FilePath;
+    }
+
+    public override void EncodeLayers(List<LayerItem> layerItems)
+    {
+        foreach (LayerItem item in layerItems)
+        {
+            PngCodec layer = new PngCodec(GetLayers().Count, item.GetOrigin(), item.GetExtent(), null);
+            layer.ReplaceLayers(item.GetLayers());
+            GetLayers().Add(layer);
+        }
+    }
+
+    protected override void ReportLayer(int layerIndex)
+    {
+        LayerItem layer = GetLayers()[layerIndex];
+        using (FileStream stream = new FileStream(FilePath + "/" + layer.ExpandTokens(GetSliceFileName(), this), FileMode.Create))
+        {
+            ((ExportWriterBase)layer).WriteBody(stream, this);
+        }
+    }
+
+    /// <summary>Every PNG file of the folder becomes a layer, labelled with its file name.</summary>
+    public override bool TryParseFile(Stream stream, string fileName)
+    {
+        if (!fileName.EndsWith(".png", System.StringComparison.OrdinalIgnoreCase))
+        {
+            return false;
+        }
+        PngCodec layer = new PngCodec(GetLayers().Count, 0f, 0f, Path.GetFileNameWithoutExtension(fileName));
+        layer.WriteHeader(stream, this);
+        GetLayers().Add(layer);
+        return true;
+    }
+}
