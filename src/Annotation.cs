@@ -939,7 +939,7 @@ public abstract class Annotation : IDisposable
 			bool isCws = !string.IsNullOrEmpty(zipExtension) && zipExtension.Equals(".cws");
 			if (isCws)
 			{
-				annotation = new biq(path);
+				annotation = new CwsImageWriter(path);
 			}
 			else
 			{
@@ -961,14 +961,14 @@ public abstract class Annotation : IDisposable
 						bool hasMsvs = extensionCounts.ContainsKey(".msvs");
 						if (hasMsvs)
 						{
-							annotation = new vq(path);
+							annotation = new ChfImageWriter(path);
 						}
 						else
 						{
 							bool hasTiff = extensionCounts.ContainsKey(".tiff1");
 							if (hasTiff)
 							{
-								annotation = new vg(path);
+								annotation = new TiffImageWriter(path);
 							}
 							else
 							{
@@ -1132,7 +1132,7 @@ public abstract class Annotation : IDisposable
 						bool isCws = machine.SliceFormatId == SliceFormat.CWS;
 						if (isCws)
 						{
-							result = new biq(path, machine, profile, preview, layerCount, layerHeight);
+							result = new CwsImageWriter(path, machine, profile, preview, layerCount, layerHeight);
 						}
 						else
 						{
@@ -1202,7 +1202,7 @@ public abstract class Annotation : IDisposable
 																bool isTiff = machine.SliceFormatId == SliceFormat.Tiff1 || machine.SliceFormatId == SliceFormat.Tiff1_Reversed;
 																if (isTiff)
 																{
-																	result = new vg(path, machine, profile, preview, layerCount, layerHeight);
+																	result = new TiffImageWriter(path, machine, profile, preview, layerCount, layerHeight);
 																}
 																else
 																{
@@ -1210,7 +1210,7 @@ public abstract class Annotation : IDisposable
 																	bool isChf = machine.SliceFormatId == SliceFormat.CHF;
 																	if (isChf)
 																	{
-																		result = new vq(path, machine, profile, preview, layerCount, layerHeight);
+																		result = new ChfImageWriter(path, machine, profile, preview, layerCount, layerHeight);
 																	}
 																}
 															}

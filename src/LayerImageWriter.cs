@@ -6,7 +6,8 @@ using SkiaSharp;
 /// <summary>
 /// Print output as a folder (or archive) of PNG images, one a layer, 8-bit grey, 24-bit or 32-bit.
 /// For mono screens that take three pixels in one RGB pixel along X, each PNG pixel holds three
-/// canvas pixels. Layer files are named by the machine's slice file name template.
+/// canvas pixels. Layer files are named by their label, or else by the machine's slice file name
+/// template.
 /// </summary>
 internal class LayerImageWriter : ExporterBase
 {
@@ -59,7 +60,9 @@ internal class LayerImageWriter : ExporterBase
     protected override void ReportLayer(int layerIndex)
     {
         LayerItem layer = GetLayers()[layerIndex];
-        using (FileStream stream = new FileStream(FilePath + "/" + layer.ExpandTokens(GetSliceFileName(), this), FileMode.Create))
+        string path = FilePath + "/" + (string.IsNullOrEmpty(layer.GetLabel()) ? layer.ExpandTokens(GetSliceFileName(), this) : layer.GetLabel());
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        using (FileStream stream = new FileStream(path, FileMode.Create))
         {
             ((ExportWriterBase)layer).WriteBody(stream, this);
         }
