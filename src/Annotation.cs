@@ -961,7 +961,7 @@ public abstract class Annotation : IDisposable
 						bool hasMsvs = extensionCounts.ContainsKey(".msvs");
 						if (hasMsvs)
 						{
-							annotation = new ChfImageWriter(path);
+							annotation = new LayerImageWriter(path);
 						}
 						else
 						{
@@ -1210,7 +1210,7 @@ public abstract class Annotation : IDisposable
 																	bool isChf = machine.SliceFormatId == SliceFormat.CHF;
 																	if (isChf)
 																	{
-																		result = new ChfImageWriter(path, machine, profile, preview, layerCount, layerHeight);
+																		result = new LayerImageWriter(path, machine, profile, preview, layerCount, layerHeight);
 																	}
 																}
 															}
