@@ -779,12 +779,12 @@ internal sealed class SlicedPrintFile : FileExporter
         // The first argument is the layer's mid-height. For example, with a 0.05 layer height,
         // layer 0 is at 0.025 and layer 2 is at 0.125.
         Layer2 layer = new Layer2(layerIndex, (0.5f * this.LayerHeight) + ((float)layerIndex * this.LayerHeight), this.LayerHeight, 0f, 0f);
-        layer.__n6d039340197a85af78e9ad4d(layerStream, this);
+        layer.WriteHeader(layerStream, this);
         this.GetLayers().Add(layer);
         // A checksum of zero, which the constructor always writes, skips this step.
         if (this.checksum > 0U)
         {
-            layer.unm(SupportCalculator.ekb(this.checksum, (uint)layerIndex, layer.unl()));
+            layer.SetData(LinearCongruentialGenerator.ScrambleBytes(this.checksum, (uint)layerIndex, layer.GetData()));
         }
     }
 }

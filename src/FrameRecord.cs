@@ -509,7 +509,7 @@ internal sealed class FrameRecord : FileExporter
 	protected override void WriteItem(Stream stream, int index)
 	{
 		ImageTile e = new ImageTile(index, 0.5f * RowHeight + (float)index * RowHeight, RowHeight, 0f, 0f, 0f);
-		e.__n6d039340197a85af78e9ad4d(stream, this);
+		e.WriteHeader(stream, this);
 		GetLayers().Add(e);
 	}
 }

@@ -642,7 +642,7 @@ internal sealed class ImageDocument : FileExporter
     protected override void WriteItem(Stream a_1, int a_2)
     {
         StrokeLayer layer_1 = new StrokeLayer(a_2, 0.5f * Size + a_2 * Size, Size, 0f, 0f, 0f);
-        layer_1.__n6d039340197a85af78e9ad4d(a_1, this);
+        layer_1.WriteHeader(a_1, this);
         GetLayers().Add(layer_1);
     }
 }

@@ -687,12 +687,12 @@ internal sealed class PrintJobFile : FileExporter
         // Z is the middle of the layer. For example, with a layer height of 0.05, index 2 sits at
         // 0.125.
         var layer = new Layer3(index, 0.5f * LayerHeight + index * LayerHeight, LayerHeight, 0f, 0f);
-        layer.__n6d039340197a85af78e9ad4d(stream, this);
+        layer.WriteHeader(stream, this);
         // Scrambling happens only when a key was set. The layer index is passed with the key for
         // each layer.
         if (GetChunkTimeout() > 0u)
         {
-            layer.unm(LinearCongruentialGenerator.ScrambleBytes(GetChunkTimeout(), (uint)index, layer.unl()));
+            layer.SetData(LinearCongruentialGenerator.ScrambleBytes(GetChunkTimeout(), (uint)index, layer.GetData()));
         }
         GetLayers().Add(layer);
     }

@@ -622,7 +622,7 @@ internal sealed class SliceFileFormat : FileExporter
         // The z value is the middle of the layer. For example, with a thickness of 0.05, layer 2
         // sits at 0.025 + 0.1 = 0.125.
         ExposureLayer ppVar = new ExposureLayer(layerIndex, 0.5f * this.LayerThickness + layerIndex * this.LayerThickness, this.LayerThickness, 0.0f, 0.0f);
-        ppVar.__n6d039340197a85af78e9ad4d(mainFileStream, this);
+        ppVar.WriteHeader(mainFileStream, this);
         this.GetLayers().Add(ppVar);
     }
 }
