@@ -33,13 +33,13 @@ internal sealed class LayerSettings : ExportWriterBase
         LayerIndex = (uint)layerIndex;
     }
 	/// <summary>
-	/// Reads layer kwx() through the SDK reader pnt() and copies every setting and both run lists
+	/// Reads layer GetIndex() through the SDK reader pnt() and copies every setting and both run lists
 	/// into this object.
 	/// </summary>
 	public override void WriteHeader(Stream stream, ExporterBase exporter)
 	{
 		var t_CtbReader = ((ajr)exporter).pnt();
-		using var ctb = new FCtbLayerData((uint)kwx());
+		using var ctb = new FCtbLayerData((uint)GetIndex());
 		var SliceLayer = t_CtbReader.SliceLayer(ctb);
 		LayerZ = ctb.currZ;
 		ExposureTime = ctb.exposureTime;
@@ -57,12 +57,12 @@ internal sealed class LayerSettings : ExportWriterBase
 		Pwm = ctb.pwm;
 		ImageColors = ctb.ImageDataColor;
 		ImageLengths = ctb.ImageDataLength;
-		DrawHub.WriteDebug("[" + kwx() + "] Layer pixel analyzed " + SliceLayer);
+		DrawHub.WriteDebug("[" + GetIndex() + "] Layer pixel analyzed " + SliceLayer);
 	}
 	public override void WriteBody(Stream stream, ExporterBase exporter)
 	{
 		var t_CtbWriter = ((ajr)exporter).pns();
-		using var ctb = new FCtbLayerData((uint)kwx());
+		using var ctb = new FCtbLayerData((uint)GetIndex());
 		ctb.currZ = LayerZ;
 		ctb.exposureTime = ExposureTime;
 		ctb.lightOffTime = LightOffTime;
@@ -78,7 +78,7 @@ internal sealed class LayerSettings : ExportWriterBase
 		ctb.restTimeAfterRetract = ((ajr)exporter).acxa;
 		// Layers whose index is below acxd take the second set of lift, drop and rest values
 		// instead of the first.
-		if (kwx() < ((ajr)exporter).acxd)
+		if (GetIndex() < ((ajr)exporter).acxd)
 		{
 			ctb.liftHeight = ((ajr)exporter).acwe;
 			ctb.liftHeight2 = ((ajr)exporter).acwq;
