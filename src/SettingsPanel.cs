@@ -77,9 +77,9 @@ public sealed class SettingsPanel : BaseForm, IExposureTimes, IRefreshable, IUiD
 
     public void SetSteps(int value) => ControlHelper.vaa(numPeelSpeed, (decimal)value);
 
-    public int GetLift() => (int)numLift.Value;
+    public int GetDelay() => (int)numLift.Value;
 
-    public void SetLift(int value) => ControlHelper.vaa(numLift, (decimal)value);
+    public void SetDelay(int value) => ControlHelper.vaa(numLift, (decimal)value);
 
     public float GetOpacity() => (float)numDistance.Value;
 
@@ -97,7 +97,15 @@ public sealed class SettingsPanel : BaseForm, IExposureTimes, IRefreshable, IUiD
 
     void IExposureTimes.SetSpacing(float value) => ControlHelper.vab(numIntensity, value);
 
-    public override Button ApplyButton
+    void IExposureTimes.AddChanged(EventHandler handler) => SettingsChanged += handler;
+
+    void IExposureTimes.RemoveChanged(EventHandler handler) => SettingsChanged -= handler;
+
+    void IExposureTimes.AddReset(EventHandler handler) => ApplyClicked += handler;
+
+    void IExposureTimes.RemoveReset(EventHandler handler) => ApplyClicked -= handler;
+
+    public override Button ActionButton
     {
         get
         {
