@@ -1,3 +1,5 @@
+// BoundingBox3 is the other name callers give this type.
+global using BoundingBox3 = BoundingBox2;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,8 +7,6 @@ global using Color4 = Vector44;
 global using ColorF = Vector44;
 global using Plane = Vector44;
 global using dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd = Vector44;
-// Two names for one 3D box type.
-global using BoundingBox3 = BoundingBox2;
 using System;
 using System.Runtime.InteropServices;
 
