@@ -5,12 +5,13 @@ using MiteZa.io;
 
 /// <summary>
 /// A part on the build platform: its meshes (the items of ClonedObject), the objects attached to
-/// it (supports, drain holes, modifiers), its critical-feature bundle and its kind. The callers
+/// it (supports, drain holes, modifiers) and its kind; StlModel.Supports.cs adds what only the
+/// support tools use. The callers
 /// use several names for one member (GetAttachments, ably, getModifiers ...); they stand side by
 /// side here.
 /// </summary>
 [ModelType(FTypes.FStl)]
-public class StlModel : ClonedObject, IPropertyHost
+public partial class StlModel : ClonedObject, IPropertyHost
 {
     private List<AttachableBase> attachments = new List<AttachableBase>();
     private PartState kind = PartState.None;
@@ -22,17 +23,6 @@ public class StlModel : ClonedObject, IPropertyHost
     private BoundingBox2 bounds;
     private Vector33 originalSize;
     private uint slot;
-    private OctreeNode collisionTree;
-
-    /// <summary>
-    /// The critical features (creases, surfaces, points) found for support generation.
-    /// </summary>
-    public SceneBundle abll;
-
-    /// <summary>
-    /// The overhang and island overlay shown while supporting; made by SupportOverlay.
-    /// </summary>
-    public SupportOverlay ablt;
 
     /// <summary>
     /// The linked part this one was mirrored or copied from, if any.
@@ -60,19 +50,11 @@ public class StlModel : ClonedObject, IPropertyHost
         ComputeBounds();
     }
 
-    public SceneBundle SupportBundle
-    {
-        get { return abll; }
-        set { abll = value; }
-    }
-
-    public SceneBundle Supports => abll;
-
-    public new short PropertyCount => 5;
+    public new short PropertyCount => 4;
 
     /// <summary>
     /// After ClonedObject's part (id, label, visibility, meshes): the attached objects, the kind,
-    /// the file name, the scale and the critical-feature bundle.
+    /// the file name and the scale. The critical features are found again by the support generator.
     /// </summary>
     public new void Attach(ISettingSetter writer)
     {
@@ -85,7 +67,6 @@ public class StlModel : ClonedObject, IPropertyHost
         writer.Write((int)kind);
         writer.Write(fileName);
         writer.Write(scale);
-        writer.Write(abll);
     }
 
     public new void Detach(ISettingsReader reader)
@@ -103,7 +84,6 @@ public class StlModel : ClonedObject, IPropertyHost
         kind = (PartState)reader.ReadInt();
         fileName = reader.ReadString();
         scale = reader.ReadFloat();
-        abll = reader.ReadObject<SceneBundle>();
         ComputeBounds();
     }
 
@@ -333,34 +313,6 @@ public class StlModel : ClonedObject, IPropertyHost
     public float GetSupportVolume() => attachments.SelectMany(a => a.GetItems()).Sum(m => m.GetVolume());
 
     /// <summary>
-    /// The values the part info panel shows.
-    /// </summary>
-    public PartProperties GetFNCCalculations()
-    {
-        BoundingBox2 box = GetBounds();
-        float area = GetSurfaceArea();
-        float volume = GetVolume();
-        return new PartProperties
-        {
-            DisplayName = GetLabel(),
-            SurfaceAreaMm2 = area,
-            SurfaceAreaCm2 = area / 100f,
-            VolumeMm3 = volume,
-            VolumeMl = volume / 1000f,
-            SizeX = box.GetMax().X - box.GetMin().X,
-            SizeY = box.GetMax().Y - box.GetMin().Y,
-            SizeZ = box.GetMax().Z - box.GetMin().Z,
-            OriginalSizeX = originalSize.X,
-            OriginalSizeY = originalSize.Y,
-            OriginalSizeZ = originalSize.Z,
-            VolumeSupportMm3 = GetSupportVolume(),
-            FaceCount = GetItems().Sum(m => m.GetTriangleCount()),
-            VertexCount = GetItems().Sum(m => m.GetVertices().Length),
-            FloorZ = box.GetMin().Z,
-        };
-    }
-
-    /// <summary>
     /// A new part with copies of the meshes and attached objects, a new id, and not selected.
     /// </summary>
     public StlModel duplicate()
@@ -393,7 +345,7 @@ public class StlModel : ClonedObject, IPropertyHost
 
     public void Refresh()
     {
-        collisionTree = null;
+        ReleaseSupportData();
         foreach (Mesh2 mesh in GetItems())
         {
             mesh.RefreshAll();
@@ -470,25 +422,15 @@ public class StlModel : ClonedObject, IPropertyHost
         ComputeBounds();
     }
 
-    /// <summary>
-    /// The octree over the first mesh's faces, for ray and shape queries; built on first use.
-    /// </summary>
-    internal OctreeNode GetCollisionTree()
-    {
-        if (collisionTree == null && GetItems().Count > 0 && !GetItems()[0].IsEmpty())
-        {
-            collisionTree = new OctreeNode(GetItems()[0]);
-        }
-        return collisionTree;
-    }
-
-    internal OctreeNode GetSpatialIndex() => GetCollisionTree();
-    internal OctreeNode abmg() => GetCollisionTree();
-
     public void DisposeMesh()
     {
         GetItems().Clear();
         bounds = null;
-        collisionTree = null;
+        ReleaseSupportData();
     }
+
+    /// <summary>
+    /// Lets StlModel.Supports.cs drop what it derived from the meshes when they change.
+    /// </summary>
+    partial void ReleaseSupportData();
 }

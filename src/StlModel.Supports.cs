@@ -1,0 +1,46 @@
+/// <summary>
+/// The part's support data: its critical features, its overhang overlay and the octree over its
+/// mesh that the support tools cast rays into.
+/// </summary>
+public partial class StlModel
+{
+    private OctreeNode collisionTree;
+
+    /// <summary>
+    /// The critical features (creases, surfaces, points) found for support generation.
+    /// </summary>
+    public SceneBundle abll;
+
+    /// <summary>
+    /// The overhang and island overlay shown while supporting; made by SupportOverlay.
+    /// </summary>
+    public SupportOverlay ablt;
+
+    public SceneBundle SupportBundle
+    {
+        get { return abll; }
+        set { abll = value; }
+    }
+
+    public SceneBundle Supports => abll;
+
+    /// <summary>
+    /// The octree over the first mesh's faces, for ray and shape queries; built on first use.
+    /// </summary>
+    internal OctreeNode GetCollisionTree()
+    {
+        if (collisionTree == null && GetItems().Count > 0 && !GetItems()[0].IsEmpty())
+        {
+            collisionTree = new OctreeNode(GetItems()[0]);
+        }
+        return collisionTree;
+    }
+
+    internal OctreeNode GetSpatialIndex() => GetCollisionTree();
+    internal OctreeNode abmg() => GetCollisionTree();
+
+    partial void ReleaseSupportData()
+    {
+        collisionTree = null;
+    }
+}
