@@ -318,7 +318,7 @@ public sealed class MainForm : Form, MainWindow
     }
 
     /// <summary>
-    /// One button (or menu entry) a command: its name, description, icon, key and state; a click
+    /// One button (or menu entry) a command: its text, tool tip, image, shortcut and state; a click
     /// runs it.
     /// </summary>
     private static ToolStripItem[] CreateButtons(List<ICommandItem> items, bool menuItems = false)
@@ -327,15 +327,15 @@ public sealed class MainForm : Form, MainWindow
         foreach (ICommandItem item in items)
         {
             ToolStripItem button = menuItems ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
-            button.Text = item.GetFileName();
-            button.ToolTipText = item.GetDescription() + (item.GetKey() == FKey.Unknown ? "" : " (" + item.GetKey().ToShortcutText() + ")");
-            button.Image = ToImage(item.GetThumbnail());
+            button.Text = item.GetText();
+            button.ToolTipText = item.GetToolTip() + (item.GetShortcut() == FKey.Unknown ? "" : " (" + item.GetShortcut().ToShortcutText() + ")");
+            button.Image = ToImage(item.GetImage());
             button.DisplayStyle = button.Image == null || menuItems ? ToolStripItemDisplayStyle.ImageAndText : ToolStripItemDisplayStyle.Image;
-            button.Enabled = item.GetIsEnabled();
-            button.Visible = item.GetIsVisible();
+            button.Enabled = item.IsEnabled();
+            button.Visible = item.IsVisible();
             if (button is ToolStripButton toolButton)
             {
-                toolButton.Checked = item.GetIsChecked();
+                toolButton.Checked = item.IsChecked();
             }
             button.Click += (s, e) => item.Activate();
             buttons.Add(button);
