@@ -195,8 +195,8 @@ public struct Vector33 : IEquatable<Vector33>
 
 	public static Vector33 Midpoint(Vector33 a, Vector33 b) => (a + b) * 0.5f;
 
-	/// <summary>The angle between two vectors, in radians.</summary>
-	public static float Angle(Vector33 a, Vector33 b) => (float)Math.Acos(Math.Max(-1f, Math.Min(1f, Dot(a, b) / (a.Length() * b.Length()))));
+	/// <summary>The heading of the vector in the XY plane: radians from +X towards +Y.</summary>
+	public float Angle() => (float)Math.Atan2(Y, X);
 
 	/// <summary>Transforms a position by a row-vector matrix (translation in Row3).</summary>
 	public static Vector33 Transform(Vector33 v, Matrix4 m)
