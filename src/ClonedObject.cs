@@ -101,6 +101,7 @@ public class ClonedObject : IPropertyHost {
     /// </summary>
     public bool IsSelected() { return IsLocked(); }
     public bool wej() { return IsLocked(); }
+    public bool wer() { return IsLocked(); }
     public virtual void SetSelected(bool value) { if (value) { SelectByFlags(0); } else { DeselectByFlags(0); } }
     public void wek(bool value) { SetSelected(value); }
     public bool GetRequiresPick() { return _requiresPick; }

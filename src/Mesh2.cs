@@ -113,6 +113,7 @@ public class Mesh2 : IPropertyHost
     public virtual int __n7f6d2c25bceaac29313936ed() => wve.Length;
     public int GetTriangleCount() => __n7f6d2c25bceaac29313936ed();
     public int Triangles() => __n7f6d2c25bceaac29313936ed();
+    public int getFaceCount() => __n7f6d2c25bceaac29313936ed();
     public int wyl() => __n7f6d2c25bceaac29313936ed();
     public bool IsEmpty() => wve.Length == 0 || wvd.Length == 0;
     public bool IsValid() => !IsEmpty() && wve.All(t => t.Vertices[0] < wvd.Length && t.Vertices[1] < wvd.Length && t.Vertices[2] < wvd.Length);

@@ -43,7 +43,7 @@ internal sealed class SelectionSummary : BaseTool
 			PartProperties total = new PartProperties();
 			// Seeded with the first model's box so the union starts from real geometry; containing
 			// that model again in the loop changes nothing.
-			BoundingBox2 bounds = Workspace.GetActiveObjects().First().GetBoundsGeometry().ToBoundingBox();
+			BoundingBox2 bounds = Workspace.GetActiveObjects().First().GetBoundsGeometry().Clone();
 			foreach (StlModel model in Workspace.GetActiveObjects())
 			{
 				PartProperties part = model.GetFNCCalculations();

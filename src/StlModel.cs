@@ -162,6 +162,7 @@ public partial class StlModel : ClonedObject, IPropertyHost
     public BoundingBox2 GetWorldBoundingBox() => GetBounds();
     public BoundingBox2 GetMeshBounds() => GetBounds();
     public BoundingBox2 GetBoundingBoxInWorld() => GetBounds();
+    public BoundingBox2 GetBoundsGeometry() => GetBounds();
     public BoundingBox2 abma() => GetBounds();
     public BoundingBox2 abmc() => GetBounds();
     public void abmb(BoundingBox2 value) => bounds = value;

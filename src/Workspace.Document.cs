@@ -42,6 +42,8 @@ public static partial class Workspace
         model.ComputeBounds();
     }
 
+    public static List<Annotation> oid => Supports;
+
     public static void SetActiveMachine(Guid machineId) => SelectMachine(machineId);
     public static void SetCurrentMachine(Guid machineId) => SelectMachine(machineId);
     public static void onm(Guid machineId) => SelectMachine(machineId);
