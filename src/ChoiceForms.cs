@@ -64,20 +64,28 @@ public sealed class RankChoiceForm : FormBase, ITaggable
 }
 
 /// <summary>
-/// A dialog with a tree of items and a name (IItemSelector); ItemsChanged is raised when the name
-/// is edited.
+/// A dialog with a tree of items and a name (IItemSelector), the options dialog: choosing an item
+/// raises SelectionChanged and then ItemsChanged, and the selected item's page is shown beside the
+/// tree.
 /// </summary>
 public sealed class ItemSelectorForm : FormBase, IItemSelector
 {
     private readonly Label caption = new Label { Dock = DockStyle.Top, AutoSize = true };
     private readonly TextBox name = new TextBox { Dock = DockStyle.Top };
-    private readonly TreeView tree = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
+    private readonly TreeView tree = new TreeView { Dock = DockStyle.Left, Width = 220, HideSelection = false };
+    private readonly Panel page = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
     private EventHandler selectionChanged;
+    private EventHandler itemsChanged;
 
     public ItemSelectorForm() : base(true, true)
     {
-        ChoiceFormLayout.Apply(this, tree, name, caption);
-        tree.AfterSelect += (s, e) => selectionChanged?.Invoke(this, e);
+        ChoiceFormLayout.Apply(this, page, tree, name, caption);
+        ClientSize = new System.Drawing.Size(900, 640);
+        tree.AfterSelect += (s, e) =>
+        {
+            selectionChanged?.Invoke(this, e);
+            itemsChanged?.Invoke(this, e);
+        };
     }
 
     public string GetName() => name.Text;
@@ -88,7 +96,16 @@ public sealed class ItemSelectorForm : FormBase, IItemSelector
 
     public IModelItem GetSelectedItem() => tree.SelectedNode?.Tag as IModelItem;
 
-    public void SetSelectedItem(IModelItem value) => tree.SelectedNode = Find(tree.Nodes, value);
+    public void SetSelectedItem(IModelItem value)
+    {
+        tree.SelectedNode = Find(tree.Nodes, value);
+        if (value.GetOwner() is Control view && view.Parent != page)
+        {
+            view.Dock = DockStyle.Fill;
+            page.Controls.Add(view);
+        }
+        value.GetOwner()?.Show();
+    }
 
     public void SetItems(List<IModelItem> value)
     {
@@ -127,9 +144,9 @@ public sealed class ItemSelectorForm : FormBase, IItemSelector
 
     public void RemoveSelectionChanged(EventHandler handler) => selectionChanged -= handler;
 
-    public void AddItemsChanged(EventHandler handler) => name.TextChanged += handler;
+    public void AddItemsChanged(EventHandler handler) => itemsChanged += handler;
 
-    public void RemoveItemsChanged(EventHandler handler) => name.TextChanged -= handler;
+    public void RemoveItemsChanged(EventHandler handler) => itemsChanged -= handler;
 }
 
 /// <summary>

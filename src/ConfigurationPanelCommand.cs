@@ -65,7 +65,7 @@ sealed class ConfigurationPanelCommand : CommandBase
         MachineListPresenter machines = new MachineListPresenter(AppHost.Host.GetPanelController());
         pages.Add(machines);
 
-        ItemSelectionController controller = new ItemSelectionController(AppHost.Host.GetMainWindow(), pages, selectedPage, selectedSection);
+        ItemSelectionController controller = new ItemSelectionController(AppHost.Host.GetKeyService(), pages, selectedPage, selectedSection);
         controller.Apply();
     }
 }
