@@ -68,11 +68,11 @@ public sealed class CanvasController
     }
 
     /// <summary>
-    /// While input is off (a job runs), pointer and keys reach no widget.
+    /// While busy (a job runs), pointer and keys reach no widget.
     /// </summary>
-    public void SetInputEnabled(bool enabled)
+    public void SetBusy(bool busy)
     {
-        inputEnabled = enabled;
+        inputEnabled = !busy;
     }
 
     public void RefreshView()

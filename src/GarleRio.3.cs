@@ -258,7 +258,7 @@ internal static class FileImportExport
     public static void RunOperation(ObjectImporter operation, bool runOption)
     {
         Workspace.omq(operation);
-        AppHost.GetStorage().ShowEditModeDeferred();
+        AppHost.GetStorage().ReturnToHome();
         operation.Start(runOption);
     }
 
@@ -298,7 +298,7 @@ internal static class FileImportExport
             }
             else
             {
-                AppHost.GetStorage().ReturnToHome();
+                AppHost.GetStorage().ShowEditModeDeferred();
             }
         });
     }
@@ -412,7 +412,7 @@ internal static class FileImportExport
     public static void RunExport(ProjectFileBase exporter)
     {
         Workspace.omq(exporter);
-        AppHost.GetStorage().ShowEditModeDeferred();
+        AppHost.GetStorage().ReturnToHome();
         exporter.Start(false);
     }
 
@@ -432,7 +432,7 @@ internal static class FileImportExport
             // active operation, since it is cleared only after this call.
             Workspace.omp().SetMessage(resultPath);
             Workspace.omq(null);
-            AppHost.GetStorage().ReturnToHome();
+            AppHost.GetStorage().ShowEditModeDeferred();
             // A reset or refresh asked for during the export is put off until now and run once,
             // with its flag cleared first.
             if (resetRequested)

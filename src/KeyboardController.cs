@@ -579,7 +579,7 @@ internal sealed class KeyboardController
         ItemCommands.QueueAction(new Action(() =>
         {
             this.SetViewMode(InputMode.Home);
-            AppHost.GetStorage().Canvas.SetInputEnabled(true);
+            AppHost.GetStorage().Canvas.SetBusy(true);
             Workspace.ooi(false);
         }));
     }
@@ -589,7 +589,7 @@ internal sealed class KeyboardController
         {
             this.SetViewMode(InputMode.Edit);
             Workspace.ooi(true);
-            AppHost.GetStorage().Canvas.SetInputEnabled(false);
+            AppHost.GetStorage().Canvas.SetBusy(false);
         }));
     }
     public void SetViewMode(InputMode a)

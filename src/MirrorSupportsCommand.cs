@@ -24,7 +24,7 @@ internal sealed class
 		// The mirror plane tool is selected first. The action only starts when storage reports
 		// that it can run, using the same service instance it was built with.
 		Workspace.SelectTool(Workspace.ToolKind.MirrorPlane, false);
-		if (AppHost.GetStorage().CanRun<MirrorPlaneAction>())
+		if (AppHost.GetStorage().IsActiveTool<MirrorPlaneAction>())
 		{
 			IGcodeService selectorPlane = AppHost.Host.GetGcodeService();
 			var mirrorTheSupportsCommand = new MirrorPlaneAction(selectorPlane);

@@ -16,7 +16,7 @@ sealed class NestingCommand : CommandBase
         base.OnExecute(e);
         // The settings view opens only when nui<xw>() returns true. The advanced flag passed to xw
         // follows the current UIStyle.
-        if (AppHost.GetStorage().nui<xw>())
+        if (AppHost.GetStorage().IsActiveTool<xw>())
         {
             IPrintSettingsView2 x = AppHost.Host.GetProfileService();
             xw xw = new xw(x, Workspace.onv().UIStyle == MiteZa.code.UIStyle.Advanced);

@@ -87,7 +87,7 @@ public sealed class SelectionTracker
                 glup.SelectByFlags(0);
             }
         }
-        AppHost.GetStorage().nuo(false, true);
+        AppHost.GetStorage().ScheduleCleanup(false, true);
     }
 }
 internal static class LicenseVerifier

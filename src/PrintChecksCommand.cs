@@ -21,7 +21,7 @@ internal sealed class PrintChecksCommand : CommandBase
     protected override void OnExecute(EventArgs e)
     {
         base.OnExecute(e);
-        if (AppHost.GetStorage().nui<avu>())
+        if (AppHost.GetStorage().IsActiveTool<avu>())
         {
             IDimensionalControl item = AppHost.Host.GetBuildPlateService();
             avu item2 = new avu(item);

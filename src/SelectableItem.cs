@@ -38,7 +38,7 @@ public sealed class SelectableItem
     annotation.__n4c83ebce605a4ff2b330c000(this.GetId());
     Workspace.ActiveSession.qyw();
     Workspace.oqe();
-    AppHost.GetStorage().nuo(false, false);
+    AppHost.GetStorage().ScheduleCleanup(false, false);
   }
 
   /// <summary>

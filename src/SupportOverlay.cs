@@ -341,7 +341,7 @@ public sealed class SupportOverlay : IDisposable
         {
             AppHost.GetLogger().DeleteFor(ItemGroup.Analysis);
         }
-        AppHost.GetStorage().nuo(true, false);
+        AppHost.GetStorage().ScheduleCleanup(true, false);
     }
 
     /// <summary>

@@ -31,6 +31,6 @@ sealed class TransparentViewCommand : PanelResetter
         // another command changes it.
         Workspace.DefaultViewStyle = ViewStyle.Transparent;
         this.SetChecked(true);
-        AppHost.GetStorage().ntx.uan(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 }

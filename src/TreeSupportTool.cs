@@ -21,20 +21,20 @@ internal sealed class TreeSupportTool : SkinReset
 	public void AddSupportTree()
 	{
 		// Does nothing unless kyf() reports at least one entry.
-		if (AppHost.GetStorage().ntx.tyi.kyf() > 0)
+		if (AppHost.GetStorage().Canvas.tyi.kyf() > 0)
 		{
 			ItemCommands.EnterEditMode();
 			Workspace.onu();
 			// The new ConnectedLines belongs to the first entry's model. Its start and end lists
 			// keep the order of kyg().
-			MiteZa.objects.StlModel firstt = AppHost.GetStorage().ntx.tyi.kyg().First().Model;
+			MiteZa.objects.StlModel firstt = AppHost.GetStorage().Canvas.tyi.kyg().First().Model;
 			// The suffix is one more than the existing count, so two existing ConnectedLines give
 			// 3.
 			var name = ResourceStrings.ibh() + StringTable.GetString(-1394820649) + (firstt.ably().OfType<ConnectedLines>().Count() + 1);
-			ConnectedLines mssh = new ConnectedLines(name, firstt, AppHost.GetStorage().ntx.tyi.kyg().Select(a => a.Start).ToList(), AppHost.GetStorage().ntx.tyi.kyg().Select(a => a.End).ToList());
+			ConnectedLines mssh = new ConnectedLines(name, firstt, AppHost.GetStorage().Canvas.tyi.kyg().Select(a => a.Start).ToList(), AppHost.GetStorage().Canvas.tyi.kyg().Select(a => a.End).ToList());
 			Workspace.Scene.ExecuteCommand(new AddSupportCommand(firstt, mssh), false);
 			// uca() runs only after the add command has been issued.
-			AppHost.GetStorage().ntx.uca();
+			AppHost.GetStorage().Canvas.uca();
 			ItemCommands.ExitEditMode();
 			SetActiveTool(Workspace.ToolKind.NoPostViewProcess);
 		}

@@ -140,7 +140,7 @@ internal sealed class ItemSelectionController : PresenterBase
 
 	private void OnRefreshRequested(object sender, EventArgs e)
 	{
-		AppHost.GetStorage().nun();
+		AppHost.GetStorage().ResetState();
 		MessageBus.GetInstance().Publish(new ProfileUpdatedMessage());
 	}
 
@@ -161,7 +161,7 @@ internal sealed class ItemSelectionController : PresenterBase
 			AppHost.GetTheme().ShowInfo(ResourceStrings.gdj(), ResourceStrings.hpa());
 		}
 		PrintJob.puz(Workspace.onv(), string.Empty);
-		AppHost.GetStorage().nun();
+		AppHost.GetStorage().ResetState();
 		MessageBus.GetInstance().Publish(new ProfileUpdatedMessage());
 	}
 

@@ -583,13 +583,13 @@ internal sealed class SelectionBuffer : IDisposable
         {
             Workspace.ActiveSession.qzh(true);
         }
-        if (AppHost.GetStorage().ntx.tyh.ogz() > 0 && Workspace.PrintStageCurrent == Workspace.ToolKind.Supports)
+        if (AppHost.GetStorage().Canvas.tyh.ogz() > 0 && Workspace.PrintStageCurrent == Workspace.ToolKind.Supports)
         {
-            AppHost.GetStorage().ntx.tyh.ohl(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray));
+            AppHost.GetStorage().Canvas.tyh.ohl(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray));
         }
-        if (AppHost.GetStorage().ntx.tyi.kyf() > 0)
+        if (AppHost.GetStorage().Canvas.tyi.kyf() > 0)
         {
-            AppHost.GetStorage().ntx.tyi.kyo(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 20f);
+            AppHost.GetStorage().Canvas.tyi.kyo(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 20f);
         }
         AppHost.GetClock().ReadBuffer(DrawBufferMode.ColorAttachment0);
         AppHost.GetClock().ReadPixels<byte>(0, 0, backupW, backupH, PixelFormat.Rgba, PixelType.UnsignedByte, arr);
