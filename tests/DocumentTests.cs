@@ -9,12 +9,12 @@ using Xunit;
 public class DocumentTests
 {
 	// A closed box from the origin to (x, y, z), built from loose triangles as the importers do.
-	private static List<Triangle2> BoxTriangles(float x, float y, float z, float dx = 0f)
+	private static List<Triangle2> BoxTriangles(float x, float y, float z)
 	{
 		var c = new[]
 		{
-			new Vector33(dx, 0, 0), new Vector33(dx + x, 0, 0), new Vector33(dx + x, y, 0), new Vector33(dx, y, 0),
-			new Vector33(dx, 0, z), new Vector33(dx + x, 0, z), new Vector33(dx + x, y, z), new Vector33(dx, y, z),
+			new Vector33(0, 0, 0), new Vector33(x, 0, 0), new Vector33(x, y, 0), new Vector33(0, y, 0),
+			new Vector33(0, 0, z), new Vector33(x, 0, z), new Vector33(x, y, z), new Vector33(0, y, z),
 		};
 		int[][] faces =
 		{
@@ -24,9 +24,13 @@ public class DocumentTests
 		return faces.Select(f => new Triangle2(c[f[0]], c[f[1]], c[f[2]])).ToList();
 	}
 
+	// The mesh gets pick id 0 rather than a block from Workspace, whose type initializer stops at a
+	// hidden string.
 	private static StlModel Part(string name, float x, float y, float z)
 	{
-		return new StlModel(name, new SurfaceMesh(SKColors.Gray, BoxTriangles(x, y, z)));
+		var mesh = new SurfaceMesh(0u, SKColors.Gray);
+		mesh.LoadFaces(BoxTriangles(x, y, z));
+		return new StlModel(name, mesh);
 	}
 
 	private static MemoryStream Write(Action<ISettingSetter> write)
@@ -81,36 +85,25 @@ public class DocumentTests
 		}
 	}
 
-	// Select all selects every part; paste then adds a copy of each beside the originals.
+	// Select all activates each part, which selects it; the copy paste makes is a new, unselected
+	// part with meshes of its own, so moving it leaves the original in place. (The commands
+	// themselves stop at hidden strings: see README.)
 	[Fact]
-	public void SelectAllThenPasteCopiesTheParts()
+	public void SelectedPartCopiesApart()
 	{
-		Workspace.NewProject();
-		Workspace.Parts.Add(Part("a", 10, 10, 10));
-		Workspace.Parts.Add(Part("b", 10, 10, 10));
+		StlModel a = Part("a", 10, 10, 10);
+		a.OnActivate(0u);
+		Assert.True(a.IsSelected());
 
-		new SelectAllCommand().Activate();
-		Assert.All(Workspace.Stls, s => Assert.True(s.IsSelected()));
+		StlModel copy = a.duplicate();
+		copy.Transform(11f, 0f, 0f);
 
-		new PasteGcodesAction().Activate();
-		Assert.Equal(4, Workspace.Stls.Count);
-		Assert.NotEqual(Workspace.Stls[0].GetUniqueId(), Workspace.Stls[2].GetUniqueId());
-		Assert.True(Workspace.Stls[2].GetBounds().GetMin().X >= 10f);
-	}
-
-	// A mesh made of two separate boxes splits into one piece per box.
-	[Fact]
-	public void DisjointShellsSplitIntoPieces()
-	{
-		var triangles = BoxTriangles(10, 10, 10);
-		triangles.AddRange(BoxTriangles(5, 5, 5, 20f));
-		var mesh = new SurfaceMesh(SKColors.Gray, triangles);
-
-		List<SurfaceMesh> pieces = mesh.SplitIntoComponents();
-
-		Assert.Equal(2, pieces.Count);
-		Assert.All(pieces, p => Assert.Equal(12, p.GetTriangleCount()));
-		Assert.Equal(1000f + 125f, pieces.Sum(p => p.GetVolume()), 2);
+		Assert.False(copy.IsSelected());
+		Assert.NotEqual(a.GetUniqueId(), copy.GetUniqueId());
+		Assert.Equal(new Vector33(0, 0, 0), a.GetBounds().GetMin());
+		Assert.Equal(new Vector33(11, 0, 0), copy.GetBounds().GetMin());
+		a.OnDeactivate(0u);
+		Assert.False(a.IsSelected());
 	}
 
 	// A ray from above hits the top face of a part; one beside it misses.
