@@ -14,3 +14,28 @@ public class StartTests
 		Assert.Equal("Ctrl+Shift+S", keys.SerializeKey(FKey.S | FKey.Control | FKey.Shift));
 	}
 }
+
+public class SceneViewTests
+{
+	[Fact]
+	public void PointerEventsReachTheViewsHandlersAsCells()
+	{
+		var view = new SceneView(null);
+		var cells = new System.Collections.Generic.List<CellEventArgs>();
+		view.AddSelectionChangedHandler((s, e) => cells.Add(e));
+		view.AddItemMovedHandler((s, e) => cells.Add(e));
+		Raise(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 10, 20, 0));
+		Raise(view, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 30, 40, -240));
+		Assert.Equal(2, cells.Count);
+		Assert.Equal(new[] { 10, 20, 0 }, new[] { cells[0].GetRow(), cells[0].GetColumn(), cells[0].GetLayer() });
+		Assert.Equal(MouseButton.Right, cells[0].GetOwner());
+		Assert.Equal(new[] { 30, 40, -2 }, new[] { cells[1].GetRow(), cells[1].GetColumn(), cells[1].GetLayer() });
+		Assert.Equal(MouseButton.Left, cells[1].GetOwner());
+		Assert.Equal(30, view.GetUndoStack().X);
+	}
+
+	private static void Raise(Control control, string method, MouseEventArgs args)
+	{
+		typeof(Control).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { args });
+	}
+}
