@@ -45,6 +45,20 @@ public class Mesh2 : IPropertyHost
     public List<IndexPair2> wwm;
     public List<LineSegment2> wwn;
 
+    public List<List<EdgeKey>> PlanarHoles => wwk;
+    public List<List<EdgeKey>> NonPlanarHoles => wwl;
+    public HashSet<EdgeKey> NonManifoldEdges => wwi;
+    public HashSet<EdgeKey> NakedEdges => wwj;
+    public List<int> DuplicateFaces => wwo;
+    public HashSet<int> InvertedNormals => wwq;
+    public List<IndexPair2> IntersectingFaces => wwm;
+    public List<int[]> DegenerateFaces => wwp;
+
+    /// <summary>
+    /// How many separate shells the mesh check found; null until it ran.
+    /// </summary>
+    public int? DisjointPartCount;
+
     /// <summary>
     /// For each vertex, the faces that use it; built by xas.
     /// </summary>
@@ -140,6 +154,36 @@ public class Mesh2 : IPropertyHost
     public Vector33 wyz(int face, int corner) => wvd[wve[face].Vertices[corner]];
 
     public Vector33 GetFaceNormal(int face) => wyr(wve[face].Normal);
+    public Vector33 GetNormal(int face) => GetFaceNormal(face);
+    public int GetNormalIndex(int face) => face;
+    public int GetVertexIndex(int face, int corner) => wve[face].Vertices[corner];
+    public Triangle2 wyx(int face)
+    {
+        Vector33[] t = GetTriangle(face);
+        return new Triangle2(t[0], t[1], t[2]);
+    }
+
+    /// <summary>
+    /// The mesh vertex nearest to a world point, in world coordinates.
+    /// </summary>
+    public Vector33 ClosestPoint(Vector33 point)
+    {
+        Vector33 best = point;
+        float bestDistance = float.MaxValue;
+        foreach (Vector33 v in wvd)
+        {
+            Vector33 w = wzd(v);
+            float d = (w - point).Length();
+            if (d < bestDistance)
+            {
+                bestDistance = d;
+                best = w;
+            }
+        }
+        return best;
+    }
+
+    public Vector33 ProjectToSurface(Vector33 point) => ClosestPoint(point);
 
     public Vector33[] GetNormals() => wve.Select(t => t.Normal).ToArray();
 
@@ -162,6 +206,7 @@ public class Mesh2 : IPropertyHost
     public bool Selected() => selected;
     public bool IsSelected() => selected;
     public void Select() => selected = true;
+    public bool IsActive() => selected;
     public void Unselect() => selected = false;
 
     /// <summary>
@@ -198,6 +243,12 @@ public class Mesh2 : IPropertyHost
     }
 
     public Vector33 wzd(Vector33 local) => Vector33.Transform(local, transform);
+    public Vector33 TransformTip(Vector33 local) => wzd(local);
+
+    /// <summary>
+    /// The scale the model matrix applies along each axis.
+    /// </summary>
+    public Vector33 wym() => new Vector33(transform.Row0.Xyz().Length(), transform.Row1.Xyz().Length(), transform.Row2.Xyz().Length());
     public Vector33 ToWorld(Vector33 local) => wzd(local);
     public Vector33 TransformPoint(Vector33 local) => wzd(local);
     public Vector33 getPoint(Vector33 local) => wzd(local);
@@ -259,6 +310,7 @@ public class Mesh2 : IPropertyHost
     }
 
     public BoundingBox2 GetBounds() => wyq();
+    public Vector33 GetSize() => wyq().GetSize();
 
     public Vector33 GetCenter() => wyq().GetCenter();
 
@@ -364,6 +416,8 @@ public class Mesh2 : IPropertyHost
     /// <summary>
     /// The area of one face in world units.
     /// </summary>
+    public float wza(int face) => wzb(face);
+
     public float wzb(int face)
     {
         Vector33[] t = GetTriangle(face);
@@ -543,6 +597,8 @@ public class Mesh2 : IPropertyHost
         Unselect();
         mark = null;
     }
+
+    public void Refresh() => RefreshAll();
 
     public void RefreshAll()
     {
