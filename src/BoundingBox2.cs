@@ -78,9 +78,9 @@ public sealed class BoundingBox2
 		return corners;
 	}
 
-	public Vector33 GetMin() => xrh().Aggregate(Vector33.Min);
+	public Vector33 GetMin() => transform == Matrix4.Identity ? min : xrh().Aggregate(Vector33.Min);
 
-	public Vector33 GetMax() => xrh().Aggregate(Vector33.Max);
+	public Vector33 GetMax() => transform == Matrix4.Identity ? max : xrh().Aggregate(Vector33.Max);
 
 	public Vector33 xqy() => GetMin();
 
