@@ -69,6 +69,10 @@ sealed class WireframeViewMode : PanelResetter
 
 sealed class SphereIconPainter : SceneBase
 {
+    public SphereIconPainter(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawLabel(SKColors.Black, titleText, 0F, 0F, 1F, false);
@@ -87,6 +91,10 @@ sealed class SphereIconPainter : SceneBase
 
 sealed class CylinderIconPainter : SceneBase
 {
+    public CylinderIconPainter(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawLine(0.05f, 0.45f, 0.05f, 0.95f, SKColors.Black, 2f);
@@ -308,6 +316,10 @@ sealed class LanguageSettingsPresenter : PresenterBase
 
 sealed class CircleIconPainter : SceneBase
 {
+    public CircleIconPainter(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawRectangle(0f, 0f, 0.9f, 0.9f, SKColors.Black, true, 1f);

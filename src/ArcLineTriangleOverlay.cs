@@ -5,10 +5,14 @@ using SkiaSharp;
  /// coordinates from 0 to 1.
  /// </summary>
  internal sealed class ArcLineTriangleOverlay : SceneBase{
-protected override void DrawContent () {
+    public ArcLineTriangleOverlay(int reso) : base(reso)
+    {
+    }
+
+protected override void DrawScene () {
 SKColor color = SKColors . DarkBlue ; 
-nwk (color , 0.2f , 0.2f , 0.6f , 0.6f , 180 , 180 , 3); 
+DrawArc(color , 0.2f , 0.2f , 0.6f , 0.6f , 180 , 180 , 3); 
 
-nwo (0.2f , 0.5f , 0.2f , 0.8f , color , 3); 
+DrawLine(0.2f , 0.5f , 0.2f , 0.8f , color , 3); 
 
-nwf(new SKPoint [] { new SKPoint (0.6f ,0.5f) , new SKPoint (1f , 0.5f) , new SKPoint (0.8f , 0.8f ) } , color , false , StringTable . lkx (-1394830532) ) ; }} 
+DrawPolygon(new SKPoint [] { new SKPoint (0.6f ,0.5f) , new SKPoint (1f , 0.5f) , new SKPoint (0.8f , 0.8f ) } , color , false , StringTable . lkx (-1394830532) ) ; }} 

@@ -1,5 +1,9 @@
 internal sealed class BackdropLayout : SceneBase
 {
+	public BackdropLayout(int reso) : base(reso)
+	{
+	}
+
 	/// <summary>
 	/// Coordinates are fractions of the icon. Three lines meet at (0.5, 0.4) between a top band and
 	/// a bottom band.

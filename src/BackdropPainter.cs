@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class BackdropPainter : SceneBase
 {
+    public BackdropPainter(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         // The outline spans the whole 0 to 1 square, and the dot is centred in it.

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class BarIconDrawer : SceneBase
 {
+    public BarIconDrawer(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// A vertical stroke runs between an outlined top band and a bottom band.
     /// </summary>

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class BasicShapesDemo : SceneBase
 {
+	public BasicShapesDemo(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		base.DrawRectangle(0.5f, 0.5f, 0.5f, 0.5f, RenderDefaults.GetButtonColor(), false, 1f);

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class BorderPolygonGraphic : SceneBase
 {
+    public BorderPolygonGraphic(int reso) : base(reso)
+    {
+    }
+
     #region Methods
 
     /// <summary>

@@ -18,7 +18,11 @@ internal sealed class ModelItem
 
 internal sealed class PolygonSamples : SceneBase
 {
-    protected override void DrawSamplePolygons()
+    public PolygonSamples(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         SKPoint[] leftPart = new SKPoint[] {
             new SKPoint(0, 0.6f),

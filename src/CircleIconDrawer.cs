@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class CircleIconDrawer : SceneBase
 {
+    public CircleIconDrawer(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// A white dot with a smaller grey dot over it forms a ring on a grey oval.
     /// </summary>

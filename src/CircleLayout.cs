@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class CircleLayout : SceneBase
 {
+	public CircleLayout(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		// Horizontal arrows start at x 0.1 with lengths 0.6, 0.4 and 0.8. The last arrow is

@@ -5,11 +5,15 @@ using SkiaSharp;
 /// </summary>
 internal sealed class CircleLineIcon : SceneBase
 {
-	protected override void BuildGeometry()
+	public CircleLineIcon(int reso) : base(reso)
 	{
-		nwa(new SKPoint(0.3f, 0.4f), 0.4f, RenderDefaults.GetTextColor(), false);
-		nwa(new SKPoint(0.7f, 0.4f), 0.4f, RenderDefaults.GetTextColor(), false);
+	}
+
+	protected override void DrawScene()
+	{
+		DrawDot(new SKPoint(0.3f, 0.4f), 0.4f, RenderDefaults.GetTextColor(), false);
+		DrawDot(new SKPoint(0.7f, 0.4f), 0.4f, RenderDefaults.GetTextColor(), false);
 		// Full-width line near the bottom edge, 3 units thick.
-		nwo(0f, 0.95f, 1f, 0.95f, RenderDefaults.GetButtonColor(), 3f);
+		DrawLine(0f, 0.95f, 1f, 0.95f, RenderDefaults.GetButtonColor(), 3f);
 	}
 }

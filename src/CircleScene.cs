@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class CircleScene : SceneBase
 {
+    public CircleScene(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         // Dot and crosshair share centre and the 0.9 argument, so they line up.

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class ClusterScene : SceneBase
 {
+    public ClusterScene(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// Three arrows start at different points and all share the second point (0.6, 0.4) and the
     /// same sizes.

@@ -3,6 +3,10 @@ using SkiaSharp;
 internal sealed class CrossGlyph :
 	SceneBase
 {
+	public CrossGlyph(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		// The wider black strokes are drawn first so the red strokes show a dark outline.

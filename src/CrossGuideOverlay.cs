@@ -2,6 +2,10 @@ using SkiaSharp;
 
 class CrossGuideOverlay : SceneBase
 {
+    public CrossGuideOverlay(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawDot(new SKPoint(0.5f, 0.5f), 0.8f, RenderDefaults.GetTextColor(), false);

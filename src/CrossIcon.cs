@@ -1,5 +1,9 @@
 internal sealed class CrossIcon : SceneBase {
-    protected override void BuildGeometry()
+    public CrossIcon(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         // The frame takes a color offset by +30 from the text color and the triangle one offset by
         // -60, so both follow the theme's text color.

@@ -2,6 +2,10 @@ using SkiaSharp;
 #nullable disable
 internal sealed class CrossIcon2 : SceneBase
 {
+  public CrossIcon2(int reso) : base(reso)
+  {
+  }
+
   protected override void DrawScene()
   {
     // Coordinates are fractions of the icon: a centred ring, a thick stroke to the (1,1) corner,

@@ -2,8 +2,12 @@ using SkiaSharp;
 
 internal sealed class CrosshairDrawable : SceneBase
 {
+    public CrosshairDrawable(int reso) : base(reso)
+    {
+    }
 
-    protected override void DrawContent()
+
+    protected override void DrawScene()
     {
         var color = SKColors.Black;
         DrawCircle(new SKPoint(0.5f, 0.5f), 0.8f, color, 1.5f);

@@ -1,5 +1,9 @@
 internal sealed class CrosshairDrawer : SceneBase
 {
+    public CrosshairDrawer(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene() {
         // The two vertical strokes leave a gap between y 0.3 and 0.4.
         base.DrawStrokedCircle(new (0.5f, 0.5f), 0.8f, SkiaSharp.SKColors.White, 2);

@@ -5,6 +5,10 @@ using SkiaSharp;
 
 internal sealed class CurveShapeSample : SceneBase
 {
+  public CurveShapeSample(int reso) : base(reso)
+  {
+  }
+
   protected override void DrawScene()
   {
     // This is a bar 0.2 wide over the full height at the left edge.

@@ -3,7 +3,11 @@
 /// </summary>
 internal sealed class DefaultLayout : SceneBase
 {
-    protected override void Configure()
+    public DefaultLayout(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         AddRectangle(0.9f, 0.1f, 0.9f, 0.9f, RenderDefaults.GetButtonColor(), 2f);
         AddFilledRectCenter(0.25f, 0.25f, 0.5f, 0.5f, RenderDefaults.GetTextColor(), true, 2f);

@@ -1,5 +1,9 @@
 sealed class DefaultPartRule : SceneBase
 {
+    public DefaultPartRule(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         // The face colors come from the text color: its complement, the color itself, and a

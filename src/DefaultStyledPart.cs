@@ -1,5 +1,9 @@
 internal sealed class DefaultStyledPart : SceneBase
 {
+    public DefaultStyledPart(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// This scene draws only the grey dot grid and nothing else.
     /// </summary>

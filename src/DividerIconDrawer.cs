@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class DividerIconDrawer : SceneBase
 {
+    public DividerIconDrawer(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// Two outlined right triangles face each other across a vertical centre line. The coordinates
     /// are in unit icon space, with the base at 0.95.

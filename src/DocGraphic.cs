@@ -5,6 +5,10 @@ using SkiaSharp;
 /// </summary>
 sealed class DrawScenePolygons : SceneBase
 {
+    public DrawScenePolygons(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawPolygon(new SKPoint[]
@@ -29,6 +33,10 @@ sealed class DrawScenePolygons : SceneBase
 
 sealed class DrawSceneLines : SceneBase
 {
+    public DrawSceneLines(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawRectangle(0.1f, 0.6f, 0.8f, 0.6f, RenderDefaults.GetForeColor(), false, 1f);

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class EdgeTriangleSample : SceneBase
 {
+	public EdgeTriangleSample(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		// Four triangles, one on each edge of the unit square, each spanning 0.25 to 0.75 along

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class FrameDrawing : SceneBase
 {
+    public FrameDrawing(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         SKColor black = SKColors.Black;

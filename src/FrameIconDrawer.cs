@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class FrameIconDrawer : SceneBase
 {
+    public FrameIconDrawer(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// The left post, bar and dot use theme colours and the right side uses greys. The bottom bars
     /// are drawn thicker.

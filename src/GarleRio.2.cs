@@ -129,11 +129,19 @@ public sealed class TexturedQuad : ManagedHandleBase
 
 internal sealed class ColorGradientSample : SceneBase
 {
+    public ColorGradientSample(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene() => DrawDownCubeFaces(DrawingHelpers.OffsetColor(RenderDefaults.GetTextColor(), 60), DrawingHelpers.OffsetColor(RenderDefaults.GetTextColor(), 30), DrawingHelpers.OffsetColor(RenderDefaults.GetTextColor(), 30));
 }
 
 internal sealed class RectAndCircleSample : SceneBase
 {
+    public RectAndCircleSample(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawRectangle(0.0f, 0.0f, 0.9f, 0.9f, SKColors.Black, true, 1.0f);
@@ -144,6 +152,10 @@ internal sealed class RectAndCircleSample : SceneBase
 
 internal sealed class PathSample : SceneBase
 {
+    public PathSample(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         var outline = new SKPoint[] {new SKPoint(0.0f, 0.0f), new SKPoint(0.0f, 0.5f), new SKPoint(0.25f, 0.9f), new SKPoint(0.6f, 0.5f), new SKPoint(1.0f, 0.5f), new SKPoint(1.0f, 0.0f)};

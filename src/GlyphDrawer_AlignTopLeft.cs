@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class GlyphDrawer_AlignTopLeft : SceneBase
 {
+    public GlyphDrawer_AlignTopLeft(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// Shapes use a 0-1 unit square. Corner triangle legs are 0.45, so neighbouring triangles stay
     /// 0.1 apart along each edge.

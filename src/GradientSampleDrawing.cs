@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class GradientSampleDrawing : SceneBase
 {
+    public GradientSampleDrawing(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         // Points are fractions of the icon. The third arrow runs between (0.3,0.3) and (0.7,0.7),

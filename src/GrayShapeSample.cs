@@ -5,6 +5,10 @@ using SkiaSharp;
 
 internal sealed class GrayShapeSample : SceneBase
 {
+  public GrayShapeSample(int reso) : base(reso)
+  {
+  }
+
   protected override void DrawScene()
   {
     SKColor skColor = SKColors.Gray;

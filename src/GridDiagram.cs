@@ -2,7 +2,11 @@ using SkiaSharp;
 
 internal sealed class GridDiagram : SceneBase
 {
-    protected override void Render()
+    public GridDiagram(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         for (int i = 0; i < 5; i++)
         {

@@ -1,5 +1,9 @@
 internal sealed class GridLinesGraphic : SceneBase
 {
+    public GridLinesGraphic(int reso) : base(reso)
+    {
+    }
+
     #region Methods
 
     /// <summary>

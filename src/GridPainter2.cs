@@ -1,6 +1,10 @@
 internal sealed class GridPainter2 : SceneBase
 {
-	protected override void DrawGrid()
+	public GridPainter2(int reso) : base(reso)
+	{
+	}
+
+	protected override void DrawScene()
 	{
 		// Row and column steps of 0.33 give a 3x3 grid of circles, at 0, 0.33 and 0.66 on each
 		// axis.

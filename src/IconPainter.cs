@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class IconPainter : SceneBase
 {
+    public IconPainter(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// Drawn in this order, so the black circle and polygon paint over the dot. All three use
     /// positions relative to the area, centred on (0.5, 0.5).

@@ -3,6 +3,10 @@ using SkiaSharp;
 
 internal sealed class CurveDrawing : SceneBase
 {
+    public CurveDrawing(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         SKPoint[] points = new SKPoint[4]

@@ -9,6 +9,10 @@ using SkiaSharp;
 /// </summary>
 internal sealed class IconDrawing : SceneBase
 {
+    public IconDrawing(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawRectangle(0.2f, 0.1f, 0.6f, 0.6f, SKColors.LightGray, false, 1f);

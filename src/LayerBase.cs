@@ -10,6 +10,10 @@ using MiteZa.fsettings;
 
 internal sealed class SamplePathPainter : SceneBase
 {
+    public SamplePathPainter(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         // Four triangles fanned from shared corners fill the outline (0,0), (0.8,0), (0.8,0.3),

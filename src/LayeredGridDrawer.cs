@@ -1,5 +1,9 @@
 internal sealed class LayeredGridDrawer : SceneBase
 {
+    public LayeredGridDrawer(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene() {
         // Five lines at y 1, 0.82, 0.64, 0.46 and 0.28, a step of 0.18.
         for (int i = 0; i < 5; i++) {

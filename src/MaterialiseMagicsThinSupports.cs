@@ -42,6 +42,10 @@ internal sealed class MagicsThinSupportImporter : CommandBase {
 /// Icon coordinates lie in the unit square from 0 to 1.
 /// </summary>
 internal sealed class IconDrawer : SceneBase {
+    public IconDrawer(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene() {
         DrawLine(0f, 0f, 0f, 1f, RenderDefaults.GetForeColor(), 2f);
         DrawLine(0.4f, 0f, 0f, 0.4f, RenderDefaults.GetForeColor(), 2f);

@@ -32,7 +32,11 @@ internal sealed class ScaleTool : CommandBase
 
 internal sealed class BlackOutline : SceneBase
 {
-    protected override void OnInitialize()
+    public BlackOutline(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         // Fills the scene with opaque black.
         Fill(SKColors.Black, 1f);

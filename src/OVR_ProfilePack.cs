@@ -246,6 +246,10 @@ internal sealed class AttachedObjectSwitcher : ActionBase2, Component
 }
 internal sealed class CircleBadgeDrawer : SceneBase
 {
+    public CircleBadgeDrawer(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawDot(new SKPoint(0.5f, 0.5f), 0.9f, RenderDefaults.GetTextColor(), false);

@@ -9,6 +9,10 @@ using System.IO.MemoryMappedFiles;
 /// </summary>
 internal sealed class ArcIcon : SceneBase
 {
+    public ArcIcon(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawFilledArc(SKColors.Gray, 0.1f, 0.1f, 0.8f, 0.8f, 0, 180);
@@ -18,6 +22,10 @@ internal sealed class ArcIcon : SceneBase
 }
 internal sealed class DotAndLinesIcon : SceneBase
 {
+    public DotAndLinesIcon(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawStrokedCircle(new SKPoint(0.5f, 0.5f), 0.7f, SKColors.Black, 2);
@@ -28,6 +36,10 @@ internal sealed class DotAndLinesIcon : SceneBase
 
 internal sealed class FrameIcon : SceneBase
 {
+    public FrameIcon(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         var x = SKColors.Black;
@@ -173,6 +185,10 @@ internal static class LicenseVerifier
 
 internal sealed class StructureIcon : SceneBase
 {
+    public StructureIcon(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         // The top-right corner is cut from (1, 0.2) to (0.8, 0). A notch runs from x 0.2 to 0.8

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class PointLayout : SceneBase
 {
+	public PointLayout(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		// Shapes are drawn in order, so each later shape covers earlier ones where they overlap.

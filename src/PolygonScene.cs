@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class PolygonScene : SceneBase
 {
+    public PolygonScene(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// Three triangles share the edge from (0.1, 0.9) to (0.9, 0.1), each shaded from the text
     /// color with offsets 0, -60 and +30. The red line is drawn last so it stays on top of that

@@ -2,7 +2,11 @@ using SkiaSharp;
 
 internal sealed class PolygonShapeDrawer : SceneBase
 {
-    protected override void BuildShapes()
+    public PolygonShapeDrawer(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         // Points lie in a unit square. The front face spans 0.2 to 1 in y and the top face shares
         // its y = 1 edge, which is offset to (0.2, 0.6)–(1, 0.6).
@@ -22,7 +26,7 @@ internal sealed class PolygonShapeDrawer : SceneBase
         };
         // The front face is drawn before the top face, so where the two overlap the top face is on
         // top.
-        nwf(frontFace, SKColors.Gold, false, StringTable.lkx(-1394830532));
-        nwf(topFace, SKColors.Goldenrod, false, StringTable.lkx(-1394830532));
+        DrawPolygon(frontFace, SKColors.Gold, false, StringTable.lkx(-1394830532));
+        DrawPolygon(topFace, SKColors.Goldenrod, false, StringTable.lkx(-1394830532));
     }
 }

@@ -2,6 +2,10 @@ using System.Text;
 
 internal sealed class PrimaryShapeLayout : SceneBase
 {
+    public PrimaryShapeLayout(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// Draws a triangle in the top-right corner, a central dot, and an arrow from upper right to
     /// lower left.

@@ -2,7 +2,11 @@ using SkiaSharp;
 
 sealed class RectangleArtwork : SceneBase
 {
-    protected override void Compose()
+    public RectangleArtwork(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         // The square's edge runs to 0.9, leaving a margin of 0.1 on the right and bottom.
         DrawSquare(0.0f, 0.0f, 0.9f, 0.9f, SKColors.Black, true, 1);

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class SaddleScene : SceneBase
 {
+    public SaddleScene(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         // The oval is drawn after the half arc, so it covers the arc where they overlap.

@@ -1,5 +1,9 @@
 internal sealed class SceneLayout : SceneBase
 {
+	public SceneLayout(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		DrawFilledOval(RenderDefaults.GetForeColor(), 0f, 0f, 0.6f, 2f);

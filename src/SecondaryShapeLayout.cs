@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class SecondaryShapeLayout : SceneBase
 {
+    public SecondaryShapeLayout(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// Draws a centred circle with a thicker line running out to the bottom-right corner.
     /// </summary>

@@ -1,5 +1,9 @@
 internal sealed class SettingsBootstrap : SceneBase
 {
+	public SettingsBootstrap(int reso) : base(reso)
+	{
+	}
+
 	/// <summary>
 	/// Uses the text colour, a variant offset by 30 and its complementary hue.
 	/// </summary>

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class ShapeDemo : SceneBase
 {
+	public ShapeDemo(int reso) : base(reso)
+	{
+	}
+
 	/// <summary>
 	/// Unit-square coordinates: the front and slanted top faces share the edge (0,1)-(0.8,1), and
 	/// the two green lines cross at (0.75,0.25).

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class ShapeSampleDrawing : SceneBase
 {
+    public ShapeSampleDrawing(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         var col = SKColors.Black;

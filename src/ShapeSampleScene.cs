@@ -6,7 +6,11 @@ using SkiaSharp;
 /// </summary>
 internal sealed class ShapeSampleScene : SceneBase
 {
-    protected override void DrawContent()
+    public ShapeSampleScene(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         this.FillRectangle(0.2f, 0.2f, 0.6f, 0.6f, SKColors.Gray, true, 1f);
         SKPoint[] ps = { new SKPoint(0.9f, 0), 

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class SketchPainter : SceneBase
 {
+    public SketchPainter(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         // Coordinates are fractions of the icon size. The dot and circle are centred at (0.5,

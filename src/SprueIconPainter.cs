@@ -3,11 +3,15 @@ using SkiaSharp;
 
 internal sealed class SprueIconPainter : SceneBase
 {
-    protected override void CreateShapes()
+    public SprueIconPainter(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         // Outline in unit coordinates: a top edge across the full width, then a zigzag down to the
         // point at (0.5, 0.3).
-        nwf(new SKPoint[5]
+        DrawPolygon(new SKPoint[5]
         {
             new SKPoint(0f, 0f),
             new SKPoint(1f, 0f),
@@ -17,9 +21,9 @@ internal sealed class SprueIconPainter : SceneBase
         }, RenderDefaults.GetTextColor(), false, "ConvexHull");
         // Two black circles, then smaller green-yellow circles drawn over them; the outer ones
         // come first so the inner ones stay visible.
-        nwg(0.1f, 0.65f, 0.3f, 0.3f, SKColors.Black, false, 1f);
-        nwg(0.6f, 0.65f, 0.3f, 0.3f, SKColors.Black, false, 1f);
-        nwg(0.15f, 0.7f, 0.2f, 0.2f, SKColors.GreenYellow, false, 1f);
-        nwg(0.65f, 0.7f, 0.2f, 0.2f, SKColors.GreenYellow, false, 1f);
+        DrawRectangle(0.1f, 0.65f, 0.3f, 0.3f, SKColors.Black, false, 1f);
+        DrawRectangle(0.6f, 0.65f, 0.3f, 0.3f, SKColors.Black, false, 1f);
+        DrawRectangle(0.15f, 0.7f, 0.2f, 0.2f, SKColors.GreenYellow, false, 1f);
+        DrawRectangle(0.65f, 0.7f, 0.2f, 0.2f, SKColors.GreenYellow, false, 1f);
     }
 }

@@ -1,6 +1,10 @@
 using SkiaSharp;
 
 internal sealed class StarIcon : SceneBase {
+	public StarIcon(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene() {
 		SKPoint[] array = new SKPoint[10] {
 			new SKPoint(0f, 5.5f),

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class StepShapeDrawer : SceneBase
 {
+    public StepShapeDrawer(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         // Points are in 0 to 1 units and are traced in this order, so reordering them changes the

@@ -429,10 +429,14 @@ sealed class StlExporter : ProjectFileBase
 /// </summary>
 internal sealed class GreenCrossStamp : SceneBase
 {
+    public GreenCrossStamp(int reso) : base(reso)
+    {
+    }
+
 
     #region " Overrided Methods "
 
-    protected override void BuildGeometry()
+    protected override void DrawScene()
     {
         // Order matters: the wide white lines are drawn before the narrower coloured ones on the
         // same path, so a 1-unit white border shows on each side of the cross.
@@ -462,10 +466,14 @@ internal sealed class GreenCrossStamp : SceneBase
 
 internal sealed class RedCrossStamp : SceneBase
 {
+    public RedCrossStamp(int reso) : base(reso)
+    {
+    }
+
 
     #region " Overrided Methods "
 
-    protected override void BuildGeometry()
+    protected override void DrawScene()
     {
         DrawCircle(new SkiaSharp.SKPoint(0.5f, 0.5f), 0.9f, RenderDefaults.GetTextColor(), false);
 

@@ -2,7 +2,11 @@ using SkiaSharp;
 
 internal sealed class StrokePatternRecipe : SceneBase
 {
-    protected override void BuildPattern()
+    public StrokePatternRecipe(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         // Six rising strokes from x 0.1 to 0.6, each starting 0.1 lower down; float steps may add
         // or drop a stroke near the bound.

@@ -1,5 +1,9 @@
 internal sealed class SupportBaseIcon : SceneBase
 {
+	public SupportBaseIcon(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		// A filled block across the top half, from y 0 to 0.5.

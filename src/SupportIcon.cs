@@ -5,11 +5,15 @@ using SkiaSharp;
 
 internal sealed class SupportIcon : SceneBase
 {
+    public SupportIcon(int reso) : base(reso)
+    {
+    }
+
     #region Override
     /// <summary>
     /// Coordinates are fractions of the icon size, from 0 to 1.
     /// </summary>
-    protected override void BuildShape()
+    protected override void DrawScene()
     {
         // The line from the top to the middle uses the text color and is drawn thinner than the
         // others.

@@ -2,7 +2,11 @@ using SkiaSharp;
 
 internal sealed class SymbolDrawing : SceneBase
 {
-    protected override void BuildGeometry()
+    public SymbolDrawing(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         SKColor black = SKColors.Black;
         // Coordinates are in unit space with the centre at 0.5, 0.5; the circle's radius of 0.8

@@ -3,6 +3,10 @@ using SkiaSharp;
 
 internal sealed class TargetIcon : SceneBase
 {
+    public TargetIcon(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         var color =

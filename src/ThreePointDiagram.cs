@@ -2,7 +2,11 @@ using SkiaSharp;
 
 internal sealed class ThreePointDiagram : SceneBase
 {
-    protected override void Render()
+    public ThreePointDiagram(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         drawLine(0.2f, 0.15f, 0.5f, 0.6f, SKColors.DarkRed, 2);
         drawLine(0.8f, 0.15f, 0.5f, 0.6f, SKColors.LightGray, 2);

@@ -2,7 +2,11 @@ using SkiaSharp;
 
 internal sealed class TitleDrawing : SceneBase
 {
-    protected override void BuildGeometry()
+    public TitleDrawing(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         // Uses three colours all taken from the text colour, so the icon follows the theme.
         SetColors(DrawingHelpers.OffsetColor(RenderDefaults.GetTextColor(), 30), RenderDefaults.GetTextColor(), DrawingHelpers.ToComplementaryHsv(RenderDefaults.GetTextColor()));

@@ -1,5 +1,9 @@
 internal sealed class TreeSupportIcon : SceneBase
 {
+	public TreeSupportIcon(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		DrawArc(SkiaSharp.SKColors.Black, 0.15f, 0.15f, 0.7f, 0.7f, 90, 90, 2f);

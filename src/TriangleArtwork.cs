@@ -2,7 +2,11 @@ using SkiaSharp;
 
 sealed class TriangleArtwork : SceneBase
 {
-    protected override void Compose()
+    public TriangleArtwork(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         // All coordinates are fractions of the drawing area, from 0 to 1.
         DrawCircle(new SKPoint(0.2f, 0.3f), 0.35f, RenderDefaults.GetTextColor(), true);

@@ -3,6 +3,10 @@ using SkiaSharp;
 internal sealed class TriangleGlyph :
 	SceneBase
 {
+	public TriangleGlyph(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		// Coordinates are fractions of the glyph area: the base lies at 0.65 and the apex is above

@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class TriangleGraphic : SceneBase
 {
+    public TriangleGraphic(int reso) : base(reso)
+    {
+    }
+
     #region Methods
 
     /// <summary>

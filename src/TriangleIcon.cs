@@ -2,6 +2,10 @@ using SkiaSharp;
 
 internal sealed class TriangleIcon : SceneBase
 {
+    public TriangleIcon(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawPolygon(

@@ -2,7 +2,11 @@ using SkiaSharp;
 
 internal sealed class TriangleSampleScene : SceneBase
 {
-	protected override void BuildShape()
+	public TriangleSampleScene(int reso) : base(reso)
+	{
+	}
+
+	protected override void DrawScene()
 	{
 		// Points are in 0..1 units: apex at top center, two base corners near the bottom.
 		SKPoint[] positions = new SKPoint[3]

@@ -2,7 +2,11 @@ using SkiaSharp;
 
 internal sealed class TriangleScene : SceneBase
 {
-    protected override void __n96ad68c24d624fef7a1f9edd()
+    public TriangleScene(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         SKColor color = SKColors.Black;
         // Points are fractions of the icon size, from 0 to 1.
@@ -12,9 +16,9 @@ internal sealed class TriangleScene : SceneBase
             new SKPoint(0.3f, 0.3f),
             new SKPoint(0.7f, 0.3f)
         };
-        nwf(points, color, false, StringTable.lkx(-1394830532));
-        nwa(new SKPoint(0.5f, 0.5f), 0.6f, color, false);
+        DrawPolygon(points, color, false, StringTable.lkx(-1394830532));
+        DrawDot(new SKPoint(0.5f, 0.5f), 0.6f, color, false);
         // The white element is drawn last, so it lies above the triangle and the circle.
-        nwk(SKColors.White, 0.3f, 0.3f, 0.4f, 0.4f, 90f, 90f, 1f);
+        DrawArc(SKColors.White, 0.3f, 0.3f, 0.4f, 0.4f, 90f, 90f, 1f);
     }
 }

@@ -3,8 +3,12 @@ using SkiaSharp;
 
 internal sealed class WaveArcDrawable : SceneBase
 {
+    public WaveArcDrawable(int reso) : base(reso)
+    {
+    }
 
-    protected override void DrawContent()
+
+    protected override void DrawScene()
     {
         for (int i = 0; i < 5; i++)
         {

@@ -1,9 +1,13 @@
 internal sealed class WaveIcon : SceneBase {
+    public WaveIcon(int reso) : base(reso)
+    {
+    }
+
     /// <summary>
     /// Coordinates are in a 0..1 unit square with y growing downward, so (0,1) is the bottom-left
     /// corner.
     /// </summary>
-    protected override void BuildGeometry()
+    protected override void DrawScene()
     {
         SkiaSharp.SKPoint c = new SkiaSharp.SKPoint(0.15f, 0.65f);
         SkiaSharp.SKPoint d = new SkiaSharp.SKPoint(0.35f, 0.85f);

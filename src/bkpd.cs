@@ -366,6 +366,10 @@ internal sealed class GroupItem : AttachableBase, IPropertyHost
 
 internal sealed class SampleShapeScene : SceneBase
 {
+	public SampleShapeScene(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		DrawLine(0.1f, 0.6f, 0.6f, 0.1f, RenderDefaults.GetButtonColor(), 2f);
@@ -441,6 +445,10 @@ internal sealed class PerspectiveViewCommand : SkinReset
 
 internal sealed class TriangleSampleScene : SceneBase
 {
+	public TriangleSampleScene(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		DrawLabel(SKColors.Black, subtitleText, 0f, 0f, 1f, false);

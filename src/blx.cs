@@ -6,6 +6,10 @@ using MiteZa.fsettings;
 
 internal sealed class GridOverlayDrawing : SceneBase
 {
+	public GridOverlayDrawing(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		DrawLine(0.5f, 0.2f, 0.5f, 1f, RenderDefaults.GetForeColor(), 2f);
@@ -20,6 +24,10 @@ internal sealed class GridOverlayDrawing : SceneBase
 }
 internal sealed class LowerGuideDrawing : SceneBase
 {
+	public LowerGuideDrawing(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		DrawRectangle(0.5f, 0f, 0.5f, 0.4f, RenderDefaults.GetTextColor(), false, 1f);
@@ -70,6 +78,10 @@ internal sealed class FilePicker
 }
 internal sealed class BedPreviewDrawing : SceneBase
 {
+	public BedPreviewDrawing(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		DrawRectangle(0f, 0f, 0.9f, 0.9f, SKColors.Black, true, 1f);

@@ -178,6 +178,10 @@ internal sealed class ExportFormatAttribute : Attribute
 
 internal sealed class CornerSketch : SceneBase
 {
+    public CornerSketch(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         DrawDownCubeFaces(DrawingHelpers.OffsetColor(RenderDefaults.GetTextColor(), 60), RenderDefaults.GetTextColor(), DrawingHelpers.OffsetColor(RenderDefaults.GetTextColor(), 30));
@@ -186,6 +190,10 @@ internal sealed class CornerSketch : SceneBase
 
 internal sealed class TriangleSketch : SceneBase
 {
+    public TriangleSketch(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         SKColor lineColor = SKColors.Black;
@@ -213,6 +221,10 @@ internal sealed class TriangleSketch : SceneBase
 
 internal sealed class CurveSketch : SceneBase
 {
+    public CurveSketch(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene()
     {
         SKPoint[] outline = new SKPoint[]

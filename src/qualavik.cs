@@ -248,14 +248,18 @@ internal static class GraphicsExtensions
 
 internal sealed class GuideOverlay : SceneBase
 {
-    protected override void DrawGuides()
+    public GuideOverlay(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         // Coordinates are fractions of the view, from 0 to 1.
-        nwp(0.2f, 0.3f, 0.8f, 0.8f, SKColors.DimGray, 2.0f);
-        nwo(0.2f, 0.2f, 0.2f, 1f, RenderDefaults.GetForeColor(), 2f);
-        nwo(0.8f, 0.2f, 0.8f, 1f, RenderDefaults.GetForeColor(), 2f);
-        nwo(0.0f, 0.95f, 0.3f, 0.95f, RenderDefaults.GetButtonColor(), 3.0f);
-        nwo(0.7f, 0.95f, 1.0f, 0.95f, RenderDefaults.GetButtonColor(), 3.0f);
+        DrawDashedLine(0.2f, 0.3f, 0.8f, 0.8f, SKColors.DimGray, 2.0f);
+        DrawLine(0.2f, 0.2f, 0.2f, 1f, RenderDefaults.GetForeColor(), 2f);
+        DrawLine(0.8f, 0.2f, 0.8f, 1f, RenderDefaults.GetForeColor(), 2f);
+        DrawLine(0.0f, 0.95f, 0.3f, 0.95f, RenderDefaults.GetButtonColor(), 3.0f);
+        DrawLine(0.7f, 0.95f, 1.0f, 0.95f, RenderDefaults.GetButtonColor(), 3.0f);
     }
 }
 

@@ -2,6 +2,10 @@ namespace GarleRio;
 
 internal sealed class ConfigureStep : SceneBase
 {
+	public ConfigureStep(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		// Passes the text colour, its complementary colour, and the text colour offset by 30.

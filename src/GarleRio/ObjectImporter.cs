@@ -148,11 +148,15 @@ internal sealed class AxisRange
 }
 internal sealed class DefaultSeedLayout : SceneBase
 {
-	protected override void Populate()
+	public DefaultSeedLayout(int reso) : base(reso)
 	{
-		nwa(new SKPoint(0.2f, 0.15f), 0.3f, RenderDefaults.GetButtonColor(), false);
-		nwa(new SKPoint(0.8f, 0.15f), 0.3f, RenderDefaults.GetButtonColor(), false);
-		nwa(new SKPoint(0.5f, 0.6f), 0.3f, RenderDefaults.GetButtonColor(), false);
+	}
+
+	protected override void DrawScene()
+	{
+		DrawDot(new SKPoint(0.2f, 0.15f), 0.3f, RenderDefaults.GetButtonColor(), false);
+		DrawDot(new SKPoint(0.8f, 0.15f), 0.3f, RenderDefaults.GetButtonColor(), false);
+		DrawDot(new SKPoint(0.5f, 0.6f), 0.3f, RenderDefaults.GetButtonColor(), false);
 	}
 }
 internal abstract class ObjectImporter : JobBase
