@@ -213,7 +213,7 @@ public sealed class MarkerItem
 /// </summary>
 [System.Xml.Serialization.XmlRoot(ElementName = "triangle",
     Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-sealed class ObjectTriangle
+public sealed class ObjectTriangle
 {
     private int _element_v1;
     private int _element_v2;

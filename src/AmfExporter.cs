@@ -97,19 +97,19 @@ internal sealed class AmfExporter : ProjectFileBase
 			});
 
 			amfObject = new AmfObject();
-			amfObject.mesh = new MeshData();
-			amfObject.mesh.Vertices = new VertexList2();
-			amfObject.mesh.Vertices.Items = new List<Vertex2>();
-			amfObject.mesh.Volumes = new List<VolumeData>();
+			amfObject.Mesh = new MeshData();
+			amfObject.Mesh.Vertices = new VertexList2();
+			amfObject.Mesh.Vertices.Items = new List<Vertex2>();
+			amfObject.Mesh.Volumes = new List<VolumeData>();
 			// Each object numbers its vertices from zero again.
 			setVertexStartIndex(0);
 			foreach (Mesh2 item in model.GetItems())
-				appendStdData(amfObject.mesh, item, index);
+				appendStdData(amfObject.Mesh, item, index);
 
 			// Attachment meshes join the same object and take the model's material index.
 			foreach (AttachableBase attachment in model.GetAttachments())
 				foreach (Mesh2 attachedMesh in attachment.GetMeshes())
-					appendStdData(amfObject.mesh, attachedMesh, index);
+					appendStdData(amfObject.Mesh, attachedMesh, index);
 
 			document.Objects.Add(amfObject);
 			index++;

@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 /// names must match that schema for files to load.
 /// </summary>
 [XmlRoot(ElementName = "base", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class BaseMaterial
+public sealed class BaseMaterial
 {
     private string name;
 

@@ -10,7 +10,7 @@ using System.Xml.Serialization;
 /// namespace, or XmlSerializer will not bind the element.
 /// </summary>
 [XmlRoot("build",Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class Build 
+public sealed class Build 
 	{
 
 	

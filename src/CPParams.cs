@@ -8,7 +8,7 @@ using System.Linq;
 using System.Xml.Serialization;
 
 [XmlRoot(ElementName = "item", Namespace = @"http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class ModelItem
+public sealed class ModelItem
 {
     [XmlAttribute(AttributeName = "objectid")]
     public int ObjectId { get; set; }

@@ -9,7 +9,7 @@ using System.Xml.Serialization;
 /// read or written.
 /// </summary>
 [XmlRoot(ElementName = "resources", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class ResourceCollection
+public sealed class ResourceCollection
 {
 	private BaseMaterials baseMaterials;
 

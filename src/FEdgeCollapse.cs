@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 /// Colour with separate float channels; element names are lower-case single letters.
 /// </summary>
 [XmlRoot(ElementName = "color")]
-internal sealed class XmlColor
+public sealed class XmlColor
 {
     private float _r;
     [XmlElement(ElementName = "r")]
@@ -26,7 +26,7 @@ internal sealed class XmlColor
 /// Defines a color of a specific material or group of colored triangles.
 /// </summary>
 [XmlRoot(ElementName = "basematerials", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class BaseMaterials
+public sealed class BaseMaterials
 {
     /// <summary>
     /// Null when the XML has no base elements, so readers must check before iterating.

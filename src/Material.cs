@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 [Flag(1)]
 [XmlRoot("material")]
 [FlagAttribute2(0)]
-internal sealed class Material
+public sealed class Material
 {
     private MetadataItem metadata;
 

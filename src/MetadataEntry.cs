@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 /// The 3MF core "metadata" element: a name attribute and the value as the element's text.
 /// </summary>
 [XmlRoot(ElementName = "metadata", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class MetadataEntry
+public sealed class MetadataEntry
 {
     [XmlAttribute(AttributeName = "name")]
     public string Name { get; set; }

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 /// namespace so the serializer matches them on read.
 /// </summary>
 [XmlRoot(ElementName = "model", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class ModelDocument
+public sealed class ModelDocument
 {
     /// <summary>
     /// Container for metadata information

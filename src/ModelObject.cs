@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 /// it.
 /// </summary>
 [XmlRoot(ElementName = "mesh", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class ModelObject
+public sealed class ModelObject
 {
     [XmlElement(ElementName = "vertices", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
     public VerticesXml Vertices { get; set; }

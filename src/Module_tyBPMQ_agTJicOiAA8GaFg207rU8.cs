@@ -601,7 +601,7 @@ internal sealed class MeshSettings
 /// objects on import.
 /// </summary>
 [XmlRoot(ElementName = "object", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class ModelObject2
+public sealed class ModelObject2
 {
     private List<ModelObject> meshes;
     private int id;

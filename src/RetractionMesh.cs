@@ -5,9 +5,9 @@ using System.Xml.Serialization;
 /// These XML element names fix the serialized format; renaming them breaks reading existing files.
 /// </summary>
 [XmlRoot(ElementName = "mesh")]
-internal sealed class MeshData
+public sealed class MeshData
 {
-    [XmlElement(ElementName = "vertices")] public zx Vertices { get; set; }
+    [XmlElement(ElementName = "vertices")] public VertexList2 Vertices { get; set; }
     [XmlElement(ElementName = "volume")] public List<VolumeData> Volumes { get; set; }
 }
 

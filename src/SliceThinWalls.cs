@@ -504,13 +504,13 @@ public sealed class MessageDialog2 : FormBase, IFileSettings, IInteractive, IFor
     }
 }
 [System.Xml.Serialization.XmlRoot(ElementName = "volume")]
-sealed class VolumeData
+public sealed class VolumeData
 {
     [System.Xml.Serialization.XmlElement(ElementName = "metadata")]
-    public VolumeMetadata Metadata { get; set; }
+    public MetadataItem Metadata { get; set; }
 
     [System.Xml.Serialization.XmlElement(ElementName = "triangle")]
-    public List<VolumeTriangle> Triangles { get; set; }
+    public List<Triangle> Triangles { get; set; }
 
     [System.Xml.Serialization.XmlAttribute(AttributeName = "materialid")]
     public string MaterialId { get; set; }

@@ -3,7 +3,7 @@
 /// are stored as given, unchecked.
 /// </summary>
 [System.Xml.Serialization.XmlRoot(ElementName = "triangle")]
-internal sealed class Triangle
+public sealed class Triangle
 {
     [System.Xml.Serialization.XmlElement(ElementName = "v1")]
     public int Vertex1

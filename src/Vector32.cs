@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 /// The lowercase element names must match the XML being read. Renaming them leaves the fields at 0.
 /// </summary>
 [XmlRoot(ElementName = "coordinates")]
-internal sealed class Vector32
+public sealed class Vector32
 {
   private float x;
   private float y;

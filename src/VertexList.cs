@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 /// read into Triangles.
 /// </summary>
 [XmlRoot(ElementName = "triangles", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-sealed class VertexList
+public sealed class VertexList
 {
     private List<ObjectTriangle> triangles;
 

@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 /// The 3MF core "vertex" element; x, y and z are written as attributes.
 /// </summary>
 [XmlRoot(ElementName = "vertex", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class VertexRecord
+public sealed class VertexRecord
 {
     [XmlAttribute(AttributeName = "x")]
     public float X { get; set; }

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 /// deserialization.
 /// </summary>
 [XmlRoot(ElementName = "vertices", Namespace = "http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class VerticesXml
+public sealed class VerticesXml
 {
     /// <summary>
     /// Stays null until the serializer or a caller assigns it.

@@ -297,12 +297,12 @@ internal sealed class StyleApplier : ActionBase2, Component
 [FlagAttribute2(0)]
 [Flag(1)]
 [System.Xml.Serialization.XmlRoot(ElementName = "amf")]
-internal sealed class AmfDocument
+public sealed class AmfDocument
 {
     /// <summary>
     /// metadata
     /// </summary>
-    private List<AmfMetadata> metadata;
+    private List<MetadataItem> metadata;
 
     /// <summary>
     /// Object指所有模型
@@ -312,7 +312,7 @@ internal sealed class AmfDocument
     /// <summary>
     /// Meterial指材質
     /// </summary>
-    private List<AmfMaterial> materials;
+    private List<Material> materials;
 
     /// <summary>
     /// unit 檔案單位
@@ -328,7 +328,7 @@ internal sealed class AmfDocument
     /// metadata
     /// </summary>
     [System.Xml.Serialization.XmlElement(ElementName = "metadata")]
-    public List<AmfMetadata> Metadata
+    public List<MetadataItem> Metadata
     {
         get
         {
@@ -360,7 +360,7 @@ internal sealed class AmfDocument
     /// Meterial指材質
     /// </summary>
     [System.Xml.Serialization.XmlElement(ElementName = "material")]
-    public List<AmfMaterial> Materials
+    public List<Material> Materials
     {
         get
         {

@@ -630,7 +630,7 @@ internal sealed class SliceFileFormat : FileExporter
 /// XML element name for vertex records.
 /// </summary>
 [System.Xml.Serialization.XmlRoot(ElementName = "vertex")]
-internal sealed class Vertex2
+public sealed class Vertex2
 {
     Vector32 coordinates;
 
