@@ -122,9 +122,8 @@ internal static class ArgumentQuoter
         return !string.IsNullOrEmpty(folder) && folder.IndexOfAny(Path.GetInvalidPathChars()) < 0 && Path.IsPathRooted(folder);
     }
 
-    public static void WriteEndOfLine(Stream stream, FEndOfLineChar endOfLine)
+    public static void WriteEndOfLine(BinaryWriter writer, FEndOfLineChar endOfLine)
     {
-        byte[] bytes = endOfLine == FEndOfLineChar.CRLF ? new byte[] { 13, 10 } : endOfLine == FEndOfLineChar.LF ? new byte[] { 10 } : endOfLine == FEndOfLineChar.CR ? new byte[] { 13 } : endOfLine == FEndOfLineChar.Space ? new byte[] { 32 } : new byte[0];
-        stream.Write(bytes, 0, bytes.Length);
+        writer.Write(endOfLine == FEndOfLineChar.CRLF ? new byte[] { 13, 10 } : endOfLine == FEndOfLineChar.LF ? new byte[] { 10 } : endOfLine == FEndOfLineChar.CR ? new byte[] { 13 } : endOfLine == FEndOfLineChar.Space ? new byte[] { 32 } : new byte[0]);
     }
 }

@@ -12,6 +12,6 @@ internal sealed class ScaledCountProvider: LayerItem
     {
         // The result is the number of viy entries across all contours times 8 times 2; 100 entries
         // give 1600.
-        return kxb().Sum((Contour t) => t.viy.Count) * 8 * 2;
+        return GetLayers().Sum((Contour t) => t.viy.Count) * 8 * 2;
     }
 }

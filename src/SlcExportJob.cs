@@ -197,7 +197,7 @@ internal sealed class SlcExportJob : ProjectFileBase
 
         // Unless no end-of-line is configured, the header lines end with an extra CR LF. Then
         // follow the 0x1A marker and 256 reserved zero bytes.
-        if (LayerSettings.EndOfLineChar != FEndOfLineChar.eol_none)
+        if (LayerSettings.EndOfLineChar != FEndOfLineChar.None)
         {
             outFileStream.Write((byte) 0x0D);
             outFileStream.Write((byte) 0x0A);
