@@ -56,7 +56,7 @@ internal sealed class LayoutEngine {
     }
 
     /// <summary>
-    /// Returns one new item per input item, with the same index, keeping only contours whose vje
+    /// Returns one new item per input item, with the same index, keeping only contours whose Id
     /// equals targetId. The two flags each narrow that list further. An empty input gives an empty
     /// list.
     /// </summary>
@@ -65,15 +65,15 @@ internal sealed class LayoutEngine {
         List<LayerItem> result = new List<LayerItem>(items.Count);
         for (int i = 0; i < items.Count; i++)
         {
-            xq item = new xq(i, items[i].GetOrigin(), items[i].GetExtent());
-            item.SetLayers(items[i].GetLayers().Where((Contour t) => t.vje == targetId).ToList<Contour>());
+            ScaledCountProvider item = new ScaledCountProvider(i, items[i].GetOrigin(), items[i].GetExtent());
+            item.SetLayers(items[i].GetLayers().Where((Contour t) => t.Id == targetId).ToList<Contour>());
             if (flaggedOnly)
             {
-                item.SetLayers(item.GetLayers().Where((Contour t) => t.vjl).ToList<Contour>());
+                item.SetLayers(item.GetLayers().Where((Contour t) => t.IsHole).ToList<Contour>());
             }
             if (filterSecond)
             {
-                item.SetLayers(item.GetLayers().Where((Contour t) => t.vjz()).ToList<Contour>());
+                item.SetLayers(item.GetLayers().Where((Contour t) => t.IsSolid()).ToList<Contour>());
             }
             result.Add(item);
         }
@@ -388,7 +388,7 @@ internal sealed class LayoutEngine {
         this.Results = new List<LayerItem>();
         for (int i = 0; i < this.LaneCount; i++)
         {
-            LayerItem item = new xq(i, this.slices[i].Height, this.slices[i].SizeZ);
+            LayerItem item = new ScaledCountProvider(i, this.slices[i].Height, this.slices[i].SizeZ);
             item.SetLayers(new List<Contour>());
             this.Results.Add(item);
         }

@@ -34,7 +34,7 @@ internal sealed class SvgExportJob : ExportJobBase
         {
             // Each layer's SVG index is the layer count at the time it is added, so indices run 0,
             // 1, 2 in insertion order.
-            SvgLayer svgLayer = new SvgLayer(GetLayers().Count, layer.GetOrigin(), layer.GetExtent(), null);
+            ScaledCountProvider svgLayer = new ScaledCountProvider(GetLayers().Count, layer.GetOrigin(), layer.GetExtent(), null);
             svgLayer.ReplaceLayers(layer.GetLayers());
             GetLayers().Add(svgLayer);
         }
