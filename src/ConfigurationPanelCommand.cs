@@ -131,7 +131,7 @@ sealed class ImageTile : ExportWriterBase
         // Returns to the end of this header so the next layer's header can be read in sequence.
         br.BaseStream.Position = start + 32;
         // dataSize is replaced by the length the blocks report, which WriteBody will write back.
-        dataSize = (int)GetDataLength();
+        dataSize = (int)GetByteCount();
     }
 
     public override void WriteBody(System.IO.Stream stream, ExporterBase exporter)
@@ -143,7 +143,7 @@ sealed class ImageTile : ExportWriterBase
         dataOffset = (int)stream.Position;
         // Each layer's 32-byte header lives in a table after a 20-byte preamble at
         // record.DataOffset; layer 3's slot is DataOffset + 20 + 96 = DataOffset + 116.
-        stream.Position = record.DataOffset + 12 + 4 + 4 + (GetLayerIndex() * 32);
+        stream.Position = record.DataOffset + 12 + 4 + 4 + (GetIndex() * 32);
         System.IO.BinaryWriter bw = new System.IO.BinaryWriter(stream);
         bw.Write(dataOffset);
         bw.Write(dataSize);
@@ -210,7 +210,7 @@ sealed class ImageTile : ExportWriterBase
         byte threshold = (byte)1;
 
         // Layers below ExposureBias take ExposureLevel; all later layers take ExposureStart.
-        if (GetLayerIndex() < record.ExposureBias)
+        if (GetIndex() < record.ExposureBias)
         {
             offsetX = record.ExposureLevel;
         }
@@ -237,7 +237,7 @@ sealed class ImageTile : ExportWriterBase
             }
         }
         // Set after all chunks are added, so the size covers data and chunks.
-        dataSize = (int)GetDataLength();
+        dataSize = (int)GetByteCount();
     }
 }
 

@@ -58,7 +58,7 @@ internal sealed class Layer2 : ExportWriterBase
         // Pixel data goes where the stream stands; the header slot is then filled at TextOffset
         // plus 36 per layer.
         dataOffset = (int)stream.Position;
-        stream.Position = printProperty.TextOffset + GetCurLayer() * 36;
+        stream.Position = printProperty.TextOffset + GetIndex() * 36;
         var binaryWriter = new BinaryWriter(stream);
         binaryWriter.Write(lower);
         binaryWriter.Write(upper);
@@ -85,9 +85,9 @@ internal sealed class Layer2 : ExportWriterBase
     {
         var printProperty = (SlicedPrintFile)moduleProperty;
         // For example, layer 10 at LayerHeight 0.05 gives 0.5.
-        lower = GetCurLayer() * printProperty.LayerHeight;
+        lower = GetIndex() * printProperty.LayerHeight;
         // Layers below BottomLayerCount take the bottom exposure and wait times.
-        if (GetCurLayer() < printProperty.BottomLayerCount)
+        if (GetIndex() < printProperty.BottomLayerCount)
         {
             upper = printProperty.ExposureTimeBottom;
             weight = printProperty.BottomWaitTime;

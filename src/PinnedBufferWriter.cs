@@ -17,15 +17,15 @@ internal sealed class PinnedBufferWriter : ExportWriterBase
     public override void WriteBody(Stream stream, ExporterBase exporter)
     {
         LayerFileExporter layerExporter = (LayerFileExporter)exporter;
-        int layerIndex = GetLayerIndex();
+        int layerIndex = GetIndex();
         if (layerIndex < 0)
         {
             throw new Exception(StringTable.GetString(-1394798641));
         }
         PinnedHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
         IntPtr address = PinnedHandle.AddrOfPinnedObject();
-        int result = layerExporter.Encoder2().EncodeLayer(GetLayerIndex(), layerIndex, address, buffer.Length, null);
-        DrawHub.WriteDebug(StringTable.GetString(-1394798673) + GetLayerIndex() + StringTable.GetString(-1394826772) + result);
+        int result = layerExporter.Encoder2().EncodeLayer(GetIndex(), layerIndex, address, buffer.Length, null);
+        DrawHub.WriteDebug(StringTable.GetString(-1394798673) + GetIndex() + StringTable.GetString(-1394826772) + result);
     }
 
     private static void PrintValue(float value)

@@ -113,9 +113,9 @@ internal sealed class PrintLayer : FileExporter
         {
             // The new layer's index is the current list count, so imported layers keep numbering
             // on from any already present.
-            RleMaskData layer = new RleMaskData(GetLayers().Count, item.GetCurrentHeight(), item.GetLayerHeight());
+            RleMaskData layer = new RleMaskData(GetLayers().Count, item.GetOrigin(), item.GetExtent());
 
-            layer.SetNumberOfBytes(item.GetNumberOfBytes());
+            layer.ReplaceLayers(item.GetLayers());
             GetLayers().Add(layer);
         }
     }
