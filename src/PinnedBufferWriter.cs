@@ -24,7 +24,7 @@ internal sealed class PinnedBufferWriter : ExportWriterBase
         }
         PinnedHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
         IntPtr address = PinnedHandle.AddrOfPinnedObject();
-        int result = layerExporter.Encoder2().EncodeLayer(GetIndex(), layerIndex, address, buffer.Length, null);
+        int result = layerExporter.Encoder2().GenerateLayers(GetIndex(), layerIndex, address, buffer.Length, null);
         DrawHub.WriteDebug(StringTable.GetString(-1394798673) + GetIndex() + StringTable.GetString(-1394826772) + result);
     }
 

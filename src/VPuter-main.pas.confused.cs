@@ -284,7 +284,7 @@ internal sealed class LayerFileExporter : FileExporter
 
 	private GCHandle pinnedModel;
 
-	private FileHandle fileHandle;
+	private int fileHandle;
 
 	private string profileName = StringTable.GetString(-1394802069);
 
@@ -304,7 +304,7 @@ internal sealed class LayerFileExporter : FileExporter
 
 	private int writeMode = 2;
 
-	private dje_zXFAC93RR69CVG2PR3ALF2CTYAV4CAMBSCESE5M4GCCE4NUJ8KKW6FTW7P4UKSY75KHBQ6NCE_ejd encoder = new dje_zXFAC93RR69CVG2PR3ALF2CTYAV4CAMBSCESE5M4GCCE4NUJ8KKW6FTW7P4UKSY75KHBQ6NCE_ejd();
+	private SuperfineNative encoder = new SuperfineNative();
 
 	public LayerFileExporter(string path)
 		: base(path)
@@ -316,7 +316,7 @@ internal sealed class LayerFileExporter : FileExporter
 	{
 		SetIsReady(false);
 		SetOutputPath(path, StringTable.GetString(-1394802110));
-		fileHandle = default(FileHandle);
+		fileHandle = default(int);
 		BoundingBox2 bounds = Workspace.oqb();
 		LayerCount = layerCount;
 		profileName = StringTable.GetString(-1394802069);
@@ -408,15 +408,15 @@ internal sealed class LayerFileExporter : FileExporter
 			File.Delete(FilePath);
 		}
 		// Each encoder result is only logged; no return value stops the sequence.
-		int openResult = encoder.acnz(fileHandle);
+		int openResult = encoder.OpenDevice(fileHandle);
 		Console.WriteLine(StringTable.GetString(-1394802121) + openResult.ToString());
-		int profileResult = encoder.acoa(profileName, customSetting1, LayerThickness, customSetting2);
+		int profileResult = encoder.SetResinRecord(profileName, customSetting1, LayerThickness, customSetting2);
 		DrawHub.WriteDebug(StringTable.GetString(-1394802143) + profileResult.ToString());
-		int layerResult = encoder.acob(LayerCount);
+		int layerResult = encoder.GetAvailableImage(LayerCount);
 		DrawHub.WriteDebug(StringTable.GetString(-1394802147) + layerResult.ToString());
-		int dataPathResult = encoder.acoc(AppHost.BuildDataPath());
+		int dataPathResult = encoder.SetTempDirectoryPath(AppHost.BuildDataPath());
 		DrawHub.WriteDebug(StringTable.GetString(-1394802175) + dataPathResult.ToString());
-		int fileResult = encoder.acod(FilePath);
+		int fileResult = encoder.SetInputFile(FilePath);
 		DrawHub.WriteDebug(StringTable.GetString(-1394801671) + fileResult.ToString());
 		StlExporter stlExporter = new StlExporter(null, null, string.Empty, new MiteZa.fui.io2.FExportStlSettings
 		{
@@ -432,11 +432,11 @@ internal sealed class LayerFileExporter : FileExporter
 		// valid for the whole write.
 		pinnedModel = GCHandle.Alloc(modelData, GCHandleType.Pinned);
 		nint modelPointer = pinnedModel.AddrOfPinnedObject();
-		int modelResult = encoder.acoe(modelPointer, (uint)modelData.Length, minX, minY, minZ, maxX, maxY, maxZ, OffsetX, OffsetY);
+		int modelResult = encoder.SetStlInfoAndCompensation(modelPointer, (uint)modelData.Length, minX, minY, minZ, maxX, maxY, maxZ, OffsetX, OffsetY);
 		DrawHub.WriteDebug(StringTable.GetString(-1394801686) + modelResult.ToString());
-		int nameResult = encoder.acof(DisplayName);
+		int nameResult = encoder.SetResinDisplayName(DisplayName);
 		DrawHub.WriteDebug(StringTable.GetString(-1394801742) + nameResult.ToString());
-		int modeResult = encoder.acog(writeMode);
+		int modeResult = encoder.SetThreadCount(writeMode);
 		DrawHub.WriteDebug(StringTable.GetString(-1394801746) + modeResult.ToString());
 	}
 
@@ -458,11 +458,11 @@ internal sealed class LayerFileExporter : FileExporter
 	{
 		// Progress is reported as LayerCount of LayerCount before the encoder finishes.
 		Workspace.onx()?.Invoke(ResourceStrings.ihp() + StringTable.GetString(-1394823181) + ResourceStrings.hlm(), LayerCount, LayerCount, string.Empty);
-		int finishResult = encoder.acoi(closeTimeout);
+		int finishResult = encoder.WaitForCompletion(closeTimeout);
 		DrawHub.WriteDebug(StringTable.GetString(-1394801785) + finishResult.ToString());
-		int closeResult = encoder.acok();
+		int closeResult = encoder.GeneratePrintJob();
 		DrawHub.WriteDebug(StringTable.GetString(-1394801808) + closeResult.ToString());
-		encoder.acol();
+		encoder.CloseSession();
 		pinnedModel.Free();
 		foreach (LayerItem item in GetLayers())
 		{
@@ -472,35 +472,35 @@ internal sealed class LayerFileExporter : FileExporter
 
 	protected override void WriteHeaderMapped(Stream stream)
 	{
-		encoder.acom(FilePath);
+		encoder.LoadProject(FilePath);
 		string title = string.Empty;
 		string name = string.Empty;
 		double thickness = 0.0;
-		encoder.acoo(ref name, ref title, out thickness);
+		encoder.ReadResinInfo(ref name, ref title, out thickness);
 		Title = title;
 		LayerThickness = thickness;
 		DisplayName = name;
 		float offsetX = 0f;
 		float offsetY = 0f;
-		encoder.acoq(ref offsetX, ref offsetY);
+		encoder.ReadCompensation(ref offsetX, ref offsetY);
 		OffsetX = offsetX;
 		OffsetY = offsetY;
 		short layerCount = 0;
 		int extraCount = 0;
 		float maxHeight = 0f;
 		// The layer count comes back as a short and is widened into LayerCount.
-		encoder.acop(ref layerCount, ref extraCount, ref maxHeight);
+		encoder.ReadPrintData(ref layerCount, ref extraCount, ref maxHeight);
 		LayerCount = layerCount;
 		MaxHeight = maxHeight;
 		ExtraCount = extraCount;
-		encoder.acor();
+		encoder.CloseDeviceWindow();
 	}
 
 	protected override void WriteItem(Stream stream, int index)
 	{
 	}
 
-	public dje_zXFAC93RR69CVG2PR3ALF2CTYAV4CAMBSCESE5M4GCCE4NUJ8KKW6FTW7P4UKSY75KHBQ6NCE_ejd Encoder2()
+	public SuperfineNative Encoder2()
 	{
 		return encoder;
 	}
