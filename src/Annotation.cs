@@ -473,7 +473,7 @@ public abstract class Annotation : IDisposable
 							bool isPreviewPng = exportFile.FTypeId == MachineExportFileType.PreviewPng;
 							if (isPreviewPng)
 							{
-								SliceService sliceService = (SliceService)Workspace.omp();
+								SliceService sliceService = (SliceService)Workspace.GetSliceCache();
 								bool transparentBackground = exportFile.FPreviewTransparentBg;
 								if (transparentBackground)
 								{
@@ -497,7 +497,7 @@ public abstract class Annotation : IDisposable
 								bool isTopView = exportFile.FTypeId == MachineExportFileType.TopViewWithNames;
 								if (isTopView)
 								{
-									SliceService sliceService2 = (SliceService)Workspace.omp();
+									SliceService sliceService2 = (SliceService)Workspace.GetSliceCache();
 									using (FileStream fileStream3 = new FileStream(this.FilePath + "/" + exportFile.FFileName, FileMode.OpenOrCreate))
 									{
 										sliceService2.ThumbnailPreview.Encode(SKEncodedImageFormat.Png, 100).SaveTo(fileStream3);
@@ -544,7 +544,7 @@ public abstract class Annotation : IDisposable
 			// A failed validation is only reported; the G-code file is still written afterwards.
 			if (invalidGcode)
 			{
-				((SliceService)Workspace.omp()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.grg());
+				((SliceService)Workspace.GetSliceCache()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.grg());
 			}
 			gcodeWriter.WriteGCodeFile(this.FilePath + "/" + Workspace.onk().GcodeFilename, sliceJob, Workspace.onk(), Workspace.onp());
 		}
@@ -561,7 +561,7 @@ public abstract class Annotation : IDisposable
 			bool invalidCwsGcode = !cwsGcodeWriter.ParseAndValidate(Workspace.onk().GCodeStart, Workspace.onk().GCodeLayer, Workspace.onk().GCodeEnd);
 			if (invalidCwsGcode)
 			{
-				((SliceService)Workspace.omp()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.grg());
+				((SliceService)Workspace.GetSliceCache()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.grg());
 			}
 			cwsGcodeWriter.WriteGCodeFile(this.FilePath + "/" + gcodeFile, sliceJob, Workspace.onk(), Workspace.onp(), new SliceBuildConfig(Workspace.onp(), Workspace.onk()));
 		}
@@ -665,7 +665,7 @@ public abstract class Annotation : IDisposable
 	/// </summary>
 	public virtual void Save()
 	{
-		bool hasSliceService = Workspace.omp() != null && Workspace.omp() is SliceService;
+		bool hasSliceService = Workspace.GetSliceCache() != null && Workspace.GetSliceCache() is SliceService;
 		if (hasSliceService)
 		{
 			this.WriteJob();

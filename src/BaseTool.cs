@@ -76,8 +76,12 @@ internal abstract class BaseTool : IDisposable
 		RunOnUi(view, () => view.SetTitle(text));
 	}
 
+	/// <summary>
+	/// Starts the workspace's job in the background and shows that it runs.
+	/// </summary>
 	protected void StartRunning()
 	{
+		Workspace.GetSliceCache()?.Start(false);
 		isRunning = true;
 		if (view != null)
 		{
@@ -102,12 +106,7 @@ internal abstract class BaseTool : IDisposable
 	/// </summary>
 	protected void CancelJob()
 	{
-		ISessionScope job = Workspace.omp();
-		if (job != null)
-		{
-			job.Dispose();
-			Workspace.omq(null);
-		}
+		Workspace.SetSliceCache(null);
 		SetStatus(title);
 	}
 

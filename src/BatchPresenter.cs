@@ -129,13 +129,13 @@ internal sealed class BatchPresenter : PresenterBase
 			await Task.Run(delegate
 			{
 				// Each model gets its own solver, registered in Workspace for the length of the
-				// job. That lets OnAbort reach it through Workspace.omp() and dispose it while it
+				// job. That lets OnAbort reach it through Workspace.GetSliceCache() and dispose it while it
 				// runs.
 				PlacementSolver solver = new PlacementSolver(new LogMessageHandler(ReportProgress), new StatusCallback(IgnoreStatus), Workspace.onk(), new List<StlModel>(1) { item2.Store }, 8, item2.Kind, Workspace.onn(), 0f);
-				Workspace.omq(solver);
-				Workspace.omp().Start(true);
-				Workspace.omp().Dispose();
-				Workspace.omq(null);
+				Workspace.SetSliceCache(solver);
+				Workspace.GetSliceCache().Start(true);
+				Workspace.GetSliceCache().Dispose();
+				Workspace.SetSliceCache(null);
 			});
 			AppHost.GetStorage().ScheduleCleanup(false, false);
 		}
@@ -154,10 +154,10 @@ internal sealed class BatchPresenter : PresenterBase
 			await Task.Run(delegate
 			{
 				qm job = new qm(new LogMessageHandler(ReportProgress), new StatusCallback(IgnoreStatus), new List<StlModel>(1) { item3.Store }, sp);
-				Workspace.omq(job);
+				Workspace.SetSliceCache(job);
 				job.jbs(subSuffixStl2Create: true, astSelectedForPackage: true, fromMenu: true);
 				job.Dispose();
-				Workspace.omq(null);
+				Workspace.SetSliceCache(null);
 			});
 			AppHost.GetStorage().Canvas.RelayoutWidgets();
 			AppHost.GetStorage().ScheduleCleanup(false, false);
@@ -238,15 +238,15 @@ internal sealed class BatchPresenter : PresenterBase
 				}
 				if (!client.IsFaulted())
 				{
-					Workspace.omq(new ImportPlacementJob(new LogMessageHandler(ReportProgress), new StatusCallback(FinishBatch), YShift, pos, list, list2));
+					Workspace.SetSliceCache(new ImportPlacementJob(new LogMessageHandler(ReportProgress), new StatusCallback(FinishBatch), YShift, pos, list, list2));
 				}
 				else
 				{
-					Workspace.omq(new NestingPlanner(new LogMessageHandler(ReportProgress), new StatusCallback(FinishBatch), YShift, supportprofile, false, list, list2));
+					Workspace.SetSliceCache(new NestingPlanner(new LogMessageHandler(ReportProgress), new StatusCallback(FinishBatch), YShift, supportprofile, false, list, list2));
 				}
-				Workspace.omp().Start(true);
-				Workspace.omp().Dispose();
-				Workspace.omq(null);
+				Workspace.GetSliceCache().Start(true);
+				Workspace.GetSliceCache().Dispose();
+				Workspace.SetSliceCache(null);
 				Workspace.oms(null);
 			});
 		}
@@ -260,9 +260,9 @@ internal sealed class BatchPresenter : PresenterBase
 		if (AppHost.GetTheme().Validate(ResourceStrings.fzo(), ResourceStrings.fzo()))
 		{
 			abortRequested = true;
-			if (Workspace.omp() != null)
+			if (Workspace.GetSliceCache() != null)
 			{
-				Workspace.omp().Dispose();
+				Workspace.GetSliceCache().Dispose();
 			}
 		}
 	}

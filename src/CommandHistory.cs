@@ -283,8 +283,8 @@ public sealed class CommandHistory
     {
         // Reads the counts through Workspace.History rather than this instance, so the toolbar
         // only matches this history when it is the workspace's own.
-        ToolBarRegistry.RedoCommand.SetAllowUpdate(Workspace.Scene.GetRedoCount() > 0);
-        ToolBarRegistry.UndoCommand.SetAllowUpdate(Workspace.Scene.GetUndoCount() > 0);
+        ToolBarRegistry.RedoCommand.SetEnabled(Workspace.Scene.GetRedoCount() > 0);
+        ToolBarRegistry.UndoCommand.SetEnabled(Workspace.Scene.GetUndoCount() > 0);
     }
     /// <summary>
     /// How many actions can be undone

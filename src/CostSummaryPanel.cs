@@ -44,7 +44,7 @@ internal sealed class CostSummaryPanel : BaseTool
             }
             // Host stays disabled until OnSimplifyFinished enables it again.
             Host.__ncd0698ffb8c0c4add5b1f9b8(false);
-            Workspace.omq(new MeshSimplifier(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSimplifyFinished), Workspace.onh().ToList(), Host.GetIndex(), Host.IsActive()));
+            Workspace.SetSliceCache(new MeshSimplifier(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSimplifyFinished), Workspace.onh().ToList(), Host.GetIndex(), Host.IsActive()));
             StartRunning();
         }
         else
@@ -64,7 +64,7 @@ internal sealed class CostSummaryPanel : BaseTool
         // the callback arrives on.
         RunOnUi((IUiDispatcher)Host, () =>
         {
-            Workspace.omp().SetMessage(text);
+            Workspace.GetSliceCache().SetMessage(text);
             // The batch is applied only when not silent and no message text came back.
             if (!silent && string.IsNullOrEmpty(text))
             {
@@ -85,7 +85,7 @@ internal sealed class CostSummaryPanel : BaseTool
     protected override void RefreshState()
     {
         // Nothing is recalculated while omp() returns an object.
-        if (Workspace.omp() != null)
+        if (Workspace.GetSliceCache() != null)
         {
             return;
         }

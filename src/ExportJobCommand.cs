@@ -83,7 +83,7 @@ internal sealed class ExportJobCommand : CommandBase
         IPropertyBag progress = AppHost.Host.GetFileService();
         // The export starts before the modal progress dialog opens. The dialog is disposed once it
         // closes.
-        Workspace.Run(new SafeRunner(new StatusCallback(progress.Notify), new LogMessageHandler(progress.Log), current));
+        Workspace.SetSliceCache(new SafeRunner(new StatusCallback(progress.Notify), new LogMessageHandler(progress.Log), current)); Workspace.GetSliceCache().Start(false);
         progress.SetKey(ResourceStrings.GetExportingText());
         ((IFormHost)progress).ShowDialog();
         progress.Dispose();

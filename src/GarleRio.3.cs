@@ -113,7 +113,7 @@ internal static class FileImportExport
             return;
         }
         // Runs a toolbar action when no operation is active, before the file checks below.
-        if (Workspace.omp() == null)
+        if (Workspace.GetSliceCache() == null)
         {
             ToolBarRegistry.slg.Activate();
         }
@@ -241,7 +241,7 @@ internal static class FileImportExport
         importer.useExistingObjects = useExistingObjects;
         // An active operation means another import or export is running; this importer waits in
         // the queue and is started from OnImportComplete.
-        if (Workspace.omp() != null)
+        if (Workspace.GetSliceCache() != null)
         {
             deferredOperations.Enqueue(importer);
         }
@@ -257,7 +257,7 @@ internal static class FileImportExport
     /// </summary>
     public static void RunOperation(ObjectImporter operation, bool runOption)
     {
-        Workspace.omq(operation);
+        Workspace.SetSliceCache(operation);
         AppHost.GetStorage().ShowEditModeDeferred();
         operation.Start(runOption);
     }
@@ -279,7 +279,7 @@ internal static class FileImportExport
         {
             // Cleared first so the finished importer no longer blocks work; an import requested
             // from here runs at once instead of being queued.
-            Workspace.omq(null);
+            Workspace.SetSliceCache(null);
             ObjectImporter importer = (ObjectImporter)operation;
             if (!string.IsNullOrEmpty(errorMessage))
             {
@@ -308,7 +308,7 @@ internal static class FileImportExport
         AppHost.GetUpdater().__n177d4d7534a565f3b0f27475();
         // Exports are never queued; if anything is running the user is told and the export is
         // dropped.
-        if (Workspace.omp() != null)
+        if (Workspace.GetSliceCache() != null)
         {
             AppHost.GetTheme().ShowWarning(ResourceStrings.igv());
             return;
@@ -411,7 +411,7 @@ internal static class FileImportExport
 
     public static void RunExport(ProjectFileBase exporter)
     {
-        Workspace.omq(exporter);
+        Workspace.SetSliceCache(exporter);
         AppHost.GetStorage().ShowEditModeDeferred();
         exporter.Start(false);
     }
@@ -430,8 +430,8 @@ internal static class FileImportExport
         {
             // Runs on the queued UI action; it assumes the exporter is still registered as the
             // active operation, since it is cleared only after this call.
-            Workspace.omp().SetMessage(resultPath);
-            Workspace.omq(null);
+            Workspace.GetSliceCache().SetMessage(resultPath);
+            Workspace.SetSliceCache(null);
             AppHost.GetStorage().ReturnToHome();
             // A reset or refresh asked for during the export is put off until now and run once,
             // with its flag cleared first.

@@ -21,7 +21,7 @@ internal sealed class InfillController : BaseTool
 			if (modelHost.__n3c319210f2f0957e72f04009() != ResourceStrings.gcz())
 			{
 				modelHost.__ncd0698ffb8c0c4add5b1f9b8(false);
-				Workspace.omq(new RotarySliceJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSliceCompleted), Workspace.onh().ToList(), modelHost.GetMaxValue(), modelHost.GetMinValue(), modelHost.GetIsAnimated()));
+				Workspace.SetSliceCache(new RotarySliceJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSliceCompleted), Workspace.onh().ToList(), modelHost.GetMaxValue(), modelHost.GetMinValue(), modelHost.GetIsAnimated()));
 				StartRunning();
 			}
 			else
@@ -63,7 +63,7 @@ internal sealed class InfillController : BaseTool
 	{
 		// Only acts when omp() is null. The view is enabled only when ong() is above zero. isUpdating is
 		// true only while that call runs.
-		if (Workspace.omp() == null)
+		if (Workspace.GetSliceCache() == null)
 		{
 			isUpdating = true;
 			modelHost.__ncd0698ffb8c0c4add5b1f9b8(Workspace.ong() > 0);
@@ -111,7 +111,7 @@ internal sealed class InfillController : BaseTool
 			{
 				// Any other outcome passes the message to the object omp() returns, so one must
 				// exist here.
-				Workspace.omp().SetMessage(ErrorMessage);
+				Workspace.GetSliceCache().SetMessage(ErrorMessage);
 			}
 			Owner.SetStatus(ResourceStrings.gse());
 			// Every outcome re-enables the view that the value handler disabled.

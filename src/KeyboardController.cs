@@ -230,10 +230,10 @@ internal sealed class KeyboardController
         }
         else if (fKey == FKey.Escape)
         {
-            if (Workspace.omp() != null)
+            if (Workspace.GetSliceCache() != null)
             {
-                Workspace.omp().Stop();
-                Workspace.omp().Cancel();
+                Workspace.GetSliceCache().Stop();
+                Workspace.GetSliceCache().Cancel();
                 MessageBus.GetInstance().Publish(new ClosedMessage());
             }
             else if (Workspace.ojd != Workspace.ToolKind.None)

@@ -593,7 +593,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
     {
 
-        Workspace.omp();
+        Workspace.GetSliceCache();
 
     }
 

@@ -68,9 +68,9 @@ internal sealed class MeshErrorController : BaseTool
 	{
 		// One button both starts and stops. With no session a click starts a repair over all
 		// loaded models, and with a session the same click stops it.
-		if (Workspace.GetSession() == null)
+		if (Workspace.GetSliceCache() == null)
 		{
-			Workspace.SetSession(new MeshRepairJob(new LogMessageHandler(OnLogMessage), new StatusCallback(OnRepairStatus), Workspace.GetStlModels()));
+			Workspace.SetSliceCache(new MeshRepairJob(new LogMessageHandler(OnLogMessage), new StatusCallback(OnRepairStatus), Workspace.GetStlModels()));
 			StartRunning();
 			return;
 		}
@@ -88,7 +88,7 @@ internal sealed class MeshErrorController : BaseTool
 		// through the view.
 		RunOnUi(View, new Action(() =>
 		{
-			ISessionScope session = Workspace.GetSession();
+			ISessionScope session = Workspace.GetSliceCache();
 			session.SetMessage(message);
 			SetStatus(ResourceStrings.RepairComplete());
 		}));
@@ -97,7 +97,7 @@ internal sealed class MeshErrorController : BaseTool
 	private void OnBatchChanged(BatchChangedArgs args)
 	{
 		// Counts stay frozen while a repair runs, so batch changes during repair are ignored.
-		if (Workspace.GetSession() != null)
+		if (Workspace.GetSliceCache() != null)
 		{
 			return;
 		}
@@ -106,7 +106,7 @@ internal sealed class MeshErrorController : BaseTool
 
 	protected override void RefreshState()
 	{
-		if (Workspace.GetSession() != null)
+		if (Workspace.GetSliceCache() != null)
 		{
 			return;
 		}

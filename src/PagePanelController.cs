@@ -43,7 +43,7 @@ internal sealed class PagePanelController : BaseTool
 			{
 				return;
 			}
-			Workspace.StartJob(new HollowJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnJobCompleted), Workspace.GetSelectedStls().ToList<StlModel>(), Panel.GetZoomValue(), Panel.GetScaleValue(), Panel.GetAutoFitChecked(), Panel.GetOpacityValue()));
+			Workspace.SetSliceCache(new HollowJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnJobCompleted), Workspace.GetSelectedStls().ToList<StlModel>(), Panel.GetZoomValue(), Panel.GetScaleValue(), Panel.GetAutoFitChecked(), Panel.GetOpacityValue()));
 			StartRunning();
 			return;
 		}

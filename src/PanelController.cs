@@ -51,7 +51,7 @@ internal sealed class PanelController : BaseTool
 			{
 				return;
 			}
-			Workspace.omq(new PlacementSolver(new LogMessageHandler(OnLogMessage), new StatusCallback(ShowStatusAsync), Workspace.onk(), items, Presenter.GetLayerCount(), Presenter.GetGoal(), Presenter.__n9f1f1b9beae99659b1107206(), Presenter.__ncd695a372b891ecec3dc652e()));
+			Workspace.SetSliceCache(new PlacementSolver(new LogMessageHandler(OnLogMessage), new StatusCallback(ShowStatusAsync), Workspace.onk(), items, Presenter.GetLayerCount(), Presenter.GetGoal(), Presenter.__n9f1f1b9beae99659b1107206(), Presenter.__ncd695a372b891ecec3dc652e()));
 			// Controls are locked only after the solver is handed over, and they stay locked until
 			// the status callback re-enables them.
 			Presenter.SetStartEnabled(false);
@@ -99,7 +99,7 @@ internal sealed class PanelController : BaseTool
 	{
 		// While a session is active the controls are owned by the run, so state changes from
 		// events must not unlock them.
-		if (Workspace.omp() != null)
+		if (Workspace.GetSliceCache() != null)
 		{
 			return;
 		}
@@ -173,7 +173,7 @@ internal sealed class PanelController : BaseTool
 		/// </summary>
 		internal void ApplyMessage()
 		{
-			ISessionScope scope = Workspace.omp();
+			ISessionScope scope = Workspace.GetSliceCache();
 			scope.SetMessage(Message);
 			Parent.Presenter.SetStartEnabled(true);
 			Parent.Presenter.SetCancelEnabled(true);

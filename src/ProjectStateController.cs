@@ -54,7 +54,7 @@ sealed class ProjectStateController : BaseTool
                 return;
             panel.SetLabel(String.Empty);
             isRunning = true;
-            Workspace.StartJob(new MeshRepairJob(OnLogMessage, OnRepairCompleted, Workspace.GetSelectedParts().ToList(), panel.IsExpanded()));
+            Workspace.SetSliceCache(new MeshRepairJob(OnLogMessage, OnRepairCompleted, Workspace.GetSelectedParts().ToList(), panel.IsExpanded()));
             StartRunning();
         }
     }

@@ -38,7 +38,7 @@ internal sealed class ShrinkWrapHandler : BaseTool
 			// Linked copies must combine first; if that fails no job is queued.
 			if (ItemCommands.TryCombineLinked(Workspace.GetSelection().ToList()))
 			{
-				Workspace.Enqueue(new ShrinkWrapJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnMethodAnviereOutlineAvailable), Workspace.GetSelection().ToList(), m_setting.GetIndex(), m_setting.GetScale()));
+				Workspace.SetSliceCache(new ShrinkWrapJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnMethodAnviereOutlineAvailable), Workspace.GetSelection().ToList(), m_setting.GetIndex(), m_setting.GetScale())); Workspace.GetSliceCache().Start(false);
 				m_setting.SetInteractive(false);
 				RefreshHeatMap();
 			}
