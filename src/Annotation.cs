@@ -466,7 +466,7 @@ public abstract class Annotation : IDisposable
 						bool isMachineXml = exportFile.FTypeId == MachineExportFileType.MachineXml;
 						if (isMachineXml)
 						{
-							Workspace.onk().aayy(this.FilePath + "/" + exportFile.FFileName);
+							Workspace.onk().Export(this.FilePath + "/" + exportFile.FFileName);
 						}
 						else
 						{
@@ -512,7 +512,7 @@ public abstract class Annotation : IDisposable
 										// placeholders, then $ActiveLayer$, which takes the total
 										// LayerCount.
 										string text = exportFile.FFileContent;
-										text = Workspace.onk().aaym(text);
+										text = Workspace.onk().ExpandPlaceholders(text);
 										text = Workspace.onp().ExpandPlaceholders(text);
 										text = text.Replace("$ActiveLayer$", this.LayerCount.ToString());
 										File.WriteAllText(this.FilePath + "/" + exportFile.FFileName, text);
@@ -773,7 +773,7 @@ public abstract class Annotation : IDisposable
 			text = text.Replace("%%machineName%%", PointConverter.njk(machine.Name));
 			text = text.Replace("%%thick%%", profile.LayerThickness.ToString());
 			// The X size is rounded to whole units, so 129.6 gives "130".
-			text = text.Replace("%%sizeX%%", Workspace.onk().aazc().dje_z8MWMKZ93_ejd.ToString("0"));
+			text = text.Replace("%%sizeX%%", Workspace.onk().GetBuildVolume().dje_z8MWMKZ93_ejd.ToString("0"));
 			// The date uses six digits: two-digit year, month and day.
 			text = text.Replace("%%date%%", DateTime.Now.Date.ToString("yyMMdd"));
 			// Without parts, %%partName1%% stays in the name. Only a lower-case ".stl" is stripped

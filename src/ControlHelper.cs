@@ -382,7 +382,7 @@ public static class ControlHelper
         {
             if (ctrl is NumericUpDown)
             {
-                if (Workspace.GetCurrent().NumericInputDecimalsOverride)
+                if (Workspace.GetSettings().NumericInputDecimalsOverride)
                 {
                     // Inputs with zero decimals stay whole-number inputs; only ones already
                     // showing decimals take the workspace setting.
@@ -390,7 +390,7 @@ public static class ControlHelper
                     //Overwrite the number of decimals
                     if (i.DecimalPlaces > 0)
                     {
-                        i.DecimalPlaces = Workspace.GetCurrent().NumericInputDecimals;
+                        i.DecimalPlaces = Workspace.GetSettings().NumericInputDecimals;
                     }
                 }
             }

@@ -14,7 +14,7 @@ internal sealed class FloorPlacer : BaseTool
     {
         settings = s;
 
-        BoundingBox2 bounds = Workspace.onk().aazz();
+        BoundingBox2 bounds = Workspace.onk().GetBuildArea();
 
         s.SetSpacing(bounds.xrb().dje_zGEG3GU5L_ejd / 2f);
 
@@ -271,7 +271,7 @@ internal sealed class FloorPlacer : BaseTool
             SurfaceMesh.JoinMeshes(shapes, Workspace.onv().NodeLineColor);
 
         BoundingBox2 bounds =
-            Workspace.onk().aazz();
+            Workspace.onk().GetBuildArea();
 
         // Grows the bounds by 0.001 so vertices lying on the edge still count as inside.
         bounds.xrl(0.001f);

@@ -535,11 +535,11 @@ internal sealed class KeyboardController
     public void ResetState()
     {
         // The warning object is first built with 0. When the setting is on, it is rebuilt from
-        // Workspace.onk().aazo() with 1.
+        // Workspace.onk().GetBuildPlatePoint() with 1.
         Workspace.omc = new dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd(0f);
         if (Workspace.onv().DrawOutsideBuildTableWarning)
         {
-            Workspace.omc = new dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd(Workspace.onk().aazo(), 1f);
+            Workspace.omc = new dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd(Workspace.onk().GetBuildPlatePoint(), 1f);
         }
         foreach (CommandBase command in ToolBarRegistry.FlattenCommands())
         {

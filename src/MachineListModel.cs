@@ -23,8 +23,8 @@ internal sealed class MachineListModel
         view.SetMachines(list);
         // The label is set once on opening and again on every selection change, always using aayu
         // with the same arguments.
-        view.SetPreviewImage(view.GetSelectedMachine().aayu(100, false, false));
-        view.AddSelectionChangedHandler(new EventHandler((object sender, EventArgs e) => view.SetPreviewImage(view.GetSelectedMachine().aayu(100, false, false))));
+        view.SetPreviewImage(view.GetSelectedMachine().CreateThumbnail(100, false, false));
+        view.AddSelectionChangedHandler(new EventHandler((object sender, EventArgs e) => view.SetPreviewImage(view.GetSelectedMachine().CreateThumbnail(100, false, false))));
     }
 
     private void OnAccepted(object sender, EventArgs e)

@@ -22,7 +22,7 @@ internal sealed class MagicsThinSupportImporter : CommandBase {
         base.OnExecute(a);
         // Settings are copied only when the lookup succeeds; otherwise HasSettings, thickness and
         // suffix keep their current values.
-        if (AppHost.GetDevices().TryGetConfig(SettingTier.Import, ModelMesh.MaterialiseMagicsThinSupports, Workspace.GetCurrent().ImportSupportSettings)) {
+        if (AppHost.GetDevices().TryGetConfig(SettingTier.Import, ModelMesh.MaterialiseMagicsThinSupports, Workspace.GetSettings().ImportSupportSettings)) {
             // The cast throws InvalidCastException if the last config is not an
             // FImportSupportSettings.
             var ssttngs = (FImportSupportSettings)AppHost.GetDevices().GetLastConfig();

@@ -22,7 +22,7 @@ internal sealed class ScaleTool : CommandBase
         {
             ISliderSettings sliderSettings = AppHost.ActiveItem.GetSliderSettings();
             // The advanced layout is chosen only when the workspace UI style is Advanced.
-            ScalePanel scalePanel = new ScalePanel(sliderSettings, Workspace.GetCurrent().UIStyle == MiteZa.code.UIStyle.Advanced);
+            ScalePanel scalePanel = new ScalePanel(sliderSettings, Workspace.GetSettings().UIStyle == MiteZa.code.UIStyle.Advanced);
 
             FloatingPane(scalePanel, sliderSettings);
         }

@@ -338,8 +338,8 @@ internal sealed class LayerFileExporter : FileExporter
 		minY = bounds.xrb().dje_zN2R629XJ_ejd;
 		minZ = bounds.xrb().dje_zGEG3GU5L_ejd;
 		// Only X and Y are widened by the machine value; maxZ is the model's top as is.
-		maxX = bounds.xra().dje_z8MWMKZ93_ejd + machine.GetPixelSize().dje_z8MWMKZ93_ejd;
-		maxY = bounds.xra().dje_zN2R629XJ_ejd + machine.GetPixelSize().dje_zN2R629XJ_ejd;
+		maxX = bounds.xra().dje_z8MWMKZ93_ejd + machine.GetBuildPlatePoint().dje_z8MWMKZ93_ejd;
+		maxY = bounds.xra().dje_zN2R629XJ_ejd + machine.GetBuildPlatePoint().dje_zN2R629XJ_ejd;
 		maxZ = bounds.xra().dje_zGEG3GU5L_ejd;
 		OffsetX = 0f;
 		OffsetY = 0f;

@@ -421,7 +421,7 @@ internal abstract class ObjectImporter : JobBase
 	{
 		if (shouldCheckScale && !skipScaleCheck)
 		{
-			Vector33 plateSize = Workspace.onk().aazp();
+			Vector33 plateSize = Workspace.onk().GetBuildVolume();
 			Vector33 modelSize = model.wel().First().wxl().xrb();
 			// Only a model too large on any single axis of the plate triggers the prompt; a fit on
 			// two axes is not enough.
@@ -486,7 +486,7 @@ internal abstract class ObjectImporter : JobBase
 		}
 		else if (Workspace.onv().ImportPlacement != ImportPartPlacement.None)
 		{
-			BoundingBox plateBounds = Workspace.onk().aazf();
+			BoundingBox plateBounds = Workspace.onk().GetPlateBounds();
 			List<BoundingBox> occupied = new List<BoundingBox>();
 			// Only other models that pass the same state and visibility test as the placed model
 			// count as occupied space.

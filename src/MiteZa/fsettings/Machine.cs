@@ -19,12 +19,14 @@ namespace MiteZa.fsettings
     public sealed class Machine
     {
         /// <summary>
-        /// Placeholders a G-code text or file name may hold; PrintProfile.ExpandPlaceholders fills
-        /// them in.
+        /// The machine's placeholders, filled in by ExpandPlaceholders.
         /// </summary>
-        public static readonly string[] TemplateKeywords = { "{LayerNr}", "{LayerCount}", "{LayerThickness}", "{ExposureTime}", "{ZPosition}" };
+        public static readonly string[] TemplateKeywords = { "{machineName}", "{resolutionX}", "{resolutionY}", "{sizeX}", "{sizeY}", "{sizeZ}", "{pixelSizeX}", "{pixelSizeY}" };
 
-        public static readonly string[] ExtendedTemplateKeywords = { "{LayerNr}", "{LayerCount}", "{LayerThickness}", "{ExposureTime}", "{ZPosition}", "{LiftHeight}", "{LiftSpeed}", "{RetractSpeed}", "{JobName}", "{MachineName}" };
+        /// <summary>
+        /// The machine's placeholders with the print profile's (PrintProfile.ExpandPlaceholders).
+        /// </summary>
+        public static readonly string[] ExtendedTemplateKeywords = TemplateKeywords.Concat(new[] { "{name}", "{layerThickness}", "{exposureTime}", "{exposureTimeBottom}", "{exposureBottomLayers}", "{liftHeight}", "{liftSpeed}", "{retractSpeed}" }).ToArray();
 
         public Guid Id { get; set; }
         public Guid TypeId { get; set; }
@@ -226,6 +228,30 @@ namespace MiteZa.fsettings
         public Vector33 GetPixelSize()
         {
             return new Vector33(SizeX / PixelsX, SizeY / PixelsY, 0f);
+        }
+
+        /// <summary>
+        /// Fills the machine's placeholders into a text; sizes in mm, pixel sizes with six decimals.
+        /// </summary>
+        public string ExpandPlaceholders(string lines)
+        {
+            lines = lines.Replace("{machineName}", Name);
+            lines = lines.Replace("{resolutionX}", PixelsX.ToString());
+            lines = lines.Replace("{resolutionY}", PixelsY.ToString());
+            lines = lines.Replace("{sizeX}", SizeX.ToString("0.000000"));
+            lines = lines.Replace("{sizeY}", SizeY.ToString("0.000000"));
+            lines = lines.Replace("{sizeZ}", SizeZ.ToString("0.000000"));
+            lines = lines.Replace("{pixelSizeX}", GetPixelSize().X.ToString("0.000000"));
+            lines = lines.Replace("{pixelSizeY}", GetPixelSize().Y.ToString("0.000000"));
+            return lines;
+        }
+
+        /// <summary>
+        /// The platform seen from above: the build area's X and Y.
+        /// </summary>
+        public BoundingBox GetPlateBounds()
+        {
+            return new BoundingBox(new Vector2(-SizeX / 2f, -SizeY / 2f), new Vector2(SizeX / 2f, SizeY / 2f));
         }
 
         public Vector33 GetBuildVolume()
