@@ -24,7 +24,7 @@ sealed class ExportConfigurationCommand : CommandBase
             form.Import(new List<ExportOption>() { new ExportOption(StringTable.GetString(-1394790094), StringTable.GetString(-1394790088)) }, false);
             // Nothing is written if the dialog is cancelled; the using block disposes it either
             // way.
-            if (form.Confirm())
+            if (form.ShowDialog())
             {
                 // Any failure reading the configuration or saving is shown as an error with its
                 // message instead of propagating.

@@ -44,24 +44,24 @@ internal sealed class ExportJobCommand : CommandBase
             }
 
             // Entries are matched on the extension without its dot, so ".abc" matches "abc".
-            AppHost.Catalog.SetFilters(RenderDefaults.ModelEntries.Where(item => item.GetNormalizedName() == exporter.FileExtension.Replace(".", string.Empty)).ToList(), false);
+            AppHost.Catalog.Import(RenderDefaults.ModelEntries.Where(item => item.GetNormalizedName() == exporter.FileExtension.Replace(".", string.Empty)).ToList(), false);
             // Cancelling returns and leaves FilePath unchanged.
             if (!AppHost.Catalog.ShowDialog())
             {
                 return;
             }
-            current.FilePath = AppHost.Catalog.GetFileName();
+            current.FilePath = AppHost.Catalog.GetSourceName();
         }
         else if (current.Zip)
         {
-            AppHost.Catalog.SetFilters(RenderDefaults.ModelEntries.Where(item => item.GetNormalizedName() == current.ZipExtension).ToList(), false);
+            AppHost.Catalog.Import(RenderDefaults.ModelEntries.Where(item => item.GetNormalizedName() == current.ZipExtension).ToList(), false);
             if (!AppHost.Catalog.ShowDialog())
             {
                 return;
             }
             // The zip extension is removed from the chosen name. For example, "job.abc" becomes
             // "job".
-            current.FilePath = AppHost.Catalog.GetFileName().Replace("." + current.ZipExtension, string.Empty);
+            current.FilePath = AppHost.Catalog.GetSourceName().Replace("." + current.ZipExtension, string.Empty);
         }
         else
         {

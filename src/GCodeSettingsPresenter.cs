@@ -164,7 +164,7 @@ internal sealed class GCodeSettingsPresenter
             dataSource.SetCredentials(StringTable.GetString(-1394820444), StringTable.GetString(-1394793390));
             dataSource.SetSourceName(this.GetGCodeFilename());
             // If this returns false, nothing is written and no message appears.
-            if (dataSource.__n6e0e9fdce15487e7e3acb14e())
+            if (dataSource.ShowDialog())
             {
                 GCodeWriter writer = new GCodeWriter(false);
                 SliceJob sliceJob = new SliceJob(Workspace.onb());

@@ -12,13 +12,13 @@ public interface IDataSource : IDisposable
 
     string GetSourceUrl();
 
-    void SetSourceUrl(string p0);
+    void SetFilter(string p0);
 
     int GetCacheSize();
 
     void SetCacheSize(int p0);
 
-    bool IsValid();
+    bool ShowDialog();
 
     /// <summary>
     /// Imports the given export options; the meaning of the flag is up to the implementer.

@@ -199,7 +199,7 @@ internal sealed class MachineListPresenter : PresenterBase2, IModelItem
             if (panel.GetMachines().Count == 1)
             {
                 MiteZa.fsettings.Machine machine = System.Linq.Enumerable.First(panel.GetMachines());
-                AppHost.Catalog.SetFilters(new System.Collections.Generic.List<ExportOption>
+                AppHost.Catalog.Import(new System.Collections.Generic.List<ExportOption>
                 {
                     new ExportOption(RenderDefaults.GetAppNameText(), RenderDefaults.GetAppNameText())
                 }, false);
@@ -207,8 +207,8 @@ internal sealed class MachineListPresenter : PresenterBase2, IModelItem
                 {
                     try
                     {
-                        machine.Export(AppHost.Catalog.GetFileName());
-                        AppHost.GetTheme().ShowMessage(ResourceStrings.ExportSucceeded() + System.Environment.NewLine + AppHost.Catalog.GetFileName());
+                        machine.Export(AppHost.Catalog.GetSourceName());
+                        AppHost.GetTheme().ShowMessage(ResourceStrings.ExportSucceeded() + System.Environment.NewLine + AppHost.Catalog.GetSourceName());
                         return;
                     }
                     catch (System.Exception ex)

@@ -47,15 +47,15 @@ sealed class SaveCommand : CommandBase
             return;
         }
 
-        AppHost.Catalog.SetFilter(AppHost.GetFileLinks(), false);
+        AppHost.Catalog.Import(AppHost.GetFileLinks(), false);
         // The dialog reopens on the last filter the user picked.
-        AppHost.Catalog.SetFilterIndex(Workspace.GetSettings().SaveDialogFilterIndex);
+        AppHost.Catalog.SetCacheSize(Workspace.GetSettings().SaveDialogFilterIndex);
         if (AppHost.Catalog.ShowDialog())
         {
             // The filter is stored only when the dialog is confirmed, so cancelling keeps the
             // earlier choice.
-            Workspace.GetSettings().SaveDialogFilterIndex = AppHost.Catalog.GetFilterIndex();
-            FileImportExport.ExportFile(AppHost.Catalog.GetFileName(), false, false);
+            Workspace.GetSettings().SaveDialogFilterIndex = AppHost.Catalog.GetCacheSize();
+            FileImportExport.ExportFile(AppHost.Catalog.GetSourceName(), false, false);
         }
     }
 }
