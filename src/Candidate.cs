@@ -341,11 +341,22 @@ internal sealed class Candidate {
         LineSegment2 endSegment = new LineSegment2(from, to, hotPink, endEdge.wil + StringTable.GetString(-1394795283) + Mode);
         DrawHub.AddLine(startSegment);
         DrawHub.AddLine(endSegment);
-        DrawHub.AddPoint(new Vector33((float)GetAnchor().dje_z8MWMKZ93_ejd, (float)GetAnchor().dje_zN2R629XJ_ejd, 0.6f), false, new SKColor?(SKColors.Red), 4f);
+        DrawHub.AddPoint(new Vector33((float)GetAnchor().dje_z8MWMKZ93_ejd, (float)GetAnchor().dje_zN2R629XJ_ejd, 0.6f), false, new SKColor?(SKColors.Red), 4f, null);
         if (IsBlocked) {
             from = new Vector33((float)GetAnchor().dje_z8MWMKZ93_ejd, (float)GetAnchor().dje_zN2R629XJ_ejd, 0.65f);
             to = new Vector33((float)(GetAnchor().dje_z8MWMKZ93_ejd + Offset.dje_z8MWMKZ93_ejd), (float)(GetAnchor().dje_zN2R629XJ_ejd + Offset.dje_zN2R629XJ_ejd), 0.65f);
             DrawHub.AddLine(new LineSegment2(from, to, SKColors.GreenYellow, StringTable.GetString(-1394795297) + Mode, 2f, true));
         }
     }
+
+    // The names RoutePlanner calls these by. A candidate is active while it holds a move.
+    public bool Active { get => IsBlocked; set => IsBlocked = value; }
+
+    public void SetStep(int step) => UpdateMode(step);
+
+    public void Evaluate(List<Candidate> others, Point2D opposite, int index) => ResolveOverlaps(others, opposite, index);
+
+    public void Check(Polygon first, Polygon second, int level, Point2D snapPoint) => ClampOffset(first, second, level, snapPoint);
+
+    public void DebugDraw() => Draw();
 }
