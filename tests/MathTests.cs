@@ -86,4 +86,19 @@ public class MathTests
 		var line = new List<Point2D> { new Point2D(0, 0), new Point2D(1, 0), new Point2D(2, 0), new Point2D(2, 1), new Point2D(2, 2) };
 		Assert.Equal(new List<Point2D> { new Point2D(0, 0), new Point2D(2, 0), new Point2D(2, 2) }, PolylineTools.SimplifyDouglasPeucker(line, 0.01f));
 	}
+
+	// Slice outlines are clipped to the print window; corners given in any order are put in order first.
+	[Fact]
+	public void LineClipperKeepsThePartInsideTheWindow()
+	{
+		var window = new Bounds(10, 10, 0, 0);
+		window.evh();
+		int[] xs = new int[2], ys = new int[2];
+		Assert.Equal(2, LineClipper.ClipSegmentToBounds(-5, 5, 15, 5, window, xs, ys));
+		Assert.Equal(new[] { 0, 10 }, xs);
+		Assert.Equal(new[] { 5, 5 }, ys);
+		Assert.Equal(0, LineClipper.ComputeOutCode(5, 5, window));
+		Assert.Equal(1 | 2, LineClipper.ComputeOutCode(11, 12, window));
+		Assert.Equal(4 | 8, LineClipper.ComputeOutCode(-1, -1, window));
+	}
 }
