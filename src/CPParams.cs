@@ -31,7 +31,7 @@ internal sealed class PolygonSamples : SceneBase
             new SKPoint(0, 1)
         };
         SKColor color = RenderDefaults.GetButtonColor();
-        DrawPolyShape(leftPart, color, false, StringTable.Get(-1394830532));
+        DrawPolygon(leftPart, color, false, StringTable.Get(-1394830532));
         //right part
         SKPoint[] rightPart = new SKPoint[] {
             new SKPoint(0, 0f),
@@ -42,7 +42,7 @@ internal sealed class PolygonSamples : SceneBase
             new SKPoint(0, 0.5f)
         };
         SKColor color2 = DrawingHelpers.OffsetColor(RenderDefaults.GetButtonColor(), 40);
-        DrawPolyShape(rightPart, color2, false, StringTable.Get(-1394830532));
+        DrawPolygon(rightPart, color2, false, StringTable.Get(-1394830532));
     }
 }
 

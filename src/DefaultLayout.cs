@@ -9,7 +9,7 @@ internal sealed class DefaultLayout : SceneBase
 
     protected override void DrawScene()
     {
-        AddRectangle(0.9f, 0.1f, 0.9f, 0.9f, RenderDefaults.GetButtonColor(), 2f);
-        AddFilledRectCenter(0.25f, 0.25f, 0.5f, 0.5f, RenderDefaults.GetTextColor(), true, 2f);
+        DrawLine(0.9f, 0.1f, 0.9f, 0.9f, RenderDefaults.GetButtonColor(), 2f);
+        DrawRectangle(0.25f, 0.25f, 0.5f, 0.5f, RenderDefaults.GetTextColor(), true, 2f);
     }
 }

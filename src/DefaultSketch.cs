@@ -11,10 +11,10 @@ internal sealed class DefaultSketch : SceneBase
 	/// </summary>
 	protected override void DrawScene()
 	{
-		AddLine(0.5f, 0.2f, 0.2f, 0.7f, RenderDefaults.GetButtonColor(), 4f);
-		AddLine(0.8f, 0.7f, 0.2f, 0.7f, RenderDefaults.GetButtonColor(), 4f);
-		AddCircle(new SKPoint(0.5f, 0.2f), 0.4f, RenderDefaults.GetForeColor(), false);
-		AddCircle(new SKPoint(0.2f, 0.7f), 0.4f, RenderDefaults.GetForeColor(), false);
-		AddCircle(new SKPoint(0.8f, 0.7f), 0.4f, RenderDefaults.GetForeColor(), false);
+		DrawLine(0.5f, 0.2f, 0.2f, 0.7f, RenderDefaults.GetButtonColor(), 4f);
+		DrawLine(0.8f, 0.7f, 0.2f, 0.7f, RenderDefaults.GetButtonColor(), 4f);
+		DrawDot(new SKPoint(0.5f, 0.2f), 0.4f, RenderDefaults.GetForeColor(), false);
+		DrawDot(new SKPoint(0.2f, 0.7f), 0.4f, RenderDefaults.GetForeColor(), false);
+		DrawDot(new SKPoint(0.8f, 0.7f), 0.4f, RenderDefaults.GetForeColor(), false);
 	}
 }

@@ -14,8 +14,8 @@ sealed class GoldTriangleSign : SceneBase {
     }
 
     protected override void DrawScene() {
-        AddPolygon(new SKPoint[] { new SKPoint(0.5f, 0f), new SKPoint(0.95f, 0.95f), new SKPoint(0.05f, 0.95f) }, SKColors.Gold, true, "ABOVE");
-        AddText(SKColors.Black, "SLOPE DOWN", 0.45f, 0.3f, 1f, true);
+        DrawPolygon(new SKPoint[] { new SKPoint(0.5f, 0f), new SKPoint(0.95f, 0.95f), new SKPoint(0.05f, 0.95f) }, SKColors.Gold, true, "ABOVE");
+        DrawLabel(SKColors.Black, "SLOPE DOWN", 0.45f, 0.3f, 1f, true);
     }
 }
 

@@ -2,8 +2,8 @@ using SkiaSharp;
 
 internal sealed class MarkerScene : SceneBase
 {
-    public MarkerScene() :
-        base()
+    public MarkerScene(int reso) :
+        base(reso)
     {
 
     }

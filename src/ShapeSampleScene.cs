@@ -12,23 +12,23 @@ internal sealed class ShapeSampleScene : SceneBase
 
     protected override void DrawScene()
     {
-        this.FillRectangle(0.2f, 0.2f, 0.6f, 0.6f, SKColors.Gray, true, 1f);
+        this.DrawRectangle(0.2f, 0.2f, 0.6f, 0.6f, SKColors.Gray, true, 1f);
         SKPoint[] ps = { new SKPoint(0.9f, 0), 
         new SKPoint(1, 0.1f),
         new SKPoint(0.5f, 0.6f), 
         new SKPoint(0.4f, 0.5f)
     };
-        this.FillPolygon(ps, RenderDefaults.GetTextColor(), false, StringTable.Get(-1394830532));
+        this.DrawPolygon(ps, RenderDefaults.GetTextColor(), false, StringTable.Get(-1394830532));
         SKPoint[] ps1 = { new SKPoint(0.5f, 0), 
         new SKPoint(1f, 0),
         new SKPoint(1f, 0.5f), 
     };
-        this.FillPolygon(ps1, RenderDefaults.GetTextColor(), false, StringTable.Get(-1394830532));
+        this.DrawPolygon(ps1, RenderDefaults.GetTextColor(), false, StringTable.Get(-1394830532));
 
         // This rectangle runs from -0.1 to 1.1 across, so it spills past the 0 to 1 area on both
         // sides.
-        this.FillRectangle(-0.1f, 0.4f, 1.2f, 0.6f, SKColors.White, false, 1f);
+        this.DrawRectangle(-0.1f, 0.4f, 1.2f, 0.6f, SKColors.White, false, 1f);
 
-        this.WriteText(SKColors.DarkBlue, StringTable.Get(-1394808968), 0f, 0.4f, 1, false);
+        this.DrawLabel(SKColors.DarkBlue, StringTable.Get(-1394808968), 0f, 0.4f, 1, false);
     }
 }

@@ -440,7 +440,7 @@ internal sealed class GreenCrossStamp : SceneBase
     {
         // Order matters: the wide white lines are drawn before the narrower coloured ones on the
         // same path, so a 1-unit white border shows on each side of the cross.
-        DrawCircle(new SkiaSharp.SKPoint(0.5f, 0.5f), 0.9f, RenderDefaults.GetTextColor(), false);
+        DrawDot(new SkiaSharp.SKPoint(0.5f, 0.5f), 0.9f, RenderDefaults.GetTextColor(), false);
         
         DrawArc(SkiaSharp.SKColors.Black,
             0.05f, 0.05f, 0.9f, 0.9f,
@@ -475,7 +475,7 @@ internal sealed class RedCrossStamp : SceneBase
 
     protected override void DrawScene()
     {
-        DrawCircle(new SkiaSharp.SKPoint(0.5f, 0.5f), 0.9f, RenderDefaults.GetTextColor(), false);
+        DrawDot(new SkiaSharp.SKPoint(0.5f, 0.5f), 0.9f, RenderDefaults.GetTextColor(), false);
 
         DrawArc(SkiaSharp.SKColors.Black,
             0.05f, 0.05f, 0.9f, 0.9f,

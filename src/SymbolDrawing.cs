@@ -11,7 +11,7 @@ internal sealed class SymbolDrawing : SceneBase
         SKColor black = SKColors.Black;
         // Coordinates are in unit space with the centre at 0.5, 0.5; the circle's radius of 0.8
         // reaches past the unit box.
-        DrawCircle(new SKPoint(0.5f, 0.5f), 0.8f, black, 2f);
+        DrawStrokedCircle(new SKPoint(0.5f, 0.5f), 0.8f, black, 2f);
         DrawLine(0.5f, 0.8f, 0.5f, 0.4f, black, 2f);
         DrawLine(0.5f, 0.2f, 0.5f, 0.3f, black, 2f);
     }

@@ -31,7 +31,7 @@ internal sealed class WaveIcon : SceneBase {
         };
         // The small triangle at the bottom-left corner is added before the long band running
         // toward the top-right, so the band is drawn over it.
-        AddPolygon(skpoints2, SkiaSharp.SKColors.Black, false, StringTable.Get(-1394830532));
-        AddPolygon(skpoints, SkiaSharp.SKColors.Black, false, StringTable.Get(-1394830532));
+        DrawPolygon(skpoints2, SkiaSharp.SKColors.Black, false, StringTable.Get(-1394830532));
+        DrawPolygon(skpoints, SkiaSharp.SKColors.Black, false, StringTable.Get(-1394830532));
     }
 }
