@@ -50,6 +50,12 @@ public struct PageMetrics : IEquatable<PageMetrics>
 		m_v2 = y;
 	}
 
+	/// <summary>The first element: the width in pixels of a layer image.</summary>
+	public int Width => m_v1;
+
+	/// <summary>The second element: the height in pixels of a layer image.</summary>
+	public int Height => m_v2;
+
 	public int max(int i)
 	{
 		// Returns the element that is not i; when both elements equal i this returns m_v2, which

@@ -86,8 +86,8 @@ internal sealed partial class PathStroker : ILayerSource
 		double py = 0.0;
 		double halfWidth = size.X * 0.5f;
 		double halfHeight = size.Y * 0.5f;
-		double scaleX = (double)metrics.ResolutionX / (double)size.X;
-		double scaleY = (double)metrics.ResolutionY / (double)size.Y;
+		double scaleX = (double)metrics.Width / (double)size.X;
+		double scaleY = (double)metrics.Height / (double)size.Y;
 		if (canvas.IsSorted())
 		{
 			Clear();
