@@ -76,7 +76,8 @@ public static partial class Workspace
     }
 
     /// <summary>
-    /// Reads a project file and puts its parts and linked copies on the platform, as one undo step.
+    /// Reads a project file in place of the open project: its parts, whose meshes get fresh pick
+    /// ids, and its linked copies go on the platform as one undo step.
     /// </summary>
     public static void OpenProject(string path)
     {
@@ -86,9 +87,14 @@ public static partial class Workspace
         {
             file.ReadFrom(reader);
         }
+        NewProject();
         ActionBatch batch = new ActionBatch();
         foreach (StlModel model in file.GetStls())
         {
+            foreach (Mesh2 mesh in model.GetItems())
+            {
+                mesh.wyi(NextId(mesh.GetTriangleCount()));
+            }
             batch.Add(new CopyItem(model));
         }
         foreach (FLinkedCopy copy in file.GetLinkedCopies())
