@@ -22,7 +22,7 @@ internal sealed class MagicsThinSupportImporter : CommandBase {
         base.OnExecute(a);
         // Settings are copied only when the lookup succeeds; otherwise HasSettings, thickness and
         // suffix keep their current values.
-        if (AppHost.GetDevices().TryGetConfig(SettingTier.Import, ModelMesh.MaterialiseMagicsThinSupports, Workspace.GetCurrent().ImportSupportSettings)) {
+        if (AppHost.GetDevices().TryGetConfig(SettingTier.Import, ModelMesh.MaterialiseMagicsThinSupports, Workspace.GetSettings().ImportSupportSettings)) {
             // The cast throws InvalidCastException if the last config is not an
             // FImportSupportSettings.
             var ssttngs = (FImportSupportSettings)AppHost.GetDevices().GetLastConfig();
@@ -42,6 +42,10 @@ internal sealed class MagicsThinSupportImporter : CommandBase {
 /// Icon coordinates lie in the unit square from 0 to 1.
 /// </summary>
 internal sealed class IconDrawer : SceneBase {
+    public IconDrawer(int reso) : base(reso)
+    {
+    }
+
     protected override void DrawScene() {
         DrawLine(0f, 0f, 0f, 1f, RenderDefaults.GetForeColor(), 2f);
         DrawLine(0.4f, 0f, 0f, 0.4f, RenderDefaults.GetForeColor(), 2f);

@@ -148,11 +148,15 @@ internal sealed class AxisRange
 }
 internal sealed class DefaultSeedLayout : SceneBase
 {
-	protected override void Populate()
+	public DefaultSeedLayout(int reso) : base(reso)
 	{
-		nwa(new SKPoint(0.2f, 0.15f), 0.3f, RenderDefaults.GetButtonColor(), false);
-		nwa(new SKPoint(0.8f, 0.15f), 0.3f, RenderDefaults.GetButtonColor(), false);
-		nwa(new SKPoint(0.5f, 0.6f), 0.3f, RenderDefaults.GetButtonColor(), false);
+	}
+
+	protected override void DrawScene()
+	{
+		DrawDot(new SKPoint(0.2f, 0.15f), 0.3f, RenderDefaults.GetButtonColor(), false);
+		DrawDot(new SKPoint(0.8f, 0.15f), 0.3f, RenderDefaults.GetButtonColor(), false);
+		DrawDot(new SKPoint(0.5f, 0.6f), 0.3f, RenderDefaults.GetButtonColor(), false);
 	}
 }
 internal abstract class ObjectImporter : JobBase
@@ -421,7 +425,7 @@ internal abstract class ObjectImporter : JobBase
 	{
 		if (shouldCheckScale && !skipScaleCheck)
 		{
-			Vector33 plateSize = Workspace.onk().aazp();
+			Vector33 plateSize = Workspace.onk().GetBuildVolume();
 			Vector33 modelSize = model.wel().First().wxl().xrb();
 			// Only a model too large on any single axis of the plate triggers the prompt; a fit on
 			// two axes is not enough.
@@ -486,7 +490,7 @@ internal abstract class ObjectImporter : JobBase
 		}
 		else if (Workspace.onv().ImportPlacement != ImportPartPlacement.None)
 		{
-			BoundingBox plateBounds = Workspace.onk().aazf();
+			BoundingBox plateBounds = Workspace.onk().GetPlateBounds();
 			List<BoundingBox> occupied = new List<BoundingBox>();
 			// Only other models that pass the same state and visibility test as the placed model
 			// count as occupied space.
