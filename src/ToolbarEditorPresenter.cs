@@ -206,7 +206,7 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
             view.SetShortcutText(toolbars[view.GetSelectedToolbarIndex()].FShortCuts[view.GetSelectedCommandIndex()]);
             CommandBase command = ToolBarRegistry.FindCommand(toolbars[view.GetSelectedToolbarIndex()].CommandsIds[view.GetSelectedCommandIndex()]);
             view.SetShortcutEnabled(true);
-            view.SetCommandDescription(FileTypeMapper.GetText(command.GetNameKey()));
+            view.SetCommandDescription(FileTypeMapper.GetText(command.GetText()));
             return;
         }
         view.SetShortcutEnabled(false);
@@ -350,7 +350,7 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
                         CommandBase command = ToolBarRegistry.FindCommand(toolbar.CommandsIds[i]);
                         if (command != null)
                         {
-                            AppHost.GetInstance().ShowMessage(ResourceStrings.ShortcutRemovedFrom() + StringTable.Get(-1394825670) + FileTypeMapper.GetText(command.GetNameKey()));
+                            AppHost.GetInstance().ShowMessage(ResourceStrings.ShortcutRemovedFrom() + StringTable.Get(-1394825670) + FileTypeMapper.GetText(command.GetText()));
                         }
                     }
                 }

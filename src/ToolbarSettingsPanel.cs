@@ -166,7 +166,7 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
             // The command key serves as both the item name and its ImageKey, so its icon shows
             // only if ImageListSmall holds an image under that key. GetSelectedIconKey reads the
             // key back from ImageKey.
-            iconListView.Items.Add(_STR.GetKey(), FileTypeMapper.Localize(_STR.GetNameKey()), _STR.GetKey());
+            iconListView.Items.Add(_STR.GetCommandId(), FileTypeMapper.Localize(_STR.GetText()), _STR.GetCommandId());
         }
     }
 

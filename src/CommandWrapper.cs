@@ -1,0 +1,34 @@
+/// <summary>
+/// Undo step: adds a picked item to the scene's shapes (the reverse of ItemChangeCommand).
+/// </summary>
+internal sealed class CommandWrapper : ActionBase2, Component
+{
+	private readonly NodeInput item;
+
+	public CommandWrapper(NodeInput item)
+	{
+		this.item = item;
+	}
+
+	public void Redo()
+	{
+		AppHost.GetStorage().Scene.Shapes.Add(item);
+		MessageBus.GetInstance().Publish(new DocumentLoadedEvent(item));
+	}
+
+	public void Undo()
+	{
+		AppHost.GetStorage().Scene.Shapes.Remove(item);
+		MessageBus.GetInstance().Publish(new DocumentLoadedEvent(item));
+	}
+
+	public void Apply()
+	{
+		Redo();
+	}
+
+	public string GetDescription()
+	{
+		return "Added a point to " + item.Model.GetLabel();
+	}
+}
