@@ -35,7 +35,7 @@ internal sealed class DocumentController : PresenterBase
 
         myControl.__nec0d32b1714d7e966f273a86(new EventHandler((s, e) =>
         {
-            if (myWriter.__n6e0e9fdce15487e7e3acb14e(null, false, false, ResourceStrings.hrw(), -1))
+            if (myWriter.ShowDialog(null, false, false, ResourceStrings.hrw(), -1))
             {
                 myControl.__n1d4c6f6388fd0633997619f1(myWriter.GetPath());
                 myControl.__n4ec75b0ebae073e866b63cd2(Path.GetFileName(myWriter.GetPath()));

@@ -12,5 +12,5 @@ public interface IReportWriter : IDisposable
     /// <summary>
     /// Returns false when the save fails rather than throwing for that outcome.
     /// </summary>
-    bool Save(List<ExportOption> options, bool overwrite, bool compress, string path, int index);
+    bool ShowDialog(List<ExportOption> options, bool overwrite, bool compress, string path, int index);
 }

@@ -156,7 +156,7 @@ class SupportProfilePresenter : PresenterBase
 
     public void Refresh()
     {
-        mView.Close();
+        mView.ShowDialog();
     }
 
     private void MView_ImageMouseEnter(object sender, EventArgs e)

@@ -422,7 +422,7 @@ internal sealed class FileOpenDialog : IReportWriter, IDisposable {
   /// Returns true only when the user confirms and, if types were given, every picked file has an
   /// allowed extension. On a wrong extension it reports the file name and returns false.
   /// </summary>
-  public bool __n6e0e9fdce15487e7e3acb14e(List<ExportOption> TypeList, bool uselibry_file_format, bool multiselected, string title, int defalut_index = -1) {
+  public bool ShowDialog(List<ExportOption> TypeList, bool uselibry_file_format, bool multiselected, string title, int defalut_index = -1) {
     if (TypeList != null)
       this.ApplyFilter(TypeList, uselibry_file_format);
     else

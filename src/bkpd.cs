@@ -108,7 +108,7 @@ internal sealed class ItemSelectionController : PresenterBase
 			IModelItem item = bookmarks.GetChildren().FirstOrDefault((IModelItem i) => i.GetLabel().Equals(StringTable.GetString(-1394792975) + machine.Id.ToString()));
 			if (item == null)
 			{
-				item = new PrintItem(AppHost.Host.__nbf4a099e0ea18a17bdfd62ff(), machine);
+				item = new PrintItem(AppHost.Host.GetMachineView(), machine);
 			}
 			item.SetDescription(machine.Name);
 			item.SetThumbnail(machine.CreateThumbnail(16, false, false));
