@@ -15,8 +15,6 @@ public struct Vector2 : IEquatable<Vector2>
 
 	public static readonly Vector2 Zero = default(Vector2);
 
-	public static readonly Vector2 UnitX = new Vector2(1f, 0f);
-
 	public static readonly Vector2 UnitY = new Vector2(0f, 1f);
 
 	public static readonly int SizeInBytes = Marshal.SizeOf(typeof(Vector2));

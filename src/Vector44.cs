@@ -89,8 +89,6 @@ public struct Vector44 : IEquatable<Vector44>
 
 	public void Set(Vector33 v) => SetXyz(v);
 
-	public static float Dot(Vector44 a, Vector44 b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z + a.W * b.W;
-
 	public static Vector44 operator +(Vector44 a, Vector44 b) => new Vector44(a.X + b.X, a.Y + b.Y, a.Z + b.Z, a.W + b.W);
 
 	public static Vector44 operator -(Vector44 a, Vector44 b) => new Vector44(a.X - b.X, a.Y - b.Y, a.Z - b.Z, a.W - b.W);
