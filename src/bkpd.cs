@@ -108,7 +108,7 @@ internal sealed class ItemSelectionController : PresenterBase
 			IModelItem item = bookmarks.GetChildren().FirstOrDefault((IModelItem i) => i.GetLabel().Equals(StringTable.GetString(-1394792975) + machine.Id.ToString()));
 			if (item == null)
 			{
-				item = new PrintItem(AppHost.Host.__nbf4a099e0ea18a17bdfd62ff(), machine);
+				item = new PrintItem(AppHost.Host.GetMachineView(), machine);
 			}
 			item.SetDescription(machine.Name);
 			item.SetThumbnail(machine.CreateThumbnail(16, false, false));
@@ -366,6 +366,10 @@ internal sealed class GroupItem : AttachableBase, IPropertyHost
 
 internal sealed class SampleShapeScene : SceneBase
 {
+	public SampleShapeScene(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		DrawLine(0.1f, 0.6f, 0.6f, 0.1f, RenderDefaults.GetButtonColor(), 2f);
@@ -441,6 +445,10 @@ internal sealed class PerspectiveViewCommand : SkinReset
 
 internal sealed class TriangleSampleScene : SceneBase
 {
+	public TriangleSampleScene(int reso) : base(reso)
+	{
+	}
+
 	protected override void DrawScene()
 	{
 		DrawLabel(SKColors.Black, subtitleText, 0f, 0f, 1f, false);
