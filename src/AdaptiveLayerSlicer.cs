@@ -29,9 +29,9 @@ internal sealed class AdaptiveLayerSlicer : ItemCollection, ISliceProcessor
 	{
 		if (ItemCommands.IsOnMainThread())
 		{
-			AppHost.GetMainView().SetInputMode(InputMode.Locked);
+			AppHost.GetStorage().SetViewMode(InputMode.Locked);
 			AppHost.GetStatusBar().ShowMessage(ResourceStrings.GetSlicingText(), MessageKind.Progress, ItemGroup.Slicing);
-			AppHost.GetMainView().RefreshView(false, false);
+			AppHost.GetStorage().ScheduleCleanup(false, false);
 		}
 		SetIsLooping(false);
 		pixelSize = Workspace.GetCurrent().GetPixelSize();
@@ -178,7 +178,7 @@ internal sealed class AdaptiveLayerSlicer : ItemCollection, ISliceProcessor
 		if (ItemCommands.IsOnMainThread())
 		{
 			AppHost.GetStatusBar().ClearMessage(ItemGroup.Slicing);
-			AppHost.GetMainView().SetInputMode(InputMode.Normal);
+			AppHost.GetStorage().SetViewMode(InputMode.Normal);
 		}
 		MessageBus.GetInstance().Publish(new PrintProfileAdaptiveChaged());
 	}

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
 /// <summary>
-/// Wraps a FolderBrowserDialog. SetCaption before showing picks the starting folder; GetCaption
+/// Wraps a FolderBrowserDialog. SetCaption before showing picks the starting folder; GetSelectedPath
 /// afterwards gives the choice.
 /// </summary>
 internal sealed class FolderBrowser : IDisplayItem
@@ -22,7 +22,7 @@ internal sealed class FolderBrowser : IDisplayItem
         this.dialog = value;
     }
 
-    public string GetCaption()
+    public string GetSelectedPath()
     {
         return this.GetDialog().SelectedPath;
     }
@@ -32,7 +32,7 @@ internal sealed class FolderBrowser : IDisplayItem
         this.GetDialog().SelectedPath = path;
     }
 
-    public bool __n6e0e9fdce15487e7e3acb14e()
+    public bool ShowDialog()
     {
         return this.GetDialog().ShowDialog() == DialogResult.OK;
     }

@@ -1,11 +1,12 @@
 /// <summary>
-/// Minimal caption contract for items shown in lists.
+/// A folder chooser: SetCaption gives the starting folder, ShowDialog asks, GetSelectedPath is the
+/// folder chosen.
 /// </summary>
 public interface IDisplayItem
 {
-    string GetCaption();
+    string GetSelectedPath();
 
     void SetCaption(string p0);
 
-    bool IsValid();
+    bool ShowDialog();
 }

@@ -232,13 +232,13 @@ internal sealed class LightMaskPresenter : PresenterBase
         
 
 
-        if (AppHost.Telemetry.__n6e0e9fdce15487e7e3acb14e(AppHost.GetLanguageLinks(), true, false, ResourceStrings.hrw(), -1))
+        if (AppHost.Diagnostics.ShowDialog(AppHost.GetLanguageLinks(), true, false, ResourceStrings.hrw(), -1))
 
         {
 
             // The picked file is decoded before the status text changes. An unreadable file yields
             // a null bitmap that is still passed to the job.
-            SKBitmap bitmap = SKBitmap.Decode(AppHost.Telemetry.__n1f25c12cba581e5bc2215c3e());
+            SKBitmap bitmap = SKBitmap.Decode(AppHost.Diagnostics.GetPath());
 
 
 

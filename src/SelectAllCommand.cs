@@ -60,7 +60,7 @@ internal sealed class SelectAllCommand : CommandBase
         // The selection box, viewport, object list and property panel refresh in both modes, so
         // each reflects the new selection.
         Workspace.SelectionBox.Update();
-        AppHost.GetViewport().Redraw(false, true);
+        AppHost.GetStorage().ScheduleCleanup(false, true);
         // The object list and property panel may be absent; the refresh is then skipped.
         AppHost.GetObjectList()?.Refresh(Workspace.Stls, Workspace.LinkedCopies);
         AppHost.GetPropertyPanel()?.Show(Workspace.SelectedObjects);

@@ -60,10 +60,10 @@ class SupportProfilePresenter : PresenterBase
     #region Methods
     private void MView_ImageClick(object sender, EventArgs e)
     {
-        if (AppHost.dlgOpenSupportImage.ShowDialog(AppHost.GetMainWindow(), true, false, ResourceStrings.GetImageFilter(), -1))
+        if (AppHost.Diagnostics.ShowDialog(AppHost.GetLanguageLinks(), true, false, ResourceStrings.GetImageFilter(), -1))
         {
             // Decode returns null for an unreadable file; the stored image is then left unchanged.
-            var bitmap = SkiaSharp.SKBitmap.Decode(AppHost.dlgOpenSupportImage.FileName);
+            var bitmap = SkiaSharp.SKBitmap.Decode(AppHost.Diagnostics.GetPath());
             if (bitmap == null)
                 return;
             // Stored pictures are always 150x150; a 300x200 file is rescaled to 150x150, any other

@@ -30,17 +30,17 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
         view.SubscribeAddToolbar((sender, e) =>
         {
             // The default name offered is the localized new-toolbar text with a suffix appended.
-            string name = AppHost.GetInstance().ShowInputDialog(ResourceStrings.ToolbarNamePrompt(), ResourceStrings.NewToolbarName() + StringTable.Get(-1394790731), false, false, null).Item1;
+            string name = AppHost.GetTheme().SplitPair(ResourceStrings.ToolbarNamePrompt(), ResourceStrings.NewToolbarName() + StringTable.Get(-1394790731), false, false, null).Item1;
             if (string.IsNullOrEmpty(name))
             {
-                AppHost.GetInstance().ShowWarning(ResourceStrings.ToolbarNameEmpty());
+                AppHost.GetTheme().ShowWarning(ResourceStrings.ToolbarNameEmpty());
                 return;
             }
             // Toolbar names must stay unique because saved toolbars are matched by NameKey when
             // detecting changes.
             if (toolbars.Select(t => t.NameKey).ToList().Contains(name))
             {
-                AppHost.GetInstance().ShowWarning(ResourceStrings.ToolbarNameExists());
+                AppHost.GetTheme().ShowWarning(ResourceStrings.ToolbarNameExists());
                 return;
             }
             toolbars.Add(new FToolbar(name));
@@ -236,7 +236,7 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
     private void RenameToolbar(object sender, EventArgs e)
     {
         int index = view.GetSelectedToolbarIndex();
-        string name = AppHost.GetInstance().ShowInputDialog(ResourceStrings.ToolbarNamePrompt(), toolbars[index].NameKey, false, false, null).Item1;
+        string name = AppHost.GetTheme().SplitPair(ResourceStrings.ToolbarNamePrompt(), toolbars[index].NameKey, false, false, null).Item1;
         if (!string.IsNullOrEmpty(name))
         {
             // Unlike adding, renaming does not check for a duplicate or empty-after-trim name.
@@ -249,7 +249,7 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
 
     private void DeleteToolbar(object sender, EventArgs e)
     {
-        if (AppHost.GetInstance().ShowConfirm(ResourceStrings.ConfirmDeleteText(), ResourceStrings.ConfirmDeleteCaption()))
+        if (AppHost.GetTheme().Validate(ResourceStrings.ConfirmDeleteText(), ResourceStrings.ConfirmDeleteCaption()))
         {
             int index = view.GetSelectedToolbarIndex();
             toolbars.RemoveAt(index);
@@ -329,7 +329,7 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
             FKey keyCode = (FKey)((int)key & 65535);
             if (((int)key & -65536) <= 0)
             {
-                AppHost.GetInstance().ShowMessage(ResourceStrings.InvalidShortcut());
+                AppHost.GetTheme().ShowMessage(ResourceStrings.InvalidShortcut());
                 return;
             }
             if ((int)keyCode == 0)
@@ -350,7 +350,7 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
                         CommandBase command = ToolBarRegistry.FindCommand(toolbar.CommandsIds[i]);
                         if (command != null)
                         {
-                            AppHost.GetInstance().ShowMessage(ResourceStrings.ShortcutRemovedFrom() + StringTable.Get(-1394825670) + FileTypeMapper.GetText(command.GetText()));
+                            AppHost.GetTheme().ShowMessage(ResourceStrings.ShortcutRemovedFrom() + StringTable.Get(-1394825670) + FileTypeMapper.GetText(command.GetText()));
                         }
                     }
                 }
@@ -360,7 +360,7 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
         }
         catch (Exception ex)
         {
-            AppHost.GetInstance().ShowError(ResourceStrings.ShortcutError() + Environment.NewLine + Environment.NewLine + ResourceStrings.ErrorDetails() + StringTable.Get(-1394825670) + ex.Message);
+            AppHost.GetTheme().Delete(ResourceStrings.ShortcutError() + Environment.NewLine + Environment.NewLine + ResourceStrings.ErrorDetails() + StringTable.Get(-1394825670) + ex.Message);
             Console.WriteLine(ex);
             // The error is shown and logged, then thrown again to the caller.
             throw;
