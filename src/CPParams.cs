@@ -7,15 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 
-[XmlRoot(ElementName = "item", Namespace = @"http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-public sealed class ModelItem
-{
-    [XmlAttribute(AttributeName = "objectid")]
-    public int ObjectId { get; set; }
-    [XmlAttribute(AttributeName = "transform")]
-    public string Transform { get; set; }
-}
-
 internal sealed class PolygonSamples : SceneBase
 {
     public PolygonSamples(int reso) : base(reso)

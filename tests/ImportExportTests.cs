@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+using Xunit;
+
+public class ImportExportTests
+{
+	// A 3MF model part as ThreeMfExporter builds it is read back the way ThreeMfImporter reads it:
+	// the vertex list, the triangles' v1..v3 indices and the build item; broken XML is refused.
+	[Fact]
+	public void ThreeMfModelPartRoundTrips()
+	{
+		ModelObject mesh = new ModelObject
+		{
+			Vertices = new VerticesXml { Vertices = new List<VertexRecord> { new VertexRecord { X = 0, Y = 0, Z = 0 }, new VertexRecord { X = 10, Y = 0, Z = 0 }, new VertexRecord { X = 0, Y = 10, Z = 2.5f } } },
+			Triangles = new VertexList { Triangles = new List<ObjectTriangle> { new ObjectTriangle { Vertex1 = 0, Vertex2 = 1, Vertex3 = 2 } } }
+		};
+		ModelDocument document = new ModelDocument
+		{
+			Metadata = new List<MetadataEntry> { new MetadataEntry { Name = "Title", Value = "part" } },
+			Resources = new ResourceCollection { Objects = new List<ModelObject2> { new ModelObject2 { Id = 1, Name = "part", Meshes = new List<ModelObject> { mesh } } } },
+			Build = new Build { Items = new List<ModelItem> { new ModelItem { ObjectId = 1, Transform = "1 0 0 0 1 0 0 0 1 5 5 0" } } }
+		};
+		XmlSerializer serializer = new XmlSerializer(typeof(ModelDocument));
+		StringWriter text = new StringWriter();
+		serializer.Serialize(text, document);
+		Assert.Contains("<triangle v1=\"0\" v2=\"1\" v3=\"2\"", text.ToString());
+		Assert.Contains("<vertex x=\"0\" y=\"10\" z=\"2.5\"", text.ToString());
+
+		ModelDocument back = (ModelDocument)serializer.Deserialize(new StringReader(text.ToString()));
+		Assert.Equal(1, back.SumObjectVolumes());
+		ModelObject part = back.Resources.Objects[0].Meshes[0];
+		ObjectTriangle triangle = part.Triangles.Triangles[0];
+		Assert.Equal(2.5f, part.Vertices.Vertices[triangle.Vertex3].Z);
+		Assert.Equal(1, back.Build.Items[0].ObjectId);
+		Assert.Equal("part", back.Metadata[0].Value);
+
+		Assert.Throws<InvalidOperationException>(() => serializer.Deserialize(new StringReader("<model xmlns=\"http://schemas.microsoft.com/3dmanufacturing/core/2015/02\"><resources>")));
+	}
+}
