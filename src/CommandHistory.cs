@@ -277,6 +277,8 @@ public sealed class CommandHistory
 
     public void Do(Component command, bool applyToLast) => ExecuteCommand(command, applyToLast);
 
+    public void Add(Component command, bool applyToLast) => ExecuteCommand(command, applyToLast);
+
     public void UpdateUI() => UpdateHistoryState();
 
     public void UpdateHistoryState()

@@ -5,6 +5,7 @@ using System.Linq;
 using MiteZa.code;
 using MiteZa.fobject;
 using MiteZa.fsettings;
+using MiteZa.fsettings.v2;
 using MiteZa.io;
 using SkiaSharp;
 
@@ -42,7 +43,83 @@ public static partial class Workspace
         model.ComputeBounds();
     }
 
+    // The obfuscated names below are Workspace.cs's members in the order they are declared there
+    // (oid, oie ... for the fields, omk, oml ... for the methods), so each points at its member.
     public static List<Annotation> oid => Supports;
+    public static List<Annotation> Annotations => Supports;
+    public static GumballManipulator oip => ActiveSession;
+    public static object olk => lockObject;
+    public static string oln => VersionText;
+    public static bool oiv => isShowingTools;
+
+    public static bool oiq
+    {
+        get { return isAutoRotate; }
+        set { isAutoRotate = value; }
+    }
+
+    public static ToolMode2 ojf
+    {
+        get { return InputModeCurrent; }
+        set { InputModeCurrent = value; }
+    }
+
+    public static bool ojg
+    {
+        get { return isGridSnap; }
+        set { isGridSnap = value; }
+    }
+
+    public static Plane omc
+    {
+        get { return BuildPlateBounds; }
+        set { BuildPlateBounds = value; }
+    }
+
+    public static bool IsBusy
+    {
+        get { return GetIsBusy(); }
+        set { SetIsBusy(value); }
+    }
+
+    public static PageLayout omr() => GetCameraState();
+    public static void oms(PageLayout value) => SetCameraState(value);
+    public static List<StlModel> ona() => GetVisibleParts();
+    public static List<StlModel> onb() => GetVisibleItems();
+    public static List<FLinkedCopy> onc() => GetVisibleLinkedCopies();
+    public static int onf() => CountVisibleParts();
+    public static int ong() => CountPartsForDisplay();
+    public static List<StlModel> onh() => GetPartsForDisplay();
+    public static void onu() => NotifyEditorSupportChanged();
+    public static void ood() => RebuildScene();
+    public static void ooh(ToolKind kind, bool undo) => ChangePrintStage(kind, undo);
+    public static void ooi(bool enabled) => ApplyStageState(enabled);
+    public static void oom() => ResetAllParts();
+    public static void oon() => ResetSupports();
+    public static bool oor() => GetIsBusy();
+    public static void oos(bool value) => SetIsBusy(value);
+    public static uint opc() => GetCurrentId();
+    public static uint PickIdLimit() => GetCurrentId();
+    public static void opd() => ResetId();
+    public static void opi(bool value) => SetIsSelecting(value);
+    public static void opk(bool value) => SetIsMoving(value);
+    public static void opm(bool value) => SetIsRendering(value);
+    public static float opq(FUnit unit) => GetUnitScale(unit);
+    public static Tuple<float, float, float, float> ops() => ComputeTotals();
+    public static float opt() => GetTotalVolume();
+    public static float GetModelVolume() => GetTotalVolume();
+    public static float GetModelWeight() => GetTotalWeight();
+    public static BoundingBox2 oqb() => ComputeBoundingBox();
+    public static ISliceProcessor oqc() => GetLayerBuilder();
+    public static void oqe() => RecomputeSlices();
+    public static void RecalculateBounds() => UpdateTransforms();
+
+    /// <summary>
+    /// How many attached objects (supports and the like) of all parts are selected.
+    /// </summary>
+    public static int GetSelectedSupportCount() => Parts.SelectMany(p => p.GetAttachments()).Count(a => a.IsSelected());
+
+    public static CommandHistory UndoHistory => Scene;
 
     public static void SetActiveMachine(Guid machineId) => SelectMachine(machineId);
     public static void SetCurrentMachine(Guid machineId) => SelectMachine(machineId);

@@ -297,7 +297,11 @@ public static partial class Workspace
     public static CommandHistory Commands => Scene;
     public static CommandHistory UndoManager => Scene;
     public static CommandHistory PropOperations => Scene;
-    public static CommandHistory oig => Scene;
+    public static CommandHistory oig
+    {
+        get { return Scene; }
+        set { Scene = value; }
+    }
 
     public static Machine GetActiveMachine() => GetMachine();
     public static Machine GetCurrent() => GetMachine();
