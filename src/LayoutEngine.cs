@@ -302,7 +302,7 @@ internal sealed class LayoutEngine {
             return;
         }
         List<ContourBuilder> list = new List<ContourBuilder>();
-        ProgressReporter.zrf(0, string.Concat(ResourceStrings.hmy(), StringTable.lkx(-1394820649), ResourceStrings.gzv()));
+        ProgressReporter.ReportPercent(0, string.Concat(ResourceStrings.hmy(), StringTable.lkx(-1394820649), ResourceStrings.gzv()));
         int done = 0;
         foreach (MiteZa.fobject.FLinkedCopy copy in this.linkedCopies)
         {
@@ -315,7 +315,7 @@ internal sealed class LayoutEngine {
                 }
             }
             done++;
-            ProgressReporter.zrf(MathHelper.PercentClamp(done, this.linkedCopies.Count), string.Concat(ResourceStrings.hmy(), StringTable.lkx(-1394820649), ResourceStrings.gzv()));
+            ProgressReporter.ReportPercent(MathHelper.PercentClamp(done, this.linkedCopies.Count), string.Concat(ResourceStrings.hmy(), StringTable.lkx(-1394820649), ResourceStrings.gzv()));
         }
         if (list.Count > 0)
         {

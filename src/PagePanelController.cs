@@ -62,7 +62,7 @@ internal sealed class PagePanelController : BaseTool
 		object item = obj;
 		RunOnUi((IUiDispatcher)Panel, delegate
 		{
-			Workspace.GetRunningJob().Finish(error);
+			Workspace.GetSliceCache().SetMessage(error);
 			if (!hasErrors && string.IsNullOrEmpty(error))
 			{
 				ActionBatch batch = (ActionBatch)item;
@@ -83,7 +83,7 @@ internal sealed class PagePanelController : BaseTool
 	protected override void RefreshState()
 	{
 		// Settings are left alone while a job runs.
-		if (Workspace.GetRunningJob() != null)
+		if (Workspace.GetSliceCache() != null)
 			return;
 		isUpdating = true;
 		Panel.SetApplyEnabled(Workspace.GetSelectedCount() > 0);

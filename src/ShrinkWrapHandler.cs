@@ -58,7 +58,7 @@ internal sealed class ShrinkWrapHandler : BaseTool
 	{
 		RunOnUi((IUiDispatcher)m_setting, delegate
 		{
-			Workspace.GetRunningJob().ShowText(textual);
+			Workspace.GetSliceCache().SetMessage(textual);
 			// The batch is applied only when not cancelled and with no error text, so a failed or
 			// stopped wrap leaves the scene unchanged.
 			if (!IsCancel && string.IsNullOrEmpty(textual))
@@ -79,7 +79,7 @@ internal sealed class ShrinkWrapHandler : BaseTool
 	protected override void RefreshState()
 	{
 		// While a job runs the controls stay as the job set them.
-		if (Workspace.GetRunningJob() != null)
+		if (Workspace.GetSliceCache() != null)
 		{
 			return;
 		}

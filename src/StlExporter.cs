@@ -214,7 +214,7 @@ sealed class StlExporter : ProjectFileBase
                         progress++;
                         // Progress is measured per mesh or per support, not per triangle. If total
                         // is zero while items exist, the integer division throws.
-                        ProgressReporter.Report(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + stl.GetName());
+                        ProgressReporter.ReportPercent(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + stl.GetName());
                         WriteMeshBinary(writer, mesh, null);
                     }
                 }
@@ -224,7 +224,7 @@ sealed class StlExporter : ProjectFileBase
                     {
                         // A support counts as one progress step no matter how many meshes it has.
                         progress++;
-                        ProgressReporter.Report(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + support.GetName());
+                        ProgressReporter.ReportPercent(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + support.GetName());
                         foreach (Mesh2 mesh in support.GetMeshes())
                         {
                             WriteMeshBinary(writer, mesh, null);
@@ -244,7 +244,7 @@ sealed class StlExporter : ProjectFileBase
                     foreach (Mesh2 mesh in source.GetMeshes())
                     {
                         progress++;
-                        ProgressReporter.Report(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + source.GetName());
+                        ProgressReporter.ReportPercent(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + source.GetName());
                         WriteMeshBinary(writer, mesh, offset);
                     }
                 }
@@ -253,7 +253,7 @@ sealed class StlExporter : ProjectFileBase
                     foreach (AttachableBase support in source.GetSupports())
                     {
                         progress++;
-                        ProgressReporter.Report(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + support.GetName());
+                        ProgressReporter.ReportPercent(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + support.GetName());
                         foreach (Mesh2 mesh in support.GetMeshes())
                         {
                             WriteMeshBinary(writer, mesh, offset);
@@ -292,7 +292,7 @@ sealed class StlExporter : ProjectFileBase
                         foreach (Mesh2 mesh in stl.GetMeshList())
                         {
                             progress++;
-                            ProgressReporter.Report(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + stl.GetName());
+                            ProgressReporter.ReportPercent(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + stl.GetName());
                             WriteMeshText(writer, mesh, null);
                         }
                     }
@@ -301,7 +301,7 @@ sealed class StlExporter : ProjectFileBase
                         foreach (AttachableBase support in stl.GetSupports())
                         {
                             progress++;
-                            ProgressReporter.Report(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + support.GetName());
+                            ProgressReporter.ReportPercent(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + support.GetName());
                             foreach (Mesh2 mesh in support.GetMeshes())
                             {
                                 WriteMeshText(writer, mesh, null);
@@ -321,7 +321,7 @@ sealed class StlExporter : ProjectFileBase
                         foreach (Mesh2 mesh in source.GetMeshList())
                         {
                             progress++;
-                            ProgressReporter.Report(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + source.GetName());
+                            ProgressReporter.ReportPercent(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + source.GetName());
                             WriteMeshText(writer, mesh, offset);
                         }
                     }
@@ -330,7 +330,7 @@ sealed class StlExporter : ProjectFileBase
                         foreach (AttachableBase support in source.GetSupports())
                         {
                             progress++;
-                            ProgressReporter.Report(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + support.GetName());
+                            ProgressReporter.ReportPercent(progress * 100 / total, StringTable.Get(-1394820649) + ResourceStrings.GetProgressLabel() + StringTable.Get(-1394820649) + support.GetName());
                             foreach (Mesh2 mesh in support.GetMeshes())
                             {
                                 WriteMeshText(writer, mesh, offset);

@@ -83,7 +83,7 @@ internal sealed class ThreeMfImporter : ObjectImporter
                     count = count + 1;
 
                     if (step * stepSize < count)
-                        ProgressReporter.Report(step++, ResourceStrings.Loading() + " Model verts: " + count + " / " + total);
+                        ProgressReporter.ReportPercent(step++, ResourceStrings.Loading() + " Model verts: " + count + " / " + total);
                 }
             }
 

@@ -16,26 +16,26 @@ internal sealed class ModelExportTask : ProjectFileBase
 		StartTiming();
 		if (!UpdateManifest())
 		{
-			this.Completed?.Invoke(true, null);
+			this.Finished?.Invoke(true, null);
 			return;
 		}
 		if (!ExportProject())
 		{
-			this.Completed?.Invoke(false, null);
+			this.Finished?.Invoke(false, null);
 			return;
 		}
 		if (!ExportModels())
 		{
-			this.Completed?.Invoke(false, null);
+			this.Finished?.Invoke(false, null);
 			return;
 		}
 		if (!SaveOverviewSnapshot())
 		{
-			this.Completed?.Invoke(false, null);
+			this.Finished?.Invoke(false, null);
 			return;
 		}
 		StopTiming();
-		this.Completed?.Invoke(false, null);
+		this.Finished?.Invoke(false, null);
 	}
 
 	/// <summary>
@@ -142,7 +142,7 @@ internal sealed class ModelExportTask : ProjectFileBase
 		}
 		catch (Exception ex)
 		{
-			Log("[ERROR] Saving json file in project: " + ex.Message + Environment.NewLine);
+			AddResultMessage("[ERROR] Saving json file in project: " + ex.Message + Environment.NewLine);
 			return false;
 		}
 		return true;
@@ -157,7 +157,7 @@ internal sealed class ModelExportTask : ProjectFileBase
 		}
 		catch (Exception ex)
 		{
-			Log("[ERROR] Exporting project: " + ex.Message + Environment.NewLine);
+			AddResultMessage("[ERROR] Exporting project: " + ex.Message + Environment.NewLine);
 			return false;
 		}
 		return true;
@@ -175,7 +175,7 @@ internal sealed class ModelExportTask : ProjectFileBase
 			// Integer percentage of models processed so far. With 3 models it reports 33, 66 and
 			// 100. The loop never runs for an empty workspace, so the count is never zero here.
 			int percent = num * 100 / Workspace.Stls.Count;
-			ProgressReporter.Report(percent, "Processing " + idLookup.Stl.GetName());
+			ProgressReporter.ReportPercent(percent, "Processing " + idLookup.Stl.GetName());
 			text = "";
 			// Relies on UpdateManifest having created an info for every workspace model name.
 			ModelInfo info = PrintJobLoader.GetModelInfos().FirstOrDefault(idLookup.MatchesStlName);
@@ -196,7 +196,7 @@ internal sealed class ModelExportTask : ProjectFileBase
 			}
 			catch (Exception ex)
 			{
-				Log("[ERROR] Generating Model JSON file: " + text + " - " + ex.Message + Environment.NewLine);
+				AddResultMessage("[ERROR] Generating Model JSON file: " + text + " - " + ex.Message + Environment.NewLine);
 				return false;
 			}
 			try
@@ -213,7 +213,7 @@ internal sealed class ModelExportTask : ProjectFileBase
 			}
 			catch (Exception ex2)
 			{
-				Log("[ERROR] Saving binary file: " + text + " - " + ex2.Message + Environment.NewLine);
+				AddResultMessage("[ERROR] Saving binary file: " + text + " - " + ex2.Message + Environment.NewLine);
 				return false;
 			}
 			try
@@ -225,7 +225,7 @@ internal sealed class ModelExportTask : ProjectFileBase
 			}
 			catch (Exception ex3)
 			{
-				Log("[Error]: " + ex3.Message + Environment.NewLine);
+				AddResultMessage("[Error]: " + ex3.Message + Environment.NewLine);
 				return false;
 			}
 		}
@@ -243,7 +243,7 @@ internal sealed class ModelExportTask : ProjectFileBase
 		}
 		catch (Exception ex)
 		{
-			Log("[Error]: " + ex.Message + Environment.NewLine);
+			AddResultMessage("[Error]: " + ex.Message + Environment.NewLine);
 			return false;
 		}
 		return true;

@@ -250,7 +250,7 @@ internal abstract class ObjectImporter : JobBase
 
 	public override void OnRunEnd()
 	{
-		ProgressReporter.zrf(100, ResourceStrings.hab());
+		ProgressReporter.ReportPercent(100, ResourceStrings.hab());
 		if (VertexBuffers.Count > 0)
 		{
 			// VertexBuffers and ImportedObjects are indexed together, so both lists must hold the
@@ -540,7 +540,7 @@ internal abstract class ObjectImporter : JobBase
 			{
 				Thread.Sleep(100);
 				DrawHub.WriteDebug(StringTable.lkx(-1394799450));
-				ProgressReporter.zrf(100, ResourceStrings.gvv());
+				ProgressReporter.ReportPercent(100, ResourceStrings.gvv());
 			}
 			// The existing transform is carried over only when both sides have exactly one mesh.
 			if (existing.wel().Count == 1 && stl.wel().Count == 1)
