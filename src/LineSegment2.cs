@@ -63,6 +63,13 @@ public struct LineSegment2 {
             HasHead = false;
         }
     }
+    /// <summary>
+    /// A plain segment for geometry and for batches drawn in one colour of their own: black, no
+    /// head.
+    /// </summary>
+    public LineSegment2(Vector33 start, Vector33 end) : this(start, end, SKColors.Black) {
+    }
+
     public Vector33 ClosestPoint(Vector33 point) {
         var direction = End - Start;
         // t is the projection's fraction along Start→End, e.g. Start (0,0,0), End (10,0,0), point
