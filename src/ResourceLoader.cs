@@ -23,7 +23,7 @@ sealed class ResourceLoader : JobBase
         // A fixed culture keeps number parsing independent of the user's locale.
         Thread.CurrentThread.CurrentCulture = new CultureInfo(StringTable.Get(-1394810880));
         Thread.CurrentThread.CurrentUICulture = new CultureInfo(StringTable.Get(-1394810880));
-        annotation = Annotation.Load(filePath, isRaw);
+        annotation = Annotation.OpenFile(filePath, isRaw);
         // A failed load is reported as an error together with the path.
         if (annotation == null)
         {
@@ -33,8 +33,8 @@ sealed class ResourceLoader : JobBase
         }
         try
         {
-            // Parse polls IsCancelled so a cancellation can stop it early.
-            annotation.Parse(IsCancelled);
+            // Load polls IsCancelled so a cancellation can stop it early.
+            annotation.Load(IsCancelled);
             if (IsCancelled())
                 Dispatcher(true, null, null);
         }
