@@ -7,15 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 
-[XmlRoot(ElementName = "item", Namespace = @"http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-public sealed class ModelItem
-{
-    [XmlAttribute(AttributeName = "objectid")]
-    public int ObjectId { get; set; }
-    [XmlAttribute(AttributeName = "transform")]
-    public string Transform { get; set; }
-}
-
 internal sealed class PolygonSamples : SceneBase
 {
     public PolygonSamples(int reso) : base(reso)
@@ -31,7 +22,7 @@ internal sealed class PolygonSamples : SceneBase
             new SKPoint(0, 1)
         };
         SKColor color = RenderDefaults.GetButtonColor();
-        DrawPolyShape(leftPart, color, false, StringTable.Get(-1394830532));
+        DrawPolygon(leftPart, color, false, StringTable.Get(-1394830532));
         //right part
         SKPoint[] rightPart = new SKPoint[] {
             new SKPoint(0, 0f),
@@ -42,7 +33,7 @@ internal sealed class PolygonSamples : SceneBase
             new SKPoint(0, 0.5f)
         };
         SKColor color2 = DrawingHelpers.OffsetColor(RenderDefaults.GetButtonColor(), 40);
-        DrawPolyShape(rightPart, color2, false, StringTable.Get(-1394830532));
+        DrawPolygon(rightPart, color2, false, StringTable.Get(-1394830532));
     }
 }
 
