@@ -30,7 +30,7 @@ internal sealed class AdaptiveLayerSlicer : ItemCollection, ISliceProcessor
 		if (ItemCommands.IsOnMainThread())
 		{
 			AppHost.GetStorage().SetViewMode(InputMode.Locked);
-			AppHost.GetStatusBar().ShowMessage(ResourceStrings.GetSlicingText(), MessageKind.Progress, ItemGroup.Slicing);
+			AppHost.GetLogger().AddItem(ResourceStrings.GetSlicingText(), MessageKind.Progress, ItemGroup.Slicing);
 			AppHost.GetStorage().ScheduleCleanup(false, false);
 		}
 		SetIsLooping(false);
@@ -177,7 +177,7 @@ internal sealed class AdaptiveLayerSlicer : ItemCollection, ISliceProcessor
 		SetItems(list2);
 		if (ItemCommands.IsOnMainThread())
 		{
-			AppHost.GetStatusBar().ClearMessage(ItemGroup.Slicing);
+			AppHost.GetLogger().DeleteFor(ItemGroup.Slicing);
 			AppHost.GetStorage().SetViewMode(InputMode.Normal);
 		}
 		MessageBus.GetInstance().Publish(new PrintProfileAdaptiveChaged());

@@ -269,7 +269,7 @@ public sealed class CommandHistory
         if (AppHost.GetMainWindow() != null)
         {
             AppHost.GetStorage().Canvas.RequestRedraw(true);
-            AppHost.GetObjectTree()?.Populate(Workspace.Stls, Workspace.LinkedCopies);
+            AppHost.GetProfiles()?.ShowParts(Workspace.Stls, Workspace.LinkedCopies);
         }
     }
 

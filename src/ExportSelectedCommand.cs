@@ -19,7 +19,7 @@ sealed class ExportSelectedCommand : CommandBase
         // With no models passing the filter, the user is told and no save dialog opens.
         if (ProjectFileBase.CountFilteredStls(true) == 0)
         {
-            AppHost.GetMessageDialogs().ShowInformation(ResourceStrings.GetNothingToExportText(), ResourceStrings.GetExportTitle());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.GetNothingToExportText(), ResourceStrings.GetExportTitle());
             return;
         }
 

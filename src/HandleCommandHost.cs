@@ -140,7 +140,7 @@ sealed class HandleCommandHost : CommandBase {
                         // shift-picking adds faces one at a time without a dialog. All triangles
                         // go into one batch, so they form a single command.
                         if (triangle.BelongsToShell() && !Workspace.IsAddToSelection()
-                            && AppHost.Dialogs().Confirm(ResourceStrings.SelectShellMessage(), ResourceStrings.SelectShellCaption())) {
+                            && AppHost.GetTheme().Validate(ResourceStrings.SelectShellMessage(), ResourceStrings.SelectShellCaption())) {
                             foreach (Triangle2 shellTriangle in model.TrianglesOfShell(triangle.ShellIndex())) {
                                 batch.Add(new ItemReference(shellTriangle));
                             }

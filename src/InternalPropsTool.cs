@@ -38,6 +38,6 @@ internal sealed class InternalPropsTool : SkinReset {
             return;
         }
 
-        AppHost.GetDialogs().Warn(ResourceStrings.No2PointsForProp());
+        AppHost.GetTheme().ShowInfo(ResourceStrings.No2PointsForProp());
     }
 }

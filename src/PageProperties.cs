@@ -393,7 +393,7 @@ public sealed class PageProperties
 		if (stl != null)
 		{
 			stl.OnActivate(0u);
-			if (AppHost.GetActiveTool() == null)
+			if (AppHost.GetPrinters() == null)
 				ToolBarRegistry.DefaultToolButton.Trigger(new EventArgs());
 		}
 		FLinkedCopy copy = Workspace.LinkedCopies.FirstOrDefault(x => x.GetId().Equals(GetId()));

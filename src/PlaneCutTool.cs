@@ -71,7 +71,7 @@ internal sealed class PlaneCutTool : BaseTool
 		SplitResult result = TriangleSplitter.SplitTriangles(fStl, stackPanelCutPlane.GetPlanePoint(stackPanelCutPlane.Position), stackPanelCutPlane.GetPlaneNormal(stackPanelCutPlane.Direction), mesh, m_parent.IsEnabled());
 		if (result.Failed)
 		{
-			AppHost.GetDialogs().Delete(result.Message);
+			AppHost.GetTheme().Delete(result.Message);
 		}
 		else
 		{
@@ -89,7 +89,7 @@ internal sealed class PlaneCutTool : BaseTool
 					// cut is lost.
 					if (repair.Failed)
 					{
-						AppHost.GetDialogs().Delete(repair.Message);
+						AppHost.GetTheme().Delete(repair.Message);
 						StlModel unrepaired = new StlModel(fStl.GetName() + " " + index.ToString(), part);
 						batch.Add(new CopyItem(unrepaired));
 					}

@@ -17,13 +17,13 @@ internal sealed class PlatformClosureTool : SkinReset {
         // otherwise the user is told and no brush starts.
         if (string.IsNullOrEmpty(platformToClose) ||
             !Workspace.FilesPerMachine.ContainsKey(platformToClose)) {
-            AppHost.GetDialogs().Delete("Please load a machine configuration file with a build platform geometry first.");
+            AppHost.GetTheme().Delete("Please load a machine configuration file with a build platform geometry first.");
             return;
         }
 
         // The brush is created only when the main window allows it, and it gets the same viewport
         // offsets that StartBrush receives.
-        if (AppHost.GetMain().CanOpen<LineartClosureBrush>()) {
+        if (AppHost.GetStorage().IsActiveTool<LineartClosureBrush>()) {
             var osKeyboardState = AppHost.Viewport.GetOffsets();
             var propsBrush = new LineartClosureBrush(osKeyboardState);
             StartBrush(propsBrush, osKeyboardState);

@@ -62,7 +62,7 @@ internal sealed class SelectAllCommand : CommandBase
         Workspace.SelectionBox.Update();
         AppHost.GetStorage().ScheduleCleanup(false, true);
         // The object list and property panel may be absent; the refresh is then skipped.
-        AppHost.GetObjectList()?.Refresh(Workspace.Stls, Workspace.LinkedCopies);
+        AppHost.GetProfiles()?.ShowParts(Workspace.Stls, Workspace.LinkedCopies);
         AppHost.GetPropertyPanel()?.Show(Workspace.SelectedObjects);
     }
 }

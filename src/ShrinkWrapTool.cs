@@ -21,9 +21,9 @@ internal sealed class ShrinkWrapTool : CommandBase
 	protected override void OnExecute(EventArgs a)
 	{
 		base.OnExecute(a);
-		if (AppHost.GetEditor().CanOpen<ShrinkWrapForm>())
+		if (AppHost.GetStorage().IsActiveTool<ShrinkWrapForm>())
 		{
-			IPrintSettingsView currentActiveView = AppHost.Shell.GetActiveView();
+			IPrintSettingsView currentActiveView = AppHost.Host.GetMenuService();
 			ShrinkWrapForm form = new ShrinkWrapForm(currentActiveView);
 			ShowToolWindow(form, currentActiveView);
 		}
