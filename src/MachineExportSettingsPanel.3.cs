@@ -5,20 +5,20 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
 {
     public event System.EventHandler ButtonDeletePrintProfileClick
     {
-        add { btnDeletePrintProfile.Click += value; }
-        remove { btnDeletePrintProfile.Click -= value; }
+        add { deletePrintProfileButton.Click += value; }
+        remove { deletePrintProfileButton.Click -= value; }
     }
 
     public event System.EventHandler ButtonDefaultPrintProfileClick
     {
-        add { btnDefaultPrintProfile.Click += value; }
-        remove { btnDefaultPrintProfile.Click -= value; }
+        add { defaultPrintProfileButton.Click += value; }
+        remove { defaultPrintProfileButton.Click -= value; }
     }
 
     public event System.EventHandler ButtonEditPrintProfileClick
     {
-        add { btnEditPrintProfile.Click += value; }
-        remove { btnEditPrintProfile.Click -= value; }
+        add { editPrintProfileButton.Click += value; }
+        remove { editPrintProfileButton.Click -= value; }
     }
 
     public bool ButtonAddPrintProfileEnabled
@@ -43,17 +43,17 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
 
     public bool ButtonDeletePrintProfileEnabled
     {
-        set { btnDeletePrintProfile.Enabled = value; }
+        set { deletePrintProfileButton.Enabled = value; }
     }
 
     public bool ButtonDefaultPrintProfileEnabled
     {
-        set { btnDefaultPrintProfile.Enabled = value; }
+        set { defaultPrintProfileButton.Enabled = value; }
     }
 
     public bool ButtonEditPrintProfileEnabled
     {
-        set { btnEditPrintProfile.Enabled = value; }
+        set { editPrintProfileButton.Enabled = value; }
     }
 
     public bool SectionMaskVisible
@@ -62,52 +62,52 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
         {
             // Tag mirrors the requested visibility. Visible reads false whenever a parent is
             // hidden, so Tag keeps the value that was last set.
-            grpMask.Visible = value;
-            grpMask.Tag = value;
+            customFileGroup.Visible = value;
+            customFileGroup.Tag = value;
         }
     }
 
     public bool LightMaskActivated
     {
-        get { return chkActivated.Checked; }
-        set { chkActivated.Checked = value; }
+        get { return useCustomFileCheckBox.Checked; }
+        set { useCustomFileCheckBox.Checked = value; }
     }
 
 
     public event System.EventHandler ButtonMaskSelectClick
     {
-        add { btnSelectCustomMask.Click += value; }
-        remove { btnSelectCustomMask.Click -= value; }
+        add { customFileLeftButton.Click += value; }
+        remove { customFileLeftButton.Click -= value; }
     }
 
     public string LightMaskCustomPath
     {
-        get { return txtMaskImageFilename.Text; }
-        set { txtMaskImageFilename.Text = value; }
+        get { return customFilePathTextBox.Text; }
+        set { customFilePathTextBox.Text = value; }
     }
 
     public event System.EventHandler ButtonMaskWizardBottomUpclick
     {
-        add { btnMaskWizardWithViewDirectionBottomUp.Click += value; }
-        remove { btnMaskWizardWithViewDirectionBottomUp.Click -= value; }
+        add { customFileMiddleButton.Click += value; }
+        remove { customFileMiddleButton.Click -= value; }
     }
 
     public event System.EventHandler ButtonMaskWizardEditMaskClick
     {
-        add { btnWizardEditMask.Click += value; }
-        remove { btnWizardEditMask.Click -= value; }
+        add { customFileRightButton.Click += value; }
+        remove { customFileRightButton.Click -= value; }
     }
 
     public SkiaSharp.SKBitmap MaskImage
     {
-        get { return ControlHelper.vag(imgMask.Image, false); }
-        set { imgMask.Image = ControlHelper.vai(value); }
+        get { return ControlHelper.vag(customFilePictureBox.Image, false); }
+        set { customFilePictureBox.Image = ControlHelper.vai(value); }
     }
 
     public event System.EventHandler MaskImageClick
     {
-        add { imgMask.Click += value; }
-        remove { imgMask.Click -= value; }
+        add { customFilePictureBox.Click += value; }
+        remove { customFilePictureBox.Click -= value; }
     }
 
     public bool SectionSLACorrectionVisible
@@ -115,15 +115,15 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
         set
         {
             // Tag keeps the requested visibility, as for the mask section.
-            groupBoxSLACorrection.Visible = value;
-            groupBoxSLACorrection.Tag = value;
+            customCodeGroup.Visible = value;
+            customCodeGroup.Tag = value;
         }
     }
 
     public bool SlaCoordinateCorrection
     {
-        get { return cmbSlaCorrection.Checked; }
-        set { cmbSlaCorrection.Checked = value; }
+        get { return customCodeEnabledCheckBox.Checked; }
+        set { customCodeEnabledCheckBox.Checked = value; }
     }
 
     /// <summary>
@@ -131,20 +131,20 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
     /// </summary>
     public string SlaCoordinateCorrectionX
     {
-        get { return txtSlaCorrectionX.Text; }
-        set { txtSlaCorrectionX.Text = value; }
+        get { return startCodeTextBox.Text; }
+        set { startCodeTextBox.Text = value; }
     }
 
     public string SlaCoordinateCorrectionY
     {
-        get { return txtSlaCorrectionY.Text; }
-        set { txtSlaCorrectionY.Text = value; }
+        get { return endCodeTextBox.Text; }
+        set { endCodeTextBox.Text = value; }
     }
 
     public event System.EventHandler SlaCorrectionChanged
     {
-        add { cmbSlaCorrection.CheckedChanged += value; }
-        remove { cmbSlaCorrection.CheckedChanged -= value; }
+        add { customCodeEnabledCheckBox.CheckedChanged += value; }
+        remove { customCodeEnabledCheckBox.CheckedChanged -= value; }
     }
 
     public bool SlaTextboxesEnabled
@@ -153,8 +153,8 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
         {
             // Only the X and Y fields are enabled or disabled here. The correction checkbox stays
             // enabled.
-            txtSlaCorrectionX.Enabled = value;
-            txtSlaCorrectionY.Enabled = value;
+            startCodeTextBox.Enabled = value;
+            endCodeTextBox.Enabled = value;
         }
     }
 
@@ -164,10 +164,10 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
         {
             // The file name box, its extension label, its caption and its hint are shown or hidden
             // together. The job name field is not affected.
-            txtFileName.Visible = value;
-            lblFileNameExtension.Visible = value;
-            lblOutputFileName.Visible = value;
-            ctlSliceFileNameHint.Visible = value;
+            deviceFirstValueTextBox.Visible = value;
+            deviceFirstUnitLabel.Visible = value;
+            deviceFirstValueLabel.Visible = value;
+            deviceFirstValueInfoPictureBox.Visible = value;
         }
     }
 
@@ -176,8 +176,8 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
         set
         {
             // Tag keeps the requested visibility, as for the mask section.
-            grpGCode.Visible = value;
-            grpGCode.Tag = value;
+            deviceFileGroup.Visible = value;
+            deviceFileGroup.Tag = value;
         }
     }
 
@@ -186,8 +186,8 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
         set
         {
             // Tag keeps the requested visibility, as for the mask section.
-            grpMachineExportFiles.Visible = value;
-            grpMachineExportFiles.Tag = value;
+            deviceItemsGroup.Visible = value;
+            deviceItemsGroup.Tag = value;
         }
     }
 
@@ -196,8 +196,8 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
         set
         {
             // Tag keeps the requested visibility, as for the mask section.
-            grpPackaging.Visible = value;
-            grpPackaging.Tag = value;
+            deviceExtraGroup.Visible = value;
+            deviceExtraGroup.Tag = value;
         }
     }
 
@@ -208,65 +208,65 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
             // Lazily fills the combo from RenderDefaults.SupportedFormats on first access, so
             // reading or writing the format works even before the panel has loaded; the same guard
             // sits in the setter.
-            if (cmbSliceFormat.Items.Count == 0)
-                ComboBinder.oym<MiteZa.fsettings.SliceFormat>(cmbSliceFormat, RenderDefaults.SupportedFormats);
+            if (deviceTypeComboBox.Items.Count == 0)
+                ComboBinder.BindEnumItems<MiteZa.fsettings.SliceFormat>(deviceTypeComboBox, RenderDefaults.SupportedFormats);
 
             // Throws if nothing is selected or the selected value is not a SliceFormat, because
             // the cast unboxes SelectedValue directly.
             MiteZa.fsettings.SliceFormat valor =
-                (MiteZa.fsettings.SliceFormat)cmbSliceFormat.SelectedValue!;
+                (MiteZa.fsettings.SliceFormat)deviceTypeComboBox.SelectedValue!;
 
             return valor;
         }
         set
         {
-            if (cmbSliceFormat.Items.Count == 0)
-                ComboBinder.oym<MiteZa.fsettings.SliceFormat>(cmbSliceFormat, RenderDefaults.SupportedFormats);
+            if (deviceTypeComboBox.Items.Count == 0)
+                ComboBinder.BindEnumItems<MiteZa.fsettings.SliceFormat>(deviceTypeComboBox, RenderDefaults.SupportedFormats);
 
             // If the value is not among the bound formats, the selection does not move to it, and
             // the getter then returns whatever was selected before.
-            cmbSliceFormat.SelectedValue = value;
+            deviceTypeComboBox.SelectedValue = value;
         }
     }
 
     public event System.EventHandler SliceFormatChanged
     {
-        add { cmbSliceFormat.SelectedIndexChanged += value; }
-        remove { cmbSliceFormat.SelectedIndexChanged -= value; }
+        add { deviceTypeComboBox.SelectedIndexChanged += value; }
+        remove { deviceTypeComboBox.SelectedIndexChanged -= value; }
     }
 
     public string SliceFileName
     {
-        get { return txtFileName.Text; }
-        set { txtFileName.Text = value; }
+        get { return deviceFirstValueTextBox.Text; }
+        set { deviceFirstValueTextBox.Text = value; }
     }
 
     public string SliceJobName
     {
-        get { return txtSliceJobName.Text; }
-        set { txtSliceJobName.Text = value; }
+        get { return deviceSecondValueTextBox.Text; }
+        set { deviceSecondValueTextBox.Text = value; }
     }
 
     public string SliceFileNameExtension
     {
-        set { lblFileNameExtension.Text = value; }
+        set { deviceFirstUnitLabel.Text = value; }
     }
 
     public string SliceJobNameExtension
     {
-        set { txtSliceJobNameExtension.Text = value; }
+        set { deviceSecondUnitLabel.Text = value; }
     }
 
     public bool FlipX
     {
-        get { return chxFlipX.Checked; }
-        set { chxFlipX.Checked = value; }
+        get { return deviceFirstOptionCheckBox.Checked; }
+        set { deviceFirstOptionCheckBox.Checked = value; }
     }
 
     public bool FlipY
     {
-        get { return chxFlipY.Checked; }
-        set { chxFlipY.Checked = value; }
+        get { return deviceSecondOptionCheckBox.Checked; }
+        set { deviceSecondOptionCheckBox.Checked = value; }
     }
 
     public event System.EventHandler FlipChanged
@@ -275,15 +275,15 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
         {
             // One handler is attached to both checkboxes, so it fires once for each box that
             // changes and must read both FlipX and FlipY.
-            chxFlipX.CheckedChanged += value;
-            chxFlipY.CheckedChanged += value;
+            deviceFirstOptionCheckBox.CheckedChanged += value;
+            deviceSecondOptionCheckBox.CheckedChanged += value;
         }
 
         remove
         {
             // Detaches from both boxes to match the add accessor.
-            chxFlipX.CheckedChanged -= value;
-            chxFlipY.CheckedChanged -= value;
+            deviceFirstOptionCheckBox.CheckedChanged -= value;
+            deviceSecondOptionCheckBox.CheckedChanged -= value;
         }
     }
 
@@ -293,39 +293,39 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
         {
             // The preview box is reset to a fixed height of 133 and zoom mode on every assignment,
             // so layout changes made elsewhere are overwritten each time a new image arrives.
-            picSliceOutputBoundsConstrain.Height = 133;
-            picSliceOutputBoundsConstrain.SizeMode = PictureBoxSizeMode.Zoom;
+            devicePictureBox.Height = 133;
+            devicePictureBox.SizeMode = PictureBoxSizeMode.Zoom;
             // The previous image is disposed before the replacement is assigned, so the panel owns
             // each image it shows, and a caller must not keep using an image after it has been
             // replaced.
-            if (picSliceOutputBoundsConstrain.Image != null)
-                this.picSliceOutputBoundsConstrain.Image.Dispose();
+            if (devicePictureBox.Image != null)
+                this.devicePictureBox.Image.Dispose();
             // The incoming SKBitmap goes through ControlHelper.vai before it is shown, and
             // MaskImage reads back through ControlHelper.vag.
-            picSliceOutputBoundsConstrain.Image = ControlHelper.vai(value);
+            devicePictureBox.Image = ControlHelper.vai(value);
         }
     }
 
     public bool GCodeExportForDlp
     {
-        get { return chkGCodeDlp.Checked; }
-        set { chkGCodeDlp.Checked = value; }
+        get { return deviceFileCheckBox.Checked; }
+        set { deviceFileCheckBox.Checked = value; }
     }
 
     public string GcodeFilenameDisplay
     {
-        set { lblGCodeFilename.Text = value; }
+        set { deviceFileLabel.Text = value; }
     }
 
     public event System.EventHandler ButtonEditGCodeClick
     {
-        add { btnEditGCode.Click += value; }
-        remove { btnEditGCode.Click -= value; }
+        add { deviceFileButton.Click += value; }
+        remove { deviceFileButton.Click -= value; }
     }
 
     public bool Zip
     {
-        get { return chkConvertToZip.Checked; }
-        set { chkConvertToZip.Checked = value; }
+        get { return deviceExtraFirstCheckBox.Checked; }
+        set { deviceExtraFirstCheckBox.Checked = value; }
     }
 }

@@ -18,222 +18,222 @@ public sealed partial class MachineExportSettingsPanel : UserControl, IMachineVi
 	private EventHandler layoutHandler;
 
 	private IContainer components;
-	private Label titleLabel;
-	private TextBox nameTextBox;
-	private Label nameCaptionLabel;
+	private Label machineNameLabel;
+	private TextBox machineNameTextBox;
+	private Label buildVolumeYZSeparatorLabel;
 	private ToolTip toolTip;
-	private NumericUpDown machineSpecNumeric1;
-	private NumericUpDown machineSpecNumeric2;
-	private NumericUpDown machineSpecNumeric3;
-	private GroupBox specGroupBox;
-	private TabControl mainTabControl;
-	private TabPage generalTabPage;
-	private TabPage advancedTabPage;
-	private Label specLabel1;
-	private Label specLabel2;
-	private Label specLabel3;
-	private NumericUpDown specNumeric4;
-	private NumericUpDown specNumeric5;
-	private Label specLabel4;
-	private Label specLabel5;
-	private PictureBox specPicture1;
-	private PictureBox specPicture2;
-	private PictureBox specPicture3;
-	private PictureBox specPicture4;
-	private TabPage imageTabPage;
-	private PictureBox machineImageBox;
-	private TabPage detailsTabPage;
-	private GroupBox detailsGroupBox;
-	private Label detailsLabel1;
-	private Label detailsLabel2;
-	private Label detailsLabel3;
-	private Label detailsLabel4;
-	private NumericUpDown detailsNumeric1;
-	private NumericUpDown detailsNumeric2;
-	private NumericUpDown detailsNumeric3;
-	private NumericUpDown detailsNumeric4;
-	private TabPage limitsTabPage;
-	private GroupBox limitsGroupBox1;
-	private GroupBox limitsGroupBox2;
-	private Label limitsLabel1;
-	private Label limitsLabel2;
-	private Label limitsLabel3;
-	private Label limitsLabel4;
-	private Label limitsLabel5;
-	private Label limitsLabel6;
-	private Label limitsLabel7;
-	private NumericUpDown limitsNumeric1;
-	private NumericUpDown limitsNumeric2;
-	private Label limitsLabel8;
-	private Label limitsLabel9;
-	private Label limitsLabel10;
-	private Label limitsLabel11;
+	private Label offsetLabel;
+	private CheckBox folderEnabledCheckBox;
+	private PictureBox offsetTopRightPictureBox;
+	private PictureBox offsetTopLeftPictureBox;
+	private PictureBox offsetBottomRightPictureBox;
+	private PictureBox offsetBottomLeftPictureBox;
+	private PictureBox offsetCenterPictureBox;
+	private Button defaultSupportProfileButton;
 	private Button editSupportProfileButton;
 	private Button deleteSupportProfileButton;
 	private Button copySupportProfileButton;
 	private Button addSupportProfileButton;
-	private Button limitsButton5;
-	private Button limitsButton6;
+	private Button defaultPrintProfileButton;
+	private Button editPrintProfileButton;
+	private Button deletePrintProfileButton;
 	private Button copyPrintProfileButton;
 	private Button addPrintProfileButton;
-	private GroupBox optionsGroupBox;
-	private CheckBox optionsCheckBox1;
-	private PictureBox optionsPicture;
-	private Button optionsButton;
-	private GroupBox optionsGroupBox2;
-	private CheckBox optionsCheckBox2;
-	private Label optionsLabel1;
-	private Label optionsLabel2;
-	private Label optionsLabel3;
-	private TextBox optionsTextBox1;
-	private TextBox optionsTextBox2;
-	private CheckBox optionsCheckBox3;
-	private GroupBox linkGroupBox;
-	private Label linkLabel1;
-	private Button linkButton;
-	private GroupBox groupBox1;
-	private GroupBox groupBox2;
-	private GroupBox groupBox3;
-	private Button button1;
-	private Button button2;
-	private Button button3;
-	private Button button4;
-	private CheckBox checkBox1;
-	private CheckBox checkBox2;
-	private TextBox descriptionTextBox;
-	private Label label1;
-	private Label label2;
-	private Label label3;
-	private ComboBox versionComboBox;
-	private TabPage versionTabPage;
-	private TextBox versionTextBox;
-	private Label versionLabel;
-	private GroupBox versionGroupBox;
-	private CheckBox versionCheckBox;
-	private TextBox versionTextBox2;
-	private Label versionLabel2;
-	private TextBox versionTextBox3;
-	private Label versionLabel3;
-	private GroupBox versionGroupBox2;
-	private PictureBox versionPicture1;
-	private Label versionLabel4;
-	private TextBox versionTextBox4;
-	private CheckBox versionCheckBox2;
-	private GroupBox versionGroupBox3;
-	private PictureBox versionPicture2;
-	private Button versionButton1;
-	private PictureBox versionPicture3;
-	private Label versionLabel5;
-	private Label versionLabel6;
-	private ComboBox versionComboBox2;
-	private Label versionLabel7;
-	private TextBox versionTextBox5;
-	private PictureBox versionPicture4;
-	private PictureBox versionPicture5;
-	private CheckBox versionCheckBox3;
-	private CheckBox versionCheckBox4;
-	private PictureBox versionPicture6;
-	private TextBox descriptionTextBox2;
-	private Label infoLabel1;
-	private Label infoLabel2;
-	private Label infoLabel3;
-	private Label integrationLabel;
-	private LinkLabel integrationLinkLabel;
-	private PictureBox infoPicture1;
-	private PictureBox infoPicture2;
-	private GroupBox infoGroupBox;
-	private TabPage supportTabPage;
-	private TextBox supportTextBox;
-	private Label supportLabel1;
-	private Button supportButton1;
-	private Button defaultSupportProfileButton;
+	private Button editDeviceItemButton;
+	private Button deleteDeviceItemButton;
+	private Button copyDeviceItemButton;
+	private Button addDeviceItemButton;
 	private Button copyPrintProfileToOtherMachineButton;
 	private Button copySupportProfileToOtherMachineButton;
-	private Label machineVersionLabel;
-	private Label supportLabel2;
-	private Label supportLabel3;
-	private TextBox supportTextBox2;
-	private LinkLabel versionHistoryLink;
 	private Button exportPrintProfileButton;
 	private Button importPrintProfileButton;
-	private GroupBox supportGroupBox;
-	private Label supportLabel4;
-	private TextBox supportTextBox3;
-	private CheckBox supportCheckBox;
-	private Label supportLabel5;
-	private TextBox supportTextBox4;
-	private TextBox supportTextBox5;
-	private Label supportLabel6;
-	private PictureBox supportPicture;
+	private CheckBox credentialsEnabledCheckBox;
+	private Label credentialsThirdLabel;
+	private TextBox credentialsSecondTextBox;
+	private TextBox credentialsThirdTextBox;
+	private Label credentialsSecondLabel;
 	private Button exportSupportProfileButton;
 	private Button importSupportProfileButton;
-	private CheckBox supportCheckBox2;
-	private TextBox supportTextBox6;
-	private Button supportButton9;
-	private Button supportButton10;
-	private Button supportButton11;
-	private Panel platformColorPanel;
-	private Label panelLabel1;
-	private Label panelLabel2;
-	private Button panelButton;
-	private TabPage calibrationTabPage;
-	private GroupBox platformSectionGroup;
-	private NumericUpDown buildTableLowNumeric;
-	private Label calibrationLabel1;
-	private Label calibrationLabel2;
-	private NumericUpDown requiredMaterialNumeric;
-	private Label calibrationLabel3;
-	private Label calibrationLabel4;
-	private Label calibrationLabel5;
-	private NumericUpDown buildTableHighNumeric;
-	private Label calibrationLabel6;
-	private GroupBox calibrationGroupBox2;
-	private PictureBox calibrationPicture;
-	private Label calibrationLabel7;
-	private CheckBox calibrationCheckBox;
-	private Label calibrationLabel8;
-	private NumericUpDown calibrationNumeric4;
-	private NumericUpDown calibrationNumeric5;
-	private GroupBox platformLabelsGroup;
-	private CheckBox useCustomLabelsCheckBox;
-	private Label calibrationLabel9;
-	private Label calibrationLabel10;
-	private Label calibrationLabel11;
-	private TextBox platformLabelYminTextBox;
-	private TextBox platformLabelXmaxTextBox;
-	private TextBox platformLabelXminTextBox;
+	private Button editPlatformButton;
+	private Button deletePlatformButton;
+	private Button addPlatformButton;
+	private TextBox platformTextBox;
+	private Label requiredMaterialLabel;
 	private TextBox platformLabelYmaxTextBox;
-	private Label calibrationLabel12;
-	private Button calibrationButton1;
-	private CheckBox calibrationCheckBox3;
+	private TextBox platformLabelXminTextBox;
+	private TextBox platformLabelXmaxTextBox;
+	private TextBox platformLabelYminTextBox;
+	private Button platformToolButton;
+	private TextBox deviceFirstValueTextBox;
+	private TextBox deviceSecondValueTextBox;
+	private NumericUpDown buildVolumeYNumeric;
+	private NumericUpDown buildVolumeXNumeric;
+	private NumericUpDown buildVolumeZNumeric;
+	private GroupBox machineGroup;
+	private Button machineActionButton;
+	private LinkLabel headerLinkLabel;
+	private Label headerValueLabel;
+	private Label headerCaptionLabel;
+	private LinkLabel descriptionLinkLabel;
+	private Label descriptionCaptionLabel;
+	private Label descriptionLabel;
+	private Label buildVolumeUnitLabel;
+	private Label offsetUnitLabel;
+	private Label offsetYLabel;
+	private Label offsetXLabel;
+	private NumericUpDown offsetYNumeric;
+	private NumericUpDown offsetXNumeric;
+	private TabControl mainTabControl;
+	private TabPage generalTab;
+	private GroupBox platformGroup;
+	private CheckBox platformSecondOptionCheckBox;
+	private Panel platformColorPanel;
+	private Label platformColorLabel;
+	private Label platformLabel;
+	private CheckBox platformOptionCheckBox;
+	private PictureBox machinePreviewPictureBox;
+	private GroupBox buildVolumeGroup;
+	private Label resolutionUnitLabel;
+	private Label resolutionLabel;
+	private Label resolutionSeparatorLabel;
+	private NumericUpDown resolutionYNumeric;
+	private NumericUpDown resolutionXNumeric;
+	private Label zAxisLabel;
+	private Label xAxisLabel;
+	private Label yAxisLabel;
+	private Label buildVolumeXYSeparatorLabel;
+	private GroupBox offsetGroup;
+	private GroupBox marginGroup;
+	private Label marginBottomLeftUnitLabel;
+	private Label marginBottomRightUnitLabel;
+	private Label marginTopLeftUnitLabel;
+	private Label marginTopRightUnitLabel;
+	private Label marginTopLeftLabel;
+	private Label marginTopRightLabel;
+	private Label marginBottomLeftLabel;
+	private Label marginBottomRightLabel;
+	private NumericUpDown marginTopLeftNumeric;
+	private NumericUpDown marginTopRightNumeric;
+	private NumericUpDown marginBottomLeftNumeric;
+	private NumericUpDown marginBottomRightNumeric;
+	private TabPage platformTab;
+	private GroupBox platformLabelsGroup;
 	private PictureBox axisSystemPictureBox;
+	private CheckBox useCustomLabelsCheckBox;
+	private Label platformLabelYmaxLabel;
+	private Label platformLabelYminLabel;
+	private Label platformLabelXmaxLabel;
+	private Label platformLabelXminLabel;
+	private GroupBox platformSectionGroup;
+	private Label buildTableHighLabel;
+	private Label buildTableLowLabel;
+	private NumericUpDown buildTableHighNumeric;
+	private Label buildTableHighUnitLabel;
+	private NumericUpDown requiredMaterialNumeric;
+	private Label requiredMaterialUnitLabel;
+	private NumericUpDown buildTableLowNumeric;
+	private Label buildTableLowUnitLabel;
+	private TabPage supportProfilesTab;
 	private ItemListView supportProfileList;
+	private TabPage printProfilesTab;
 	private ItemListView printProfileList;
-	private ItemListView thirdSettingsBinding;
-	private CheckBox calibrationCheckBox4;
-	private Button calibrationButton2;
-	private TextBox calibrationTextBox5;
-	private TabPage diagnosticsTabPage;
-	private GroupBox diagnosticsGroupBox;
-	private Label diagnosticsLabel1;
-	private ComboBox diagnosticsComboBox;
-	private GroupBox diagnosticsGroupBox2;
-	private Label diagnosticsLabel2;
-	private NumericUpDown diagnosticsNumeric1;
-	private Label diagnosticsLabel3;
-	private Label diagnosticsLabel4;
-	private Label diagnosticsLabel5;
-	private NumericUpDown diagnosticsNumeric2;
-	private NumericUpDown diagnosticsNumeric3;
-	private Label diagnosticsLabel6;
-	private Label diagnosticsLabel7;
-	private Label diagnosticsLabel8;
-	private NumericUpDown diagnosticsNumeric4;
-	private Label diagnosticsLabel9;
-	private GroupBox diagnosticsGroupBox3;
-	private CheckBox diagnosticsCheckBox;
-	private GroupBox diagnosticsGroupBox4;
-	private Button manufacturerWebsiteButton;
+	private TabPage customCodeTab;
+	private GroupBox customCodeGroup;
+	private CheckBox customCodeEnabledCheckBox;
+	private Label customCodeDescriptionLabel;
+	private Label endCodeLabel;
+	private Label startCodeLabel;
+	private TextBox endCodeTextBox;
+	private TextBox startCodeTextBox;
+	private GroupBox customFileGroup;
+	private TextBox customFilePathTextBox;
+	private Button customFileLeftButton;
+	private Button customFileMiddleButton;
+	private Button customFileRightButton;
+	private PictureBox customFilePictureBox;
+	private CheckBox useCustomFileCheckBox;
+	private TabPage outputTab;
+	private GroupBox outputOffsetGroup;
+	private CheckBox outputOffsetCheckBox;
+	private NumericUpDown outputOffsetNumeric;
+	private Label outputOffsetLabel;
+	private Label outputOffsetUnitLabel;
+	private GroupBox outputPreviewGroup;
+	private GroupBox layerGroup;
+	private Label layerRepeatUnitLabel;
+	private NumericUpDown layerRepeatNumeric;
+	private Label layerRepeatLabel;
+	private NumericUpDown layerHeightNumeric;
+	private Label layerHeightUnitLabel;
+	private Label layerHeightLabel;
+	private Label layerCountUnitLabel;
+	private NumericUpDown layerCountNumeric;
+	private Label layerCountLabel;
+	private GroupBox outputFormatGroup;
+	private Label outputFormatLabel;
+	private ComboBox outputFormatComboBox;
+	private TabPage deviceTab;
+	private GroupBox deviceItemsGroup;
+	private ItemListView deviceItemList;
+	private GroupBox deviceGroup;
+	private PictureBox deviceSecondValueInfoPictureBox;
+	private PictureBox deviceFirstValueInfoPictureBox;
+	private Label deviceSecondUnitLabel;
+	private Label deviceSecondValueLabel;
+	private PictureBox devicePictureBox;
+	private CheckBox deviceSecondOptionCheckBox;
+	private CheckBox deviceFirstOptionCheckBox;
+	private Label deviceTypeLabel;
+	private ComboBox deviceTypeComboBox;
+	private Label deviceFirstUnitLabel;
+	private Label deviceFirstValueLabel;
+	private GroupBox deviceExtraGroup;
+	private Label deviceExtraLabel;
+	private TextBox deviceExtraTextBox;
+	private CheckBox deviceExtraSecondCheckBox;
+	private CheckBox deviceExtraFirstCheckBox;
+	private GroupBox deviceFileGroup;
+	private Label deviceFileLabel;
+	private Button deviceFileButton;
+	private CheckBox deviceFileCheckBox;
+	private TabPage connectionTab;
+	private GroupBox intervalGroup;
+	private NumericUpDown intervalSecondNumeric;
+	private NumericUpDown intervalFirstNumeric;
+	private Label intervalSecondLabel;
+	private PictureBox intervalIconPictureBox;
+	private Label intervalFirstLabel;
+	private CheckBox intervalEnabledCheckBox;
+	private GroupBox credentialsGroup;
+	private PictureBox credentialsIconPictureBox;
+	private Label credentialsFirstLabel;
+	private TextBox credentialsFirstTextBox;
+	private GroupBox accountGroup;
+	private PictureBox accountInfoPictureBox;
+	private Button accountButton;
+	private PictureBox accountIconPictureBox;
+	private Label accountTitleLabel;
+	private Label accountTypeLabel;
+	private ComboBox accountTypeComboBox;
+	private Label accountNameLabel;
+	private TextBox accountNameTextBox;
+	private GroupBox folderGroup;
+	private PictureBox folderIconPictureBox;
+	private Label folderPathLabel;
+	private TextBox folderPathTextBox;
+	private GroupBox serverGroup;
+	private CheckBox serverOptionCheckBox;
+	private Label serverSecondLabel;
+	private TextBox serverSecondTextBox;
+	private CheckBox serverEnabledCheckBox;
+	private TextBox serverAddressTextBox;
+	private Label serverAddressLabel;
+	private TextBox serverThirdTextBox;
+	private Label serverThirdLabel;
+	private TabPage notesTab;
+	private Label notesLabel;
+	private TextBox notesTextBox;
+	private PictureBox machinePictureBox;
 
 	#region Initialization
 	public void InitializeLayout()
@@ -245,31 +245,31 @@ public sealed partial class MachineExportSettingsPanel : UserControl, IMachineVi
 		ControlHelper.LocalizeControlChildren(this, toolTip);
 
 		//custom images
-		versionPicture3.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap083());
-		versionPicture1.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap082());
-		supportPicture.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap084());
-		calibrationPicture.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap085());
-		limitsButton5.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
-		supportButton1.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap157());
+		credentialsIconPictureBox.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap083());
+		intervalIconPictureBox.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap082());
+		accountIconPictureBox.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap084());
+		folderIconPictureBox.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap085());
+		editPrintProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
+		defaultPrintProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap157());
 		editSupportProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
 		defaultSupportProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap157());
-		supportButton9.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
-		linkButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
-		optionsButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
-		panelButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
-		button2.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap161());
-		limitsButton6.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap161());
+		editDeviceItemButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
+		editPlatformButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
+		accountButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
+		platformToolButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
+		deletePrintProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap161());
+		deleteDeviceItemButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap161());
 		deleteSupportProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap161());
-		supportButton10.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap161());
-		calibrationButton1.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap162());
-		button4.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap162());
+		deletePlatformButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap161());
+		addDeviceItemButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap162());
+		addPlatformButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap162());
 		addSupportProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap162());
 		addPrintProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap162());
 		exportPrintProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap164());
 		exportSupportProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap164());
 		importPrintProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap163());
 		importSupportProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap163());
-		button3.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap002());
+		copyDeviceItemButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap002());
 		copySupportProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap002());
 		copyPrintProfileButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap002());
 		copyPrintProfileToOtherMachineButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap165());
@@ -277,17 +277,17 @@ public sealed partial class MachineExportSettingsPanel : UserControl, IMachineVi
 
 		// The same keyword lists appear on both the text boxes and their info pictures, joined
 		// with a separator from the string table.
-		toolTip.SetToolTip(descriptionTextBox, string.Join(StringTable.GetString(-1394822389), MiteZa.fsettings.Machine.TemplateKeywords));
-		toolTip.SetToolTip(descriptionTextBox2, string.Join(StringTable.GetString(-1394822389), MiteZa.fsettings.Machine.ExtendedTemplateKeywords));
-		toolTip.SetToolTip(infoPicture2, string.Join(StringTable.GetString(-1394822389), MiteZa.fsettings.Machine.TemplateKeywords));
-		toolTip.SetToolTip(infoPicture1, string.Join(StringTable.GetString(-1394822389), MiteZa.fsettings.Machine.ExtendedTemplateKeywords));
-		infoPicture2.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap120());
-		infoPicture1.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap120());
+		toolTip.SetToolTip(deviceFirstValueTextBox, string.Join(StringTable.GetString(-1394822389), MiteZa.fsettings.Machine.TemplateKeywords));
+		toolTip.SetToolTip(deviceSecondValueTextBox, string.Join(StringTable.GetString(-1394822389), MiteZa.fsettings.Machine.ExtendedTemplateKeywords));
+		toolTip.SetToolTip(deviceFirstValueInfoPictureBox, string.Join(StringTable.GetString(-1394822389), MiteZa.fsettings.Machine.TemplateKeywords));
+		toolTip.SetToolTip(deviceSecondValueInfoPictureBox, string.Join(StringTable.GetString(-1394822389), MiteZa.fsettings.Machine.ExtendedTemplateKeywords));
+		deviceFirstValueInfoPictureBox.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap120());
+		deviceSecondValueInfoPictureBox.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap120());
 
 		// Setting this Tag makes AlignUIBasedOnSettings treat the group as visible, so it is laid
 		// out and keeps its tab.
-		groupBox2.Tag = true; //enable auto-move as this is the start of the panel
-		panelButton.Visible = false;
+		buildVolumeGroup.Tag = true; //enable auto-move as this is the start of the panel
+		platformToolButton.Visible = false;
 	}
 	#endregion
 
@@ -394,41 +394,41 @@ public sealed partial class MachineExportSettingsPanel : UserControl, IMachineVi
 	/// the control's own Name stays unchanged.
 	/// </summary>
 	public string Name { //profile name
-		get { return nameTextBox.Text; }
-		set { nameTextBox.Text = value; }
+		get { return machineNameTextBox.Text; }
+		set { machineNameTextBox.Text = value; }
 	}
 	public string MachineVersion
 	{ //profile version
-		get { return machineVersionLabel.Text; }
-		set { machineVersionLabel.Text = value; }
+		get { return headerValueLabel.Text; }
+		set { headerValueLabel.Text = value; }
 	}
 	public bool VersionHistoryLinkVisible
 	{
-		set { versionHistoryLink.Visible = value; }
+		set { headerLinkLabel.Visible = value; }
 	}
 	public bool IntegrationVisible
 	{
 		// One assignment shows or hides all three integration controls together.
-		set { integrationLabel.Visible = infoLabel3.Visible = integrationLinkLabel.Visible = value; }
+		set { descriptionLabel.Visible = descriptionCaptionLabel.Visible = descriptionLinkLabel.Visible = value; }
 	}
 	public bool ManufacturerWebsiteVisible
 	{
-		set { manufacturerWebsiteButton.Visible = value; }
+		set { machineActionButton.Visible = value; }
 	}
 	public string IntegrationGuide {
-		get { return integrationLabel.Text; }
-		set { integrationLabel.Text = value; }
+		get { return descriptionLabel.Text; }
+		set { descriptionLabel.Text = value; }
 	}
 	/// <summary>
 	/// The image is converted on every set, and there is no getter to read it back.
 	/// </summary>
 	public SKBitmap MachineImage
 	{
-		set { machineImageBox.Image = ControlHelper.ToBitmap2(value); }
+		set { machinePictureBox.Image = ControlHelper.ToBitmap2(value); }
 	}
 	/// <summary>
 	/// Handlers are attached to the link itself, so their sender is the LinkLabel.
 	/// </summary>
-	public event EventHandler VersionHistoryLinkClick { add => versionHistoryLink.Click += value; remove => versionHistoryLink.Click -= value; }
+	public event EventHandler VersionHistoryLinkClick { add => headerLinkLabel.Click += value; remove => headerLinkLabel.Click -= value; }
 	#endregion
 }

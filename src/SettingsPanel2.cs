@@ -223,9 +223,9 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 		InitializeComponent();
 		ControlHelper.uzv(this, null);
 		ControlHelper.vae(this);
-		ComboBinder.oym<PointPlacement>(pointPlacementComboBox);
-		ComboBinder.oym<PointSampling>(pointSamplingComboBox);
-		ComboBinder.oym<SupportStructureType>(supportStructureComboBox);
+		ComboBinder.BindEnumItems<PointPlacement>(pointPlacementComboBox);
+		ComboBinder.BindEnumItems<PointSampling>(pointSamplingComboBox);
+		ComboBinder.BindEnumItems<SupportStructureType>(supportStructureComboBox);
 	}
 
 	/// <summary>

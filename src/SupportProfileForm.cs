@@ -285,14 +285,14 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
     {
         set
         {
-            ComboBinder.oyl(cmbProfile, value);
+            ComboBinder.BindItems(cmbProfile, value);
         }
     }
 
     public SupportProfileForm()
     {
         InitializeComponent();
-        ComboBinder.oym<Anchor>(cmbSplitChoice);
+        ComboBinder.BindEnumItems<Anchor>(cmbSplitChoice);
         ControlHelper.uzs(this, null);
         ControlHelper.vad(this);
         // Combo columns only accept values that are in their Items, so the type texts and profile
@@ -312,7 +312,7 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
         // INT_NONE is appended after the workspace profiles so that a row or selection can name no
         // profile.
         dataGridViewComboBoxColumn2.Items.Add(FileTypeMapper.myq("INT_NONE"));
-        ComboBinder.oym<OptimizationGoal>(cmbAsyncGenerate);
+        ComboBinder.BindEnumItems<OptimizationGoal>(cmbAsyncGenerate);
         foreach (SupportProfile supportprofile2 in Workspace.onk().supportprofiles)
         {
             cmbProfile.Items.Add(supportprofile2.SName);
