@@ -10,7 +10,7 @@ using SkiaSharp;
 /// matrix, wzd a local point in world coordinates.
 /// </summary>
 [ModelType(MiteZa.io.FTypes.FGeometry)]
-public class Mesh2 : IPropertyHost
+public partial class Mesh2 : IPropertyHost
 {
     protected Vector33[] wvd = new Vector33[0];
     protected Triangle3[] wve = new Triangle3[0];
@@ -30,7 +30,16 @@ public class Mesh2 : IPropertyHost
     public bool wvy;
     public bool wvz;
 
-    public GumballOptions Options;
+    /// <summary>
+    /// Which support kinds this mesh takes (the callers write it as wvl, Options or Gumball).
+    /// </summary>
+    public GumballOptions wvl;
+    public ref GumballOptions Options => ref wvl;
+
+    /// <summary>
+    /// A move being dragged that is not yet part of the model matrix; identity when none.
+    /// </summary>
+    public Matrix4 wvn = Matrix4.Identity;
 
     /// <summary>
     /// Faces whose corners fell onto one vertex when welding; their vertex triples.
@@ -74,11 +83,7 @@ public class Mesh2 : IPropertyHost
         this.color = color;
     }
 
-    public GumballOptions Gumball
-    {
-        get { return Options; }
-        set { Options = value; }
-    }
+    public ref GumballOptions Gumball => ref wvl;
 
     public short PropertyCount => 6;
 
@@ -193,6 +198,8 @@ public class Mesh2 : IPropertyHost
     public void SetColor(SKColor value) => color = value;
 
     public uint wyj() => pickId;
+    public uint wxo() => pickId;
+    public void wxp(uint value) => pickId = value;
     public uint GetId() => pickId;
     public void wyi(uint value) => pickId = value;
     public void SetLayer(uint value) => pickId = value;
@@ -210,12 +217,13 @@ public class Mesh2 : IPropertyHost
     public void Unselect() => selected = false;
 
     /// <summary>
-    /// The model matrix (row vectors: world = local * matrix). The flag is kept for the callers
-    /// that ask for it; both forms give the stored matrix.
+    /// The model matrix (row vectors: world = local * matrix), with the move being dragged after it
+    /// when asked for.
     /// </summary>
-    public Matrix4 xaf(bool withPending) => transform;
-    public Matrix4 GetTransform(bool withPending = false) => transform;
-    public Matrix4 GetModelMatrix(bool withPending) => transform;
+    public Matrix4 xaf(bool withPending) => withPending ? transform * wvn : transform;
+    public Matrix4 xag() => xaf(true);
+    public Matrix4 GetTransform(bool withPending = false) => xaf(withPending);
+    public Matrix4 GetModelMatrix(bool withPending) => xaf(withPending);
     public void SetTransform(Matrix4 value) => transform = value;
 
     /// <summary>
@@ -443,7 +451,7 @@ public class Mesh2 : IPropertyHost
     /// Takes the given vertices (none keeps the current ones) and computes every face normal from
     /// its corners, counter-clockwise seen from outside.
     /// </summary>
-    public virtual void __n2c58d969bd118481135cfce1(Vector33[] points = null)
+    public void wyo(Vector33[] points)
     {
         if (points != null)
         {
@@ -456,8 +464,6 @@ public class Mesh2 : IPropertyHost
         }
         wyd();
     }
-
-    public void wyo(Vector33[] points) => __n2c58d969bd118481135cfce1(points);
 
     public virtual float GetCachedArea() => GetSurfaceArea();
 
@@ -600,6 +606,27 @@ public class Mesh2 : IPropertyHost
 
     public void Refresh() => RefreshAll();
 
+    /// <summary>
+    /// Lets go of what was derived from the geometry (box, volume, area, vertex-to-face map); it
+    /// is computed again when next asked for.
+    /// </summary>
+    public virtual void ReleaseResources()
+    {
+        ReleaseBatch();
+        wyd();
+    }
+
+    /// <summary>
+    /// Mesh2.Render.cs lets go of the geometry it uploaded for drawing.
+    /// </summary>
+    partial void ReleaseBatch();
+
+    /// <summary>
+    /// A copy draws from a batch of its own, uploaded when first drawn.
+    /// </summary>
+    partial void ForgetBatch();
+    public void __n2bc58be4af71639bbd901140() => ReleaseResources();
+
     public void RefreshAll()
     {
         wyd();
@@ -641,6 +668,7 @@ public class Mesh2 : IPropertyHost
         copy.wvd = (Vector33[])wvd.Clone();
         copy.wve = wve.Select(t => new Triangle3(t.Vertices[0], t.Vertices[1], t.Vertices[2], t.Normal, t.Neighbors[0], t.Neighbors[1], t.Neighbors[2])).ToArray();
         copy.wyd();
+        copy.ForgetBatch();
         return copy;
     }
 }

@@ -423,6 +423,33 @@ public partial class StlModel : ClonedObject, IPropertyHost
         ComputeBounds();
     }
 
+    public void __n358ef42ee257fe2d25e913e0(Matrix4 matrix) => ApplyMatrix(matrix);
+    public void __n15abcfad9c3fa3773d8fa7ab(float x, float y, float z, Vector33 pivot) => Scale(x, y, z, pivot);
+
+    /// <summary>
+    /// Lets the meshes of the part and of its attached objects go of what they derived from
+    /// their geometry.
+    /// </summary>
+    public void __n2bc58be4af71639bbd901140()
+    {
+        foreach (Mesh2 mesh in GetItems().Concat(attachments.SelectMany(a => a.GetItems())))
+        {
+            mesh.ReleaseResources();
+        }
+        ReleaseSupportData();
+    }
+
+    /// <summary>
+    /// After a mirror: with recompute set, every face normal is taken again from its corners.
+    /// </summary>
+    public void checkEdges(bool recompute)
+    {
+        if (recompute)
+        {
+            UpdateVerticesNormals();
+        }
+    }
+
     public void DisposeMesh()
     {
         GetItems().Clear();

@@ -356,7 +356,7 @@ public sealed partial class Beam : IPropertyHost {
       num2 = num2 + topD;
     }
   }
-  public bool IntersectsSamples(OctreeNode ray, Mesh2 transform_matrix) {
+  internal bool IntersectsSamples(OctreeNode ray, Mesh2 transform_matrix) {
     if (ray == null)
       return false;
     // Samples are built lazily; the constructor and Clone leave them null.

@@ -1,0 +1,69 @@
+/// <summary>
+/// Drawing a mesh: its faces go to the graphics card as one triangle batch (three corners with the
+/// face normal each) and are drawn with the shader the caller has bound.
+/// </summary>
+public partial class Mesh2
+{
+    private FillBatch batch;
+
+    /// <summary>
+    /// Uploads the faces for drawing, after taking the given vertices (none keeps the current ones).
+    /// </summary>
+    public virtual void __n2c58d969bd118481135cfce1(Vector33[] points = null)
+    {
+        if (points != null)
+        {
+            wvd = points;
+        }
+        batch?.ScheduleRelease();
+        batch = new FillBatch();
+        Vector33[] positions = new Vector33[wve.Length * 3];
+        Vector33[] normals = new Vector33[wve.Length * 3];
+        for (int i = 0; i < wve.Length; i++)
+        {
+            for (int j = 0; j < 3; j++)
+            {
+                positions[i * 3 + j] = wvd[wve[i].Vertices[j]];
+                normals[i * 3 + j] = wve[i].Normal;
+            }
+        }
+        batch.UploadBuffers(positions, normals);
+    }
+
+    public virtual void Render()
+    {
+        if (batch == null)
+        {
+            __n2c58d969bd118481135cfce1();
+        }
+        batch.Draw();
+    }
+
+    public void Draw() => Render();
+
+    /// <summary>
+    /// Draws the mesh in its pick colour, the way the pick pass tells meshes apart.
+    /// </summary>
+    public virtual void DrawHighlight()
+    {
+        ServiceRegistry.GetPhysics().whw(xaf(false), wyj(), false, 20f);
+        Render();
+        ServiceRegistry.GetPhysics().__nc5501183e8224afe5216ffe2();
+    }
+
+    /// <summary>
+    /// After the geometry changed: the next draw uploads it again.
+    /// </summary>
+    public virtual void OnRefresh() => ReleaseBatch();
+
+    partial void ReleaseBatch()
+    {
+        batch?.ScheduleRelease();
+        batch = null;
+    }
+
+    partial void ForgetBatch()
+    {
+        batch = null;
+    }
+}
