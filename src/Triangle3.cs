@@ -18,6 +18,13 @@ public struct Triangle3 : IEquatable<Triangle3>
     public FaceIndices Vertices;
     public FaceIndices Neighbors;
 
+    public Vector33 zjn { get => Normal; set => Normal = value; }
+    public FaceIndices zjo { get => Vertices; set => Vertices = value; }
+    public FaceIndices zjp { get => Neighbors; set => Neighbors = value; }
+    public FaceIndices Comps => Vertices;
+    public FaceIndices Indices => Vertices;
+    public FaceIndices VertexIndices => Vertices;
+
     /// <summary>
     /// Neighbour slots default to -1, so a triangle built with vertices only reads as having no
     /// neighbours.
@@ -528,4 +535,15 @@ public struct Triangle3 : IEquatable<Triangle3>
 
         DrawHub.WriteDebug(StringTable.Get(-1394809166) + Neighbors.A.ToString() + separator + Neighbors.B.ToString() + separator + Neighbors.C.ToString());
     }
+
+    // Other names the mesh code calls these by.
+    public bool zjv() => IsSideDuplicated();
+
+    public float zkd(Vector33 v0, Vector33 v1, Vector33 v2, Vector33 normal) => ComputeArea(v0, v1, v2, normal);
+
+    public float zke(Vector33[] v) => GetDoubleArea(v);
+
+    public bool zkf(Vector33 v0, Vector33 v1, Vector33 v2, Vector33 p) => IsPointInside(v0, v1, v2, p);
+
+    public int OppositeVertex(int v1, int v2) => GetOtherVertex(v1, v2);
 }

@@ -56,6 +56,8 @@ public struct Vector2 : IEquatable<Vector2>
 
 	public Vector2 abxs() => Normalized();
 
+	public Vector2 GetNormalized() => Normalized();
+
 	public void Normalize()
 	{
 		float scale = 1f / Length();
