@@ -405,10 +405,10 @@ public abstract class Annotation : IDisposable
 			};
 			// The adaptive height replaces the nominal one only while i is below the slicer's
 			// count, so indexes past it keep the layer's own height.
-			bool hasAdaptiveHeight = Workspace.oqc() != null && Workspace.oqc() is AdaptiveLayerSlicer && Workspace.oqc().__nb2d99c5b5fc3a806b58cb19f() > i;
+			bool hasAdaptiveHeight = Workspace.oqc() != null && Workspace.oqc() is AdaptiveLayerSlicer && Workspace.oqc().GetCount() > i;
 			if (hasAdaptiveHeight)
 			{
-				item.layerheight = Workspace.oqc().__n502c448972c92698f8fdb557(i).SizeZ.ToString("0.00###");
+				item.layerheight = Workspace.oqc().GetItemAt(i).SizeZ.ToString("0.00###");
 			}
 			// Only ExportWriterBase layers report a used-pixel count; other layers leave
 			// white_pixel_count unset.

@@ -157,7 +157,7 @@ internal sealed class LayoutEngine {
         }
         if (this.slices == null)
         {
-            this.slices = Workspace.oqc().__ne87e57fc6168de77eecfff20();
+            this.slices = Workspace.oqc().GetItems();
         }
         this.BuildLevelIndex();
         foreach (ContourBuilder current in this.builders)
