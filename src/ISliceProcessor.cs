@@ -20,7 +20,7 @@ public interface ISliceProcessor
     /// Index runs from zero to one less than GetCount.
     /// </summary>
     LayerSlice GetItemAt(int index);
-    List<LayerSlice> GetItems();
+    List<LayerSlice> GetAllItems();
     /// <summary>
     /// Fills the layer list that GetItems and GetItemAt return.
     /// </summary>

@@ -157,7 +157,7 @@ internal sealed class LayoutEngine {
         }
         if (this.slices == null)
         {
-            this.slices = Workspace.oqc().GetItems();
+            this.slices = Workspace.oqc().GetAllItems();
         }
         this.BuildLevelIndex();
         foreach (ContourBuilder current in this.builders)
