@@ -25,6 +25,6 @@ public interface ISliceProcessor
     /// Fills the layer list that GetItems and GetItemAt return.
     /// </summary>
     void Slice(List<StlModel> models, PrintProfile profile);
-    int Estimate(int layer, PrintProfile profile, Machine machine);
+    int AdaptiveLayerThicknessGetExposureTime(int layer, PrintProfile profile, Machine machine);
     SKBitmap RenderPreview(int width, int height, SKColor background);
 }

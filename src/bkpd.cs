@@ -261,7 +261,7 @@ internal sealed class LayerStackBuilder : ItemCollection, ISliceProcessor
 		MessageBus.GetInstance().Publish(new LayersChangedMessage());
 	}
 
-	public int __ncebeaa0f50751c7dbef04b8e(int layer, PrintProfile profile, MiteZa.fsettings.Machine machine)
+	public int AdaptiveLayerThicknessGetExposureTime(int layer, PrintProfile profile, MiteZa.fsettings.Machine machine)
 	{
 		int bottomLayers = profile.GetNrOfBottomLayers(machine.Type);
 		int transitionLayers = profile.TransitionLayers;
