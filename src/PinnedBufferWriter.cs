@@ -10,8 +10,32 @@ internal sealed class PinnedBufferWriter : ExportWriterBase
 
     public GCHandle PinnedHandle;
 
+    public PinnedBufferWriter(int index, float height, float thickness) : base(index, height, thickness, null)
+    {
+    }
+
     /// <summary>
-    /// SetLayerImage must run first to fill the buffer. The buffer is pinned so its address stays
+    /// The native encoder reads its own file back, so a layer has no record to read here.
+    /// </summary>
+    public override void WriteHeader(Stream stream, ExporterBase exporter)
+    {
+    }
+
+    /// <summary>
+    /// One grey byte a pixel, taken back from the four bytes StoreImage made of it.
+    /// </summary>
+    public override byte[] GetSliceImage(ExporterBase exporter)
+    {
+        byte[] image = new byte[buffer.Length / 4];
+        for (int i = 0; i < image.Length; i++)
+        {
+            image[i] = buffer[i * 4];
+        }
+        return image;
+    }
+
+    /// <summary>
+    /// StoreImage must run first to fill the buffer. The buffer is pinned so its address stays
     /// fixed while the encoder reads it.
     /// </summary>
     public override void WriteBody(Stream stream, ExporterBase exporter)
