@@ -20,11 +20,11 @@ public interface ISliceProcessor
     /// Index runs from zero to one less than GetCount.
     /// </summary>
     LayerSlice GetItemAt(int index);
-    List<LayerSlice> GetItems();
+    List<LayerSlice> GetAllItems();
     /// <summary>
     /// Fills the layer list that GetItems and GetItemAt return.
     /// </summary>
     void Slice(List<StlModel> models, PrintProfile profile);
-    int Estimate(int layer, PrintProfile profile, Machine machine);
+    int AdaptiveLayerThicknessGetExposureTime(int layer, PrintProfile profile, Machine machine);
     SKBitmap RenderPreview(int width, int height, SKColor background);
 }
