@@ -85,7 +85,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IPayloadHolder GetNotificationService() => new PartInfoPanel();
 
-    public IPrintSettingsView GetMenuService() => new px();
+    public IPrintSettingsView GetMenuService() => new ShrinkWrapPanel();
 
     public ISupportProfileHost GetToolbarService() => new SupportProfilePicker();
 

@@ -13,10 +13,10 @@ internal sealed class ShrinkWrapHandler : BaseTool
 	{
 		m_setting = setting;
 		// The resolution setting starts at 50 whenever the handler is created.
-		setting.SetValue(50);
+		setting.SetIndex(50);
 		setting.SetSupportsDrag(false);
-		setting.AddStartClicked(ComputeStld);
-		setting.AddValueChanged(delegate(object _, EventArgs _)
+		setting.AddApplyClickHandler(ComputeStld);
+		setting.AddIndexChangedHandler(delegate(object _, EventArgs _)
 		{
 			if (!isUpdating)
 			{
@@ -39,7 +39,7 @@ internal sealed class ShrinkWrapHandler : BaseTool
 			if (ItemCommands.TryCombineLinked(Workspace.GetSelection().ToList()))
 			{
 				Workspace.SetSliceCache(new ShrinkWrapJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnMethodAnviereOutlineAvailable), Workspace.GetSelection().ToList(), m_setting.GetIndex(), m_setting.GetScale())); Workspace.GetSliceCache().Start(false);
-				m_setting.SetInteractive(false);
+				m_setting.SetControlsEnabled(false);
 				RefreshHeatMap();
 			}
 		}
@@ -67,7 +67,7 @@ internal sealed class ShrinkWrapHandler : BaseTool
 				Workspace.Scene.ExecuteCommand(batch, false);
 			}
 			SetTitle(ResourceStrings.ShrinkWrapTitle());
-			m_setting.SetInteractive(true);
+			m_setting.SetControlsEnabled(true);
 		});
 	}
 
@@ -84,11 +84,11 @@ internal sealed class ShrinkWrapHandler : BaseTool
 			return;
 		}
 		isUpdating = true;
-		m_setting.SetInteractive(Workspace.GetSelectionCount() > 0);
-		m_setting.SetWarningVisible(false);
+		m_setting.SetControlsEnabled(Workspace.GetSelectionCount() > 0);
+		m_setting.SetErrorVisible(false);
 		IPrintSettingsView uIShrinkWrap = m_setting;
 		int obj = m_setting.GetIndex();
-		uIShrinkWrap.SetValueText(obj.ToString() + "px");
+		uIShrinkWrap.SetScaleText(obj.ToString() + "px");
 		float num2;
 		if (Workspace.GetSelectionCount() > 0)
 		{
@@ -105,14 +105,14 @@ internal sealed class ShrinkWrapHandler : BaseTool
 				// across.
 				if (num4 / num2 < 4f)
 				{
-					m_setting.SetWarningVisible(true);
+					m_setting.SetErrorVisible(true);
 				}
 			}
-			m_setting.SetInfoText(ResourceStrings.MinimumThicknessLabel() + " " + num3.ToString("0.00") + "mm");
+			m_setting.SetErrorText(ResourceStrings.MinimumThicknessLabel() + " " + num3.ToString("0.00") + "mm");
 		}
 		else
 		{
-			m_setting.SetInfoText(string.Empty);
+			m_setting.SetErrorText(string.Empty);
 		}
 		isUpdating = false;
 	}
