@@ -21,7 +21,7 @@ internal sealed class MachineListModel
             list = list.Where((Machine m) => m.Id != excluded.Id).ToList<Machine>();
         }
         view.SetMachines(list);
-        // The label is set once on opening and again on every selection change, always using aayu
+        // The label is set once on opening and again on every selection change, always using CreateThumbnail
         // with the same arguments.
         view.SetPreviewImage(view.GetSelectedMachine().CreateThumbnail(100, false, false));
         view.AddSelectionChangedHandler(new EventHandler((object sender, EventArgs e) => view.SetPreviewImage(view.GetSelectedMachine().CreateThumbnail(100, false, false))));
