@@ -331,7 +331,7 @@ namespace MiteZa.fsettings
             c.Default = false;
 
             // Each Clone call must produce a separate instance. Otherwise the clone and the
-            // original would still edit the same nested settings. The casts assume every Clone
+            // original would still edit the same nested settings. The casts assume every CreateInstance
             // returns its own type.
             c.SupportSingleSetting = (FSupportSingleSettings)SupportSingleSetting.CreateInstance();
             c.SupportLatticeSetting = (FSupportLatticeSettings)SupportLatticeSetting.CreateInstance();
