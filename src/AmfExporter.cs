@@ -52,7 +52,7 @@ internal sealed class AmfExporter : ProjectFileBase
 			xmlStream.WriteTo(stream);
 
 		StopTiming();
-		OverridingWorkDone?.Invoke(false, null);
+		Finished?.Invoke(false, null);
 	}
 
 	// Returns the AMF document with one object and one material per model.

@@ -35,7 +35,7 @@ internal sealed class PartPlacementJob : JobBase, ISessionScope
               sampler.SampleMode;
             foreach (var spruce in this.spruces)
             {
-                if (__nfe5263d76e60af68ab15df85())
+                if (IsCancelled())
                 {
                     Dispatcher(true, null, null);
                     return;

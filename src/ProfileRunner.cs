@@ -19,7 +19,7 @@ internal sealed class ProfileRunner : ProjectFileBase
 		WriteProjectFile();
 		Workspace.History?.UpdateUI();
 		StopTiming();
-		EventPrinterFinish?.Invoke(false, null);
+		Finished?.Invoke(false, null);
 	}
 
 	private void WriteProjectFile()

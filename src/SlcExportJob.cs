@@ -114,7 +114,7 @@ internal sealed class SlcExportJob : ProjectFileBase
         }
 
         StopTiming();
-        _OnCompletedAction?.Invoke(false, null);
+        Finished?.Invoke(false, null);
     }
 
     private void calcSlcFile(Guid guid, string filename)

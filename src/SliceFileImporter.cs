@@ -61,7 +61,7 @@ internal sealed class SliceFileImporter : ObjectImporter
     }
 
     protected override
-        void ReadSourceFile()
+        void Run()
     {
         using (var a = System.IO.File.OpenRead(FilePath))
         {

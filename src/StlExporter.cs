@@ -180,7 +180,7 @@ sealed class StlExporter : ProjectFileBase
             }
         }
         StopTiming();
-        ExportFinished?.Invoke(false, null);
+        Finished?.Invoke(false, null);
     }
     /// <summary>
     /// Binary STL layout: an 80-byte header, a uint32 triangle count, then 50 bytes per triangle

@@ -78,7 +78,7 @@ internal sealed class SvgWriter : ProjectFileBase
             }
         }
         StopTiming();
-        _OnCompletedAction?.Invoke(false, null);
+        Finished?.Invoke(false, null);
     }
 
     private string BuildDocument(List<LayerItem> items)
