@@ -7,23 +7,23 @@ public partial class Mesh2
     private FillBatch batch;
 
     /// <summary>
-    /// Uploads the faces for drawing, after taking the given vertices (none keeps the current ones).
+    /// Uploads the faces for drawing. Given points are the corners ready laid out three per face
+    /// (as an importer precomputes them); without them the corners come from the mesh.
     /// </summary>
     public virtual void __n2c58d969bd118481135cfce1(Vector33[] points = null)
     {
-        if (points != null)
-        {
-            wvd = points;
-        }
         batch?.ScheduleRelease();
         batch = new FillBatch();
-        Vector33[] positions = new Vector33[wve.Length * 3];
-        Vector33[] normals = new Vector33[wve.Length * 3];
-        for (int i = 0; i < wve.Length; i++)
+        Vector33[] positions = points ?? new Vector33[wve.Length * 3];
+        Vector33[] normals = new Vector33[positions.Length];
+        for (int i = 0; i < wve.Length && i * 3 + 2 < positions.Length; i++)
         {
             for (int j = 0; j < 3; j++)
             {
-                positions[i * 3 + j] = wvd[wve[i].Vertices[j]];
+                if (points == null)
+                {
+                    positions[i * 3 + j] = wvd[wve[i].Vertices[j]];
+                }
                 normals[i * 3 + j] = wve[i].Normal;
             }
         }

@@ -12,8 +12,8 @@ using SkiaSharp;
 [ModelType(MiteZa.io.FTypes.FGeometry)]
 public partial class Mesh2 : IPropertyHost
 {
-    protected Vector33[] wvd = new Vector33[0];
-    protected Triangle3[] wve = new Triangle3[0];
+    public Vector33[] wvd = new Vector33[0];
+    public Triangle3[] wve = new Triangle3[0];
     private SKColor color;
     private uint pickId;
     private Guid key = Guid.NewGuid();

@@ -126,6 +126,8 @@ public partial class StlModel : ClonedObject, IPropertyHost
     public void SetState(PartState value) => state = value;
 
     public bool IsBusy() => busy;
+    public bool abmk() => busy;
+    public bool abmi() => busy;
     public void SetBusy(bool value) => busy = value;
     public bool IsHollow() => hollow;
     public void SetHollow(bool value) => hollow = value;
@@ -163,7 +165,11 @@ public partial class StlModel : ClonedObject, IPropertyHost
     public BoundingBox2 GetMeshBounds() => GetBounds();
     public BoundingBox2 GetBoundingBoxInWorld() => GetBounds();
     public BoundingBox2 GetBoundsGeometry() => GetBounds();
-    public BoundingBox2 abma() => GetBounds();
+    /// <summary>
+    /// The box as last computed; null until ComputeBounds (__n1ccc1e15…) ran.
+    /// </summary>
+    public BoundingBox2 abma() => bounds;
+    public void __n1ccc1e15a0466e4f10a2dbe5() => ComputeBounds();
     public BoundingBox2 abmc() => GetBounds();
     public void abmb(BoundingBox2 value) => bounds = value;
     public void abmd(BoundingBox2 value) => bounds = value;

@@ -134,7 +134,7 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
     /// </summary>
     public Vector33 GetRelativePosition() => !CheckLoadFile()
         ? Vector33.Empty2
-        : new Vector33((GetPosition() - source.StlSettings().GetPosition()).ToVector3());
+        : new Vector33(GetPosition() - source.StlSettings().GetPosition());
 
     public override void Draw()
     {
