@@ -29,9 +29,9 @@ internal sealed class AdaptiveLayerSlicer : ItemCollection, ISliceProcessor
 	{
 		if (ItemCommands.IsOnMainThread())
 		{
-			AppHost.GetMainView().SetInputMode(InputMode.Locked);
-			AppHost.GetStatusBar().ShowMessage(ResourceStrings.GetSlicingText(), MessageKind.Progress, ItemGroup.Slicing);
-			AppHost.GetMainView().RefreshView(false, false);
+			AppHost.GetStorage().SetViewMode(InputMode.Locked);
+			AppHost.GetLogger().AddItem(ResourceStrings.GetSlicingText(), MessageKind.Progress, ItemGroup.Slicing);
+			AppHost.GetStorage().ScheduleCleanup(false, false);
 		}
 		SetIsLooping(false);
 		pixelSize = Workspace.GetCurrent().GetPixelSize();
@@ -177,8 +177,8 @@ internal sealed class AdaptiveLayerSlicer : ItemCollection, ISliceProcessor
 		SetItems(list2);
 		if (ItemCommands.IsOnMainThread())
 		{
-			AppHost.GetStatusBar().ClearMessage(ItemGroup.Slicing);
-			AppHost.GetMainView().SetInputMode(InputMode.Normal);
+			AppHost.GetLogger().DeleteFor(ItemGroup.Slicing);
+			AppHost.GetStorage().SetViewMode(InputMode.Normal);
 		}
 		MessageBus.GetInstance().Publish(new PrintProfileAdaptiveChaged());
 	}

@@ -126,6 +126,8 @@ public partial class StlModel : ClonedObject, IPropertyHost
     public void SetState(PartState value) => state = value;
 
     public bool IsBusy() => busy;
+    public bool abmk() => busy;
+    public bool abmi() => busy;
     public void SetBusy(bool value) => busy = value;
     public bool IsHollow() => hollow;
     public void SetHollow(bool value) => hollow = value;
@@ -163,7 +165,11 @@ public partial class StlModel : ClonedObject, IPropertyHost
     public BoundingBox2 GetMeshBounds() => GetBounds();
     public BoundingBox2 GetBoundingBoxInWorld() => GetBounds();
     public BoundingBox2 GetBoundsGeometry() => GetBounds();
-    public BoundingBox2 abma() => GetBounds();
+    /// <summary>
+    /// The box as last computed; null until ComputeBounds (__n1ccc1e15…) ran.
+    /// </summary>
+    public BoundingBox2 abma() => bounds;
+    public void __n1ccc1e15a0466e4f10a2dbe5() => ComputeBounds();
     public BoundingBox2 abmc() => GetBounds();
     public void abmb(BoundingBox2 value) => bounds = value;
     public void abmd(BoundingBox2 value) => bounds = value;
@@ -421,6 +427,33 @@ public partial class StlModel : ClonedObject, IPropertyHost
             mesh.wyo(null);
         }
         ComputeBounds();
+    }
+
+    public void __n358ef42ee257fe2d25e913e0(Matrix4 matrix) => ApplyMatrix(matrix);
+    public void __n15abcfad9c3fa3773d8fa7ab(float x, float y, float z, Vector33 pivot) => Scale(x, y, z, pivot);
+
+    /// <summary>
+    /// Lets the meshes of the part and of its attached objects go of what they derived from
+    /// their geometry.
+    /// </summary>
+    public void __n2bc58be4af71639bbd901140()
+    {
+        foreach (Mesh2 mesh in GetItems().Concat(attachments.SelectMany(a => a.GetItems())))
+        {
+            mesh.ReleaseResources();
+        }
+        ReleaseSupportData();
+    }
+
+    /// <summary>
+    /// After a mirror: with recompute set, every face normal is taken again from its corners.
+    /// </summary>
+    public void checkEdges(bool recompute)
+    {
+        if (recompute)
+        {
+            UpdateVerticesNormals();
+        }
     }
 
     public void DisposeMesh()
