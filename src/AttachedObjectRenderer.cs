@@ -22,7 +22,7 @@ internal sealed class AttachedObjectRenderer
         profile = supportProfile;
         sink = channels;
         editor = controls;
-        channels.AddResetHandler(OnReset);
+        channels.AddAcceptHandler(OnReset);
         settings = attachedObjectSettings;
         controls.SetFullView(false);
         controls.SetSettings(attachedObjectSettings);
@@ -89,7 +89,7 @@ internal sealed class AttachedObjectRenderer
 
     public void Release()
     {
-        sink.Close();
+        sink.ShowDialog();
         preview?.Dispose();
     }
 

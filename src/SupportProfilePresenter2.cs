@@ -15,7 +15,7 @@ internal sealed class SupportProfilePresenter2 : PresenterBase
         this.profile = profile;
         this.settings.AddAcceptHandler((sender, args) =>
         {
-            this.profile.ApplyPresetDimensions(this.settings.GetOffsetX(), this.settings.GetOffsetY(), this.settings.GetOffsetZ(), this.settings.__n11d8af9a251a5b27eacd2e96());
+            this.profile.ApplyPresetDimensions(this.settings.GetOffsetX(), this.settings.GetOffsetY(), this.settings.GetOffsetZ(), this.settings.GetSupportType());
         });
         this.settings.AddCancelHandler((sender, args) => { });
         this.ApplyProfile(SupportProfile.CreateMediumSize());
@@ -44,7 +44,7 @@ internal sealed class SupportProfilePresenter2 : PresenterBase
     {
         this.settings.SetOffsetY(size.zwe);
         this.settings.SetOffsetX(size.zwd);
-        this.settings.__n9225c65767d83acfec709eaa(size.zwf);
+        this.settings.SetOffsetZ(size.zwf);
     }
 
     public void Reset()
