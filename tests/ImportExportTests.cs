@@ -38,4 +38,35 @@ public class ImportExportTests
 
 		Assert.Throws<InvalidOperationException>(() => serializer.Deserialize(new StringReader("<model xmlns=\"http://schemas.microsoft.com/3dmanufacturing/core/2015/02\"><resources>")));
 	}
+
+	// An AMF document as AmfExporter builds it is read back the way AmfLoader reads it: vertex
+	// coordinates through the triangles' indices, the volume's material and its colour.
+	[Fact]
+	public void AmfDocumentRoundTrips()
+	{
+		AmfObject amfObject = new AmfObject { Id = "0", Mesh = new MeshData { Vertices = new VertexList2 { Items = new List<Vertex2>() }, Volumes = new List<VolumeData>() } };
+		foreach (float x in new[] { 0f, 10f, 0f })
+		{
+			amfObject.Mesh.Vertices.Items.Add(new Vertex2 { Coordinates = new Vector32 { X = x, Y = x == 0f ? 0f : 1f, Z = 3f } });
+		}
+		amfObject.Mesh.Volumes.Add(new VolumeData { MaterialId = "0", Triangles = new List<Triangle> { new Triangle { Vertex1 = 0, Vertex2 = 1, Vertex3 = 2 } } });
+		AmfDocument document = new AmfDocument
+		{
+			Metadata = new List<MetadataItem> { new MetadataItem { type = "name", Text = "part" } },
+			Objects = new List<AmfObject> { amfObject },
+			Materials = new List<Material> { new Material { Id = "0", Color = new XmlColor { Red = 0.5f, Green = 0.25f, Blue = 1f, Alpha = 1f } } }
+		};
+		XmlSerializer serializer = new XmlSerializer(typeof(AmfDocument));
+		StringWriter text = new StringWriter();
+		serializer.Serialize(text, document);
+		AmfDocument back = (AmfDocument)serializer.Deserialize(new StringReader(text.ToString()));
+
+		AmfObject part = back.Objects[0];
+		Assert.Equal(1, part.GetTriangleCount());
+		Assert.Equal(1, back.CountObjectEntries());
+		Triangle triangle = part.Mesh.Volumes[0].Triangles[0];
+		Assert.Equal(10f, part.Mesh.Vertices.Items[triangle.Vertex2].Coordinates.X);
+		Assert.Equal(0.25f, back.Materials.Find(m => m.Id == part.Mesh.Volumes[0].MaterialId).Color.Green);
+		Assert.Equal("part", back.Metadata[0].Text);
+	}
 }
