@@ -19,7 +19,7 @@ class LicenseDialog : ActionBase
         base.OnLoaded(a);
         // Running the loader opens it with the application window as its owner each time the
         // command loads.
-        ModelLoader licenseForm = new ModelLoader(AppHost.Current.GetOwner());
+        ModelLoader licenseForm = new ModelLoader(AppHost.Host.GetClipboardService());
         licenseForm.Run();
     }
 }
