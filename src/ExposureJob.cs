@@ -41,7 +41,7 @@ internal sealed class ExposureJob : PresenterBase2, IModelItem
     public ILifecycle GetOwner() => this.owner;
     #endregion
 
-    #region public override void Update()
+    #region public override void Initialize()
     public override void Initialize() {
         // Active settings are read at each call, not captured at construction.
         this.owner.ExportModel(this.Items, this.Meshes, Workspace.GetActiveSettings());
