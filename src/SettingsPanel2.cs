@@ -606,7 +606,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 		stirringCheckBox.Checked = value;
 	}
 
-	public void SetDetailsVisible(bool value)
+	public void SetShowGrid(bool value)
 	{
 		colorStrip.Visible = value;
 		tabControl.Visible = value;
@@ -736,7 +736,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 		}
 	}
 
-	public void SetTopButtonEnabled(bool value)
+	public void SetShowPreview(bool value)
 	{
 		topButton.Enabled = value;
 	}
@@ -1968,6 +1968,33 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 	/// Control.Invoke needs a created handle. Call IsHandleCreated and IsDisposed first when
 	/// calling from another thread.
 	/// </summary>
+	void IPrintSettingsPanel.SetProfileName(string p0) => StatusText = p0;
+	void IPrintSettingsPanel.SetExportPath(string p0) => LeftButtonText = p0;
+	void IPrintSettingsPanel.SetNotes(string p0) => MiddleButtonText = p0;
+	void IPrintSettingsPanel.SetMaterialName(string p0) => RightButtonText = p0;
+	void IPrintSettingsPanel.SetDescription(string p0) => TopButtonText = p0;
+	void IPrintSettingsPanel.SetMachineName(string p0) => AngleText = p0;
+	void IPrintSettingsPanel.AddSettingsChanged(EventHandler p0) => LeftButtonClick += p0;
+	void IPrintSettingsPanel.RemoveSettingsChanged(EventHandler p0) => LeftButtonClick -= p0;
+	void IPrintSettingsPanel.AddLayoutChanged(EventHandler p0) => MiddleButtonClick += p0;
+	void IPrintSettingsPanel.RemoveLayoutChanged(EventHandler p0) => MiddleButtonClick -= p0;
+	void IPrintSettingsPanel.AddPreviewChanged(EventHandler p0) => RightButtonClick += p0;
+	void IPrintSettingsPanel.RemovePreviewChanged(EventHandler p0) => RightButtonClick -= p0;
+	void IPrintSettingsPanel.AddSelectionChanged(EventHandler p0) => SecondaryButtonClick += p0;
+	void IPrintSettingsPanel.RemoveSelectionChanged(EventHandler p0) => SecondaryButtonClick -= p0;
+	void IPrintSettingsPanel.AddDataChanged(EventHandler p0) => TopButtonClick += p0;
+	void IPrintSettingsPanel.RemoveDataChanged(EventHandler p0) => TopButtonClick -= p0;
+	void IPrintSettingsPanel.AddStatusChanged(EventHandler p0) => BottomButtonClick += p0;
+	void IPrintSettingsPanel.RemoveStatusChanged(EventHandler p0) => BottomButtonClick -= p0;
+	void IPrintSettingsPanel.AddModelChanged(EventHandler p0) => ScaleChanged += p0;
+	void IPrintSettingsPanel.RemoveModelChanged(EventHandler p0) => ScaleChanged -= p0;
+	void IPrintSettingsPanel.AddJobChanged(EventHandler p0) => AngleChanged += p0;
+	void IPrintSettingsPanel.RemoveJobChanged(EventHandler p0) => AngleChanged -= p0;
+	void IPrintSettingsPanel.AddMaterialChanged(EventHandler p0) => ToggleChanged += p0;
+	void IPrintSettingsPanel.RemoveMaterialChanged(EventHandler p0) => ToggleChanged -= p0;
+	void IPrintSettingsPanel.AddProfileListChanged(EventHandler p0) => NumberChanged += p0;
+	void IPrintSettingsPanel.RemoveProfileListChanged(EventHandler p0) => NumberChanged -= p0;
+
 	object IUiDispatcher.Invoke(Delegate method)
 	{
 		return base.Invoke(method);
