@@ -43,7 +43,7 @@ internal sealed class DeselectAllCommand : CommandBase
 				}
 				foreach (ItemLink2 item2 in item.abll.uis())
 				{
-					item2.eax(false);
+					item2.SetLocked(false);
 				}
 			}
 		}

@@ -35,7 +35,7 @@ internal sealed class SelectAllCommand : CommandBase
 
                 foreach (ItemLink2 link in stl.Supports.GetGroups())
                 {
-                    link.SetSelected(true);
+                    link.SetLocked(true);
                 }
             }
         }
@@ -59,7 +59,7 @@ internal sealed class SelectAllCommand : CommandBase
 
         // The selection box, viewport, object list and property panel refresh in both modes, so
         // each reflects the new selection.
-        Workspace.SelectionBox.Update();
+        Workspace.ActiveSession.ComputeSelectionCenter();
         AppHost.GetStorage().ScheduleCleanup(false, true);
         // The object list and property panel may be absent; the refresh is then skipped.
         AppHost.GetProfiles()?.ShowParts(Workspace.Stls, Workspace.LinkedCopies);
