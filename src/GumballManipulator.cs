@@ -303,7 +303,7 @@ public sealed class GumballManipulator : IDisposable
                     }
                     else
                     {
-                        foreach (AttachableBase part in Enumerable.Where(model.GetParts(), (AttachableBase candidate) => candidate.IsSelected()))
+                        foreach (AttachableBase part in Enumerable.Where(model.GetAttachments(), (AttachableBase candidate) => candidate.IsSelected()))
                         {
                             part.Transform(delta);
                         }
@@ -375,7 +375,7 @@ public sealed class GumballManipulator : IDisposable
                     }
                     else
                     {
-                        foreach (AttachableBase part in Enumerable.Where(model.GetParts(), (AttachableBase candidate) => candidate.IsSelected()))
+                        foreach (AttachableBase part in Enumerable.Where(model.GetAttachments(), (AttachableBase candidate) => candidate.IsSelected()))
                         {
                             part.Rotate(rotation.X, rotation.Y, rotation.Z, GetPosition());
                         }
@@ -437,7 +437,7 @@ public sealed class GumballManipulator : IDisposable
                 continue;
             }
 
-            foreach (AttachableBase part in Enumerable.Where(model.GetParts(), (AttachableBase candidate) => candidate.IsSelected()))
+            foreach (AttachableBase part in Enumerable.Where(model.GetAttachments(), (AttachableBase candidate) => candidate.IsSelected()))
             {
                 part.Scale(factor, factor, factor, GetPosition());
             }
@@ -470,7 +470,7 @@ public sealed class GumballManipulator : IDisposable
                 }
             }
 
-            foreach (AttachableBase part in model.GetParts())
+            foreach (AttachableBase part in model.GetAttachments())
             {
                 if (part.IsSelected())
                 {
@@ -803,7 +803,7 @@ public sealed class GumballManipulator : IDisposable
                 {
                     model.ApplyTransform(currentTransform, false);
                 }
-                else if (Enumerable.Count(Enumerable.Where(model.GetParts(), (AttachableBase candidate) => candidate.IsSelected())) > 0)
+                else if (Enumerable.Count(Enumerable.Where(model.GetAttachments(), (AttachableBase candidate) => candidate.IsSelected())) > 0)
                 {
                     model.ApplyTransform(currentTransform, true);
                 }
