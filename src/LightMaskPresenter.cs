@@ -112,7 +112,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
                 {
 
-                    writer.__n6e0e9fdce15487e7e3acb14e(view.GetIcon(), string.Empty);
+                    writer.Save(view.GetIcon(), string.Empty);
 
                 }
 
@@ -131,7 +131,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
                 {
 
-                    writer.__n6e0e9fdce15487e7e3acb14e(view.GetThumbnail(), string.Empty);
+                    writer.Save(view.GetThumbnail(), string.Empty);
 
                 }
 
