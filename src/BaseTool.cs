@@ -3,11 +3,12 @@ using System;
 /// <summary>
 /// Base of the tool panels' presenters: a title, the view (GetView), a flag that is set while the tool
 /// writes to its view so that the view's change events are ignored, marshalling onto the UI thread, and
-/// the running job's progress shown in the view's title.
+/// the running job's progress shown in the view's title. The main window holds the active tool as an
+/// IReadableSource (KeyboardController.ActivateTool).
 /// </summary>
-internal abstract class BaseTool : IDisposable
+internal abstract class BaseTool : IReadableSource
 {
-	private readonly string title;
+	private string title;
 
 	private readonly IDescribedSettings view;
 
@@ -27,9 +28,39 @@ internal abstract class BaseTool : IDisposable
 		view.SetTitle(title);
 	}
 
-	public string GetTitle()
+	public string GetSource()
 	{
 		return title;
+	}
+
+	public void SetDisplayName(string value)
+	{
+		title = value;
+	}
+
+	public bool IsOpen()
+	{
+		return isRunning;
+	}
+
+	public void SetIsOpen(bool value)
+	{
+		isRunning = value;
+	}
+
+	/// <summary>
+	/// Called once the tool is shown: brings its view up to date.
+	/// </summary>
+	public void Close()
+	{
+		RefreshState();
+	}
+
+	/// <summary>
+	/// A tool keeps nothing buffered: its changes reach the workspace as they are made.
+	/// </summary>
+	public void Flush()
+	{
 	}
 
 	protected virtual IRefreshable GetView()

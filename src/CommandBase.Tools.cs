@@ -10,4 +10,12 @@ public abstract partial class CommandBase
 	{
 		Workspace.ChangePrintStage(kind, false);
 	}
+
+	/// <summary>
+	/// Shows tool (a tool panel's presenter) with its view in the main window's tool panel.
+	/// </summary>
+	protected void ShowTool(IReadableSource tool, IRefreshable view)
+	{
+		AppHost.GetStorage().ActivateTool(tool, view);
+	}
 }

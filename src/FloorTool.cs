@@ -20,12 +20,12 @@ internal sealed class FloorTool : CommandBase
         // A FloorPlacer is built only when this check returns true.
         if (AppHost.GetStorage().IsActiveTool<FloorPlacer>())
         {
-            // The same settings object goes to both the placer and xsv.
+            // The same settings object goes to both the placer and ShowTool.
             IExposureTimes fStl = AppHost.Host.GetRenderService();
             
             FloorPlacer t = new FloorPlacer(fStl);
             
-            xsv(t, fStl);
+            ShowTool(t, fStl);
         }
     }
 }

@@ -20,7 +20,7 @@ sealed class NestingCommand : CommandBase
         {
             IPrintSettingsView2 x = AppHost.Host.GetProfileService();
             xw xw = new xw(x, Workspace.onv().UIStyle == MiteZa.code.UIStyle.Advanced);
-            this.xsv(xw, x);
+            this.ShowTool(xw, x);
         }
     }
 }

@@ -12,13 +12,13 @@ internal sealed class PartInfoTool : CommandBase {
     }
 
     /// <summary>
-    /// Builds a view over the current context and hands both to xsv once the base activation has
+    /// Builds a view over the current context and hands both to ShowTool once the base activation has
     /// run.
     /// </summary>
     protected override void OnExecute(EventArgs e) {
         base.OnExecute(e);
         IPayloadHolder context = AppHost.Host.GetNotificationService();
         SelectionSummary view = new SelectionSummary(context);
-        xsv(view, context);
+        ShowTool(view, context);
     }
 }

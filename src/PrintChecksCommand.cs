@@ -16,7 +16,7 @@ internal sealed class PrintChecksCommand : CommandBase
 
     /// <summary>
     /// On activation, an avu is built around the host's dimensional control only when
-    /// nui&lt;avu&gt;() is true, and both are passed to xsv.
+    /// nui&lt;avu&gt;() is true, and both are passed to ShowTool.
     /// </summary>
     protected override void OnExecute(EventArgs e)
     {
@@ -25,7 +25,7 @@ internal sealed class PrintChecksCommand : CommandBase
         {
             IDimensionalControl item = AppHost.Host.GetBuildPlateService();
             avu item2 = new avu(item);
-            xsv(item2, item);
+            ShowTool(item2, item);
         }
     }
 }

@@ -437,7 +437,7 @@ internal sealed class SliceFileImporter : ObjectImporter
         }
 
         // This runs whether or not the user accepted the thickness change.
-        CommandBatch.Execute(new CopyItem(fSTL));
+        CommandBatch.Add(new CopyItem(fSTL));
     }
     #endregion
 }
