@@ -119,6 +119,19 @@ public class AttachableBase : ClonedObject, IPropertyHost
     {
     }
 
+    public virtual void Scale(float p_X, float p_Y, float p_Z, Vector33 pivot)
+    {
+        foreach (Mesh2 fAttachedLine in GetItems())
+        {
+            fAttachedLine.Scale(p_X, p_Y, p_Z, pivot);
+        }
+    }
+
+    public Vector33 GetCenterPosition()
+    {
+        return GetBounds();
+    }
+
     public virtual void Rotate(float p_X, float p_Y, float p_Z, Vector33 pivot)
     {
         foreach (Mesh2 fAttachedLine in GetItems())
