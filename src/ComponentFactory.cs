@@ -147,7 +147,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IRenderSettings GetNetworkService() => new PreviewSettingsDialog();
 
-    public IExportSettings GetReportService() => new aqk();
+    public IExportSettings GetReportService() => new ExportSettingsForm();
 
     public MiteZa.fui.Configuration.Dialogs.PrintProfile.IPrintProfileView GetPrintProfileView() => new PrintProfileView();
 
