@@ -95,7 +95,7 @@ internal sealed class FloorPlacer : BaseTool
         {
             foreach (StlModel c in Workspace.Stls.Where(x => x.ablw() == PartState.Floor))
             {
-                addObjectAction.Add(new aep(c));
+                addObjectAction.Add(new GroupOperation(c));
             }
         }
             

@@ -1,40 +1,34 @@
 using MiteZa.fobject;
 
 /// <summary>
-/// Undo step that puts a linked copy on the platform (Apply, Redo) or takes it off again (Undo).
+/// Undo step: puts a linked copy into the workspace; the reverse of LinkedCopyHolder.
 /// </summary>
-sealed class LinkedCopyItem : ActionBase2, Component
+internal sealed class LinkedCopyItem : ActionBase2, Component
 {
-    private readonly FLinkedCopy copy;
+	private readonly FLinkedCopy copy;
 
-    public LinkedCopyItem(FLinkedCopy copy)
-    {
-        this.copy = copy;
-    }
+	public LinkedCopyItem(FLinkedCopy copy)
+	{
+		this.copy = copy;
+	}
 
-    public FLinkedCopy GetCopy()
-    {
-        return copy;
-    }
+	public void Redo()
+	{
+		Workspace.LinkedCopies2.Add(copy);
+	}
 
-    public void Apply()
-    {
-        Redo();
-    }
+	public void Undo()
+	{
+		Workspace.LinkedCopies2.Remove(copy);
+	}
 
-    public void Redo()
-    {
-        Workspace.EnsureUniqueName(copy);
-        Workspace.LinkedCopies.Add(copy);
-    }
+	public void Apply()
+	{
+		Redo();
+	}
 
-    public void Undo()
-    {
-        Workspace.LinkedCopies.Remove(copy);
-    }
-
-    public string GetDescription()
-    {
-        return copy.GetLabel();
-    }
+	public string GetDescription()
+	{
+		return "Added " + copy.GetName();
+	}
 }
