@@ -364,6 +364,21 @@ public sealed class BusyProgressDialog : System.Windows.Forms.Form, IPrinterInfo
 		PerformLayout();
 	}
 
+	string IPrinterInfo.GetHeader() => DetailsText;
+	void IPrinterInfo.SetHeader(string value) => DetailsText = value;
+	string IPrinterInfo.GetFooter() => TitleText;
+	void IPrinterInfo.SetFooter(string value) => TitleText = value;
+	string IPrinterInfo.GetVersion() => ErrorText;
+	void IPrinterInfo.SetVersion(string value) => ErrorText = value;
+	void IPrinterInfo.AddPrinted(System.EventHandler handler) => SecondaryClicked += handler;
+	void IPrinterInfo.RemovePrinted(System.EventHandler handler) => SecondaryClicked -= handler;
+	void IPrinterInfo.AddSend(System.EventHandler handler) => TertiaryClicked += handler;
+	void IPrinterInfo.RemoveSend(System.EventHandler handler) => TertiaryClicked -= handler;
+	void IPrinterInfo.AddClosed(System.EventHandler handler) => PrimaryClicked += handler;
+	void IPrinterInfo.RemoveClosed(System.EventHandler handler) => PrimaryClicked -= handler;
+	void IPrinterInfo.SetReportEnabled(bool value) => SetTertiaryVisible(value);
+	void IPrinterInfo.SetStatus(string value) => StatusText = value;
+
 	/// <summary>
 	/// Closes rather than hides; a modeless form is disposed by Close and cannot be shown again.
 	/// </summary>

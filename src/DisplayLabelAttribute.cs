@@ -5,7 +5,7 @@ using System.ComponentModel;
 /// Shown name of an enum value: a key of the localized texts, read back through DescriptionAttribute.
 /// Falls back to the key itself when no text holds it.
 /// </summary>
-[AttributeUsage(AttributeTargets.Field)]
+[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
 internal sealed class DisplayLabelAttribute : DescriptionAttribute
 {
 	public DisplayLabelAttribute(string key)

@@ -16,11 +16,11 @@ public interface IPrinterInfo
     /// </summary>
     void AddPrinted(EventHandler handler);
     void RemovePrinted(EventHandler handler);
-    void AddRefreshed(EventHandler handler);
-    void RemoveRefreshed(EventHandler handler);
+    void AddSend(EventHandler handler);
+    void RemoveSend(EventHandler handler);
     void AddClosed(EventHandler handler);
     void RemoveClosed(EventHandler handler);
-    void SetConnected(bool value);
+    void SetReportEnabled(bool value);
     void SetBusy(bool value);
     void SetProgress(int value);
     void SetStatus(string value);

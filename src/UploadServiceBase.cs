@@ -1,34 +1,25 @@
 internal interface UploadServiceBase {
-    string GetHeading();
-    void SetHeading(string value);
+    string UploadUrl { get; set; }
 
-    string GetBody();
+    string FilePath { get; set; }
 
-    void SetBody(string value);
+    string FormFieldName { get; set; }
 
-    string GetFooter();
+    CompletionCallback CompletedCallback { get; set; }
 
-    void SetFooter(string value);
+    LogMessageHandler ProgressCallback { get; set; }
 
-    CompletionCallback GetCallback();
-
-    void SetCallback(CompletionCallback value);
-
-    LogMessageHandler GetPrompt();
-
-    void SetPrompt(LogMessageHandler value);
-
-    bool GetIsVisible();
+    bool IsUploading();
 
     /// <summary>
     /// Takes every field at once and returns a string. The separate getters and setters cover the
-    /// same heading, body, footer, callback and prompt.
+    /// same url, file, form field, callback and progress handler.
     /// </summary>
-    string ShowDialog(string heading, string body, string footer, CompletionCallback callback, LogMessageHandler prompt);
+    string Configure(string cloudServer, string filename, string print_id, CompletionCallback cb, LogMessageHandler on_prog);
 
-    void Close();
+    void CancelUpload();
 
-    void Reset();
+    void Upload();
 
-    bool GetHasResult();
+    bool HasRemoteBox();
 }
