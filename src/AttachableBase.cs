@@ -9,6 +9,14 @@ public class AttachableBase : ClonedObject, IPropertyHost
     private FAttachedObjectSettings _attachedObjectSettings;
     private StlModel _fAttachedStl;
 
+    public AttachableBase()
+    {
+    }
+
+    public AttachableBase(string name) : base(name)
+    {
+    }
+
     public FAttachedObjectSettings Settings()
     {
         return this._attachedObjectSettings;
@@ -49,6 +57,8 @@ public class AttachableBase : ClonedObject, IPropertyHost
         SerializationHelper.ReadDepth(p_reader);
         SetSettings(p_reader.ReadObject<FAttachedObjectSettings>());
     }
+
+    public bool IsEnabled() => IsVisible();
 
     public StlModel Model()
     {

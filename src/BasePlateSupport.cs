@@ -48,19 +48,19 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
     /// <returns></returns>
     public BasePlateSupport CopySupport()
     {
-        return (BasePlateSupport)CreateCopy();
+        return (BasePlateSupport)CloneCore();
     }
 
-    protected override ClonedObject CreateCopy()
+    protected override ClonedObject CloneCore()
     {
-        var bs = (BasePlateSupport)base.CreateCopy();
-        bs.SetSetting(GetSetting().CreateInstance());
+        var bs = (BasePlateSupport)base.CloneCore();
+        bs.SetSettings(Settings().CreateInstance());
         return bs;
     }
 
-    public override void UpdateNodeFlags()
+    public override void ResetStyles()
     {
-        foreach (Mesh2 item in GetDrawables())
+        foreach (Mesh2 item in GetItems())
         {
             item.Options.SetAllSupports(false);
             item.Options.SupportAuto = true;
@@ -76,23 +76,23 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
     public void GenerateBasePlate()
     {
         ListSegment contourOriginalModel = new ListSegment();
-        var setting = (FSupportBasePlateSetting)GetSetting();
-        var box = GetModel().GetFullBoundaryBox();
-        var lstObj = GetModel().GetObjects();
+        var setting = (FSupportBasePlateSetting)Settings();
+        var box = Model().GetFullBoundaryBox();
+        var lstObj = Model().GetObjects();
         if (lstObj.Any(t => t is BasePlateSupport))
         {
-            var lstObjLv = GetModel().GetObjects();
+            var lstObjLv = Model().GetObjects();
             // Only the first BasePlateSupport in the model is taken out, so the bounding box is
             // measured without this plate; it is put back afterwards so the model's object list
             // keeps the same members.
             var obj = (BasePlateSupport)lstObjLv.FirstOrDefault(t => t is BasePlateSupport);
-            GetModel().GetObjects().Remove(obj);
-            GetModel().Invalidate();
+            Model().GetObjects().Remove(obj);
+            Model().Invalidate();
             // The box is read again after Invalidate so that it reflects the model with the plate
             // removed; otherwise the plate would keep growing from its own previous outline on
             // every rebuild.
-            box = GetModel().GetFullBoundaryBox();
-            GetModel().GetObjects().Add(obj);
+            box = Model().GetFullBoundaryBox();
+            Model().GetObjects().Add(obj);
         }
         //first extract contour
         var boxMin = box.GetMin();
@@ -101,13 +101,13 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
         var sizes = box.GetSize();
         var maxSize = Math.Max(sizes.X, sizes.Y);
         List<Triangle2> baseGCodes = new List<Triangle2>();
-        var support = GetModel().GetMinZ();
+        var support = Model().GetMinZ();
         // The mid-height level, halfway between the bottom (support) and the top (plate), is used
         // as the floor of the hollow body and as the top of the hole walls when Hollow is on.
-        var contour = GetModel().GetMinZ() + setting.Height / 2f;
-        var plate = GetModel().GetMinZ() + setting.Height;
-        ResetGeometry();
-        GetDrawables().Clear();
+        var contour = Model().GetMinZ() + setting.Height / 2f;
+        var plate = Model().GetMinZ() + setting.Height;
+        ResetAllMaterials();
+        GetItems().Clear();
 
         if (setting.Type == BasePlateType.Contour_Beta)
         {
@@ -115,7 +115,7 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
             // The busy flag is held while the model is sliced, so StepAnimation and
             // ShouldSkipUpdate return early during the slice; the flag in bBool is stored as the
             // enabled state.
-            contourOriginalModel = GetModel().CreateModelSlice(out var bBool, false, 256);
+            contourOriginalModel = Model().CreateModelSlice(out var bBool, false, 256);
             SetEnabled(bBool);
             Workspace.IsBusy = false;
             ListSegment stm3ContourOriginalModel2;
@@ -287,7 +287,7 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
                     // Spaces become hyphens. Each character is rendered as its own path, and an
                     // empty title leaves the list empty, so Max throws and the error is only
                     // logged.
-                    string text2 = GetModel().GetModelTitle().Replace("GarleRioSliceStudio", string.Empty).Replace(' ', '-');
+                    string text2 = Model().GetModelTitle().Replace("GarleRioSliceStudio", string.Empty).Replace(' ', '-');
                     List<TextPath> list = new List<TextPath>();
                     for (int i = 0; i < text2.Length; i++)
                     {
@@ -350,7 +350,7 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
 
         {
             var fm3dml = new SurfaceMesh(Workspace.GetSettings().NodeColor, baseGCodes);
-            { GetDrawables().Add(fm3dml); }
+            { GetItems().Add(fm3dml); }
         }
     }
 
@@ -361,14 +361,14 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
     */
     public override void ApplySettings(FAttachedObjectSettings a)
     {
-        SetSetting((FSupportBasePlateSetting)a);
+        SetSettings((FSupportBasePlateSetting)a);
         GenerateBasePlate();
-        UpdateNodeFlags();
+        ResetStyles();
 
-        ResetAllSlicesToDo(0u);
+        SelectByFlags(0u);
     }
 
-    public override void StepAnimation()
+    public override void RefreshAll()
     {
         if (Workspace.IsBusy)
         {
@@ -376,25 +376,25 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
         }
         if (Workspace.ViewPoint.Z < 0f)
         {
-            if (GetDrawables().Count > 0)
+            if (GetItems().Count > 0)
             {
                 // Only the first drawable fades when the view is from below; when HideWhenBelow is
                 // set, the base animation step is also skipped.
-                Enumerable.First(GetDrawables()).SetOpacity(0.3f);//float to make it look transparent
+                Enumerable.First(GetItems()).SetOpacity(0.3f);//float to make it look transparent
             }
             if (Workspace.HideWhenBelow)
             {
                 return;
             }
         }
-        else if (GetDrawables().Count > 0)
+        else if (GetItems().Count > 0)
         {
-            Enumerable.First(GetDrawables()).SetOpacity(1f);
+            Enumerable.First(GetItems()).SetOpacity(1f);
         }
-        base.StepAnimation();
+        base.RefreshAll();
     }
 
-    public override void ShouldSkipUpdate()
+    public override void UpdateAll()
     {
         if (Workspace.IsBusy)
         {
@@ -404,28 +404,28 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
         {
             return;
         }
-        base.ShouldSkipUpdate();
+        base.UpdateAll();
     }
     #endregion
 
-    public override void RotateNodes(float deltaDeg, float deltaX, float deltaY, Vector33 point)
+    public override void Move(float deltaDeg, float deltaX, float deltaY, Vector33 point)
     {
         // Only a rotation that has nothing but a Y delta is applied to the plate; every other
         // rotation leaves it unchanged.
         if (deltaY != 0 && deltaDeg == 0 && deltaX == 0)
         {
-            foreach (var item in GetDrawables())
+            foreach (var item in GetItems())
             {
                 item.Rotate(deltaDeg, deltaX, deltaY, point, false);
             }
         }
     }
 
-    public override void TranslateNodes(float deltaX, float deltaY, float deltaZ)
+    public override void Shift(float deltaX, float deltaY, float deltaZ)
     {
         if (deltaX != 0 || deltaY != 0)
         {
-            foreach (var item in GetDrawables())
+            foreach (var item in GetItems())
             {
                 // Z movement is dropped, so the plate always stays at its build height.
                 item.Translate(deltaX, deltaY, 0);

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using MiteZa.objects;
 
-[ModelType(typeof(MiteZa.io.FTypes.FAttachedLineObject))]
+[ModelType(MiteZa.io.FTypes.FAttachedLineObject)]
 public class BaseSpruce : AttachableBase, IPropertyHost
 {
     private bool mNodesAllMinFirst;
@@ -246,7 +246,7 @@ public class BaseSpruce : AttachableBase, IPropertyHost
                     Vector33? hit = null;
                     // The ray starts behind the node by ten times its size, scaled by the view
                     // ray's GetSize, and points in the view ray's direction.
-                    Frame ray = new Frame(node.GetPosition() - node.GetSize() * 10f * AppHost.GetStorage().Camera.ViewRay.GetSize(), AppHost.GetStorage().Camera.ViewRay.GetSize());
+                    Frame ray = new Frame(node.GetPosition() - node.GetSize() * 10f * Workspace.CameraDirection, Workspace.CameraDirection);
                     hit = this.Model().RayCast(ray);
                     if (!hit.HasValue)
                     {
@@ -287,7 +287,7 @@ public class BaseSpruce : AttachableBase, IPropertyHost
         }
     }
 
-    public override void Translate(float x, float y, float z)
+    public override void Shift(float x, float y, float z)
     {
         foreach (Mesh2 mesh in this.GetItems())
         {
@@ -373,7 +373,7 @@ public class BaseSpruce : AttachableBase, IPropertyHost
         {
             foreach (Mesh2 mesh in this.GetItems())
             {
-                mesh.Rotate(axisStart, axisEnd, angles, false);
+                mesh.Transform(rotation);
             }
             foreach (DiagramNode node in this.GetNodes())
             {
@@ -673,19 +673,19 @@ public class BaseSpruce : AttachableBase, IPropertyHost
     /// Only shapes that have geometry and are still listed in GetItems are returned, from visible
     /// nodes and enabled beams.
     /// </summary>
-    public override List<Mesh2> GetVisibleItems()
+    public override List<Mesh2> GetParts()
     {
         List<Mesh2> items = new List<Mesh2>();
         foreach (DiagramNode node in this.GetNodes().Where(n => n.IsVisible()))
         {
-            if (node.GetShape() != null && node.GetShape().GetGeometry() != null && this.GetItems().Contains(node.GetShape()))
+            if (node.GetShape() != null && !node.GetShape().IsEmpty() && this.GetItems().Contains(node.GetShape()))
             {
                 items.Add(node.GetShape());
             }
         }
         foreach (Beam beam in this.GetElements().Where(b => b.GetIsEnabled()))
         {
-            if (beam.GetElement() != null && beam.GetElement().GetGeometry() != null && this.GetItems().Contains(beam.GetElement()))
+            if (beam.GetElement() != null && !beam.GetElement().IsEmpty() && this.GetItems().Contains(beam.GetElement()))
             {
                 items.Add(beam.GetElement());
             }

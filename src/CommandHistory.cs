@@ -224,7 +224,7 @@ public sealed class CommandHistory
         {
             foreach (BaseSpruce spruce in pendingCallbacks)
             {
-                spruce.RunCallback();
+                spruce.OnRefresh();
             }
             pendingCallbacks = null;
         }

@@ -86,7 +86,7 @@ public sealed class DiagramNode : IPropertyHost
         }
         // Tags the shape with the node kind. This call needs a shape, so an unlisted kind would
         // leave it null and fail here.
-        GetShape().Metadata.SetKind(partFileType);
+        GetShape().Gumball.ApplyPreset(partFileType);
     }
 
     public Guid GetId()

@@ -33,12 +33,12 @@ internal sealed class EmptyMesh : AttachableBase, IPropertyHost
 
     public EmptyMesh Duplicate()
     {
-        return (EmptyMesh)CreateCopy();
+        return (EmptyMesh)CloneCore();
     }
 
-    protected override ClonedObject CreateCopy()
+    protected override ClonedObject CloneCore()
     {
-        EmptyMesh result = (EmptyMesh)base.CreateCopy();
+        EmptyMesh result = (EmptyMesh)base.CloneCore();
         return result;
     }
 }

@@ -27,16 +27,16 @@ internal sealed class LongSpruce : BaseSpruce, IPropertyHost
 
     public LongSpruce Duplicate()
     {
-        var newMySprue = (LongSpruce)this.CreateCopy();
+        var newMySprue = (LongSpruce)this.CloneCore();
         return newMySprue;
     }
 
-    protected override ClonedObject CreateCopy()
+    protected override ClonedObject CloneCore()
     {
-        var newMySprue = (LongSpruce)base.CreateCopy();
+        var newMySprue = (LongSpruce)base.CloneCore();
         // The copy gets its own settings instance, so resizing the copy leaves the source bar
         // unchanged.
-        newMySprue.SetSettings(GetSettings().CreateInstance());
+        newMySprue.SetSettings(Settings().CreateInstance());
         return newMySprue;
     }
 
@@ -50,8 +50,8 @@ internal sealed class LongSpruce : BaseSpruce, IPropertyHost
     {
         // Existing supports are cleared first, so rebuilding replaces the bar rather than adding
         // to it.
-        ClearSupportPoints();
-        FSprueLongSettings prop = (FSprueLongSettings)GetSettings();
+        ClearAll();
+        FSprueLongSettings prop = (FSprueLongSettings)Settings();
         Vector33 offset = (p2 - p1).GetUnitized();
         float step = (p2 - p1).GetLength() / supportPointCount;
         List<DiagramNode> points = new List<DiagramNode>();
@@ -64,7 +64,7 @@ internal sealed class LongSpruce : BaseSpruce, IPropertyHost
             if (i == 0 || i == supportPointCount)
             {
                 newPoint = new DiagramNode(
-                    GetFamily(),
+                    Model(),
                     NodeKind.Object,
                     (p1 + i * offset * step),
                     prop.DiameterObject,
@@ -75,7 +75,7 @@ internal sealed class LongSpruce : BaseSpruce, IPropertyHost
             else
             {
                 newPoint = new DiagramNode(
-                    GetFamily(),
+                    Model(),
                     NodeKind.Middle,
                     (p1 + i * offset * step),
                     prop.DiameterMiddle,
@@ -90,20 +90,20 @@ internal sealed class LongSpruce : BaseSpruce, IPropertyHost
         for (int i = 0; i < points.Count - 1; i++)
         {
             var bridge = new Beam(BeamKind.S_Shape, points[i], points[i + 1], -1f, SupportLink.None);
-            AddSupport(bridge);
+            AddElement(bridge);
         }
 
     }
 
-    public override void ApplyDiameters(FAttachedObjectSettings s)
+    public override void ApplySettings(FAttachedObjectSettings s)
     {
         FSprueLongSettings st = (FSprueLongSettings)s;
         SetSettings(st);
         // Nodes are resized by kind, which keeps the ends and the middle sized from separate
         // settings.
-        foreach (var specSupportObject in GetPropertySupportObjects().Where(_ => _.GetKind() == NodeKind.Object))
+        foreach (var specSupportObject in GetNodes().Where(_ => _.GetKind() == NodeKind.Object))
             specSupportObject.ScaleTo(st.DiameterObject);
-        foreach (var specSupportObject in GetPropertySupportObjects().Where(_ => _.GetKind() == NodeKind.Middle))
+        foreach (var specSupportObject in GetNodes().Where(_ => _.GetKind() == NodeKind.Middle))
             specSupportObject.ScaleTo(st.DiameterMiddle);
     }
 }

@@ -81,7 +81,7 @@ internal sealed class GeometryToolController : BaseTool
 	{
 		foreach (BaseSpruce item in selectedElements)
 		{
-			item.Highlight(0u);
+			item.OnActivate(0u);
 		}
 		AppHost.GetStorage().Canvas.Redraw(false);
 	}
@@ -146,7 +146,7 @@ internal sealed class GeometryToolController : BaseTool
 			AppHost.GetTheme().ShowMessage(ResourceStrings.hli());
 			return;
 		}
-		List<DiagramNode> list = ((BaseSpruce)arg.Attachment).uny();
+		List<DiagramNode> list = ((BaseSpruce)arg.Attachment).GetNodes();
 		// Only supports with exactly one primary node can be copied, so anything else is rejected
 		// with a message.
 		if (list.Count((DiagramNode node) => node.GetKind() == NodeKind.Primary) != 1)
@@ -166,7 +166,7 @@ internal sealed class GeometryToolController : BaseTool
 		// whatever remains selected.
 		if (selectedElements.Contains(item))
 		{
-			item.Unhighlight(0u);
+			item.OnDeactivate(0u);
 			selectedElements.Remove(item);
 		}
 		else
@@ -175,7 +175,7 @@ internal sealed class GeometryToolController : BaseTool
 		}
 		foreach (BaseSpruce item2 in selectedElements)
 		{
-			item2.Highlight(0u);
+			item2.OnActivate(0u);
 		}
 		RequestRefresh();
 	}
@@ -439,9 +439,9 @@ internal sealed class GeometryToolController : BaseTool
 				{
 					if (commit)
 					{
-						BaseSpruce copy = item3.uoc();
-						copy.Translate(offset.X, offset.Y, offset.Z);
-						copy.Unhighlight(0u);
+						BaseSpruce copy = item3.Clone2();
+						copy.Shift(offset.X, offset.Y, offset.Z);
+						copy.OnDeactivate(0u);
 						batch.Add(new AddSupportCommand(model, copy));
 						continue;
 					}
@@ -476,7 +476,7 @@ internal sealed class GeometryToolController : BaseTool
 	{
 		foreach (BaseSpruce item in selectedElements)
 		{
-			item.Unhighlight(0u);
+			item.OnDeactivate(0u);
 		}
 		selectedElements.Clear();
 		// The model is forgotten with the selection, so the next picked point or support sets it
@@ -524,7 +524,7 @@ internal sealed class GeometryToolController : BaseTool
 			settings.SetBrand(selectedElements.Count + StringTable.lkx(-1394820649) + ResourceStrings.iai() + StringTable.lkx(-1394820649) + ResourceStrings.hro());
 			foreach (BaseSpruce item in selectedElements)
 			{
-				item.Highlight(0u);
+				item.OnActivate(0u);
 			}
 			// Array copying only follows a line path, so any other material is forced back to Line
 			// before the path is processed.

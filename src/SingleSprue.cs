@@ -37,17 +37,17 @@ internal sealed class SingleSprue : BaseSpruce, IPropertyHost
 
     public SingleSprue CloneTyped()
     {
-        return (SingleSprue)CreateClone();
+        return (SingleSprue)CloneCore();
     }
 
     /// <summary>
     /// The clone is given its own settings object from CreateInstance instead of sharing the
     /// source's settings.
     /// </summary>
-    protected override ClonedObject CreateClone()
+    protected override ClonedObject CloneCore()
     {
-        SingleSprue obj = (SingleSprue)base.CreateClone();
-        obj.mte(mtd().CreateInstance());
+        SingleSprue obj = (SingleSprue)base.CloneCore();
+        obj.mte(Settings().CreateInstance());
         return obj;
     }
 
@@ -57,13 +57,13 @@ internal sealed class SingleSprue : BaseSpruce, IPropertyHost
     /// </summary>
     public void AddSprueSegments(Vector33 a, Vector33 d)
     {
-        uon();
-        FSprueSingleSettings fSprueSingleSettings = (FSprueSingleSettings)mtd();
+        ClearAll();
+        FSprueSingleSettings fSprueSingleSettings = (FSprueSingleSettings)Settings();
         Vector33 fPoint = a + d.abup() * fSprueSingleSettings.Length;
-        DiagramNode lHMerged_ = new DiagramNode(mtf(), NodeKind.EndPointAbove, a, fSprueSingleSettings.DiameterBegin);
-        DiagramNode rHMerged_ = new DiagramNode(mtf(), NodeKind.EndPointBelow, fPoint, fSprueSingleSettings.DiameterEnd);
+        DiagramNode lHMerged_ = new DiagramNode(Model(), NodeKind.EndPointAbove, a, fSprueSingleSettings.DiameterBegin);
+        DiagramNode rHMerged_ = new DiagramNode(Model(), NodeKind.EndPointBelow, fPoint, fSprueSingleSettings.DiameterEnd);
         Beam end = new Beam(BeamKind.TopToBottom, lHMerged_, rHMerged_, fSprueSingleSettings.DiameterMiddle, SupportLink.Sprue);
-        uoo(end);
+        AddElement(end);
     }
 
     /// <summary>
@@ -73,12 +73,12 @@ internal sealed class SingleSprue : BaseSpruce, IPropertyHost
     public override void ApplySettings(FAttachedObjectSettings atu)
     {
         FSprueSingleSettings fSPROSingleSettings = (FSprueSingleSettings)(object)atu;
-        mte(fSPROSingleSettings);
-        uny().Where((DiagramNode t) => t.GetKind() == NodeKind.EndPointAbove).FirstOrDefault()
+        SetSettings(fSPROSingleSettings);
+        GetNodes().Where((DiagramNode t) => t.GetKind() == NodeKind.EndPointAbove).FirstOrDefault()
             .ScaleTo(fSPROSingleSettings.DiameterBegin);
-        uny().Where((DiagramNode t) => t.GetKind() == NodeKind.EndPointBelow).FirstOrDefault()
+        GetNodes().Where((DiagramNode t) => t.GetKind() == NodeKind.EndPointBelow).FirstOrDefault()
             .ScaleTo(fSPROSingleSettings.DiameterEnd);
-        uoa().Where((Beam t) => t.yel() == BeamKind.TopToBottom).FirstOrDefault()
+        GetElements().Where((Beam t) => t.yel() == BeamKind.TopToBottom).FirstOrDefault()
             .yfh(fSPROSingleSettings.DiameterMiddle);
     }
 }

@@ -46,17 +46,17 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 	{
 		SingleSupport obj = (SingleSupport)(object)base.CloneCore();
 		SingleSupport val = obj;
-		val.mte(mtd().CreateInstance());
+		val.mte(Settings().CreateInstance());
 		return obj;
 	}
 
 	public void BuildSupport(Vector33 pound, Vector33 end)
 	{
-		uon();
-		FSupportSingleSettings val = (FSupportSingleSettings)(object)mtd();
+		ClearAll();
+		FSupportSingleSettings val = (FSupportSingleSettings)(object)Settings();
 		Vector33 a = ComputeDirection(end, val);
 		Vector33 pound2 = pound + a * val.TopBeamLength;
-		Vector33 foot = new Vector33(pound2.dje_z8MWMKZ93_ejd, pound2.dje_zN2R629XJ_ejd, val.FootHeight / 2f + mtf().ablu());
+		Vector33 foot = new Vector33(pound2.dje_z8MWMKZ93_ejd, pound2.dje_zN2R629XJ_ejd, val.FootHeight / 2f + Model().ablu());
 		// A joint too close to the foot is lifted. With FootHeight 1 and DiameterMiddle 2, any z
 		// below 2 becomes 2.2.
 		if (pound2.dje_zGEG3GU5L_ejd < val.FootHeight + 0.5f * val.DiameterMiddle)
@@ -66,15 +66,15 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 		// The tip is sunk into the surface only after the joint is placed, so the joint is
 		// measured from the real contact point.
 		pound -= val.TipContactDepth * end;
-		DiagramNode val3 = new DiagramNode(mtf(), NodeKind.Tip, pound, val.DiameterTop, 0f, CrossSectionKind.Circle, 1f);
-		DiagramNode p = new DiagramNode(mtf(), NodeKind.Joint, pound2, val.DiameterMiddle, 0f, CrossSectionKind.Circle, 1f);
-		DiagramNode nh4 = new DiagramNode(mtf(), NodeKind.Foot, foot, val.DiameterFootTop, val.DiameterFootBottom, CrossSectionKind.Circle, val.DiameterBottom);
+		DiagramNode val3 = new DiagramNode(Model(), NodeKind.Tip, pound, val.DiameterTop, 0f, CrossSectionKind.Circle, 1f);
+		DiagramNode p = new DiagramNode(Model(), NodeKind.Joint, pound2, val.DiameterMiddle, 0f, CrossSectionKind.Circle, 1f);
+		DiagramNode nh4 = new DiagramNode(Model(), NodeKind.Foot, foot, val.DiameterFootTop, val.DiameterFootBottom, CrossSectionKind.Circle, val.DiameterBottom);
 		// Tip beam joins tip to joint and the trunk joins joint to foot. Both take their type from
 		// the settings.
-		Beam val4 = new Beam(BeamKind.Tip, val3, p, val.TipBeamDiameter, BaseSpruce.uox(val.Type));
-		Beam val5 = new Beam(BeamKind.Trunk, p, nh4, val.DiameterBottom, BaseSpruce.uox(val.Type));
-		uoo(val4);
-		uoo(val5);
+		Beam val4 = new Beam(BeamKind.Tip, val3, p, val.TipBeamDiameter, BaseSpruce.ToSupportType(val.Type));
+		Beam val5 = new Beam(BeamKind.Trunk, p, nh4, val.DiameterBottom, BaseSpruce.ToSupportType(val.Type));
+		AddElement(val4);
+		AddElement(val5);
 	}
 
 	private static Vector33 ComputeDirection(Vector33 dir, FSupportSingleSettings m)
@@ -127,7 +127,7 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 	public override void ApplySettings(FAttachedObjectSettings apu)
 	{
 		FSupportSingleSettings val = (FSupportSingleSettings)(object)apu;
-		mte(val);
-		upg(val.DiameterTop, val.TipBeamDiameter, val.DiameterFootBottom, val.DiameterFootTop, val.FootHeight, val.DiameterBottom, val.DiameterMiddle, -1f, -1f, -1f);
+		SetSettings(val);
+		ApplyGeometryOffsets(val.DiameterTop, val.TipBeamDiameter, val.DiameterFootBottom, val.DiameterFootTop, val.FootHeight, val.DiameterBottom, val.DiameterMiddle, -1f, -1f, -1f);
 	}
 }

@@ -11,15 +11,15 @@ internal sealed class SupportActivator : ActionBase2, Component
 
     public void Redo()
     {
-        _support.Enable(_index);
+        _support.SelectById(_index);
 
         // A support without an owner has no mesh, supports or slices to refresh, but the view is
         // still redrawn.
-        if (_support.GetOwner() != null)
+        if (_support.Model() != null)
         {
-            Workspace.Current.InvalidateMesh(_support.GetOwner());
-            Workspace.Current.InvalidateSupports(_support.GetOwner());
-            Workspace.Current.InvalidateSlices(_support.GetOwner());
+            Workspace.Current.InvalidateMesh(_support.Model());
+            Workspace.Current.InvalidateSupports(_support.Model());
+            Workspace.Current.InvalidateSlices(_support.Model());
         }
 
         Workspace.Redraw();
@@ -27,13 +27,13 @@ internal sealed class SupportActivator : ActionBase2, Component
 
     public void Undo()
     {
-        _support.Disable(_index);
+        _support.DeselectById(_index);
 
-        if (_support.GetOwner() != null)
+        if (_support.Model() != null)
         {
-            Workspace.Current.InvalidateMesh(_support.GetOwner());
-            Workspace.Current.InvalidateSupports(_support.GetOwner());
-            Workspace.Current.InvalidateSlices(_support.GetOwner());
+            Workspace.Current.InvalidateMesh(_support.Model());
+            Workspace.Current.InvalidateSupports(_support.Model());
+            Workspace.Current.InvalidateSlices(_support.Model());
         }
 
         Workspace.Redraw();

@@ -32,15 +32,15 @@ internal sealed class SupportBuilder : BaseSpruce, IPropertyHost
 
     public SupportNode GetSupportNode()
     {
-        return (SupportNode)(object)ConfigureSupport();
+        return (SupportNode)(object)CloneCore();
     }
 
-    protected override ClonedObject ConfigureSupport()
+    protected override ClonedObject CloneCore()
     {
-        var node = (SupportNode)(object)base.ConfigureSupport();
+        var node = (SupportNode)(object)base.CloneCore();
         // The node gets its own settings instance, so later edits to this builder's settings don't
         // reach the returned node.
-        node.SetSettings(GetSettings().CreateInstance());
+        node.SetSettings(Settings().CreateInstance());
 
         return node;
     }
@@ -49,27 +49,27 @@ internal sealed class SupportBuilder : BaseSpruce, IPropertyHost
     {
         // Existing nodes and beams are dropped first, so calling this again replaces the star
         // instead of adding a second one.
-        ClearChildren();
+        ClearAll();
 
-        var settings = (FSprueStarInternalSettings)GetSettings();
+        var settings = (FSprueStarInternalSettings)Settings();
 
         // create new joint in the middle
         var center = new Vector33(a.Average(x => x.X),
                                   a.Average(x => x.Y),
                                   a.Average(x => x.Z));
-        var joint = new DiagramNode(GetOwner(), NodeKind.Joint, center, settings.DiameterJoint, 0f,
+        var joint = new DiagramNode(Model(), NodeKind.Joint, center, settings.DiameterJoint, 0f,
                                     CrossSectionKind.Round, 1f);
 
         foreach (var sP in a)
         {
-            var contact = new DiagramNode(GetOwner(), NodeKind.Contact, sP, settings.DiameterObject, 0f,
+            var contact = new DiagramNode(Model(), NodeKind.Contact, sP, settings.DiameterObject, 0f,
                                           CrossSectionKind.Round, 1f);
 
             // Each contact gets its own beam to the one shared joint, so n points give n beams and
             // n+1 nodes.
             var beam = new Beam(BeamKind.Middle, contact, joint, settings.DiameterMiddle, SupportLink.End);
 
-            AddBeam(beam);
+            AddElement(beam);
         }
     }
 
@@ -93,7 +93,7 @@ internal sealed class SupportBuilder : BaseSpruce, IPropertyHost
                   .ScaleTo(args.DiameterJoint);
 
         // The middle beams are the actual connections between the joint and contact points
-        foreach (var beam in GetBeams()
+        foreach (var beam in GetElements()
            .Where(x => x.GetKind() == BeamKind.Middle)
            .ToList())
         {

@@ -40,10 +40,10 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         var supportFeetConnector = (SupportFeetConnector)obj;
         // The clone gets its own settings instance, so editing one connector's settings never
         // changes the other's.
-        supportFeetConnector.SetSettings(this.GetSettings().CreateInstance());
+        supportFeetConnector.SetSettings(this.Settings().CreateInstance());
         return obj;
     }
-    public override void ResetFlags()
+    public override void ResetStyles()
     {
         foreach (Mesh2 mesh in this.GetMeshes())
         {
@@ -154,9 +154,9 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
     {
         // Old meshes are removed before the list is cleared. The order matters because
         // RemoveMeshes may need the current list.
-        RemoveMeshes();
+        ResetAllMaterials();
         this.GetMeshes().Clear();
-        var cfg = (FSupportFeetConnectorSettings)this.GetSettings();
+        var cfg = (FSupportFeetConnectorSettings)this.Settings();
 
         var nodes = CalculateFeetPositions(this.GetStl(), cfg.Height);
 
@@ -465,11 +465,11 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         SetSettings((FSupportFeetConnectorSettings)settings);
         RebuildFeet();
         // Flags are reset after the rebuild because RebuildFeet replaces every mesh.
-        ResetFlags();
-        RecalculateTotalTriangleArea(0u);
+        ResetStyles();
+        SelectByFlags(0u);
     }
     
-    public override void UpdateVisibility()
+    public override void RefreshAll()
     {
         if (Workspace.SkipSupportFeetConnectorsUpdate)
         {
@@ -498,13 +498,13 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
             }
         }
 
-        base.UpdateVisibility();
+        base.RefreshAll();
     }
 
-    public override void ApplyVerticalMove(float dx, float dy, float dz, Vector33 unitZn)
+    public override void Move(float dx, float dy, float dz, Vector33 unitZn)
     {
         // Only a pure Z move is applied. A move with any X or Y part is handled by
-        // ApplyHorizontalMove.
+        // Shift.
         if (dz != 0.0f && dx == 0.0f && dy == 0.0f)
         {
             foreach (Mesh2 nodeWireFrame in GetMeshes())
@@ -514,7 +514,7 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         }
     }
 
-    public override void ApplyHorizontalMove(float dx, float dy, float dz)
+    public override void Shift(float dx, float dy, float dz)
     {
         if (dx != 0.0f || dy != 0.0f)
         {

@@ -178,7 +178,7 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
 
             foreach (AttachableBase attachment in model.ably()) {
 
-                foreach (Mesh2 mesh in attachment.__n8a403179452daad7a2023cc6()) {
+                foreach (Mesh2 mesh in attachment.GetParts()) {
                     AddMesh(meshObject, mesh);
                 }
 

@@ -38,13 +38,13 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
 
     public TreeSupport Clone()
     {
-        return (TreeSupport)CreateClone();
+        return (TreeSupport)CloneCore();
     }
 
-    protected override ClonedObject CreateClone()
+    protected override ClonedObject CloneCore()
     {
-        var clone = (TreeSupport)base.CreateClone();
-        clone.mte(mtd().CreateInstance());
+        var clone = (TreeSupport)base.CloneCore();
+        clone.mte(Settings().CreateInstance());
         return clone;
     }
 
@@ -55,8 +55,8 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
     /// </summary>
     public void BuildTipGeometry(Vector33 middle, Vector33 normal, List<Vector33> contactpoints, List<Vector33> normals)
     {
-        uon();
-        var s = (FSupportInternalSettings)mtd();
+        ClearAll();
+        var s = (FSupportInternalSettings)Settings();
 
         // The tip starts TipContactDepth inside the surface, opposite the normal, so it sinks into
         // the model.
@@ -94,19 +94,19 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
         // The hub sits maxheight above the centroid of the contacts, so a wider spread gives
         // steeper foot beams.
         var to = new Vector33(contactpoints.Average(x => x.dje_z8MWMKZ93_ejd), contactpoints.Average(x => x.dje_zN2R629XJ_ejd), contactpoints.Average(x => x.dje_zGEG3GU5L_ejd)) + new Vector33(0f, 0f, maxheight);
-        var top = new DiagramNode(mtf(), NodeKind.Start, start, s.DiameterTop, 0f, CrossSectionKind.Round, 1f);
-        var middle2 = new DiagramNode(mtf(), NodeKind.End, to, s.DiameterMiddle, 0f, CrossSectionKind.Round, 1f);
-        var tip = new Beam(BeamKind.Normal, top, middle2, s.TipBeamDiameter, BaseSpruce.uox(s.Type));
-        uoo(tip);
+        var top = new DiagramNode(Model(), NodeKind.Start, start, s.DiameterTop, 0f, CrossSectionKind.Round, 1f);
+        var middle2 = new DiagramNode(Model(), NodeKind.End, to, s.DiameterMiddle, 0f, CrossSectionKind.Round, 1f);
+        var tip = new Beam(BeamKind.Normal, top, middle2, s.TipBeamDiameter, BaseSpruce.ToSupportType(s.Type));
+        AddElement(tip);
 
         for (int i = 0; i < contactpoints.Count; i++)
         {
             // Each foot is also sunk TipContactDepth into its surface, along that contact's own
             // normal.
             var footpos = contactpoints[i] - s.TipContactDepth * normals[i];
-            var bottom = new DiagramNode(mtf(), NodeKind.Bottom, footpos, s.DiameterBottom, 0f, CrossSectionKind.Round, 1f);
-            var footside = new Beam(BeamKind.Normal, middle2, bottom, s.TipFootBeamDiameter, BaseSpruce.uox(s.Type));
-            uoo(footside);
+            var bottom = new DiagramNode(Model(), NodeKind.Bottom, footpos, s.DiameterBottom, 0f, CrossSectionKind.Round, 1f);
+            var footside = new Beam(BeamKind.Normal, middle2, bottom, s.TipFootBeamDiameter, BaseSpruce.ToSupportType(s.Type));
+            AddElement(footside);
         }
     }
 
@@ -154,9 +154,9 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
     public override void ApplySettings(FAttachedObjectSettings settings)
     {
         var dsettings = (FSupportInternalSettings)settings;
-        mte(dsettings);
+        SetSettings(dsettings);
         // The -1 arguments are passed where this support type has no matching dimension.
-        upg(dsettings.DiameterTop, dsettings.TipBeamDiameter, -1f,
+        ApplyGeometryOffsets(dsettings.DiameterTop, dsettings.TipBeamDiameter, -1f,
             -1f, -1f, dsettings.DiameterBottom, dsettings.DiameterMiddle,
             -1f, dsettings.DiameterBottom, dsettings.TipFootBeamDiameter
             );

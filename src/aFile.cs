@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SkiaSharp;
 
-[ModelType(typeof(Beam))]
+[ModelType(MiteZa.io.FTypes.FNodeLine)]
 public sealed partial class Beam : IPropertyHost {
   // Fields
   private Guid id;
@@ -20,6 +20,11 @@ public sealed partial class Beam : IPropertyHost {
   private List<ObjectBase> samples;
 
   // Public/Family methods
+  public Beam(BeamKind kind, DiagramNode start, DiagramNode end, float height = -1f, SupportLink type = SupportLink.None)
+    : this(kind, new List<DiagramNode> { start, end }, height, type) {
+  }
+  private Beam() {
+  }
   public Beam(BeamKind kind, List<DiagramNode> nodes, float height = -1f, SupportLink type = SupportLink.None, Vector33 center = default) {
     SetDocument(kind);
     SetId(Guid.NewGuid());
@@ -93,7 +98,7 @@ public sealed partial class Beam : IPropertyHost {
     }
     // Runs after whichever shape branch set the element, so the beam kind reaches every shape
     // type.
-    this.GetElement().wvl.flm(kind);
+    this.GetElement().Gumball.ApplyMode(kind);
   }
   public Guid GetId() {
     return id;
@@ -178,7 +183,7 @@ public sealed partial class Beam : IPropertyHost {
   public void Render(Vector33 offset, bool noSlientMove) {
     this.SetIsHighlighted(true);
     // The element always moves by offset; the nodes follow only when noSlientMove is false.
-    this.GetElement().xab(offset.dje_z8MWMKZ93_ejd, offset.dje_zN2R629XJ_ejd, offset.dje_zGEG3GU5L_ejd);
+    this.GetElement().xab(offset);
     if (noSlientMove)
       return;
     foreach(DiagramNode node in this.GetNodes())

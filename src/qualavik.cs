@@ -80,27 +80,27 @@ public sealed class ItemCollector : ActionBase2, Component
     {
         foreach (Beam beam in GetBackItems())
         {
-            GetSpruce().uot(beam);
+            GetSpruce().RemoveElement(beam);
         }
         foreach (DiagramNode node in GetBackLinks())
         {
-            GetSpruce().uoq(node);
+            GetSpruce().RemoveNode(node);
         }
         foreach (DiagramNode node in GetFrontLinks())
         {
-            GetSpruce().uor(node);
+            GetSpruce().AddNode(node);
         }
         foreach (Beam beam in GetFrontItems())
         {
-            GetSpruce().uou(beam);
+            GetSpruce().AddElement(beam);
         }
         // The three workspace updates run only when mtf returns an object, after all list changes
         // are done.
-        if (GetSpruce().mtf() != null)
+        if (GetSpruce().Model() != null)
         {
-            Workspace.Scene.AddPendingUpdate(GetSpruce().mtf());
-            Workspace.Scene.AddPendingRefresh(GetSpruce().mtf());
-            Workspace.Scene.AddPendingRebuild(GetSpruce().mtf());
+            Workspace.Scene.AddPendingUpdate(GetSpruce().Model());
+            Workspace.Scene.AddPendingRefresh(GetSpruce().Model());
+            Workspace.Scene.AddPendingRebuild(GetSpruce().Model());
         }
     }
 
@@ -111,25 +111,25 @@ public sealed class ItemCollector : ActionBase2, Component
     {
         foreach (Beam beam in GetFrontItems())
         {
-            GetSpruce().uot(beam);
+            GetSpruce().RemoveElement(beam);
         }
         foreach (DiagramNode node in GetFrontLinks())
         {
-            GetSpruce().uoq(node);
+            GetSpruce().RemoveNode(node);
         }
         foreach (DiagramNode node in GetBackLinks())
         {
-            GetSpruce().uor(node);
+            GetSpruce().AddNode(node);
         }
         foreach (Beam beam in GetBackItems())
         {
-            GetSpruce().uou(beam);
+            GetSpruce().AddElement(beam);
         }
-        if (GetSpruce().mtf() != null)
+        if (GetSpruce().Model() != null)
         {
-            Workspace.Scene.AddPendingUpdate(GetSpruce().mtf());
-            Workspace.Scene.AddPendingRefresh(GetSpruce().mtf());
-            Workspace.Scene.AddPendingRebuild(GetSpruce().mtf());
+            Workspace.Scene.AddPendingUpdate(GetSpruce().Model());
+            Workspace.Scene.AddPendingRefresh(GetSpruce().Model());
+            Workspace.Scene.AddPendingRebuild(GetSpruce().Model());
         }
     }
 

@@ -1,0 +1,24 @@
+using SkiaSharp;
+
+/// <summary>
+/// A capped rod between two support nodes (a Rod beam): a pillar whose ends take the node sizes.
+/// nqs and nqt set the start and end radius, nqu sets both.
+/// </summary>
+[ModelType(MiteZa.io.FTypes.FCylinderCapped)]
+public sealed class DimensionElement : ArcShape, IPropertyHost
+{
+    public DimensionElement(SKColor color, Vector33 start, float startDiameter, Vector33 end, float endDiameter, float height, bool inverNorm, bool lifting)
+        : base(color, start, startDiameter, end, endDiameter, inverNorm, lifting)
+    {
+    }
+
+    public void nqs(float radius) => aaab(radius);
+
+    public void nqt(float radius) => aaac(radius);
+
+    public void nqu(float radius)
+    {
+        aaab(radius);
+        aaac(radius);
+    }
+}
