@@ -863,7 +863,7 @@ public sealed class GumballManipulator : IDisposable
             return;
         }
 
-        BoundingBox2 buildVolume = Workspace.GetPrinter().GetBuildVolume();
+        BoundingBox2 buildVolume = Workspace.GetPrinter().GetBuildArea();
         List<BoundingBox2> bounds = new List<BoundingBox2>();
         foreach (FLinkedCopy copy in Workspace.GetSelectedCopies())
         {

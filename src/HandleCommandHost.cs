@@ -274,7 +274,7 @@ sealed class HandleCommandHost : CommandBase {
 
                     // Dragging an annotation starts only with a left click in move gumball mode,
                     // anchored at the ray's start point.
-                    if (button == MouseButton.Left && Workspace.Gumball == GumballMode.Move) {
+                    if (button == MouseButton.Left && Workspace.ActiveGumballMode == GumballMode.Move) {
                         annotation.BeginDrag(pickId, frame.GetStart().ToVector());
                         return;
                     }

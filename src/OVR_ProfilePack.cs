@@ -189,9 +189,9 @@ internal sealed class PrinterSettingsPresenter : BaseTool
             m_panelMainContent.SetProfileTitle(StringTable.GetString(-1394823220));
             return;
         }
-        string value1 = StringTable.GetString(-1394791102) + Workspace.GetPrintJob().GetLayerCount().ToString();
+        string value1 = StringTable.GetString(-1394791102) + Workspace.GetPrintJob().GetCount().ToString();
         m_panelMainContent.SetProfileNote(value1);
-        m_panelMainContent.SetProfileTitle(Workspace.GetActivePrintProfile().GetPrintTimeText(Workspace.GetActiveMachine(), Workspace.GetPrintJob().GetLayerCount()));
+        m_panelMainContent.SetProfileTitle(Workspace.GetActivePrintProfile().GetPrintTimeText(Workspace.GetActiveMachine(), Workspace.GetPrintJob().GetCount()));
     }
 }
 /// <summary>

@@ -802,7 +802,7 @@ public sealed class PageScrollBar : ToolbarItemBase
 				string valueText = string.Empty;
 				if (!isEnd && GetStartIndex() != int.MinValue && IsValidIndex(GetStartIndex()))
 				{
-					LayerSlice layer = Workspace.GetActive().GetLayer(GetStartIndex());
+					LayerSlice layer = Workspace.GetActive().GetItemAt(GetStartIndex());
 					if (layer != null)
 					{
 						heightText = layer.GetHeight().ToString(StringTable.GetString(-1394825651)) + StringTable.GetString(-1394791376);
@@ -811,7 +811,7 @@ public sealed class PageScrollBar : ToolbarItemBase
 				}
 				if (isEnd && GetEndIndex() != int.MaxValue && IsValidIndex(GetEndIndex()))
 				{
-					LayerSlice layer = Workspace.GetActive().GetLayer(GetEndIndex());
+					LayerSlice layer = Workspace.GetActive().GetItemAt(GetEndIndex());
 					if (layer != null)
 					{
 						heightText = layer.GetHeight().ToString(StringTable.GetString(-1394825651)) + StringTable.GetString(-1394791376);

@@ -130,8 +130,8 @@ internal sealed class SliceScript
         if (SliceNr < printProfile.GetNrOfBottomLayers(machineUsed.Type))
             autodelay = (int)(1000f * printProfile.ZLiftDistance / (printProfile.ZLiftSpeedBottom / 60.0));
         autodelay += (int)(1000f * printProfile.ZLiftDistance / (printProfile.ZLiftSpeedRetract / 60.0));
-        Single layerThickness = Workspace.libslicerGlue().getLayer(SliceNr).PrintZAxisMM;
-        int exTime = Workspace.libslicerGlue().GetExposureTime(SliceNr, printProfile, machineUsed);
+        Single layerThickness = Workspace.libslicerGlue().GetItemAt(SliceNr).PrintZAxisMM;
+        int exTime = Workspace.libslicerGlue().AdaptiveLayerThicknessGetExposureTime(SliceNr, printProfile, machineUsed);
         if (GetIsValid() && compileSucceeded)
         {
             foreach (SubScript item in GetBlocks())

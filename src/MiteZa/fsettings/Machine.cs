@@ -268,6 +268,20 @@ namespace MiteZa.fsettings
             return new BoundingBox2(new Vector33(-SizeX / 2f, -SizeY / 2f, 0f), new Vector33(SizeX / 2f, SizeY / 2f, SizeZ));
         }
 
+        public BoundingBox2 GetPlatformBounds() => GetBuildArea();
+
+        /// <summary>
+        /// The build area less the dead zones along its four edges.
+        /// </summary>
+        public BoundingBox2 GetDeadZoneBounds()
+        {
+            return new BoundingBox2(new Vector33(-SizeX / 2f + DeadzoneXmin, -SizeY / 2f + DeadzoneYmin, 0f), new Vector33(SizeX / 2f - DeadzoneXmax, SizeY / 2f - DeadzoneYmax, SizeZ));
+        }
+
+        public float GetHeight() => SizeZ;
+        public Vector2 GetBuildPlatePosition() => new Vector2(-SizeX / 2f, -SizeY / 2f);
+        public Vector2 GetBuildPlatePositionAdded() => new Vector2(SizeX / 2f, SizeY / 2f);
+
         public Vector33 GetBuildPlatePoint()
         {
             return new Vector33(0f, 0f, 0f);
