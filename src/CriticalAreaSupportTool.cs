@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using MiteZa.hoster;
 using MiteZa.io;
 using MiteZa.ui;
 using MiteZa.utils;

@@ -1,4 +1,3 @@
-using MiteZa.hoster;
 using System;
 using System.Windows.Forms;
 
@@ -21,15 +20,15 @@ internal sealed class PointLineModeTool : ModeTool
     {
         base.OnExecute(e);
 
-        if (__nce29d9319892c522ffcb3657())
+        if (IsChecked())
         {
-            nqm();
+            ResetModes();
             Workspace.ojf = ToolMode2.Normal;
         }
         else
         {
-            // nqm runs on both branches before the mode changes.
-            nqm();
+            // ResetModes runs on both branches before the mode changes.
+            ResetModes();
             SetChecked(true);
             Workspace.ojf = ToolMode2.PointLine;
         }

@@ -21,12 +21,12 @@ internal sealed class SupportPointTool : ModeTool
         // enters point mode. The selection is cleared either way.
         if (IsChecked())
         {
-            ClearSelection();
+            ResetModes();
             Workspace.ToolMode = ToolMode2.Default;
         }
         else
         {
-            ClearSelection();
+            ResetModes();
             SetChecked(true);
             Workspace.ToolMode = ToolMode2.SupportPoints;
         }

@@ -11,7 +11,7 @@ internal sealed class UndoCommand : CommandBase
         SetToolTip("Stereo_body");
         SetImage(BitmapCache.GetCachedBitmap159());
         SetShortcut(KeyService.FKey.Escape | KeyService.FKey.F7 | KeyService.FKey.F15 | KeyService.FKey.A | KeyService.FKey.Control);
-        _tooltipAsKeyCommand(true);
+        SetEnabled(true);
     }
 
     protected override void OnExecute(EventArgs e)
