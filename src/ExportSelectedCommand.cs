@@ -9,7 +9,7 @@ sealed class ExportSelectedCommand : CommandBase
     public ExportSelectedCommand() : base("Export selected")
     {
         SetText("Export_To_STL24");
-        setToolbarIcon(StringTable.Get(-1394854882));
+        SetToolTip(StringTable.Get(-1394854882));
     }
 
     protected override void OnExecute(EventArgs args)
