@@ -1756,26 +1756,26 @@ public static partial class Workspace
         }
         if (!isSliceActive)
         {
-            AppHost.GetClock().Disable(Capability.LowerClipPlane);
-            AppHost.GetClock().Disable(Capability.UpperClipPlane);
+            AppHost.GetClock().Disable(Capability.ClipDistance0);
+            AppHost.GetClock().Disable(Capability.ClipDistance1);
         }
     }
 
     public static void ClearSlicePlanes()
     {
-        AppHost.GetClock().Disable(Capability.LowerClipPlane);
-        AppHost.GetClock().Disable(Capability.UpperClipPlane);
+        AppHost.GetClock().Disable(Capability.ClipDistance0);
+        AppHost.GetClock().Disable(Capability.ClipDistance1);
     }
 
     public static void ShowSlicePlanes()
     {
         if (hasLowerSlice)
         {
-            AppHost.GetClock().Enable(Capability.LowerClipPlane);
+            AppHost.GetClock().Enable(Capability.ClipDistance0);
         }
         if (hasUpperSlice)
         {
-            AppHost.GetClock().Enable(Capability.UpperClipPlane);
+            AppHost.GetClock().Enable(Capability.ClipDistance1);
         }
     }
 }
