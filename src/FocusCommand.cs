@@ -14,7 +14,7 @@ internal sealed class FocusCommand : CommandBase
         this.SetDescription("Focus on 1 item. If the current item is already in focus removes the focus by making other objects visible again.");
         this.SetToolTip("Focus on 1 item. If the current item is already in focus removes the focus by making other objects visible again.");
         this.SetImage(BitmapCache.GetCachedBitmap145());
-        this.SetKeyDown = true;
+        this.SetEnabled(true);
     }
 
     protected override void OnExecute(EventArgs e)

@@ -15,7 +15,7 @@ internal sealed class MagicsThinSupportImporter : CommandBase {
         SetText(StringTable.GetString(-1394863132));
 
         SetToolTip(StringTable.GetString(-1394863132));
-        KeyDownEvent(true);
+        SetEnabled(true);
     }
 
     protected override void OnExecute(EventArgs a) {
