@@ -90,7 +90,7 @@ internal sealed class ImportReader : ObjectImporter
                     throw new InvalidDataException("The mesh data is truncated or malformed.");
                 }
 
-                mesh = new SurfaceMesh(Workspace.NextColor(triangles), Workspace.DefaultMaterial());
+                mesh = new SurfaceMesh(Workspace.NextColor(triangles), Workspace.DefaultColor());
                 mesh.SetTriangles(new Triangle3[triangles]);
                 mesh.SetPoints(new Vector33[verts]);
                 mesh.InitializeTriangles();

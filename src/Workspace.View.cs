@@ -189,7 +189,7 @@ public static partial class Workspace
     /// <summary>
     /// The pending transforms of all parts become one undo step.
     /// </summary>
-    public static void CommitUndo() => Scene.ExecuteCommand(BuildItemSetFor(null), false);
+    public static void CommitUndo() => RebuildScene();
     public static void EndUndoStep() => CommitUndo();
 
     public static ISessionScope GetActiveTask() => GetSliceCache();
@@ -198,6 +198,32 @@ public static partial class Workspace
     public static ISliceProcessor GetPrintJob() => GetLayerBuilder();
     public static ISliceProcessor libslicerGlue() => GetLayerBuilder();
     public static void OnCheckForUpdatesThread() => CheckForUpdates();
+    public static uint NextColor(int count) => NextId(count);
+
+    /// <summary>
+    /// At the start: an empty project and the program's version.
+    /// </summary>
+    public static void Initialize()
+    {
+        NewProject();
+        ReadAppVersion();
+    }
+
+    /// <summary>
+    /// The machines' platform meshes by file name, once loaded, and the names asked for.
+    /// </summary>
+    public static Dictionary<string, Mesh2> PlatformMeshes = new Dictionary<string, Mesh2>();
+    public static Dictionary<string, Mesh2> FilesPerMachine => PlatformMeshes;
+    public static HashSet<string> PlatformMeshRequests = new HashSet<string>();
+
+    /// <summary>
+    /// Once set, the next slicing run adds the volume-fade pass and clears it.
+    /// </summary>
+    private static bool supportPasteEnabled;
+    public static bool SupportPasteEnabled() => supportPasteEnabled;
+    public static void SupportPasteEnable(bool value) => supportPasteEnabled = value;
+
+    public static void RefreshObjectList() => AppHost.GetProfiles()?.ShowParts(Stls, LinkedCopies);
 
     public static Machine GetPrinter() => GetMachine();
     public static Machine GetPrinterSettings() => GetMachine();
