@@ -190,9 +190,9 @@ internal sealed class Layer
             {
                 offset /= 2f;
                 // XY compensation shifts only the outermost loop.
-                if (isXY0 && Workspace.GetSettings().XYCompensation != 0f)
+                if (isXY0 && Workspace.GetPrintProfile().XYCompensation != 0f)
                 {
-                    offset += Workspace.GetSettings().XYCompensation;
+                    offset += Workspace.GetPrintProfile().XYCompensation;
                 }
             }
 
@@ -206,10 +206,10 @@ internal sealed class Layer
                 List<Point2D> shellCopy = shell;
                 // Only inner loops are simplified; the outermost loop keeps every vertex of the
                 // outline.
-                if (i > 0 && Workspace.GetSettings().CurveReductionEpsilon > 0f)
+                if (i > 0 && Workspace.GetPrintProfile().CurveReductionEpsilon > 0f)
                 {
                     List<Point2D> temp = new List<Point2D>();
-                    PolylineTools.SimplifyByHalves(shell, Workspace.GetSettings().CurveReductionEpsilon, temp);
+                    PolylineTools.SimplifyByHalves(shell, Workspace.GetPrintProfile().CurveReductionEpsilon, temp);
                     shellCopy = temp;
                 }
                 GetPerimeterLoops()[i].Add(shellCopy);
@@ -294,7 +294,7 @@ internal sealed class Layer
                 return;
             }
 
-            SetInfillHatches(CreateHatches(GetFillArea(), Workspace.GetSettings().SLAInfillPct));
+            SetInfillHatches(CreateHatches(GetFillArea(), Workspace.GetPrintProfile().SLAInfillPct));
             return;
         }
 
@@ -303,7 +303,7 @@ internal sealed class Layer
             return;
         }
 
-        SetInfillHatches(CreateHatches(GetPerimeterLoops()[GetPerimeterLoops().Length - 1], Workspace.GetSettings().SLAInfillPct));
+        SetInfillHatches(CreateHatches(GetPerimeterLoops()[GetPerimeterLoops().Length - 1], Workspace.GetPrintProfile().SLAInfillPct));
     }
 
     public void BuildSkinHatches()
@@ -313,7 +313,7 @@ internal sealed class Layer
             return;
         }
 
-        SetSkinHatches(CreateHatches(GetSkin(), Workspace.GetSettings().SLAInfillPctTopBottomSkin));
+        SetSkinHatches(CreateHatches(GetSkin(), Workspace.GetPrintProfile().SLAInfillPctTopBottomSkin));
     }
 
     public List<BoundsState> CreateHatches(List<List<Point2D>> shapes, float infillPct)
@@ -388,7 +388,7 @@ internal sealed class Layer
             Point2D span = hBounds.Second - hBounds.First;
             int steps = (int)(span.Length() / hatchPnt);
 
-            Point2D overlapVector = dir * -1d * Workspace.GetSettings().SLAWallOverlap;
+            Point2D overlapVector = dir * -1d * Workspace.GetPrintProfile().SLAWallOverlap;
 
             bool isFirst = result.Count > 0;
 
@@ -601,7 +601,7 @@ internal sealed class Layer
                 // Locked segments and all segments when smoothing is off end in a straight move.
                 // The move exposes only when the segment is locked. An unlocked segment with a
                 // successor gets a smoothed turn toward it.
-                if (l.GetLocked() || !Workspace.GetSettings().SLAHatchSmoothing)
+                if (l.GetLocked() || !Workspace.GetPrintProfile().SLAHatchSmoothing)
                 {
                     WriteGCodeMove(s, l.GetMax(), l.GetLocked(), Workspace.maxAngle);
                 }
@@ -626,7 +626,7 @@ internal sealed class Layer
                 {
                     WriteGCodeMove(s, l.GetMin(), false, Workspace.maxAngle);
                 }
-                if (l.GetLocked() || !Workspace.GetSettings().SLAHatchSmoothing)
+                if (l.GetLocked() || !Workspace.GetPrintProfile().SLAHatchSmoothing)
                 {
                     WriteGCodeMove(s, l.GetMax(), l.GetLocked(), Workspace.maxAngle);
                 }
@@ -644,7 +644,7 @@ internal sealed class Layer
 
     public void WriteCornerSmoothing(StreamWriter s, Point2D previous, Point2D corner, Point2D next)
     {
-        if (!Workspace.GetSettings().SLACornerSmoothing)
+        if (!Workspace.GetPrintProfile().SLACornerSmoothing)
             return;
 
         Point2D toPrevious = (previous - corner).Normalized();

@@ -412,7 +412,7 @@ internal sealed class SliceFileImporter : ObjectImporter
             if (resin.GetLayerThickness() != Workspace.GetActiveProfile().LayerThickness)
             {
                 var profile =
-                    Workspace.GetSettings().printprofiles.FirstOrDefault(
+                    Workspace.GetMachine().printprofiles.FirstOrDefault(
                         q => PointConverter.NearlyEqual(q.LayerThickness, resin.GetLayerThickness(), 0.01f));
                 if (profile != null)
                 {

@@ -1249,6 +1249,12 @@ namespace MiteZa.code
             fculture = (MiteZa.fsettings.FCulture)Enum.Parse(typeof(MiteZa.fsettings.FCulture), ca);
         }
 
+        public System.Globalization.CultureInfo GetCulture() => GetCultureInfo();
+        public System.Globalization.CultureInfo GetUICulture() => GetCultureInfo();
+        public System.Globalization.CultureInfo aaoi() => GetCultureInfo();
+        public void SetLanguage(string value) => SetCultureFromName(value);
+        public int GetSampleCount() => GetAntiAliasingSamples();
+
         /// <summary>
         /// This maps the enum to a sample count: two gives 2, four gives 4 and eight gives 8.
         /// </summary>

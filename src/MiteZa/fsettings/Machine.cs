@@ -106,6 +106,7 @@ namespace MiteZa.fsettings
         public string HttpUploadParamName { get; set; }
         public string HttpUploadParamFileName { get; set; }
         public bool HttpUploadStartAfterSlicing { get; set; }
+        public bool SectionUdpUpload { get; set; }
         public int UdpServerPort { get; set; }
         public int UdpClientPort { get; set; }
         public bool UdpUploadStartAfterSlicing { get; set; }
@@ -271,10 +272,14 @@ namespace MiteZa.fsettings
         public BoundingBox2 GetPlatformBounds() => GetBuildArea();
 
         /// <summary>
-        /// The build area less the dead zones along its four edges.
+        /// The build area less the dead zones along its four edges, when they are on.
         /// </summary>
         public BoundingBox2 GetDeadZoneBounds()
         {
+            if (!SectionDeadZone)
+            {
+                return GetBuildArea();
+            }
             return new BoundingBox2(new Vector33(-SizeX / 2f + DeadzoneXmin, -SizeY / 2f + DeadzoneYmin, 0f), new Vector33(SizeX / 2f - DeadzoneXmax, SizeY / 2f - DeadzoneYmax, SizeZ));
         }
 
