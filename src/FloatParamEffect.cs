@@ -1,12 +1,12 @@
-internal sealed class FloatParamEffect : ShaderEffect
+internal sealed class FloatParamEffect : ShaderProgram2
 {
     public FloatParamEffect() : base(StringTable.Get(-1394757147))
     {
-        string vertexSource = StringTable.Get(-1394851690) + ShaderEffect.CommonSource + StringTable.Get(-1394757175);
-        string fragmentSource = StringTable.Get(-1394848179) + ShaderEffect.CommonSource + StringTable.Get(-1394753718);
-        SetVertexShader(vertexSource, new string[] { StringTable.Get(-1394847968), StringTable.Get(-1394754483) });
-        SetFragmentShader(fragmentSource);
-        RegisterUniforms(new string[]
+        string vertexSource = StringTable.Get(-1394851690) + ShaderProgram2.defaultHeader + StringTable.Get(-1394757175);
+        string fragmentSource = StringTable.Get(-1394848179) + ShaderProgram2.defaultHeader + StringTable.Get(-1394753718);
+        AddVertexShader(vertexSource, new string[] { StringTable.Get(-1394847968), StringTable.Get(-1394754483) });
+        AddFragmentShader(fragmentSource);
+        SetUniformNames(new string[]
         {
             StringTable.Get(-1394847986),
             StringTable.Get(-1394851066),
@@ -18,7 +18,7 @@ internal sealed class FloatParamEffect : ShaderEffect
     }
 
     /// <summary>
-    /// Line width and stipple are global graphics state set before Begin; Cleanup resets them.
+    /// Line width and stipple are global graphics state set before Begin; Unbind resets them.
     /// </summary>
     public void ApplyFade(Matrix4 transform, float lineWidth, bool stippled)
     {
@@ -29,30 +29,30 @@ internal sealed class FloatParamEffect : ShaderEffect
             // Factor 1 with pattern 255 draws runs of eight pixels on and eight off.
             AppHost.GetClock().SetLineStipple(1, 255);
         }
-        Begin();
+        Bind();
         SetUniform(StringTable.Get(-1394847986), transform);
         // The stippled pass always sends the fixed value -1001 instead of a caller value.
         SetUniform(StringTable.Get(-1394757122), -1001f);
-        Render();
-        End();
+        SetDefaultUniforms();
+        SetTransformUniforms();
     }
 
     public void ApplyFade(Matrix4 transform, float lineWidth, float value)
     {
         AppHost.GetClock().SetLineWidth(lineWidth);
-        Begin();
+        Bind();
         SetUniform(StringTable.Get(-1394847986), transform);
         SetUniform(StringTable.Get(-1394757122), value);
-        Render();
-        End();
+        SetDefaultUniforms();
+        SetTransformUniforms();
     }
 
     /// <summary>
     /// Restores width 1 and turns stipple off so later drawing is not dashed or thickened.
     /// </summary>
-    public override void Cleanup()
+    public override void Unbind()
     {
-        base.Cleanup();
+        base.Unbind();
         AppHost.GetClock().SetLineWidth(1f);
         AppHost.GetClock().Disable(Capability.LineStipple);
     }

@@ -17,13 +17,13 @@ public sealed class TexturedQuad : ManagedHandleBase
     {
         ServiceRegistry.GetAnimation().Begin(transform, new Color4(0.0f, 0.0f, 0.0f, 1.0f), false);
         Draw();
-        ServiceRegistry.GetAnimation().End();
+        ServiceRegistry.GetAnimation().Unbind();
     }
     public void Draw(Matrix4 transform, Color4 color)
     {
         ServiceRegistry.GetAnimation().Begin(transform, color, true);
         Draw();
-        ServiceRegistry.GetAnimation().End();
+        ServiceRegistry.GetAnimation().Unbind();
     }
     /// <summary>
     /// Scale is applied before translation. For example, width 2, height 3, x 5, y 0 puts corner
@@ -42,7 +42,7 @@ public sealed class TexturedQuad : ManagedHandleBase
         var transform = Matrix4.CreateScale(width, height, 1.0f) * Mate.AxisRotation(Vector33.DefaultAxis, rotation, Vector33.Empty2) * Matrix4.CreateTranslation(position);
         ServiceRegistry.GetAnimation().Begin(transform, new Color4(1.0f, 1.0f, 1.0f, 1.0f), false);
         AppHost.GetStorage().Meshes.UnitQuad.Draw();
-        ServiceRegistry.GetAnimation().End();
+        ServiceRegistry.GetAnimation().Unbind();
     }
     public static void DrawShared(Vector33 position, float width, float height, Vector33 rotation, Color4 color)
     {
@@ -52,7 +52,7 @@ public sealed class TexturedQuad : ManagedHandleBase
         var transform = Matrix4.CreateScale(width, height, 1.0f) * Mate.AxisRotation(Vector33.DefaultAxis, rotation, Vector33.Empty2) * Matrix4.CreateTranslation(position);
         ServiceRegistry.GetAnimation().Begin(transform, color, true);
         AppHost.GetStorage().Meshes.UnitQuad.Draw();
-        ServiceRegistry.GetAnimation().End();
+        ServiceRegistry.GetAnimation().Unbind();
     }
     public static void DrawSharedWithFonts(Vector33 position, float width, float height, Vector33 rotation, uint value)
     {

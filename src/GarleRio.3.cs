@@ -191,9 +191,9 @@ internal static class FileImportExport
         {
             // For this format and the next two, the settings dialog decides: cancelling it aborts
             // the import, and its values configure the importer.
-            if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Slc, Workspace.onv().ImportSlcSettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Import, ModelMesh.Slc, Workspace.onv().ImportSlcSettings))
             {
-                FImportSlcSettings fImportSlcSettings = (FImportSlcSettings)AppHost.GetDevices().mvs();
+                FImportSlcSettings fImportSlcSettings = (FImportSlcSettings)AppHost.GetDevices().PropagateSettings();
                 // The importer's flag is the negation of ImportSLC.
                 importer = new SliceFileImporter(OnImportComplete, ReportImportProgress, path, !fImportSlcSettings.ImportSLC, fImportSlcSettings.XYResolution, fImportSlcSettings.KeepSLCFile, fImportSlcSettings.ReduceMesh, (int)fImportSlcSettings.ReduceMeshPct, fImportSlcSettings.UseMultiThreading);
             }
@@ -204,9 +204,9 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394820384)))
         {
-            if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Import, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
             {
-                FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.GetDevices().mvs();
+                FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.GetDevices().PropagateSettings();
                 importer = new SvgImporter(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
             }
             else
@@ -216,9 +216,9 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394819806)))
         {
-            if (AppHost.GetDevices().mvr(SettingTier.bim, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Import, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
             {
-                FUnit importUnit = ((FImportPlySettings)AppHost.GetDevices().mvs()).ImportUnit;
+                FUnit importUnit = ((FImportPlySettings)AppHost.GetDevices().PropagateSettings()).ImportUnit;
                 importer = new PlyImporter(OnImportComplete, ReportImportProgress, path, importUnit);
             }
             else
@@ -355,15 +355,15 @@ internal static class FileImportExport
         else if (text.Equals(StringTable.lkx(-1394830614)))
         {
             FExportStlSettings settings = new FExportStlSettings();
-            if (!useDefaultSettings && AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Stl, Workspace.onv().ExportStlSettings))
+            if (!useDefaultSettings && AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Stl, Workspace.onv().ExportStlSettings))
             {
-                settings = (FExportStlSettings)AppHost.GetDevices().mvs();
+                settings = (FExportStlSettings)AppHost.GetDevices().PropagateSettings();
             }
             exporter = new StlExporter(OnExportComplete, ReportExportProgress, path, settings, selectedOnly, null, null);
         }
         else if (text.Equals(StringTable.lkx(-1394824292)))
         {
-            exporter = new gt(OnExportComplete, ReportExportProgress, path, selectedOnly);
+            exporter = new StlcFileExporter(OnExportComplete, ReportExportProgress, path, selectedOnly);
         }
         else if (text.Equals(StringTable.lkx(-1394830625)))
         {
@@ -372,31 +372,31 @@ internal static class FileImportExport
         else if (text.Equals(StringTable.lkx(-1394830652)))
         {
             // If the settings dialog is cancelled, no exporter is made and nothing runs.
-            if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Ply, Workspace.onv().ExportPlySettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Ply, Workspace.onv().ExportPlySettings))
             {
-                exporter = new aqc(OnExportComplete, ReportExportProgress, path, (FExportPlySettings)AppHost.GetDevices().mvs(), selectedOnly);
+                exporter = new aqc(OnExportComplete, ReportExportProgress, path, (FExportPlySettings)AppHost.GetDevices().PropagateSettings(), selectedOnly);
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830647)))
         {
-            exporter = new aby(OnExportComplete, ReportExportProgress, path, selectedOnly);
+            exporter = new AmfExporter(OnExportComplete, ReportExportProgress, path, selectedOnly);
         }
         else if (text.Equals(StringTable.lkx(-1394830658)))
         {
-            exporter = new acm(OnExportComplete, ReportExportProgress, path, selectedOnly);
+            exporter = new ThreeMfExporter(OnExportComplete, ReportExportProgress, path, selectedOnly);
         }
         else if (text.Equals(StringTable.lkx(-1394830685)))
         {
-            if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
             {
-                exporter = new SlcExportJob(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.GetDevices().mvs(), selectedOnly);
+                exporter = new SlcExportJob(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.GetDevices().PropagateSettings(), selectedOnly);
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830680)))
         {
-            if (AppHost.GetDevices().mvr(SettingTier.bil, ModelMesh.Svg, Workspace.onv().ExportSvgSettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Svg, Workspace.onv().ExportSvgSettings))
             {
-                exporter = new SvgWriter(OnExportComplete, ReportExportProgress, path, (FExportSvgSettings)AppHost.GetDevices().mvs(), selectedOnly);
+                exporter = new SvgWriter(OnExportComplete, ReportExportProgress, path, (FExportSvgSettings)AppHost.GetDevices().PropagateSettings(), selectedOnly);
             }
         }
         else

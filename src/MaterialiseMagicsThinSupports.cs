@@ -22,10 +22,10 @@ internal sealed class MagicsThinSupportImporter : CommandBase {
         base.OnExecute(a);
         // Settings are copied only when the lookup succeeds; otherwise HasSettings, thickness and
         // suffix keep their current values.
-        if (AppHost.GetDevices().TryGetConfig(SettingTier.Import, ModelMesh.MaterialiseMagicsThinSupports, Workspace.GetSettings().ImportSupportSettings)) {
+        if (AppHost.GetDevices().ApplyItem(SettingTier.Import, ModelMesh.MaterialiseMagicsThinSupports, Workspace.GetSettings().ImportSupportSettings)) {
             // The cast throws InvalidCastException if the last config is not an
             // FImportSupportSettings.
-            var ssttngs = (FImportSupportSettings)AppHost.GetDevices().GetLastConfig();
+            var ssttngs = (FImportSupportSettings)AppHost.GetDevices().PropagateSettings();
 
             SupportFilesThickness = ssttngs.SupportFilesThickness;
             SupportFilesSuffix = ssttngs.SupportFilesSuffix;

@@ -11,7 +11,7 @@ using MiteZa.objects;
 /// <summary>
 /// Shared base for model-file load jobs; holds name, path, load flag and elapsed load time.
 /// </summary>
-abstract class ProjectFileBase : JobBase
+abstract class ProjectFileBase : JobBase, ISessionScope
 {
 	public ProjectFileBase(StatusCallback a, LogMessageHandler d, string e, bool o) : base(a, d)
 	{

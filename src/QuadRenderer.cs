@@ -25,12 +25,12 @@ sealed class QuadRenderer : ManagedHandleBase
     public void DrawTransformed(Matrix4 a, float d)
     {
         if (this.PrimaryHandle == -1) return;
-        // ApplyFade is always paired with Restore after drawing.
+        // ApplyFade is always paired with Unbind after drawing.
         ServiceRegistry.GetNetwork().ApplyFade(a, d, false);
         AppHost.GetClock().SetMode(this.PrimaryHandle);
         AppHost.GetClock().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
         AppHost.GetClock().SetMode(0);
-        ServiceRegistry.GetNetwork().Restore();
+        ServiceRegistry.GetNetwork().Unbind();
     }
 
     public void DrawQuad(Vector33 a, float d, float e, Vector33 o, float t)
@@ -42,7 +42,7 @@ sealed class QuadRenderer : ManagedHandleBase
         AppHost.GetClock().SetMode(this.PrimaryHandle);
         AppHost.GetClock().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
         AppHost.GetClock().SetMode(0);
-        ServiceRegistry.GetNetwork().Restore();
+        ServiceRegistry.GetNetwork().Unbind();
     }
 
     public void UploadBuffers(Vector33[] a, Vector33[] d)

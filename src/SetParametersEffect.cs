@@ -1,12 +1,12 @@
-internal sealed class SetParametersEffect : ShaderEffect
+internal sealed class SetParametersEffect : ShaderProgram2
 {
     public SetParametersEffect() : base(StringTable.Get(-1394762608))
     {
-        string vertexSource = StringTable.Get(-1394851690) + ShaderEffect.CommonSource + StringTable.Get(-1394762629);
-        string fragmentSource = StringTable.Get(-1394848179) + ShaderEffect.CommonSource + StringTable.Get(-1394763100);
-        SetVertexShader(vertexSource, new string[] { StringTable.Get(-1394847968), StringTable.Get(-1394762862) });
-        SetFragmentShader(fragmentSource);
-        RegisterUniforms(new string[]
+        string vertexSource = StringTable.Get(-1394851690) + ShaderProgram2.defaultHeader + StringTable.Get(-1394762629);
+        string fragmentSource = StringTable.Get(-1394848179) + ShaderProgram2.defaultHeader + StringTable.Get(-1394763100);
+        AddVertexShader(vertexSource, new string[] { StringTable.Get(-1394847968), StringTable.Get(-1394762862) });
+        AddFragmentShader(fragmentSource);
+        SetUniformNames(new string[]
         {
             StringTable.Get(-1394847986),
             StringTable.Get(-1394851066),
@@ -19,17 +19,16 @@ internal sealed class SetParametersEffect : ShaderEffect
     }
 
     /// <summary>
-    /// Runs a full Begin, Render, End pass; all three uniforms are set before Render so the draw
-    /// uses them.
+    /// Binds the program and sets its uniforms; the caller draws, then calls Unbind.
     /// </summary>
-    public void SetParameters(Matrix4 transform, EffectParameters parameters, bool enabled)
+    public void Begin(Matrix4 transform, Color4 parameters, bool enabled)
     {
-        Begin();
+        Bind();
         SetUniform(StringTable.Get(-1394847986), transform);
-        SetUniform(StringTable.Get(-1394848526), parameters.ToUniformValue());
+        SetUniform(StringTable.Get(-1394848526), parameters);
         // Shader uniform takes an int flag, so the bool is passed as 1 or 0.
         SetUniform(StringTable.Get(-1394762879), enabled ? 1 : 0);
-        Render();
-        End();
+        SetDefaultUniforms();
+        SetTransformUniforms();
     }
 }

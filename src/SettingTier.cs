@@ -14,7 +14,5 @@ public enum SettingTier
 	Supporting,
 	Import,
 	ImportOptions,
-	Export,
-	bil,
-	bim
+	Export
 }

@@ -89,7 +89,7 @@ internal sealed class SubtitleStyler
         SetSubSettings(fsubSetting.Clone());
         // Only the single chosen model is wrapped in a list, so the collected item data covers
         // that one mesh at the given setting level.
-        List<ListItemBase> datas = ListItemBase.GetCheckItemDatas(parameterSelect, new List<ModelMesh>() { checkItem });
+        List<ListItemBase> datas = ListItemBase.GetAttributesFor(parameterSelect, new List<ModelMesh>() { checkItem });
 
         SetCheckItemDatas(datas);
         // Item data must be handed to the document before the check runs, since the check result
@@ -114,7 +114,7 @@ internal sealed class SubtitleStyler
             // Each item writes its own bundled value into the cloned settings, so the caller's
             // original settings block stays untouched. This call must come after the check has
             // run.
-            aur.atfSetValueToSettings(GetSubSettings(), aur.bundle());
+            aur.WriteSubValue(GetSubSettings(), aur.ReadValue(Workspace.GetSettings()));
         }
 
         // The global settings are replaced only when the document reports changes. Otherwise only

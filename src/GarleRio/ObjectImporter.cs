@@ -159,7 +159,7 @@ internal sealed class DefaultSeedLayout : SceneBase
 		DrawDot(new SKPoint(0.5f, 0.6f), 0.3f, RenderDefaults.GetButtonColor(), false);
 	}
 }
-internal abstract class ObjectImporter : JobBase
+internal abstract class ObjectImporter : JobBase, ISessionScope
 {
 	public static bool skipScaleCheck = false;
 
