@@ -70,6 +70,8 @@ internal static class StoreHolder {
 	}
 }
 internal sealed class CurveDemo : SceneBase {
+	public CurveDemo(int size) : base(size) {
+	}
 	protected override void DrawScene() {
 		// Outline of a page in unit coordinates, with the top-right corner cut from 0.6 to 0.9 for
 		// the fold.
