@@ -567,7 +567,7 @@ public static class ControlHelper
 
     public static void PopulateTree(TreeView data, ImageList iconContainer)
     {
-        foreach (ResourceNode cat in ToolBarRegistry.ToolBarGroups)
+        foreach (ToolBarGroup cat in ToolBarRegistry.ToolBarGroups)
         {
             // Category nodes carry the tag "Category" while command nodes carry the command id,
             // which tells the two apart. A category is added even when none of its commands are
@@ -579,19 +579,19 @@ public static class ControlHelper
 
             foreach (var i_len in itemList)
             {
-                var itemNode = new TreeNode(i_len.GetName());
-                itemNode.Tag = i_len.GetId();
-                itemNode.Text = Localize(i_len.GetName());
+                var itemNode = new TreeNode(i_len.GetText());
+                itemNode.Tag = i_len.GetCommandId();
+                itemNode.Text = Localize(i_len.GetText());
                 // Name keeps the untranslated name while Text shows the localized one.
-                itemNode.Name = i_len.GetName();
+                itemNode.Name = i_len.GetText();
 
-                if (i_len.GetIcon() != null)
+                if (i_len.GetImage() != null)
                 {
                     // Icons are stored under the command id so that ImageKey can find them.
                     // Commands without an icon get the key "null".
-                    iconContainer.Images.Add(i_len.GetId(), i_len.GetIcon().ToBitmap2());
-                    itemNode.ImageKey = i_len.GetId();
-                    itemNode.SelectedImageKey = i_len.GetId();
+                    iconContainer.Images.Add(i_len.GetCommandId(), i_len.GetImage().ToBitmap2());
+                    itemNode.ImageKey = i_len.GetCommandId();
+                    itemNode.SelectedImageKey = i_len.GetCommandId();
                 }
                 else
                 {
@@ -604,4 +604,54 @@ public static class ControlHelper
 
         return;
     }
+
+    // Other names the forms and panels use for the calls above. A form is localized and set up as
+    // a dialog; a panel (UserControl) has its children localized and is prepared.
+    public static void Apply(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void Init(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void Initialize(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void SetControlLang(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void SetTooltip(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void setOnBack(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void uzs(Form a, ToolTip d) => LocalizeForm(a, d);
+    public static void ApplyLanguage(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void ApplyToolbarStyle(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void InitializeControl(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void InitializeForm(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void Translate(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void UpdateSkinControls(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void uzv(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void ApplyTheme(UserControl form, ToolTip d) => LocalizeControlChildren(form, d);
+    public static void ApplyStyle(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void ApplyTheme(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void Prepare(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void apply(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void center(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void vad(IFormHost form_base) => ConfigureDialogForm(form_base);
+    public static void ApplyStyle(UserControl form_base) => PrepareUserControl(form_base);
+    public static void ApplyTheme(UserControl form_base) => PrepareUserControl(form_base);
+    public static void LoadLanguageFile(UserControl form_base) => PrepareUserControl(form_base);
+    public static void SetSkinControl(UserControl form_base) => PrepareUserControl(form_base);
+    public static void vae(UserControl form_base) => PrepareUserControl(form_base);
+    public static void ApplyLanguage(UserControl form_base) => PrepareUserControl(form_base);
+    public static void SetTrackBarAdvice(TrackBar form, int value) => SetTrackBarValue(form, value);
+    public static void SetDecimalValue(NumericUpDown form, decimal value) => SetNumericValue(form, value);
+    public static void vaa(NumericUpDown form, decimal value) => SetNumericValue(form, value);
+    public static void SetValue(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static void SetValueSafe(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static void SetFloatValue(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static void SetNumericAdvice(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static void DecimalNumericUpDown(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static void vab(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static Bitmap ToBitmap(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap GetImage(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap ScaleBitmap(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap ScaleImage(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap SKBitmapToBitmap(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap VToBitmap(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap vai(SKBitmap sk) => ToBitmap2(sk);
+    public static SKBitmap VToSK(Image img, bool extractAlfa) => ImageToSkBitmap(img, extractAlfa);
+    public static SKBitmap vag(Image img, bool extractAlfa) => ImageToSkBitmap(img, extractAlfa);
+    public static Color ToColor(SKColor a) => ToDrawingColor(a);
+    public static Color vak(SKColor a) => ToDrawingColor(a);
 }

@@ -16,9 +16,9 @@ sealed class ExportConfigurationCommand : CommandBase
         SetImage(BitmapCache.GetCachedBitmap164());
     }
 
-    protected override void OnRun(EventArgs a)
+    protected override void OnExecute(EventArgs a)
     {
-        using (IDataSource form = AppHost.Host.CreateSaveDialog())
+        using (IDataSource form = AppHost.Host.GetDataSource())
         {
             // Offers a single file type.
             form.Import(new List<ExportOption>() { new ExportOption(StringTable.GetString(-1394790094), StringTable.GetString(-1394790088)) }, false);

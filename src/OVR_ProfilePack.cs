@@ -24,10 +24,7 @@ internal sealed class PrinterSettingsPresenter : BaseTool
         MessageBus.GetInstance().ForEachItem<ProfileUpdatedMessage>(OnProfileUpdated);
     }
 
-    protected override IRefreshable View
-    {
-        get { return m_panelMainContent; }
-    }
+    protected override IRefreshable GetView() => m_panelMainContent;
 
     /// <summary>
     /// m_noLoadPrintProfile is set while the user's own change is being written to the workspace.
@@ -415,9 +412,9 @@ public sealed class IQueueItem
     public void PickColor()
     {
         Annotation annotation = Workspace.Supports.FirstOrDefault(p => p.GetExportId() == GetUniqueId());
-        using (ColorPicker picker = AppHost.Host.CreateColorPicker())
+        using (ColorPicker picker = AppHost.Host.GetColorPicker())
         {
-            SKColor color = picker.SelectColor();
+            SKColor color = picker.PickColor();
             // SKColor.Empty is treated as no choice, and the colour is left unchanged.
             if (color != SKColor.Empty)
             {

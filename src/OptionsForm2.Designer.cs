@@ -65,7 +65,7 @@ public sealed class OptionsForm2 : BaseForm, IPrinterSettings, IDescribedSetting
         valueTextBox.Text = text;
     }
 
-    public void SetControlsEnabled(bool enabled) {
+    public void SetActionEnabled(bool enabled) {
         settingsGroupBox.Enabled = enabled;
         actionButton.Enabled = enabled;
         secondaryButton.Enabled = enabled;
@@ -99,9 +99,7 @@ public sealed class OptionsForm2 : BaseForm, IPrinterSettings, IDescribedSetting
         ControlHelper.vab(amountUpDown, amount);
     }
 
-    public override Button GetActionButton() {
-        return actionButton;
-    }
+    public override Button ActionButton => actionButton;
 
     public string GetTitle() {
         return actionButton.Text;
@@ -161,6 +159,10 @@ public sealed class OptionsForm2 : BaseForm, IPrinterSettings, IDescribedSetting
 
     public void SetCancelEnabled(bool enabled) {
         cancelButton.Enabled = enabled;
+    }
+
+    public void SetCancelVisible(bool visible) {
+        cancelButton.Visible = visible;
     }
 
     public void SetCancelText(string text) {

@@ -5,12 +5,13 @@ using MiteZa.io;
 
 /// <summary>
 /// A part on the build platform: its meshes (the items of ClonedObject), the objects attached to
-/// it (supports, drain holes, modifiers), its critical-feature bundle and its kind. The callers
+/// it (supports, drain holes, modifiers) and its kind; StlModel.Supports.cs adds what only the
+/// support tools use. The callers
 /// use several names for one member (GetAttachments, ably, getModifiers ...); they stand side by
 /// side here.
 /// </summary>
 [ModelType(FTypes.FStl)]
-public class StlModel : ClonedObject, IPropertyHost
+public partial class StlModel : ClonedObject, IPropertyHost
 {
     private List<AttachableBase> attachments = new List<AttachableBase>();
     private PartState kind = PartState.None;
@@ -20,16 +21,8 @@ public class StlModel : ClonedObject, IPropertyHost
     private bool busy;
     private bool hollow;
     private BoundingBox2 bounds;
-
-    /// <summary>
-    /// The critical features (creases, surfaces, points) found for support generation.
-    /// </summary>
-    public SceneBundle abll;
-
-    /// <summary>
-    /// The overhang and island overlay shown while supporting; made by SupportOverlay.
-    /// </summary>
-    public SupportOverlay ablt;
+    private Vector33 originalSize;
+    private uint slot;
 
     /// <summary>
     /// The linked part this one was mirrored or copied from, if any.
@@ -57,19 +50,11 @@ public class StlModel : ClonedObject, IPropertyHost
         ComputeBounds();
     }
 
-    public SceneBundle SupportBundle
-    {
-        get { return abll; }
-        set { abll = value; }
-    }
-
-    public SceneBundle Supports => abll;
-
-    public new short PropertyCount => 5;
+    public new short PropertyCount => 4;
 
     /// <summary>
     /// After ClonedObject's part (id, label, visibility, meshes): the attached objects, the kind,
-    /// the file name, the scale and the critical-feature bundle.
+    /// the file name and the scale. The critical features are found again by the support generator.
     /// </summary>
     public new void Attach(ISettingSetter writer)
     {
@@ -82,7 +67,6 @@ public class StlModel : ClonedObject, IPropertyHost
         writer.Write((int)kind);
         writer.Write(fileName);
         writer.Write(scale);
-        writer.Write(abll);
     }
 
     public new void Detach(ISettingsReader reader)
@@ -100,7 +84,6 @@ public class StlModel : ClonedObject, IPropertyHost
         kind = (PartState)reader.ReadInt();
         fileName = reader.ReadString();
         scale = reader.ReadFloat();
-        abll = reader.ReadObject<SceneBundle>();
         ComputeBounds();
     }
 
@@ -330,31 +313,6 @@ public class StlModel : ClonedObject, IPropertyHost
     public float GetSupportVolume() => attachments.SelectMany(a => a.GetItems()).Sum(m => m.GetVolume());
 
     /// <summary>
-    /// The values the part info panel shows.
-    /// </summary>
-    public PartProperties GetFNCCalculations()
-    {
-        BoundingBox2 box = GetBounds();
-        float area = GetSurfaceArea();
-        float volume = GetVolume();
-        return new PartProperties
-        {
-            DisplayName = GetLabel(),
-            SurfaceAreaMm2 = area,
-            SurfaceAreaCm2 = area / 100f,
-            VolumeMm3 = volume,
-            VolumeMl = volume / 1000f,
-            SizeX = box.GetMax().X - box.GetMin().X,
-            SizeY = box.GetMax().Y - box.GetMin().Y,
-            SizeZ = box.GetMax().Z - box.GetMin().Z,
-            VolumeSupportMm3 = GetSupportVolume(),
-            FaceCount = GetItems().Sum(m => m.GetTriangleCount()),
-            VertexCount = GetItems().Sum(m => m.GetVertices().Length),
-            FloorZ = box.GetMin().Z,
-        };
-    }
-
-    /// <summary>
     /// A new part with copies of the meshes and attached objects, a new id, and not selected.
     /// </summary>
     public StlModel duplicate()
@@ -387,6 +345,7 @@ public class StlModel : ClonedObject, IPropertyHost
 
     public void Refresh()
     {
+        ReleaseSupportData();
         foreach (Mesh2 mesh in GetItems())
         {
             mesh.RefreshAll();
@@ -400,9 +359,78 @@ public class StlModel : ClonedObject, IPropertyHost
         ComputeBounds();
     }
 
+    /// <summary>
+    /// The nearest hit of a world ray on the part's meshes; null when it misses them all.
+    /// </summary>
+    public HitTestContext? abmv(Frame ray)
+    {
+        HitTestContext? best = null;
+        foreach (Mesh2 mesh in GetItems())
+        {
+            HitTestContext? hit = mesh.CastRay(ray);
+            if (hit.HasValue && (!best.HasValue || hit.Value.qmq() < best.Value.qmq()))
+            {
+                best = hit;
+            }
+        }
+        return best;
+    }
+
+    public Vector33? abmu(Frame ray)
+    {
+        HitTestContext? hit = abmv(ray);
+        return hit.HasValue ? hit.Value.qmu() : (Vector33?)null;
+    }
+
+    public Vector33? RayCast(Frame ray) => abmu(ray);
+
+    /// <summary>
+    /// True when the pick id belongs to one of the attached objects.
+    /// </summary>
+    public bool OwnsChildPick(uint pid) => attachments.Any(a => a.IsInLayer(pid));
+    public bool ContainsSupportPick(uint pid) => OwnsChildPick(pid);
+
+    /// <summary>
+    /// The size the part had when it was made, shown beside its current size.
+    /// </summary>
+    public void weo(Vector33 size) => originalSize = size;
+    public Vector33 GetOriginalSize() => originalSize;
+
+    public uint GetSlot() => slot;
+    public void SetLayer(uint value) => slot = value;
+
+    public StlModel getDeepClone() => duplicate();
+    public BoundingBox2 getBoundary() => GetBounds();
+    public bool isselected() => IsSelected();
+    public bool isLoaded() => IsVisible();
+    public bool IsEnabled() => IsVisible();
+    public bool IsActive() => IsVisible();
+    public bool IsSolid() => !hollow;
+    public PartState getModelType() => kind;
+    public PartState GetModelType() => kind;
+    public PartState State() => state;
+
+    /// <summary>
+    /// Computes every face normal again from the vertices, as after a mirror.
+    /// </summary>
+    public void UpdateVerticesNormals()
+    {
+        foreach (Mesh2 mesh in GetItems())
+        {
+            mesh.wyo(null);
+        }
+        ComputeBounds();
+    }
+
     public void DisposeMesh()
     {
         GetItems().Clear();
         bounds = null;
+        ReleaseSupportData();
     }
+
+    /// <summary>
+    /// Lets StlModel.Supports.cs drop what it derived from the meshes when they change.
+    /// </summary>
+    partial void ReleaseSupportData();
 }

@@ -6,16 +6,16 @@ internal sealed class UdpUploadSection : CommandBase
 
     #region public UdpUploadSection()
     public UdpUploadSection() : base(StringTable.GetString(-1394827485)) {
-        this.SetDisplayName("Send the active slice job via UDP to your CTB or Chitubox 3D printer.");
+        this.SetText("Send the active slice job via UDP to your CTB or Chitubox 3D printer.");
         this.SetToolTip("Send the active slice job via UDP to your CTB or Chitubox 3D printer.");
-        this.SetThumbnail(BitmapCache.GetCachedBitmap085());
+        this.SetImage(BitmapCache.GetCachedBitmap085());
         this.SortIndex = 1037;
     }
     #endregion
 
-    #region protected override void OnLoad(EventArgs e)
-    protected override void OnLoad(EventArgs e) {
-        base.OnLoad(e);
+    #region protected override void OnExecute(EventArgs e)
+    protected override void OnExecute(EventArgs e) {
+        base.OnExecute(e);
         // Loading the command starts an upload at once, with no file name.
         UploadSliceJob(null);
     }
@@ -31,7 +31,7 @@ internal sealed class UdpUploadSection : CommandBase
         }
 
         IReportWriter report = AppHost.Diagnostics;
-        DocumentView view = AppHost.Host.GetActiveView();
+        DocumentView view = AppHost.Host.GetRemoteSettingsView();
         // Server port comes first, then client port, both read from app settings.
         var client = new UdpPrinterClient(Workspace.GetAppSettings().UdpServerPort, Workspace.GetAppSettings().UdpClientPort);
         var controller = new DocumentController(report, view, client, fileName);
