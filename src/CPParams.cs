@@ -8,7 +8,7 @@ using System.Linq;
 using System.Xml.Serialization;
 
 [XmlRoot(ElementName = "item", Namespace = @"http://schemas.microsoft.com/3dmanufacturing/core/2015/02")]
-internal sealed class ModelItem
+public sealed class ModelItem
 {
     [XmlAttribute(AttributeName = "objectid")]
     public int ObjectId { get; set; }
@@ -18,7 +18,11 @@ internal sealed class ModelItem
 
 internal sealed class PolygonSamples : SceneBase
 {
-    protected override void DrawSamplePolygons()
+    public PolygonSamples(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         SKPoint[] leftPart = new SKPoint[] {
             new SKPoint(0, 0.6f),

@@ -22,7 +22,7 @@ internal sealed class ScaleTool : CommandBase
         {
             ISliderSettings sliderSettings = AppHost.ActiveItem.GetSliderSettings();
             // The advanced layout is chosen only when the workspace UI style is Advanced.
-            ScalePanel scalePanel = new ScalePanel(sliderSettings, Workspace.GetCurrent().UIStyle == MiteZa.code.UIStyle.Advanced);
+            ScalePanel scalePanel = new ScalePanel(sliderSettings, Workspace.GetSettings().UIStyle == MiteZa.code.UIStyle.Advanced);
 
             FloatingPane(scalePanel, sliderSettings);
         }
@@ -32,7 +32,11 @@ internal sealed class ScaleTool : CommandBase
 
 internal sealed class BlackOutline : SceneBase
 {
-    protected override void OnInitialize()
+    public BlackOutline(int reso) : base(reso)
+    {
+    }
+
+    protected override void DrawScene()
     {
         // Fills the scene with opaque black.
         Fill(SKColors.Black, 1f);
