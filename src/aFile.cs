@@ -356,7 +356,7 @@ public sealed partial class Beam : IPropertyHost {
       num2 = num2 + topD;
     }
   }
-  public bool IntersectsSamples(OctreeNode ray, Mesh2 transform_matrix) {
+  internal bool IntersectsSamples(OctreeNode ray, Mesh2 transform_matrix) {
     if (ray == null)
       return false;
     // Samples are built lazily; the constructor and Clone leave them null.
@@ -422,7 +422,7 @@ internal sealed class FileOpenDialog : IReportWriter, IDisposable {
   /// Returns true only when the user confirms and, if types were given, every picked file has an
   /// allowed extension. On a wrong extension it reports the file name and returns false.
   /// </summary>
-  public bool __n6e0e9fdce15487e7e3acb14e(List<ExportOption> TypeList, bool uselibry_file_format, bool multiselected, string title, int defalut_index = -1) {
+  public bool ShowDialog(List<ExportOption> TypeList, bool uselibry_file_format, bool multiselected, string title, int defalut_index = -1) {
     if (TypeList != null)
       this.ApplyFilter(TypeList, uselibry_file_format);
     else
