@@ -85,7 +85,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IPayloadHolder GetNotificationService() => new PartInfoPanel();
 
-    public IPrintSettingsView GetMenuService() => new px();
+    public IPrintSettingsView GetMenuService() => new ShrinkWrapPanel();
 
     public ISupportProfileHost GetToolbarService() => new SupportProfilePicker();
 
@@ -147,7 +147,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IRenderSettings GetNetworkService() => new PreviewSettingsDialog();
 
-    public IExportSettings GetReportService() => new aqk();
+    public IExportSettings GetReportService() => new ExportSettingsForm();
 
     public MiteZa.fui.Configuration.Dialogs.PrintProfile.IPrintProfileView GetPrintProfileView() => new PrintProfileView();
 

@@ -9,7 +9,7 @@ sealed class ExportSelectedCommand : CommandBase
     public ExportSelectedCommand() : base("Export selected")
     {
         SetText("Export_To_STL24");
-        setToolbarIcon(StringTable.Get(-1394854882));
+        SetToolTip(StringTable.Get(-1394854882));
     }
 
     protected override void OnExecute(EventArgs args)
@@ -19,7 +19,7 @@ sealed class ExportSelectedCommand : CommandBase
         // With no models passing the filter, the user is told and no save dialog opens.
         if (ProjectFileBase.CountFilteredStls(true) == 0)
         {
-            AppHost.GetMessageDialogs().ShowInformation(ResourceStrings.GetNothingToExportText(), ResourceStrings.GetExportTitle());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.GetNothingToExportText(), ResourceStrings.GetExportTitle());
             return;
         }
 

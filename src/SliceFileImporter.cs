@@ -61,7 +61,7 @@ internal sealed class SliceFileImporter : ObjectImporter
     }
 
     protected override
-        void ReadSourceFile()
+        void Run()
     {
         using (var a = System.IO.File.OpenRead(FilePath))
         {
@@ -437,7 +437,7 @@ internal sealed class SliceFileImporter : ObjectImporter
         }
 
         // This runs whether or not the user accepted the thickness change.
-        CommandBatch.Execute(new CopyItem(fSTL));
+        CommandBatch.Add(new CopyItem(fSTL));
     }
     #endregion
 }
