@@ -256,16 +256,16 @@ public sealed class DiagramNode : IPropertyHost
         GetShape().Translate(translation.X, translation.Y, translation.Z);
         if (isChangePos)
         {
-            foreach (Beam item in GetAttachments().Where((Beam dx) => !dx.GetShape().IsSelected()))
+            foreach (Beam item in GetAttachments().Where((Beam dx) => !dx.GetElement().IsSelected()))
             {
-                item.OnNodeMoved(this, translation);
+                item.AddHandles(this, translation);
             }
         }
         else
         {
-            foreach (Beam item2 in GetAttachments().Where((Beam dx) => dx.GetSceneId() != sceneID))
+            foreach (Beam item2 in GetAttachments().Where((Beam dx) => dx.GetId() != sceneID))
             {
-                item2.OnNodeMoved(this, translation);
+                item2.AddHandles(this, translation);
             }
         }
         SetPosition(GetPosition() + translation);
@@ -295,7 +295,7 @@ public sealed class DiagramNode : IPropertyHost
             {
                 foreach (Beam item in GetAttachments())
                 {
-                    item.OnNodeResized(this, GetSize(), false);
+                    item.SetOffset(this, GetSize(), false);
                 }
             }
         }
@@ -354,7 +354,7 @@ public sealed class DiagramNode : IPropertyHost
             float diagonal = 0.707f * radius;
             // The circle is drawn at Z 0.01, just above the plate, so it is not hidden by geometry
             // at Z 0.
-            LineBatch.DrawCircle(new Vector33(GetPosition().X, GetPosition().Y, 0.01f), Vector33.UnitZ, radius, DrawingHelpers.ToNormalizedVector4(Workspace.GetTheme().NodeColor), 2f);
+            LineBatch.DrawRing(new Vector33(GetPosition().X, GetPosition().Y, 0.01f), Vector33.UnitZ, radius, DrawingHelpers.ToNormalizedVector4(Workspace.GetTheme().NodeColor), 2f);
             LineBatch.DrawLine(GetPosition(), new Vector33(GetPosition().X + diagonal, GetPosition().Y + diagonal, 0f), DrawingHelpers.ToNormalizedVector4(Workspace.GetTheme().NodeColor), 2f);
             LineBatch.DrawLine(GetPosition(), new Vector33(GetPosition().X - diagonal, GetPosition().Y + diagonal, 0f), DrawingHelpers.ToNormalizedVector4(Workspace.GetTheme().NodeColor), 2f);
             LineBatch.DrawLine(GetPosition(), new Vector33(GetPosition().X - diagonal, GetPosition().Y - diagonal, 0f), DrawingHelpers.ToNormalizedVector4(Workspace.GetTheme().NodeColor), 2f);

@@ -391,7 +391,7 @@ sealed class TextPath
             List<Vector33> a = pPath.Select(p => new Vector33(p.X, p.Y, cz)).ToList();
             List<Vector33> d = pPath.Select(p => new Vector33(p.X, p.Y, cw)).ToList();
 
-            GetPieces().AddRange(BeamFactory.BuildWalls(a, d, false));
+            GetPieces().AddRange(BeamFactory.CreateWall(a, d, false));
         }
     }
     public static List<TextPath> Layout(List<Vector2> paths, List<TextPath> texts)

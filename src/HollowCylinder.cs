@@ -38,27 +38,27 @@ sealed class HollowCylinder : SurfaceMesh, IPropertyHost
 	/// Capacity matches the revolve below: points per circle times 20, e.g. MeshDetail 0 gives 48 *
 	/// 20 = 960.
 	/// </summary>
-	public HollowCylinder(SKColor color, Vector33 vec, float bottom, float mid, float top, bool useAccuracy1 = false, bool useAccuracy2 = false) : base(Workspace.GetMeshCapacity((Workspace.GetSettings().MeshDetail + 1) * 8 * 3 * 2 * 20), color)
+	public HollowCylinder(SKColor color, Vector33 vec, float bottom, float mid, float top, bool checkColl = false, bool holdOnEachOther = false) : base(Workspace.GetMeshCapacity((Workspace.GetSettings().MeshDetail + 1) * 8 * 3 * 2 * 20), color)
 	{
 		// The ring is built in a unit-height space (Z from 0 to 1) and only then placed by the two
 		// merges.
 		BuildRing(bottom, mid, top);
 		Mate meshBuilderTop = Mate.CreateFixed(1, 1, top, default(Vector33), null);
 		Mate meshBuilderbottom = Mate.CreateSlider(vec.X, vec.Y, vec.Z - top / 2, null);
-		Merge(meshBuilderTop.GetTransform());
-		Merge(meshBuilderbottom.GetTransform());
+		xae(meshBuilderTop.GetTransform());
+		xae(meshBuilderbottom.GetTransform());
 		// Bounds are the unit cylinder, not the placed size.
-		SetBounds(new BoundingBox2(new Vector33(-0.5f, -0.5f, 0), new Vector33(0.5f, 0.5f, 1)));
+		wxm(new BoundingBox2(new Vector33(-0.5f, -0.5f, 0), new Vector33(0.5f, 0.5f, 1)));
 	}
 
 	public HollowCylinder Clone()
 	{
-		return (HollowCylinder)CopyTo();
+		return (HollowCylinder)CloneCore();
 	}
 
-	protected override Mesh2 CopyTo()
+	protected override Mesh2 CloneCore()
 	{
-		return (HollowCylinder)base.CopyTo();
+		return (HollowCylinder)base.CloneCore();
 	}
 
 	/// <summary>
@@ -104,7 +104,7 @@ sealed class HollowCylinder : SurfaceMesh, IPropertyHost
 			}
 		}
 		// Geometry must be refreshed after editing vertices in place.
-		UpdateGeometry(null);
+		__n2c58d969bd118481135cfce1(null);
 	}
 
 	public void ScaleTop(float scale)
@@ -118,7 +118,7 @@ sealed class HollowCylinder : SurfaceMesh, IPropertyHost
 				GetVertices()[i].X *= scale;
 			}
 		}
-		UpdateGeometry(null);
+		__n2c58d969bd118481135cfce1(null);
 	}
 
 	/// <summary>
@@ -126,8 +126,8 @@ sealed class HollowCylinder : SurfaceMesh, IPropertyHost
 	/// </summary>
 	public float GetHeight()
 	{
-		Vector33 bbMin = GetExtremePoint(Vector33.Empty2);
-		Vector33 bbMax = GetExtremePoint(Vector33.UnitZ);
+		Vector33 bbMin = wzd(Vector33.Empty2);
+		Vector33 bbMax = wzd(Vector33.UnitZ);
 		return (bbMax - bbMin).Length();
 	}
 }

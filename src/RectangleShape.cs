@@ -16,11 +16,11 @@ public sealed partial class RectangleShape : Mesh2, IPropertyHost
 
 	public static bool flatShading;
 
-	public RectangleShape(float size, Vector33 position, SKColor color, bool option1 = false, bool option2 = false, bool flat = false)
+	public RectangleShape(float size, Vector33 position, SKColor color, bool checkColl = false, bool holdOnEachOther = false, bool rotateToNormal = false)
 		: base(Workspace.CreateMeshData(GetTriangleCount()), color)
 	{
 		// Static, so the latest construction sets it for every instance.
-		flatShading = flat;
+		flatShading = rotateToNormal;
 		// Radius is 1.05 times half the size, so size 10 gives 5.25.
 		float radius = 1.05f * size / 2f;
 		Vector33 center = position;
@@ -28,17 +28,17 @@ public sealed partial class RectangleShape : Mesh2, IPropertyHost
 		// Each instance gets its own arrays, so its transforms leave the shared geometry
 		// untouched.
 		SetVertices(new Vector33[sharedVertices.Length]);
-		SetTriangles(new Triangle3[sharedTriangles.Length]);
-		ResetBuffers();
+		SetFaces(new Triangle3[sharedTriangles.Length]);
+		OnRefresh();
 		sharedTriangles.CopyTo(GetTriangles(), 0);
 		sharedVertices.CopyTo(GetVertices(), 0);
-		RefreshGeometry();
+		wyp();
 		Mate scale = Mate.CreateFixed(radius, radius, radius, default(Vector33), null);
 		Mate translation = Mate.CreateSlider(center.X, center.Y, center.Z, null);
 		// Scale is applied before translation so the offset is not scaled.
-		ApplyTransform(scale.GetTransform());
-		ApplyTransform(translation.GetTransform());
-		SetBounds(new BoundingBox2(-radius * Vector33.One, radius * Vector33.One));
+		xae(scale.GetTransform());
+		xae(translation.GetTransform());
+		wxm(new BoundingBox2(-radius * Vector33.One, radius * Vector33.One));
 	}
 
 	public short PropertyCount => 0;
@@ -104,26 +104,67 @@ public sealed partial class RectangleShape : Mesh2, IPropertyHost
 
 	public override float GetSurfaceArea()
 	{
-		if (areaDirty)
+		if (!wvz)
 		{
-			areaDirty = false;
 			float radius = ComputeRadius();
 			// 12.566371 is 4π, from area = 4πr².
-			SetSurfaceArea(12.566371f * radius * radius);
+			wxi(12.566371f * radius * radius);
 		}
-		return GetStoredSurfaceArea();
+		return base.GetSurfaceArea();
 	}
 
 	public override float GetVolume()
 	{
-		if (volumeDirty)
+		if (!wvy)
 		{
-			volumeDirty = false;
 			float radius = ComputeRadius();
 			// 4.1887903 is 4π/3, from volume = 4πr³/3.
-			SetStoredVolume(4.1887903f * radius * radius * radius);
+			wxk(4.1887903f * radius * radius * radius);
 		}
-		return GetStoredVolume();
+		return base.GetVolume();
+	}
+
+	/// <summary>
+	/// Builds the shared unit sphere once, and again after ForceRebuild: an icosahedron subdivided
+	/// MeshDetail + 1 times, so its face count matches GetTriangleCount.
+	/// </summary>
+	private static void EnsureGeometry()
+	{
+		if (sharedVertices != null && !ForceRebuild)
+		{
+			return;
+		}
+		ForceRebuild = false;
+		float t = (1f + (float)System.Math.Sqrt(5.0)) / 2f;
+		baseVertices = new Vector33[12]
+		{
+			new Vector33(-1f, t, 0f), new Vector33(1f, t, 0f), new Vector33(-1f, -t, 0f), new Vector33(1f, -t, 0f),
+			new Vector33(0f, -1f, t), new Vector33(0f, 1f, t), new Vector33(0f, -1f, -t), new Vector33(0f, 1f, -t),
+			new Vector33(t, 0f, -1f), new Vector33(t, 0f, 1f), new Vector33(-t, 0f, -1f), new Vector33(-t, 0f, 1f)
+		};
+		for (int i = 0; i < baseVertices.Length; i++)
+		{
+			baseVertices[i] = baseVertices[i].Normalized();
+		}
+		baseFaces = new int[20, 3]
+		{
+			{ 0, 11, 5 }, { 0, 5, 1 }, { 0, 1, 7 }, { 0, 7, 10 }, { 0, 10, 11 },
+			{ 1, 5, 9 }, { 5, 11, 4 }, { 11, 10, 2 }, { 10, 7, 6 }, { 7, 1, 8 },
+			{ 3, 9, 4 }, { 3, 4, 2 }, { 3, 2, 6 }, { 3, 6, 8 }, { 3, 8, 9 },
+			{ 4, 9, 5 }, { 2, 4, 11 }, { 6, 2, 10 }, { 8, 6, 7 }, { 9, 8, 1 }
+		};
+		for (int level = 0; level < Workspace.GetSettings().MeshDetail + 1; level++)
+		{
+			Subdivide();
+		}
+		sharedVertices = baseVertices;
+		sharedTriangles = new Triangle3[baseFaces.GetLength(0)];
+		for (int i = 0; i < sharedTriangles.Length; i++)
+		{
+			Vector33 a = baseVertices[baseFaces[i, 0]];
+			Vector33 normal = Vector33.Cross(baseVertices[baseFaces[i, 1]] - a, baseVertices[baseFaces[i, 2]] - a).Normalized();
+			sharedTriangles[i] = new Triangle3(baseFaces[i, 0], baseFaces[i, 1], baseFaces[i, 2], normal);
+		}
 	}
 
 	/// <summary>

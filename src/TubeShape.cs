@@ -1,7 +1,7 @@
 using System;
 using SkiaSharp;
 
-[ModelType("MiteZa.io.FTypes.FCylinderCross")]
+[ModelType(MiteZa.io.FTypes.FCylinderCross)]
 internal sealed class TubeShape : Mesh2, IPropertyHost
 {
     private int _n;
@@ -188,33 +188,30 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         }
 
         // Called after the vertices and triangles are filled in.
-        xaz();
+        wyd();
     }
 
     public override float GetCachedLength()
     {
-        // The flag marks the cached value as stale; it is cleared before the value is computed
-        // again.
-        if (wvz)
+        // The flag is cleared when the geometry changes; storing the value sets it again.
+        if (!wvz)
         {
-            wvz = false;
             // Width is the mean of the two edges measured in StretchWidth and StretchHeight.
             float width = 0.5f * MeasureEdgeB() + 0.5f * MeasureEdgeA();
             wxi(2f * width * MeasureSpan() * GetSideCount());
         }
-        return wxh();
+        return GetSurfaceArea();
     }
 
     public override float GetCachedArea()
     {
-        if (wvy)
+        if (!wvy)
         {
-            wvy = false;
             float width = 0.5f * MeasureEdgeB() + 0.5f * MeasureEdgeA();
             // 0.4 times the width matches the 0.4 * radius thickness set in BuildGeometry.
             float depth = 0.4f * width;
             wxk(width * depth * GetSideCount() * MeasureSpan());
         }
-        return wxj();
+        return GetVolume();
     }
 }

@@ -62,8 +62,6 @@ public static partial class Workspace
     public static Vector33 originOffset;
     public static Vector33 sizeDelta;
     public static Vector33 sizeRounded;
-    // The direction the 3D view looks along, from the eye to its target (looking down by default).
-    public static Vector33 CameraDirection = -Vector33.UnitZ;
     public static float ScaleFactor;
     public static float snapDistance = 0.1f;
     public static bool ShowGrid;
