@@ -60,7 +60,7 @@ internal sealed class SlaCoordinateCorrector : PrintStepBase
             return;
         }
 
-        Stopwatch sw = TaskTimeCount();
+        Stopwatch sw = StartTimer();
         Contour model;
         int j;
         double xDiff;
@@ -71,16 +71,16 @@ internal sealed class SlaCoordinateCorrector : PrintStepBase
 
             // Points are changed in place, so the caller's contours themselves carry the
             // correction.
-            for (j = 0; j < model.arrPolyData.Count; j++)
+            for (j = 0; j < model.Points.Count; j++)
             {
-                xDiff = Geometry2.Interpolate(this.scaleXCorrectionPoints, (model.arrPolyData[j].X));
-                yDiff = Geometry2.Interpolate(this.scaleYCorrectionPoints, (model.arrPolyData[j].Y));
+                xDiff = Geometry2.Interpolate(this.scaleXCorrectionPoints, (model.Points[j].X));
+                yDiff = Geometry2.Interpolate(this.scaleYCorrectionPoints, (model.Points[j].Y));
                 // Each axis offset depends only on that axis's own coordinate, e.g. a point at X
                 // 10 takes the X table's offset at 10, whatever its Y is.
-                model.arrPolyData[j] += new Point2D(xDiff, yDiff);
+                model.Points[j] += new Point2D(xDiff, yDiff);
             }
         }
-        UpdateTime(sw);
+        StopTimer(sw);
     }
 
     /// <summary>

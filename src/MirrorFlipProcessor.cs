@@ -29,13 +29,13 @@ internal sealed class MirrorFlipProcessor : PrintStepBase
     {
         if (enabled)
         {
-            Stopwatch stopwatch = BeginStep();
+            Stopwatch stopwatch = StartTimer();
             foreach (Contour item in contours)
             {
                 item.Scale(scaleX, scaleY);
             }
 
-            EndStep(stopwatch);
+            StopTimer(stopwatch);
         }
     }
 

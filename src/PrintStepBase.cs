@@ -5,6 +5,14 @@ using System.Collections.Generic;
 /// </summary>
 internal abstract class PrintStepBase : LayerInfo
 {
+    protected PrintStepBase() : this(string.Empty)
+    {
+    }
+
+    protected PrintStepBase(string name) : base(name)
+    {
+    }
+
     /// <summary>
     /// Called with that layer's contours and its index.
     /// </summary>

@@ -286,7 +286,7 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
         // Separate support output applies only to the SLC format, and only when that setting is
         // on.
         bool seperateSupport = machine.SliceFormatId == MiteZa.fsettings.SliceFormat.Slc && Workspace.GetSettings().ExportSlcSettings.SeperateSupportFiles;
-        perimeterAndPolygon.ExportSlcSeparateSupport = seperateSupport;
+        perimeterAndPolygon.SeperateSupports = seperateSupport;
 
         // The clipper is added only for the two clipping options that clip parts.
         if (Workspace.GetSettings().SliceClipping == MiteZa.fsettings.SliceClippingOption.ClipPartsOnDeadZoneBorder
