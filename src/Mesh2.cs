@@ -125,6 +125,27 @@ public partial class Mesh2 : IPropertyHost
     public void SetFaces(Triangle3[] value) => wve = value;
     public Vector33[] getPoints() => wvd;
     public Triangle3[] getTriangles() => wve;
+    public Vector33[] GetPoints() => wvd;
+    public void SetPoints(Vector33[] value) => wvd = value;
+    public Triangle3[] Polys() => wve;
+    public Triangle3[] GetFaceNormals() => wve;
+    public void SetTriangles(Triangle3[] value) => wve = value;
+    public void AssignPolys(Triangle3[] value) => wve = value;
+    public void SetFaceNormals(Triangle3[] value) => wve = value;
+    public void AssignPartTypes(uint id) => wyi(id);
+
+    /// <summary>
+    /// Every face of a newly sized face array starts as Triangle3.Default before its corners are set.
+    /// </summary>
+    public void InitializeTriangles()
+    {
+        for (int i = 0; i < wve.Length; i++)
+        {
+            wve[i] = Triangle3.Default;
+        }
+    }
+
+    public void InitTriangles() => InitializeTriangles();
 
     /// <summary>
     /// The number of faces.
@@ -296,6 +317,7 @@ public partial class Mesh2 : IPropertyHost
     }
 
     public void wxm(BoundingBox2 value) => bounds = value;
+    public void SetBounds(BoundingBox2 value) => wxm(value);
 
     /// <summary>
     /// The box around the vertices in world coordinates.
@@ -446,6 +468,8 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public bool isHoldingSupport() => holdingSupport;
     public void SetHoldingSupport(bool value) => holdingSupport = value;
+
+    public void UpdateNormals(Vector33[] points) => wyo(points);
 
     /// <summary>
     /// Takes the given vertices (none keeps the current ones) and computes every face normal from
@@ -656,10 +680,12 @@ public partial class Mesh2 : IPropertyHost
     /// as it is.
     /// </summary>
     public Mesh2 Copy() => CloneCore();
+    public Mesh2 wyc() => Copy();
 
     protected virtual Mesh2 CloneCore() => CloneShape();
     protected virtual Mesh2 CloneShape() => CreateCopy();
-    protected virtual Mesh2 CreateCopy() => __nc0a9b7ffbaa0abc2c26475e1();
+    protected virtual Mesh2 CreateCopy() => CopyTo();
+    protected virtual Mesh2 CopyTo() => __nc0a9b7ffbaa0abc2c26475e1();
 
     protected virtual Mesh2 __nc0a9b7ffbaa0abc2c26475e1()
     {
