@@ -275,6 +275,11 @@ public partial class Mesh2 : IPropertyHost
     public Vector33 TransformTip(Vector33 local) => wzd(local);
 
     /// <summary>
+    /// A world point in the mesh's local coordinates, where its faces and octree lie.
+    /// </summary>
+    public Vector33 wzi(Vector33 world) => Vector33.Transform(world, transform.Inverted());
+
+    /// <summary>
     /// The scale the model matrix applies along each axis.
     /// </summary>
     public Vector33 wym() => new Vector33(transform.Row0.Xyz().Length(), transform.Row1.Xyz().Length(), transform.Row2.Xyz().Length());
