@@ -35,7 +35,7 @@ internal sealed class ImportPlacementJob : JobBase
         SetDefaultPartCount(Workspace.Stls.Where((StlModel part) => part.wej() && part.ablw() == PartState.Default).Count());
         // Replaces the workspace page layout with a fresh one built from the current plate origin
         // and size.
-        Workspace.oms(new PageLayout(Workspace.omr().wmq, Workspace.omr().wmr, Workspace.omr().wms, Workspace.omr().wmt));
+        Workspace.oms(new PageLayout(Workspace.omr().Left, Workspace.omr().Top, Workspace.omr().Width, Workspace.omr().Height));
         partIds = ids;
         // An Anchor value not listed here leaves placement at its default.
         if (how == Anchor.UserDefault)
@@ -82,7 +82,7 @@ internal sealed class ImportPlacementJob : JobBase
         {
             // Each height group starts again on an empty plate, so placed boxes from earlier
             // groups are not treated as obstacles.
-            plateBox = new BoundingBox(new Vector2(Workspace.omr().wmq, Workspace.omr().wmr), new Vector2(Workspace.omr().wmq + Workspace.omr().wms, Workspace.omr().wmr + Workspace.omr().wmt));
+            plateBox = new BoundingBox(new Vector2(Workspace.omr().Left, Workspace.omr().Top), new Vector2(Workspace.omr().Left + Workspace.omr().Width, Workspace.omr().Top + Workspace.omr().Height));
             List<BoundingBox> boxes = new List<BoundingBox>();
             List<StlModel> parts = Workspace.Stls.Where((StlModel part) => part.ablw() == PartState.Default && part.wej() && (float)Math.Round(part.ablu(), 3) == rowHeight).ToList();
             // When ids are given, only those parts are arranged; other parts of the same height

@@ -25,7 +25,7 @@ internal sealed class NestingPlanner : JobBase
         mouldRing = damo;
         lastXYAngle = bc;
         SetAngleLayers(Workspace.Stls.Count(x => x.wej() && x.ablw() == default(PartState)));
-        Workspace.oms(new PageLayout(Workspace.omr().wmq, Workspace.omr().wmr, Workspace.omr().wms, Workspace.omr().wmt));
+        Workspace.oms(new PageLayout(Workspace.omr().Left, Workspace.omr().Top, Workspace.omr().Width, Workspace.omr().Height));
         specialId = specialIds;
     }
 
@@ -141,10 +141,10 @@ internal sealed class NestingPlanner : JobBase
     private Polygon CreatePlateShape()
     {
         Polygon plate = new Polygon(SKColors.Green);
-        plate.SetHeight(Workspace.omr().wmt);
-        plate.SetWidth(Workspace.omr().wms);
-        plate.SetThickness(Workspace.omr().wmq);
-        plate.SetOpacity(Workspace.omr().wmr);
+        plate.SetHeight(Workspace.omr().Height);
+        plate.SetWidth(Workspace.omr().Width);
+        plate.SetThickness(Workspace.omr().Left);
+        plate.SetOpacity(Workspace.omr().Top);
         plate.SetShapeId(Guid.NewGuid());
         plate.SetOffset(plate.GetHeight() * plate.GetWidth());
         plate.SetLabel(StringTable.lkx(-1394798279));

@@ -28,7 +28,7 @@ public static partial class Workspace
     private static PageLayout cameraState;
     private static CanvasController toolbar;
     public static List<Annotation> Supports = new List<Annotation>();
-    public static ConcurrentDictionary<string, ContourSliceObject> CachedModels = new ConcurrentDictionary<string, ContourSliceObject>();
+    public static ConcurrentDictionary<string, ClonedObject> CachedModels = new ConcurrentDictionary<string, ClonedObject>();
     public static HashSet<string> KnownNames = new HashSet<string>();
     public static GumballManipulator ActiveSession = new GumballManipulator();
     public static bool isAutoRotate = false;
@@ -259,7 +259,7 @@ public static partial class Workspace
         }
         if (CachedModels.ContainsKey(text))
         {
-            CachedModels.TryRemove(text, out ContourSliceObject model);
+            CachedModels.TryRemove(text, out ClonedObject model);
             if (model != null)
             {
                 model.ResetAllMaterials();
