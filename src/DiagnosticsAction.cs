@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class DiagnosticsAction : ActionBase
+internal sealed class DiagnosticsAction : CommandBase
 {
     public DiagnosticsAction() : base(StringTable.Get(-1394806472))
     {
