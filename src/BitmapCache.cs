@@ -1,7 +1,7 @@
 using SkiaSharp;
 
 /// <summary>
-/// Static store of one shared SKBitmap per slot. Every slot except 013 stays null until
+/// Static store of one shared SKBitmap per slot. Every slot stays null until
 /// InitializeBitmaps runs, so getters called earlier return null. There is no locking, so reads and
 /// writes from several threads are not ordered against each other.
 /// </summary>
@@ -20,11 +20,10 @@ internal sealed class BitmapCache
 	private static SKBitmap cachedBitmap011;
 	private static SKBitmap cachedBitmap012;
 	/// <summary>
-	/// This is the only slot filled by the static initializer rather than by InitializeBitmaps. It
-	/// is built when the class is first touched and reads RenderDefaults.CornerRadius at that
-	/// moment. InitializeBitmaps never rebuilds it.
+	/// The first commit filled this slot in the static initializer with a drawing class (bjf) that
+	/// it does not hold, so it stays null; InitializeBitmaps never fills it.
 	/// </summary>
-	private static SKBitmap cachedBitmap013 = new bjf(RenderDefaults.CornerRadius).bitmap;
+	private static SKBitmap cachedBitmap013;
 	private static SKBitmap cachedBitmap014;
 	private static SKBitmap cachedBitmap015;
 	private static SKBitmap cachedBitmap016;
@@ -1629,185 +1628,60 @@ internal sealed class BitmapCache
 		// length. If RenderDefaults.CornerRadius changes later, only a new call picks it up.
 		int size = RenderDefaults.CornerRadius;
 		// Slots 174 to 177 use a fixed 24 pixels and ignore size.
-		cachedBitmap174 = new zc(24).bitmap;
-		cachedBitmap175 = new gw(24).bitmap;
-		cachedBitmap176 = new boc(24).bitmap;
 		cachedBitmap177 = new ShadedTriangleIcon(24).bitmap;
 		// Slots 170 to 173 use a fixed 150 pixels and ignore size.
 		cachedBitmap170 = new StrokePatternRecipe(150).bitmap;
-		cachedBitmap171 = new vi(150).bitmap;
-		cachedBitmap172 = new go(150).bitmap;
-		cachedBitmap173 = new afu(150).bitmap;
 		// Slots 167 to 169 use a fixed 32 pixels and ignore size.
-		cachedBitmap167 = new aks(32).bitmap;
 		cachedBitmap168 = new TriangleScene(32).bitmap;
 		cachedBitmap169 = new CrosshairDrawable(32).bitmap;
-		cachedBitmap166 = new blk(size).bitmap;
-		cachedBitmap162 = new bhw(size).bitmap;
-		cachedBitmap163 = new gx(size).bitmap;
-		cachedBitmap164 = new akx(size).bitmap;
-		cachedBitmap165 = new jj(size).bitmap;
-		cachedBitmap161 = new gr(size).bitmap;
-		cachedBitmap159 = new aws(size).bitmap;
 		cachedBitmap160 = new ArcLineTriangleOverlay(size).bitmap;
-		cachedBitmap157 = new bpy(size).bitmap;
 		cachedBitmap158 = new WaveIcon(size).bitmap;
 		cachedBitmap153 = new PolygonShapeDrawer(size).bitmap;
-		cachedBitmap154 = new abr(size).bitmap;
-		cachedBitmap155 = new GoldShapeScene(size).bitmap;
-		cachedBitmap149 = new qk(size).bitmap;
 		cachedBitmap150 = new DemoShapesScene(size).bitmap;
-		cachedBitmap151 = new hb(size).bitmap;
 		cachedBitmap152 = new CurveDemo(size).bitmap;
-		cachedBitmap156 = new zt(size).bitmap;
 		// Unlike the other slots, this one is a blank size-by-size bitmap and is not drawn by a
 		// recipe. Passing false for isOpaque gives it an alpha channel.
 		cachedBitmap001 = new SKBitmap(size, size, false);
-		cachedBitmap145 = new aua(size).bitmap;
-		cachedBitmap146 = new ajl(size).bitmap;
-		cachedBitmap147 = new bac(size).bitmap;
-		cachedBitmap148 = new brv(size).bitmap;
-		cachedBitmap002 = new afq(size).bitmap;
-		cachedBitmap003 = new bqw(size).bitmap;
-		cachedBitmap005 = new SquareSample(size).bitmap;
-		cachedBitmap136 = new fy(size).bitmap;
-		cachedBitmap119 = new bjo(size).bitmap;
-		cachedBitmap121 = new aqn(size).bitmap;
 		cachedBitmap120 = new DodgerBlueScene(size).bitmap;
 		cachedBitmap122 = new GoldTriangleSign(size).bitmap;
-		cachedBitmap123 = new ix(size).bitmap;
-		cachedBitmap124 = new anu(size).bitmap;
 		cachedBitmap125 = new SymbolDrawing(size).bitmap;
-		cachedBitmap126 = new blj(size).bitmap;
-		cachedBitmap127 = new aqw(size).bitmap;
-		cachedBitmap128 = new bio(size).bitmap;
-		cachedBitmap129 = new aek(size).bitmap;
-		cachedBitmap130 = new boy(size).bitmap;
-		cachedBitmap109 = new akd(size).bitmap;
 		cachedBitmap110 = new CrossIcon(size).bitmap;
-		cachedBitmap111 = new aga(size).bitmap;
-		cachedBitmap112 = new hp(size).bitmap;
-		cachedBitmap113 = new xm(size).bitmap;
-		cachedBitmap114 = new TriangleSample(size).bitmap;
 		cachedBitmap115 = new ArcSceneSetup(size).bitmap;
-		cachedBitmap116 = new la(size).bitmap;
-		cachedBitmap096 = new ann(size).bitmap;
-		cachedBitmap098 = new fs(size).bitmap;
-		cachedBitmap097 = new zl(size).bitmap;
-		cachedBitmap100 = new qi(size).bitmap;
 		cachedBitmap101 = new CircleMarkerOverlay(size).bitmap;
-		cachedBitmap099 = new abb(size).bitmap;
 		cachedBitmap106 = new GreenCrossStamp(size).bitmap;
 		cachedBitmap107 = new RedCrossStamp(size).bitmap;
-		cachedBitmap104 = new bdm(size).bitmap;
 		cachedBitmap105 = new TriangleArtwork(size).bitmap;
 		cachedBitmap108 = new LogoDrawer(size).bitmap;
-		cachedBitmap117 = new xt(size).bitmap;
-		cachedBitmap118 = new ok(size).bitmap;
 		// For the Tethonware brand these slots (006, 007, 009, 010 and 012) are overwritten below,
 		// so the bitmaps built here are then never read from their slots.
 		cachedBitmap006 = new WaveRecipe(size).bitmap;
 		cachedBitmap008 = new TitleDrawing(size).bitmap;
-		cachedBitmap009 = new sm(size).bitmap;
-		cachedBitmap007 = new bap(size).bitmap;
-		cachedBitmap010 = new jh(size).bitmap;
-		cachedBitmap011 = new bar(size).bitmap;
-		cachedBitmap012 = new ln(size).bitmap;
 		// Slots 014 to 018 are the sources for the brand aliasing below. They must be assigned
 		// before the switch runs.
-		cachedBitmap014 = new fx(size).bitmap;
 		cachedBitmap016 = new DefaultLayout(size).bitmap;
 		cachedBitmap015 = new BackdropScene(size).bitmap;
-		cachedBitmap017 = new ka(size).bitmap;
 		cachedBitmap018 = new SceneSetup(size).bitmap;
-		cachedBitmap019 = new zd(size).bitmap;
-		cachedBitmap020 = new bej(size).bitmap;
-		cachedBitmap021 = new bid(size).bitmap;
-		cachedBitmap022 = new bin(size).bitmap;
-		cachedBitmap023 = new bgp(size).bitmap;
-		cachedBitmap024 = new bfi(size).bitmap;
-		cachedBitmap025 = new kc(size).bitmap;
-		cachedBitmap026 = new aei(size).bitmap;
-		cachedBitmap027 = new adt(size).bitmap;
-		cachedBitmap028 = new xg(size).bitmap;
 		cachedBitmap029 = new PolygonSamples(size).bitmap;
 		cachedBitmap030 = new GridPainter2(size).bitmap;
-		cachedBitmap031 = new gk(size).bitmap;
-		cachedBitmap032 = new aeg(size).bitmap;
 		cachedBitmap033 = new SixRectangleIcon(size).bitmap;
-		cachedBitmap034 = new bab(size).bitmap;
-		cachedBitmap035 = new bfj(size).bitmap;
-		cachedBitmap036 = new bjk(size).bitmap;
-		cachedBitmap037 = new blz(size).bitmap;
-		cachedBitmap038 = new bgz(size).bitmap;
-		cachedBitmap039 = new awm(size).bitmap;
-		cachedBitmap040 = new bqo(size).bitmap;
-		cachedBitmap041 = new baj(size).bitmap;
-		cachedBitmap042 = new bly(size).bitmap;
 		cachedBitmap043 = new DefaultPlateLayout(size).bitmap;
-		cachedBitmap044 = new om(size).bitmap;
 		cachedBitmap045 = new CircleLineIcon(size).bitmap;
-		cachedBitmap046 = new bdb(size).bitmap;
 		cachedBitmap047 = new GridPainter(size).bitmap;
-		cachedBitmap048 = new ahw(size).bitmap;
 		cachedBitmap049 = new BoxIconDrawer(size).bitmap;
 		cachedBitmap050 = new DefaultSketch(size).bitmap;
 		cachedBitmap051 = new GuideOverlay(size).bitmap;
 		cachedBitmap052 = new SupportIcon(size).bitmap;
-		cachedBitmap053 = new uu(size).bitmap;
-		cachedBitmap054 = new adg(size).bitmap;
-		cachedBitmap055 = new bai(size).bitmap;
-		cachedBitmap056 = new yo(size).bitmap;
-		cachedBitmap057 = new xn(size).bitmap;
 		cachedBitmap058 = new DefaultSeedLayout(size).bitmap;
 		cachedBitmap059 = new ThreePointDiagram(size).bitmap;
-		cachedBitmap060 = new gv(size).bitmap;
-		cachedBitmap061 = new hm(size).bitmap;
-		cachedBitmap062 = new pt(size).bitmap;
-		cachedBitmap063 = new bdj(size).bitmap;
-		cachedBitmap064 = new aeq(size).bitmap;
 		cachedBitmap065 = new MarkerScene(size).bitmap;
 		cachedBitmap066 = new BlackOutline(size).bitmap;
-		cachedBitmap067 = new apv(size).bitmap;
 		cachedBitmap068 = new SprueIconPainter(size).bitmap;
-		cachedBitmap069 = new bkd(size).bitmap;
-		cachedBitmap070 = new ard(size).bitmap;
-		cachedBitmap071 = new awl(size).bitmap;
-		cachedBitmap072 = new bat(size).bitmap;
-		cachedBitmap073 = new jm(size).bitmap;
-		cachedBitmap074 = new afm(size).bitmap;
 		cachedBitmap075 = new GlyphOverlay(size).bitmap;
-		cachedBitmap078 = new kj(size).bitmap;
-		cachedBitmap076 = new aea(size).bitmap;
-		cachedBitmap077 = new bjm(size).bitmap;
-		cachedBitmap079 = new awg(size).bitmap;
-		cachedBitmap080 = new aob(size).bitmap;
-		cachedBitmap081 = new awb(size).bitmap;
-		cachedBitmap082 = new boh(size).bitmap;
 		cachedBitmap083 = new ShapesScene(size).bitmap;
 		cachedBitmap084 = new ShapeSampleScene(size).bitmap;
-		cachedBitmap085 = new bjx(size).bitmap;
-		cachedBitmap086 = new aze(size).bitmap;
-		cachedBitmap087 = new abo(size).bitmap;
-		cachedBitmap088 = new atz(size).bitmap;
-		cachedBitmap089 = new ho(size).bitmap;
-		cachedBitmap090 = new aky(size).bitmap;
-		cachedBitmap091 = new bqp(size).bitmap;
-		cachedBitmap092 = new yu(size).bitmap;
-		cachedBitmap093 = new iw(size).bitmap;
-		cachedBitmap094 = new bpc(size).bitmap;
-		cachedBitmap095 = new fu(size).bitmap;
-		cachedBitmap131 = new bmd(size).bitmap;
 		cachedBitmap132 = new RectangleArtwork(size).bitmap;
-		cachedBitmap133 = new adi(size).bitmap;
-		cachedBitmap134 = new bfr(size).bitmap;
-		cachedBitmap135 = new bas(size).bitmap;
 		cachedBitmap137 = new WireframeScene(size).bitmap;
 		cachedBitmap138 = new WaveArcDrawable(size).bitmap;
-		cachedBitmap139 = new ge(size).bitmap;
-		cachedBitmap140 = new bld(size).bitmap;
-		cachedBitmap141 = new bso(size).bitmap;
-		cachedBitmap142 = new zy(size).bitmap;
 		cachedBitmap143 = new GradientLinesScene(size).bitmap;
 		cachedBitmap144 = new GridDiagram(size).bitmap;
 		// Brands with no case here, as well as FENVATO and Formosa, keep the bitmaps built above
@@ -1830,6 +1704,5 @@ internal sealed class BitmapCache
 		}
 		// This slot is built after the switch and is not part of any alias, so every brand gets
 		// its own bitmap here.
-		cachedBitmap004 = new mn(size).bitmap;
 	}
 }

@@ -535,7 +535,7 @@ static class ToolBarRegistry
         if (cmds.Count == 0) return;
 
         var fuiAddCommands = new FAddCommandForm(
-            AppHost.Instance.GetOwnerForm(),
+            AppHost.Host.GetMainWindow(),
             cmds,
             fuiSettings);
 

@@ -35,6 +35,7 @@ namespace MiteZa
         ElderaLTE,
         Demo,
         Dalmero,
-        Jaltarix
+        Jaltarix,
+        Tethonware
     }
 }
