@@ -62,6 +62,8 @@ public static partial class Workspace
     public static Vector33 originOffset;
     public static Vector33 sizeDelta;
     public static Vector33 sizeRounded;
+    // The direction the 3D view looks along, from the eye to its target (looking down by default).
+    public static Vector33 CameraDirection = -Vector33.UnitZ;
     public static float ScaleFactor;
     public static float snapDistance = 0.1f;
     public static bool ShowGrid;
@@ -1756,26 +1758,26 @@ public static partial class Workspace
         }
         if (!isSliceActive)
         {
-            AppHost.GetClock().Disable(Capability.LowerClipPlane);
-            AppHost.GetClock().Disable(Capability.UpperClipPlane);
+            AppHost.GetClock().Disable(Capability.ClipDistance0);
+            AppHost.GetClock().Disable(Capability.ClipDistance1);
         }
     }
 
     public static void ClearSlicePlanes()
     {
-        AppHost.GetClock().Disable(Capability.LowerClipPlane);
-        AppHost.GetClock().Disable(Capability.UpperClipPlane);
+        AppHost.GetClock().Disable(Capability.ClipDistance0);
+        AppHost.GetClock().Disable(Capability.ClipDistance1);
     }
 
     public static void ShowSlicePlanes()
     {
         if (hasLowerSlice)
         {
-            AppHost.GetClock().Enable(Capability.LowerClipPlane);
+            AppHost.GetClock().Enable(Capability.ClipDistance0);
         }
         if (hasUpperSlice)
         {
-            AppHost.GetClock().Enable(Capability.UpperClipPlane);
+            AppHost.GetClock().Enable(Capability.ClipDistance1);
         }
     }
 }
