@@ -107,7 +107,7 @@ sealed class HollowJob : JobBase, ISessionScope, IDisposable
                 }
                 if (this.removeOpenings)
                 {
-                    inner = Simplifier.yal(inner, this.openingSize, true);
+                    inner = Simplifier.Reduce(inner, this.openingSize, true);
                 }
                 if (this.mjs)
                 {

@@ -323,7 +323,7 @@ internal sealed class MarchingCubesMesher2
         ScratchBuffers scratch = new ScratchBuffers();
         Vector34[] edgeVertices = new Vector34[12];
         this.VertexCount = 0;
-        this.Triangles = new ConcurrentBag<Triangle4>();
+        this.Triangles = new ConcurrentBag<FaceIndices>();
         this.VertexIndices = new Dictionary<Vector34, int>();
         int layerIndex = 0;
         int lastLayer = -1;
@@ -553,7 +553,7 @@ internal sealed class MarchingCubesMesher2
         worker.OriginY = (double)this.GetOrigin().dje_zN2R629XJ_ejd;
         worker.OriginZ = (double)this.GetOrigin().dje_zGEG3GU5L_ejd;
         this.VertexCount = 0;
-        this.Triangles = new ConcurrentBag<Triangle4>();
+        this.Triangles = new ConcurrentBag<FaceIndices>();
         this.VertexIndices = new Dictionary<Vector34, int>();
         List<Slab> slabs = new List<Slab>();
         SortedDictionary<float, List<List<Edge2>>> sortedLayers = new SortedDictionary<float, List<List<Edge2>>>(this.GetVolume().kza());
@@ -630,11 +630,11 @@ internal sealed class MarchingCubesMesher2
         mesh.wxe(new Triangle3[this.Triangles.Count]);
         mesh.wyd();
         int triangleIndex = 0;
-        foreach (Triangle4 triangle in this.Triangles)
+        foreach (FaceIndices triangle in this.Triangles)
         {
-            mesh.wxd()[triangleIndex].Vertices[0] = triangle.dje_z8MWMKZ93_ejd;
-            mesh.wxd()[triangleIndex].Vertices[1] = triangle.dje_zN2R629XJ_ejd;
-            mesh.wxd()[triangleIndex].Vertices[2] = triangle.dje_zGEG3GU5L_ejd;
+            mesh.wxd()[triangleIndex].Vertices[0] = triangle.A;
+            mesh.wxd()[triangleIndex].Vertices[1] = triangle.B;
+            mesh.wxd()[triangleIndex].Vertices[2] = triangle.C;
             triangleIndex++;
         }
         mesh.wyo(null);
@@ -830,7 +830,7 @@ internal sealed class MarchingCubesMesher2
                 Vector33 pointC = new Vector33((float)edgeVertices[edgeC].dje_z8MWMKZ93_ejd, (float)edgeVertices[edgeC].dje_zN2R629XJ_ejd, (float)edgeVertices[edgeC].dje_zGEG3GU5L_ejd);
                 if (!(pointA == pointC) || !(pointA == pointB) || !(pointC == pointB))
                 {
-                    this.Triangles.Add(new Triangle4(indexA, indexB, indexC));
+                    this.Triangles.Add(new FaceIndices(indexA, indexB, indexC));
                     added++;
                 }
             }
@@ -907,7 +907,7 @@ internal sealed class MarchingCubesMesher2
         return result;
     }
 
-    public ConcurrentBag<Triangle4> Triangles = new ConcurrentBag<Triangle4>();
+    public ConcurrentBag<FaceIndices> Triangles = new ConcurrentBag<FaceIndices>();
 
     public float IsoLevel;
 

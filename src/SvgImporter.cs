@@ -190,7 +190,7 @@ internal sealed class SvgImporter : ObjectImporter
             if (simplify)
             {
                 // Reduces the mesh with the configured target, which defaults to 80.
-                mesh = Simplifier.yal(mesh, simplifyLevel, true);
+                mesh = Simplifier.Reduce(mesh, simplifyLevel, true);
             }
             StlModel model = new StlModel(GetShape().weh() + StringTable.GetString(-1394773396));
             model.wel().Add(mesh);
