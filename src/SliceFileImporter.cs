@@ -425,12 +425,12 @@ internal sealed class SliceFileImporter : ObjectImporter
                     string q = string.Format(ResourceStrings.LayerThicknessMismatch(),
                         resin.GetLayerThickness(),
                         Workspace.GetActiveProfile().LayerThickness);
-                    // The active profile changes only if the user confirms, and the job is then
-                    // recalculated with the new thickness.
+                    // The active profile changes only if the user confirms, and the settings are
+                    // then saved with the new thickness.
                     if (AppHost.GetTheme().Validate(q, ResourceStrings.LayerThicknessCaption()))
                     {
                         Workspace.GetActiveProfile().LayerThickness = resin.GetLayerThickness();
-                        PrintJob.Recalculate(Workspace.GetCurrentJob(), string.Empty);
+                        PrintJob.SaveSettings(Workspace.GetSettings(), string.Empty);
                     }
                 }
             }

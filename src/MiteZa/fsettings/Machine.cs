@@ -226,9 +226,9 @@ namespace MiteZa.fsettings
         /// <summary>
         /// Millimetres per pixel in X and Y; for example 120 mm over 1920 pixels gives 0.0625.
         /// </summary>
-        public Vector33 GetPixelSize()
+        public Vector2 GetPixelSize()
         {
-            return new Vector33(SizeX / PixelsX, SizeY / PixelsY, 0f);
+            return new Vector2(SizeX / PixelsX, SizeY / PixelsY);
         }
 
         /// <summary>
