@@ -164,7 +164,7 @@ public sealed class BusyProgressDialog : System.Windows.Forms.Form, IPrinterInfo
 			logoPictureBox.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
 			// The logo is scaled to 37x37 to match the picture box size set in
 			// InitializeComponent.
-			logoPictureBox.Image = ControlHelper.vai(RenderDefaults.GetLogoImage(), 37, 37);
+			logoPictureBox.Image = ControlHelper.ToScaledBitmap(RenderDefaults.GetLogoImage(), 37, 37);
 		}
 		else
 		{

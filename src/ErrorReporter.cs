@@ -92,7 +92,7 @@ internal sealed class ErrorReporter
                 // Nothing is reset here, so lastException and the dialog remain for another try.
                 if (AppHost.GetTheme() is { } theme)
                 {
-                    theme.ShowError(ResourceStrings.UploadFailed());
+                    theme.Delete(ResourceStrings.UploadFailed());
                 }
             }
         }
@@ -116,7 +116,7 @@ internal sealed class ErrorReporter
                 t.SetSourceName(
                     StringTable.GetString(-1394790783) + ArgumentQuoter.FormatDate(DateTime.UtcNow) +
                     StringTable.GetString(-1394768310) + exceptionID + StringTable.GetString(-1394790796));
-                if (t.Confirm())
+                if (t.ShowDialog())
                 {
                     // FileMode.Create overwrites an existing file of that name.
                     using (var fileStream = new FileStream(t.GetSourceName(), FileMode.Create))

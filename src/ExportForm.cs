@@ -241,7 +241,7 @@ public sealed class ExportForm : Form, DocumentView, IFormHost
     }
 
     /// <inheritdoc />
-    public string GetSelectedItem()
+    public string GetServerName()
     {
         // Returns null for an empty list rather than an empty string.
         if ( comboBoxItems.Items.Count == 0 )

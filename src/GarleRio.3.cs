@@ -321,7 +321,7 @@ internal static class FileImportExport
         if (ProjectFileBase.CountFilteredStls(selectedOnly) == 0)
         {
             AppHost.GetTheme().ShowWarning(ResourceStrings.hgq());
-            ToolBarRegistry.Shell.suh = false;
+            ToolBarRegistry.StlLinkTool.ExportPending = false;
             return;
         }
         string text = Path.GetExtension(path).ToLower();
@@ -343,7 +343,7 @@ internal static class FileImportExport
             StringTable.lkx(-1394830658)
         }.Contains(text) && ProjectFileBase.HasLinkedItemOfKind(selectedOnly) && !AppHost.GetTheme().Validate(ResourceStrings.gtt(), ResourceStrings.igx(), MessageKind.bai))
         {
-            ToolBarRegistry.Shell.suh = false;
+            ToolBarRegistry.StlLinkTool.ExportPending = false;
             return;
         }
         ProjectFileBase exporter = null;
@@ -451,10 +451,10 @@ internal static class FileImportExport
             }
             // Consumes the flag set on the export path; the shown failure branches of ExportFile
             // clear it without calling this follow-up.
-            if (ToolBarRegistry.Shell.suh)
+            if (ToolBarRegistry.StlLinkTool.ExportPending)
             {
-                ToolBarRegistry.Shell.suh = false;
-                ToolBarRegistry.Shell.suj();
+                ToolBarRegistry.StlLinkTool.ExportPending = false;
+                ToolBarRegistry.StlLinkTool.LaunchViewer();
             }
         });
     }

@@ -41,6 +41,8 @@ public interface INanoDlpSettings : IInteractive, IFormHost
     void SetVisible(bool value);
     void SetRetryEnabled(bool value);
     void AddLoaded(EventHandler handler);
+    void AddShown(EventHandler handler);
+    void AddClosed(EventHandler handler);
     void RemoveLoaded(EventHandler handler);
     void SetLogging(bool value);
     void SetVerbose(bool value);

@@ -33,6 +33,8 @@ public sealed class ProfileSelectionForm : FormBase, INanoDlpSettings, IInteract
     public void SetVisible(bool value) { GB_Printer.Enabled = value; foreach (Control item in GB_Printer.Controls) item.Enabled = value; }
     public void AddLoaded(EventHandler value) => BTN_Printing.Click += value;
     public void RemoveLoaded(EventHandler value) => BTN_Printing.Click -= value;
+    public void AddShown(EventHandler value) => Shown += value;
+    public void AddClosed(EventHandler value) => Closed += value;
     public void SetRetryEnabled(bool value) => BTN_Printing.Enabled = value;
     public string GetDescription() => TB_Filename.Text;
     public void SetDescription(string value) => TB_Filename.Text = value;

@@ -25,17 +25,17 @@ internal sealed class StlLinkTool : CommandBase {
         if (string.IsNullOrEmpty(path)) {
             if (AppHost.GetTheme().Validate(ResourceStrings.hyk(), ResourceStrings.hss())) {
                 FilePicker picker = new FilePicker(AppHost.Host.GetBoxService());
-                picker.yky();
-                if (string.IsNullOrEmpty(picker.ykx())) {
+                picker.ApplySelection();
+                if (string.IsNullOrEmpty(picker.GetSelectedText())) {
                     return;
                 }
 
                 // The chosen program is stored with Stl as its file type, so later runs skip the
                 // prompt.
-                Workspace.onk().StlLinkPath = picker.ykx();
+                Workspace.onk().StlLinkPath = picker.GetSelectedText();
                 Workspace.onk().StlLinkFileType = MiteZa.fsettings.StlLinkTyp.Stl;
                 PrintJob.puz(Workspace.onv(), string.Empty);
-                path = picker.ykx();
+                path = picker.GetSelectedText();
             } else {
                 return;
             }

@@ -25,7 +25,7 @@ internal sealed class UdpUploadSection : CommandBase
     public void UploadSliceJob(string fileName) {
         
         // The feature switch is checked before any client or controller is built.
-        if (Workspace.GetAppSettings().SectionUdpUpload == false) {
+        if (Workspace.GetMachine().SectionUdpUpload == false) {
             AppHost.GetTheme().ShowMessage(ResourceStrings.GetFeatureDisabledMessage());
             return;
         }
@@ -33,7 +33,7 @@ internal sealed class UdpUploadSection : CommandBase
         IReportWriter report = AppHost.Diagnostics;
         DocumentView view = AppHost.Host.GetRemoteSettingsView();
         // Server port comes first, then client port, both read from app settings.
-        var client = new UdpPrinterClient(Workspace.GetAppSettings().UdpServerPort, Workspace.GetAppSettings().UdpClientPort);
+        var client = new UdpPrinterClient(Workspace.GetMachine().UdpServerPort, Workspace.GetMachine().UdpClientPort);
         var controller = new DocumentController(report, view, client, fileName);
         controller.Refresh();
     }

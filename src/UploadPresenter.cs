@@ -32,9 +32,9 @@ internal sealed class UploadPresenter
 			printer.SetName(printer.GetName().Replace(StringTable.GetString(-1394825765), RenderDefaults.GetVendorText()).Replace(StringTable.GetString(-1394825983), RenderDefaults.GetVendorText()));
 		}
 		SetFilePath(path);
-		printer.SetIpAddress(Workspace.GetMachine().NanoDLPIPAddress);
+		printer.SetDescription(Workspace.GetMachine().NanoDLPIPAddress);
 		// This job name is later URL-escaped and sent as the upload name.
-		printer.SetToken(Annotation.FormatJobName(Workspace.GetPrintProfile(), Workspace.GetMachine(), Workspace.GetScene().GetObjectCount()));
+		printer.SetToken(Annotation.FormatJobName(Workspace.GetPrintProfile(), Workspace.GetMachine(), Workspace.Stls.Count));
 		printer.SetApiKey(string.Empty);
 		// RefreshProfiles returns at its first await, so UpdateControls below runs before profiles
 		// arrive and again once they have loaded.
@@ -44,7 +44,7 @@ internal sealed class UploadPresenter
 		printer.AddClosed(new EventHandler(OnClosed));
 		printer.AddStarted(new EventHandler(OnRefreshRequested));
 		printer.AddConnected(new EventHandler(OnProfileChanged));
-		printer.AddUploadRequested(new EventHandler(OnUploadRequested));
+		printer.AddLoaded(new EventHandler(OnUploadRequested));
 	}
 
 	public string GetFilePath()
@@ -69,7 +69,7 @@ internal sealed class UploadPresenter
 
 	public void Refresh()
 	{
-		_printer.RefreshView();
+		_printer.ShowDialog();
 	}
 
 	private async void RefreshProfiles()
@@ -141,7 +141,7 @@ internal sealed class UploadPresenter
 		if (string.IsNullOrEmpty(GetFilePath()))
 		{
 			_printer.SetCompression(false);
-			_printer.SetSliceEnabled(true);
+			_printer.SetAutoSync(true);
 			return;
 		}
 		_printer.SetEnabled(true);
@@ -252,7 +252,7 @@ internal sealed class UploadPresenter
 		_printer.SetRetryEnabled(true);
 		_printer.SetLogging(true);
 		AppHost.GetTheme().ShowMessage(ResourceStrings.UploadDoneTitle(), ResourceStrings.UploadDoneText());
-		_printer.CloseView();
+		_printer.Close();
 	}
 
 	private void PrepareAndUpload(NanoDLPProfile profile, string serverUrl, string escapedName)
@@ -291,7 +291,7 @@ internal sealed class UploadPresenter
 			exportSlcSettings.SeperateFiles = false;
 			exportSlcSettings.LayerThickness = layerThickness;
 			string slcPath = AppHost.BuildDataPath() + StringTable.GetString(-1394776349);
-			new SlcExportJob((StatusCallback)null, new LogMessageHandler(OnSliceProgress), slcPath, exportSlcSettings, _printer.IsBusy()).Export(true);
+			new SlcExportJob((StatusCallback)null, new LogMessageHandler(OnSliceProgress), slcPath, exportSlcSettings, _printer.IsBusy()).Start(true);
 			array = File.ReadAllBytes(slcPath);
 			fileName = StringTable.GetString(-1394776365);
 			SetStatus(string.Empty);

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Text;
 

@@ -375,9 +375,9 @@ internal sealed class ExportToProgramAction : CommandBase
 	public ExportToProgramAction()
 		: base("ctb exporter")
 	{
-		SetStatusText("double click item to select");
+		SetDescription("double click item to select");
 		SetToolTip("double click item to select");
-		SetShowImageList(true);
+		SetIsExpanded(true);
 	}
 
 	protected override void OnExecute(EventArgs e)
@@ -387,7 +387,7 @@ internal sealed class ExportToProgramAction : CommandBase
 		if (e is ExportCompletedEventArgs)
 		{
 			ExportCompletedEventArgs args = (ExportCompletedEventArgs)e;
-			ToolBarRegistry.Shell.Open(args.GetOutputPath().ToString());
+			ProcessLauncher.Launch(args.GetOutputPath().ToString(), null);
 		}
 	}
 
@@ -418,7 +418,7 @@ internal sealed class ExportToProgramAction : CommandBase
 		// load, it stays visible but empty.
 		if (files.Count == 0)
 		{
-			SetImageListVisible(false);
+			SetIsExpanded(false);
 		}
 		return list;
 	}

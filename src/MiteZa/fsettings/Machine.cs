@@ -106,6 +106,7 @@ namespace MiteZa.fsettings
         public string HttpUploadParamName { get; set; }
         public string HttpUploadParamFileName { get; set; }
         public bool HttpUploadStartAfterSlicing { get; set; }
+        public bool SectionUdpUpload { get; set; }
         public int UdpServerPort { get; set; }
         public int UdpClientPort { get; set; }
         public bool UdpUploadStartAfterSlicing { get; set; }
