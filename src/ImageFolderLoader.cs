@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using SkiaSharp;
 
@@ -21,5 +22,14 @@ internal sealed class ImageFolderLoader : IImageLoader
     public byte[] LoadBytes(string p0)
     {
         return File.ReadAllBytes(Path.Combine(folder, p0));
+    }
+
+    /// <summary>
+    /// The files of a subfolder, by full path; none when the subfolder does not exist.
+    /// </summary>
+    public List<string> GetFiles(string p0)
+    {
+        string path = Path.Combine(folder, p0);
+        return Directory.Exists(path) ? new List<string>(Directory.GetFiles(path)) : new List<string>();
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using SkiaSharp;
 
 /// <summary>
@@ -25,4 +26,6 @@ internal interface IImageLoader
     SKBitmap LoadBitmap(string p0);
 
     byte[] LoadBytes(string p0);
+
+    List<string> GetFiles(string p0);
 }

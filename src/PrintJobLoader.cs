@@ -184,7 +184,7 @@ internal sealed class PrintJobLoader : ObjectImporter
             AddResultMessage("Error: Load Project File: " + e.Message + System.Environment.NewLine);
             return (false);
         }
-        GetJob().yua();
+        GetJob().EnsurePrintParameters();
         return (true);
     }
 
@@ -200,9 +200,9 @@ internal sealed class PrintJobLoader : ObjectImporter
                 SetDocument((new ModelDocument2(null, null, FilePath)));
                 GetDocument().Start(true);
                 // Restored models are added to SkippedObjects as well as the model list.
-                foreach (StlModel stl in GetDocument().sin)
+                foreach (StlModel stl in GetDocument().ImportedObjects)
                 {
-                    sin.Add(stl);
+                    ImportedObjects.Add(stl);
                     SkippedObjects.Add(stl);
                 }
                 foreach (FLinkedCopy copy in GetDocument().LinkedCopies)
@@ -261,7 +261,7 @@ internal sealed class PrintJobLoader : ObjectImporter
                 try
                 {
                     modelParams = (ModelInfo)JsonSerializer.Deserialize(modelString, typeof(ModelInfo), JsonOptionsFactory.CreateOptions());
-                    modelParams.jle = model;
+                    modelParams.localPath = model;
                     PrintJobLoader.GetModelInfos().Add(modelParams);
                 }
                 catch (Exception e)
@@ -274,8 +274,8 @@ internal sealed class PrintJobLoader : ObjectImporter
                     StlModel stl = ReadStlModel(stlPath, modelParams.name);
                     // A mesh whose weh() value matches one already in the list, including one
                     // restored from the saved document, is not added a second time.
-                    if (sin.Count(a => a.weh() == stl.weh()) == 0)
-                        sin.Add(stl);
+                    if (ImportedObjects.Count(a => a.weh() == stl.weh()) == 0)
+                        ImportedObjects.Add(stl);
                 }
             }
         }
@@ -328,8 +328,8 @@ internal sealed class PrintJobLoader : ObjectImporter
                 if (enp != null)
                     Workspace.ont(enp);
             }
-            if (Workspace.ons() != null)
-                Workspace.ons().CriticalAngle = placeparams.criticalOverhangAngle_degree;
+            if (Workspace.GetSupportProfile() != null)
+                Workspace.GetSupportProfile().CriticalAngle = placeparams.criticalOverhangAngle_degree;
             bool autoorient = placeparams.optimizationMode.Equals("automatic");
             bool supportorient = placeparams.optimizationMode.Equals("supportOnly");
             bool minzaxis = placeparams.optimizationMode.Equals("minError");

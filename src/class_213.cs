@@ -8,6 +8,10 @@ using SkiaSharp;
 
 internal sealed class ModelExportTask : ProjectFileBase
 {
+	public ModelExportTask(StatusCallback a, LogMessageHandler d, string e, bool o) : base(a, d, e, o)
+	{
+	}
+
 	protected override void Run()
 	{
 		// Steps run in a fixed order and stop at the first one that fails. The manifest must come
@@ -109,11 +113,11 @@ internal sealed class ModelExportTask : ProjectFileBase
 				modification.Model.id = num.ToString();
 				PrintJobLoader.GetModelInfos().Add(modification.Model);
 			}
-			string text = "http://" + PrintJobLoader.GetMachineName() + ":" + PrintJobLoader.GetJob().id + "/models/" + modification.Model.id + "/model";
+			string text = "http://" + PrintJobLoader.GetMachineName() + ":" + PrintJobLoader.GetJob().ModelId + "/models/" + modification.Model.id + "/model";
 			PrintJobLoader.GetJob().models.Add(text);
 			ModelInfo info = modification.Model;
-			info.modelUri = "http://" + PrintJobLoader.GetMachineName() + ":" + PrintJobLoader.GetJob().id + "/models/" + modification.Model.id + "/model";
-			info.supportsUri = "http://" + PrintJobLoader.GetMachineName() + ":" + PrintJobLoader.GetJob().id + "/models/" + modification.Model.id + "/supports/contours.bin";
+			info.modelUri = "http://" + PrintJobLoader.GetMachineName() + ":" + PrintJobLoader.GetJob().ModelId + "/models/" + modification.Model.id + "/model";
+			info.supportsUri = "http://" + PrintJobLoader.GetMachineName() + ":" + PrintJobLoader.GetJob().ModelId + "/models/" + modification.Model.id + "/supports/contours.bin";
 			if (!item2.HasSupports())
 			{
 				// A model without supports gets no supports URI. This matches ExportModels, which
@@ -153,7 +157,7 @@ internal sealed class ModelExportTask : ProjectFileBase
 		ProfileRunner runner = new ProfileRunner(null, null, PrintJobLoader.CreateWorkFolder(), false);
 		try
 		{
-			runner.Run(true);
+			runner.Start(true);
 		}
 		catch (Exception ex)
 		{
@@ -394,14 +398,14 @@ internal sealed class ExportToProgramAction : CommandBase
 	public override List<PreviewItem> GetCommandItems()
 	{
 		List<PreviewItem> list = new List<PreviewItem>();
-		List<string> files = AppHost.GetImageStore().GetFiles("output");
+		List<string> files = AppHost.GetNavigator().GetFiles("output");
 		foreach (string item in files)
 		{
 			// A file that fails to load is logged and skipped, so one bad image does not stop the
 			// list.
 			try
 			{
-				SKBitmap thumbnail = AppHost.GetImageStore().LoadBitmap(item);
+				SKBitmap thumbnail = AppHost.GetNavigator().LoadBitmap(item);
 				string text = Path.GetFileName(item);
 				PreviewItem previewItem = new PreviewItem();
 				previewItem.Thumbnail = thumbnail;
