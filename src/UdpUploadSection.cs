@@ -32,7 +32,7 @@ internal sealed class UdpUploadSection : CommandBase
 
         IReportWriter report = AppHost.Diagnostics;
         DocumentView view = AppHost.Host.GetRemoteSettingsView();
-        // Server port comes first, then client port, both read from app settings.
+        // Server port comes first, then client port, both read from the machine.
         var client = new UdpPrinterClient(Workspace.GetMachine().UdpServerPort, Workspace.GetMachine().UdpClientPort);
         var controller = new DocumentController(report, view, client, fileName);
         controller.Refresh();

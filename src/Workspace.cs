@@ -28,7 +28,7 @@ public static partial class Workspace
     private static PageLayout cameraState;
     private static CanvasController toolbar;
     public static List<Annotation> Supports = new List<Annotation>();
-    public static ConcurrentDictionary<string, ContourSliceObject> CachedModels = new ConcurrentDictionary<string, ContourSliceObject>();
+    public static ConcurrentDictionary<string, ClonedObject> CachedModels = new ConcurrentDictionary<string, ClonedObject>();
     public static HashSet<string> KnownNames = new HashSet<string>();
     public static GumballManipulator ActiveSession = new GumballManipulator();
     public static bool isAutoRotate = false;
@@ -62,6 +62,8 @@ public static partial class Workspace
     public static Vector33 originOffset;
     public static Vector33 sizeDelta;
     public static Vector33 sizeRounded;
+    // The direction the 3D view looks along, from the eye to its target (looking down by default).
+    public static Vector33 CameraDirection = -Vector33.UnitZ;
     public static float ScaleFactor;
     public static float snapDistance = 0.1f;
     public static bool ShowGrid;
@@ -259,7 +261,7 @@ public static partial class Workspace
         }
         if (CachedModels.ContainsKey(text))
         {
-            CachedModels.TryRemove(text, out ContourSliceObject model);
+            CachedModels.TryRemove(text, out ClonedObject model);
             if (model != null)
             {
                 model.ResetAllMaterials();
@@ -1756,26 +1758,26 @@ public static partial class Workspace
         }
         if (!isSliceActive)
         {
-            AppHost.GetClock().Disable(Capability.LowerClipPlane);
-            AppHost.GetClock().Disable(Capability.UpperClipPlane);
+            AppHost.GetClock().Disable(Capability.ClipDistance0);
+            AppHost.GetClock().Disable(Capability.ClipDistance1);
         }
     }
 
     public static void ClearSlicePlanes()
     {
-        AppHost.GetClock().Disable(Capability.LowerClipPlane);
-        AppHost.GetClock().Disable(Capability.UpperClipPlane);
+        AppHost.GetClock().Disable(Capability.ClipDistance0);
+        AppHost.GetClock().Disable(Capability.ClipDistance1);
     }
 
     public static void ShowSlicePlanes()
     {
         if (hasLowerSlice)
         {
-            AppHost.GetClock().Enable(Capability.LowerClipPlane);
+            AppHost.GetClock().Enable(Capability.ClipDistance0);
         }
         if (hasUpperSlice)
         {
-            AppHost.GetClock().Enable(Capability.UpperClipPlane);
+            AppHost.GetClock().Enable(Capability.ClipDistance1);
         }
     }
 }
