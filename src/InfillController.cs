@@ -98,7 +98,7 @@ internal sealed class InfillController : BaseTool
 				Workspace.Scene.ExecuteCommand(batch, false);
 				if (Owner.modelHost.GetIsReversed())
 				{
-					ToolBarRegistry.slx.Activate();
+					ToolBarRegistry.TransparentViewCommand.Activate();
 				}
 				// FinishInfillShowTip is cleared and saved only when the dialog call returns true.
 				if (Workspace.onv().FinishInfillShowTip && AppHost.GetTheme().MatchImage(ResourceStrings.ick() + StringTable.GetString(-1394825670) + ResourceStrings.iea(), ResourceStrings.icr(), BitmapCache.GetCachedBitmap022()))

@@ -282,8 +282,8 @@ internal sealed class KeyboardController
         this.Canvas.CreateProgressBar();
         this.Canvas.RelayoutWidgets();
         this.Canvas.RefreshView();
-        ToolBarRegistry.sln.Activate();
-        ToolBarRegistry.slu.Activate();
+        ToolBarRegistry.PerspectiveViewCommand.Activate();
+        ToolBarRegistry.ShadedDisplayMode.Activate();
         this.ResetState();
         FileImportExport.ImportPendingFiles();
     }

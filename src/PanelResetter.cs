@@ -6,9 +6,9 @@ internal class PanelResetter : CommandBase
 
     public void ResetPanels()
     {
-        ToolBarRegistry.slv.SetChecked(false);
-        ToolBarRegistry.slw.SetChecked(false);
-        ToolBarRegistry.slx.SetChecked(false);
-        ToolBarRegistry.slu.SetChecked(false);
+        ToolBarRegistry.WireframeViewMode.SetChecked(false);
+        ToolBarRegistry.FilledFrameView.SetChecked(false);
+        ToolBarRegistry.TransparentViewCommand.SetChecked(false);
+        ToolBarRegistry.ShadedDisplayMode.SetChecked(false);
     }
 }

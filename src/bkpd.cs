@@ -439,7 +439,7 @@ internal sealed class PerspectiveViewCommand : SkinReset
 			}
 			target = new Vector33(sum.dje_z8MWMKZ93_ejd / Workspace.onf(), sum.dje_zN2R629XJ_ejd / Workspace.onf(), sum.dje_zGEG3GU5L_ejd / Workspace.onf());
 		}
-		ToolBarRegistry.sln.ybb(eye, target);
+		ToolBarRegistry.PerspectiveViewCommand.ybb(eye, target);
 	}
 }
 
