@@ -54,7 +54,7 @@ internal sealed class BatchPresenter : PresenterBase
 			return;
 		}
 		AppHost.GetStorage().Canvas.RelayoutWidgets();
-		ToolBarRegistry.PerspectiveViewCommand.ybb(null, null);
+		ToolBarRegistry.PerspectiveViewCommand.SetZoom(null, null);
 	}
 
 	private void OnProfileChanged(object sender, EventArgs e)
@@ -300,7 +300,7 @@ internal sealed class BatchPresenter : PresenterBase
 				abortRequested = false;
 			}
 			AppHost.GetStorage().Canvas.RelayoutWidgets();
-			ToolBarRegistry.PerspectiveViewCommand.ybb(null, null);
+			ToolBarRegistry.PerspectiveViewCommand.SetZoom(null, null);
 			AppHost.GetStorage().ScheduleCleanup(true, false);
 			client.SetTraceEnabled(false);
 			isRunning = false;

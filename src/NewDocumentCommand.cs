@@ -56,7 +56,7 @@ internal sealed class NewDocumentCommand : CommandBase
         }
 
         // Runs after either answer, and after the reset of an empty scene.
-        ToolBarRegistry.View.SetZoom(null, null);
+        ToolBarRegistry.PerspectiveViewCommand.SetZoom(null, null);
 
         return;
     }

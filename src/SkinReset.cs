@@ -1,5 +1,6 @@
 /// <summary>
-/// Unchecks every viewport display toggle on the toolbar.
+/// Base of the view-direction commands: ResetSettings unchecks all of them before one is checked,
+/// as PanelResetter does for the display modes.
 /// </summary>
 internal class SkinReset : CommandBase
 {
@@ -9,12 +10,9 @@ internal class SkinReset : CommandBase
 
     public void ResetSettings()
     {
-        ToolBarRegistry.GridOption.SetChecked(false);
-        ToolBarRegistry.ShadowOption.SetChecked(false);
-        ToolBarRegistry.WireframeOption.SetChecked(false);
-        ToolBarRegistry.AxesOption.SetChecked(false);
-        ToolBarRegistry.NormalsOption.SetChecked(false);
-        ToolBarRegistry.BoundsOption.SetChecked(false);
-        ToolBarRegistry.LabelsOption.SetChecked(false);
+        ToolBarRegistry.PerspectiveViewCommand.SetChecked(false);
+        ToolBarRegistry.RightViewSwitcher.SetChecked(false);
+        ToolBarRegistry.IsometricViewCommand.SetChecked(false);
+        ToolBarRegistry.BottomViewCommand.SetChecked(false);
     }
 }

@@ -397,6 +397,27 @@ internal sealed class PerspectiveViewCommand : SkinReset
 		}
 	}
 
+	/// <summary>
+	/// Switches to the perspective view; a given eye and target replace the camera's, as
+	/// IsometricViewCommand.ApplyIsometricView does for its view.
+	/// </summary>
+	public void SetZoom(Vector33? eye, Vector33? target)
+	{
+		ResetSettings();
+		SetChecked(true);
+		Workspace.view_mode = GumballMode.Default;
+		if (eye.HasValue)
+		{
+			Workspace.SetCameraPosition(eye.Value);
+		}
+		if (target.HasValue)
+		{
+			Workspace.SetCameraTarget(target.Value);
+		}
+		Workspace.UpdateView();
+		AppHost.GetStorage().Canvas.Redraw(true);
+	}
+
 	public void ZoomToFit(float zoom)
 	{
 		if (Workspace.onk() == null)
@@ -439,7 +460,7 @@ internal sealed class PerspectiveViewCommand : SkinReset
 			}
 			target = new Vector33(sum.dje_z8MWMKZ93_ejd / Workspace.onf(), sum.dje_zN2R629XJ_ejd / Workspace.onf(), sum.dje_zGEG3GU5L_ejd / Workspace.onf());
 		}
-		ToolBarRegistry.PerspectiveViewCommand.ybb(eye, target);
+		SetZoom(eye, target);
 	}
 }
 
@@ -464,28 +485,28 @@ internal sealed class TriangleSampleScene : SceneBase
 
 public sealed class WindowStyleNative
 {
-	public static void AddFlags(Control control, aqt flags)
+	public static void AddFlags(Control control, ListViewExStyle flags)
 	{
 		// Read-modify-write, so bits outside the given flags keep their value.
-		aqt style = (aqt)SendMessage(control.Handle, 4151, 0, 0);
+		ListViewExStyle style = (ListViewExStyle)SendMessage(control.Handle, 4151, 0, 0);
 		style |= flags;
 		SendMessage(control.Handle, 4150, 0, (int)style);
 	}
 
 	public static void SetVisualStyleFlags(Control control)
 	{
-		aqt style = (aqt)SendMessage(control.Handle, 4151, 0, 0);
+		ListViewExStyle style = (ListViewExStyle)SendMessage(control.Handle, 4151, 0, 0);
 		// 98304 is 65536 | 32768, the same two bits RemoveVisualStyleFlags clears.
-		style |= (aqt)98304;
+		style |= (ListViewExStyle)98304;
 		SendMessage(control.Handle, 4150, 0, (int)style);
 	}
 
 	public static void RemoveVisualStyleFlags(Control control)
 	{
-		aqt style = (aqt)SendMessage(control.Handle, 4151, 0, 0);
+		ListViewExStyle style = (ListViewExStyle)SendMessage(control.Handle, 4151, 0, 0);
 		// Subtracting style & bit clears that bit only when it is set and leaves the others alone.
-		style = (aqt)((int)style - (int)(style & (aqt)65536));
-		style = (aqt)((int)style - (int)(style & (aqt)32768));
+		style = (ListViewExStyle)((int)style - (int)(style & (ListViewExStyle)65536));
+		style = (ListViewExStyle)((int)style - (int)(style & (ListViewExStyle)32768));
 		SendMessage(control.Handle, 4150, 0, (int)style);
 	}
 
