@@ -11,7 +11,7 @@ using SkiaSharp;
 /// box around it in world coordinates. It is drawn with a line colour and width.
 /// The obfuscated names callers use stand beside the readable ones.
 /// </summary>
-public sealed class BoundingBox2
+public sealed partial class BoundingBox2
 {
 	private Vector33 min;
 
@@ -37,32 +37,6 @@ public sealed class BoundingBox2
 	public BoundingBox2(List<Vector33> points)
 		: this(points.Aggregate(Vector33.Min), points.Aggregate(Vector33.Max))
 	{
-	}
-
-	/// <summary>The box around the parts, with their supports and other attached objects when withSupports is set.</summary>
-	public BoundingBox2(List<StlModel> models, bool withSupports)
-		: this(Vector33.Zero, Vector33.Zero)
-	{
-		if (models.Count > 0)
-		{
-			List<BoundingBox2> boxes = models.Select(m => withSupports ? m.GetWorldBoundingBoxInclSupports() : m.GetBounds()).ToList();
-			min = boxes.Select(b => b.GetMin()).Aggregate(Vector33.Min);
-			max = boxes.Select(b => b.GetMax()).Aggregate(Vector33.Max);
-		}
-	}
-
-	/// <summary>The box around the contour points of the sliced layers, from the lowest layer's bottom to the highest layer's top.</summary>
-	public BoundingBox2(List<LayerItem> layers)
-		: this(new Vector33(float.MaxValue), new Vector33(float.MinValue))
-	{
-		foreach (LayerItem layer in layers)
-		{
-			foreach (Point2D point in layer.GetLayers().SelectMany(c => c.Points))
-			{
-				min = Vector33.Min(min, new Vector33((float)point.X, (float)point.Y, layer.GetLowerBound()));
-				max = Vector33.Max(max, new Vector33((float)point.X, (float)point.Y, layer.GetUpperBound()));
-			}
-		}
 	}
 
 	/// <summary>The eight corners in world coordinates, the lower four first, counter-clockwise from min.</summary>
