@@ -8,9 +8,9 @@ public sealed class NodeInput
 
 	public Mesh2 Profile;
 
-	public MiteZa.objects.StlModel Model;
+	public StlModel Model;
 
-	public NodeInput(MiteZa.objects.StlModel fp, Vector33 a, Vector33 b, bool edge = true, System.Nullable<SkiaSharp.SKColor> edgecolor = null, float edgewidth = 12f, string description = null, Mesh2 connectionSetting = null)
+	public NodeInput(StlModel fp, Vector33 a, Vector33 b, bool edge = true, System.Nullable<SkiaSharp.SKColor> edgecolor = null, float edgewidth = 12f, string description = null, Mesh2 connectionSetting = null)
 	{
 		Model = fp;
 		Start = a;

@@ -20,11 +20,11 @@ public sealed class PageProperties
 	private bool _hasChanges;
 	private bool _isSelected;
 	private bool _isHollow;
-	private List<AttachmentEntry> _labels;
-	private List<AttachmentEntry> _sections;
-	private List<AttachmentEntry> _items;
+	private List<SelectionTracker> _labels;
+	private List<SelectionTracker> _sections;
+	private List<SelectionTracker> _items;
 	private List<FrameEntry> _frames;
-	private List<AttachmentEntry> _pieces;
+	private List<SelectionTracker> _pieces;
 
 	public PageProperties(StlModel stl)
 	{
@@ -36,11 +36,11 @@ public sealed class PageProperties
 		SetColor(SKColors.Black);
 		SetIsSelected(stl.IsSelected());
 		SetIsHollow(stl.IsHollow());
-		SetLabels(new List<AttachmentEntry>());
-		SetSections(new List<AttachmentEntry>());
-		SetItems(new List<AttachmentEntry>());
+		SetLabels(new List<SelectionTracker>());
+		SetSections(new List<SelectionTracker>());
+		SetItems(new List<SelectionTracker>());
 		SetFrames(new List<FrameEntry>());
-		SetPieces(new List<AttachmentEntry>());
+		SetPieces(new List<SelectionTracker>());
 		// One FrameEntry per mesh. The row colour ends up as the colour of the last mesh, and
 		// stays black when the model has no meshes.
 		foreach (Mesh2 part in stl.GetMeshes())
@@ -66,38 +66,38 @@ public sealed class PageProperties
 		// mesh. This means a PieceAttachment can also appear here as well as in Pieces.
 		foreach (AttachableBase item in stl.GetAttachments().Where(x => x != null && !(x is GroupItem) && !(x is MeshAttachment) && !(x is EmptyMesh)))
 		{
-			List<AttachmentEntry> tmpList = GetLabels();
-			AttachmentEntry tmp = new AttachmentEntry();
-			tmp.SetId(item.GetId());
-			tmp.SetOwnerId(stl.GetId());
-			tmp.SetName(item.GetName());
+			List<SelectionTracker> tmpList = GetLabels();
+			SelectionTracker tmp = new SelectionTracker();
+			tmp.SetParentId(item.GetId());
+			tmp.SetTargetId(stl.GetId());
+			tmp.SetLabel(item.GetName());
 			tmpList.Add(tmp);
 		}
 		foreach (AttachableBase item in stl.GetAttachments().Where(x => x is MeshAttachment || x is EmptyMesh))
 		{
-			List<AttachmentEntry> tmpList = GetItems();
-			AttachmentEntry tmp = new AttachmentEntry();
-			tmp.SetId(item.GetId());
-			tmp.SetOwnerId(stl.GetId());
-			tmp.SetName(item.GetName());
+			List<SelectionTracker> tmpList = GetItems();
+			SelectionTracker tmp = new SelectionTracker();
+			tmp.SetParentId(item.GetId());
+			tmp.SetTargetId(stl.GetId());
+			tmp.SetLabel(item.GetName());
 			tmpList.Add(tmp);
 		}
 		foreach (AttachableBase item in stl.GetAttachments().Where(x => x is GroupItem))
 		{
-			List<AttachmentEntry> tmpList = GetSections();
-			AttachmentEntry tmp = new AttachmentEntry();
-			tmp.SetId(item.GetId());
-			tmp.SetOwnerId(stl.GetId());
-			tmp.SetName(item.GetName());
+			List<SelectionTracker> tmpList = GetSections();
+			SelectionTracker tmp = new SelectionTracker();
+			tmp.SetParentId(item.GetId());
+			tmp.SetTargetId(stl.GetId());
+			tmp.SetLabel(item.GetName());
 			tmpList.Add(tmp);
 		}
 		foreach (AttachableBase item in stl.GetAttachments().Where(x => x is PieceAttachment))
 		{
-			List<AttachmentEntry> tmpList = GetPieces();
-			AttachmentEntry tmp = new AttachmentEntry();
-			tmp.SetId(item.GetId());
-			tmp.SetOwnerId(stl.GetId());
-			tmp.SetName(item.GetName());
+			List<SelectionTracker> tmpList = GetPieces();
+			SelectionTracker tmp = new SelectionTracker();
+			tmp.SetParentId(item.GetId());
+			tmp.SetTargetId(stl.GetId());
+			tmp.SetLabel(item.GetName());
 			tmpList.Add(tmp);
 		}
 	}
@@ -116,11 +116,11 @@ public sealed class PageProperties
 		SetColor(SKColors.Black);
 		SetIsSelected(stl.IsSelected());
 		SetIsHollow(false);
-		SetLabels(new List<AttachmentEntry>());
-		SetSections(new List<AttachmentEntry>());
-		SetItems(new List<AttachmentEntry>());
+		SetLabels(new List<SelectionTracker>());
+		SetSections(new List<SelectionTracker>());
+		SetItems(new List<SelectionTracker>());
 		SetFrames(new List<FrameEntry>());
-		SetPieces(new List<AttachmentEntry>());
+		SetPieces(new List<SelectionTracker>());
 	}
 
 	public Guid GetId()
@@ -213,32 +213,32 @@ public sealed class PageProperties
 		_isHollow = a;
 	}
 
-	public List<AttachmentEntry> GetLabels()
+	public List<SelectionTracker> GetLabels()
 	{
 		return _labels;
 	}
 
-	public void SetLabels(List<AttachmentEntry> a)
+	public void SetLabels(List<SelectionTracker> a)
 	{
 		_labels = a;
 	}
 
-	public List<AttachmentEntry> GetSections()
+	public List<SelectionTracker> GetSections()
 	{
 		return _sections;
 	}
 
-	public void SetSections(List<AttachmentEntry> a)
+	public void SetSections(List<SelectionTracker> a)
 	{
 		_sections = a;
 	}
 
-	public List<AttachmentEntry> GetItems()
+	public List<SelectionTracker> GetItems()
 	{
 		return _items;
 	}
 
-	public void SetItems(List<AttachmentEntry> a)
+	public void SetItems(List<SelectionTracker> a)
 	{
 		_items = a;
 	}
@@ -253,12 +253,12 @@ public sealed class PageProperties
 		_frames = a;
 	}
 
-	public List<AttachmentEntry> GetPieces()
+	public List<SelectionTracker> GetPieces()
 	{
 		return _pieces;
 	}
 
-	public void SetPieces(List<AttachmentEntry> a)
+	public void SetPieces(List<SelectionTracker> a)
 	{
 		_pieces = a;
 	}

@@ -12,9 +12,9 @@ using System.Linq;
 internal sealed class SupportTree : IPropertyHost {
 	public List<List<EdgeLink>> Layers;
 
-	public MiteZa.objects.StlModel Store;
+	public StlModel Store;
 
-	public SupportTree(MiteZa.objects.StlModel model) {
+	public SupportTree(StlModel model) {
 		Layers = new List<List<EdgeLink>>();
 		Store = model;
 	}
@@ -38,7 +38,7 @@ internal sealed class SupportTree : IPropertyHost {
 	/// Each layer list is copied, so adding or removing edges in the copy leaves this tree's lists
 	/// unchanged.
 	/// </summary>
-	public SupportTree CloneFor(MiteZa.objects.StlModel model) {
+	public SupportTree CloneFor(StlModel model) {
 		List<EdgeLink> list = null;
 		SupportTree copy = new SupportTree(model);
 		foreach (List<EdgeLink> item in Layers) {

@@ -27,7 +27,7 @@ internal sealed class TreeSupportTool : SkinReset
 			Workspace.onu();
 			// The new ConnectedLines belongs to the first entry's model. Its start and end lists
 			// keep the order of kyg().
-			MiteZa.objects.StlModel firstt = AppHost.GetStorage().Canvas.tyi.kyg().First().Model;
+			StlModel firstt = AppHost.GetStorage().Canvas.tyi.kyg().First().Model;
 			// The suffix is one more than the existing count, so two existing ConnectedLines give
 			// 3.
 			var name = ResourceStrings.ibh() + StringTable.GetString(-1394820649) + (firstt.ably().OfType<ConnectedLines>().Count() + 1);
