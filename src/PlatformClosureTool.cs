@@ -7,7 +7,7 @@ internal sealed class PlatformClosureTool : SkinReset {
         SetImage("platform_closure.png");
         SetCategory("Supports");
         SetImage(BitmapCache.GetCachedBitmap056());
-        SetFixedSize(true);
+        SetCheckable(true);
     }
 
     protected override void OnExecute(EventArgs e) {
