@@ -374,7 +374,7 @@ internal static class FileImportExport
             // If the settings dialog is cancelled, no exporter is made and nothing runs.
             if (AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Ply, Workspace.onv().ExportPlySettings))
             {
-                exporter = new aqc(OnExportComplete, ReportExportProgress, path, (FExportPlySettings)AppHost.GetDevices().PropagateSettings(), selectedOnly);
+                exporter = new PlyExporter(OnExportComplete, ReportExportProgress, path, (FExportPlySettings)AppHost.GetDevices().PropagateSettings(), selectedOnly);
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830647)))
