@@ -292,6 +292,8 @@ public partial class StlModel : ClonedObject, IPropertyHost
         Transform(0f, 0f, z - GetMinZ());
     }
 
+    public void abnk(float z) => PlaceOnPlatform(z);
+
     /// <summary>
     /// Mirrors over the planes through the part's centre whose flags are set. An odd number of
     /// mirrors turns the faces inside out, so their winding is reversed.
@@ -408,6 +410,7 @@ public partial class StlModel : ClonedObject, IPropertyHost
 
     public StlModel getDeepClone() => duplicate();
     public BoundingBox2 getBoundary() => GetBounds();
+    public BoundingBox2 getbounds() => GetBounds();
     public bool isselected() => IsSelected();
     public bool isLoaded() => IsVisible();
     public bool IsEnabled() => IsVisible();

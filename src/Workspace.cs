@@ -62,8 +62,6 @@ public static partial class Workspace
     public static Vector33 originOffset;
     public static Vector33 sizeDelta;
     public static Vector33 sizeRounded;
-    // The direction the 3D view looks along, from the eye to its target (looking down by default).
-    public static Vector33 CameraDirection = -Vector33.UnitZ;
     public static float ScaleFactor;
     public static float snapDistance = 0.1f;
     public static bool ShowGrid;
@@ -780,13 +778,13 @@ public static partial class Workspace
     {
         if (enabled)
         {
-            AppHost.GetJournal().Enable();
+            AppHost.GetJournal().EnableOutput();
             AppHost.GetProfiles().Enable();
             AppHost.GetDisplay()?.Enable();
         }
         else
         {
-            AppHost.GetJournal().Disable();
+            AppHost.GetJournal().DisableOutput();
             AppHost.GetProfiles().Disable();
             AppHost.GetDisplay()?.Disable();
         }
@@ -1300,7 +1298,7 @@ public static partial class Workspace
         // storage yet, which happens during startup.
         if (AppHost.GetStorage() != null)
         {
-            AppHost.GetJournal()?.Refresh();
+            AppHost.GetJournal()?.RefreshStatus();
             ItemCommands.QueueAction(RefreshStatusReport);
         }
     }
