@@ -93,6 +93,12 @@ internal static class ArrayUtil
 		return best < 0 ? text : text.Substring(0, best) + "\n" + text.Substring(best + 1);
 	}
 
+	/// <summary>
+	/// The area of the triangle seen along normal (as Triangle3.ComputeArea): half the dot of the
+	/// unit normal with the cross product of two edges, negative when the winding opposes it.
+	/// </summary>
+	public static float FaceEnergy(Vector33 v0, Vector33 v1, Vector33 v2, Vector33 normal) => 0.5f * Vector33.Dot(normal.Normalized(), Vector33.Cross(v1 - v0, v2 - v0));
+
 	/// <summary>The build direction, +Z.</summary>
 	public static Vector33 GetUpAxis() => Vector33.UnitZ;
 
