@@ -148,6 +148,9 @@ public sealed class GumballManipulator : IDisposable
     /// the selection centre is recomputed and when a drag ends.
     /// </summary>
     public Matrix4 currentTransform = Matrix4.Identity;
+    public Matrix4 Transform => currentTransform;
+    public bool IsDragging => handleActive;
+    public bool HasTransform() => currentTransform != Matrix4.Identity;
 
     /// <summary>
     /// Set only by ComputeDragLimits. When false, MoveSelection does no platform clamping.
@@ -981,6 +984,8 @@ public sealed class GumballManipulator : IDisposable
         labelTexture.Unbind();
         AppHost.GetStorage().Canvas.EndOverlay();
     }
+
+    public void Draw() => DrawGumball(false);
 
     /// <summary>
     /// Draws the handles, or their pick ids when picking is set. Depth testing is off so the

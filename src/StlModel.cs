@@ -201,6 +201,10 @@ public partial class StlModel : ClonedObject, IPropertyHost
         return new BoundingBox2(min, max);
     }
 
+    public BoundingBox2 GetFullBoundaryBox() => GetWorldBoundingBoxInclSupports();
+    public void Invalidate() => ComputeBounds();
+    public string GetModelTitle() => GetLabel();
+
     public float GetMinZ() => GetBounds().GetMin().Z;
     public float GetBottomZ() => GetMinZ();
     public float GetPlateZ() => GetMinZ();
