@@ -30,7 +30,7 @@ sealed class NormalViewMode : ModeTool
 
         Workspace.InputModeCurrent = ToolMode2.Normal;
 
-        AppHost.GetStorage().SceneView.Redraw(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 }
 
@@ -62,7 +62,7 @@ sealed class WireframeViewMode : PanelResetter
 
         SetChecked(true);
 
-        AppHost.GetStorage().SceneView.Redraw(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 }
 
@@ -244,8 +244,8 @@ sealed class LanguageSettingsPresenter : PresenterBase
         }
 
         Workspace.GetSettings().SetLanguage(this.settings.GetSelectedLanguage().Name);
-        // A checked default option maps to Modern; unchecked maps to Classic.
-        Workspace.GetSettings().UIStyle = this.settings.IsDefaultChecked ? MiteZa.code.UIStyle.Modern : MiteZa.code.UIStyle.Classic;
+        // A checked default option keeps the default style (Advanced); unchecked gives Basic.
+        Workspace.GetSettings().UIStyle = this.settings.IsDefaultChecked ? MiteZa.code.UIStyle.Advanced : MiteZa.code.UIStyle.Basic;
         // Set before saving so this flag is written together with language and style.
         Workspace.GetSettings().ShownLanguageSelectionFirstTime = true;
 

@@ -25,7 +25,7 @@ internal sealed class BottomViewCommand :
         // gives the target (0, 0, -200).
         Workspace.SetCameraTarget(new Vector33(0, 0, -Workspace.GetBuildVolume().GetHeight()));
         // The camera reset and redraw come after the view mode, zoom and target are set.
-        AppHost.GetStorage().Scene.ResetCamera();
-        AppHost.GetStorage().Scene.Invalidate(true);
+        AppHost.GetStorage().Canvas.RefreshView();
+        AppHost.GetStorage().Canvas.Redraw(true);
     }
 }

@@ -11,8 +11,8 @@ internal sealed class CriticalMinimaToggle : CommandBase
         StringTable.GetString(-1394790053)
         )
     {
-        SetShortcut(StringTable.GetString(-1394850048));
-        SetImage(StringTable.GetString(-1394837485));
+        SetText(StringTable.GetString(-1394850048));
+        SetToolTip(StringTable.GetString(-1394837485));
         // Sync the icon and checked state with the stored setting as soon as the command exists.
         RefreshState();
     }
@@ -30,7 +30,7 @@ internal sealed class CriticalMinimaToggle : CommandBase
             stl.UpdateMinimaDisplay();
         }
 
-        AppHost.GetStorage().ViewManager.UpdateViewLabel(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 
     /// <summary>

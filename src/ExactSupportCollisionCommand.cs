@@ -13,7 +13,7 @@ internal sealed class ExactSupportCollisionCommand : CommandBase
         // chosen mode before the viewport redraws.
         foreach (StlModel item in Workspace.Stls)
             item.InvalidateSupports();
-        AppHost.Instance().Viewport.Refresh(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 
     public override void RefreshState()

@@ -20,7 +20,7 @@ internal sealed class FilledFrameView : PanelResetter
 	        ResetPanels();      
 	        Workspace.DefaultViewStyle = ViewStyle.Filled;
 	        SetChecked(true);   
-	        AppHost.GetStorage().viewModeWidget.setcolors(false);     
+	        AppHost.GetStorage().Canvas.Redraw(false);     
 	    }
 
 }

@@ -35,6 +35,6 @@ internal sealed class IntersectionModeButton : ModeTool
             Workspace.InputModeCurrent = ToolMode2.Intersecting;
         }
         // The viewport is redrawn in both cases so the change shows at once.
-        AppHost.GetStorage().Viewport.Invalidate(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 }

@@ -50,7 +50,7 @@ internal sealed class IsometricViewCommand : SkinReset
 		}
 		// The camera is updated before the redraw so the frame uses the new iso position and
 		// directions.
-		AppHost.GetStorage().Canvas.UpdateCamera();
+		AppHost.GetStorage().Canvas.RefreshView();
 		AppHost.GetStorage().Canvas.Redraw(true);
 	}
 }

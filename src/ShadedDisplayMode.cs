@@ -25,6 +25,6 @@ internal sealed class ShadedDisplayMode : PanelResetter
 
         Workspace.DefaultViewStyle = ViewStyle.Shaded;
         SetChecked(true);
-        AppHost.GetStorage().UserInterface.Refresh(false);
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 }
