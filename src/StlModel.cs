@@ -201,6 +201,10 @@ public partial class StlModel : ClonedObject, IPropertyHost
         return new BoundingBox2(min, max);
     }
 
+    public BoundingBox2 GetFullBoundaryBox() => GetWorldBoundingBoxInclSupports();
+    public void Invalidate() => ComputeBounds();
+    public string GetModelTitle() => GetLabel();
+
     public float GetMinZ() => GetBounds().GetMin().Z;
     public float GetBottomZ() => GetMinZ();
     public float GetPlateZ() => GetMinZ();
@@ -291,6 +295,8 @@ public partial class StlModel : ClonedObject, IPropertyHost
     {
         Transform(0f, 0f, z - GetMinZ());
     }
+
+    public void abnk(float z) => PlaceOnPlatform(z);
 
     /// <summary>
     /// Mirrors over the planes through the part's centre whose flags are set. An odd number of
@@ -408,6 +414,7 @@ public partial class StlModel : ClonedObject, IPropertyHost
 
     public StlModel getDeepClone() => duplicate();
     public BoundingBox2 getBoundary() => GetBounds();
+    public BoundingBox2 getbounds() => GetBounds();
     public bool isselected() => IsSelected();
     public bool isLoaded() => IsVisible();
     public bool IsEnabled() => IsVisible();
