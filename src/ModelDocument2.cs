@@ -1,30 +1,37 @@
-using System;
 using System.IO;
+using MiteZa.objects;
 using MiteZa.io;
 
 /// <summary>
-/// Opens the program's own project file, as ProfileRunner writes it: the models with their
-/// supports and the linked copies.
+/// Imports one of the program's own project files (RenvatixFileV2, as ProfileRunner writes it): its
+/// parts and linked copies are handed to ImportAll, which places them as one undo step. The parts
+/// keep the positions they were saved with.
 /// </summary>
 internal sealed class ModelDocument2 : ObjectImporter
 {
-    public ModelDocument2(CompletionCallback callback, LogMessageHandler log, string path) : base(callback, log, path)
-    {
-    }
+	public ModelDocument2(CompletionCallback callback, LogMessageHandler log, string path)
+		: base(callback, log, path)
+	{
+		autoPlace = false;
+	}
 
-    protected override void Run()
-    {
-        if (string.IsNullOrEmpty(FilePath))
-        {
-            throw new ArgumentNullException("File");
-        }
-        RenvatixFileV2 file = new RenvatixFileV2();
-        using (FileStream stream = File.OpenRead(FilePath))
-        using (FBuffer reader = new FBuffer(stream))
-        {
-            file.ReadFrom(reader);
-        }
-        ImportedObjects.AddRange(file.GetStls());
-        LinkedCopies.AddRange(file.GetLinkedCopies());
-    }
+	protected override void Run()
+	{
+		RenvatixFileV2 file = new RenvatixFileV2();
+		using (FileStream stream = File.OpenRead(FilePath))
+		using (FBuffer reader = new FBuffer(stream))
+		{
+			file.ReadFrom(reader);
+		}
+		// The meshes get fresh pick ids, as in Workspace.OpenProject.
+		foreach (StlModel model in file.GetStls())
+		{
+			foreach (Mesh2 mesh in model.GetItems())
+			{
+				mesh.wyi(Workspace.NextId(mesh.GetTriangleCount()));
+			}
+		}
+		ImportedObjects.AddRange(file.GetStls());
+		LinkedCopies.AddRange(file.GetLinkedCopies());
+	}
 }
