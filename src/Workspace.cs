@@ -778,13 +778,13 @@ public static partial class Workspace
     {
         if (enabled)
         {
-            AppHost.GetJournal().Enable();
+            AppHost.GetJournal().EnableOutput();
             AppHost.GetProfiles().Enable();
             AppHost.GetDisplay()?.Enable();
         }
         else
         {
-            AppHost.GetJournal().Disable();
+            AppHost.GetJournal().DisableOutput();
             AppHost.GetProfiles().Disable();
             AppHost.GetDisplay()?.Disable();
         }
@@ -1298,7 +1298,7 @@ public static partial class Workspace
         // storage yet, which happens during startup.
         if (AppHost.GetStorage() != null)
         {
-            AppHost.GetJournal()?.Refresh();
+            AppHost.GetJournal()?.RefreshStatus();
             ItemCommands.QueueAction(RefreshStatusReport);
         }
     }
