@@ -80,6 +80,8 @@ static class ToolBarRegistry
     public static PrintChecksCommand PrintChecksCommand;
     public static UdpUploadSection UdpUploadSection;
     public static StlLinkTool StlLinkTool;
+    public static NanoDlpUploadCommand NanoDlpUploadCommand;
+    public static HttpUploadCommand HttpUploadCommand;
 
     public static LicenseDialog LicenseDialog;
     public static DiagnosticsAction DiagnosticsAction;
@@ -318,12 +320,16 @@ static class ToolBarRegistry
         UdpUploadSection = new UdpUploadSection();
         PrintChecksCommand = new PrintChecksCommand();
         StlLinkTool = new StlLinkTool();
+        NanoDlpUploadCommand = new NanoDlpUploadCommand();
+        HttpUploadCommand = new HttpUploadCommand();
 
         ExtraToolBarGroup.GetCommands().AddRange(new List<CommandBase>()
         {
             ExportJobCommand,
             PrintChecksCommand,
             StlLinkTool,
+            NanoDlpUploadCommand,
+            HttpUploadCommand,
         });
 
         if (RenderDefaults.GetBrand() == MiteZa.WhiteLabel.GarleRio || RenderDefaults.GetBrand() == MiteZa.WhiteLabel.ValviVo)
