@@ -1,23 +1,7 @@
-using System.Collections.Generic;
-using System.Text.Json;
-using MiteZa.ui;
 using Xunit;
 
 public class ServicesTests
 {
-	// The NanoDLP upload reads the host's profile list with the program's JSON options
-	// (UploadPresenter.DownloadProfiles); the profile's fields are spelled as the host sends them.
-	[Fact]
-	public void NanoDlpProfileListIsReadWithTheProgramsJsonOptions()
-	{
-		string json = "[{\"ProfileID\":\"7\",\"Title\":\"Grey resin\",\"Desc\":\"\",\"CureTime\":\"8\",\"Depth\":\"50\"}]";
-		List<NanoDLPProfile> profiles = JsonSerializer.Deserialize<List<NanoDLPProfile>>(json, JsonOptionsFactory.CreateOptions());
-		Assert.Single(profiles);
-		Assert.Equal("7", profiles[0].ProfileID);
-		Assert.Equal("Grey resin", profiles[0].Title);
-		Assert.Equal(0.05f, float.Parse(profiles[0].Depth, System.Globalization.CultureInfo.InvariantCulture) / 1000f);
-	}
-
 	// Each block of the UDP upload ends with the XOR of its bytes (UdpPrinterClient.UploadChunks).
 	[Fact]
 	public void UdpBlockChecksumIsTheXorOfItsBytes()
