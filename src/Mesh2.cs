@@ -218,6 +218,11 @@ public partial class Mesh2 : IPropertyHost
     public SKColor getColor() => color;
     public void SetColor(SKColor value) => color = value;
 
+    /// <summary>
+    /// How opaque the mesh is drawn, from 0 to 1: the alpha of its colour.
+    /// </summary>
+    public void SetOpacity(float opacity) => color = color.WithAlpha((byte)(255f * opacity));
+
     public uint wyj() => pickId;
     public uint wxo() => pickId;
     public void wxp(uint value) => pickId = value;
