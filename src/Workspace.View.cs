@@ -187,10 +187,17 @@ public static partial class Workspace
     public static ActionBatch CreateBatch(List<StlModel> parts) => BuildItemSetFor(parts);
 
     /// <summary>
-    /// The pending transforms of all parts become one undo step.
+    /// The pending transforms of all parts become one undo step. Between BeginUndoStep and
+    /// EndUndoStep isAutoRotate is set, as the tools set it around a transform.
     /// </summary>
     public static void CommitUndo() => RebuildScene();
-    public static void EndUndoStep() => CommitUndo();
+    public static void BeginUndoStep() => isAutoRotate = true;
+
+    public static void EndUndoStep()
+    {
+        isAutoRotate = false;
+        RebuildScene();
+    }
 
     public static ISessionScope GetActiveTask() => GetSliceCache();
     public static void SetActiveTask(ISessionScope value) => SetSliceCache(value);
