@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using MiteZa.code;
 using MiteZa.fsettings;
@@ -231,6 +232,11 @@ public static partial class Workspace
     public static void SupportPasteEnable(bool value) => supportPasteEnabled = value;
 
     public static void RefreshObjectList() => AppHost.GetProfiles()?.ShowParts(Stls, LinkedCopies);
+
+    /// <summary>
+    /// A machine of the online catalog: its type stands in the loaded machine list.
+    /// </summary>
+    public static bool IsCatalogMachine(Machine machine) => MachineList != null && MachineList.Any(o => o.TypeId == machine.TypeId);
 
     public static Machine GetPrinter() => GetMachine();
     public static Machine GetPrinterSettings() => GetMachine();
