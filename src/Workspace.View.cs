@@ -233,6 +233,11 @@ public static partial class Workspace
 
     public static void RefreshObjectList() => AppHost.GetProfiles()?.ShowParts(Stls, LinkedCopies);
 
+    public static void RefreshSelection()
+    {
+        ActiveSession.ComputeSelectionCenter();
+    }
+
     /// <summary>
     /// A machine of the online catalog: its type stands in the loaded machine list.
     /// </summary>
