@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using MiteZa.code;
 using MiteZa.fsettings;
@@ -187,10 +188,17 @@ public static partial class Workspace
     public static ActionBatch CreateBatch(List<StlModel> parts) => BuildItemSetFor(parts);
 
     /// <summary>
-    /// The pending transforms of all parts become one undo step.
+    /// The pending transforms of all parts become one undo step. Between BeginUndoStep and
+    /// EndUndoStep isAutoRotate is set, as the tools set it around a transform.
     /// </summary>
     public static void CommitUndo() => RebuildScene();
-    public static void EndUndoStep() => CommitUndo();
+    public static void BeginUndoStep() => isAutoRotate = true;
+
+    public static void EndUndoStep()
+    {
+        isAutoRotate = false;
+        RebuildScene();
+    }
 
     public static ISessionScope GetActiveTask() => GetSliceCache();
     public static void SetActiveTask(ISessionScope value) => SetSliceCache(value);
@@ -224,6 +232,16 @@ public static partial class Workspace
     public static void SupportPasteEnable(bool value) => supportPasteEnabled = value;
 
     public static void RefreshObjectList() => AppHost.GetProfiles()?.ShowParts(Stls, LinkedCopies);
+
+    public static void RefreshSelection()
+    {
+        ActiveSession.ComputeSelectionCenter();
+    }
+
+    /// <summary>
+    /// A machine of the online catalog: its type stands in the loaded machine list.
+    /// </summary>
+    public static bool IsCatalogMachine(Machine machine) => MachineList != null && MachineList.Any(o => o.TypeId == machine.TypeId);
 
     public static Machine GetPrinter() => GetMachine();
     public static Machine GetPrinterSettings() => GetMachine();
