@@ -16,6 +16,8 @@ public sealed class SceneBundle : IPropertyHost, IDisposable
     public List<ItemLink2> GetGroups() => groups;
     public List<ItemLink2> uis() => groups;
     public List<SupportNode2> GetItems() => items;
+    public List<SupportNode2> Connectors() => items;
+    public List<ItemLink2> Links() => groups;
     public List<int> GetIndexes() => indexes;
     public void SetIndexes(List<int> value) => indexes = value;
     public List<int> GetSecondaryIndexes() => secondaryIndexes;
