@@ -21,7 +21,7 @@ internal sealed class MarchingCubesMesher2
         this.useParallel = useParallel;
         // Fewer than 20 layers are meshed sequentially, because the parallel path splits into 4
         // groups and each group needs overlapping layers from its neighbours.
-        if (volume.kza().Count < 20)
+        if (volume.GetLowerCurves().Count < 20)
         {
             this.useParallel = false;
         }
@@ -239,7 +239,7 @@ internal sealed class MarchingCubesMesher2
     {
         this.minBounds = new Vector33(float.MaxValue);
         this.maxBounds = new Vector33(float.MinValue);
-        foreach (KeyValuePair<float, List<List<Edge2>>> layer in this.GetVolume().kza())
+        foreach (KeyValuePair<float, List<List<Edge2>>> layer in this.GetVolume().GetLowerCurves())
         {
             this.minBounds.dje_zGEG3GU5L_ejd = Math.Min(layer.Key, this.minBounds.dje_zGEG3GU5L_ejd);
             this.maxBounds.dje_zGEG3GU5L_ejd = Math.Max(layer.Key, this.maxBounds.dje_zGEG3GU5L_ejd);
@@ -259,14 +259,14 @@ internal sealed class MarchingCubesMesher2
         // With fewer than two layers the layer height defaults to 1. Otherwise it is taken from
         // the gap between the first two keys only, so unevenly spaced layers are placed at rounded
         // multiples of that gap.
-        if (this.GetVolume().kza().Count < 2)
+        if (this.GetVolume().GetLowerCurves().Count < 2)
         {
             this.SetLayerHeight(1f);
         }
         else
         {
-            float secondKey = this.GetVolume().kza().Skip(1).First<KeyValuePair<float, List<List<Edge2>>>>().Key;
-            float firstKey = this.GetVolume().kza().First<KeyValuePair<float, List<List<Edge2>>>>().Key;
+            float secondKey = this.GetVolume().GetLowerCurves().Skip(1).First<KeyValuePair<float, List<List<Edge2>>>>().Key;
+            float firstKey = this.GetVolume().GetLowerCurves().First<KeyValuePair<float, List<List<Edge2>>>>().Key;
             this.SetLayerHeight(secondKey - firstKey);
         }
         // The grid is padded by twice the margin cells on each side, so the distance window around
@@ -327,7 +327,7 @@ internal sealed class MarchingCubesMesher2
         this.VertexIndices = new Dictionary<Vector34, int>();
         int layerIndex = 0;
         int lastLayer = -1;
-        foreach (KeyValuePair<float, List<List<Edge2>>> entry in this.GetVolume().kza())
+        foreach (KeyValuePair<float, List<List<Edge2>>> entry in this.GetVolume().GetLowerCurves())
         {
             // When the second source has contours at the same height, they are appended to this
             // layer. The list is modified in place, so its contents grow if Build is run again.
@@ -335,9 +335,9 @@ internal sealed class MarchingCubesMesher2
             int layer = (int)Math.Round(((double)key - originZ) / stepZ);
             lastLayer = layer;
             List<List<Edge2>> contours = entry.Value;
-            if (this.GetVolume().kzc().ContainsKey(key))
+            if (this.GetVolume().GetUpperCurves().ContainsKey(key))
             {
-                contours.AddRange(this.GetVolume().kzc()[key]);
+                contours.AddRange(this.GetVolume().GetUpperCurves()[key]);
             }
             foreach (List<Edge2> contour in contours)
             {
@@ -474,7 +474,7 @@ internal sealed class MarchingCubesMesher2
                             this.GetDistanceHigh()[col][row] = -0.001f;
                         }
                     }
-                    else if (layerIndex == this.GetVolume().kza().Count - 1)
+                    else if (layerIndex == this.GetVolume().GetLowerCurves().Count - 1)
                     {
                         if (min == -this.GetFarValue() && high == -this.GetFarValue())
                         {
@@ -524,7 +524,7 @@ internal sealed class MarchingCubesMesher2
             ArrayUtil.mjb(this.GetDistanceMin(), this.GetFarValue());
             ArrayUtil.mjb(this.GetWindingCounts(), (short)0);
             layerIndex++;
-            ProgressReporter.ReportPercent(layerIndex * 100 / this.GetVolume().kza().Count, ResourceStrings.hma() + StringTable.lkx(-1394820649) + layerIndex.ToString() + StringTable.lkx(-1394826796) + this.GetVolume().kza().Count.ToString());
+            ProgressReporter.ReportPercent(layerIndex * 100 / this.GetVolume().GetLowerCurves().Count, ResourceStrings.hma() + StringTable.lkx(-1394820649) + layerIndex.ToString() + StringTable.lkx(-1394826796) + this.GetVolume().GetLowerCurves().Count.ToString());
         }
         // Closes the stack after the last layer. The rolled grids still hold the final layer
         // against a plane filled with the far value, so this pass caps the top of the surface.
@@ -556,7 +556,7 @@ internal sealed class MarchingCubesMesher2
         this.Triangles = new ConcurrentBag<FaceIndices>();
         this.VertexIndices = new Dictionary<Vector34, int>();
         List<Slab> slabs = new List<Slab>();
-        SortedDictionary<float, List<List<Edge2>>> sortedLayers = new SortedDictionary<float, List<List<Edge2>>>(this.GetVolume().kza());
+        SortedDictionary<float, List<List<Edge2>>> sortedLayers = new SortedDictionary<float, List<List<Edge2>>>(this.GetVolume().GetLowerCurves());
         decimal chunks = (decimal)chunkCount;
         worker.NextGroup = 0;
         worker.GroupSize = Convert.ToInt32(Math.Ceiling((decimal)sortedLayers.Count / chunks));
@@ -570,9 +570,9 @@ internal sealed class MarchingCubesMesher2
             {
                 slab.wql().Add(entry.Key);
                 slab.wqj().Add(entry.Value);
-                if (this.GetVolume().kzc().ContainsKey(entry.Key))
+                if (this.GetVolume().GetUpperCurves().ContainsKey(entry.Key))
                 {
-                    slab.wqj()[index].AddRange(this.GetVolume().kzc()[entry.Key]);
+                    slab.wqj()[index].AddRange(this.GetVolume().GetUpperCurves()[entry.Key]);
                 }
                 index++;
             }
@@ -1119,7 +1119,7 @@ internal sealed class MarchingCubesMesher2
                     }
                     // Progress is shared across workers, so it is counted atomically.
                     int done = Interlocked.Increment(ref this.Owner.processedLayers);
-                    ProgressReporter.ReportPercent(done * 100 / this.Owner.GetVolume().kza().Count, ResourceStrings.hma() + StringTable.lkx(-1394820649) + done.ToString() + StringTable.lkx(-1394826796) + this.Owner.GetVolume().kza().Count.ToString());
+                    ProgressReporter.ReportPercent(done * 100 / this.Owner.GetVolume().GetLowerCurves().Count, ResourceStrings.hma() + StringTable.lkx(-1394820649) + done.ToString() + StringTable.lkx(-1394826796) + this.Owner.GetVolume().GetLowerCurves().Count.ToString());
                 }
                 ArrayUtil.mjc(slab.wqx(), slab.wqv());
                 ArrayUtil.mjc(slab.wqz(), slab.wqx());

@@ -305,15 +305,15 @@ internal sealed class SliceFileImporter : ObjectImporter
 
                 StlModel b = new StlModel(Resin.GetName() + StringTable.GetString(-1394773396));
                 b.GetObjects().Add(mesh);
-                importedObjects.Add(b);
+                ImportedObjects.Add(b);
                 if (keepSlices)
                 {
-                    importedObjects.Add(Resin);
+                    ImportedObjects.Add(Resin);
                 }
             }
             else
             {
-                importedObjects.Add(Resin);
+                ImportedObjects.Add(Resin);
             }
         }
     }
@@ -400,7 +400,7 @@ internal sealed class SliceFileImporter : ObjectImporter
     /// </summary>
     /// <param name="fSTL"></param>
     public override
-        void doesUpdate(
+        void QueueCopyCommand(
         StlModel fSTL)
     {
         // Only ResinObject models trigger profile matching. Every model is still copied below.

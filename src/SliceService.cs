@@ -200,7 +200,7 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
             if (slicedLayersHeights.Count > trs.Results.Count) {
                 int i = 0;
                 while (trs.Results.Count < slicedLayersHeights.Count) {
-                    var layer = new TriangleLayer(i, -1, -1);
+                    var layer = new ScaledCountProvider(i, -1, -1);
                     layer.SetLayers(new List<Contour>());
                     trs.Results.Add(layer);
                     i = i + 1;
@@ -223,8 +223,8 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
                 foreach (var polygon in firstpart.GetLowerCurves()[height]) {
                     var points = new List<Point2D>(polygon.Count);
                     for (int i = 0; i < polygon.Count; i++) {
-                        var p = firstpart.InvertTransformIndexAll(polygon[i].first);
-                        points.Add(PointConverter.ToPoint2D(p.ToVertex()));
+                        var p = firstpart.getPoint(polygon[i].first);
+                        points.Add(new Point2D(p.X, p.Y));
                     }
                     // Polygons with fewer than three points are dropped because they enclose no
                     // area.
@@ -234,7 +234,7 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
                             Workspace.Parts.IndexOf(part),
                             false,
                             index, false,
-                            part.GetID());
+                            part.getUUID());
                         trs.Results[index].GetLayers().Add(polyg);
                     }
                 }
@@ -243,8 +243,8 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
                 foreach (var polygon in firstpart.GetUpperCurves()[height]) {
                     var points = new List<Point2D>(polygon.Count);
                     for (int i = 0; i < polygon.Count; i++) {
-                        var p = firstpart.InvertTransformIndexAll(polygon[i].first);
-                        points.Add(PointConverter.ToPoint2D(p.ToVertex()));
+                        var p = firstpart.getPoint(polygon[i].first);
+                        points.Add(new Point2D(p.X, p.Y));
                     }
                     if (points.Count > 2) {
                         var polyg = new Contour(points,
@@ -252,7 +252,7 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
                             Workspace.Parts.IndexOf(part),
                             false,
                             index, false,
-                            part.GetID());
+                            part.getUUID());
                         trs.Results[index].GetLayers().Add(polyg);
                     }
                 }

@@ -5,7 +5,7 @@ using System.Xml.Linq;
 [Command(".svg", SettingsCategory.Open, "\n   (Standard vector graphics). .Svg is a ascii file format to store coordinates. It might be handy to view what you are exporting. Some machine require Svg files. This can be either all layers in 1 file or one file per layer. You can import 1 file at a time.\n    ", 0)]
 internal sealed class SvgImporter : ObjectImporter
 {
-    private LightMaskShape shape;
+    private ResinObject shape;
 
     private bool image;
 
@@ -20,7 +20,7 @@ internal sealed class SvgImporter : ObjectImporter
     public SvgImporter(CompletionCallback callback, LogMessageHandler log, string str, bool buildMesh, float layerHeight, bool keepSource, bool simplifyMesh, int simplifyTarget)
         : base(callback, log, str)
     {
-        SetShape(new LightMaskShape(FileName));
+        SetShape(new ResinObject(FileName));
         image = buildMesh;
         layerH = layerHeight;
         keepShape = keepSource;
@@ -30,8 +30,8 @@ internal sealed class SvgImporter : ObjectImporter
         autoPlace = false;
     }
 
-    private LightMaskShape GetShape() { return shape; }
-    private void SetShape(LightMaskShape a) { shape = a; }
+    private ResinObject GetShape() { return shape; }
+    private void SetShape(ResinObject a) { shape = a; }
 
     protected override void Run()
     {
@@ -194,16 +194,16 @@ internal sealed class SvgImporter : ObjectImporter
             }
             StlModel model = new StlModel(GetShape().weh() + StringTable.GetString(-1394773396));
             model.wel().Add(mesh);
-            sin.Add(model);
+            ImportedObjects.Add(model);
             if (keepShape)
             {
-                sin.Add(GetShape());
+                ImportedObjects.Add(GetShape());
                 return;
             }
         }
         else
         {
-            sin.Add(GetShape());
+            ImportedObjects.Add(GetShape());
         }
     }
 }
