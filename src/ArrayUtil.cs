@@ -102,12 +102,6 @@ internal static class ArrayUtil
 	/// <summary>The build direction, +Z.</summary>
 	public static Vector33 GetUpAxis() => Vector33.UnitZ;
 
-	/// <summary>
-	/// The weight a face adds to a crease: its area seen from below (area times how far the normal
-	/// points down); faces that point up add nothing.
-	/// </summary>
-	public static float FaceEnergy(Vector33 a, Vector33 b, Vector33 c, Vector33 normal) => 0.5f * Vector33.Cross(b - a, c - a).Length() * Math.Max(0f, -normal.Z);
-
 	/// <summary>A unit vector at right angles to v.</summary>
 	public static Vector33 Perpendicular(Vector33 v)
 	{
