@@ -36,7 +36,7 @@ sealed class SaveCommand : CommandBase
         // written.
         if (RenderDefaults.GetBrand() == WhiteLabel.DordaNor && PrintJobLoader.GetJob() != null)
         {
-            ToolBarRegistry.SaveSceneWarning.RaiseEvent(new EventArgs());
+            ToolBarRegistry.SaveSceneWarning.ActivateWithArgs(new EventArgs());
             return;
         }
 

@@ -19,6 +19,7 @@ static class ToolBarRegistry
     public static OpenFileCommand OpenFileCommand;
     public static ImportCommand ImportCommand;
     public static SaveCommand SaveCommand;
+    public static JobFolderSaveCommand SaveSceneWarning;
     public static MagicsThinSupportImporter MagicsThinSupportImporter;
     public static ExportSelectedCommand ExportSelectedCommand;
     public static ExportToProgramAction ExportToProgramAction;
@@ -148,6 +149,7 @@ static class ToolBarRegistry
         OpenFileCommand = new OpenFileCommand();
         ImportCommand = new ImportCommand();
         SaveCommand = new SaveCommand();
+        SaveSceneWarning = new JobFolderSaveCommand();
         MagicsThinSupportImporter = new MagicsThinSupportImporter();
         ExportSelectedCommand = new ExportSelectedCommand();
         ExportToProgramAction = new ExportToProgramAction();
