@@ -170,7 +170,7 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
         watch.Start();
 
         var trs = new LayoutEngine(
-            Workspace.GetBuildVolume().GetSliceVolume(),
+            Workspace.GetLayerBuilder().GetAllItems(),
             Workspace.GetSettings().CPUSlicingMultiThreaded);
         trs.CancelCheck = isStopped;
         trs.Handlers = slicerPlugins;
@@ -267,7 +267,7 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
     private void handlePreview() {
         // The per-layer scale must be set before encoding, or it is not included.
         for (int i = 0; i < Layers.Count; i++) {
-            Layers[i].SetScale(Workspace.GetBuildVolume().ComputeLayerScale(i, print, machine));
+            Layers[i].SetScale(Workspace.GetLayerBuilder().AdaptiveLayerThicknessGetExposureTime(i, print, machine));
         }
 
         GetPrintOutput().EncodeLayers(Layers);
