@@ -59,7 +59,7 @@ public sealed class ComponentFactory : IAppServices
 
     public IGeometryControl GetSegmentService() => new ColorAdjustPanel();
 
-    public IPrintSettingsView2 GetProfileService() => new aqe();
+    public IPrintSettingsView2 GetProfileService() => new NestingSettingsView();
 
     public IReportWriter GetReportWriter() => new FileOpenDialog();
 
