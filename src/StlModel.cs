@@ -312,6 +312,12 @@ public partial class StlModel : ClonedObject, IPropertyHost
         }
     }
 
+    /// <summary>
+    /// Scales by x, y and z (-1 mirrors) about the reference point; the caller turns the winding
+    /// when an odd number of axes flips.
+    /// </summary>
+    public void Mirror(float x, float y, float z, Vector33 reference) => ApplyMatrix(Mate.Displacement(x, y, z, reference));
+
     public void InvertNormals()
     {
         foreach (Mesh2 mesh in GetItems())
