@@ -109,7 +109,7 @@ sealed class ObjModelImporter : ObjectImporter
         VertexBuffers.Add(lines.ToArray());
         mesh.AssignPartTypes(Workspace.CreatePartTypes(mesh.Polys().Length));
         StlModel stl = new StlModel(FileName, mesh);
-        _mesh.Add(stl);
+        ImportedObjects.Add(stl);
     }
 }
 

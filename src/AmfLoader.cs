@@ -103,7 +103,7 @@ internal sealed class AmfLoader : ObjectImporter
                     mesh.GetTriangles()[i].Normal = normals[i];
                 }
                 VertexBuffers.Add(vertices.ToArray());
-                Models.Add(new StlModel(FileName + StringTable.GetString(-1394798788) + amfObject.Id + StringTable.GetString(-1394822918), mesh));
+                ImportedObjects.Add(new StlModel(FileName + StringTable.GetString(-1394798788) + amfObject.Id + StringTable.GetString(-1394822918), mesh));
             }
         }
         else
@@ -112,7 +112,7 @@ internal sealed class AmfLoader : ObjectImporter
             hasPrecomputedData = false;
             foreach (AmfObject amfObject in document.Objects)
             {
-                List<SurfaceMesh> allVolumes = new List<SurfaceMesh>();
+                List<Mesh2> allVolumes = new List<Mesh2>();
                 foreach (VolumeData volume in amfObject.Mesh.Volumes)
                 {
                     // Gray remains the colour when no material id matches.
@@ -140,7 +140,7 @@ internal sealed class AmfLoader : ObjectImporter
                     }
                     allVolumes.Add(mesh);
                 }
-                Models.Add(new StlModel(FileName, allVolumes));
+                ImportedObjects.Add(new StlModel(FileName, allVolumes));
             }
         }
     }

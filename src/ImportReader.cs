@@ -45,7 +45,7 @@ internal sealed class ImportReader : ObjectImporter
             if (stl is SurfaceMesh)
             {
                 new StlModel(this.FileName, (SurfaceMesh)stl);
-                this.stls.Add(new StlModel(this.FileName, (SurfaceMesh)stl));
+                this.ImportedObjects.Add(new StlModel(this.FileName, (SurfaceMesh)stl));
             }
         }
     }

@@ -122,7 +122,7 @@ internal class ImporterBase : ObjectImporter
         // A 684-byte file holds 600 / 50 = 12 records.
         var actTriCount = (int)(fileSize / 50);
 
-        if (reportedTriCount != actTriCount) ReportError(ResourceStrings.TriangleCountMismatch());
+        if (reportedTriCount != actTriCount) AddResultMessage(ResourceStrings.TriangleCountMismatch());
 
         // The smaller count is used and clamped at zero, so a negative or inflated header never
         // reads past the data. Header 1000 with 12 records gives 12.
@@ -231,7 +231,7 @@ internal class ImporterBase : ObjectImporter
         _frameMeshData.SetFaceNormals(faceNormals);
 
         VertexBuffers.Add(tris);
-        ImportedModels.Add(new StlModel(FileName, _frameMeshData));
+        ImportedObjects.Add(new StlModel(FileName, _frameMeshData));
     }
 
     public void ReadAscii(System.IO.StreamReader sr)
@@ -286,14 +286,14 @@ internal class ImporterBase : ObjectImporter
         }
 
         VertexBuffers.Add(tris);
-        ImportedModels.Add(new StlModel(FileName, _frameMeshData));
+        ImportedObjects.Add(new StlModel(FileName, _frameMeshData));
     }
 
     /// <summary>
     /// For a suffix match the model must hold at least one item; this call blocks, polling every 50
     /// ms while the model is busy.
     /// </summary>
-    public override void OnAddedToScene(StlModel stl)
+    public override void QueueCopyCommand(StlModel stl)
     {
         if (isSuffixMatch)
         {
@@ -318,7 +318,7 @@ internal class ImporterBase : ObjectImporter
             }
             else
             {
-                ReportError("NOT_VALID_LICENSE_FILE" + Environment.NewLine);
+                AddResultMessage("NOT_VALID_LICENSE_FILE" + Environment.NewLine);
             }
         }
         else

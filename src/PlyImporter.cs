@@ -249,7 +249,7 @@ internal sealed class PlyImporter
                     if (reported * step < processed)
                     {
                         ProgressReporter.ReportPercent(reported++,
-                            ou.hnm() + StringTable.GetString(-1394820649) + processed +
+                            ResourceStrings.ImportProgressText() + StringTable.GetString(-1394820649) + processed +
                             StringTable.GetString(-1394826796) + total);
                     }
                 }
@@ -293,7 +293,7 @@ internal sealed class PlyImporter
                             if (reported * step < processed)
                             {
                                 ProgressReporter.ReportPercent(reported++,
-                                    ou.hnm() + StringTable.GetString(-1394820649) + processed +
+                                    ResourceStrings.ImportProgressText() + StringTable.GetString(-1394820649) + processed +
                                     StringTable.GetString(-1394826796) + total);
                             }
                         }
@@ -317,7 +317,7 @@ internal sealed class PlyImporter
                     if (reported * step < processed)
                     {
                         ProgressReporter.ReportPercent(reported++,
-                            ou.hnm() + StringTable.GetString(-1394820649) + processed +
+                            ResourceStrings.ImportProgressText() + StringTable.GetString(-1394820649) + processed +
                             StringTable.GetString(-1394826796) + total);
                     }
                 }
@@ -333,7 +333,7 @@ internal sealed class PlyImporter
         VertexBuffers.Add(triangles.ToArray());
         GetMesh().wyi(Workspace.opb(GetMesh().wxd().Length));
         var model = new StlModel(FileName, GetMesh());
-        sin.Add(model);
+        ImportedObjects.Add(model);
     }
 
     private void ReadAscii(Stream stream)
@@ -378,7 +378,7 @@ internal sealed class PlyImporter
                     if (reported * step < processed)
                     {
                         ProgressReporter.ReportPercent(reported++,
-                            ou.hnm() + StringTable.GetString(-1394820649) + processed +
+                            ResourceStrings.ImportProgressText() + StringTable.GetString(-1394820649) + processed +
                             StringTable.GetString(-1394826796) + total);
                     }
                 }
@@ -409,7 +409,7 @@ internal sealed class PlyImporter
                     if (reported * step < processed)
                     {
                         ProgressReporter.ReportPercent(reported++,
-                            ou.hnm() + StringTable.GetString(-1394820649) + processed +
+                            ResourceStrings.ImportProgressText() + StringTable.GetString(-1394820649) + processed +
                             StringTable.GetString(-1394826796) + total);
                     }
                 }
@@ -423,7 +423,7 @@ internal sealed class PlyImporter
                     if (reported * step < processed)
                     {
                         ProgressReporter.ReportPercent(reported++,
-                            ou.hnm() + StringTable.GetString(-1394820649) + processed +
+                            ResourceStrings.ImportProgressText() + StringTable.GetString(-1394820649) + processed +
                             StringTable.GetString(-1394826796) + total);
                     }
                 }
@@ -439,6 +439,6 @@ internal sealed class PlyImporter
         VertexBuffers.Add(triangles.ToArray());
         var model = new StlModel(FileName, GetMesh());
         model.abng(null);
-        sin.Add(model);
+        ImportedObjects.Add(model);
     }
 }

@@ -163,12 +163,12 @@ internal sealed class ThreeMfImporter : ObjectImporter
             }
             else
             {
-                Log("invalid transformation matrix: " + Environment.NewLine);
+                AddResultMessage("invalid transformation matrix: " + Environment.NewLine);
             }
         }
 
 
-        Models.Add(new StlModel(name, mesh));
+        ImportedObjects.Add(new StlModel(name, mesh));
     }
 
 }
