@@ -3,8 +3,8 @@ using System.Windows.Forms;
 
 /// <summary>
 /// The settings panel ComponentFactory hands out as IPrintSettingsView2 (NestingCommand's view,
-/// which the first commit names aqe there): the run's options as plain controls, Start and Stop buttons, and a progress
-/// bar. Any option change raises LayerChanged.
+/// which the first commit names aqe there): the run's options as plain controls, Start and Stop
+/// buttons, and a progress bar. Any option change raises LayerChanged.
 /// </summary>
 public sealed class NestingSettingsView : BaseForm, IPrintSettingsView2
 {
