@@ -23,17 +23,17 @@ sealed class ExportSelectedCommand : CommandBase
             return;
         }
 
-        AppHost.SaveDialog.Prepare(AppHost.GetMainForm(), false);
+        AppHost.Catalog.Import(AppHost.GetFileLinks(), false);
         // The current file name, with the website text removed, is offered as the default; with no
         // current path the dialog keeps its own default.
         if (!string.IsNullOrEmpty(FileImportExport.GetCurrentFilePath()))
         {
-            AppHost.SaveDialog.SetFileName(Path.GetFileName(FileImportExport.GetCurrentFilePath().Replace(RenderDefaults.GetWebsiteText(), "")));
+            AppHost.Catalog.SetSourceName(Path.GetFileName(FileImportExport.GetCurrentFilePath().Replace(RenderDefaults.GetWebsiteText(), "")));
         }
-        if (AppHost.SaveDialog.Run())
+        if (AppHost.Catalog.ShowDialog())
         {
             // Export runs only when the user confirms the dialog; cancelling writes nothing.
-            FileImportExport.ExportFile(AppHost.SaveDialog.GetFileName(), false, true);
+            FileImportExport.ExportFile(AppHost.Catalog.GetSourceName(), false, true);
         }
     }
 }
