@@ -45,6 +45,7 @@ public sealed class MainForm : Form, MainWindow
         AllowDrop = true;
         view = AppHost.Host.GetViewByIndex(Workspace.GetSettings().GetAntiAliasingSamples());
         Control viewControl = (Control)view;
+        Workspace.Viewport = viewControl;
         viewControl.Dock = DockStyle.Fill;
         leftSide.Controls.Add(modelBar);
         AddPanel(leftSide, WindowPanel.Machine);
