@@ -142,7 +142,7 @@ sealed class PolarChart : LayerItem
     public void ComputeSegments(MachineParams @params)
     {
         int t, n;
-        PolarPoint p1, p2;
+        DoublePair p1, p2;
         Point2D pt1, pt2;
         IntersectionResult intersect;
         List<Intersection> list;
@@ -170,33 +170,33 @@ sealed class PolarChart : LayerItem
                     pt2 = z.Points[n];
                     // An edge that goes from inside the circle to outside crosses it once; that
                     // crossing is marked as the start of an inside run.
-                    if (p1.Radius < radius && p2.Radius > radius)
+                    if (p1.X < radius && p2.X > radius)
                     {
                         intersect = GeometryIntersections.IntersectLineCircle(radius, pt1, pt2, Point2D.Origin);
                         if (intersect.Type == 1)
                         {
-                            PolarPoint crossing = new PolarPoint(intersect.Start.Length(), Math.Atan2(intersect.Start.Y, intersect.Start.X));
+                            DoublePair crossing = new DoublePair(intersect.Start.Length(), Math.Atan2(intersect.Start.Y, intersect.Start.X));
                             allpunts.Add(new PolarCrossing(crossing, true));
                         }
                     }
-                    else if (p1.Radius > radius && p2.Radius < radius)
+                    else if (p1.X > radius && p2.X < radius)
                     {
                         intersect = GeometryIntersections.IntersectLineCircle(radius, pt1, pt2, Point2D.Origin);
                         if (intersect.Type == 1)
                         {
-                            PolarPoint crossing = new PolarPoint(intersect.Start.Length(), Math.Atan2(intersect.Start.Y, intersect.Start.X));
+                            DoublePair crossing = new DoublePair(intersect.Start.Length(), Math.Atan2(intersect.Start.Y, intersect.Start.X));
                             allpunts.Add(new PolarCrossing(crossing, false));
                         }
                     }
-                    else if (p1.Radius > radius && p2.Radius > radius)
+                    else if (p1.X > radius && p2.X > radius)
                     {
                         if (Geometry2.ClosestPoint(pt1, pt2, Point2D.Origin).Length() < radius)
                         {
                             intersect = GeometryIntersections.IntersectLineCircle(radius, pt1, pt2, Point2D.Origin);
                             if (intersect.Type == 2)
                             {
-                                PolarPoint first = new PolarPoint(intersect.Start.Length(), Math.Atan2(intersect.Start.Y, intersect.Start.X));
-                                PolarPoint second = new PolarPoint(intersect.End.Length(), Math.Atan2(intersect.End.Y, intersect.End.X));
+                                DoublePair first = new DoublePair(intersect.Start.Length(), Math.Atan2(intersect.Start.Y, intersect.Start.X));
+                                DoublePair second = new DoublePair(intersect.End.Length(), Math.Atan2(intersect.End.Y, intersect.End.X));
                                 Point2D middle = (intersect.Start + intersect.End) / 2d;
                                 // The side of pt2 against the line from the origin to the chord
                                 // midpoint gives the edge's direction, and with it which crossing
@@ -235,7 +235,7 @@ sealed class PolarChart : LayerItem
             if (allpunts.Count > 0)
             {
                 // After sorting by angle the crossings alternate between start and end.
-                allpunts = allpunts.OrderBy(p => p.Point.Angle).ToList();
+                allpunts = allpunts.OrderBy(p => p.Point.Y).ToList();
                 // If the first crossing is an end, the run that contains angle -PI wraps around;
                 // moving the last crossing to the front pairs it with that end, so that arc has
                 // start > end.
@@ -251,8 +251,8 @@ sealed class PolarChart : LayerItem
                 {
                     int st = count * 2;
                     int end = (count * 2) + 1;
-                    list.Add(new Intersection(allpunts[st].Point.Angle, 
-                                            allpunts[end].Point.Angle, 
+                    list.Add(new Intersection(allpunts[st].Point.Y, 
+                                            allpunts[end].Point.Y, 
                                             radius));
                 }
             }
