@@ -266,9 +266,9 @@ public sealed class CommandHistory
         Workspace.SceneView.Refresh();
 
         // UI refreshing is skipped when there is no main window.
-        if (AppHost.GetMainWindow() != null)
+        if (AppHost.GetStorage() != null)
         {
-            AppHost.GetStorage().Canvas.RequestRedraw(true);
+            AppHost.GetStorage().Canvas.Redraw(true);
             AppHost.GetProfiles()?.ShowParts(Workspace.Stls, Workspace.LinkedCopies);
         }
     }

@@ -61,7 +61,7 @@ internal sealed class MeshErrorController : BaseTool
 			Workspace.ShowDisjointParts = !Workspace.ShowDisjointParts;
 		}
 
-		AppHost.GetStorage().Canvas.Refresh(false);
+		AppHost.GetStorage().Canvas.Redraw(false);
 	}
 
 	private void OnRepairClicked(object sender, EventArgs e)

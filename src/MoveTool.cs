@@ -18,13 +18,13 @@ internal sealed class ScaleTool : CommandBase
 
         // The floating panel opens only when ScalePanel is enabled; otherwise activation does
         // nothing more.
-        if (AppHost.GetInstance().IsPanelEnabled<ScalePanel>())
+        if (AppHost.GetStorage().IsActiveTool<ScalePanel>())
         {
-            ISliderSettings sliderSettings = AppHost.ActiveItem.GetSliderSettings();
+            ISliderSettings sliderSettings = AppHost.Host.GetPathService();
             // The advanced layout is chosen only when the workspace UI style is Advanced.
             ScalePanel scalePanel = new ScalePanel(sliderSettings, Workspace.GetSettings().UIStyle == MiteZa.code.UIStyle.Advanced);
 
-            FloatingPane(scalePanel, sliderSettings);
+            ShowTool(scalePanel, sliderSettings);
         }
     }
 
@@ -39,6 +39,6 @@ internal sealed class BlackOutline : SceneBase
     protected override void DrawScene()
     {
         // Fills the scene with opaque black.
-        Fill(SKColors.Black, 1f);
+        DrawRectangle(0f, 0f, 1f, 1f, SKColors.Black, false, 1f);
     }
 }

@@ -22,7 +22,7 @@ class SliceViewport : CommandBase
         // off.
         DrawHub.ClearAll();
         GC.Collect();
-        AppHost.GetInstance().StatusBar.SetBusy(false);
+        AppHost.GetStorage().Canvas.SetBusy(false);
     }
 
     void DrawOctree()
