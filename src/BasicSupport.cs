@@ -71,7 +71,7 @@ sealed class BasicSupport : BaseSpruce, IPropertyHost
     public static List<Vector33> CreateSupportPoints(StlModel a, Vector33 d, Vector33 e)
     {
         List<Vector33> g = new List<Vector33>();
-        FSupportBasicSettings s = Workspace.GetActiveProfile().SupportBasicSettings;
+        FSupportBasicSettings s = Workspace.GetSupportProfile().SupportBasicSettings;
         Vector33 x = new Vector33(
             d.X,
             d.Y,

@@ -63,7 +63,7 @@ internal static class StepLayout
 
     public static List<LayerSlice> CreateDefaultSlices()
     {
-        return CreateSlices(Workspace.onk().SizeZ, Workspace.onp().abet());
+        return CreateSlices(Workspace.onk().SizeZ, Workspace.onp().GetLayerThicknessMm());
     }
 
     public static List<LayerSlice> CreateSlices(float height, float thickness)
