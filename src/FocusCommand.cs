@@ -70,7 +70,7 @@ internal sealed class FocusCommand : CommandBase
         }
 
         current.setvisible(true);
-        ToolBarRegistry.Camera.fit(current.getbounds().Center + 3f * current.getbounds().Size, current.getbounds().Center);
+        ToolBarRegistry.PerspectiveViewCommand.SetZoom(current.getbounds().Center + 3f * current.getbounds().Size, current.getbounds().Center);
         MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());
         AppHost.GetStorage().Generate(true, true);
         Workspace.Reload();
