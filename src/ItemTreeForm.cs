@@ -42,15 +42,15 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
     /// Static, so every instance of the form shares one list, and SetObjects is given that same
     /// list.
     /// </summary>
-    private static List<qj> items = new List<qj>();
+    private static List<IQueueItem> items = new List<IQueueItem>();
 
     private void SetupTreeGetters()
     {
-        // qj rows can always expand; a SelectionState can expand only while its selected flag is
+        // IQueueItem rows can always expand; a SelectionState can expand only while its selected flag is
         // set.
         treeListView.CanExpandGetter = (_) =>
         {
-            if (_ is qj) { return true; }
+            if (_ is IQueueItem) { return true; }
             if (_ is SelectionState) { return ((SelectionState)_).GetSelected(); }
             return false;
         };
@@ -62,8 +62,8 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
         treeListView.AllColumns[0].Text = FileTypeMapper.myq("LOC_LAYER");
         treeListView.AllColumns[0].AspectGetter = (_) =>
         {
-            if (_ is qj) { return ((qj)_).iwn(); }
-            if (_ is boz) { return ((boz)_).zmn(); }
+            if (_ is IQueueItem) { return ((IQueueItem)_).GetLabel(); }
+            if (_ is SelectableItem) { return ((SelectableItem)_).GetName(); }
             if (_ is bkm) { return ((bkm)_).ydt(); }
             if (_ is SelectionState) { return ((SelectionState)_).GetName(); }
             return "";
@@ -72,8 +72,8 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
         // MappedImageRenderer; an empty string shows the blank icon.
         treeListView.AllColumns[1].AspectGetter = (_) =>
         {
-            if (_ is qj) { return ((qj)_).iwp().ToString().ToLower(); }
-            if (_ is boz) { return ((boz)_).zmp().ToString().ToLower(); }
+            if (_ is IQueueItem) { return ((IQueueItem)_).GetIsVisible().ToString().ToLower(); }
+            if (_ is SelectableItem) { return ((SelectableItem)_).IsSelected().ToString().ToLower(); }
             return "";
         };
         treeListView.AllColumns[1].Renderer = new MappedImageRenderer(new Object[] {
@@ -83,7 +83,7 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
         });
         treeListView.AllColumns[2].AspectGetter = (_) =>
         {
-            if (_ is qj) { return ((qj)_).iwz().ToString().ToLower(); }
+            if (_ is IQueueItem) { return ((IQueueItem)_).GetIsExpanded().ToString().ToLower(); }
             return "";
         };
         treeListView.AllColumns[2].Renderer = new MappedImageRenderer(new Object[] {
@@ -104,15 +104,15 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
     {
         foreach (object current in treeListView.SelectedObjects)
         {
-            if (!(current is qj))
+            if (!(current is IQueueItem))
                 continue;
-            ((qj)current).ixc();
+            ((IQueueItem)current).ActivateItem();
         }
     }
 
     private void OnFormatRow(object a, FormatRowEventArgs d)
     {
-        if (d.Model is qj && ((qj)d.Model).iwt())
+        if (d.Model is IQueueItem && ((IQueueItem)d.Model).GetIsLocked())
         {
             d.Item.BackColor = SystemColors.Highlight;
             d.Item.ForeColor = Color.White;
@@ -125,15 +125,15 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
     /// </summary>
     private void OnCellClick(object a, CellClickEventArgs d)
     {
-        if (d.Model is qj)
+        if (d.Model is IQueueItem)
         {
-            qj attSTLState = (qj)d.Model;
+            IQueueItem attSTLState = (IQueueItem)d.Model;
             if (d.Column == treeListView.AllColumns[1])
-                attSTLState.ixd();
+                attSTLState.ToggleVisibility();
             if (d.Column == treeListView.AllColumns[2])
-                attSTLState.ixe();
+                attSTLState.ToggleExpanded();
             if (d.Column == treeListView.AllColumns[3])
-                attSTLState.ixf();
+                attSTLState.PickColor();
         }
         else if (d.Model is SelectionState)
         {
@@ -146,8 +146,8 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
         }
         else if (d.Model is bkm)
             ((bkm)d.Model).ydv();
-        else if (d.Model is boz && d.ColumnIndex == 1)
-            ((boz)d.Model).zmr();
+        else if (d.Model is SelectableItem && d.ColumnIndex == 1)
+            ((SelectableItem)d.Model).ApplyToggle();
     }
 
     private void LocalizeColumns()
@@ -161,7 +161,7 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
     /// <summary>
     /// Clears and refills the shared list in place instead of replacing it.
     /// </summary>
-    public void __n482add927d06e5fc03e02bbb(List<qj> a)
+    public void Update(List<IQueueItem> a)
     {
         items.Clear();
         items.AddRange(a);
@@ -282,28 +282,28 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
     }
 
     /// <summary>
-    /// Builds three new child nodes for each qj on every call, tagged with the parent's iwl id; the
+    /// Builds three new child nodes for each IQueueItem on every call, tagged with the parent's iwl id; the
     /// material node starts unselected, so it has no children.
     /// </summary>
     private IEnumerable GetChildren(object a)
     {
         var list = new List<SelectionState>();
-        if (a is qj)
+        if (a is IQueueItem)
         {
-            var t = (qj)a;
+            var t = (IQueueItem)a;
             var materialNode = new SelectionState();
             materialNode.SetName(FileTypeMapper.myq("LOC_OBJECT_MATERIAL"));
-            materialNode.SetId(t.iwl());
+            materialNode.SetId(t.GetUniqueId());
             materialNode.SetSelected(false);
             list.Add(materialNode);
             var supportNode = new SelectionState();
             supportNode.SetName(FileTypeMapper.myq("FSupportStruct"));
-            supportNode.SetId(t.iwl());
+            supportNode.SetId(t.GetUniqueId());
             supportNode.SetSelected(true);
             list.Add(supportNode);
             var splitNode = new SelectionState();
             splitNode.SetName(FileTypeMapper.myq("FSplitObject"));
-            splitNode.SetId(t.iwl());
+            splitNode.SetId(t.GetUniqueId());
             splitNode.SetSelected(true);
             list.Add(splitNode);
             return list;
@@ -312,15 +312,15 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
         {
             var t = (SelectionState)a;
             var guid = t.GetId();
-            qj owner = null;
+            IQueueItem owner = null;
             // The owner is found by a linear search over all rows; with duplicate ids the last
             // match wins.
             foreach (var item in treeListView.Objects)
             {
-                if (item is qj)
+                if (item is IQueueItem)
                 {
-                    var candidate = (qj)item;
-                    if (candidate.iwl().Equals(guid))
+                    var candidate = (IQueueItem)item;
+                    if (candidate.GetUniqueId().Equals(guid))
                     {
                         owner = candidate;
                     }
@@ -329,26 +329,26 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
             if (owner != null)
             {
                 if (t.GetName() == FileTypeMapper.myq("FSplitObject"))
-                    return owner.iwv();
+                    return owner.GetItems();
                 else if (t.GetName() == FileTypeMapper.myq("FSupportStruct"))
-                    return owner.iwx();
+                    return owner.GetChildren();
             }
         }
-        // A qj without a matching owner, or an unknown node name, gets an empty list.
+        // A IQueueItem without a matching owner, or an unknown node name, gets an empty list.
         return new ArrayList();
     }
 
     private object GetMaterialImage(object a)
     {
-        if (a is qj)
+        if (a is IQueueItem)
         {
-            var t = (qj)a;
-            SkiaSharp.SKBitmap bitmap = t.ixb();
+            var t = (IQueueItem)a;
+            SkiaSharp.SKBitmap bitmap = t.CreateBitmap();
             if (bitmap != null)
             {
                 // Images are cached in SmallImageList by color ARGB, so models sharing a color
                 // reuse the first bitmap added for that color.
-                string key = ControlHelper.vak(t.iwr()).ToArgb().ToString();
+                string key = ControlHelper.vak(t.GetColor()).ToArgb().ToString();
                 if (!treeListView.SmallImageList.Images.ContainsKey(key))
                     treeListView.SmallImageList.Images.Add(key, ControlHelper.vai(bitmap));
                 return key;
