@@ -283,7 +283,7 @@ internal sealed class GcodeWriter : ProjectFileBase
 				{
 					Workspace.maxAngle = GetBottomSpeed();
 				}
-				else if (Workspace.GetSlicerSettings().UsesFixedSpeed())
+				else if (!Workspace.GetPrintProfile().AdaptiveLayerThickness)
 				{
 					Workspace.maxAngle = GetNormalSpeed();
 				}

@@ -248,7 +248,6 @@ public static partial class Workspace
     public static Machine GetSmallSettings() => GetMachine();
     public static Machine GetBuildVolume() => GetMachine();
     public static Machine GetViewportSize() => GetMachine();
-    public static PrintProfile GetSlicerSettings() => GetPrintProfile();
     public static PrintProfile GetGeometrySettings() => GetPrintProfile();
     public static SupportProfile ons() => GetSupportProfile();
     public static FSettings ConfigSys() => GetSettings();
