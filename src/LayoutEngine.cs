@@ -188,7 +188,7 @@ internal sealed class LayoutEngine {
             flag = false;
             flagB = false;
         }
-        ParallelRunner.nhu(flag, flag, ResourceStrings.hwr(), this.CancelCheck, 0, this.builders.Count, new Action<int, ParallelLoopState>((int index, ParallelLoopState state) => this.ProcessItem(index, flagA, flagB, scale)));
+        ParallelRunner.Run(flag, flag, ResourceStrings.hwr(), this.CancelCheck, 0, this.builders.Count, new Action<int, ParallelLoopState>((int index, ParallelLoopState state) => this.ProcessItem(index, flagA, flagB, scale)));
         this.MainTimer.Stop();
         // Clones are added after the main loop, so they take the already built contours and never
         // run through ProcessItem.
@@ -218,7 +218,7 @@ internal sealed class LayoutEngine {
         {
             // Results is only built when the split step runs. Because that step is skipped on
             // cancel, this call also checks CancelCheck first.
-            ParallelRunner.nhu(this.allowParallel, this.AllowMerge, label, this.CancelCheck, 0, this.Results.Count, new Action<int, ParallelLoopState>((int index, ParallelLoopState state) => this.NotifyHandlers(index)));
+            ParallelRunner.Run(this.allowParallel, this.AllowMerge, label, this.CancelCheck, 0, this.Results.Count, new Action<int, ParallelLoopState>((int index, ParallelLoopState state) => this.NotifyHandlers(index)));
         }
         this.PostTimer.Stop();
         this.IsProcessing = false;

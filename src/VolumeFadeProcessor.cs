@@ -14,7 +14,7 @@ class VolumeFadeProcessor : SolidBase
     }
     public override void WriteBlock(byte[] a, int index)
     {
-        Stopwatch sw = GetStopWatch();
+        Stopwatch sw = StartTimer();
 
         // Layer centre height: z/1000 per layer, less half a layer. With z = 50, layer 0 gives
         // -0.025 and layer 4 gives 0.175.
@@ -38,12 +38,12 @@ class VolumeFadeProcessor : SolidBase
             }
         }
 
-        FreeStopWatch(sw);
+        StopTimer(sw);
     }
 
     public override void WriteBlockRange(byte[] a, int index, int layer)
     {
-        Stopwatch sw = GetStopWatch();
+        Stopwatch sw = StartTimer();
 
         // Same as WriteBlock, but the height comes from layer instead of index.
         float val = -(this.z / 1000f * 0.5f) + layer * (this.z / 1000f);
@@ -63,6 +63,6 @@ class VolumeFadeProcessor : SolidBase
             }
         }
 
-        FreeStopWatch(sw);
+        StopTimer(sw);
     }
 }
