@@ -11,6 +11,7 @@ internal static class Bootstrapper
     {
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
+        Application.ThreadException += ErrorReporter.OnThreadException;
         ComponentFactory services = new ComponentFactory();
         AppHost.Initialize(services, new BitmapLoader(), new KeyFactory(), new MessageDialogs(), new GlBindings(), null);
         FileImportExport.ProcessCommandLineArgs(args);
