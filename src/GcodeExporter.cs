@@ -61,7 +61,7 @@ internal sealed class GcodeExporter : ExportJobBase
                 layerItem.GetTriangles(), 
                 layerItem.GetPolygons(), 
                 null);
-            layer.SetZ(layerItem.GetZ());
+            layer.SetZ(layerItem.GetOrigin());
             GetLayers().Add(layer);
         }
     }

@@ -287,7 +287,7 @@ public sealed class IQueueItem
         for (int i = 0; i < a.LayerCount; i++)
         {
             SelectableItem layerItem = new SelectableItem();
-            layerItem.SetName(a.GetLayers()[i].GetName());
+            layerItem.SetName(a.GetLayers()[i].GetLabel());
             // The id is the layer's index, and the guid is the owning entry's, so each row can be
             // traced back to its entry.
             layerItem.SetId(i);

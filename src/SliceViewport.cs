@@ -62,7 +62,7 @@ class SliceViewport : CommandBase
         int i = 0;
         foreach (LayerItem layer in layout.Results)
         {
-            foreach (Contour item in layer.GetContours())
+            foreach (Contour item in layer.GetLayers())
             {
                 // Each layer's contours get the layer's zero-based index as their colour value, so
                 // adjacent layers differ.

@@ -101,7 +101,7 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
                 slicer.Run(Workspace.GetGeometrySettings().CurveReductionEpsilon);
 
 
-                List<Contour> cutPoints = slicer.Results[0].GetOutlines();
+                List<Contour> cutPoints = slicer.Results[0].GetLayers();
 
                 foreach (Contour contour in cutPoints)
                 {
