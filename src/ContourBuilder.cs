@@ -251,7 +251,7 @@ sealed class ContourBuilder
 
             foreach (var contour in GetContours()[i])
             {
-                var moved  = contour.CloneWithOffset(id, offset);
+                var moved  = contour.CloneOffset(id, offset);
                 clone.GetContours()[i].Add(moved);
             }
         }
@@ -476,7 +476,7 @@ sealed class ContourBuilder
         layerSlices         = slices;
         // Epsilon is a thousandth of the thinnest slice, so the vertex nudge stays smaller than
         // any layer.
-        SetEpsilon(slices.Min(vs => vs.Thickness) / 1000);
+        SetEpsilon(slices.Min(vs => vs.SizeZ) / 1000);
 
         loadBackup          = restore;
         useBackup           = backup;
@@ -780,7 +780,7 @@ sealed class ContourBuilder
         {
             foreach (var contour in level)
             {
-                contour.StrokeWidth = width;
+                contour.Layer = width;
             }
         }
     }
@@ -1255,7 +1255,7 @@ sealed class ContourBuilder
         if (trimIndices)
         {
             // Synthetic bridges add -2 to the set of face indices.
-            contour.SetFaceIndices(new HashSet<int>(chain.Select(vs => vs.firstFaceIndex)));
+            contour.SetIndices(new HashSet<int>(chain.Select(vs => vs.firstFaceIndex)));
         }
 
         // Each parallel task writes only to its own level's list.
@@ -1303,20 +1303,20 @@ sealed class ContourBuilder
             // ClearCaches.
             if (level > 0)
             {
-                current.LinkBelow(GetContours()[level - 1], GetMesh(), GetSlicedVertices());
+                current.ResolveHoles(GetContours()[level - 1], GetMesh(), GetSlicedVertices());
             }
             else
             {
-                current.SetBelow(new List<Contour>());
+                current.SetHoles(new List<Contour>());
             }
 
             if (level < GetContours().Length - 1)
             {
-                current.LinkAbove(GetContours()[level + 1], GetMesh(), GetSlicedVertices());
+                current.ResolveShells(GetContours()[level + 1], GetMesh(), GetSlicedVertices());
             }
             else
             {
-                current.SetAbove(new List<Contour>());
+                current.SetShells(new List<Contour>());
             }
         }
     }
