@@ -152,7 +152,7 @@ public sealed partial class ObjectTreeView : BaseForm, IItemListReceiver, IRefre
     /// myLayOuts is static, so every instance of this view shares the same list, and each call
     /// replaces its contents.
     /// </summary>
-    public void AddLayOut(List<PageProperties> inLayOuts)
+    public void Update(List<PageProperties> inLayOuts)
     {
         myLayOuts.Clear();
         myLayOuts.AddRange(inLayOuts);
