@@ -173,7 +173,7 @@ internal sealed class BatchPresenter : PresenterBase
 				batch.AddRange(result.Children);
 			}
 		}
-		ToolBarRegistry.slg.sey(false);
+		ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
 		foreach (SupportEntry item5 in entries.Where(entry => entry.IsActive))
 		{
 			if (abortRequested)

@@ -23,7 +23,7 @@ internal sealed class DeselectAllCommand : CommandBase
 	protected override void OnExecute(EventArgs a)
 	{
 		base.OnExecute(a);
-		ToolBarRegistry.slg.DeselectAll(notify: true);
+		ToolBarRegistry.DeselectAllCommand.DeselectAll(notify: true);
 	}
 
 	/// <summary>

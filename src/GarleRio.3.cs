@@ -115,7 +115,7 @@ internal static class FileImportExport
         // Runs a toolbar action when no operation is active, before the file checks below.
         if (Workspace.GetSliceCache() == null)
         {
-            ToolBarRegistry.slg.Activate();
+            ToolBarRegistry.DeselectAllCommand.Activate();
         }
         FileInfo fileInfo = new FileInfo(path);
         // The extension is lowercased and the separator stripped so it can be compared with the

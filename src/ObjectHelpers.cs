@@ -83,7 +83,7 @@ public sealed class SelectionTracker
 
     public void SelectTargetObject()
     {
-        ToolBarRegistry.slg.sey(false);
+        ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
         var obj = Workspace.Parts.FirstOrDefault(q => q.__n8761370d600beaf104d18dc0().Equals(GetTargetId()));
         if (obj != null)
         {

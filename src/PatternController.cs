@@ -187,7 +187,7 @@ internal sealed class PatternController : BaseTool
 
         Workspace.Scene.ExecuteCommand(uoopGroup, false);
         ItemCommands.ExitEditMode();
-        ToolBarRegistry.slg.ActivateWithArgs(EventArgs.Empty);
+        ToolBarRegistry.DeselectAllCommand.ActivateWithArgs(EventArgs.Empty);
         UpdateState();
     }
 

@@ -20,7 +20,7 @@ internal sealed class SelectAllCommand : CommandBase
     protected override void OnExecute(EventArgs e)
     {
         base.OnExecute(e);
-        ToolBarRegistry.Current.SetActive(false);
+        ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
         // In support editing, select every support of each edited model; otherwise select the
         // parts and linked copies.
         if (Workspace.CurrentTool == Workspace.ToolKind.SupportEdit)

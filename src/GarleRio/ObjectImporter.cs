@@ -385,7 +385,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		}
 		else
 		{
-			ToolBarRegistry.slg.sey(true);
+			ToolBarRegistry.DeselectAllCommand.DeselectAll(true);
 		}
 		if (refreshAfterImport)
 		{
