@@ -90,13 +90,13 @@ internal sealed class LayoutEngine {
         {
             // Child nodes are always added. Leaves are added last with the third argument true, so
             // builder order is children, then roots or the selected node, then leaves.
-            this.builders.Add(new ContourBuilder(model.__n8761370d600beaf104d18dc0(), child, false));
+            this.builders.Add(new ContourBuilder(model.GetTreeId(), child, false));
         }
         if (this.UseAllPaths)
         {
             foreach (Mesh2 current in model.GetRoots())
             {
-                ContourBuilder builder = new ContourBuilder(model.__n8761370d600beaf104d18dc0(), current, false);
+                ContourBuilder builder = new ContourBuilder(model.GetTreeId(), current, false);
                 builder.SetSimplify(true);
                 this.builders.Add(builder);
             }
@@ -114,14 +114,14 @@ internal sealed class LayoutEngine {
             // selection adds no builder.
             if (selected != null && selected.__n7f6d2c25bceaac29313936ed() > 0)
             {
-                ContourBuilder selectedBuilder = new ContourBuilder(model.__n8761370d600beaf104d18dc0(), selected, false);
+                ContourBuilder selectedBuilder = new ContourBuilder(model.GetTreeId(), selected, false);
                 selectedBuilder.SetSimplify(true);
                 this.builders.Add(selectedBuilder);
             }
         }
         foreach (Mesh2 leaf in model.GetLeaves())
         {
-            this.builders.Add(new ContourBuilder(model.__n8761370d600beaf104d18dc0(), leaf, true));
+            this.builders.Add(new ContourBuilder(model.GetTreeId(), leaf, true));
         }
     }
 

@@ -29,7 +29,7 @@ internal sealed class MaskLayerRenderer : SolidBase {
 		buildVolume = machine.GetBuildVolume();
 	}
 
-	public override void PrepareModels(List<StlModel> models) {
+	public override void Init(List<StlModel> models) {
 		foreach (StlModel model in models) {
 			// Only models whose type equals the default value get a map; all others are skipped.
 			if (model.GetModelType() != default) {

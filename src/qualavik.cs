@@ -266,25 +266,25 @@ internal sealed class GuideOverlay : SceneBase
 [Command(".printrequest, (Exocad importer)", SettingsCategory.Open, "\nExocad can export a file with a .printrequest extension. This file is an \nxml file that contains information about the .stl models to load, their location on the disk and their orientation. \nCurrent implementation only imports files with rotational orientation. The path to the .printRequest file can be passed to the program over the command line as the first argument.\n", 0)]
 internal sealed class ExocadRequestImporter : ImporterBase
 {
-    private PrintRequest request;
+    private GarleRio.PrintRequest request;
 
     public ExocadRequestImporter(CompletionCallback callback, LogMessageHandler log, string path) : base(callback, log, path)
     {
-        siv = true;
+        refreshAfterImport = true;
     }
 
     protected override void Run()
     {
-        if (string.IsNullOrEmpty(sjc()))
+        if (string.IsNullOrEmpty(FilePath))
         {
             throw new ArgumentNullException(StringTable.lkx(-1394798753));
         }
         try
         {
-            using (var fileStream = new FileStream(sjc(), FileMode.Open))
+            using (var fileStream = new FileStream(FilePath, FileMode.Open))
             {
-                var serializer = new XmlSerializer(typeof(PrintRequest));
-                var printRequest = (PrintRequest)serializer.Deserialize(fileStream);
+                var serializer = new XmlSerializer(typeof(GarleRio.PrintRequest));
+                var printRequest = (GarleRio.PrintRequest)serializer.Deserialize(fileStream);
                 fileStream.Close();
 
                 request = printRequest;
@@ -302,9 +302,9 @@ internal sealed class ExocadRequestImporter : ImporterBase
             Dispatcher?.Invoke(false, this, ResourceStrings.gmg() + StringTable.lkx(-1394825670) + ResourceStrings.gpk());
             return;
         }
-        foreach (FileEntry stlFile in request.vii())
+        foreach (FileEntry stlFile in request.GetItems())
         {
-            sjf(Path.GetFileName(stlFile.GetPath()));
+            FileName = Path.GetFileName(stlFile.GetPath());
             // A missing model file is logged and skipped, so one bad entry does not abort the rest
             // of the request.
             if (!File.Exists(stlFile.GetPath()))
@@ -316,11 +316,11 @@ internal sealed class ExocadRequestImporter : ImporterBase
             {
                 // pwr decides from the stream whether the model is text or binary; the matching
                 // reader then wraps the same open stream.
-                if (pwr(fileStream))
+                if (IsAsciiFormat(fileStream))
                 {
                     using (var reader = new StreamReader(fileStream, Encoding.ASCII, true))
                     {
-                        pwt(reader);
+                        ReadAscii(reader);
                     }
 
                     continue;
@@ -328,22 +328,22 @@ internal sealed class ExocadRequestImporter : ImporterBase
 
                 using (var reader = new BinaryReader(fileStream, Encoding.ASCII))
                 {
-                    pwt(reader);
+                    ReadBinary(reader);
                 }
             }
         }
     }
 
-    public override void __n65b76ac07cc798d2cccceee3(StlModel model)
+    public override void QueueCopyCommand(StlModel model)
     {
-        // The model's position in sin is used as the index into the request's entries, so models
+        // The model's position in ImportedObjects is used as the index into the request's entries, so models
         // must be added in the same order as the entries are listed.
-        var index = sin.IndexOf(model);
-        Matrix4 m = request.vii()[index].GetInfo().yyi();
-        // The orientation matrix from the request is transformed by qpr before it is applied to
+        var index = ImportedObjects.IndexOf(model);
+        Matrix4 m = request.GetItems()[index].GetInfo().ToMatrix();
+        // The orientation matrix from the request is transposed before it is applied to
         // the model's first element.
         m.qpr();
         model.wel().First().xae(m);
-        sjb.Add(new CopyItem(model));
+        CommandBatch.Add(new CopyItem(model));
     }
 }
