@@ -74,6 +74,10 @@ public sealed class CommandHistory
         PointConverter.AddUnique(pendingRebuilds, stl);
     }
 
+    public void InvalidateMesh(StlModel stl) => AddPendingUpdate(stl);
+    public void InvalidateSupports(StlModel stl) => AddPendingRefresh(stl);
+    public void InvalidateSlices(StlModel stl) => AddPendingRebuild(stl);
+
     public void AddPendingCallback(BaseSpruce spruce)
     {
         if(pendingCallbacks == null)

@@ -297,6 +297,7 @@ public static partial class Workspace
     public static CommandHistory Commands => Scene;
     public static CommandHistory UndoManager => Scene;
     public static CommandHistory PropOperations => Scene;
+    public static CommandHistory Current => Scene;
     public static CommandHistory oig
     {
         get { return Scene; }
