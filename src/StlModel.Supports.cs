@@ -25,6 +25,13 @@ public partial class StlModel
     public SceneBundle Supports => abll;
 
     /// <summary>
+    /// The overhang overlay is calculated again, as after a change of the settings it reads
+    /// (exact support collision, z minima).
+    /// </summary>
+    public void InvalidateSupports() => ablt?.Refresh(this);
+    public void UpdateMinimaDisplay() => InvalidateSupports();
+
+    /// <summary>
     /// The octree over the first mesh's faces, for ray and shape queries; built on first use.
     /// </summary>
     internal OctreeNode GetCollisionTree()
