@@ -74,6 +74,10 @@ public sealed class CommandHistory
         PointConverter.AddUnique(pendingRebuilds, stl);
     }
 
+    public void InvalidateMesh(StlModel stl) => AddPendingUpdate(stl);
+    public void InvalidateSupports(StlModel stl) => AddPendingRefresh(stl);
+    public void InvalidateSlices(StlModel stl) => AddPendingRebuild(stl);
+
     public void AddPendingCallback(BaseSpruce spruce)
     {
         if(pendingCallbacks == null)
@@ -266,9 +270,9 @@ public sealed class CommandHistory
         Workspace.SceneView.Refresh();
 
         // UI refreshing is skipped when there is no main window.
-        if (AppHost.GetMainWindow() != null)
+        if (AppHost.GetStorage() != null)
         {
-            AppHost.GetStorage().Canvas.RequestRedraw(true);
+            AppHost.GetStorage().Canvas.Redraw(true);
             AppHost.GetProfiles()?.ShowParts(Workspace.Stls, Workspace.LinkedCopies);
         }
     }
