@@ -29,7 +29,7 @@ internal sealed class InternalPropsTool : SkinReset {
             var stlModObj = source.Model;
             // The beam is named by counting the supports already on the model of the first point,
             // so the new one gets the next number.
-            var prop = new SupportInternalModeSetting(ResourceStrings.GetBeamName() + " " + (stlModObj.GetProps().OfType<Support>().Count() + 1),
+            var prop = new SupportInternalModeSetting(ResourceStrings.GetBeamName() + " " + (stlModObj.GetProps().OfType<BaseSpruce>().Count() + 1),
                 stlModObj, source.WorldPoint, pen.WorldPoint, null);
             // The add goes through PropOperations so it can be undone.
             Workspace.PropOperations.Do(new AddSupportCommand(stlModObj, prop), false);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MiteZa.hoster;
 
 public sealed class IslandGroup
 {

@@ -47,7 +47,7 @@ internal sealed class SingleSprue : BaseSpruce, IPropertyHost
     protected override ClonedObject CloneCore()
     {
         SingleSprue obj = (SingleSprue)base.CloneCore();
-        obj.mte(Settings().CreateInstance());
+        obj.SetSettings(Settings().CreateInstance());
         return obj;
     }
 
@@ -78,7 +78,7 @@ internal sealed class SingleSprue : BaseSpruce, IPropertyHost
             .ScaleTo(fSPROSingleSettings.DiameterBegin);
         GetNodes().Where((DiagramNode t) => t.GetKind() == NodeKind.EndPointBelow).FirstOrDefault()
             .ScaleTo(fSPROSingleSettings.DiameterEnd);
-        GetElements().Where((Beam t) => t.yel() == BeamKind.TopToBottom).FirstOrDefault()
+        GetElements().Where((Beam t) => t.GetDocument() == BeamKind.TopToBottom).FirstOrDefault()
             .yfh(fSPROSingleSettings.DiameterMiddle);
     }
 }

@@ -10,6 +10,25 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 	public short PropertyCount => 0;
 
 	/// <summary>
+	/// A support from the contact point on the part along the surface direction: tip, joint and
+	/// foot. Without settings it takes a copy of the support profile's single-support settings.
+	/// </summary>
+	public SingleSupport(StlModel model, Vector33 contact, Vector33 direction, bool addNode, FSupportSingleSettings settings)
+		: base(string.Empty, addNode)
+	{
+		SetModel(model);
+		SetSettings(settings ?? (FSupportSingleSettings)Workspace.ons().SupportSingleSetting.CreateInstance());
+		BuildSupport(contact, direction);
+	}
+
+	/// <summary>
+	/// For the project reader, which fills the support in Detach.
+	/// </summary>
+	public SingleSupport()
+	{
+	}
+
+	/// <summary>
 	/// Base state is written only when the shared flag is off, but the property count is always
 	/// written, so reads stay in step with writes.
 	/// </summary>
@@ -46,7 +65,7 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 	{
 		SingleSupport obj = (SingleSupport)(object)base.CloneCore();
 		SingleSupport val = obj;
-		val.mte(Settings().CreateInstance());
+		val.SetSettings(Settings().CreateInstance());
 		return obj;
 	}
 

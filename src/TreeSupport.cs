@@ -2,12 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using MiteZa.hoster;
-using MiteZa.interfaces;
-using MiteZa.keys;
 using MiteZa.objects;
-using MiteZa.types;
-using MiteZa.utils;
 
 [ModelType(MiteZa.io.FTypes.FSupportSingleInternal)]
 internal sealed class TreeSupport : BaseSpruce, IPropertyHost
@@ -18,6 +13,26 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
         {
             return 0;
         }
+    }
+
+    /// <summary>
+    /// A tree from the point on the part (middle, with its surface normal) down through a hub to
+    /// each contact point. Without settings it takes a copy of the support profile's internal
+    /// support settings.
+    /// </summary>
+    public TreeSupport(string name, StlModel model, Vector33 middle, Vector33 normal, List<Vector33> contactpoints, List<Vector33> normals, FSupportInternalSettings settings)
+        : base(name, false)
+    {
+        SetModel(model);
+        SetSettings(settings ?? (FSupportInternalSettings)Workspace.ons().SupportInternalSetting.CreateInstance());
+        BuildTipGeometry(middle, normal, contactpoints, normals);
+    }
+
+    /// <summary>
+    /// For the project reader, which fills the support in Detach.
+    /// </summary>
+    public TreeSupport()
+    {
     }
 
     public void Attach(ISettingSetter setter)
@@ -44,7 +59,7 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
     protected override ClonedObject CloneCore()
     {
         var clone = (TreeSupport)base.CloneCore();
-        clone.mte(Settings().CreateInstance());
+        clone.SetSettings(Settings().CreateInstance());
         return clone;
     }
 
