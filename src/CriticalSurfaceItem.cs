@@ -358,7 +358,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         }
         if (Workspace.isShowingTools)
         {
-            ServiceRegistry.GetFonts().dws(a.xaf(false), this.GetFlags(), false);
+            ServiceRegistry.GetFonts().Begin(a.xaf(false), this.GetFlags(), false);
             this.fillBatch.Draw();
             ServiceRegistry.GetFonts().Unbind();
             return;

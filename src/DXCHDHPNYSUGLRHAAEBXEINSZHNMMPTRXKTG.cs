@@ -34,7 +34,7 @@ public sealed class LineBatch : ManagedHandleBase
 		AppHost.GetClock().SetMode(base.PrimaryHandle);
 		AppHost.GetClock().DrawArrays(DrawMode.Lines, 0, base.SpareHandle);
 		AppHost.GetClock().SetMode(0);
-		ServiceRegistry.GetRenderer().End();
+		ServiceRegistry.GetRenderer().Unbind();
 	}
 
 	public static void DrawLine(Vector33 start, Vector33 end, RgbaColor color, float width)
@@ -48,7 +48,7 @@ public sealed class LineBatch : ManagedHandleBase
 		Matrix4 matrix = Matrix4.Scale(direction.Length(), 1f, 1f) * Mate.AxisRotation(Vector33.UnitZ, direction.Angle(), Vector33.Empty2) * Matrix4.Translation(start);
 		ServiceRegistry.GetRenderer().Begin(matrix, color, width, false, false);
 		AppHost.GetStorage().Primitives.LineMesh.Render();
-		ServiceRegistry.GetRenderer().End();
+		ServiceRegistry.GetRenderer().Unbind();
 	}
 
 	public static void DrawDisc(Vector33 center, Vector33 normal, float radius, RgbaColor color, float width)
@@ -61,7 +61,7 @@ public sealed class LineBatch : ManagedHandleBase
 		Matrix4 matrix = Matrix4.Scale(radius, radius, 1f) * Mate.AxisRotation(Vector33.Normal, normal, Vector33.Empty2) * Matrix4.Translation(center);
 		ServiceRegistry.GetRenderer().Begin(matrix, color, width, false, false);
 		AppHost.GetStorage().Primitives.DiscMesh.Render();
-		ServiceRegistry.GetRenderer().End();
+		ServiceRegistry.GetRenderer().Unbind();
 	}
 
 	public static void DrawRing(Vector33 center, Vector33 normal, float radius, RgbaColor color, float width)
@@ -73,7 +73,7 @@ public sealed class LineBatch : ManagedHandleBase
 		Matrix4 matrix = Matrix4.Scale(radius, radius, 1f) * Mate.AxisRotation(Vector33.Normal, normal, Vector33.Empty2) * Matrix4.Translation(center);
 		ServiceRegistry.GetRenderer().Begin(matrix, color, width, false, false);
 		AppHost.GetStorage().Primitives.RingMesh.Render();
-		ServiceRegistry.GetRenderer().End();
+		ServiceRegistry.GetRenderer().Unbind();
 	}
 
 	public static void DrawColoredRing(Vector33 center, Vector33 normal, float radius, uint color, float width)
@@ -85,7 +85,7 @@ public sealed class LineBatch : ManagedHandleBase
 		Matrix4 matrix = Matrix4.Scale(radius, radius, 1f) * Mate.AxisRotation(Vector33.Normal, normal, Vector33.Empty2) * Matrix4.Translation(center);
 		ServiceRegistry.GetPhysics().BeginColored(matrix, color, false, 20f);
 		AppHost.GetStorage().Primitives.RingMesh.Render();
-		ServiceRegistry.GetPhysics().End();
+		ServiceRegistry.GetPhysics().Unbind();
 	}
 
 	public static void DrawColoredLine(Vector33 start, Vector33 end, uint color)
@@ -98,7 +98,7 @@ public sealed class LineBatch : ManagedHandleBase
 		Matrix4 matrix = Matrix4.Scale(direction.Length(), 1f, 1f) * Mate.AxisRotation(Vector33.UnitZ, direction.Angle(), Vector33.Empty2) * Matrix4.Translation(start);
 		ServiceRegistry.GetPhysics().BeginColored(matrix, color, true, 20f);
 		AppHost.GetStorage().Primitives.LineMesh.Render();
-		ServiceRegistry.GetPhysics().End();
+		ServiceRegistry.GetPhysics().Unbind();
 	}
 
 	public static void DrawOrientedBox(Vector33 size, Vector33 position, RgbaColor color)
@@ -108,7 +108,7 @@ public sealed class LineBatch : ManagedHandleBase
 		Matrix4 matrix = Matrix4.Scale(size) * Matrix4.Translation(position);
 		ServiceRegistry.GetRenderer().Begin(matrix, color, 1f, false, false);
 		AppHost.GetStorage().Primitives.BoxMesh.Render();
-		ServiceRegistry.GetRenderer().End();
+		ServiceRegistry.GetRenderer().Unbind();
 	}
 
 	public static void DrawTransformedBox(Matrix4 transform, Vector33 size, Vector33 position, RgbaColor color)
@@ -118,7 +118,7 @@ public sealed class LineBatch : ManagedHandleBase
 		Matrix4 matrix = transform * Matrix4.Scale(size) * Matrix4.Translation(position);
 		ServiceRegistry.GetRenderer().Begin(matrix, color, 1f, false, false);
 		AppHost.GetStorage().Primitives.BoxMesh.Render();
-		ServiceRegistry.GetRenderer().End();
+		ServiceRegistry.GetRenderer().Unbind();
 	}
 
 	public static void DrawRectangle(Vector2 size, Vector33 position, RgbaColor color, float width)
@@ -126,7 +126,7 @@ public sealed class LineBatch : ManagedHandleBase
 		Matrix4 matrix = Matrix4.Scale(size.X, size.Y, 1f) * Matrix4.Translation(position);
 		ServiceRegistry.GetRenderer().Begin(matrix, color, width, false, false);
 		AppHost.GetStorage().Primitives.SquareMesh.Render();
-		ServiceRegistry.GetRenderer().End();
+		ServiceRegistry.GetRenderer().Unbind();
 	}
 
 	public void UploadVertices(Vector33[] vertices)

@@ -14,7 +14,7 @@ public sealed class FillBatch : ManagedHandleBase {
             return;
         }
         ShaderProgram3 shader = ServiceRegistry.GetResources();
-        shader.Bind(transform, color);
+        shader.Apply(transform, color);
         AppHost.GetClock().SetMode(PrimaryHandle);
         AppHost.GetClock().DrawArrays(DrawMode.Triangles, 0, SpareHandle);
         AppHost.GetClock().SetMode(0);
@@ -114,7 +114,7 @@ public sealed class FillBatch : ManagedHandleBase {
         // Applied left to right: the unit mesh is scaled to the radius across and the full length
         // along Z, then Z is turned onto the axis, then it is moved to start.
         Matrix4 transform = Matrix4.CreateScale(radius, radius, axis.Length()) * Mate.AxisRotation(Vector33.UnitZ, axis.Normalized(), Vector33.Empty2) * Matrix4.CreateTranslation(start);
-        ServiceRegistry.GetResources().Bind(transform, color);
+        ServiceRegistry.GetResources().Apply(transform, color);
         AppHost.GetStorage().Primitives.CylinderBatch.Draw();
         ServiceRegistry.GetResources().Unbind();
     }
@@ -125,7 +125,7 @@ public sealed class FillBatch : ManagedHandleBase {
         Vector33 axis = end - start;
         float radius = axis.Length() * thickness * 0.5f;
         Matrix4 transform = Matrix4.CreateScale(radius, radius, axis.Length()) * Mate.AxisRotation(Vector33.UnitZ, axis.Normalized(), Vector33.Empty2) * Matrix4.CreateTranslation(start);
-        ServiceRegistry.GetFonts().Bind(transform, color, false);
+        ServiceRegistry.GetFonts().Begin(transform, color, false);
         AppHost.GetStorage().Primitives.CylinderBatch.Draw();
         ServiceRegistry.GetFonts().Unbind();
     }

@@ -62,7 +62,7 @@ public sealed class TexturedQuad : ManagedHandleBase
         var transform = Matrix4.CreateScale(width, height, 1.0f) * Mate.AxisRotation(Vector33.DefaultAxis, rotation, Vector33.Empty2) * Matrix4.CreateTranslation(position);
         ServiceRegistry.GetFonts().Begin(transform, value, false);
         AppHost.GetStorage().Meshes.UnitQuad.Draw();
-        ServiceRegistry.GetFonts().End();
+        ServiceRegistry.GetFonts().Unbind();
     }
     public void SetGeometry(Vector33[] positions)
     {

@@ -46,9 +46,9 @@ public partial class Mesh2
     /// </summary>
     public virtual void DrawHighlight()
     {
-        ServiceRegistry.GetPhysics().whw(xaf(false), wyj(), false, 20f);
+        ServiceRegistry.GetPhysics().BeginColored(xaf(false), wyj(), false, 20f);
         Render();
-        ServiceRegistry.GetPhysics().__nc5501183e8224afe5216ffe2();
+        ServiceRegistry.GetPhysics().Unbind();
     }
 
     /// <summary>

@@ -81,19 +81,19 @@ sealed class OffscreenFramebuffer : IDisposable
         // extent.
         AppHost.GetClock().PolygonMode(MaterialFace.FrontAndBack, PolygonRasterMode.Point);
 
-        ServiceRegistry.GetTimers().Use();
+        ServiceRegistry.GetTimers().Bind();
         // A location of -1 marks a uniform the program does not use, so the write is skipped.
-        if (ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394847986)] != -1)
+        if (ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394847986)] != -1)
         {
-            MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394847986)], false, ref model);
+            MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394847986)], false, ref model);
         }
-        if (ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394851066)] != -1)
+        if (ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394851066)] != -1)
         {
-            MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394851066)], false, ref Workspace.DefaultMaterial);
+            MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394851066)], false, ref Workspace.DefaultMaterial);
         }
-        if (ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394851064)] != -1)
+        if (ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394851064)] != -1)
         {
-            MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394851064)], false, ref Workspace.SecondaryMaterial);
+            MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394851064)], false, ref Workspace.SecondaryMaterial);
         }
 
         // ### MIN
@@ -202,9 +202,9 @@ sealed class OffscreenFramebuffer : IDisposable
             foreach (Beam beam in beams.Where(b => b.GetIsEnabled()))
             {
                 model = beam.GetElement().GetModelMatrix(false);
-                if (ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394847986)] != -1)
+                if (ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394847986)] != -1)
                 {
-                    MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394847986)], false, ref model);
+                    MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394847986)], false, ref model);
                 }
                 beam.GetElement().Draw();
             }
@@ -212,9 +212,9 @@ sealed class OffscreenFramebuffer : IDisposable
             foreach (DiagramNode node in spruce.GetNodes().Where(n => n.IsVisible()))
             {
                 Matrix4 nodeModel = node.GetShape().GetModelMatrix(false);
-                if (ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394847986)] != -1)
+                if (ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394847986)] != -1)
                 {
-                    MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394847986)], false, ref nodeModel);
+                    MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394847986)], false, ref nodeModel);
                 }
                 node.GetShape().Draw();
             }
@@ -224,9 +224,9 @@ sealed class OffscreenFramebuffer : IDisposable
             foreach (Mesh2 mesh in Item.GetItems())
             {
                 Matrix4 meshModel = mesh.GetModelMatrix(false);
-                if (ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394847986)] != -1)
+                if (ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394847986)] != -1)
                 {
-                    MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().UniformLocations[StringTable.GetString(-1394847986)], false, ref meshModel);
+                    MaskParameterWriter.WriteParameters(ServiceRegistry.GetTimers().uniformLocations[StringTable.GetString(-1394847986)], false, ref meshModel);
                 }
                 mesh.Draw();
             }

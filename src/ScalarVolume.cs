@@ -162,18 +162,18 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         }
         else if (Workspace.ActiveSession.qxr && wvn != Matrix4.qnm && !Workspace.isSliceVisible)
         {
-            ServiceRegistry.GetRenderer().xok(xag(), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(wwx()) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(xag(), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(wwx()) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
             upperBatch.Render();
             lowerBatch.Render();
-            ServiceRegistry.GetRenderer().xok(xaf(false), DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 1f, false, false);
             upperBatch.Render();
             lowerBatch.Render();
         }
         else
         {
-            ServiceRegistry.GetRenderer().xok(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(wwx()) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(wwx()) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
             lowerBatch.Render();
-            ServiceRegistry.GetRenderer().xok(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(SKColors.Red) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(SKColors.Red) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
             upperBatch.Render();
         }
         ServiceRegistry.ResetNativeState();
@@ -183,10 +183,10 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
     {
         CanvasPainter painter = ServiceRegistry.GetPhysics();
         Matrix4 transform = xaf(false);
-        painter.whw(transform, wxo(), false, 20f);
+        painter.BeginColored(transform, wxo(), false, 20f);
         upperBatch.Render();
         lowerBatch.Render();
-        ServiceRegistry.GetPhysics().__nc5501183e8224afe5216ffe2();
+        ServiceRegistry.GetPhysics().Unbind();
     }
 
     public void DrawFilled()
@@ -194,11 +194,11 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         LineRenderer lineRenderer = ServiceRegistry.GetUi();
         Matrix4 transform = xaf(false);
         dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd color = DrawingHelpers.ToNormalizedVector4(wwx());
-        lineRenderer.ewx(transform, color, 1f, lineThickness);
+        lineRenderer.Begin(transform, color, 1f, lineThickness);
         lowerBatch.Render();
-        ServiceRegistry.GetUi().ewx(xaf(false), DrawingHelpers.ToNormalizedVector4(SKColors.Red), 1f, lineThickness);
+        ServiceRegistry.GetUi().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(SKColors.Red), 1f, lineThickness);
         upperBatch.Render();
-        ServiceRegistry.GetUi().__nc5501183e8224afe5216ffe2();
+        ServiceRegistry.GetUi().Unbind();
     }
 
     public override void OnRefresh()

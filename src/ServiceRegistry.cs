@@ -6,31 +6,31 @@ using System.Collections.Generic;
 /// </summary>
 internal static class ServiceRegistry
 {
-    private static akz scene;
+    private static ViewRenderProgram scene;
     private static GameScene input;
-    private static aba camera;
+    private static ShaderProgram camera;
     private static awq audio;
     private static bgw renderer;
-    private static bdi physics;
+    private static CanvasPainter physics;
     private static FloatParamEffect network;
     private static bjd timers;
     private static ft fonts;
-    private static rw resources;
+    private static ShaderProgram3 resources;
     private static SetParametersEffect animation;
-    private static bfk particles;
-    private static ky ui;
+    private static ToolSettingsPage particles;
+    private static LineRenderer ui;
     private static int frameCount;
     /// <summary>
-    /// Holds every service made by CreateComponents in creation order, so ResetAll can call zlq on
+    /// Holds every service made by CreateComponents in creation order, so ResetAll can call Release on
     /// each before dropping them.
     /// </summary>
-    public static System.Collections.Generic.List<bov> Components = new System.Collections.Generic.List<bov>();
+    public static System.Collections.Generic.List<ShaderProgram2> Components = new System.Collections.Generic.List<ShaderProgram2>();
 
-    public static akz GetScene()
+    public static ViewRenderProgram GetScene()
     {
         return scene;
     }
-    public static void SetScene(akz value)
+    public static void SetScene(ViewRenderProgram value)
     {
         scene = value;
     }
@@ -42,11 +42,11 @@ internal static class ServiceRegistry
     {
         input = value;
     }
-    public static aba GetCamera()
+    public static ShaderProgram GetCamera()
     {
         return camera;
     }
-    public static void SetCamera(aba value)
+    public static void SetCamera(ShaderProgram value)
     {
         camera = value;
     }
@@ -66,11 +66,11 @@ internal static class ServiceRegistry
     {
         renderer = value;
     }
-    public static bdi GetPhysics()
+    public static CanvasPainter GetPhysics()
     {
         return physics;
     }
-    public static void SetPhysics(bdi value)
+    public static void SetPhysics(CanvasPainter value)
     {
         physics = value;
     }
@@ -98,11 +98,11 @@ internal static class ServiceRegistry
     {
         fonts = value;
     }
-    public static rw GetResources()
+    public static ShaderProgram3 GetResources()
     {
         return resources;
     }
-    public static void SetResources(rw value)
+    public static void SetResources(ShaderProgram3 value)
     {
         resources = value;
     }
@@ -114,19 +114,19 @@ internal static class ServiceRegistry
     {
         animation = value;
     }
-    public static bfk GetParticles()
+    public static ToolSettingsPage GetParticles()
     {
         return particles;
     }
-    public static void SetParticles(bfk value)
+    public static void SetParticles(ToolSettingsPage value)
     {
         particles = value;
     }
-    public static ky GetUi()
+    public static LineRenderer GetUi()
     {
         return ui;
     }
-    public static void SetUi(ky value)
+    public static void SetUi(LineRenderer value)
     {
         ui = value;
     }
@@ -141,8 +141,8 @@ internal static class ServiceRegistry
     public static bool AnyNeedsUpdate()
     {
         // Only five services are polled; the rest are never asked. Short-circuit evaluation stops
-        // at the first true, so later zlm calls are skipped once one reports true.
-        return GetScene().zlm() || GetAudio().zlm() || GetInput().zlm() || GetTimers().zlm() || GetFonts().zlm();
+        // at the first true, so later HasInfoLog calls are skipped once one reports true.
+        return GetScene().HasInfoLog() || GetAudio().HasInfoLog() || GetInput().HasInfoLog() || GetTimers().HasInfoLog() || GetFonts().HasInfoLog();
     }
     public static System.Collections.Generic.List<string> CollectPendingNames()
     {
@@ -150,11 +150,11 @@ internal static class ServiceRegistry
         list = new System.Collections.Generic.List<string>();
         // Input is gathered first even though scene is polled first in AnyNeedsUpdate, so names
         // appear in input, scene, audio, timers, fonts order.
-        list.AddRange(GetInput().zln());
-        list.AddRange(GetScene().zln());
-        list.AddRange(GetAudio().zln());
-        list.AddRange(GetTimers().zln());
-        list.AddRange(GetFonts().zln());
+        list.AddRange(GetInput().GetLogLines());
+        list.AddRange(GetScene().GetLogLines());
+        list.AddRange(GetAudio().GetLogLines());
+        list.AddRange(GetTimers().GetLogLines());
+        list.AddRange(GetFonts().GetLogLines());
         return list;
     }
     /// <summary>
@@ -165,12 +165,12 @@ internal static class ServiceRegistry
     {
         if (Components.Count > 0)
         {
-            foreach (bov component in Components)
+            foreach (ShaderProgram2 component in Components)
             {
-                component.zlq();
+                component.Release();
             }
         }
-        // The list is cleared after the zlq pass so CreateComponents appends to an empty list and
+        // The list is cleared after the Release pass so CreateComponents appends to an empty list and
         // no old instance is called again.
         Components.Clear();
         CreateComponents();
@@ -185,7 +185,7 @@ internal static class ServiceRegistry
     /// </summary>
     private static void CreateComponents()
     {
-        SetScene(new akz());
+        SetScene(new ViewRenderProgram());
         Components.Add(GetScene());
         SetAudio(new awq());
         Components.Add(GetAudio());
@@ -195,28 +195,28 @@ internal static class ServiceRegistry
         Components.Add(GetTimers());
         SetFonts(new ft());
         Components.Add(GetFonts());
-        SetResources(new rw());
+        SetResources(new ShaderProgram3());
         Components.Add(GetResources());
         SetRenderer(new bgw());
         Components.Add(GetRenderer());
-        SetPhysics(new bdi());
+        SetPhysics(new CanvasPainter());
         Components.Add(GetPhysics());
         SetNetwork(new FloatParamEffect());
         Components.Add(GetNetwork());
-        SetCamera(new aba());
+        SetCamera(new ShaderProgram());
         Components.Add(GetCamera());
         SetAnimation(new SetParametersEffect());
         Components.Add(GetAnimation());
-        SetParticles(new bfk());
+        SetParticles(new ToolSettingsPage());
         Components.Add(GetParticles());
-        SetUi(new ky());
+        SetUi(new LineRenderer());
         Components.Add(GetUi());
-        // zll runs on each service in creation order before the next one starts; the zlm result is
+        // Link runs on each service in creation order before the next one starts; the HasInfoLog result is
         // discarded here.
-        foreach (bov component in Components)
+        foreach (ShaderProgram2 component in Components)
         {
-            component.zll();
-            component.zlm();
+            component.Link();
+            component.HasInfoLog();
         }
     }
 }

@@ -189,20 +189,20 @@ public sealed class ShapeBuffer : ManagedHandleBase
         {
             // In tools mode the camera call gets baseId in place of color and size. The matching
             // call on the same service ends it below.
-            ServiceRegistry.GetCamera().mta(matrix, baseId, true, 20f);
+            ServiceRegistry.GetCamera().Render(matrix, baseId, true, 20f);
         }
         else
         {
-            ServiceRegistry.GetInput().lax(matrix, color, size);
+            ServiceRegistry.GetInput().Draw(matrix, color, size);
         }
         AppHost.GetClock().SetMode(PrimaryHandle);
         AppHost.GetClock().DrawArrays(DrawMode.Points, 0, SpareHandle);
         AppHost.GetClock().SetMode(0);
         if (Workspace.isShowingTools)
         {
-            ServiceRegistry.GetCamera().__nc5501183e8224afe5216ffe2();
+            ServiceRegistry.GetCamera().Unbind();
             return;
         }
-        ServiceRegistry.GetInput().__nc5501183e8224afe5216ffe2();
+        ServiceRegistry.GetInput().Unbind();
     }
 }

@@ -139,14 +139,14 @@ internal sealed class SupportGroup2 : ItemLink2, IPropertyHost
         {
             // In tool mode the faces are drawn with their id for picking, and the colour pass is
             // skipped.
-            ServiceRegistry.GetFonts().BeginPick(mesh.GetTransform(false), GetFlags(), false);
+            ServiceRegistry.GetFonts().Begin(mesh.GetTransform(false), GetFlags(), false);
             _fillBatch.Draw();
-            ServiceRegistry.GetFonts().End();
+            ServiceRegistry.GetFonts().Unbind();
             return;
         }
-        ServiceRegistry.GetResources().BeginColor(mesh.GetTransform(false), DrawingHelpers.ToNormalizedVector4(GetColor()));
+        ServiceRegistry.GetResources().Apply(mesh.GetTransform(false), DrawingHelpers.ToNormalizedVector4(GetColor()));
         _fillBatch.Draw();
-        ServiceRegistry.GetResources().End();
+        ServiceRegistry.GetResources().Unbind();
     }
 
     private SKColor GetColor()

@@ -10,12 +10,12 @@ internal sealed class SupportMeshRenderer : ManagedHandleBase
 		{
 			return;
 		}
-		ServiceRegistry.GetParticles().Begin(transform);
+		ServiceRegistry.GetParticles().Apply(transform);
 		AppHost.GetClock().SetMode(PrimaryHandle);
 		// SpareHandle holds the vertex count set in UploadBuffers, four per box.
 		AppHost.GetClock().DrawArrays(PrimitiveMode.Quads, 0, SpareHandle);
 		AppHost.GetClock().SetMode(0);
-		ServiceRegistry.GetParticles().End();
+		ServiceRegistry.GetParticles().Unbind();
 	}
 
 	/// <summary>

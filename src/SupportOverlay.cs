@@ -214,9 +214,9 @@ public sealed class SupportOverlay : IDisposable
                 }
                 // The xok setup, Render and the closing call form one unit per batch; keep the
                 // three together and in this order.
-                ServiceRegistry.GetRenderer().xok(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.onv().CupColor), 1f, false, false);
+                ServiceRegistry.GetRenderer().Begin(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.onv().CupColor), 1f, false, false);
                 this.drawRenderCups.Render();
-                ServiceRegistry.GetRenderer().__nc5501183e8224afe5216ffe2();
+                ServiceRegistry.GetRenderer().Unbind();
             }
         }
         if (this.partCeiling != null)
@@ -239,9 +239,9 @@ public sealed class SupportOverlay : IDisposable
                     {
                         this.drawRenderCeiling.UploadVertices(this.partCeiling);
                     }
-                    ServiceRegistry.GetRenderer().xok(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.onv().IslandColor), 1f, false, false);
+                    ServiceRegistry.GetRenderer().Begin(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.onv().IslandColor), 1f, false, false);
                     this.drawRenderCeiling.Render();
-                    ServiceRegistry.GetRenderer().__nc5501183e8224afe5216ffe2();
+                    ServiceRegistry.GetRenderer().Unbind();
                 }
             }
         }
@@ -253,9 +253,9 @@ public sealed class SupportOverlay : IDisposable
                 {
                     this.drawRenderIntersects.UploadVertices(this.partIntersections);
                 }
-                ServiceRegistry.GetRenderer().xok(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.onv().IntersectingSupportColor), 1f, false, false);
+                ServiceRegistry.GetRenderer().Begin(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.onv().IntersectingSupportColor), 1f, false, false);
                 this.drawRenderIntersects.Render();
-                ServiceRegistry.GetRenderer().__nc5501183e8224afe5216ffe2();
+                ServiceRegistry.GetRenderer().Unbind();
             }
         }
         AppHost.GetClock().Enable(Capability.DepthTest);

@@ -255,22 +255,22 @@ public sealed class VertexBatch : ManagedHandleBase
         // the given color. The matching call after the draw must use the same branch.
         if (Workspace.oiv)
         {
-            ServiceRegistry.GetFonts().dws(matrix, firstId, true);
+            ServiceRegistry.GetFonts().Begin(matrix, firstId, true);
         }
         else
         {
-            ServiceRegistry.GetResources().jkg(matrix, color);
+            ServiceRegistry.GetResources().Apply(matrix, color);
         }
         AppHost.GetClock().SetMode(PrimaryHandle);
         AppHost.GetClock().DrawArrays(mg.Triangles, 0, SpareHandle);
         AppHost.GetClock().SetMode(0);
         if (Workspace.oiv)
         {
-            ServiceRegistry.GetFonts().__nc5501183e8224afe5216ffe2();
+            ServiceRegistry.GetFonts().Unbind();
         }
         else
         {
-            ServiceRegistry.GetResources().__nc5501183e8224afe5216ffe2();
+            ServiceRegistry.GetResources().Unbind();
         }
     }
     private sealed class IdExclusionFilter

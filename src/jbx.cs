@@ -20,7 +20,7 @@ public sealed class MeshRenderer : ManagedHandleBase
         // drawn as a point.
         AppHost.GetClock().DrawArrays(DrawMode.Points, 0, SpareHandle);
         AppHost.GetClock().SetMode(0);
-        ServiceRegistry.GetInput().OnActivated();
+        ServiceRegistry.GetInput().Unbind();
     }
 
     public void DrawPrimitive(Matrix4 transform, uint id)
@@ -33,7 +33,7 @@ public sealed class MeshRenderer : ManagedHandleBase
         AppHost.GetClock().SetMode(PrimaryHandle);
         AppHost.GetClock().DrawArrays(DrawMode.Points, 0, SpareHandle);
         AppHost.GetClock().SetMode(0);
-        ServiceRegistry.GetInput().OnActivated();
+        ServiceRegistry.GetInput().Unbind();
     }
 
     public void UploadVertices(Vector33[] vertices)

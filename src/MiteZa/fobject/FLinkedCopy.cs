@@ -171,7 +171,7 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
         }
         else
         {
-            ServiceRegistry.GetScene().SetupDraw(gf, gf.Inverted(), DrawingHelpers.ToNormalizedVector4(col), 1f, false,
+            ServiceRegistry.GetScene().ApplyUniforms(gf, gf.Inverted(), DrawingHelpers.ToNormalizedVector4(col), 1f, false,
                 AppHost.GetStorage().Canvas.HoverPickId == _pickId);
             tr.Render();
 
@@ -182,7 +182,7 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
             foreach (Mesh2 yt in source.GetRenderMeshes())
             {
                 Matrix4 mp = yt.GetTransform(false) * sm * _matrix;
-                ServiceRegistry.GetScene().SetupDraw(mp, mp.Inverted(),
+                ServiceRegistry.GetScene().ApplyUniforms(mp, mp.Inverted(),
                     DrawingHelpers.ToNormalizedVector4(col), 0.5f, false, false);
 
                 yt.Render();
@@ -193,13 +193,13 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
                     foreach (Mesh2 m1 in m.GetMeshes())
                     {
                         Matrix4 mp = m1.GetTransform(false) * sm * _matrix;
-                        ServiceRegistry.GetScene().SetupDraw(mp, mp.Inverted(), DrawingHelpers.ToNormalizedVector4(col),
+                        ServiceRegistry.GetScene().ApplyUniforms(mp, mp.Inverted(), DrawingHelpers.ToNormalizedVector4(col),
                             0.5f, false, false);
                         m1.Render();
                     }
 
             AppHost.GetClock().Disable(Capability.Blend);
-            ServiceRegistry.GetScene().Reset();
+            ServiceRegistry.GetScene().Unbind();
         }
     }
 
@@ -224,10 +224,10 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
         // stored position.
         Matrix4 mtx = GetPositionTransform();
 
-        ServiceRegistry.GetFonts().DrawPick(mesh.GetTransform(false) * mtx,
+        ServiceRegistry.GetFonts().Begin(mesh.GetTransform(false) * mtx,
             _pickId, false);
         mesh.Render();
-        ServiceRegistry.GetFonts().Reset();
+        ServiceRegistry.GetFonts().Unbind();
     }
 
     public override void InitializeAppearance()
