@@ -23,6 +23,7 @@ public partial class StlModel
     }
 
     public SceneBundle Supports => abll;
+    public SceneBundle Support => abll;
 
     /// <summary>
     /// The overhang overlay is calculated again, as after a change of the settings it reads
