@@ -65,7 +65,7 @@ internal sealed class DeselectAllCommand : CommandBase
 			{
 				item6.__n9565349c8da24849ed2a55bb(0u);
 			}
-			Workspace.oip.qzb();
+			Workspace.oip.HideHandles();
 			MessageBus.GetInstance().Publish(new BatchChangedArgs());
 		}
 		// Pass false to clear state without refreshing the views, for example when batching

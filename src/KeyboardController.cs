@@ -250,7 +250,7 @@ internal sealed class KeyboardController
         // return only skips the part list when no ToolPanel exists.
         if (fKey != FKey.Shift && fKey != FKey.Control)
         {
-            Workspace.oip.qyw();
+            Workspace.oip.ComputeSelectionCenter();
             this.Canvas.Redraw(true);
             ToolPanel toolPanel = AppHost.GetProfiles();
             if (toolPanel == null)
@@ -560,7 +560,7 @@ internal sealed class KeyboardController
         {
             if (this.Canvas != null)
             {
-                Workspace.oip.qyw();
+                Workspace.oip.ComputeSelectionCenter();
                 this.Canvas.Redraw(status);
                 Workspace.oqe();
                 return;

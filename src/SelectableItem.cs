@@ -36,7 +36,7 @@ public sealed class SelectableItem
     // The flag flips before the annotation and refresh calls below run.
     this.SetSelected(!this.IsSelected());
     annotation.__n4c83ebce605a4ff2b330c000(this.GetId());
-    Workspace.ActiveSession.qyw();
+    Workspace.ActiveSession.ComputeSelectionCenter();
     Workspace.oqe();
     AppHost.GetStorage().ScheduleCleanup(false, false);
   }

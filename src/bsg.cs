@@ -579,9 +579,9 @@ internal sealed class SelectionBuffer : IDisposable
         Workspace.oom();
         Workspace.oqr();
         Workspace.oon();
-        if (Workspace.ActiveSession.qzc() > 0)
+        if (Workspace.ActiveSession.GetSelectionCount() > 0)
         {
-            Workspace.ActiveSession.qzh(true);
+            Workspace.ActiveSession.DrawGumball(true);
         }
         if (AppHost.GetStorage().Canvas.tyh.ogz() > 0 && Workspace.PrintStageCurrent == Workspace.ToolKind.Supports)
         {
