@@ -435,7 +435,7 @@ public abstract class Annotation : IDisposable
 				}
 			}
 			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.ihp() + ": " + exportFile.FFileName + StringTable.GetString(-1394822918));
-			bool isSlices = exportFile.FTypeId == MachineExportFileType.Slices;
+			bool isSlices = exportFile.FTypeId == MachineExportFileType.JobXml;
 			if (isSlices)
 			{
 				sliceJob.Save(this.FilePath + "/" + exportFile.FFileName);
