@@ -1536,7 +1536,7 @@ public static partial class Workspace
     private static void OnUpdateLinkClicked(object sender, EventArgs e)
     {
         // Opens the machine dialog through the machine button.
-        ToolBarRegistry.MachineButton.Execute(StringTable.GetString(-1394820678), null);
+        ToolBarRegistry.ConfigurationPanelCommand.OpenSettingsPanel(StringTable.GetString(-1394820678), null);
     }
 
     /// <summary>
