@@ -199,6 +199,10 @@ internal sealed class BitmapFontFile : FileExporter {
     public uint GetTrailerChecksum() => this.trailerChecksum;
     public void SetTrailerChecksum(uint a) => this.trailerChecksum = a;
 
+    public BitmapFontFile(string path) : base(path) {
+        SetIsReady(false);
+    }
+
     public override void EncodeLayers(List<LayerItem> items) {
         // Reallocated only when missing or sized differently, so a new array starts all zero.
         if (this.GetPageOffsets() == null || this.GetPageOffsets().Length != items.Count) {
