@@ -76,6 +76,10 @@ public sealed partial class BoundingBox2
 
 	public Vector33 xra() => GetCenter();
 
+	public Vector33 Center => GetCenter();
+
+	public Vector33 Size => GetSize();
+
 	public Vector33 GetPosition() => GetCenter();
 
 	/// <summary>The middle of the bottom face.</summary>
