@@ -23,6 +23,14 @@ public partial class StlModel
     }
 
     public SceneBundle Supports => abll;
+    public SceneBundle Support => abll;
+
+    /// <summary>
+    /// The overhang overlay is calculated again, as after a change of the settings it reads
+    /// (exact support collision, z minima).
+    /// </summary>
+    public void InvalidateSupports() => ablt?.Refresh(this);
+    public void UpdateMinimaDisplay() => InvalidateSupports();
 
     /// <summary>
     /// The octree over the first mesh's faces, for ray and shape queries; built on first use.
