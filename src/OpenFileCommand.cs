@@ -50,17 +50,17 @@ sealed class OpenFileCommand: CommandBase
     /// </summary>
     public void OpenFiles(bool addModels)
     {
-        if (AppHost.Diagnostics.OpenFile(AppHost.GetPrintLinks(), true, true, addModels ? ResourceStrings.SortModels() : ResourceStrings.Open(), Workspace.getProjectSettings().OpenDialogFilterIndex))
+        if (AppHost.Diagnostics.ShowDialog(AppHost.GetPrintLinks(), true, true, addModels ? ResourceStrings.SortModels() : ResourceStrings.Open(), Workspace.getProjectSettings().OpenDialogFilterIndex))
         {
             // Stores the dialog's filter choice, which is passed back in on the next Open.
-            Workspace.getProjectSettings().OpenDialogFilterIndex = AppHost.Diagnostics.getExportFilterIndex();
+            Workspace.getProjectSettings().OpenDialogFilterIndex = AppHost.Diagnostics.GetCount();
             // The reset runs only when at least one file was picked, so an empty pick leaves the
             // current work in place.
-            if (!addModels && AppHost.Diagnostics.getResultFiles().Length != 0)
+            if (!addModels && AppHost.Diagnostics.GetFileNames().Length != 0)
             {
                 FileImportExport.ResetDocument();
             }
-            string[] resultFiles = AppHost.Diagnostics.getResultFiles();
+            string[] resultFiles = AppHost.Diagnostics.GetFileNames();
             if (ToolBarRegistry.localSettings.experimental)
             {
                 // Files whose path contains oxCode are imported after all the others, each group
