@@ -1,5 +1,11 @@
+using System.Linq;
+
 sealed class ExtrudeMove : LayerItem
 {
+    public ExtrudeMove(int index, float height, float thickness, string label) : base(index, height, thickness, label)
+    {
+    }
+
     public override void Dispose()
     {
         

@@ -58,10 +58,10 @@ internal sealed class GcodeExporter : ExportJobBase
             // append order.
             ExtrudeMove layer = new ExtrudeMove(
                 GetLayers().Count, 
-                layerItem.GetTriangles(), 
-                layerItem.GetPolygons(), 
+                layerItem.GetOrigin(), 
+                layerItem.GetExtent(), 
                 null);
-            layer.SetZ(layerItem.GetOrigin());
+            layer.SetLayers(layerItem.GetLayers());
             GetLayers().Add(layer);
         }
     }
@@ -73,7 +73,7 @@ internal sealed class GcodeExporter : ExportJobBase
             return;
 
         // PrepareDirectory runs before the file is written and Save after it, so an exception from
-        // GcodeWriter.Save skips Save.
+        // the GcodeWriter skips Save.
         PrepareDirectory();
 
         string filePath =
@@ -86,7 +86,7 @@ internal sealed class GcodeExporter : ExportJobBase
             null,
             filePath,
             GetLayers())
-        .Save(true);
+        .Start(true);
 
         Save();
     }

@@ -189,7 +189,7 @@ internal sealed class GcodeWriter : ProjectFileBase
 		Workspace.minAngle = 0f;
 		stopwatch2.Restart();
 		SetSliceBlocks(new List<LayerSlicer>());
-		int layersPerSlice = Workspace.GetPrintProfile().GetLayersPerSlice();
+		int layersPerSlice = Workspace.GetPrintProfile().GetWallLineCount();
 		foreach (LayerItem item in sorted)
 		{
 			List<List<Point2D>> z = new List<List<Point2D>>();

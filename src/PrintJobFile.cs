@@ -228,7 +228,7 @@ internal sealed class PrintJobFile : FileExporter
         SetLiftPauseB(0f);
         SetLiftPauseC(0f);
         SetLiftPauseD(0f);
-        SetExtraCountB((uint)(acqv - 1));
+        SetExtraCountB((uint)(LayerCount - 1));
     }
 
     public PrintJobFile(string path) : base(path)

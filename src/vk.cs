@@ -143,7 +143,7 @@ internal sealed class SliceFileFormat : FileExporter
         {
             // Under revision 1 the level stays 1 regardless of the profile, so no extra tables are
             // written.
-            if(printProfile.AntiAliasing != AntiAliasing.None)
+            if(printProfile.AntiAliasing != AntiAliasing.off)
             {
                 this.AntiAliasLevel = (int)PrintProfile.GetAntiAliasingSamples(printProfile.AntiAliasing);
             }
