@@ -24,6 +24,45 @@ public sealed class CanvasController
     /// </summary>
     public List<ItemData> Items = new List<ItemData>();
 
+    /// <summary>
+    /// The points picked on the models for the point tools (supports between points, orient to
+    /// plane, ...), in pick order; ClearPicks empties it.
+    /// </summary>
+    public ShapeBuffer PickedPoints = new ShapeBuffer(100);
+
+    /// <summary>
+    /// The triangles marked on a model (critical areas), drawn grey while the supports stage is on.
+    /// </summary>
+    public VertexBatch SelectedTriangles = new VertexBatch(10000);
+
+    /// <summary>
+    /// The quad the overlay widgets and labels are drawn with, placed by its centre.
+    /// </summary>
+    public TexturedQuad OverlayRenderer = new TexturedQuad();
+
+    /// <summary>
+    /// What the move/rotate manipulator acts on instead of the selection (the cut plane), or null.
+    /// </summary>
+    public GumballTarget ActiveGumballTarget;
+
+    private ItemData hint;
+
+    private bool initialized;
+
+    /// <summary>
+    /// False until the first print stage has been set at the start; loading a machine then
+    /// publishes its message only once the view is up.
+    /// </summary>
+    public bool IsInitialized()
+    {
+        return initialized;
+    }
+
+    public void SetInitialized(bool value)
+    {
+        initialized = value;
+    }
+
     public CanvasController(IToolbarView2 view)
     {
         this.view = view;
@@ -208,6 +247,39 @@ public sealed class CanvasController
                 return;
             }
         }
+    }
+
+    /// <summary>
+    /// The hint of the current tool, shown as a message label until ClearHint or the next hint.
+    /// </summary>
+    public void ShowHint(string text)
+    {
+        ClearHint();
+        hint = new ItemData(text, this, MessageKind.Info);
+        Items.Add(hint);
+        widgets.Add(hint);
+        hint.Relayout();
+        RefreshView();
+    }
+
+    public void ClearHint()
+    {
+        if (hint == null)
+        {
+            return;
+        }
+        Items.Remove(hint);
+        widgets.Remove(hint);
+        hint.ReleaseResources();
+        hint = null;
+        RefreshView();
+    }
+
+    public void ClearPicks()
+    {
+        PickedPoints.ClearAll();
+        SelectedTriangles.Clear();
+        Redraw(false);
     }
 
     /// <summary>

@@ -47,16 +47,16 @@ sealed class SupportOrientCommand : CommandBase
     /// </summary>
     public void ApplyOrientation()
     {
-        if (AppHost.GetStorage().Supports.Selection.GetCount() > 0)
+        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
         {
             ItemCommands.EnterEditMode(); Workspace.BeginUpdate();
-            StlModel model = AppHost.GetStorage().Supports.Selection.GetItems().First().Model;
+            StlModel model = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model;
             // Both lists are built from the same selection in the same order, so Start and End
             // pair by index.
-            var supportsData = new SupportsData(model, AppHost.GetStorage().Supports.Selection.GetItems().Select(s => s.Start).ToList(), AppHost.GetStorage().Supports.Selection.GetItems().Select(s => s.End).ToList());
+            var supportsData = new SupportsData(model, AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(s => s.Start).ToList(), AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(s => s.End).ToList());
             // Recording the change on the scene puts it into the undo history.
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, supportsData), false);
-            AppHost.GetStorage().Supports.NeedUpdate();
+            AppHost.GetStorage().Canvas.Redraw(false);
             ItemCommands.ExitEditMode();
             // Leaves the orient tool once it has been applied.
             SetActiveTool(Workspace.ToolKind.None);

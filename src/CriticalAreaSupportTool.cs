@@ -35,12 +35,12 @@ internal sealed class CriticalAreaSupportTool : SkinReset
     {
         Workspace.onu();
 
-        if (AppHost.GetStorage().Canvas.tyh.ogz() == 0)
+        if (AppHost.GetStorage().Canvas.SelectedTriangles.GetCount() == 0)
             return;
 
         // The model is taken from the first selected triangle only; triangles from other models
         // are still added to the outline.
-        var model = Workspace.Stls.FirstOrDefault(x => x.__n8761370d600beaf104d18dc0().Equals(AppHost.GetStorage().Canvas.tyh.oha().First().woi()));
+        var model = Workspace.Stls.FirstOrDefault(x => x.__n8761370d600beaf104d18dc0().Equals(AppHost.GetStorage().Canvas.SelectedTriangles.GetItems().First().woi()));
 
         if (model == null)
             return;
@@ -53,7 +53,7 @@ internal sealed class CriticalAreaSupportTool : SkinReset
 
         // Collects every vertex projected to XY for the outline, and tracks the 3D bounding box as
         // a fallback.
-        foreach (Triangle2 triangle in AppHost.GetStorage().Canvas.tyh.oha())
+        foreach (Triangle2 triangle in AppHost.GetStorage().Canvas.SelectedTriangles.GetItems())
         {
             points.Add(triangle.wnw().abvm());
             points.Add(triangle.wny().abvm());
@@ -86,7 +86,7 @@ internal sealed class CriticalAreaSupportTool : SkinReset
         Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, area), false);
 
         // Clears the selection only after the command is queued.
-        AppHost.GetStorage().Canvas.ubz();
+        AppHost.GetStorage().Canvas.ClearPicks();
 
         ItemCommands.ExitEditMode();
 

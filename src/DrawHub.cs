@@ -21,7 +21,7 @@ internal static class DrawHub
 	{
 		PrimaryBatch.php();
 		SecondaryBatch.Upload();
-		ShapeBatch.kyn();
+		ShapeBatch.Upload();
 	}
 
 	public static void AddLine(LineSegment2 p)
@@ -94,7 +94,7 @@ internal static class DrawHub
 	/// </summary>
 	public static void AddPoint(Vector33 p, bool useCustomColor, SKColor? color, float size, string text)
 	{
-		ShapeBatch.kyi(p);
+		ShapeBatch.Add(p);
 	}
 
 	public static void AddTriangle(Vector33 p1, Vector33 p2, Vector33 p3)
@@ -115,7 +115,7 @@ internal static class DrawHub
 
 	public static void ClearPoints()
 	{
-		ShapeBatch.kyh();
+		ShapeBatch.ClearAll();
 	}
 
 	public static void ClearTriangles()
@@ -149,7 +149,7 @@ internal static class DrawHub
 		if (!Workspace.oor())
 		{
 			PrimaryBatch.phq(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Blue), 1f);
-			ShapeBatch.kyo(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Red), 3f);
+			ShapeBatch.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Red), 3f);
 			SecondaryBatch.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Green));
 		}
 	}

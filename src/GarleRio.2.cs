@@ -34,34 +34,34 @@ public sealed class TexturedQuad : ManagedHandleBase
     public static void DrawShared(Vector33 position, float width, float height, Vector33 rotation)
     {
         // Skips drawing until the shared unit quad has geometry.
-        if (AppHost.GetStorage().Meshes.UnitQuad.HasPrimaryHandle() == false)
+        if (AppHost.GetStorage().Primitives.UnitQuad.HasPrimaryHandle() == false)
             return;
 
         // Scale to size first, then rotate, then move to position. Changing this order would
         // rotate or scale the offset as well.
         var transform = Matrix4.CreateScale(width, height, 1.0f) * Mate.AxisRotation(Vector33.DefaultAxis, rotation, Vector33.Empty2) * Matrix4.CreateTranslation(position);
         ServiceRegistry.GetAnimation().Begin(transform, new Color4(1.0f, 1.0f, 1.0f, 1.0f), false);
-        AppHost.GetStorage().Meshes.UnitQuad.Draw();
+        AppHost.GetStorage().Primitives.UnitQuad.Draw();
         ServiceRegistry.GetAnimation().Unbind();
     }
     public static void DrawShared(Vector33 position, float width, float height, Vector33 rotation, Color4 color)
     {
-        if (AppHost.GetStorage().Meshes.UnitQuad.HasPrimaryHandle() == false)
+        if (AppHost.GetStorage().Primitives.UnitQuad.HasPrimaryHandle() == false)
             return;
 
         var transform = Matrix4.CreateScale(width, height, 1.0f) * Mate.AxisRotation(Vector33.DefaultAxis, rotation, Vector33.Empty2) * Matrix4.CreateTranslation(position);
         ServiceRegistry.GetAnimation().Begin(transform, color, true);
-        AppHost.GetStorage().Meshes.UnitQuad.Draw();
+        AppHost.GetStorage().Primitives.UnitQuad.Draw();
         ServiceRegistry.GetAnimation().Unbind();
     }
     public static void DrawSharedWithFonts(Vector33 position, float width, float height, Vector33 rotation, uint value)
     {
-        if (AppHost.GetStorage().Meshes.UnitQuad.HasPrimaryHandle() == false)
+        if (AppHost.GetStorage().Primitives.UnitQuad.HasPrimaryHandle() == false)
             return;
 
         var transform = Matrix4.CreateScale(width, height, 1.0f) * Mate.AxisRotation(Vector33.DefaultAxis, rotation, Vector33.Empty2) * Matrix4.CreateTranslation(position);
         ServiceRegistry.GetFonts().Begin(transform, value, false);
-        AppHost.GetStorage().Meshes.UnitQuad.Draw();
+        AppHost.GetStorage().Primitives.UnitQuad.Draw();
         ServiceRegistry.GetFonts().Unbind();
     }
     public void SetGeometry(Vector33[] positions)

@@ -31,7 +31,7 @@ internal sealed class GeometryToolController : BaseTool
 		{
 			if (!isUpdating)
 			{
-				AppHost.GetStorage().Canvas.uca();
+				AppHost.GetStorage().Canvas.ClearPicks();
 				RequestRefresh();
 			}
 		});
@@ -63,7 +63,7 @@ internal sealed class GeometryToolController : BaseTool
 	{
 		if (!isUpdating)
 		{
-			AppHost.GetStorage().Canvas.uca();
+			AppHost.GetStorage().Canvas.ClearPicks();
 			ClearSelection();
 			RequestRefresh();
 		}
@@ -94,13 +94,13 @@ internal sealed class GeometryToolController : BaseTool
 		}
 		// An empty path adopts the incoming model; a point on a different model while points exist
 		// clears the path first, so one path never spans two models.
-		if (AppHost.GetStorage().Canvas.tyi.kyf() == 0)
+		if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 0)
 		{
 			model = arg.stlModel;
 		}
-		else if (AppHost.GetStorage().Canvas.tyi.kyf() > 0 && model != arg.stlModel)
+		else if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0 && model != arg.stlModel)
 		{
-			AppHost.GetStorage().Canvas.uca();
+			AppHost.GetStorage().Canvas.ClearPicks();
 			model = arg.stlModel;
 		}
 		if (settings.GetMaterial() == ImageFormat.Line)
@@ -111,7 +111,7 @@ internal sealed class GeometryToolController : BaseTool
 		{
 			// Circle and Arc are defined by exactly three points; a fourth pick is ignored and
 			// returns before the refresh.
-			if (AppHost.GetStorage().Canvas.tyi.kyf() == 3)
+			if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 3)
 			{
 				return;
 			}
@@ -125,7 +125,7 @@ internal sealed class GeometryToolController : BaseTool
 			}
 			else if (settings.GetMaterial() == ImageFormat.Arc)
 			{
-				if (AppHost.GetStorage().Canvas.tyi.kyf() == 3)
+				if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 3)
 				{
 					return;
 				}
@@ -192,14 +192,14 @@ internal sealed class GeometryToolController : BaseTool
 		ItemCommands.EnterEditMode();
 		ProcessPath(true);
 		ItemCommands.ExitEditMode();
-		AppHost.GetStorage().Canvas.uca();
+		AppHost.GetStorage().Canvas.ClearPicks();
 		ClearSelection();
 		RequestRefresh();
 	}
 
 	private void ProcessPath(bool commit)
 	{
-		List<NodeInput> list = AppHost.GetStorage().Canvas.tyi.kyg();
+		List<NodeInput> list = AppHost.GetStorage().Canvas.PickedPoints.GetItems();
 		List<Vector33> points = list.Select((NodeInput node) => node.nkx).ToList();
 		List<Vector33> normals = list.Select((NodeInput node) => node.nky).ToList();
 		if (points.Count < 2)
@@ -486,7 +486,7 @@ internal sealed class GeometryToolController : BaseTool
 
 	public override void Dispose()
 	{
-		AppHost.GetStorage().Canvas.uca();
+		AppHost.GetStorage().Canvas.ClearPicks();
 		ClearSelection();
 		elementCache.Clear();
 		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);

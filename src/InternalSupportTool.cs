@@ -25,27 +25,27 @@ internal sealed class InternalSupportTool : SkinReset
     public void CreateInternalSupport()
     {
         // At least two picked points are needed; otherwise the user only gets a message.
-        if (AppHost.GetStorage().Canvas.tyi.kyf() > 1)
+        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 1)
         {
             ItemCommands.EnterEditMode();
 
             Workspace.onu();
 
-            var clickNumbers = AppHost.GetStorage().Canvas.tyi.kyg();
+            var clickNumbers = AppHost.GetStorage().Canvas.PickedPoints.GetItems();
             // The pick with the largest Z value becomes the anchor, and its object owns the
             // support.
             var clickNumberDownLeftPoint = clickNumbers.OrderByDescending(o => o.nkx.dje_zGEG3GU5L_ejd).First();
             var clickNumberDownLeftPointFStl = clickNumberDownLeftPoint.nlb;
             // The anchor is removed from the picks before the rest are gathered, so the anchor is
             // not repeated in val1 or val2.
-            AppHost.GetStorage().Canvas.tyi.kyj(clickNumberDownLeftPoint);
+            AppHost.GetStorage().Canvas.PickedPoints.Add(clickNumberDownLeftPoint);
 
             List<Vector33> val1 = new List<Vector33>();
             List<Vector33> val2 = new List<Vector33>();
-            for (int index = 0; index < AppHost.GetStorage().Canvas.tyi.kyf(); ++index)
+            for (int index = 0; index < AppHost.GetStorage().Canvas.PickedPoints.GetItemCount(); ++index)
             {
-                val1.Add(AppHost.GetStorage().Canvas.tyi.kyg()[index].nkx);
-                val2.Add(AppHost.GetStorage().Canvas.tyi.kyg()[index].nky);
+                val1.Add(AppHost.GetStorage().Canvas.PickedPoints.GetItems()[index].nkx);
+                val2.Add(AppHost.GetStorage().Canvas.PickedPoints.GetItems()[index].nky);
             }
 
             // The name is numbered from the existing support count, e.g. 2 supports give suffix 3.
@@ -54,8 +54,8 @@ internal sealed class InternalSupportTool : SkinReset
 
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(clickNumberDownLeftPointFStl, settings), false);
 
-            AppHost.GetStorage().Canvas.uca();
-            AppHost.GetStorage().Canvas.uca();
+            AppHost.GetStorage().Canvas.ClearPicks();
+            AppHost.GetStorage().Canvas.ClearPicks();
 
             ItemCommands.ExitEditMode();
 

@@ -27,11 +27,11 @@ sealed class InternalTreeSupportTool : SkinReset
     public void ExecuteSupportTool()
     {
         // At least two points are needed; fewer shows an error and changes nothing.
-        if (AppHost.GetStorage().View.PointPicker.GetCount() > 1)
+        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 1)
         {
             ItemCommands.EnterEditMode();
             Workspace.ClearSelection();
-            List<NodeInput> tpl = AppHost.GetStorage().View.PointPicker.GetPoints();
+            List<NodeInput> tpl = AppHost.GetStorage().Canvas.PickedPoints.GetItems();
             // Lowest picked point becomes the centre; points and normals below are still read in
             // picker order, not this sorted order.
             tpl = tpl.OrderBy(x => x.Start.Z).ToList();
@@ -41,19 +41,19 @@ sealed class InternalTreeSupportTool : SkinReset
 
             List<Vector33> points = new List<Vector33>();
             List<Vector33> normals = new List<Vector33>();
-            for (int i = 0; i < AppHost.GetStorage().View.PointPicker.GetCount(); i++)
+            for (int i = 0; i < AppHost.GetStorage().Canvas.PickedPoints.GetItemCount(); i++)
             {
-                points.Add(AppHost.GetStorage().View.PointPicker.GetPoints()[i].Start);
-                normals.Add(AppHost.GetStorage().View.PointPicker.GetPoints()[i].End);
+                points.Add(AppHost.GetStorage().Canvas.PickedPoints.GetItems()[i].Start);
+                normals.Add(AppHost.GetStorage().Canvas.PickedPoints.GetItems()[i].End);
             }
 
             // The support attaches to the model of the first point in picker order.
-            StlModel st = AppHost.GetStorage().View.PointPicker.GetPoints().First().Model;
+            StlModel st = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model;
             // Name ends in the model's attached-object count plus one: three existing objects give
             // 4.
             TreeSupport2 sup = new TreeSupport2(ResourceStrings.TreeSupport() + StringTable.GetString(-1394820649) + ((st.GetAttachedObjects().OfType<AttachableBase>().Count()) + 1).ToString(), st, pc.Start, pc.End, points, normals);
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(st, sup), false);
-            AppHost.GetStorage().View.Invalidate();
+            AppHost.GetStorage().Canvas.Redraw(false);
             ItemCommands.ExitEditMode();
             // Returns to selection after one support.
             SetActiveTool(Workspace.ToolKind.Select);

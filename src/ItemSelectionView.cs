@@ -20,19 +20,19 @@ internal sealed class ItemSelectionView : CommandBase
 
     public void SubmitSelectedItems()
     {
-        if (AppHost.GetStorage().SceneState.Selection.GetCount() > 0)
+        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
         {
             Workspace.BeginEdit();
             // Does nothing when the selection is empty. The model comes from the first selected
             // item, and the start and end points are taken in selection order, so the two lists
             // stay paired by index.
-            StlModel fe = AppHost.GetStorage().SceneState.Selection.GetItems().First().Model;
+            StlModel fe = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model;
             MultiSprueSupport v = new MultiSprueSupport(fe,
-                AppHost.GetStorage().SceneState.Selection.GetItems().Select(p => p.Start).ToList(),
-                AppHost.GetStorage().SceneState.Selection.GetItems().Select(p => p.End).ToList());
+                AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(p => p.Start).ToList(),
+                AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(p => p.End).ToList());
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(fe, v), false);
             // The selection is cleared and the tool reset only after the support command has run.
-            AppHost.GetStorage().SceneState.ClearSelection();
+            AppHost.GetStorage().Canvas.ClearPicks();
             SetActiveTool(Workspace.ToolKind.None);
         }
     }

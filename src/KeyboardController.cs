@@ -10,6 +10,7 @@ internal sealed class KeyboardController
 {
     private MainWindow mainWindow;
     public CanvasController Canvas;
+    public SharedMeshes Primitives = new SharedMeshes();
     public KeyboardController(MainWindow a)
     {
         mainWindow = a;
@@ -267,6 +268,7 @@ internal sealed class KeyboardController
         // commands run after the canvas is prepared. Files queued before load are imported last,
         // once state has been reset.
         AppHost.Activate(this.mainWindow.GetWindowHandle());
+        this.Primitives.Build();
         this.mainWindow.HideGrid();
         this.ApplyShortcuts();
         this.BuildToolbars();

@@ -25,13 +25,13 @@ internal sealed class LatticeSupportTool : CommandBase
     {
         // This returns before edit mode is entered, so no ExitEditMode call is needed on this
         // path.
-        if (AppHost.GetStorage().Canvas.tyi.kyf() == 0)
+        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 0)
         {
             return;
         }
         ItemCommands.EnterEditMode();
         Workspace.onu();
-        List<NodeInput> ald = AppHost.GetStorage().Canvas.tyi.kyg();
+        List<NodeInput> ald = AppHost.GetStorage().Canvas.PickedPoints.GetItems();
         // This makes one lattice per model. Select keeps input order within a group, so Start[i]
         // and End[i] come from the same input.
         var objs = ald.GroupBy(q => q.Model);
@@ -50,7 +50,7 @@ internal sealed class LatticeSupportTool : CommandBase
         // All models' supports are applied as one batch.
         Workspace.Scene.ExecuteCommand(batch, false);
         
-        AppHost.GetStorage().Canvas.uca();
+        AppHost.GetStorage().Canvas.ClearPicks();
         ItemCommands.ExitEditMode();
         SetActiveTool(Workspace.ToolKind.generic);
     }

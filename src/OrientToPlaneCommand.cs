@@ -37,29 +37,29 @@ sealed class OrientToPlaneCommand : CommandBase
     {
         // With no picks nothing happens. With 1 or 2 picks a message is shown and the picks are
         // kept. A plane needs at least 3.
-        if (AppHost.GetStorage().Canvas.tyi.kyf() > 0)
+        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
         {
-            if (AppHost.GetStorage().Canvas.tyi.kyf() < 3)
+            if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() < 3)
             {
                 AppHost.GetTheme().ShowWarning(ResourceStrings.hsj());
                 return;
             }
             // The part comes from the first pick only; points from every pick go into the fit.
-            var part = AppHost.GetStorage().Canvas.tyi.kyg().First().Model;
+            var part = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model;
             if (part.ablw() != 0)
             {
                 SetActiveTool(Workspace.ToolKind.None);
                 return;
             }
             if (!ItemCommands.FindItemGroup(part)) return;
-            List<Vector33> selectedPoints = AppHost.GetStorage().Canvas.tyi.kyg().Select(_ => _.Start).ToList();
+            List<Vector33> selectedPoints = AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(_ => _.Start).ToList();
             // When no plane is returned, the part is not moved, but the picks are still cleared
             // and the tool still ends.
             SlicePlane? plane = GeometryQueries.FitPlane(selectedPoints);
             if (plane.HasValue)
             {
                 Vector33 sum = Vector33.Empty2;
-                AppHost.GetStorage().Canvas.tyi.kyg().ForEach(_ => sum += _.End);
+                AppHost.GetStorage().Canvas.PickedPoints.GetItems().ForEach(_ => sum += _.End);
                 Vector33 normal = plane.Value.GetNormal();
                 var dot = MathHelper.yhc(sum, plane.Value.GetNormal());
                 // When yhc of the summed End vectors and the normal exceeds 90, the normal is
@@ -82,7 +82,7 @@ sealed class OrientToPlaneCommand : CommandBase
                 Workspace.isAutoRotate = false;
                 Workspace.ood();
             }
-            AppHost.GetStorage().Canvas.uca();
+            AppHost.GetStorage().Canvas.ClearPicks();
             ItemCommands.ExitEditMode();
             SetActiveTool(Workspace.ToolKind.None);
         }

@@ -48,7 +48,7 @@ internal sealed class PlaneCutTool : BaseTool
 
 	private void ButtonPressed_Apply(object? sender, EventArgs? e)
 	{
-		GumballTarget stackPanelCutPlane = AppHost.GetStorage().Canvas.stackPanelCutPlane;
+		GumballTarget stackPanelCutPlane = AppHost.GetStorage().Canvas.ActiveGumballTarget;
 		if (stackPanelCutPlane == null || stackPanelCutPlane.Target == null)
 		{
 			return;
@@ -126,7 +126,7 @@ internal sealed class PlaneCutTool : BaseTool
 		RunOnUi((IUiDispatcher)m_parent, delegate
 		{
 			isUpdating = true;
-			if (AppHost.GetStorage().Canvas.stackPanelCutPlane != null)
+			if (AppHost.GetStorage().Canvas.ActiveGumballTarget != null)
 			{
 				m_parent.SetInverted(true);
 				m_parent.SetLabelText(string.Empty);
@@ -176,18 +176,18 @@ internal sealed class PlaneCutTool : BaseTool
 		}
 		float rotateDg = obj_stl.GetWorldBounds().GetRotation();
 		// Any earlier plane is removed first so only one gumball target exists at a time.
-		if (AppHost.GetStorage().Canvas.stackPanelCutPlane != null)
+		if (AppHost.GetStorage().Canvas.ActiveGumballTarget != null)
 		{
-			AppHost.GetStorage().Canvas.stackPanelCutPlane.Remove();
+			AppHost.GetStorage().Canvas.ActiveGumballTarget.Remove();
 		}
-		AppHost.GetStorage().Canvas.stackPanelCutPlane = new GumballTarget(obj_stl, GetAnchor(), value, rotateDg);
+		AppHost.GetStorage().Canvas.ActiveGumballTarget = new GumballTarget(obj_stl, GetAnchor(), value, rotateDg);
 		Workspace.Viewport.Refresh();
 		AppHost.GetStorage().Canvas.Redraw(false);
 	}
 
 	public void OnTransformChanged()
 	{
-		GumballTarget stackPanelCutPlane = AppHost.GetStorage().Canvas.stackPanelCutPlane;
+		GumballTarget stackPanelCutPlane = AppHost.GetStorage().Canvas.ActiveGumballTarget;
 		if (stackPanelCutPlane == null)
 		{
 			return;
@@ -199,7 +199,7 @@ internal sealed class PlaneCutTool : BaseTool
 	private void NullCutPlane()
 	{
 		AppHost.GetStorage().Canvas.ResetGumball(true);
-		AppHost.GetStorage().Canvas.stackPanelCutPlane = null;
+		AppHost.GetStorage().Canvas.ActiveGumballTarget = null;
 		ToolBarRegistry.Current.RaiseChanged(EventArgs.Empty);
 	}
 
@@ -212,9 +212,9 @@ internal sealed class PlaneCutTool : BaseTool
 		AppHost.GetStorage().Canvas.Redraw(false);
 		// NullCutPlane already set the plane to null, so this check only removes a plane created
 		// after it.
-		if (AppHost.GetStorage().Canvas.stackPanelCutPlane != null)
+		if (AppHost.GetStorage().Canvas.ActiveGumballTarget != null)
 		{
-			AppHost.GetStorage().Canvas.stackPanelCutPlane.Remove();
+			AppHost.GetStorage().Canvas.ActiveGumballTarget.Remove();
 		}
 	}
 }

@@ -24,17 +24,17 @@ sealed class SprueStarCommand : CommandBase
     /// </summary>
     public void Apply()
     {
-        if (AppHost.GetStorage().Canvas.tyi.kyf() > 0)
+        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
         {
             Workspace.onu();
-            StlModel model = AppHost.GetStorage().Canvas.tyi.kyg().First<NodeInput>().Model;
+            StlModel model = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First<NodeInput>().Model;
             StlModel objectx = model;
-            SupportBuilder builder = new SupportBuilder(objectx, AppHost.GetStorage().Canvas.tyi.kyg().Select(delegate (NodeInput a)
+            SupportBuilder builder = new SupportBuilder(objectx, AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(delegate (NodeInput a)
             {
                 return a.Start;
             }).ToList<Vector33>(), null);
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, builder), false);
-            AppHost.GetStorage().Canvas.uca();
+            AppHost.GetStorage().Canvas.ClearPicks();
             this.SetActiveTool(Workspace.ToolKind.None);
         }
     }

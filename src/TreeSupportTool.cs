@@ -21,20 +21,20 @@ internal sealed class TreeSupportTool : SkinReset
 	public void AddSupportTree()
 	{
 		// Does nothing unless kyf() reports at least one entry.
-		if (AppHost.GetStorage().Canvas.tyi.kyf() > 0)
+		if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
 		{
 			ItemCommands.EnterEditMode();
 			Workspace.onu();
 			// The new ConnectedLines belongs to the first entry's model. Its start and end lists
 			// keep the order of kyg().
-			StlModel firstt = AppHost.GetStorage().Canvas.tyi.kyg().First().Model;
+			StlModel firstt = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model;
 			// The suffix is one more than the existing count, so two existing ConnectedLines give
 			// 3.
 			var name = ResourceStrings.ibh() + StringTable.GetString(-1394820649) + (firstt.ably().OfType<ConnectedLines>().Count() + 1);
-			ConnectedLines mssh = new ConnectedLines(name, firstt, AppHost.GetStorage().Canvas.tyi.kyg().Select(a => a.Start).ToList(), AppHost.GetStorage().Canvas.tyi.kyg().Select(a => a.End).ToList());
+			ConnectedLines mssh = new ConnectedLines(name, firstt, AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(a => a.Start).ToList(), AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(a => a.End).ToList());
 			Workspace.Scene.ExecuteCommand(new AddSupportCommand(firstt, mssh), false);
 			// uca() runs only after the add command has been issued.
-			AppHost.GetStorage().Canvas.uca();
+			AppHost.GetStorage().Canvas.ClearPicks();
 			ItemCommands.ExitEditMode();
 			SetActiveTool(Workspace.ToolKind.NoPostViewProcess);
 		}

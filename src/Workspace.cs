@@ -368,9 +368,9 @@ public static partial class Workspace
             // as a plane at float.MaxValue.
             BuildPlateBounds = new Plane(GetMachine().GetBuildPlatePoint(), 1f);
         }
-        if (AppHost.GetStorage().Workbench.IsInitialized())
+        if (AppHost.GetStorage().Canvas.IsInitialized())
         {
-            AppHost.GetStorage().Workbench.SetInitialized(false);
+            AppHost.GetStorage().Canvas.SetInitialized(false);
             MessageBus.GetInstance().Publish<SettingsLoadedMessage>(new SettingsLoadedMessage());
         }
     }
@@ -391,7 +391,7 @@ public static partial class Workspace
                 part.GetItems().First().SetColor(GetPrintProfile().GetPreviewColor());
             }
         }
-        if (AppHost.GetStorage().Workbench.IsInitialized())
+        if (AppHost.GetStorage().Canvas.IsInitialized())
         {
             MessageBus.GetInstance().Publish<PrintProfileChangedMessage>(new PrintProfileChangedMessage());
         }
@@ -519,8 +519,8 @@ public static partial class Workspace
     /// </summary>
     public static void ChangePrintStage(ToolKind kind, bool undo)
     {
-        AppHost.GetStorage().Workbench.CancelPendingAction();
-        AppHost.GetStorage().Workbench.ClearHighlights();
+        AppHost.GetStorage().Canvas.ClearPicks();
+        AppHost.GetStorage().Canvas.SelectedTriangles.Clear();
         ToolBarRegistry.PopupButton.Close();
         if (kind == PrintStageCurrent)
         {
@@ -536,13 +536,13 @@ public static partial class Workspace
         {
             if (PrintStageCurrent == ToolKind.Repair || PrintStageCurrent == ToolKind.Simplify || PrintStageCurrent == ToolKind.Smooth || PrintStageCurrent == ToolKind.Orient)
             {
-                AppHost.GetStorage().CloseToolPanel();
+                AppHost.GetStorage().DeactivateTool();
             }
             if (kind == ToolKind.None)
             {
                 if (PrintStageCurrent == ToolKind.SupportPaint || PrintStageCurrent == ToolKind.SupportErase || PrintStageCurrent == ToolKind.SupportEdit || PrintStageCurrent == ToolKind.SupportRemove || PrintStageCurrent == ToolKind.SupportManual || PrintStageCurrent == ToolKind.SupportAuto || PrintStageCurrent == ToolKind.SupportIslands || PrintStageCurrent == ToolKind.SupportRaft || PrintStageCurrent == ToolKind.SupportTips)
                 {
-                    AppHost.GetStorage().CloseToolPanel();
+                    AppHost.GetStorage().DeactivateTool();
                 }
             }
         }
@@ -577,7 +577,7 @@ public static partial class Workspace
             {
                 PopScene();
             }
-            AppHost.GetStorage().Workbench.ClearHint();
+            AppHost.GetStorage().Canvas.ClearHint();
         }
         else
         {
@@ -588,11 +588,11 @@ public static partial class Workspace
             }
             if (kind == ToolKind.SupportPaint || kind == ToolKind.SupportErase || kind == ToolKind.SupportEdit || kind == ToolKind.SupportRemove || kind == ToolKind.SupportManual || kind == ToolKind.SupportAuto || kind == ToolKind.SupportIslands || kind == ToolKind.SupportRaft || kind == ToolKind.SupportTips)
             {
-                if (AppHost.GetStorage().IsPanelMissing<SupportPanel>())
+                if (AppHost.GetStorage().IsActiveTool<SupportPanel>())
                 {
                     ISettingsEditor editor = AppHost.Host.GetObjectSettings();
                     SupportPanel panel = new SupportPanel(editor);
-                    AppHost.GetStorage().OpenPanel(panel, editor);
+                    AppHost.GetStorage().ActivateTool(panel, editor);
                 }
             }
             string hint = string.Empty;
@@ -762,12 +762,12 @@ public static partial class Workspace
             }
             if (!string.IsNullOrEmpty(hint))
             {
-                AppHost.GetStorage().Workbench.ShowHint(hint);
+                AppHost.GetStorage().Canvas.ShowHint(hint);
             }
         }
         MessageBus.GetInstance().Publish<ItemChangedArgs>(new ItemChangedArgs());
         // SelectMachine checks this flag to decide whether to publish SettingsLoadedMessage.
-        AppHost.GetStorage().Workbench.SetInitialized(true);
+        AppHost.GetStorage().Canvas.SetInitialized(true);
     }
 
     /// <summary>
@@ -1305,7 +1305,7 @@ public static partial class Workspace
 
     private static void RefreshStatusReport()
     {
-        AppHost.GetStorage().Workbench.LayerIndicator.SetLayerCount(GetLayerBuilder().GetCount());
+        AppHost.GetStorage().Canvas.GetLayerSlider()?.SetPageCount(GetLayerBuilder().GetCount());
         AppHost.GetLogger().DeleteFor(ItemGroup.BelowPlatform);
         if (overhangPartCount > 0 && GetSettings().WarningPartBelowBuidPlatform)
         {

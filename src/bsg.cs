@@ -583,13 +583,13 @@ internal sealed class SelectionBuffer : IDisposable
         {
             Workspace.ActiveSession.DrawGumball(true);
         }
-        if (AppHost.GetStorage().Canvas.tyh.ogz() > 0 && Workspace.PrintStageCurrent == Workspace.ToolKind.Supports)
+        if (AppHost.GetStorage().Canvas.SelectedTriangles.GetCount() > 0 && Workspace.PrintStageCurrent == Workspace.ToolKind.Supports)
         {
-            AppHost.GetStorage().Canvas.tyh.ohl(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray));
+            AppHost.GetStorage().Canvas.SelectedTriangles.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray));
         }
-        if (AppHost.GetStorage().Canvas.tyi.kyf() > 0)
+        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
         {
-            AppHost.GetStorage().Canvas.tyi.kyo(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 20f);
+            AppHost.GetStorage().Canvas.PickedPoints.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 20f);
         }
         AppHost.GetClock().ReadBuffer(DrawBufferMode.ColorAttachment0);
         AppHost.GetClock().ReadPixels<byte>(0, 0, backupW, backupH, PixelFormat.Rgba, PixelType.UnsignedByte, arr);

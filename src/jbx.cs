@@ -64,21 +64,21 @@ public sealed class MeshRenderer : ManagedHandleBase
     {
         // Nothing is drawn until the editor's shared renderer has a vertex array; the translation
         // places that shared mesh at the given position.
-        if (!AppHost.GetStorage().Editor.Renderer.HasPrimaryHandle())
+        if (!AppHost.GetStorage().Primitives.PointMesh.HasPrimaryHandle())
         {
             return;
         }
-        MeshRenderer renderer = AppHost.GetStorage().Editor.Renderer;
+        MeshRenderer renderer = AppHost.GetStorage().Primitives.PointMesh;
         renderer.DrawBatch(Matrix4.CreateTranslation(position), color, width);
     }
 
     public static void RenderPrimitive(Vector33 position, uint id)
     {
-        if (!AppHost.GetStorage().Editor.Renderer.HasPrimaryHandle())
+        if (!AppHost.GetStorage().Primitives.PointMesh.HasPrimaryHandle())
         {
             return;
         }
-        MeshRenderer renderer = AppHost.GetStorage().Editor.Renderer;
+        MeshRenderer renderer = AppHost.GetStorage().Primitives.PointMesh;
         renderer.DrawPrimitive(Matrix4.CreateTranslation(position), id);
     }
 }
@@ -138,17 +138,17 @@ internal sealed class CreateSupportCommand : CommandBase
 
     public void CreateFromSelection()
     {
-        if (AppHost.GetStorage().Editor.Selection.Count() > 0)
+        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
         {
             Workspace.PrepareChange();
             // The ring is attached to the first selected item's model, and each selected input
             // contributes its Start point.
-            StlModel model = AppHost.GetStorage().Editor.Selection.GetItems().First().Model;
-            List<NodeInput> inputs = AppHost.GetStorage().Editor.Selection.GetItems();
+            StlModel model = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model;
+            List<NodeInput> inputs = AppHost.GetStorage().Canvas.PickedPoints.GetItems();
             SprueRing ring = new SprueRing(model, inputs.Select(input => input.Start).ToList(), (FSprueRingSettings)null);
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, ring), false);
             // The selection is cleared and the tool reset only after the ring has been added.
-            AppHost.GetStorage().Editor.ClearSelection();
+            AppHost.GetStorage().Canvas.ClearPicks();
             SetActiveTool(Workspace.ToolKind.None);
         }
     }
