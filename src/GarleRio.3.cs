@@ -443,7 +443,7 @@ internal static class FileImportExport
             if (refreshRequested)
             {
                 refreshRequested = false;
-                ToolBarRegistry.ski.wct(false);
+                ToolBarRegistry.OpenFileCommand.OpenFiles(false);
             }
             if (ToolBarRegistry.sks.lip)
             {

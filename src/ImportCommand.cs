@@ -23,6 +23,6 @@ internal sealed class ImportCommand : CommandBase
   {
     // The base handling runs before the toolbar call.
     base.OnExecute(e);
-    ToolBarRegistry.ski.wct(true);
+    ToolBarRegistry.OpenFileCommand.OpenFiles(true);
   }
 }

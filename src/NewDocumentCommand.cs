@@ -43,7 +43,7 @@ internal sealed class NewDocumentCommand : CommandBase
             // Yes opens a new scene and No resets the current document.
             if (x6.GetValueOrDefault() == true && x6.HasValue)
             {
-                ToolBarRegistry.Scenes.NewScene(true, false);
+                ToolBarRegistry.SaveCommand.SetDocumentFlags(true, false);
             }
             else
             {
