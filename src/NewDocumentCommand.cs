@@ -40,7 +40,7 @@ internal sealed class NewDocumentCommand : CommandBase
                 return;
             }
             bool? x6 = answer;
-            // Yes opens a new scene and No resets the current document.
+            // Yes saves first and resets the document once the save has finished; No resets it now.
             if (x6.GetValueOrDefault() == true && x6.HasValue)
             {
                 ToolBarRegistry.SaveCommand.SetDocumentFlags(true, false);

@@ -13,7 +13,7 @@ sealed class OpenFileCommand: CommandBase
     }
 
     /// <summary>
-    /// In layout mode 0 files open at once; in any other mode the user is asked first, and the
+    /// With nothing to undo the files open at once; otherwise the user is asked first, and the
     /// answer picks one of three paths.
     /// </summary>
     protected override void OnExecute(EventArgs ev)
@@ -32,10 +32,10 @@ sealed class OpenFileCommand: CommandBase
         }
         bool? nullable1 = json;
         bool flag = true;
-        // Yes switches to the project layout instead of opening files.
+        // Yes saves first; the open dialog follows once the save has finished.
         if (nullable1.GetValueOrDefault() == flag & nullable1.HasValue)
         {
-            ToolBarRegistry.layoutSwitcher.switchToProject(false, true);
+            ToolBarRegistry.SaveCommand.SetDocumentFlags(false, true);
             return;
         }
         nullable1 = json;
