@@ -55,7 +55,7 @@ internal sealed class PagePanelController : BaseTool
 	}
 	/// <summary>
 	/// Runs on the UI thread. The job is always finished. The undo batch is recorded, and the
-	/// support step optionally triggered, only when there are no errors and no error text.
+	/// view optionally switched to transparent, only when there are no errors and no error text.
 	/// </summary>
 	private void OnJobCompleted(bool hasErrors, object obj, string error)
 	{
@@ -69,7 +69,7 @@ internal sealed class PagePanelController : BaseTool
 				Workspace.UndoHistory.Add(batch, false);
 				if (Panel.GetPrimaryChecked())
 				{
-					ToolBarRegistry.SupportButton.Trigger();
+					ToolBarRegistry.TransparentViewCommand.Activate();
 				}
 			}
 			SetButtonTitle(ResourceStrings.GetHollowTitle());
