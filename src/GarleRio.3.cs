@@ -228,9 +228,9 @@ internal static class FileImportExport
         }
         // When this toolbar flag is set it overrides whatever importer the extension chose,
         // including a null one for an unknown extension.
-        if (ToolBarRegistry.skl.wdx)
+        if (ToolBarRegistry.MagicsThinSupportImporter.HasSettings)
         {
-            importer = new ImporterBase(OnImportComplete, ReportImportProgress, path, ToolBarRegistry.skl.wdz, ToolBarRegistry.skl.wdy);
+            importer = new ImporterBase(OnImportComplete, ReportImportProgress, path, ToolBarRegistry.MagicsThinSupportImporter.SupportFilesSuffix, ToolBarRegistry.MagicsThinSupportImporter.SupportFilesThickness);
         }
         // Reached when no branch matched and the override flag is off, so the file is dropped
         // without a message.
