@@ -1,8 +1,9 @@
 using Microsoft.CodeAnalysis.Scripting;
 
 /// <summary>
-/// Holds one compiled script with its source text, its line and column counts and a timestamp. It
-/// only stores these values and checks none of them.
+/// One bracketed code block of a G-code script (SliceScript): where it starts and ends in the
+/// script (the two counts), its text, its compiled script and its compile time in ms. It only
+/// stores these values and checks none of them.
 /// </summary>
 sealed class ScriptState
 {

@@ -12,14 +12,14 @@ internal sealed class SliceScript
 {
     string source;
     public bool compileSucceeded = true;
-    List<SubScript> blocks;
+    List<ScriptState> blocks;
     public string errors = string.Empty;
     Boolean isValid;
     string errorMessage = String.Empty;
     public SliceScript(string pscript)
     {
         SetSource(pscript);
-        SetBlocks(new List<SubScript>());
+        SetBlocks(new List<ScriptState>());
         ParseBlocks();
         if (GetIsValid())
             CompileBlocks();
@@ -32,11 +32,11 @@ internal sealed class SliceScript
     {
         this.source = script;
     }
-    public List<SubScript> GetBlocks()
+    public List<ScriptState> GetBlocks()
     {
         return this.blocks;
     }
-    public void SetBlocks(List<SubScript> scripts)
+    public void SetBlocks(List<ScriptState> scripts)
     {
         this.blocks = scripts;
     }
@@ -59,7 +59,7 @@ internal sealed class SliceScript
 
     public void ParseBlocks()
     {
-        SubScript currentScript = new SubScript();
+        ScriptState currentScript = new ScriptState();
         int brackets = 0;
         for (int i = 0; i < GetSource().Length; i++)
         {
@@ -68,8 +68,8 @@ internal sealed class SliceScript
             {
                 if (brackets == 0)
                 {
-                    SubScript newScr = new SubScript();
-                    newScr.setStart(i);
+                    ScriptState newScr = new ScriptState();
+                    newScr.SetLineCount(i);
                     currentScript = newScr;
                 }
                 brackets++;
@@ -80,8 +80,8 @@ internal sealed class SliceScript
                 brackets--;
                 if (brackets == 0)
                 {
-                    currentScript.setEnd(i);
-                    currentScript.setCode(GetSource().Substring(currentScript.getStart(), currentScript.getEnd() - currentScript.getStart() + 1));
+                    currentScript.SetColumnCount(i);
+                    currentScript.SetSourceText(GetSource().Substring(currentScript.GetLineCount(), currentScript.GetColumnCount() - currentScript.GetLineCount() + 1));
                     GetBlocks().Add(currentScript);
                 }
             }
@@ -101,14 +101,14 @@ internal sealed class SliceScript
     }
     public void CompileBlocks()
     {
-        foreach (SubScript u in GetBlocks())
+        foreach (ScriptState u in GetBlocks())
         {
             Stopwatch timer = new Stopwatch();
             timer.Start();
             try
             {
                 //Compile
-                u.SetScript(CSharpScript.Create(u.getCode().Replace(";", string.Empty), options: null, globalsType: typeof(CSharpGlobalVar), assemblyLoader: null));
+                u.SetScript(CSharpScript.Create(u.GetSourceText().Replace(";", string.Empty), options: null, globalsType: typeof(CSharpGlobalVar), assemblyLoader: null));
                 u.GetScript().Compile();
             }
             catch (Microsoft.CodeAnalysis.Scripting.CompilationErrorException ex)
@@ -117,7 +117,7 @@ internal sealed class SliceScript
                 this.compileSucceeded = false;
             }
             timer.Stop();
-            u.setTime(timer.ElapsedMilliseconds);
+            u.SetTimestamp(timer.ElapsedMilliseconds);
         }
     }
     public String ApplyPlaceholders(int SliceNr, int SliceCount, PrintProfile printProfile, Machine machineUsed, int exposureTimeReported, int layerTime)
@@ -130,11 +130,11 @@ internal sealed class SliceScript
         if (SliceNr < printProfile.GetNrOfBottomLayers(machineUsed.Type))
             autodelay = (int)(1000f * printProfile.ZLiftDistance / (printProfile.ZLiftSpeedBottom / 60.0));
         autodelay += (int)(1000f * printProfile.ZLiftDistance / (printProfile.ZLiftSpeedRetract / 60.0));
-        Single layerThickness = Workspace.libslicerGlue().GetItemAt(SliceNr).PrintZAxisMM;
+        Single layerThickness = Workspace.libslicerGlue().GetItemAt(SliceNr).SizeZ;
         int exTime = Workspace.libslicerGlue().AdaptiveLayerThicknessGetExposureTime(SliceNr, printProfile, machineUsed);
         if (GetIsValid() && compileSucceeded)
         {
-            foreach (SubScript item in GetBlocks())
+            foreach (ScriptState item in GetBlocks())
             {
                 CSharpGlobalVar globals = new CSharpGlobalVar
                 {
@@ -179,7 +179,7 @@ internal sealed class SliceScript
                 //Run Script
                 ScriptState<object> scriptState;
                 scriptState = item.GetScript().RunAsync(globals).Result;
-                returnData = returnData.Replace(item.getCode(), scriptState.ReturnValue.ToString());
+                returnData = returnData.Replace(item.GetSourceText(), scriptState.ReturnValue.ToString());
 
             }
         }
