@@ -13,7 +13,7 @@ sealed class OpenFileCommand: CommandBase
     }
 
     /// <summary>
-    /// In layout mode 0 files open at once; in any other mode the user is asked first, and the
+    /// With nothing to undo the files open at once; otherwise the user is asked first, and the
     /// answer picks one of three paths.
     /// </summary>
     protected override void OnExecute(EventArgs ev)
@@ -32,10 +32,10 @@ sealed class OpenFileCommand: CommandBase
         }
         bool? nullable1 = json;
         bool flag = true;
-        // Yes switches to the project layout instead of opening files.
+        // Yes saves first; the open dialog follows once the save has finished.
         if (nullable1.GetValueOrDefault() == flag & nullable1.HasValue)
         {
-            ToolBarRegistry.layoutSwitcher.switchToProject(false, true);
+            ToolBarRegistry.SaveCommand.SetDocumentFlags(false, true);
             return;
         }
         nullable1 = json;
@@ -50,17 +50,17 @@ sealed class OpenFileCommand: CommandBase
     /// </summary>
     public void OpenFiles(bool addModels)
     {
-        if (AppHost.Diagnostics.OpenFile(AppHost.GetPrintLinks(), true, true, addModels ? ResourceStrings.SortModels() : ResourceStrings.Open(), Workspace.getProjectSettings().OpenDialogFilterIndex))
+        if (AppHost.Diagnostics.ShowDialog(AppHost.GetPrintLinks(), true, true, addModels ? ResourceStrings.SortModels() : ResourceStrings.Open(), Workspace.getProjectSettings().OpenDialogFilterIndex))
         {
             // Stores the dialog's filter choice, which is passed back in on the next Open.
-            Workspace.getProjectSettings().OpenDialogFilterIndex = AppHost.Diagnostics.getExportFilterIndex();
+            Workspace.getProjectSettings().OpenDialogFilterIndex = AppHost.Diagnostics.GetCount();
             // The reset runs only when at least one file was picked, so an empty pick leaves the
             // current work in place.
-            if (!addModels && AppHost.Diagnostics.getResultFiles().Length != 0)
+            if (!addModels && AppHost.Diagnostics.GetFileNames().Length != 0)
             {
                 FileImportExport.ResetDocument();
             }
-            string[] resultFiles = AppHost.Diagnostics.getResultFiles();
+            string[] resultFiles = AppHost.Diagnostics.GetFileNames();
             if (ToolBarRegistry.localSettings.experimental)
             {
                 // Files whose path contains oxCode are imported after all the others, each group
