@@ -381,20 +381,20 @@ public sealed class PageProperties
 	}
 
 	/// <summary>
-	/// Hidden rows cannot be activated. The active tool button is released first, and the default
-	/// tool is triggered only when activating a model leaves no tool active.
+	/// Hidden rows cannot be activated. The selection is cleared first, and the part info shows
+	/// only when activating a model leaves no tool active.
 	/// </summary>
 	public void Activate()
 	{
 		if (!GetIsEnabled())
 			return;
-		ToolBarRegistry.ActiveToolButton.SetPressed(false);
+		ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
 		StlModel stl = Workspace.Stls.FirstOrDefault(x => x.GetId().Equals(GetId()));
 		if (stl != null)
 		{
 			stl.OnActivate(0u);
 			if (AppHost.GetPrinters() == null)
-				ToolBarRegistry.DefaultToolButton.Trigger(new EventArgs());
+				ToolBarRegistry.PartInfoTool.ActivateWithArgs(new EventArgs());
 		}
 		FLinkedCopy copy = Workspace.LinkedCopies.FirstOrDefault(x => x.GetId().Equals(GetId()));
 		if (copy != null)
