@@ -320,9 +320,9 @@ internal abstract class ExporterBase : Annotation
                 GetActiveTile().Draw(Workspace.sliceLowerBound, FlipX, FlipY, GetDimensions().X, GetDimensions().Y, GetIsCancelled());
                 if (device != null)
                 {
-                    if (device.ShowUpperSeries)
+                    if (device.ShowIslands)
                     {
-                        foreach (var i1 in device.GetUpperSeries().Where(vJoint => vJoint.GetIndex() == Workspace.lowerSliceIndex)) 
+                        foreach (var i1 in device.GetIslands().Where(vJoint => vJoint.GetIndex() == Workspace.lowerSliceIndex)) 
                         {
                             i1.Draw(GetDimensions().
                                 X, GetDimensions().
@@ -331,9 +331,9 @@ internal abstract class ExporterBase : Annotation
                                 Workspace.sliceLowerBound, FlipY, FlipX);
                         }
                     }
-                    if (device.ShowLowerSeries)
+                    if (device.ShowLargeAreas)
                     {
-                        foreach (var i2 in device.GetLowerSeries().Where(vJoint => vJoint.GetIndex() == Workspace.lowerSliceIndex)) 
+                        foreach (var i2 in device.GetLargeAreas().Where(vJoint => vJoint.GetIndex() == Workspace.lowerSliceIndex)) 
                         {
                             i2.Draw(GetDimensions().
                                 X, GetDimensions().
@@ -365,18 +365,18 @@ internal abstract class ExporterBase : Annotation
         {
             if (device != null)
             {
-                if (device.ShowUpperSeries)
+                if (device.ShowIslands)
                 {
-                    foreach (var i in device.GetUpperSeries())
+                    foreach (var i in device.GetIslands())
                     {
                         float x = Workspace.GetPrintProfile().GetLayerThicknessMm()*(i.GetIndex() + 0.5f);
                         i.Draw(GetDimensions().X, GetDimensions().Y, GetCanvasSize().Width, GetCanvasSize().Height, x, FlipY, FlipX);
                     }
                 }
 
-                if (device.ShowLowerSeries)
+                if (device.ShowLargeAreas)
                 {
-                    foreach (var i in device.GetLowerSeries())
+                    foreach (var i in device.GetLargeAreas())
                     {
                         float y = Workspace.GetPrintProfile().GetLayerThicknessMm()*(i.GetIndex() + 0.5f);
                         i.Draw(GetDimensions().X, GetDimensions().Y, GetCanvasSize().Width, GetCanvasSize().Height, y, FlipY, FlipX);
