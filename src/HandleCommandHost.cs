@@ -26,7 +26,7 @@ sealed class HandleCommandHost : CommandBase {
         // right click, the current selection is kept.
         if (!Workspace.IsAddToSelection()) {
             if (!Workspace.IsRemoveFromSelection() && button == MouseButton.Left) {
-                ToolBarRegistry.SelectionTool.ClearSelection(false);
+                ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
             }
         }
 
@@ -219,7 +219,7 @@ sealed class HandleCommandHost : CommandBase {
                 // context menu opens.
                 if (button == MouseButton.Right) {
                     if (picked is StlModel) {
-                        ToolBarRegistry.SelectionTool.ClearSelection(false);
+                        ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
                     }
                     picked = SelectPick(pickId, true);
                 }
@@ -295,7 +295,7 @@ sealed class HandleCommandHost : CommandBase {
     /// </summary>
     public void HandleSelectionSet(HashSet<uint> pickIds) {
         if (!Workspace.IsAddToSelection() && !Workspace.IsRemoveFromSelection()) {
-            ToolBarRegistry.SelectionTool.ClearSelection(false);
+            ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
         }
 
         if (Workspace.ActiveTool == Workspace.ToolKind.FaceSelect) {
