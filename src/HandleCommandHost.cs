@@ -238,10 +238,10 @@ sealed class HandleCommandHost : CommandBase {
                         }
                     }
 
-                    // ModelClick and SupportClick are raised only when the pick leaves no selected
-                    // object.
-                    if (button == MouseButton.Left && AppHost.SelectedObject() == null) {
-                        ToolBarRegistry.ModelClick.Raise(new EventArgs());
+                    // With no tool active, a left click on a part shows its part info (PartInfoTool)
+                    // and one on a support raises SupportClick.
+                    if (button == MouseButton.Left && AppHost.GetPrinters() == null) {
+                        ToolBarRegistry.PartInfoTool.ActivateWithArgs(new EventArgs());
                         return;
                     }
                 } else if (picked is AttachableBase) {
@@ -252,7 +252,7 @@ sealed class HandleCommandHost : CommandBase {
                         }
                     }
 
-                    if (button == MouseButton.Left && AppHost.SelectedObject() == null) {
+                    if (button == MouseButton.Left && AppHost.GetPrinters() == null) {
                         ToolBarRegistry.SupportClick.Raise(new EventArgs());
                         return;
                     }
