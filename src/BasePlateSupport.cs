@@ -46,6 +46,22 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
     /// Copy
     /// </summary>
     /// <returns></returns>
+    public BasePlateSupport(string name, StlModel model, FSupportBasePlateSetting settings)
+        : base(name)
+    {
+        SetModel(model);
+        SetSettings(settings ?? (FSupportBasePlateSetting)Workspace.ons().SupportBasePlateSetting.CreateInstance());
+        GenerateBasePlate();
+        ResetStyles();
+    }
+
+    /// <summary>
+    /// For the project reader, which fills the plate in Detach.
+    /// </summary>
+    public BasePlateSupport()
+    {
+    }
+
     public BasePlateSupport CopySupport()
     {
         return (BasePlateSupport)CloneCore();

@@ -30,6 +30,21 @@ internal sealed class MultiSprueSupport : BaseSpruce, IPropertyHost
 		}
 	}
 
+	public MultiSprueSupport(StlModel model, List<Vector33> forward, List<Vector33> backward)
+		: base(string.Empty, false)
+	{
+		SetModel(model);
+		SetSettings((FSprueMulti2Settings)Workspace.onv().SprueMulti2Settings.CreateInstance());
+		BuildSupports(forward, backward);
+	}
+
+	/// <summary>
+	/// For the project reader, which fills the support in Detach.
+	/// </summary>
+	public MultiSprueSupport()
+	{
+	}
+
 	public MultiSprueSupport CloneAs()
 	{
 		return CloneCore() as MultiSprueSupport;

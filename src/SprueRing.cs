@@ -35,6 +35,21 @@ internal sealed class SprueRing : BaseSpruce, IPropertyHost
         }
     }
 
+    public SprueRing(StlModel model, List<Vector33> positions, FSprueRingSettings settings)
+        : base(string.Empty, false)
+    {
+        SetModel(model);
+        SetSettings(settings ?? (FSprueRingSettings)Workspace.onv().SprueRingSettings.CreateInstance());
+        BuildRing(positions);
+    }
+
+    /// <summary>
+    /// For the project reader, which fills the ring in Detach.
+    /// </summary>
+    public SprueRing()
+    {
+    }
+
     public SprueRing Clone3()
     {
         return (SprueRing)this.CloneCore();

@@ -3,7 +3,7 @@ using System.Linq;
 
 using MiteZa.objects;
 
-[ModelType(typeof(MiteZa.io.FTypes.FSprueStarInternal))]
+[ModelType(MiteZa.io.FTypes.FSprueStarInternal)]
 internal sealed class SupportBuilder : BaseSpruce, IPropertyHost
 {
     public new void Attach(ISettingSetter a)
@@ -29,6 +29,21 @@ internal sealed class SupportBuilder : BaseSpruce, IPropertyHost
     }
 
     public short PropertyCount => 0;
+
+    public SupportBuilder(StlModel model, List<Vector33> contacts, FSprueStarInternalSettings settings)
+        : base(string.Empty, false)
+    {
+        SetModel(model);
+        SetSettings(settings ?? (FSprueStarInternalSettings)Workspace.onv().SprueStarInternalSettings.CreateInstance());
+        CreateSupportBeams(contacts);
+    }
+
+    /// <summary>
+    /// For the project reader, which fills the star in Detach.
+    /// </summary>
+    public SupportBuilder()
+    {
+    }
 
     public SupportNode GetSupportNode()
     {

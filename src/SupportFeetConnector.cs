@@ -28,6 +28,22 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         }
         SerializationHelper.ReadPropertyCount(reader);
     }
+    public SupportFeetConnector(StlModel model, FSupportFeetConnectorSettings settings)
+        : base(string.Empty)
+    {
+        SetModel(model);
+        SetSettings(settings ?? (FSupportFeetConnectorSettings)Workspace.ons().SupportFeetConnectorSettings.CreateInstance());
+        RebuildFeet();
+        ResetStyles();
+    }
+
+    /// <summary>
+    /// For the project reader, which fills the connector in Detach.
+    /// </summary>
+    public SupportFeetConnector()
+    {
+    }
+
     public SupportFeetConnector CloneSelf()
     {
         var result = (SupportFeetConnector)this.CloneCore();

@@ -35,6 +35,18 @@ internal sealed class SupportLatticeSplitter : BaseSpruce, IPropertyHost {
 	}
 	#endregion
 
+	public SupportLatticeSplitter(string name, StlModel model, FSupportLatticeSplitSettings settings)
+		: base(name, false) {
+		SetModel(model);
+		SetSettings(settings ?? (FSupportLatticeSplitSettings)Workspace.ons().SupportLatticeSplitSetting.CreateInstance());
+	}
+
+	/// <summary>
+	/// For the project reader, which fills the supports in Detach.
+	/// </summary>
+	public SupportLatticeSplitter() {
+	}
+
 	public SupportLatticeSplitter Clone5() {
 		return (SupportLatticeSplitter)CloneCore();
 	}

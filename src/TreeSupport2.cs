@@ -26,6 +26,21 @@ internal sealed class TreeSupport2 : BaseSpruce, IPropertyHost
 		SerializationHelper.ReadDepth(reader);
 	}
 
+	public TreeSupport2(string name, StlModel model, Vector33 blocker, Vector33 normal, List<Vector33> points, List<Vector33> normals)
+		: base(name, false)
+	{
+		SetModel(model);
+		SetSettings((MiteZa.objects.FSupportInternalTreeSettings)Workspace.ons().SupportInternalTreeSetting.CreateInstance());
+		BuildTreeSupport(blocker, normal, points, normals);
+	}
+
+	/// <summary>
+	/// For the project reader, which fills the support in Detach.
+	/// </summary>
+	public TreeSupport2()
+	{
+	}
+
 	public TreeSupport2 CloneSupport()
 	{
 		return (TreeSupport2)CloneCore();
