@@ -502,7 +502,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 				occupied.Add(new BoundingBox(otherMinPoint, otherMax.abvm()));
 			}
 			PlacementSolver2 solver = new PlacementSolver2(bounds, occupied, plateBounds, Workspace.onv().ImportPlacement, 3f);
-			Vector2 shift = solver.jlp();
+			Vector2 shift = solver.Arrange();
 			offset = centerOffset + new Vector33(shift.dje_z8MWMKZ93_ejd, shift.dje_zN2R629XJ_ejd, 0f);
 		}
 		else
