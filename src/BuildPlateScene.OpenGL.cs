@@ -126,6 +126,7 @@ internal sealed class BuildPlateScene
 		{
 			Workspace.GetGumball().Draw();
 		}
+		AppHost.GetStorage()?.Canvas.DrawPreview();
 	}
 
 	public static void BuildTableGeometry()

@@ -47,6 +47,14 @@ public sealed class CanvasController
 
     private ItemData hint;
 
+    private readonly List<Tuple<Vector33, Vector33, SKColor, float>> previewLines = new List<Tuple<Vector33, Vector33, SKColor, float>>();
+
+    private readonly List<Vector33> previewPoints = new List<Vector33>();
+
+    private readonly List<Tuple<Mesh2, Matrix4?>> previewMeshes = new List<Tuple<Mesh2, Matrix4?>>();
+
+    private readonly List<BoundingBox2> previewBoxes = new List<BoundingBox2>();
+
     private bool initialized;
 
     /// <summary>
@@ -273,6 +281,64 @@ public sealed class CanvasController
         hint.ReleaseResources();
         hint = null;
         RefreshView();
+    }
+
+    /// <summary>
+    /// A tool's preview (lines, points, meshes moved by an offset, boxes) stays drawn over the
+    /// scene until the tool clears it; with redraw the view shows the cleared state at once.
+    /// </summary>
+    public void ClearPreview(bool redraw)
+    {
+        previewLines.Clear();
+        previewPoints.Clear();
+        previewMeshes.Clear();
+        previewBoxes.Clear();
+        if (redraw)
+        {
+            Redraw(false);
+        }
+    }
+
+    public void AddPreviewLine(Vector33 start, Vector33 end, SKColor color, float width)
+    {
+        previewLines.Add(Tuple.Create(start, end, color, width));
+    }
+
+    public void AddPreviewPoint(Vector33 point)
+    {
+        previewPoints.Add(point);
+    }
+
+    public void AddPreviewMesh(Mesh2 mesh, Matrix4? offset)
+    {
+        previewMeshes.Add(Tuple.Create(mesh, offset));
+    }
+
+    public void AddPreviewBox(BoundingBox2 box)
+    {
+        previewBoxes.Add(box);
+    }
+
+    public void DrawPreview()
+    {
+        foreach (var line in previewLines)
+        {
+            LineBatch.DrawLine(line.Item1, line.Item2, line.Item3.ToNormalizedVector4(), line.Item4);
+        }
+        foreach (Vector33 point in previewPoints)
+        {
+            MeshRenderer.RenderBatch(point, Workspace.onv().NodeLineColor.ToNormalizedVector4(), 10f);
+        }
+        foreach (var mesh in previewMeshes)
+        {
+            ServiceRegistry.GetResources().Apply(mesh.Item2.HasValue ? mesh.Item1.xaf(false) * mesh.Item2.Value : mesh.Item1.xaf(false), SKColors.Gray.ToNormalizedVector4());
+            mesh.Item1.Render();
+            ServiceRegistry.GetResources().Unbind();
+        }
+        foreach (BoundingBox2 box in previewBoxes)
+        {
+            LineBatch.DrawOrientedBox(box.GetSize(), box.GetCenter(), SKColors.Gray.ToNormalizedVector4());
+        }
     }
 
     public void ClearPicks()

@@ -301,11 +301,11 @@ internal sealed class FloorPlacer : BaseTool
         // Old floor warnings are cleared first, so any warning shown comes from this build only.
         ClearFloorMessages();
 
-        AppHost.GetStorage().Canvas.ubu(true);
+        AppHost.GetStorage().Canvas.ClearPreview(true);
 
         SurfaceMesh preview = GenerateHomePart(false);
 
-        AppHost.GetStorage().Canvas.ubv(preview, default(Matrix4?));
+        AppHost.GetStorage().Canvas.AddPreviewMesh(preview, default(Matrix4?));
 
         isUpdating = false;
 
@@ -388,7 +388,7 @@ internal sealed class FloorPlacer : BaseTool
         Workspace.onv().UIAddFloor = settings.__n5502d6acebf9cabc98b99f38();
         
         // Reverses the preview state set in Regenerate.
-        AppHost.GetStorage().Canvas.ubu(true);
+        AppHost.GetStorage().Canvas.ClearPreview(true);
         AppHost.GetStorage().Canvas.Redraw(false);
     }
 }

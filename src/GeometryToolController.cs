@@ -283,7 +283,7 @@ internal sealed class GeometryToolController : BaseTool
 			{
 				// Guide lines are lifted 0.01 along each point's normal so they are drawn just
 				// above the surface instead of fighting it.
-				AppHost.GetStorage().Canvas.ubx(points[i] + normals[i] * 0.01f, points[i + 1] + normals[i + 1] * 0.01f, SKColors.Gray, 2f);
+				AppHost.GetStorage().Canvas.AddPreviewLine(points[i] + normals[i] * 0.01f, points[i + 1] + normals[i + 1] * 0.01f, SKColors.Gray, 2f);
 			}
 			return;
 		}
@@ -305,12 +305,12 @@ internal sealed class GeometryToolController : BaseTool
 			}
 			for (int j = 0; j < list.Count - 1; j++)
 			{
-				AppHost.GetStorage().Canvas.ubx(list[j], list[j + 1], SKColors.Gray, 2f);
+				AppHost.GetStorage().Canvas.AddPreviewLine(list[j], list[j + 1], SKColors.Gray, 2f);
 			}
 			// Only a full circle is closed back to its first point; an arc stays open.
 			if (settings.GetMaterial() == ImageFormat.Circle)
 			{
-				AppHost.GetStorage().Canvas.ubx(list[list.Count - 1], list[0], SKColors.Gray, 2f);
+				AppHost.GetStorage().Canvas.AddPreviewLine(list[list.Count - 1], list[0], SKColors.Gray, 2f);
 			}
 		}
 		else
@@ -321,9 +321,9 @@ internal sealed class GeometryToolController : BaseTool
 			}
 			for (int k = 0; k < points.Count - 1; k++)
 			{
-				AppHost.GetStorage().Canvas.ubx(points[k] + normals[k] * 0.01f, points[k + 1] + normals[k + 1] * 0.01f, SKColors.Gray, 2f);
+				AppHost.GetStorage().Canvas.AddPreviewLine(points[k] + normals[k] * 0.01f, points[k + 1] + normals[k + 1] * 0.01f, SKColors.Gray, 2f);
 			}
-			AppHost.GetStorage().Canvas.ubx(points[points.Count - 1] + normals[points.Count - 1] * 0.01f, points[0] + normals[0] * 0.01f, SKColors.Gray, 2f);
+			AppHost.GetStorage().Canvas.AddPreviewLine(points[points.Count - 1] + normals[points.Count - 1] * 0.01f, points[0] + normals[0] * 0.01f, SKColors.Gray, 2f);
 		}
 	}
 
@@ -410,15 +410,15 @@ internal sealed class GeometryToolController : BaseTool
 					continue;
 				}
 				Tuple<Vector33, Vector33, List<Vector33>, List<Vector33>> tuple2 = ConnectedLines.kfl(list, model);
-				AppHost.GetStorage().Canvas.uby(tuple2.Item1);
-				AppHost.GetStorage().Canvas.uby(tuple2.Item2);
-				AppHost.GetStorage().Canvas.ubx(tuple2.Item1, tuple2.Item2, Workspace.onv().NodeLineColor, 2f);
+				AppHost.GetStorage().Canvas.AddPreviewPoint(tuple2.Item1);
+				AppHost.GetStorage().Canvas.AddPreviewPoint(tuple2.Item2);
+				AppHost.GetStorage().Canvas.AddPreviewLine(tuple2.Item1, tuple2.Item2, Workspace.onv().NodeLineColor, 2f);
 				for (int k = 0; k < tuple2.Item3.Count; k++)
 				{
-					AppHost.GetStorage().Canvas.uby(tuple2.Item3[k]);
-					AppHost.GetStorage().Canvas.uby(tuple2.Item4[k]);
-					AppHost.GetStorage().Canvas.ubx(tuple2.Item2, tuple2.Item3[k], Workspace.onv().NodeLineColor, 2f);
-					AppHost.GetStorage().Canvas.ubx(tuple2.Item3[k], tuple2.Item4[k], Workspace.onv().NodeLineColor, 2f);
+					AppHost.GetStorage().Canvas.AddPreviewPoint(tuple2.Item3[k]);
+					AppHost.GetStorage().Canvas.AddPreviewPoint(tuple2.Item4[k]);
+					AppHost.GetStorage().Canvas.AddPreviewLine(tuple2.Item2, tuple2.Item3[k], Workspace.onv().NodeLineColor, 2f);
+					AppHost.GetStorage().Canvas.AddPreviewLine(tuple2.Item3[k], tuple2.Item4[k], Workspace.onv().NodeLineColor, 2f);
 				}
 				previewCount++;
 			}
@@ -447,7 +447,7 @@ internal sealed class GeometryToolController : BaseTool
 					}
 					foreach (Mesh2 mesh in item3.wel())
 					{
-						AppHost.GetStorage().Canvas.ubv(mesh, matrix);
+						AppHost.GetStorage().Canvas.AddPreviewMesh(mesh, matrix);
 					}
 					previewCount++;
 				}
@@ -465,11 +465,11 @@ internal sealed class GeometryToolController : BaseTool
 	{
 		for (int i = 0; i < list.Count - 1; i++)
 		{
-			AppHost.GetStorage().Canvas.uby(list[i]);
-			AppHost.GetStorage().Canvas.ubx(list[i], list[i + 1], Workspace.onv().NodeLineColor, 2f);
+			AppHost.GetStorage().Canvas.AddPreviewPoint(list[i]);
+			AppHost.GetStorage().Canvas.AddPreviewLine(list[i], list[i + 1], Workspace.onv().NodeLineColor, 2f);
 		}
 		// Last throws on an empty list, so callers must pass at least one point.
-		AppHost.GetStorage().Canvas.uby(list.Last());
+		AppHost.GetStorage().Canvas.AddPreviewPoint(list.Last());
 	}
 
 	private void ClearSelection()
@@ -496,7 +496,7 @@ internal sealed class GeometryToolController : BaseTool
 		// The tooltip value taken from the workspace at construction is written back when the tool
 		// closes.
 		Workspace.onv().UIArrayCopySupport = settings.GetTooltip();
-		AppHost.GetStorage().Canvas.ubu(true);
+		AppHost.GetStorage().Canvas.ClearPreview(true);
 		AppHost.GetStorage().Canvas.Redraw(false);
 	}
 
@@ -505,8 +505,8 @@ internal sealed class GeometryToolController : BaseTool
 		// This flag is raised while the panel is rebuilt, so setter calls below that fire the
 		// material, option or density handlers do not clear the path or start another refresh.
 		isUpdating = true;
-		AppHost.GetStorage().Canvas.ubu(true);
-		AppHost.GetStorage().Canvas.ubt();
+		AppHost.GetStorage().Canvas.ClearPreview(true);
+		AppHost.GetStorage().Canvas.RefreshView();
 		previewCount = 0;
 		if (model == null)
 		{

@@ -63,7 +63,7 @@ internal sealed class PatternController : BaseTool
     private void DrawPreview()
     {
         // Clear the old preview first so the early return below leaves nothing stale on screen.
-        AppHost.GetStorage().Canvas.ubu(true);
+        AppHost.GetStorage().Canvas.ClearPreview(true);
 
         // A count under 2 means no copies beyond the original, so there is nothing to preview.
         if (model.__n58f0c3c9d68e73a0dfab5100() < 2)
@@ -106,14 +106,14 @@ internal sealed class PatternController : BaseTool
                         {
                             var eType = new BoundingBox2(fStlObject.abmc().xqy(), fStlObject.abmc().xqw());
                             eType.xrj(fDisplacementVector);
-                            AppHost.GetStorage().Canvas.ubw(eType);
+                            AppHost.GetStorage().Canvas.AddPreviewBox(eType);
                         }
                         else
                         {
-                            AppHost.GetStorage().Canvas.ubv(first, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
+                            AppHost.GetStorage().Canvas.AddPreviewMesh(first, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
                             foreach (var sup in fStlObject.__n7c1160213a6bcc9454bfdfdd())
                             {
-                                AppHost.GetStorage().Canvas.ubv(sup, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
+                                AppHost.GetStorage().Canvas.AddPreviewMesh(sup, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
                             }
                         }
                     }
@@ -194,7 +194,7 @@ internal sealed class PatternController : BaseTool
     public override void Dispose()
     {
         // Remove the preview and persist the copy setting so the next session starts from it.
-        AppHost.GetStorage().Canvas.ubu(true);
+        AppHost.GetStorage().Canvas.ClearPreview(true);
         AppHost.GetStorage().Canvas.Redraw(false);
         MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(args => { OnBatchChanged(args); });
         Workspace.onv().UICopy = model.__n5502d6acebf9cabc98b99f38();

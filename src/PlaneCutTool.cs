@@ -198,7 +198,7 @@ internal sealed class PlaneCutTool : BaseTool
 
 	private void NullCutPlane()
 	{
-		AppHost.GetStorage().Canvas.ResetGumball(true);
+		AppHost.GetStorage().Canvas.ClearPreview(true);
 		AppHost.GetStorage().Canvas.ActiveGumballTarget = null;
 		ToolBarRegistry.Current.RaiseChanged(EventArgs.Empty);
 	}
