@@ -1,30 +1,31 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Undo step for a model's parts list: Old holds the earlier parts, New the parts the model had
-/// when this step was built.
+/// Undo step for a model's parts list: Old holds the parts given to the step (the result of a
+/// repair, a hollowing or an import into the model), New the parts the model had when the step was
+/// built. Apply and Redo put the given parts on the model, Undo the earlier ones.
 /// </summary>
 class TrackController : ActionBase2, Component {
-	MiteZa.objects.StlModel FStl;
+	StlModel FStl;
 	List<Mesh2> Old;
 	List<Mesh2> New;
-	public TrackController(MiteZa.objects.StlModel _FStl, List<Mesh2> _oldParts) {
+	public TrackController(StlModel _FStl, List<Mesh2> _oldParts) {
 		SetTarget(_FStl);
 		SetSelectedItems(_oldParts);
-		// Captures the model's current parts list, so build this step after the change has been
-		// applied.
+		// Captures the model's current parts list, which Undo gives back, so build this step
+		// before the change is applied.
 		SetOwnedItems(_FStl.GetParts());
 	}
-	public TrackController(MiteZa.objects.StlModel _FStl, Mesh2 _oldPart) {
+	public TrackController(StlModel _FStl, Mesh2 _oldPart) {
 		SetTarget(_FStl);
 		SetSelectedItems(new List<Mesh2> { _oldPart });
 		SetOwnedItems(_FStl.GetParts());
 	}
-	public MiteZa.objects.StlModel GetTarget() {
+	public StlModel GetTarget() {
 		return this.FStl;
 	}
 
-	public void SetTarget(MiteZa.objects.StlModel _FStl) {
+	public void SetTarget(StlModel _FStl) {
 		this.FStl = _FStl;
 	}
 
@@ -44,10 +45,10 @@ class TrackController : ActionBase2, Component {
 	}
 
 	/// <summary>
-	/// Puts the New parts back on the model and rebuilds its view, tower ground stats and the
-	/// display.
+	/// Puts the New (earlier) parts back on the model and rebuilds its view, tower ground stats and
+	/// the display.
 	/// </summary>
-	public void Redo() {
+	public void Undo() {
 		GetTarget().SetParts(GetOwnedItems());
 
 		GetTarget().SetViewStyle(false);
@@ -57,7 +58,7 @@ class TrackController : ActionBase2, Component {
 		Workspace.RefreshView();
 	}
 
-	public void Undo() {
+	public void Redo() {
 		GetTarget().SetParts(GetSelectedItems());
 		GetTarget().SetViewStyle(false);
 		Workspace.Scene.AddPendingUpdate(GetTarget());
@@ -67,10 +68,10 @@ class TrackController : ActionBase2, Component {
 	}
 
 	/// <summary>
-	/// Refresh shows the Old parts, not the New ones.
+	/// Shows the Old (given) parts, not the New ones.
 	/// </summary>
 	public void Apply() {
-		Undo();
+		Redo();
 	}
 
 	public string GetDescription() {

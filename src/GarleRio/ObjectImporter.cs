@@ -547,7 +547,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			{
 				stl.wel()[0].xae(existing.wel()[0].xaf(false));
 			}
-			bde item = new bde(existing, stl.wel());
+			TrackController item = new TrackController(existing, stl.wel());
 			CommandBatch.Add(item);
 		}
 		else
