@@ -72,7 +72,7 @@ internal sealed class FocusCommand : CommandBase
         current.setvisible(true);
         ToolBarRegistry.PerspectiveViewCommand.SetZoom(current.getbounds().Center + 3f * current.getbounds().Size, current.getbounds().Center);
         MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());
-        AppHost.GetStorage().Generate(true, true);
+        AppHost.GetStorage().ScheduleCleanup(true, true);
         Workspace.Reload();
     }
 }

@@ -383,7 +383,7 @@ public sealed class IQueueItem
         {
             annotation.WriteHeader(0u);
         }
-        AppHost.GetStorage().ResetPreview(false, false);
+        AppHost.GetStorage().ScheduleCleanup(false, false);
     }
     public void ToggleVisibility()
     {
@@ -402,7 +402,7 @@ public sealed class IQueueItem
         SetIsVisible(!GetIsVisible());
         Workspace.ActiveSession.Invalidate();
         Workspace.Redraw();
-        AppHost.GetStorage().ResetPreview(false, false);
+        AppHost.GetStorage().ScheduleCleanup(false, false);
     }
     public void ToggleExpanded()
     {
@@ -411,7 +411,7 @@ public sealed class IQueueItem
         SetIsExpanded(!GetIsExpanded());
         Workspace.ActiveSession.Invalidate();
         Workspace.Redraw();
-        AppHost.GetStorage().ResetPreview(false, false);
+        AppHost.GetStorage().ScheduleCleanup(false, false);
     }
     public void PickColor()
     {
@@ -427,6 +427,6 @@ public sealed class IQueueItem
                 SetColor(annotation.BackgroundColor);
             }
         }
-        AppHost.GetStorage().ResetPreview(false, false);
+        AppHost.GetStorage().ScheduleCleanup(false, false);
     }
 }

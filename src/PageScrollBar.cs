@@ -144,7 +144,7 @@ public sealed class PageScrollBar : ToolbarItemBase
 		ItemCommands.QueueAction(new Action(() =>
 		{
 			RefreshTrackImage();
-			AppHost.GetStorage().Refresh(false, false);
+			AppHost.GetStorage().ScheduleCleanup(false, false);
 		}));
 	}
 
