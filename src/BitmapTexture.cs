@@ -159,7 +159,7 @@ public class BitmapTexture : IDisposable
         AppHost.GetClock().BindTexture(TextureTarget.Texture2D, 0);
     }
 
-    public void SetRepeat(bool p_iBindBeforeRenderAndUnBindAfter)
+    public void Bind(bool p_iBindBeforeRenderAndUnBindAfter)
     {
         //if a texture already exists
         if (this.textureId != -1)
@@ -183,7 +183,7 @@ public class BitmapTexture : IDisposable
     public void Unbind()
     {
         AppHost.GetClock().BindTexture(TextureTarget.Texture2D, 0);
-        // Blending is always switched off, whatever SetRepeat chose.
+        // Blending is always switched off, whatever Bind chose.
         AppHost.GetClock().Disable(Capability.Blend);
     }
 }

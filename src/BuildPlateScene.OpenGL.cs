@@ -152,7 +152,7 @@ internal sealed class BuildPlateScene
 				new Vector33(left - inset, bottom + maxSizeY - inset, height),
 				new Vector33(left - inset, bottom - inset, height)
 			};
-			BuildTable.Upload(arr);
+			BuildTable.UploadTriangles(arr);
 		}
 
 		BuildTable.Draw(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(Workspace.GetViewSettings().BuildTableColor));
@@ -223,10 +223,10 @@ internal sealed class BuildPlateScene
 			list.Add(new LineSegment2(new Vector33(offsetX + halfX, offsetY + -halfY, z), new Vector33(offsetX + halfX, offsetY + halfY, z)));
 			list.Add(new LineSegment2(new Vector33(offsetX + halfX, offsetY + halfY, z), new Vector33(offsetX + -halfX, offsetY + halfY, z)));
 			list.Add(new LineSegment2(new Vector33(offsetX + -halfX, offsetY + halfY, z), new Vector33(offsetX + -halfX, offsetY + -halfY, z)));
-			GridLines.Upload(list);
+			GridLines.UploadVertices(list);
 		}
 
-		GridLines.Draw(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(Workspace.GetViewSettings().GridColor), 1f);
+		GridLines.Render(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(Workspace.GetViewSettings().GridColor), 1f);
 	}
 
 	public static void UpdateBuildBox()
@@ -253,10 +253,10 @@ internal sealed class BuildPlateScene
 			list.Add(new LineSegment2(new Vector33(left + sizeX, bottom, 0.01f), new Vector33(left + sizeX, bottom, sizeZ)));
 			list.Add(new LineSegment2(new Vector33(left + sizeX, bottom + sizeY, 0.01f), new Vector33(left + sizeX, bottom + sizeY, sizeZ)));
 			list.Add(new LineSegment2(new Vector33(left, bottom + sizeY, 0.01f), new Vector33(left, bottom + sizeY, sizeZ)));
-			BuildBoxLines.Upload(list);
+			BuildBoxLines.UploadVertices(list);
 		}
 
-		BuildBoxLines.Draw(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(Workspace.GetViewSettings().GridColor), 1f);
+		BuildBoxLines.Render(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(Workspace.GetViewSettings().GridColor), 1f);
 	}
 
 	public static void UpdateAxes()
@@ -318,7 +318,7 @@ internal sealed class BuildPlateScene
 		{
 			BitmapTexture texture = AxisTextures[i];
 			// The width keeps the bitmap's aspect ratio at the chosen height.
-			float width = scale * texture.GetWidth() / texture.GetHeight();
+			float width = scale * texture.Width() / texture.Height();
 			Vector33 position = new Vector33(0f, 0f, 0.05f);
 			// Index i picks the label's own axis, so each label sits 10% beyond the tip of that
 			// axis, 0.05 above the plate.
@@ -355,7 +355,7 @@ internal sealed class BuildPlateScene
 			transform *= Matrix4.CreateRotationZ(angle);
 			transform *= Matrix4.CreateTranslation(position.x, position.y, position.z);
 			texture.Bind(true);
-			AppHost.GetInstance().Renderer.TextQuad.Draw(transform);
+			AppHost.GetStorage().Primitives.UnitQuad.Draw(transform);
 			texture.Unbind();
 		}
 	}
@@ -418,10 +418,10 @@ internal sealed class BuildPlateScene
 				}
 			}
 
-			InkjetLines.Upload(list);
+			InkjetLines.UploadVertices(list);
 		}
 
-		InkjetLines.Draw(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(Workspace.GetViewSettings().XAxisColor), 5f);
+		InkjetLines.Render(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(Workspace.GetViewSettings().XAxisColor), 5f);
 	}
 
 	public static void UpdateDeadzones()
@@ -459,7 +459,7 @@ internal sealed class BuildPlateScene
 				list.Add(new BoundingBox(new Vector2(left, bottom + (float)Workspace.GetMachine().SizeY - (float)Workspace.GetMachine().DeadzoneYmax), new Vector2(left + (float)Workspace.GetMachine().SizeX, bottom + (float)Workspace.GetMachine().SizeY)));
 			}
 
-			DeadzoneArea.Upload(list, brightness);
+			DeadzoneArea.UploadSegments(list, brightness);
 		}
 
 		DeadzoneArea.Draw(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(Workspace.GetViewSettings().GridColor));
@@ -606,7 +606,7 @@ internal sealed class BuildPlateScene
 						new Vector2(1f - texInset, 1f),
 						new Vector2(texInset, 1f)
 					};
-					ImageQuad.Upload(positions, texCoords);
+					ImageQuad.SetGeometry(positions, texCoords);
 				}
 			}
 
