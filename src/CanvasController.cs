@@ -341,6 +341,38 @@ public sealed class CanvasController
         }
     }
 
+    /// <summary>
+    /// The pixel of a world point under the current camera in a view of width × height, with the
+    /// origin at the lower left as Begin2D's projection has it.
+    /// </summary>
+    public Vector2 ProjectToScreen(Vector33 point, int width, int height)
+    {
+        Matrix4 m = Workspace.ViewMatrix * Workspace.ProjectionMatrix;
+        Vector33 clip = Vector33.Transform(point, m);
+        float w = point.X * m.Row0.W + point.Y * m.Row1.W + point.Z * m.Row2.W + m.Row3.W;
+        if (w != 0f)
+        {
+            clip = clip * (1f / w);
+        }
+        return new Vector2((clip.X + 1f) * 0.5f * width, (clip.Y + 1f) * 0.5f * height);
+    }
+
+    /// <summary>
+    /// Between Begin2D and End2D one unit is one pixel of a view of width × height and the camera
+    /// is left out, for labels and widgets drawn over the scene.
+    /// </summary>
+    public void Begin2D(int width, int height)
+    {
+        Workspace.SaveMatrices();
+        Workspace.ViewMatrix = Matrix4.Identity;
+        Workspace.ProjectionMatrix = Matrix4.CreateOrthographicOffCenter(0f, width, 0f, height, -1f, 1f);
+    }
+
+    public void End2D()
+    {
+        Workspace.RestoreMatrices();
+    }
+
     public void ClearPicks()
     {
         PickedPoints.ClearAll();

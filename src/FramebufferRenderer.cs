@@ -413,7 +413,7 @@ internal sealed class FramebufferRenderer : IDisposable
                 num++;
 
                 orgObject.StepAnimation();
-                Vector2 max2 = AppHost.GetMainView().Renderer.ProjectToScreen(orgObject.GetWorldBounds().GetCenter(), GetWidth(), GetHeight());
+                Vector2 max2 = AppHost.GetStorage().Canvas.ProjectToScreen(orgObject.GetWorldBounds().GetCenter(), GetWidth(), GetHeight());
                 Workspace.RestoreMatrices();
 
                 // Each pill bitmap is 300 by 36 pixels; a corner radius of half the height gives
@@ -461,18 +461,18 @@ internal sealed class FramebufferRenderer : IDisposable
                 {
                     sKCanvas.Dispose();
                 }
-                AppHost.GetMainView().Renderer.Begin2D(GetWidth(), GetHeight());
+                AppHost.GetStorage().Canvas.Begin2D(GetWidth(), GetHeight());
                 BitmapTexture imageMapper = new BitmapTexture(sKBitmap);
                 imageMapper.Bind(true);
                 // Rounded to whole pixels so the label texture is not filtered across pixel
                 // boundaries.
                 max2.X = (float)Math.Round(max2.X, 0);
                 max2.Y = (float)Math.Round(max2.Y, 0);
-                AppHost.GetMainView().Renderer.QuadRenderer.DrawQuad(height, num4, max2.X, max2.Y, 0.9f);
+                AppHost.GetStorage().Canvas.OverlayRenderer.Draw(height, num4, max2.X, max2.Y, 0.9f);
                 imageMapper.Unbind();
 
 
-                AppHost.GetMainView().Renderer.End2D();
+                AppHost.GetStorage().Canvas.End2D();
                 imageMapper.Dispose();
                 sKBitmap.Dispose();
             }

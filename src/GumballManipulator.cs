@@ -905,13 +905,13 @@ public sealed class GumballManipulator : IDisposable
         // drawn.
         if (Workspace.IsPicking)
         {
-            LineBatch.DrawPickLine(GetPosition(), tip, handleId);
-            FillBatch.DrawPickCone(tip, coneEnd, handleId, 0.5f);
+            LineBatch.DrawColoredLine(GetPosition(), tip, handleId);
+            FillBatch.DrawCylinderColored(tip, coneEnd, handleId, 0.5f);
             return;
         }
 
         LineBatch.DrawLine(GetPosition(), tip, DrawingHelpers.ToNormalizedVector4(color), lineWidth);
-        FillBatch.DrawCone(tip, coneEnd, DrawingHelpers.ToNormalizedVector4(color), 0.5f);
+        FillBatch.DrawCylinder(tip, coneEnd, DrawingHelpers.ToNormalizedVector4(color), 0.5f);
     }
 
     /// <summary>
@@ -922,7 +922,7 @@ public sealed class GumballManipulator : IDisposable
     {
         if (picking)
         {
-            LineBatch.DrawPickRing(GetPosition(), normal, radius, handleId, lineWidth);
+            LineBatch.DrawColoredRing(GetPosition(), normal, radius, handleId, lineWidth);
         }
         else
         {
@@ -934,7 +934,7 @@ public sealed class GumballManipulator : IDisposable
             int index = 0;
             while (index < ringFractions.Length)
             {
-                LineBatch.DrawThinRing(GetPosition(), normal, ringFractions[index] * radius, DrawingHelpers.ToNormalizedVector4(color), 1f);
+                LineBatch.DrawDisc(GetPosition(), normal, ringFractions[index] * radius, DrawingHelpers.ToNormalizedVector4(color), 1f);
                 index++;
             }
         }
@@ -974,15 +974,15 @@ public sealed class GumballManipulator : IDisposable
             }
         }
 
-        screenPosition = AppHost.GetStorage().Canvas.WorldToScreen(worldPosition);
-        AppHost.GetStorage().Canvas.BeginOverlay();
+        screenPosition = AppHost.GetStorage().Canvas.ProjectToScreen(worldPosition, AppHost.GetStorage().Canvas.GetViewWidth(), AppHost.GetStorage().Canvas.GetViewHeight());
+        AppHost.GetStorage().Canvas.Begin2D(AppHost.GetStorage().Canvas.GetViewWidth(), AppHost.GetStorage().Canvas.GetViewHeight());
         labelTexture.Bind(true);
         // Rounding to whole pixels keeps the 1:1 label texture from being resampled and blurred.
         screenPosition.X = (float)Math.Round((double)screenPosition.X, 0);
         screenPosition.Y = (float)Math.Round((double)screenPosition.Y, 0);
         AppHost.GetStorage().Canvas.OverlayRenderer.Draw(100f, 20f, screenPosition.X, screenPosition.Y, 0.9f);
         labelTexture.Unbind();
-        AppHost.GetStorage().Canvas.EndOverlay();
+        AppHost.GetStorage().Canvas.End2D();
     }
 
     public void Draw() => DrawGumball(false);
@@ -1088,7 +1088,7 @@ public sealed class GumballManipulator : IDisposable
             xyHandle = GetPosition() + new Vector33(gumballSize, gumballSize, 0f);
             if (picking)
             {
-                TexturedQuad.DrawPickQuad(xyHandle, planeHandleSize * 2f, planeHandleSize * 2f, Vector33.UnitZ, xyPlaneHandleId);
+                TexturedQuad.DrawSharedWithFonts(xyHandle, planeHandleSize * 2f, planeHandleSize * 2f, Vector33.UnitZ, xyPlaneHandleId);
             }
             else
             {
@@ -1107,7 +1107,7 @@ public sealed class GumballManipulator : IDisposable
             xzHandle = GetPosition() + new Vector33(gumballSize, 0f, gumballSize);
             if (picking)
             {
-                TexturedQuad.DrawPickQuad(xzHandle, planeHandleSize * 2f, planeHandleSize * 2f, Vector33.UnitY, xzPlaneHandleId);
+                TexturedQuad.DrawSharedWithFonts(xzHandle, planeHandleSize * 2f, planeHandleSize * 2f, Vector33.UnitY, xzPlaneHandleId);
             }
             else
             {
@@ -1125,7 +1125,7 @@ public sealed class GumballManipulator : IDisposable
             yzHandle = GetPosition() + new Vector33(0f, gumballSize, gumballSize);
             if (picking)
             {
-                TexturedQuad.DrawPickQuad(yzHandle, planeHandleSize * 2f, planeHandleSize * 2f, Vector33.UnitX, yzPlaneHandleId);
+                TexturedQuad.DrawSharedWithFonts(yzHandle, planeHandleSize * 2f, planeHandleSize * 2f, Vector33.UnitX, yzPlaneHandleId);
             }
             else
             {
@@ -1163,12 +1163,12 @@ public sealed class GumballManipulator : IDisposable
         {
             if (picking)
             {
-                TexturedQuad.DrawPickQuad(GetPosition(), gumballSize * 0.3f, gumballSize * 0.3f, Workspace.CameraDirection, viewPlaneHandleId);
+                TexturedQuad.DrawSharedWithFonts(GetPosition(), gumballSize * 0.3f, gumballSize * 0.3f, Workspace.CameraDirection, viewPlaneHandleId);
             }
             else
             {
                 AppHost.GetClock().Enable(Capability.Blend);
-                TexturedQuad.DrawQuad(GetPosition(), gumballSize * 0.3f, gumballSize * 0.3f, Workspace.CameraDirection, DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().PlaneGumballColor));
+                TexturedQuad.DrawShared(GetPosition(), gumballSize * 0.3f, gumballSize * 0.3f, Workspace.CameraDirection, DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().PlaneGumballColor));
                 AppHost.GetClock().Disable(Capability.Blend);
             }
         }
