@@ -174,7 +174,7 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         this.GetMeshes().Clear();
         var cfg = (FSupportFeetConnectorSettings)this.Settings();
 
-        var nodes = CalculateFeetPositions(this.GetStl(), cfg.Height);
+        var nodes = CalculateFeetPositions(this.Model(), cfg.Height);
 
         var pairs = new List<Triangle2>();
 
@@ -227,7 +227,7 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
             }
             else if (settings.Type == FeetConnectorType.Grid)
             {
-                BoundingBox2 box = this.GetStl().GetBoundingBox();
+                BoundingBox2 box = this.Model().GetBoundingBox();
 
 
                 // Model-grid line spacing is 6 * Width. A Width of 0 or less would make this loop
@@ -525,7 +525,7 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         {
             foreach (Mesh2 nodeWireFrame in GetMeshes())
             {
-                nodeWireFrame.MoveWireFrameBy(dx, dy, dz, unitZn, false);
+                nodeWireFrame.Rotate(dx, dy, dz, unitZn, false);
             }
         }
     }
@@ -536,8 +536,8 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         {
             foreach (Mesh2 nodeWireFrame in GetMeshes())
             {
-                // The horizontal move goes through RotateWireFrameBy with dz fixed at 0.
-                nodeWireFrame.RotateWireFrameBy(dx, dy, 0.0f);
+                // The horizontal move goes through Translate with dz fixed at 0.
+                nodeWireFrame.Translate(dx, dy, 0.0f);
             }
         }
     }
