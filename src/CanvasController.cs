@@ -24,6 +24,53 @@ public sealed class CanvasController
     /// </summary>
     public List<ItemData> Items = new List<ItemData>();
 
+    /// <summary>
+    /// The points picked on the models for the point tools (supports between points, orient to
+    /// plane, ...), in pick order; ClearPicks empties it.
+    /// </summary>
+    public ShapeBuffer PickedPoints = new ShapeBuffer(100);
+
+    /// <summary>
+    /// The triangles marked on a model (critical areas), drawn grey while the supports stage is on.
+    /// </summary>
+    public VertexBatch SelectedTriangles = new VertexBatch(10000);
+
+    /// <summary>
+    /// The quad the overlay widgets and labels are drawn with, placed by its centre.
+    /// </summary>
+    public TexturedQuad OverlayRenderer = new TexturedQuad();
+
+    /// <summary>
+    /// What the move/rotate manipulator acts on instead of the selection (the cut plane), or null.
+    /// </summary>
+    public GumballTarget ActiveGumballTarget;
+
+    private ItemData hint;
+
+    private readonly List<Tuple<Vector33, Vector33, SKColor, float>> previewLines = new List<Tuple<Vector33, Vector33, SKColor, float>>();
+
+    private readonly List<Vector33> previewPoints = new List<Vector33>();
+
+    private readonly List<Tuple<Mesh2, Matrix4?>> previewMeshes = new List<Tuple<Mesh2, Matrix4?>>();
+
+    private readonly List<BoundingBox2> previewBoxes = new List<BoundingBox2>();
+
+    private bool initialized;
+
+    /// <summary>
+    /// False until the first print stage has been set at the start; loading a machine then
+    /// publishes its message only once the view is up.
+    /// </summary>
+    public bool IsInitialized()
+    {
+        return initialized;
+    }
+
+    public void SetInitialized(bool value)
+    {
+        initialized = value;
+    }
+
     public CanvasController(IToolbarView2 view)
     {
         this.view = view;
@@ -208,6 +255,97 @@ public sealed class CanvasController
                 return;
             }
         }
+    }
+
+    /// <summary>
+    /// The hint of the current tool, shown as a message label until ClearHint or the next hint.
+    /// </summary>
+    public void ShowHint(string text)
+    {
+        ClearHint();
+        hint = new ItemData(text, this, MessageKind.Info);
+        Items.Add(hint);
+        widgets.Add(hint);
+        hint.Relayout();
+        RefreshView();
+    }
+
+    public void ClearHint()
+    {
+        if (hint == null)
+        {
+            return;
+        }
+        Items.Remove(hint);
+        widgets.Remove(hint);
+        hint.ReleaseResources();
+        hint = null;
+        RefreshView();
+    }
+
+    /// <summary>
+    /// A tool's preview (lines, points, meshes moved by an offset, boxes) stays drawn over the
+    /// scene until the tool clears it; with redraw the view shows the cleared state at once.
+    /// </summary>
+    public void ClearPreview(bool redraw)
+    {
+        previewLines.Clear();
+        previewPoints.Clear();
+        previewMeshes.Clear();
+        previewBoxes.Clear();
+        if (redraw)
+        {
+            Redraw(false);
+        }
+    }
+
+    public void AddPreviewLine(Vector33 start, Vector33 end, SKColor color, float width)
+    {
+        previewLines.Add(Tuple.Create(start, end, color, width));
+    }
+
+    public void AddPreviewPoint(Vector33 point)
+    {
+        previewPoints.Add(point);
+    }
+
+    public void AddPreviewMesh(Mesh2 mesh, Matrix4? offset)
+    {
+        previewMeshes.Add(Tuple.Create(mesh, offset));
+    }
+
+    public void AddPreviewBox(BoundingBox2 box)
+    {
+        previewBoxes.Add(box);
+    }
+
+    public void DrawPreview()
+    {
+        foreach (var line in previewLines)
+        {
+            LineBatch.DrawLine(line.Item1, line.Item2, line.Item3.ToNormalizedVector4(), line.Item4);
+        }
+        foreach (Vector33 point in previewPoints)
+        {
+            MeshRenderer.RenderBatch(point, Workspace.onv().NodeLineColor.ToNormalizedVector4(), 10f);
+        }
+        foreach (var mesh in previewMeshes)
+        {
+            ServiceRegistry.GetResources().Apply(mesh.Item2.HasValue ? mesh.Item1.xaf(false) * mesh.Item2.Value : mesh.Item1.xaf(false), SKColors.Gray.ToNormalizedVector4());
+            mesh.Item1.Render();
+            ServiceRegistry.GetResources().Unbind();
+        }
+        foreach (BoundingBox2 box in previewBoxes)
+        {
+            LineBatch.DrawOrientedBox(box.GetSize(), box.GetCenter(), SKColors.Gray.ToNormalizedVector4());
+        }
+    }
+
+    public void ClearPicks()
+    {
+        PickedPoints.ClearAll();
+        SelectedTriangles.Clear();
+        Redraw(false);
     }
 
     /// <summary>

@@ -26,7 +26,7 @@ sealed class HandleCommandHost : CommandBase {
         // right click, the current selection is kept.
         if (!Workspace.IsAddToSelection()) {
             if (!Workspace.IsRemoveFromSelection() && button == MouseButton.Left) {
-                ToolBarRegistry.SelectionTool.ClearSelection(false);
+                ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
             }
         }
 
@@ -219,7 +219,7 @@ sealed class HandleCommandHost : CommandBase {
                 // context menu opens.
                 if (button == MouseButton.Right) {
                     if (picked is StlModel) {
-                        ToolBarRegistry.SelectionTool.ClearSelection(false);
+                        ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
                     }
                     picked = SelectPick(pickId, true);
                 }
@@ -238,10 +238,10 @@ sealed class HandleCommandHost : CommandBase {
                         }
                     }
 
-                    // ModelClick and SupportClick are raised only when the pick leaves no selected
-                    // object.
-                    if (button == MouseButton.Left && AppHost.SelectedObject() == null) {
-                        ToolBarRegistry.ModelClick.Raise(new EventArgs());
+                    // With no tool active, a left click on a part shows its part info (PartInfoTool)
+                    // and one on a support raises SupportClick.
+                    if (button == MouseButton.Left && AppHost.GetPrinters() == null) {
+                        ToolBarRegistry.PartInfoTool.ActivateWithArgs(new EventArgs());
                         return;
                     }
                 } else if (picked is AttachableBase) {
@@ -252,7 +252,7 @@ sealed class HandleCommandHost : CommandBase {
                         }
                     }
 
-                    if (button == MouseButton.Left && AppHost.SelectedObject() == null) {
+                    if (button == MouseButton.Left && AppHost.GetPrinters() == null) {
                         ToolBarRegistry.SupportClick.Raise(new EventArgs());
                         return;
                     }
@@ -295,7 +295,7 @@ sealed class HandleCommandHost : CommandBase {
     /// </summary>
     public void HandleSelectionSet(HashSet<uint> pickIds) {
         if (!Workspace.IsAddToSelection() && !Workspace.IsRemoveFromSelection()) {
-            ToolBarRegistry.SelectionTool.ClearSelection(false);
+            ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
         }
 
         if (Workspace.ActiveTool == Workspace.ToolKind.FaceSelect) {
