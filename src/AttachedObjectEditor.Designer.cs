@@ -369,7 +369,7 @@ public sealed class AttachedObjectEditor : BaseForm, ISettingsEditor, IRefreshab
         // colorStrip
         //
         this.colorStrip.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-        this.colorStrip.SetColor(Color.LightGray);
+        this.colorStrip.SetLineColor(Color.LightGray);
         this.colorStrip.Location = new Point(6, 43);
         this.colorStrip.Name = "colorStrip";
         this.colorStrip.Size = new Size(492, 10);

@@ -82,7 +82,7 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
     /// zoomTrackBar accepts values from 100 to 400, starting at 100.
     /// </summary>
     public void SetZoomValue(int a) {
-        zoomTrackBar.vaa(a);
+        zoomTrackBar.SetTrackBarValue(a);
     }
 
     public int GetOpacityValue() => opacityTrackBar.Value;
@@ -91,7 +91,7 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
     /// opacityTrackBar accepts values from 0 to 100, with a tick every 10.
     /// </summary>
     public void SetOpacityValue(int a) {
-        opacityTrackBar.vaa(a);
+        opacityTrackBar.SetTrackBarValue(a);
     }
 
     public bool GetAutoFitChecked() => autoFitCheckBox.Checked;
@@ -205,6 +205,12 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
     public void SetSupportsDrag(bool a) {
         footerLabel.Visible = a;
     }
+
+    public string GetTitle() => ButtonText;
+
+    public void SetTitle(string value) => ButtonText = value;
+
+    public void SetDescription(string value) => FooterText = value;
 
     public string ButtonText {
         set => startButton.Text = value;
@@ -460,7 +466,7 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
         startButton.UseVisualStyleBackColor = true;
 
         colorStrip.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-        colorStrip.scb(Color.LightGray);
+        colorStrip.SetLineColor(Color.LightGray);
         colorStrip.Location = new Point(17, 477);
         colorStrip.Name = "xTxtPrepCtb";
         colorStrip.Size = new Size(401, 23);

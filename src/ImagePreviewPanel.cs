@@ -153,7 +153,7 @@ public sealed class ImagePreviewPanel : BaseForm, IBitmapSettingsItem, IRefresha
             ProcessLauncher.Launch(e.Link.LinkData as string, null);
         };
         ((Control)(object)colorStrip).Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-        colorStrip.scb(Color.LightGray);
+        colorStrip.SetLineColor(Color.LightGray);
         ((Control)(object)colorStrip).Location = new Point(6, 40);
         ((Control)(object)colorStrip).Name = "c9qyDHbw82VdM0Io6Y";
         ((Control)(object)colorStrip).Size = new Size(488, 23);

@@ -269,6 +269,12 @@ public sealed class MeshErrorPanel : BaseForm, ILayerSettings, IDescribedSetting
 		actionButton.Enabled = enabled;
 	}
 
+	public string GetTitle() => ActionText;
+
+	public void SetTitle(string value) => ActionText = value;
+
+	public void SetDescription(string value) => StatusText = value;
+
 	public string ActionText
 	{
 		get
@@ -288,6 +294,14 @@ public sealed class MeshErrorPanel : BaseForm, ILayerSettings, IDescribedSetting
 			statusLabel.Text = value;
 		}
 	}
+
+	public void AddStarted(EventHandler handler) => ErrorHighlighted += handler;
+
+	public void RemoveStarted(EventHandler handler) => ErrorHighlighted -= handler;
+
+	public void AddFinished(EventHandler handler) => ActionClicked += handler;
+
+	public void RemoveFinished(EventHandler handler) => ActionClicked -= handler;
 
 	/// <summary>
 	/// The event accessors store handlers in a private field rather than using the default
@@ -826,7 +840,7 @@ public sealed class MeshErrorPanel : BaseForm, ILayerSettings, IDescribedSetting
 		issuesGroupBox.TabIndex = 2;
 		issuesGroupBox.TabStop = false;
 		colorStrip.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Right;
-		colorStrip.SetStripColor(Color.LightGray);
+		colorStrip.SetLineColor(Color.LightGray);
 		colorStrip.Location = new Point(10, 266);
 		colorStrip.Name = StringTable.Get(-1394775103);
 		colorStrip.Size = new Size(444, 23);

@@ -131,6 +131,12 @@ public sealed class OperationPanel : BaseForm, IDimensionalControl, IDescribedSe
         local.Enabled = value;
     }
 
+    public string GetTitle() => ActionButtonText;
+
+    public void SetTitle(string value) => ActionButtonText = value;
+
+    public void SetDescription(string value) => StatusLabelText = value;
+
     public string ActionButtonText {
         get {
             System.Windows.Forms.Button local = this.run;
@@ -166,6 +172,18 @@ public sealed class OperationPanel : BaseForm, IDimensionalControl, IDescribedSe
     public void SetFlagC(bool value) {
         this.SetStatusImage(this.secondStatusPicture, value);
     }
+
+    public void SetHeader(string value) => FirstValue = value;
+
+    public void SetFooter(string value) => SecondValue = value;
+
+    public void SetCaption(string value) => ThirdValue = value;
+
+    public void SetHint(string value) => FourthValue = value;
+
+    public void AddSizeChanged(System.EventHandler value) => ActionClicked += value;
+
+    public void RemoveSizeChanged(System.EventHandler value) => ActionClicked -= value;
 
     public string FirstValue {
         set {
@@ -213,7 +231,7 @@ public sealed class OperationPanel : BaseForm, IDimensionalControl, IDescribedSe
     /// for a value outside its range.
     /// </summary>
     public void SetWidth(float value) {
-        ControlHelper.SetNumericValue(this.widthInput, value);
+        ControlHelper.SetNumericValueFromFloat(this.widthInput, value);
     }
 
     public float GetHeight() {
@@ -222,7 +240,7 @@ public sealed class OperationPanel : BaseForm, IDimensionalControl, IDescribedSe
     }
 
     public void SetHeight(float value) {
-        ControlHelper.SetNumericValue(this.heightInput, value);
+        ControlHelper.SetNumericValueFromFloat(this.heightInput, value);
     }
 
     /// <summary>
@@ -584,7 +602,7 @@ public sealed class OperationPanel : BaseForm, IDimensionalControl, IDescribedSe
         this.descriptionLabel.TabIndex = 118;
         this.descriptionLabel.Text = StringTable.Get(-1394865932);
         this.colorStrip.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-        this.colorStrip.SetColor(System.Drawing.Color.LightGray);
+        this.colorStrip.SetLineColor(System.Drawing.Color.LightGray);
         this.colorStrip.Location = new System.Drawing.Point(6, 345);
         this.colorStrip.Name = StringTable.Get(-1394775103);
         this.colorStrip.Size = new System.Drawing.Size(444, 23);

@@ -158,7 +158,7 @@ public sealed class OptionsForm : BaseForm, IStatusFlags, IRefreshable, IUiDispa
         // 
         colorStrip.Anchor = (((AnchorStyles) ((AnchorStyles.Top | AnchorStyles.Left) 
                             | AnchorStyles.Right)));
-        colorStrip.scb(System.Drawing.Color.LightGray);
+        colorStrip.SetLineColor(System.Drawing.Color.LightGray);
         colorStrip.Location = new System.Drawing.Point(17, 200);
         colorStrip.Name = "crtlPreviewImage";
         colorStrip.Size = new System.Drawing.Size(401, 23);

@@ -342,7 +342,7 @@ public sealed class ProgressForm : BaseForm, ITreeNode, IDescribedSettings, IRef
 		actionButton.Text = StringTable.lkx(-1394839567);
 		actionButton.UseVisualStyleBackColor = true;
 		colorStrip.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-		colorStrip.scb(Color.LightGray);
+		colorStrip.SetLineColor(Color.LightGray);
 		colorStrip.Location = new Point(17, 101);
 		colorStrip.Name = StringTable.lkx(-1394774243);
 		colorStrip.Size = new Size(401, 23);

@@ -289,7 +289,7 @@ partial class ParameterPanel {
         this.extraTitleLabel.Text = StringTable.lkx(-1394839138);
         
         this.extraHeader.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-        this.extraHeader.scb(System.Drawing.Color.LightGray);
+        this.extraHeader.SetLineColor(System.Drawing.Color.LightGray);
         this.extraHeader.Location = new System.Drawing.Point(211, 212);
         this.extraHeader.Name = StringTable.lkx(-1394779576);
         this.extraHeader.Size = new System.Drawing.Size(209, 23);
@@ -308,7 +308,7 @@ partial class ParameterPanel {
         this.visibleCheckBox.UseVisualStyleBackColor = true;
         
         this.scaleHeader.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-        this.scaleHeader.scb(System.Drawing.Color.LightGray);
+        this.scaleHeader.SetLineColor(System.Drawing.Color.LightGray);
         this.scaleHeader.Location = new System.Drawing.Point(19, 72);
         this.scaleHeader.Name = StringTable.lkx(-1394774243);
         this.scaleHeader.Size = new System.Drawing.Size(401, 23);
@@ -316,7 +316,7 @@ partial class ParameterPanel {
         this.scaleHeader.Text = StringTable.lkx(-1394774243);
         
         this.confirmHeader.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-        this.confirmHeader.scb(System.Drawing.Color.LightGray);
+        this.confirmHeader.SetLineColor(System.Drawing.Color.LightGray);
         this.confirmHeader.Location = new System.Drawing.Point(25, 336);
         this.confirmHeader.Name = StringTable.lkx(-1394775103);
         this.confirmHeader.Size = new System.Drawing.Size(395, 23);

@@ -232,7 +232,7 @@ public sealed class PrintSetupDialog : FormBase, IMachineProfileView, IInteracti
         // 
         // splitter1
         // 
-        this.splitter1.SetColor(System.Drawing.Color.LightGray);
+        this.splitter1.SetLineColor(System.Drawing.Color.LightGray);
         this.splitter1.Location = new System.Drawing.Point(16, 170);
         this.splitter1.Name = "splitter1";
         this.splitter1.Size = new System.Drawing.Size(395, 11);

@@ -264,6 +264,12 @@ public sealed class ProgressDialog : BaseForm, ISliceSettingsView, IDescribedSet
 		btnStartNewProcess.Enabled = enable;
 	}
 
+	public string GetTitle() => ActionText;
+
+	public void SetTitle(string value) => ActionText = value;
+
+	public void SetDescription(string value) => PageTitle = value;
+
 	public string ActionText
 	{
 		get
@@ -451,7 +457,7 @@ public sealed class ProgressDialog : BaseForm, ISliceSettingsView, IDescribedSet
 		lRasterPostProcessMasks.TabIndex = 157;
 		lRasterPostProcessMasks.Text = "Post Process mask:";
 		fpcRasterPostProcessMasksFolder.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-		fpcRasterPostProcessMasksFolder.SetBackColor(Color.LightGray);
+		fpcRasterPostProcessMasksFolder.SetLineColor(Color.LightGray);
 		fpcRasterPostProcessMasksFolder.Location = new Point(149, 168);
 		fpcRasterPostProcessMasksFolder.Name = "fpcRasterPostProcessMasksFolder";
 		fpcRasterPostProcessMasksFolder.Size = new Size(268, 23);
@@ -510,14 +516,14 @@ public sealed class ProgressDialog : BaseForm, ISliceSettingsView, IDescribedSet
 		lSleepDelayMsCaption.TabIndex = 148;
 		lSleepDelayMsCaption.Text = "Sleep Delay milliseconds:";
 		fpcRasterPlateMasksFolder.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-		fpcRasterPlateMasksFolder.SetBackColor(Color.LightGray);
+		fpcRasterPlateMasksFolder.SetLineColor(Color.LightGray);
 		fpcRasterPlateMasksFolder.Location = new Point(17, 407);
 		fpcRasterPlateMasksFolder.Name = "fpcRasterPlateMasksFolder";
 		fpcRasterPlateMasksFolder.Size = new Size(402, 23);
 		fpcRasterPlateMasksFolder.TabIndex = 8;
 		fpcRasterPlateMasksFolder.Text = "fpcRasterPlateMasksFolder";
 		fpcRasterMasksFolder.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-		fpcRasterMasksFolder.SetBackColor(Color.LightGray);
+		fpcRasterMasksFolder.SetLineColor(Color.LightGray);
 		fpcRasterMasksFolder.Location = new Point(16, 348);
 		fpcRasterMasksFolder.Name = "fpcRasterMasksFolder";
 		fpcRasterMasksFolder.Size = new Size(402, 23);

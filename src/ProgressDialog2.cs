@@ -51,8 +51,22 @@ public sealed class ProgressDialog2 : BaseForm, IValueControl, IDescribedSetting
 
 	public void SetIndex(int index)
 	{
-		ControlHelper.vaa(trackBar, index);
+		ControlHelper.SetTrackBarValue(trackBar, index);
 	}
+
+	public void SetChecked(bool value) => firstOptionRadio.Checked = value;
+
+	public void SetLabel(string value) => ValueCaption = value;
+
+	public void SetTitle2(string value) => TrackBarCaption = value;
+
+	public void AddValueChanged(System.EventHandler value) => ActionClicked += value;
+
+	public void RemoveValueChanged(System.EventHandler value) => ActionClicked -= value;
+
+	public void AddSelectionChanged(System.EventHandler value) => SelectionChanged += value;
+
+	public void RemoveSelectionChanged(System.EventHandler value) => SelectionChanged -= value;
 
 	public string TrackBarCaption
 	{
@@ -158,6 +172,12 @@ public sealed class ProgressDialog2 : BaseForm, IValueControl, IDescribedSetting
 	{
 		((System.Windows.Forms.Control)statusLabel).Visible = visible;
 	}
+
+	public string GetTitle() => ButtonText;
+
+	public void SetTitle(string value) => ButtonText = value;
+
+	public void SetDescription(string value) => StatusText = value;
 
 	public string ButtonText
 	{
@@ -287,7 +307,7 @@ public sealed class ProgressDialog2 : BaseForm, IValueControl, IDescribedSetting
 		((System.Windows.Forms.Control)actionButton).Text = StringTable.lkx(-1394838015);
 		((System.Windows.Forms.ButtonBase)actionButton).UseVisualStyleBackColor = true;
 		colorStrip.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-		colorStrip.scb(System.Drawing.Color.LightGray);
+		colorStrip.SetLineColor(System.Drawing.Color.LightGray);
 		colorStrip.Location = new System.Drawing.Point(16, 334);
 		colorStrip.Name = StringTable.lkx(-1394774243);
 		colorStrip.Size = new System.Drawing.Size(401, 23);

@@ -490,7 +490,7 @@ public sealed class SettingsPanel : BaseForm, IExposureTimes, IRefreshable, IUiD
         this.btn_ApplyFormSettings.Text = "Apply settings";
         this.btn_ApplyFormSettings.UseVisualStyleBackColor = true;
         this.lbl_2D_PrintSpeed.Anchor = (System.Windows.Forms.AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
-        this.lbl_2D_PrintSpeed.scb(System.Drawing.Color.LightGray);
+        this.lbl_2D_PrintSpeed.SetLineColor(System.Drawing.Color.LightGray);
         this.lbl_2D_PrintSpeed.Location = new System.Drawing.Point(17, 193);
         this.lbl_2D_PrintSpeed.Name = "lbl_2D_PrintSpeed";
         this.lbl_2D_PrintSpeed.Size = new System.Drawing.Size(401, 23);

@@ -1264,7 +1264,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 		colorStripLabel.TabIndex = 128;
 		colorStripLabel.Text = StringTable.lkx(-1394840928);
 		colorStrip.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-		colorStrip.scb(Color.LightGray);
+		colorStrip.SetLineColor(Color.LightGray);
 		colorStrip.Location = new Point(189, 288);
 		colorStrip.Name = StringTable.lkx(-1394785873);
 		colorStrip.Size = new Size(298, 23);

@@ -50,6 +50,12 @@ public sealed class SupportForm : BaseForm, ISupportView, IDescribedSettings, IR
         }
     }
 
+    public string GetTitle() => ActionText;
+
+    public void SetTitle(string value) => ActionText = value;
+
+    public void SetDescription(string value) => MessageText = value;
+
     public string ActionText
     {
         get
@@ -267,7 +273,7 @@ public sealed class SupportForm : BaseForm, ISupportView, IDescribedSettings, IR
         this.progressBarImporting.TabIndex = 91;
         this.progressBarImporting.Visible = false;
         this.colorStripMoreTime.Anchor = (System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right));
-        this.colorStripMoreTime.setWhiteBackColor(Color.LightGray);
+        this.colorStripMoreTime.SetLineColor(Color.LightGray);
         this.colorStripMoreTime.Location = new System.Drawing.Point(16, 291);
         this.colorStripMoreTime.Name = "logCommandButton_more_time";
         this.colorStripMoreTime.Size = new System.Drawing.Size(401, 23);
