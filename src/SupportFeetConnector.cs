@@ -28,6 +28,22 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         }
         SerializationHelper.ReadPropertyCount(reader);
     }
+    public SupportFeetConnector(StlModel model, FSupportFeetConnectorSettings settings)
+        : base(string.Empty)
+    {
+        SetModel(model);
+        SetSettings(settings ?? (FSupportFeetConnectorSettings)Workspace.ons().SupportFeetConnectorSettings.CreateInstance());
+        RebuildFeet();
+        ResetStyles();
+    }
+
+    /// <summary>
+    /// For the project reader, which fills the connector in Detach.
+    /// </summary>
+    public SupportFeetConnector()
+    {
+    }
+
     public SupportFeetConnector CloneSelf()
     {
         var result = (SupportFeetConnector)this.CloneCore();
@@ -158,7 +174,7 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         this.GetMeshes().Clear();
         var cfg = (FSupportFeetConnectorSettings)this.Settings();
 
-        var nodes = CalculateFeetPositions(this.GetStl(), cfg.Height);
+        var nodes = CalculateFeetPositions(this.Model(), cfg.Height);
 
         var pairs = new List<Triangle2>();
 
@@ -211,7 +227,7 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
             }
             else if (settings.Type == FeetConnectorType.Grid)
             {
-                BoundingBox2 box = this.GetStl().GetBoundingBox();
+                BoundingBox2 box = this.Model().GetBoundingBox();
 
 
                 // Model-grid line spacing is 6 * Width. A Width of 0 or less would make this loop
@@ -509,7 +525,7 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         {
             foreach (Mesh2 nodeWireFrame in GetMeshes())
             {
-                nodeWireFrame.MoveWireFrameBy(dx, dy, dz, unitZn, false);
+                nodeWireFrame.Rotate(dx, dy, dz, unitZn, false);
             }
         }
     }
@@ -520,8 +536,8 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         {
             foreach (Mesh2 nodeWireFrame in GetMeshes())
             {
-                // The horizontal move goes through RotateWireFrameBy with dz fixed at 0.
-                nodeWireFrame.RotateWireFrameBy(dx, dy, 0.0f);
+                // The horizontal move goes through Translate with dz fixed at 0.
+                nodeWireFrame.Translate(dx, dy, 0.0f);
             }
         }
     }
