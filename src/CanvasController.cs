@@ -45,6 +45,11 @@ public sealed class CanvasController
     /// </summary>
     public GumballTarget ActiveGumballTarget;
 
+    /// <summary>
+    /// The pick id under the pointer, which the scene draws highlighted; 0 for none.
+    /// </summary>
+    public uint HoverPickId;
+
     private ItemData hint;
 
     private readonly List<Tuple<Vector33, Vector33, SKColor, float>> previewLines = new List<Tuple<Vector33, Vector33, SKColor, float>>();
@@ -220,11 +225,7 @@ public sealed class CanvasController
             if (widget.HitTest(e.GetRow(), e.GetColumn()))
             {
                 widget.SetPointer(e.GetRow(), e.GetColumn());
-                if (widget.HandleClick(e.GetRow(), e.GetColumn()) && widget is ToolbarButton button && button.ClosesOnClick)
-                {
-                    widgets.Remove(widget);
-                    widget.ReleaseResources();
-                }
+                widget.HandleClick(e.GetRow(), e.GetColumn());
                 RefreshView();
                 return;
             }
@@ -371,6 +372,16 @@ public sealed class CanvasController
     public void End2D()
     {
         Workspace.RestoreMatrices();
+    }
+
+    /// <summary>
+    /// Takes a widget off the view, as a closing button asks when clicked.
+    /// </summary>
+    public void RemoveWidget(ToolbarItemBase widget)
+    {
+        widgets.Remove(widget);
+        widget.ReleaseResources();
+        RefreshView();
     }
 
     public void ClearPicks()

@@ -12,13 +12,13 @@ internal sealed class CommandWrapper : ActionBase2, Component
 
 	public void Redo()
 	{
-		AppHost.GetStorage().Scene.Shapes.Add(item);
+		AppHost.GetStorage().Canvas.PickedPoints.Add(item);
 		MessageBus.GetInstance().Publish(new DocumentLoadedEvent(item));
 	}
 
 	public void Undo()
 	{
-		AppHost.GetStorage().Scene.Shapes.Remove(item);
+		AppHost.GetStorage().Canvas.PickedPoints.Remove(item);
 		MessageBus.GetInstance().Publish(new DocumentLoadedEvent(item));
 	}
 

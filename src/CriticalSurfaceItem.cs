@@ -379,7 +379,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         {
             result = Workspace.onv().SelectionColor;
         }
-        if (AppHost.GetStorage().Canvas.txt == this.GetFlags())
+        if (AppHost.GetStorage().Canvas.HoverPickId == this.GetFlags())
         {
             result = DrawingHelpers.OffsetColor(result, 30);
         }

@@ -37,6 +37,16 @@ public sealed class LineBatch : ManagedHandleBase
 		ServiceRegistry.GetRenderer().Unbind();
 	}
 
+	/// <summary>
+	/// Draws the lines in the pick colour of id, for the pick pass.
+	/// </summary>
+	public void Render(Matrix4 transform, uint id)
+	{
+		ServiceRegistry.GetPhysics().BeginColored(transform, id, true, 20f);
+		Render();
+		ServiceRegistry.GetPhysics().Unbind();
+	}
+
 	public static void DrawLine(Vector33 start, Vector33 end, RgbaColor color, float width)
 	{
 		if (!AppHost.GetStorage().Primitives.LineMesh.HasPrimaryHandle())

@@ -308,14 +308,14 @@ public sealed class GumballManipulator : IDisposable
                     {
                         foreach (AttachableBase part in Enumerable.Where(model.GetAttachments(), (AttachableBase candidate) => candidate.IsSelected()))
                         {
-                            part.Transform(delta);
+                            part.Transform(delta.X, delta.Y, delta.Z);
                         }
                     }
                 }
 
                 foreach (FLinkedCopy copy in Enumerable.Where(Workspace.LinkedCopies, (FLinkedCopy candidate) => candidate.IsSelected()))
                 {
-                    copy.Transform(delta);
+                    copy.Transform(delta.X, delta.Y, delta.Z);
                 }
             }
         }

@@ -19,21 +19,21 @@ internal sealed class InternalPropsTool : SkinReset {
 
     public void AddInternalProp() {
         // Exactly two picked points are needed; any other count only shows a warning.
-        if (AppHost.GetMain().Scene.Selection.GetCount() == 2) {
+        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 2) {
             ItemCommands.EnterEditMode();
             // The selection is cleared before the nodes are read from Scene.Selection, so this
             // order decides which points are used.
             Workspace.ClearSelection();
-            var source = AppHost.GetMain().Scene.Selection.GetNodes().First();
-            var pen = AppHost.GetMain().Scene.Selection.GetNodes().Last();
+            var source = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First();
+            var pen = AppHost.GetStorage().Canvas.PickedPoints.GetItems().Last();
             var stlModObj = source.Model;
             // The beam is named by counting the supports already on the model of the first point,
             // so the new one gets the next number.
             var prop = new SupportInternalModeSetting(ResourceStrings.GetBeamName() + " " + (stlModObj.GetProps().OfType<BaseSpruce>().Count() + 1),
-                stlModObj, source.WorldPoint, pen.WorldPoint, null);
+                stlModObj, source.Start, pen.Start, null);
             // The add goes through PropOperations so it can be undone.
             Workspace.PropOperations.Do(new AddSupportCommand(stlModObj, prop), false);
-            AppHost.GetMain().Scene.Refresh();
+            AppHost.GetStorage().Canvas.Redraw(false);
             ItemCommands.ExitEditMode();
             return;
         }

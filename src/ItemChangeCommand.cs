@@ -24,13 +24,13 @@ internal sealed class ItemChangeCommand :
 	/// </summary>
 	public void Redo()
 	{
-		AppHost.GetStorage().Scene.Shapes.Remove(GetTarget());
+		AppHost.GetStorage().Canvas.PickedPoints.Remove(GetTarget());
 		MessageBus.GetInstance().Publish(new DocumentLoadedEvent(GetTarget()));
 	}
 
 	public void Undo()
 	{
-		AppHost.GetStorage().Scene.Shapes.Add(GetTarget());
+		AppHost.GetStorage().Canvas.PickedPoints.Add(GetTarget());
 		MessageBus.GetInstance().Publish(new DocumentLoadedEvent(GetTarget()));
 	}
 

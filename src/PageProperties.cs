@@ -344,7 +344,7 @@ public sealed class PageProperties
 		Workspace.Renderer.Invalidate();
 		Workspace.RefreshSelection();
 		Workspace.RefreshObjectList();
-		AppHost.GetMainView().Redraw(false, true);
+		AppHost.GetStorage().ScheduleCleanup(false, true);
 	}
 
 	public void RemoveItem()
@@ -376,7 +376,7 @@ public sealed class PageProperties
 					SetColor(color);
 				}
 			}
-			AppHost.GetMainView().Redraw(false, false);
+			AppHost.GetStorage().ScheduleCleanup(false, false);
 		}
 	}
 
@@ -401,6 +401,6 @@ public sealed class PageProperties
 		{
 			copy.OnActivate(0u);
 		}
-		AppHost.GetMainView().Redraw(false, true);
+		AppHost.GetStorage().ScheduleCleanup(false, true);
 	}
 }

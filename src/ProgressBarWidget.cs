@@ -153,7 +153,7 @@ public sealed class ProgressBarWidget : ToolbarItemBase
       // bitmap is rebuilt to show the change.
       this.FillColor = DrawingHelpers.OffsetColor(this.FillColor, this.IsHovered ? 15 : -15);
       this.RefreshBar();
-      this.Host.tzs(this.IsHovered ? InputMode.Hand : InputMode.Default);
+      this.Host.SetInputMode(this.IsHovered ? InputMode.Hand : InputMode.Default);
     }
     return b1;
   }

@@ -18,11 +18,11 @@ internal sealed class SupportActionHandler : ActionBase2, Component {
     /// adding it twice.
     /// </summary>
     public void Redo() {
-        AppHost.GetMain().Scene.Batch.Remove(GetSupportPart());
+        AppHost.GetStorage().Canvas.SelectedTriangles.Remove(GetSupportPart());
     }
 
     public void Undo() {
-        AppHost.GetMain().Scene.Batch.AddIfAbsent(GetSupportPart());
+        AppHost.GetStorage().Canvas.SelectedTriangles.AddIfAbsent(GetSupportPart());
     }
 
     public void Apply() {

@@ -155,7 +155,7 @@ internal sealed class SupportGroup2 : ItemLink2, IPropertyHost
         // Locked overrides the default green, and hover brightens whichever colour applies.
         if (IsLocked())
             color = Workspace.GetTheme().SelectionColor;
-        if (AppHost.GetStorage().Hover.HoveredId == GetFlags())
+        if (AppHost.GetStorage().Canvas.HoverPickId == GetFlags())
             color = DrawingHelpers.OffsetColor(color, 30);
         return color;
     }

@@ -143,7 +143,7 @@ public sealed class ToolbarButton : ToolbarItemBase
             // enter and leave alternate, which the state check above enforces.
             FillColor = DrawingHelpers.OffsetColor(FillColor, IsHovered ? 15 : -15);
             RebuildImage();
-            Host.tzs(IsHovered ? InputMode.MouseOver : InputMode.MouseOut);
+            Host.SetInputMode(IsHovered ? InputMode.MouseOver : InputMode.MouseOut);
         }
         return result;
     }
@@ -168,7 +168,7 @@ public sealed class ToolbarButton : ToolbarItemBase
             {
                 // A click in the right zone only passes this button to the host and never runs the
                 // action.
-                Host.ucr(this);
+                Host.RemoveWidget(this);
             }
             else
             {
@@ -176,7 +176,7 @@ public sealed class ToolbarButton : ToolbarItemBase
                 // already been passed to the host.
                 if (ClosesOnClick)
                 {
-                    Host.ucr(this);
+                    Host.RemoveWidget(this);
                 }
                 myClickEventAction?.Invoke(this, new EventArgs());
             }

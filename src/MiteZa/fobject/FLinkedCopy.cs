@@ -166,7 +166,7 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
                     bb.ApplyTransform(Workspace.Gumball.Transform.Inverted());
                 }
 
-            AppHost.GetStorage().Canvas.BoxRenderer.DrawBox(Matrix4.CreateTranslation(GetPosition()),
+            AppHost.GetStorage().Primitives.BoxMesh.Render(Matrix4.CreateTranslation(GetPosition()),
                 DrawingHelpers.ToNormalizedVector4(col), 30.0f);
         }
         else
@@ -214,7 +214,7 @@ public sealed class FLinkedCopy : ClonedObject, IPropertyHost
 
         if (Workspace.GetSettings().BoundingBoxLinkedCopies)
         {
-            AppHost.GetStorage().Canvas.BoxRenderer.DrawBoxOutline(
+            AppHost.GetStorage().Primitives.BoxMesh.Render(
                 Matrix4.CreateTranslation(GetPosition()),
                 _pickId);
             return;
