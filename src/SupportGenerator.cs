@@ -657,7 +657,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             builder.surfaceKeys.Add(new EdgeKey(item.Column, item.Row));
         }
         builder.surfaceStructures = new List<ItemLink2>();
-        if (GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.All || GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.SurfacesOnly)
+        if (GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesAndSurfaces || GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.SurfacesOnly)
         {
             SetSurfaceTaskRunning(true);
             // The surface task runs alongside the crease passes and writes only into builder. Its
@@ -666,7 +666,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             Task.Run(new Action(builder.BuildSurfaceSupports));
         }
         UpdateTimers();
-        if (GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.All || GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesOnly)
+        if (GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesAndSurfaces || GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesOnly)
         {
             ReportProgress(ResourceStrings.gcc());
             foreach (int item2 in GetCurrentStructure().abll.GetIndexes())
@@ -699,7 +699,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
             UpdateTimers();
         }
-        if (GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.All || GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesOnly)
+        if (GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesAndSurfaces || GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesOnly)
         {
             ReportProgress(ResourceStrings.hiv());
             HashSet<GridKey> hashSet3 = new HashSet<GridKey>(GetGridPoints().Where(PredicateCache.pointFilterB ?? (PredicateCache.pointFilterB = PredicateCache.Instance.IsPointMarked)).ToList());
@@ -1025,7 +1025,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 continue;
             }
-            if (GetSupportSettings().SupportStructureType == MiteZa.fsettings.SupportStructureType.LatticeSplit)
+            if (GetSupportSettings().SupportStructureType == MiteZa.fsettings.SupportStructureType.SplitScaffolding)
             {
                 ReportProgress(ResourceStrings.gcv());
                 MiteZa.objects.FSupportLatticeSplitSettings fSupportLatticeSplitSettings = (MiteZa.objects.FSupportLatticeSplitSettings)Workspace.ons().SupportLatticeSplitSetting.CreateInstance();
