@@ -36,11 +36,6 @@ public sealed class CanvasController
     public VertexBatch SelectedTriangles = new VertexBatch(10000);
 
     /// <summary>
-    /// The quad the overlay widgets and labels are drawn with, placed by its centre.
-    /// </summary>
-    public TexturedQuad OverlayRenderer = new TexturedQuad();
-
-    /// <summary>
     /// What the move/rotate manipulator acts on instead of the selection (the cut plane), or null.
     /// </summary>
     public GumballTarget ActiveGumballTarget;

@@ -18,7 +18,7 @@ sealed class CopySupportsCommand : CommandBase
         Workspace.ShowControlPage(Workspace.ToolKind.SceneSetup, false);
         // Pieces are copied only when the current selection is of pieces; for any other selection,
         // activation only switches to the scene setup page.
-        if (AppHost.GetStorage().IsSelectionType<PieceSelectionController>())
+        if (AppHost.GetStorage().IsActiveTool<PieceSelectionController>())
         {
             IPrinterSettings settings = AppHost.Host.GetPanelService();
             PieceSelectionController cmd = new PieceSelectionController(settings);

@@ -468,7 +468,7 @@ internal sealed class FramebufferRenderer : IDisposable
                 // boundaries.
                 max2.X = (float)Math.Round(max2.X, 0);
                 max2.Y = (float)Math.Round(max2.Y, 0);
-                AppHost.GetStorage().Canvas.OverlayRenderer.Draw(height, num4, max2.X, max2.Y, 0.9f);
+                AppHost.GetStorage().Primitives.UnitQuad.Draw(height, num4, max2.X, max2.Y, 0.9f);
                 imageMapper.Unbind();
 
 

@@ -980,7 +980,7 @@ public sealed class GumballManipulator : IDisposable
         // Rounding to whole pixels keeps the 1:1 label texture from being resampled and blurred.
         screenPosition.X = (float)Math.Round((double)screenPosition.X, 0);
         screenPosition.Y = (float)Math.Round((double)screenPosition.Y, 0);
-        AppHost.GetStorage().Canvas.OverlayRenderer.Draw(100f, 20f, screenPosition.X, screenPosition.Y, 0.9f);
+        AppHost.GetStorage().Primitives.UnitQuad.Draw(100f, 20f, screenPosition.X, screenPosition.Y, 0.9f);
         labelTexture.Unbind();
         AppHost.GetStorage().Canvas.End2D();
     }

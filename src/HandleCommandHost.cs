@@ -32,7 +32,7 @@ sealed class HandleCommandHost : CommandBase {
 
         // A pick that lands on an existing scene input is treated as editing that input, and no
         // tool handling follows.
-        var input = AppHost.Current().Scene.Inputs.FindByPick(pickId);
+        var input = AppHost.GetStorage().Canvas.PickedPoints.GetById(pickId);
         if (input != null) {
             Workspace.Scene.ExecuteCommand(new ItemChangeCommand(input), false);
             return;
@@ -75,23 +75,23 @@ sealed class HandleCommandHost : CommandBase {
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
                         // Distance, angle, bridge and align are two-point tools. The second input
                         // added completes the tool.
-                        if (AppHost.Current().Scene.Inputs.Count() == 2) {
+                        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 2) {
                             ToolBarRegistry.DistanceTool.Complete();
                         }
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Angle) {
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
-                        if (AppHost.Current().Scene.Inputs.Count() == 2) {
+                        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 2) {
                             ToolBarRegistry.AngleTool.Complete();
                         }
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Bridge) {
                         // Bridge points must lie on a single model. A point on a different model
                         // discards the earlier inputs and starts over. Bridge inputs carry a zero
                         // normal and set the flag that the other tools leave false.
-                        if (AppHost.Current().Scene.Inputs.Count() > 0 && AppHost.Current().Scene.Inputs.Items().First().Model != model) {
-                            AppHost.Current().Scene.ClearInputs();
+                        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0 && AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model != model) {
+                            AppHost.GetStorage().Canvas.ClearPicks();
                         }
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, Vector33.Zero, true, default(SKColor?), 12f, null, null)), false);
-                        if (AppHost.Current().Scene.Inputs.Count() == 2) {
+                        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 2) {
                             ToolBarRegistry.BridgeTool.Complete();
                         }
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.LayFlat) {
@@ -116,24 +116,24 @@ sealed class HandleCommandHost : CommandBase {
                         || Workspace.ActiveTool == Workspace.ToolKind.Logo) {
                         // These tools collect points on a single model only. Switching models
                         // resets the collected inputs, and no completion count applies here.
-                        if (AppHost.Current().Scene.Inputs.Count() > 0 && model != AppHost.Current().Scene.Inputs.Items().First().Model) {
-                            AppHost.Current().Scene.ClearInputs();
+                        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0 && model != AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model) {
+                            AppHost.GetStorage().Canvas.ClearPicks();
                         }
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Align) {
-                        if (AppHost.Current().Scene.Inputs.Count() > 0 && model != AppHost.Current().Scene.Inputs.Items().First().Model) {
-                            AppHost.Current().Scene.ClearInputs();
+                        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0 && model != AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model) {
+                            AppHost.GetStorage().Canvas.ClearPicks();
                         }
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
-                        if (AppHost.Current().Scene.Inputs.Count() == 2) {
+                        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 2) {
                             ToolBarRegistry.AlignTool.Complete();
                         }
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.FaceSelect) {
                         var batch = new ActionBatch();
                         // The face selection belongs to one model. Picking a face on another model
                         // clears the old set before the new face is added.
-                        if (AppHost.Current().Scene.Triangles.IsOtherModel(model.GetId())) {
-                            AppHost.Current().Scene.ClearTriangles();
+                        if (AppHost.GetStorage().Canvas.SelectedTriangles.ContainsId(model.GetId())) {
+                            AppHost.GetStorage().Canvas.SelectedTriangles.Clear();
                         }
                         batch.Add(new ItemReference(triangle));
                         // The whole-shell prompt is skipped while adding to the selection, so
@@ -164,11 +164,11 @@ sealed class HandleCommandHost : CommandBase {
                         if (mesh != null) {
                             Vector33? meshHit = mesh.Intersect(frame);
                             if (meshHit.HasValue && Workspace.ActiveTool == Workspace.ToolKind.Bridge && mesh != null) {
-                                if (AppHost.Current().Scene.Inputs.Count() > 0 && AppHost.Current().Scene.Inputs.Items().First().Model != model) {
-                                    AppHost.Current().Scene.ClearInputs();
+                                if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0 && AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model != model) {
+                                    AppHost.GetStorage().Canvas.ClearPicks();
                                 }
                                 Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, meshHit.Value, Vector33.Zero, false, default(SKColor?), 12f, null, mesh)), false);
-                                if (AppHost.Current().Scene.Inputs.Count() == 2) {
+                                if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 2) {
                                     ToolBarRegistry.BridgeTool.Complete();
                                 }
                             }
@@ -202,8 +202,8 @@ sealed class HandleCommandHost : CommandBase {
 
             // This runs after the tool handling above. A pick that matches an already selected
             // triangle also issues a support action for it.
-            if (AppHost.Current().Scene.Triangles.Count() > 0) {
-                var selectedTriangle = AppHost.Current().Scene.Triangles.Find(pickId);
+            if (AppHost.GetStorage().Canvas.SelectedTriangles.GetCount() > 0) {
+                var selectedTriangle = AppHost.GetStorage().Canvas.SelectedTriangles.GetById(pickId);
                 if (selectedTriangle != null) {
                     Workspace.Scene.ExecuteCommand(new SupportActionHandler(selectedTriangle), false);
                     return;
@@ -302,7 +302,7 @@ sealed class HandleCommandHost : CommandBase {
             if (Workspace.IsAddToSelection()) {
                 // In add mode the picks are matched against triangles already in the scene. In
                 // replace mode they are looked up on models.
-                List<Triangle2> triangles = AppHost.Current().Scene.Triangles.Find(pickIds.ToList());
+                List<Triangle2> triangles = AppHost.GetStorage().Canvas.SelectedTriangles.GetByIds(pickIds.ToList());
                 if (triangles.Count > 0) {
                     var batch = new ActionBatch();
                     foreach (Triangle2 triangle in triangles) {
@@ -325,7 +325,7 @@ sealed class HandleCommandHost : CommandBase {
                 }
                 Workspace.Scene.ExecuteCommand(batch, false);
                 if (id.Equals(Guid.Empty) == false) {
-                    AppHost.Current().Scene.Triangles.SetModel(id);
+                    AppHost.GetStorage().Canvas.SelectedTriangles.RemoveById(id);
                 }
             }
         } else if (Workspace.ActiveTool == Workspace.ToolKind.Connector) {

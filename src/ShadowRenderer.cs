@@ -236,7 +236,9 @@ internal sealed class ShadowRenderer
 			AppHost.GetClock().DrawBuffer(DrawBufferMode.Back);
 			// Clipping is off for the fill so the full-screen quad is not cut by the plane.
 			AppHost.GetClock().Disable(Capability.ClipDistance0);
-			AppHost.GetStorage().QuadRenderer.FillScreen(SKColors.White, owner.width, owner.height, 0f);
+			AppHost.GetStorage().Canvas.Begin2D(owner.width, owner.height);
+			AppHost.GetStorage().Primitives.UnitQuad.Draw(owner.width, owner.height, owner.width / 2f, owner.height / 2f, 0f, SKColors.White.ToNormalizedVector4());
+			AppHost.GetStorage().Canvas.End2D();
 			AppHost.GetClock().Enable(Capability.ClipDistance0);
 			AppHost.GetClock().Disable(Capability.StencilTest);
 			if (owner.sampleCount > 0)

@@ -24,6 +24,11 @@ internal sealed class SharedMeshes
 
 	public MeshRenderer PointMesh = new MeshRenderer();
 
+	/// <summary>
+	/// The handle every support node draws at its root; the first node to draw creates it.
+	/// </summary>
+	public Mesh2 HandleMesh;
+
 	public void Build()
 	{
 		// One unit along x: DrawLine scales x by the line's length.

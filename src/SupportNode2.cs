@@ -239,9 +239,9 @@ public sealed class SupportNode2 : IPropertyHost
 
 	public static void InitRender()
 	{
-		if (AppHost.GetEditor().HandleCache.GetMesh() == null)
+		if (AppHost.GetStorage().Primitives.HandleMesh == null)
 		{
-			AppHost.GetEditor().HandleCache.SetMesh(new RectangleShape(1f, Vector33.Empty2, SKColors.LightGray, false, false, true));
+			AppHost.GetStorage().Primitives.HandleMesh = new RectangleShape(1f, Vector33.Empty2, SKColors.LightGray, false, false, true);
 		}
 		ServiceRegistry.SetFrameCount(0);
 	}
@@ -252,7 +252,7 @@ public sealed class SupportNode2 : IPropertyHost
 		{
 			return;
 		}
-		Mesh2 mesh = AppHost.GetEditor().HandleCache.GetMesh();
+		Mesh2 mesh = AppHost.GetStorage().Primitives.HandleMesh;
 		mesh.SetLayer(FStlMemoryChunkAddress);
 		// Handle radius is half the tip diameter, so one unit of the shared mesh scales to the tip
 		// size before moving to the root.
@@ -267,7 +267,7 @@ public sealed class SupportNode2 : IPropertyHost
 		}
 		// The handle mesh is shared by every node, so it is released and its color reset after
 		// each draw.
-		AppHost.GetEditor().HandleCache.GetMesh().Release();
+		AppHost.GetStorage().Primitives.HandleMesh.Release();
 		mesh.SetColor(SKColors.LightGray);
 	}
 

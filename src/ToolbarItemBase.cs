@@ -42,12 +42,12 @@ public abstract class ToolbarItemBase
             x = (float)Math.Round(x, 0);
             y = (float)Math.Round(y, 0);
             // The panel is placed by its centre, so the corner plus half the size is passed.
-            AppHost.GetStorage().Canvas.OverlayRenderer.Draw(width, height, x + width / 2f, y + height / 2f, depth);
+            AppHost.GetStorage().Primitives.UnitQuad.Draw(width, height, x + width / 2f, y + height / 2f, depth);
             texture.muw();
         }
         else
         {
-            AppHost.GetStorage().Canvas.OverlayRenderer.Draw(width, height, x + width / 2f, y + height / 2f, depth, DrawingHelpers.ToNormalizedVector4(fillColor));
+            AppHost.GetStorage().Primitives.UnitQuad.Draw(width, height, x + width / 2f, y + height / 2f, depth, DrawingHelpers.ToNormalizedVector4(fillColor));
         }
     }
     protected void DrawLine(float x1, float y1, float x2, float y2, float depth, SkiaSharp.SKColor lineColor, float lineWidth)

@@ -115,8 +115,8 @@ internal sealed class DeleteSupportCommand : CommandBase
             Workspace.Scene.ExecuteCommand(batch, false);
         }
         // Both panels are refreshed even when nothing was removed.
-        AppHost.GetStorage().Invalidate<SelectionSummary>();
-        AppHost.GetStorage().Invalidate<SupportPanel>();
+        AppHost.GetStorage().RefreshCurrentTool();
+        AppHost.GetStorage().RefreshCurrentTool();
     }
 }
 
