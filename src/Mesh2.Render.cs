@@ -42,6 +42,18 @@ public partial class Mesh2
     public void Draw() => Render();
 
     /// <summary>
+    /// The uploaded faces, for a shader that draws them itself; uploaded first when needed.
+    /// </summary>
+    public FillBatch GetHandle()
+    {
+        if (batch == null)
+        {
+            __n2c58d969bd118481135cfce1();
+        }
+        return batch;
+    }
+
+    /// <summary>
     /// Draws the mesh in its pick colour, the way the pick pass tells meshes apart.
     /// </summary>
     public virtual void DrawHighlight()

@@ -29,6 +29,12 @@ internal sealed class ToolPanel
         view.Update(items);
     }
 
+    /// <summary>
+    /// After a part moved or its selection changed: the list is shown again.
+    /// </summary>
+    public void UpdateModel(StlModel stl) => ShowParts(Workspace.Stls, Workspace.LinkedCopies);
+    public void FSelectSTLItemChanged(StlModel stl) => UpdateModel(stl);
+
     public void Enable()
     {
         ((Control)view).Enabled = true;

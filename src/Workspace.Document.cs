@@ -181,4 +181,82 @@ public static partial class Workspace
         Scene.ExecuteCommand(batch, false);
         SetIsDirty(false);
     }
+    /// <summary>
+    /// Supports are picked in the support stage; everywhere else whole parts.
+    /// </summary>
+    public static SelectionMode SelectionMode => PrintStageCurrent == ToolKind.Supports ? SelectionMode.Supports : SelectionMode.Models;
+
+    /// <summary>
+    /// The build volume, whose largest side sets how far out the camera starts.
+    /// </summary>
+    public static Machine GetScene() => GetMachine();
+    internal static ToolPanel ModelList => AppHost.GetProfiles();
+    internal static IMessageLogger GetMessageWindow() => AppHost.GetTheme();
+
+    /// <summary>
+    /// Before an edit of the selection: the pending transforms become one undo step.
+    /// </summary>
+    public static void BeginEdit() => BeginUndoStep();
+    public static void BeginUpdate() => BeginUndoStep();
+    public static void Prepare() => BeginUndoStep();
+    public static void PrepareChange() => BeginUndoStep();
+
+    /// <summary>
+    /// After an undo or redo: the part list shows the restored parts.
+    /// </summary>
+    public static void UpdateBindings() => RefreshObjectList();
+    public static void RefreshPropertyView() => RefreshObjectList();
+    public static void RefreshSupports() => NotifyEditorSupportChanged();
+    public static void UpdateCalculationState() => RecomputeSlices();
+    public static void UpdateTowersGroundStats() => RecomputeSlices();
+    public static void SetForceRefresh(bool value) => SupportPasteEnable(value);
+
+    /// <summary>
+    /// The profile's rest after a lift, in ms, written as the layer wait of the print file.
+    /// </summary>
+    public static int GetOptionCalibrationOld() => GetPrintProfile().RestTimeAfterLift;
+
+    /// <summary>
+    /// The height of the highest visible part in microns.
+    /// </summary>
+    public static float GetPrintHeight() => Math.Max(0f, ComputeBoundingBox().GetMax().Z) * 1000f;
+
+    /// <summary>
+    /// The thinnest layer the profile slices: its adaptive minimum when adaptive layers are on.
+    /// </summary>
+    public static float MinimumLayerThickness()
+    {
+        PrintProfile profile = GetPrintProfile();
+        return profile.AdaptiveLayerThickness ? Math.Min(profile.AdaptiveLayerThicknessMin, profile.LayerThickness) : profile.LayerThickness;
+    }
+
+    /// <summary>
+    /// Draws the visible parts' meshes with the shader the caller has bound.
+    /// </summary>
+    public static void DrawModels()
+    {
+        foreach (Mesh2 mesh in GetVisibleParts().SelectMany(p => p.GetItems()))
+        {
+            mesh.Render();
+        }
+    }
+
+    /// <summary>
+    /// The pick pass: the parts' meshes, then (oqr) their attached objects', each in its pick colour.
+    /// </summary>
+    public static void oqs()
+    {
+        foreach (Mesh2 mesh in GetVisibleParts().SelectMany(p => p.GetItems()))
+        {
+            mesh.DrawHighlight();
+        }
+    }
+
+    public static void oqr()
+    {
+        foreach (Mesh2 mesh in GetVisibleParts().SelectMany(p => p.GetAttachments()).SelectMany(a => a.GetItems()))
+        {
+            mesh.DrawHighlight();
+        }
+    }
 }

@@ -316,6 +316,73 @@ namespace MiteZa.fsettings
         [XmlIgnore]
         public bool PlatformStlLoadRequested { get; set; }
 
+        /// <summary>
+        /// The largest side of the build volume.
+        /// </summary>
+        public float GetMaxDimension() => Math.Max(SizeX, Math.Max(SizeY, SizeZ));
+
+        /// <summary>
+        /// The light-mask measuring grid: rows x columns dots of the given diameter (mm), spaced
+        /// spacingX/spacingY and centred on the plate, drawn at the machine's resolution in the
+        /// given grey (1 to 255) on black, saved as a PNG beside the settings and made the
+        /// machine's mask while enabled. Returns an error text, or null.
+        /// </summary>
+        public string aazs(bool enabled, float brightness, int columns, int rows, float diameter, float spacingX, float spacingY)
+        {
+            try
+            {
+                float scaleX = PixelsX / SizeX;
+                float scaleY = PixelsY / SizeY;
+                byte grey = (byte)Math.Max(0f, Math.Min(255f, brightness));
+                using (SKBitmap bitmap = new SKBitmap(PixelsX, PixelsY, SKColorType.Gray8, SKAlphaType.Opaque))
+                {
+                    using (SKCanvas canvas = new SKCanvas(bitmap))
+                    using (SKPaint paint = new SKPaint { Color = new SKColor(grey, grey, grey), Style = SKPaintStyle.Fill, IsAntialias = true })
+                    {
+                        canvas.Clear(SKColors.Black);
+                        float left = (SizeX - (columns - 1) * spacingX) / 2f;
+                        float top = (SizeY - (rows - 1) * spacingY) / 2f;
+                        for (int i = 0; i < columns; i++)
+                        {
+                            for (int j = 0; j < rows; j++)
+                            {
+                                canvas.DrawOval((left + i * spacingX) * scaleX, (top + j * spacingY) * scaleY, diameter / 2f * scaleX, diameter / 2f * scaleY, paint);
+                            }
+                        }
+                    }
+                    string path = Path.Combine(Path.GetTempPath(), Id.ToString() + ".png");
+                    using (FileStream stream = File.Create(path))
+                    {
+                        bitmap.Encode(SKEncodedImageFormat.Png, 100).SaveTo(stream);
+                    }
+                    LightMaskCustomPath = path;
+                }
+                LightMaskActivated = enabled;
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// Before slicing: faces without area (two corners the same) are dropped from the parts'
+        /// meshes, as they cut no layer. Linked copies share their source's meshes.
+        /// </summary>
+        public void OptimizeTriangleCount(List<StlModel> parts, List<MiteZa.fobject.FLinkedCopy> linkedCopies)
+        {
+            foreach (Mesh2 mesh in parts.SelectMany(p => p.GetItems()))
+            {
+                Triangle3[] faces = mesh.GetFaces().Where(t => t.Vertices[0] != t.Vertices[1] && t.Vertices[1] != t.Vertices[2] && t.Vertices[0] != t.Vertices[2]).ToArray();
+                if (faces.Length != mesh.GetFaces().Length)
+                {
+                    mesh.SetFaces(faces);
+                    mesh.wyd();
+                }
+            }
+        }
+
         public static SKBitmap GetMachineLogo(MachineType t)
         {
             SKBitmap bitmap = new SKBitmap(64, 64);

@@ -1,0 +1,172 @@
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// What the support generator asks of a mesh: its crease edges as grid keys, its lowest vertices,
+/// vertex normals, and regions of downward faces bounded by creases.
+/// </summary>
+public partial class Mesh2
+{
+    /// <summary>
+    /// A region of faces grown by wzo.
+    /// </summary>
+    public sealed class bff
+    {
+        private readonly List<int> faces;
+
+        public bff(List<int> faces)
+        {
+            this.faces = faces;
+        }
+
+        public List<int> xbp() => faces;
+    }
+
+    private void EnsureVertexFaces()
+    {
+        if (wwf.Length != wvd.Length)
+        {
+            xas();
+        }
+    }
+
+    /// <summary>
+    /// The crease edges found by LinkNeighbours, one grid key each (Column and Row are the two
+    /// vertices, position and extent their world points), shown and taking part.
+    /// </summary>
+    public GridKey[] xal()
+    {
+        return GetCreases().Select(q =>
+        {
+            GridKey key = new GridKey(q.First, q.Second);
+            key.IsVisible = true;
+            key.IsSelected = true;
+            key.SetPosition(wzd(wvd[q.First]));
+            key.SetExtent(wzd(wvd[q.Second]));
+            return key;
+        }).ToArray();
+    }
+
+    /// <summary>
+    /// The vertices no neighbour lies below (given positions), which need a support of their own.
+    /// </summary>
+    public List<int> xau(Vector33[] positions)
+    {
+        EnsureVertexFaces();
+        List<int> result = new List<int>();
+        for (int i = 0; i < positions.Length && i < wwf.Length; i++)
+        {
+            if (wwf[i].Count > 0 && wwf[i].All(face => Enumerable.Range(0, 3).All(c => positions[wve[face].Vertices[c]].Z >= positions[i].Z)))
+            {
+                result.Add(i);
+            }
+        }
+        return result;
+    }
+
+    public List<int> xav(Vector33[] vertices, Vector33[] normals) => xau(vertices);
+
+    /// <summary>
+    /// The normal at a vertex in world coordinates: the mean of its faces' normals.
+    /// </summary>
+    public Vector33 wys(int vertex)
+    {
+        EnsureVertexFaces();
+        Vector33 sum = Vector33.Zero;
+        foreach (int face in wwf[vertex])
+        {
+            sum += GetFaceNormal(face);
+        }
+        return sum.Length() > 0f ? sum.Normalized() : sum;
+    }
+
+    /// <summary>
+    /// The faces reached from seed across shared edges that are not creases in keys, through faces
+    /// that point down.
+    /// </summary>
+    public bff wzo(int seed, HashSet<EdgeKey> keys)
+    {
+        List<int> region = new List<int> { seed };
+        HashSet<int> seen = new HashSet<int> { seed };
+        for (int i = 0; i < region.Count; i++)
+        {
+            int face = region[i];
+            for (int k = 0; k < 3; k++)
+            {
+                int neighbour = wve[face].Neighbors[k];
+                if (neighbour < 0 || neighbour >= wve.Length || seen.Contains(neighbour) || GetFaceNormal(neighbour).Z >= 0f)
+                {
+                    continue;
+                }
+                int a = wve[face].Vertices[k];
+                int b = wve[face].Vertices[(k + 1) % 3];
+                if (keys != null && (keys.Contains(new EdgeKey(a, b)) || keys.Contains(new EdgeKey(b, a))))
+                {
+                    continue;
+                }
+                seen.Add(neighbour);
+                region.Add(neighbour);
+            }
+        }
+        return new bff(region);
+    }
+
+    /// <summary>
+    /// The world box around the given faces.
+    /// </summary>
+    public BoundingBox2 wzf(List<int> faces)
+    {
+        return new BoundingBox2(faces.SelectMany(GetTriangle).ToList());
+    }
+
+    /// <summary>
+    /// The vertices in world coordinates, where a part can stand on supports.
+    /// </summary>
+    public Vector33[] GetStandNodes() => wvd.Select(wzd).ToArray();
+
+    /// <summary>
+    /// Each face normal's X and Y in world coordinates.
+    /// </summary>
+    public Vector2[] GetFaceNormals2D()
+    {
+        Vector2[] result = new Vector2[wve.Length];
+        for (int i = 0; i < wve.Length; i++)
+        {
+            Vector33 n = GetFaceNormal(i);
+            result[i] = new Vector2(n.X, n.Y);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// The face normals in local coordinates, one per face.
+    /// </summary>
+    public Vector33[] wyu() => GetNormals();
+
+    /// <summary>
+    /// After the faces were built: normals and box from the vertices.
+    /// </summary>
+    public void wzh()
+    {
+        wyo(null);
+        wyp();
+    }
+
+    public void SetTexture(Vector33[] points) => wyo(points);
+    public ref GumballOptions Volume => ref wvl;
+
+    /// <summary>
+    /// The connector's node wire frame moves as any mesh does (ClonedObject.Move and Shift).
+    /// </summary>
+    public void MoveWireFrameBy(float x, float y, float z, Vector33 center, bool local) => TransformRotate(x, y, z, center, local);
+    public void RotateWireFrameBy(float x, float y, float z) => TransformTranslate(x, y, z);
+
+    /// <summary>
+    /// Overhangs found on the mesh and vertices or overhangs added by hand; null until detected.
+    /// </summary>
+    public List<int> detectOverhangs;
+    public List<int> extraVertices = new List<int>();
+    public List<int> manualOverhang = new List<int>();
+
+    public void Dispose() => ReleaseResources();
+}

@@ -1,0 +1,412 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// What the tools, importers and the slicer do to a whole part: pick ids, placement, scale to
+/// fit, the footprint outline, the Z-bleed pre-step and the removal of its attached objects.
+/// </summary>
+public partial class StlModel
+{
+    /// <summary>
+    /// The part's attached objects' meshes joined in world coordinates while the part is sliced
+    /// (__n914034…); let go by StlReleaseHandler after slicing.
+    /// </summary>
+    public Mesh2 ablm;
+
+    public Mesh2 SupportModel
+    {
+        get { return ablm; }
+        set { ablm = value; }
+    }
+
+    /// <summary>
+    /// Every mesh gets a new block of pick ids, one per face, as after a copy or an import.
+    /// </summary>
+    public void __ncf6b7fe5f2e700f08c6fc912()
+    {
+        foreach (Mesh2 mesh in GetItems())
+        {
+            mesh.wyi(Workspace.NextId(mesh.GetTriangleCount()));
+        }
+    }
+
+    /// <summary>
+    /// After an import whose corners were uploaded from the importer's buffer: pick ids and box.
+    /// </summary>
+    public void abnb(Vector33[] points)
+    {
+        __ncf6b7fe5f2e700f08c6fc912();
+        ComputeBounds();
+    }
+
+    /// <summary>
+    /// Prepares a new part's meshes: face normals, box and the vertex-to-face maps. Linked copies
+    /// of this part keep pointing at it by its id.
+    /// </summary>
+    public void abng(List<MiteZa.fobject.FLinkedCopy> linkedCopies)
+    {
+        UpdateVerticesNormals();
+        PrepareAll();
+        foreach (MiteZa.fobject.FLinkedCopy copy in linkedCopies ?? new List<MiteZa.fobject.FLinkedCopy>())
+        {
+            if (copy.GetObjectId() == Guid.Empty)
+            {
+                copy.SetObjectId(GetId());
+            }
+        }
+    }
+
+    public void __n9cfa5b1e4e8f5fe71e8b5104() => UpdateVerticesNormals();
+
+    /// <summary>
+    /// A new part starts on the platform at the size it was made with.
+    /// </summary>
+    public void abna()
+    {
+        PlaceOnPlatform(0f);
+        weo(GetBounds().GetSize());
+    }
+
+    public void ablv(float z) => PlaceOnPlatform(z);
+    public void abmz() => ComputeBounds();
+    public bool abme() => bounds != null;
+    public bool abnj() => HasSupports();
+    public List<AttachableBase> __n7c1160213a6bcc9454bfdfdd() => attachments;
+    public List<AttachableBase> GetLayerNodes() => attachments;
+    public float GetSurface() => GetSurfaceArea();
+    public bool IsCounted() => hollow;
+    public int GetStatus() => busy ? 1 : 0;
+    public void __n3cccf0c5c38780fde78838be() => InvalidateSupports();
+    public void __na0398027bddc7b8d05a31e6d(uint pid) => OnActivate(pid);
+
+    /// <summary>
+    /// Redrawn labels read the part's box; it is brought up to date unless a job holds the
+    /// workspace busy.
+    /// </summary>
+    public void StepAnimation()
+    {
+        if (!Workspace.IsBusy)
+        {
+            ComputeBounds();
+        }
+    }
+
+    /// <summary>
+    /// Puts the part back as it was loaded: every mesh's placement is cleared.
+    /// </summary>
+    public void abnl()
+    {
+        foreach (Mesh2 mesh in GetItems())
+        {
+            mesh.SetTransform(Matrix4.Identity);
+        }
+        ComputeBounds();
+    }
+
+    /// <summary>
+    /// Grows or shrinks the part by the fraction delta about its bottom centre.
+    /// </summary>
+    public void renderSizeScale(float delta)
+    {
+        float factor = 1f + delta;
+        if (factor > 0f)
+        {
+            Scale(factor, factor, factor, GetBottomCenter());
+        }
+    }
+
+    private Vector33 GetBottomCenter()
+    {
+        Vector33 center = GetCenterPosition();
+        return new Vector33(center.X, center.Y, GetMinZ());
+    }
+
+    /// <summary>
+    /// A nudge by step: diagonally in XY when useXY is set, else along Z.
+    /// </summary>
+    public void AddModifyTrl(float step, bool useXY)
+    {
+        if (useXY)
+        {
+            Transform(step, step, 0f);
+        }
+        else
+        {
+            Transform(0f, 0f, step);
+        }
+    }
+
+    public void AddModifyStl(bool full)
+    {
+        if (full)
+        {
+            Rebuild();
+        }
+        else
+        {
+            ComputeBounds();
+        }
+    }
+
+    /// <summary>
+    /// Scales by factor about the bottom centre; with fit set, the part is made smaller still
+    /// until count copies of it fit side by side on the platform and it fits under the top, then
+    /// it is put on the platform.
+    /// </summary>
+    public void __n6a7bcb847691ca0729d36353(float factor, bool fit, int count, bool keepHeight)
+    {
+        if (factor > 0f && factor != 1f)
+        {
+            Scale(factor, factor, factor, GetBottomCenter());
+        }
+        MiteZa.fsettings.Machine machine = Workspace.GetMachine();
+        if (fit && machine != null)
+        {
+            Vector33 size = GetBounds().GetSize();
+            float area = size.X * size.Y * Math.Max(1, count);
+            float fitFactor = 1f;
+            if (area > machine.SizeX * machine.SizeY)
+            {
+                fitFactor = (float)Math.Sqrt(machine.SizeX * machine.SizeY / area);
+            }
+            fitFactor = Math.Min(fitFactor, Math.Min(machine.SizeX / Math.Max(size.X, 1e-6f), machine.SizeY / Math.Max(size.Y, 1e-6f)));
+            if (!keepHeight)
+            {
+                fitFactor = Math.Min(fitFactor, machine.SizeZ / Math.Max(size.Z, 1e-6f));
+            }
+            if (fitFactor < 1f)
+            {
+                Scale(fitFactor, fitFactor, fitFactor, GetBottomCenter());
+            }
+            PlaceOnPlatform(0f);
+        }
+    }
+
+    /// <summary>
+    /// The placement a tool starts from: scaling and mirroring go about the part's centre.
+    /// </summary>
+    public PartTransform GetTransform() => new PartTransform(GetCenterPosition());
+
+    public sealed class PartTransform
+    {
+        private readonly Vector33 center;
+
+        public PartTransform(Vector33 center)
+        {
+            this.center = center;
+        }
+
+        public Vector33 GetScale() => center;
+        public Vector33 GetRotation() => center;
+    }
+
+    /// <summary>
+    /// Turns the part about pivot so that the face at the picked world point faces direction.
+    /// </summary>
+    public void FaceToZAxis(Vector33 point, Vector33 direction, Vector33 pivot)
+    {
+        Vector33? normal = null;
+        float best = float.MaxValue;
+        foreach (Mesh2 mesh in GetItems())
+        {
+            for (int face = 0; face < mesh.GetTriangleCount(); face++)
+            {
+                Vector33[] t = mesh.GetTriangle(face);
+                float distance = ((t[0] + t[1] + t[2]) * (1f / 3f) - point).Length();
+                if (distance < best && Math.Abs(Vector33.Dot(mesh.GetFaceNormal(face), point - t[0])) < 1e-3f)
+                {
+                    best = distance;
+                    normal = mesh.GetFaceNormal(face);
+                }
+            }
+        }
+        if (!normal.HasValue)
+        {
+            return;
+        }
+        Vector33 from = normal.Value.Normalized();
+        Vector33 to = direction.Normalized();
+        Vector33 axis = Vector33.Cross(from, to);
+        float angle = (float)Math.Acos(Math.Max(-1f, Math.Min(1f, Vector33.Dot(from, to))));
+        if (axis.Length() < 1e-6f)
+        {
+            if (angle < 1e-3f)
+            {
+                return;
+            }
+            axis = Math.Abs(from.X) < 0.9f ? Vector33.Cross(from, Vector33.UnitX) : Vector33.Cross(from, Vector33.UnitY);
+        }
+        ApplyMatrix(Matrix4.CreateTranslation(-pivot) * Matrix4.CreateFromAxisAngle(axis.Normalized(), angle) * Matrix4.CreateTranslation(pivot));
+    }
+
+    /// <summary>
+    /// A pick on one of the part's critical feature nodes counts as a pick on the part; the node's
+    /// id is the one the attached objects answer to.
+    /// </summary>
+    public bool IsMappedPick(uint pid) => abll != null && abll.GetItems().Any(n => n.IsInLayer(pid));
+    public uint MapPick(uint pid) => pid;
+
+    /// <summary>
+    /// The face under a pick id, in world coordinates when world is set; null when no mesh of the
+    /// part holds the id.
+    /// </summary>
+    public Triangle2 GetTriangle(uint pid, bool world)
+    {
+        Mesh2 mesh = GetItems().FirstOrDefault(m => m.ContainsFlag(pid));
+        if (mesh == null)
+        {
+            return null;
+        }
+        int face = mesh.GetSpanIndex(pid);
+        if (world)
+        {
+            return mesh.wyx(face);
+        }
+        return new Triangle2(mesh.wyz(face, 0), mesh.wyz(face, 1), mesh.wyz(face, 2));
+    }
+
+    /// <summary>
+    /// The part answers ray casts itself: the nearest hit of the ray on the mesh, if any.
+    /// </summary>
+    public StlModel GetRaycaster() => this;
+
+    public List<HitTestContext> CastRay(Frame ray, Mesh2 mesh)
+    {
+        HitTestContext? hit = mesh.CastRay(ray);
+        return hit.HasValue ? new List<HitTestContext> { hit.Value } : new List<HitTestContext>();
+    }
+
+    /// <summary>
+    /// An undo step that takes every attached object off the part; apply takes them off now
+    /// already. Without record the step is not kept and an empty batch comes back.
+    /// </summary>
+    public ActionBatch BuildRemoval(bool apply, bool record)
+    {
+        ActionBatch batch = new ActionBatch();
+        foreach (AttachableBase attachment in attachments.ToList())
+        {
+            batch.Add(new RemoveConnectorCommand(this, attachment));
+        }
+        if (apply)
+        {
+            batch.Apply();
+        }
+        return record ? batch : new ActionBatch();
+    }
+
+    public ActionBatch abnh(bool apply, bool record) => BuildRemoval(apply, record);
+
+    /// <summary>
+    /// Before slicing: the attached objects' meshes are joined in world coordinates into ablm.
+    /// </summary>
+    public void __n914034a07649975f2e0caf78()
+    {
+        List<Vector33> vertices = new List<Vector33>();
+        List<Triangle3> faces = new List<Triangle3>();
+        foreach (Mesh2 mesh in attachments.SelectMany(a => a.GetItems()).Where(m => !m.IsEmpty()))
+        {
+            int offset = vertices.Count;
+            vertices.AddRange(mesh.GetVertices().Select(v => mesh.wzd(v)));
+            for (int face = 0; face < mesh.GetTriangleCount(); face++)
+            {
+                FaceIndices v = mesh.GetFaces()[face].Vertices;
+                faces.Add(new Triangle3(v[0] + offset, v[1] + offset, v[2] + offset, mesh.GetFaceNormal(face)));
+            }
+        }
+        ablm = new Mesh2(0u, GetItems().Count > 0 ? GetItems()[0].GetColor() : default(SkiaSharp.SKColor));
+        ablm.SetVertices(vertices.ToArray());
+        ablm.SetFaces(faces.ToArray());
+    }
+
+    /// <summary>
+    /// Z-bleed correction: the corners of downward faces move up by distance (down again with a
+    /// negative distance), as resin cured through from above thickens them. With ignoreBottom the
+    /// corners on the part's lowest level stay.
+    /// </summary>
+    public void abns(float distance, bool ignoreBottom)
+    {
+        float minZ = GetMinZ();
+        foreach (Mesh2 mesh in GetItems())
+        {
+            HashSet<int> moved = new HashSet<int>();
+            for (int face = 0; face < mesh.GetTriangleCount(); face++)
+            {
+                if (mesh.GetFaceNormal(face).Z < 0f)
+                {
+                    for (int corner = 0; corner < 3; corner++)
+                    {
+                        moved.Add(mesh.GetVertexIndex(face, corner));
+                    }
+                }
+            }
+            Vector33[] vertices = mesh.GetVertices();
+            foreach (int index in moved)
+            {
+                Vector33 world = mesh.wzd(vertices[index]);
+                if (ignoreBottom && world.Z <= minZ + 1e-4f)
+                {
+                    continue;
+                }
+                vertices[index] = mesh.wzi(world + new Vector33(0f, 0f, distance));
+            }
+            mesh.wyd();
+        }
+        ComputeBounds();
+    }
+
+    /// <summary>
+    /// The footprint seen from above: the hull of the corners of the part (and with supports set,
+    /// of its attached objects) laid on a grid of resolution cells per side, closed by repeating
+    /// its first point. found is false when there is nothing to outline.
+    /// </summary>
+    public List<Vector2> abno(out bool found, bool supports, int resolution)
+    {
+        IEnumerable<Mesh2> meshes = supports ? GetItems().Concat(attachments.SelectMany(a => a.GetItems())) : GetItems();
+        BoundingBox2 box = GetBounds();
+        float cell = Math.Max(box.GetSize().X, box.GetSize().Y) / Math.Max(1, resolution);
+        HashSet<Vector2> points = new HashSet<Vector2>();
+        foreach (Mesh2 mesh in meshes)
+        {
+            foreach (Vector33 v in mesh.GetVertices())
+            {
+                Vector33 w = mesh.wzd(v);
+                points.Add(cell > 0f ? new Vector2((float)Math.Round(w.X / cell) * cell, (float)Math.Round(w.Y / cell) * cell) : new Vector2(w.X, w.Y));
+            }
+        }
+        found = points.Count >= 3;
+        if (!found)
+        {
+            return points.ToList();
+        }
+        List<Vector2> outline = OutlineBuilder.ComputeHull(points.ToList());
+        outline.Add(outline[0]);
+        return outline;
+    }
+
+    public List<Vector2> CreateModelSlice(out bool found, bool supports, int resolution) => abno(out found, supports, resolution);
+
+    /// <summary>
+    /// The part's mesh report, once its meshes were checked for errors; null before.
+    /// </summary>
+    public MeshReport Analysis => GetItems().Count > 0 && GetItems().Any(m => m.PlanarHoles != null) ? new MeshReport(this) : null;
+
+    public sealed class MeshReport
+    {
+        private readonly StlModel part;
+
+        public MeshReport(StlModel part)
+        {
+            this.part = part;
+        }
+
+        /// <summary>
+        /// Complete when every mesh of the part was checked; outdated when a mesh was emptied since.
+        /// </summary>
+        public bool IsComplete() => part.GetItems().All(m => m.PlanarHoles != null && m.NonPlanarHoles != null);
+        public bool IsOutdated => part.GetItems().Any(m => m.IsEmpty());
+        public int CountHoles() => part.GetItems().Sum(m => (m.PlanarHoles?.Count ?? 0) + (m.NonPlanarHoles?.Count ?? 0));
+        public int CountSmallIslands() => part.ablt?.GetIslandCount() ?? 0;
+        public bool HasFragileParts() => part.GetItems().Any(m => m.NonManifoldEdges != null && m.NonManifoldEdges.Count > 0);
+    }
+}
