@@ -24,6 +24,58 @@ public sealed class CanvasController
     /// </summary>
     public List<ItemData> Items = new List<ItemData>();
 
+    /// <summary>
+    /// The points picked on the models for the point tools (supports between points, orient to
+    /// plane, ...), in pick order; ClearPicks empties it.
+    /// </summary>
+    public ShapeBuffer PickedPoints = new ShapeBuffer(100);
+
+    /// <summary>
+    /// The triangles marked on a model (critical areas), drawn grey while the supports stage is on.
+    /// </summary>
+    public VertexBatch SelectedTriangles = new VertexBatch(10000);
+
+    /// <summary>
+    /// The quad the overlay widgets and labels are drawn with, placed by its centre.
+    /// </summary>
+    public TexturedQuad OverlayRenderer = new TexturedQuad();
+
+    /// <summary>
+    /// What the move/rotate manipulator acts on instead of the selection (the cut plane), or null.
+    /// </summary>
+    public GumballTarget ActiveGumballTarget;
+
+    /// <summary>
+    /// The pick id under the pointer, which the scene draws highlighted; 0 for none.
+    /// </summary>
+    public uint HoverPickId;
+
+    private ItemData hint;
+
+    private readonly List<Tuple<Vector33, Vector33, SKColor, float>> previewLines = new List<Tuple<Vector33, Vector33, SKColor, float>>();
+
+    private readonly List<Vector33> previewPoints = new List<Vector33>();
+
+    private readonly List<Tuple<Mesh2, Matrix4?>> previewMeshes = new List<Tuple<Mesh2, Matrix4?>>();
+
+    private readonly List<BoundingBox2> previewBoxes = new List<BoundingBox2>();
+
+    private bool initialized;
+
+    /// <summary>
+    /// False until the first print stage has been set at the start; loading a machine then
+    /// publishes its message only once the view is up.
+    /// </summary>
+    public bool IsInitialized()
+    {
+        return initialized;
+    }
+
+    public void SetInitialized(bool value)
+    {
+        initialized = value;
+    }
+
     public CanvasController(IToolbarView2 view)
     {
         this.view = view;
@@ -173,11 +225,7 @@ public sealed class CanvasController
             if (widget.HitTest(e.GetRow(), e.GetColumn()))
             {
                 widget.SetPointer(e.GetRow(), e.GetColumn());
-                if (widget.HandleClick(e.GetRow(), e.GetColumn()) && widget is ToolbarButton button && button.ClosesOnClick)
-                {
-                    widgets.Remove(widget);
-                    widget.ReleaseResources();
-                }
+                widget.HandleClick(e.GetRow(), e.GetColumn());
                 RefreshView();
                 return;
             }
@@ -208,6 +256,139 @@ public sealed class CanvasController
                 return;
             }
         }
+    }
+
+    /// <summary>
+    /// The hint of the current tool, shown as a message label until ClearHint or the next hint.
+    /// </summary>
+    public void ShowHint(string text)
+    {
+        ClearHint();
+        hint = new ItemData(text, this, MessageKind.Info);
+        Items.Add(hint);
+        widgets.Add(hint);
+        hint.Relayout();
+        RefreshView();
+    }
+
+    public void ClearHint()
+    {
+        if (hint == null)
+        {
+            return;
+        }
+        Items.Remove(hint);
+        widgets.Remove(hint);
+        hint.ReleaseResources();
+        hint = null;
+        RefreshView();
+    }
+
+    /// <summary>
+    /// A tool's preview (lines, points, meshes moved by an offset, boxes) stays drawn over the
+    /// scene until the tool clears it; with redraw the view shows the cleared state at once.
+    /// </summary>
+    public void ClearPreview(bool redraw)
+    {
+        previewLines.Clear();
+        previewPoints.Clear();
+        previewMeshes.Clear();
+        previewBoxes.Clear();
+        if (redraw)
+        {
+            Redraw(false);
+        }
+    }
+
+    public void AddPreviewLine(Vector33 start, Vector33 end, SKColor color, float width)
+    {
+        previewLines.Add(Tuple.Create(start, end, color, width));
+    }
+
+    public void AddPreviewPoint(Vector33 point)
+    {
+        previewPoints.Add(point);
+    }
+
+    public void AddPreviewMesh(Mesh2 mesh, Matrix4? offset)
+    {
+        previewMeshes.Add(Tuple.Create(mesh, offset));
+    }
+
+    public void AddPreviewBox(BoundingBox2 box)
+    {
+        previewBoxes.Add(box);
+    }
+
+    public void DrawPreview()
+    {
+        foreach (var line in previewLines)
+        {
+            LineBatch.DrawLine(line.Item1, line.Item2, line.Item3.ToNormalizedVector4(), line.Item4);
+        }
+        foreach (Vector33 point in previewPoints)
+        {
+            MeshRenderer.RenderBatch(point, Workspace.onv().NodeLineColor.ToNormalizedVector4(), 10f);
+        }
+        foreach (var mesh in previewMeshes)
+        {
+            ServiceRegistry.GetResources().Apply(mesh.Item2.HasValue ? mesh.Item1.xaf(false) * mesh.Item2.Value : mesh.Item1.xaf(false), SKColors.Gray.ToNormalizedVector4());
+            mesh.Item1.Render();
+            ServiceRegistry.GetResources().Unbind();
+        }
+        foreach (BoundingBox2 box in previewBoxes)
+        {
+            LineBatch.DrawOrientedBox(box.GetSize(), box.GetCenter(), SKColors.Gray.ToNormalizedVector4());
+        }
+    }
+
+    /// <summary>
+    /// The pixel of a world point under the current camera in a view of width × height, with the
+    /// origin at the lower left as Begin2D's projection has it.
+    /// </summary>
+    public Vector2 ProjectToScreen(Vector33 point, int width, int height)
+    {
+        Matrix4 m = Workspace.ViewMatrix * Workspace.ProjectionMatrix;
+        Vector33 clip = Vector33.Transform(point, m);
+        float w = point.X * m.Row0.W + point.Y * m.Row1.W + point.Z * m.Row2.W + m.Row3.W;
+        if (w != 0f)
+        {
+            clip = clip * (1f / w);
+        }
+        return new Vector2((clip.X + 1f) * 0.5f * width, (clip.Y + 1f) * 0.5f * height);
+    }
+
+    /// <summary>
+    /// Between Begin2D and End2D one unit is one pixel of a view of width × height and the camera
+    /// is left out, for labels and widgets drawn over the scene.
+    /// </summary>
+    public void Begin2D(int width, int height)
+    {
+        Workspace.SaveMatrices();
+        Workspace.ViewMatrix = Matrix4.Identity;
+        Workspace.ProjectionMatrix = Matrix4.CreateOrthographicOffCenter(0f, width, 0f, height, -1f, 1f);
+    }
+
+    public void End2D()
+    {
+        Workspace.RestoreMatrices();
+    }
+
+    /// <summary>
+    /// Takes a widget off the view, as a closing button asks when clicked.
+    /// </summary>
+    public void RemoveWidget(ToolbarItemBase widget)
+    {
+        widgets.Remove(widget);
+        widget.ReleaseResources();
+        RefreshView();
+    }
+
+    public void ClearPicks()
+    {
+        PickedPoints.ClearAll();
+        SelectedTriangles.Clear();
+        Redraw(false);
     }
 
     /// <summary>
