@@ -152,7 +152,7 @@ public class BitmapTexture : IDisposable
         // full chain or the texture is incomplete.
         if (UseMipmaps())
         {
-            AppHost.GetClock().GenerateMipmap(GenerateMipmapTarget.Texture2D);
+            AppHost.GetClock().GenerateMipmap(MipmapTarget.Texture2D);
         }
 
         //unbind the texture

@@ -298,7 +298,7 @@ public sealed partial class MachineExportSettingsPanel : UserControl, IMachineVi
 		{
 			// The selected page's Name must match a MachineViewTab member, or Enum.Parse throws.
 			// If every tab has been removed, SelectedTab is null and this line throws too.
-			return Enum.Parse<MachineViewTab>(mainTabControl.SelectedTab.Name);
+			return (MachineViewTab)Enum.Parse(typeof(MachineViewTab), mainTabControl.SelectedTab.Name);
 		}
 		set
 		{

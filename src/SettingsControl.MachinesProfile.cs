@@ -31,9 +31,9 @@ internal sealed class MachinePresenter
         // Position 0 is the "all" entry and the enum names follow in value order.
         // UpdateMachinesList subtracts 1 from the position, so position 1 selects MachineType
         // value 0.
-        if (RenderDefaults.GetBrand() == SBuildApp.BuildApps.Garlerio)
+        if (RenderDefaults.GetBrand() == MiteZa.WhiteLabel.GarleRio)
         {
-            foreach (var machine in Enum.GetNames<MachineType>())
+            foreach (var machine in Enum.GetNames(typeof(MachineType)))
             {
                 comboBoxes.Add(machine);
             }
@@ -75,7 +75,7 @@ internal sealed class MachinePresenter
         if (!string.IsNullOrEmpty(settingsControl.GetSelectedMachine().ToLower().Trim()))
             filteredMachines = filteredMachines.Where(a => a.Name.ToLower().Contains(settingsControl.GetSelectedMachine().ToLower().Trim())).ToList();
 
-        if (RenderDefaults.GetBrand() == SBuildApp.BuildApps.Garlerio)
+        if (RenderDefaults.GetBrand() == MiteZa.WhiteLabel.GarleRio)
         {
             if (settingsControl.GetMachineCount() != 0)
             {

@@ -94,7 +94,7 @@ public sealed class SettingsPanel3 : UserControl, INamedItem, ILifecycle
     this.primaryTextBox = new TextBox();
     this.primaryLabel = new Label();
     this.groupBox = new GroupBox();
-    this.iconPictureBox.BeginInit();
+    ((System.ComponentModel.ISupportInitialize)this.iconPictureBox).BeginInit();
     this.groupBox.SuspendLayout();
     this.SuspendLayout();
     this.toolTip.AutoPopDelay = 15000;
@@ -172,7 +172,7 @@ public sealed class SettingsPanel3 : UserControl, INamedItem, ILifecycle
     this.Controls.Add((Control) this.groupBox);
     this.Name = StringTable.GetString(-1394700118);
     this.Size = new System.Drawing.Size(720, 658);
-    this.iconPictureBox.EndInit();
+    ((System.ComponentModel.ISupportInitialize)this.iconPictureBox).EndInit();
     this.groupBox.ResumeLayout(false);
     this.groupBox.PerformLayout();
     this.ResumeLayout(false);

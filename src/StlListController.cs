@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
 using MiteZa.objects;
 
 /// <summary>
