@@ -200,8 +200,8 @@ internal sealed class GeometryToolController : BaseTool
 	private void ProcessPath(bool commit)
 	{
 		List<NodeInput> list = AppHost.GetStorage().Canvas.PickedPoints.GetItems();
-		List<Vector33> points = list.Select((NodeInput node) => node.nkx).ToList();
-		List<Vector33> normals = list.Select((NodeInput node) => node.nky).ToList();
+		List<Vector33> points = list.Select((NodeInput node) => node.Start).ToList();
+		List<Vector33> normals = list.Select((NodeInput node) => node.End).ToList();
 		if (points.Count < 2)
 		{
 			return;

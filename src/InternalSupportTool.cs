@@ -34,7 +34,7 @@ internal sealed class InternalSupportTool : SkinReset
             var clickNumbers = AppHost.GetStorage().Canvas.PickedPoints.GetItems();
             // The pick with the largest Z value becomes the anchor, and its object owns the
             // support.
-            var clickNumberDownLeftPoint = clickNumbers.OrderByDescending(o => o.nkx.dje_zGEG3GU5L_ejd).First();
+            var clickNumberDownLeftPoint = clickNumbers.OrderByDescending(o => o.Start.dje_zGEG3GU5L_ejd).First();
             var clickNumberDownLeftPointFStl = clickNumberDownLeftPoint.nlb;
             // The anchor is removed from the picks before the rest are gathered, so the anchor is
             // not repeated in val1 or val2.
@@ -44,13 +44,13 @@ internal sealed class InternalSupportTool : SkinReset
             List<Vector33> val2 = new List<Vector33>();
             for (int index = 0; index < AppHost.GetStorage().Canvas.PickedPoints.GetItemCount(); ++index)
             {
-                val1.Add(AppHost.GetStorage().Canvas.PickedPoints.GetItems()[index].nkx);
-                val2.Add(AppHost.GetStorage().Canvas.PickedPoints.GetItems()[index].nky);
+                val1.Add(AppHost.GetStorage().Canvas.PickedPoints.GetItems()[index].Start);
+                val2.Add(AppHost.GetStorage().Canvas.PickedPoints.GetItems()[index].End);
             }
 
             // The name is numbered from the existing support count, e.g. 2 supports give suffix 3.
-            var settings = new TreeSupport((ResourceStrings.hyt() + StringTable.lkx(-1394820649)) + (clickNumberDownLeftPointFStl.ably().OfType<BaseSpruce>().Count() + 1).ToString(), clickNumberDownLeftPointFStl, clickNumberDownLeftPoint.nkx,
-                clickNumberDownLeftPoint.nky, val1, val2, null);
+            var settings = new TreeSupport((ResourceStrings.hyt() + StringTable.lkx(-1394820649)) + (clickNumberDownLeftPointFStl.ably().OfType<BaseSpruce>().Count() + 1).ToString(), clickNumberDownLeftPointFStl, clickNumberDownLeftPoint.Start,
+                clickNumberDownLeftPoint.End, val1, val2, null);
 
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(clickNumberDownLeftPointFStl, settings), false);
 
