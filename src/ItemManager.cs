@@ -74,7 +74,7 @@ internal sealed class ItemManager : ControllerBase
 
 		internal bool IsTargetMatch(ItemData item)
 		{
-			return item.zpt == target;
+			return item.Owner == target;
 		}
 	}
 
@@ -107,7 +107,7 @@ internal sealed class ItemManager : ControllerBase
 			}
 			ItemData item = new ItemData(name, owner.canvas, source)
 			{
-				zpt = target
+				Owner = target
 			};
 			owner.canvas.Items.Add(item);
 			owner.canvas.GetWidgets().Add(item);
@@ -116,7 +116,7 @@ internal sealed class ItemManager : ControllerBase
 
 		internal bool IsSameTarget(ItemData item)
 		{
-			return item.zpt.Equals(target);
+			return item.Owner.Equals(target);
 		}
 	}
 }

@@ -85,7 +85,7 @@ internal sealed class KeyboardController
                     stl = stl2;
                     if (stl.wer())
                     {
-                        stl.__n2c26aef885d066bec4d578bb(0f, 0f, num, Workspace.oip.qyn());
+                        stl.__n2c26aef885d066bec4d578bb(0f, 0f, num, Workspace.oip.GetPosition());
                     }
                 }
                 Workspace.oiq = false;

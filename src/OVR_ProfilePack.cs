@@ -400,7 +400,7 @@ public sealed class IQueueItem
         // as they started equal.
         annotation.SetIsActive(!annotation.GetIsActive());
         SetIsVisible(!GetIsVisible());
-        Workspace.ActiveSession.Invalidate();
+        Workspace.ActiveSession.ComputeSelectionCenter();
         Workspace.Redraw();
         AppHost.GetStorage().ScheduleCleanup(false, false);
     }
@@ -409,7 +409,7 @@ public sealed class IQueueItem
         Annotation annotation = Workspace.Supports.FirstOrDefault(p => p.GetExportId() == GetUniqueId());
         annotation.SetIsCancelled(!annotation.GetIsCancelled());
         SetIsExpanded(!GetIsExpanded());
-        Workspace.ActiveSession.Invalidate();
+        Workspace.ActiveSession.ComputeSelectionCenter();
         Workspace.Redraw();
         AppHost.GetStorage().ScheduleCleanup(false, false);
     }

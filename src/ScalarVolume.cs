@@ -160,7 +160,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         {
             DrawFilled();
         }
-        else if (Workspace.ActiveSession.qxr && wvn != Matrix4.qnm && !Workspace.isSliceVisible)
+        else if (Workspace.ActiveSession.IsDragging && wvn != Matrix4.qnm && !Workspace.isSliceVisible)
         {
             ServiceRegistry.GetRenderer().Begin(xag(), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(wwx()) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
             upperBatch.Render();

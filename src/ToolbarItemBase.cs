@@ -38,12 +38,12 @@ public abstract class ToolbarItemBase
         // image is not resampled; otherwise it is filled with fillColor.
         if (texture != null)
         {
-            texture.muv(true);
+            texture.Bind(true);
             x = (float)Math.Round(x, 0);
             y = (float)Math.Round(y, 0);
             // The panel is placed by its centre, so the corner plus half the size is passed.
             AppHost.GetStorage().Primitives.UnitQuad.Draw(width, height, x + width / 2f, y + height / 2f, depth);
-            texture.muw();
+            texture.Unbind();
         }
         else
         {
@@ -52,6 +52,6 @@ public abstract class ToolbarItemBase
     }
     protected void DrawLine(float x1, float y1, float x2, float y2, float depth, SkiaSharp.SKColor lineColor, float lineWidth)
     {
-        LineBatch.wrj(new Vector33(x1, y1, depth), new Vector33(x2, y2, depth), DrawingHelpers.ToNormalizedVector4(lineColor), lineWidth);
+        LineBatch.DrawLine(new Vector33(x1, y1, depth), new Vector33(x2, y2, depth), DrawingHelpers.ToNormalizedVector4(lineColor), lineWidth);
     }
 }
