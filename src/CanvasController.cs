@@ -379,6 +379,28 @@ public sealed class CanvasController
         RefreshView();
     }
 
+    /// <summary>
+    /// Renders the plate, or only model when one is given, off screen from the preview camera on
+    /// background into a width × height bitmap (the export previews and job snapshots). No
+    /// watermark image is among the program's files, so the two watermark flags (the caller's and
+    /// the machine export entry's) leave the render as it is.
+    /// </summary>
+    public SKBitmap RenderSnapshot(int width, int height, bool watermark, SKColor background, bool watermarkEnabled, StlModel model)
+    {
+        FramebufferRenderer renderer = new FramebufferRenderer(width, height, 0f, 0f, width, height, false);
+        try
+        {
+            renderer.ScheduleSceneRender(background, model);
+            SKBitmap bitmap = DrawingHelpers.CreateBitmapFromBytes(renderer.ReadPixels(width, height, true), width, height, SKColorType.Bgra8888);
+            bitmap.FlipVertical();
+            return bitmap;
+        }
+        finally
+        {
+            renderer.Dispose();
+        }
+    }
+
     public void ClearPicks()
     {
         PickedPoints.ClearAll();

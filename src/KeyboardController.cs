@@ -547,7 +547,7 @@ internal sealed class KeyboardController
         {
             command.RefreshState();
         }
-        RectangleShape.mvt = false;
+        RectangleShape.ForceRebuild = false;
         Workspace.opm(false);
         Workspace.opk(false);
         Workspace.opi(false);

@@ -88,7 +88,7 @@ sealed class PasteGcodesAction : CommandBase
         // Edit mode is left after the batch runs so the whole paste forms one change.
         ItemCommands.ExitEditMode();
 
-        AppHost.GetViewManager().requestGLContext(true, true);
+        AppHost.GetStorage().ScheduleCleanup(true, true);
 
         MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());
     }

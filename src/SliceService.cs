@@ -58,9 +58,9 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
             watermark = pluginOptions.FPreviewWatermark;
             bg = DrawingHelpers.ParseColor(pluginOptions.FPreviewBgColor);
         }
-        WatermarkPreview = AppHost.GetStorage().PreviewRenderer.Render(1024, 768, true, bg, watermark, null);
-        PlainPreview = AppHost.GetStorage().PreviewRenderer.Render(1024, 768, false, bg, watermark, null);
-        ThumbnailPreview = AppHost.GetStorage().PreviewRenderer.CreateThumbnail();
+        WatermarkPreview = AppHost.GetStorage().Canvas.RenderSnapshot(1024, 768, true, bg, watermark, null);
+        PlainPreview = AppHost.GetStorage().Canvas.RenderSnapshot(1024, 768, false, bg, watermark, null);
+        ThumbnailPreview = AppHost.GetStorage().Canvas.RenderSnapshot(256, 256, false, bg, watermark, null);
         MinimumLayerThickness = Workspace.MinimumLayerThickness();
     }
 

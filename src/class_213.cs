@@ -223,7 +223,7 @@ internal sealed class ModelExportTask : ProjectFileBase
 			try
 			{
 				// 256x256 thumbnail of this model alone on a white background.
-				SKBitmap snapshot = AppHost.GetMainView().Viewport.RenderSnapshot(256, 256, true, SKColors.White, false, idLookup.Stl);
+				SKBitmap snapshot = AppHost.GetStorage().Canvas.RenderSnapshot(256, 256, true, SKColors.White, false, idLookup.Stl);
 				using FileStream stream = new FileStream(PrintJobLoader.GetJobFolder() + "\\qualavik\\" + info.id + "\\snapshot.jpg", FileMode.Create);
 				snapshot.Encode(SKEncodedImageFormat.Png, 100).SaveTo(stream);
 			}
@@ -241,7 +241,7 @@ internal sealed class ModelExportTask : ProjectFileBase
 		try
 		{
 			// Passing null instead of a model renders the whole scene, at 800x600.
-			SKBitmap snapshot = AppHost.GetMainView().Viewport.RenderSnapshot(800, 600, true, SKColors.White, false, null);
+			SKBitmap snapshot = AppHost.GetStorage().Canvas.RenderSnapshot(800, 600, true, SKColors.White, false, null);
 			using FileStream stream = new FileStream(PrintJobLoader.GetJobFolder() + "\\snapshot.jpg", FileMode.Create);
 			snapshot.Encode(SKEncodedImageFormat.Png, 100).SaveTo(stream);
 		}
