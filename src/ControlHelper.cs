@@ -642,14 +642,14 @@ public static class ControlHelper
     public static void SetFloatValue(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
     public static void SetNumericAdvice(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
     public static void DecimalNumericUpDown(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
-    public static void vab(NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
+    public static void vab(this NumericUpDown form, double value) => SetNumericValueFromDouble(form, value);
     public static Bitmap ToBitmap(SKBitmap sk) => ToBitmap2(sk);
     public static Bitmap GetImage(SKBitmap sk) => ToBitmap2(sk);
     public static Bitmap ScaleBitmap(SKBitmap sk) => ToBitmap2(sk);
     public static Bitmap ScaleImage(SKBitmap sk) => ToBitmap2(sk);
     public static Bitmap SKBitmapToBitmap(SKBitmap sk) => ToBitmap2(sk);
     public static Bitmap VToBitmap(SKBitmap sk) => ToBitmap2(sk);
-    public static Bitmap vai(SKBitmap sk) => ToBitmap2(sk);
+    public static Bitmap vai(this SKBitmap sk) => ToBitmap2(sk);
     public static SKBitmap VToSK(Image img, bool extractAlfa) => ImageToSkBitmap(img, extractAlfa);
     public static SKBitmap vag(Image img, bool extractAlfa) => ImageToSkBitmap(img, extractAlfa);
     public static Color ToColor(SKColor a) => ToDrawingColor(a);

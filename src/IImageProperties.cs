@@ -7,11 +7,10 @@ using SkiaSharp;
 /// </summary>
 public interface IImageProperties : IDescribedSettings, IRefreshable, IUiDispatcher
 {
-    void SetControlsEnabled(bool enabled);
+    void SetInfoText(string text);
     void SetOpacityControlsEnabled(bool enabled);
-    void SetFileNameText(string text);
-    void SetSizeText(string text);
-    void SetStatusText(string text);
+    void SetZoomText(string text);
+    void SetOpacityText(string text);
     void SetErrorVisible(bool visible);
     void SetErrorText(string text);
     bool GetAutoFitChecked();
@@ -25,12 +24,10 @@ public interface IImageProperties : IDescribedSettings, IRefreshable, IUiDispatc
     float GetScaleValue();
     void SetScaleValue(float value);
     bool GetPrimaryChecked();
-    void SetPreview(SKBitmap bitmap);
+    void SetImage(SKBitmap bitmap);
     /// <summary>
     /// Only Add methods exist, so handlers stay attached for the lifetime of the view.
     /// </summary>
-    void AddAutoFitChangedHandler(EventHandler handler);
-    void AddZoomChangedHandler(EventHandler handler);
-    void AddOpacityChangedHandler(EventHandler handler);
-    void AddScaleChangedHandler(EventHandler handler);
+    void AddApplyClickHandler(EventHandler handler);
+    void AddValueChangedHandler(EventHandler handler);
 }

@@ -101,6 +101,20 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
         opacityValueLabel.Enabled = a;
     }
 
+    public void SetInfoText(string text) => PreviewInfo = text;
+
+    public void SetZoomText(string text) => SizeText = text;
+
+    public void SetOpacityText(string text) => SliderValueText = text;
+
+    public void SetErrorText(string text) => ErrorText = text;
+
+    public void SetImage(SKBitmap bitmap) => PreviewImage = bitmap;
+
+    public void AddApplyClickHandler(EventHandler handler) => StartClicked += handler;
+
+    public void AddValueChangedHandler(EventHandler handler) => ParameterChanged += handler;
+
     public string PreviewInfo {
         set => infoLabel.Text = value;
     }
@@ -260,7 +274,7 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
         scaleGroup.SuspendLayout();
         scaleNumeric.BeginInit();
         zoomGroup.SuspendLayout();
-        previewPicture.BeginInit();
+        ((System.ComponentModel.ISupportInitialize)previewPicture).BeginInit();
         zoomTrackBar.BeginInit();
         SuspendLayout();
 
@@ -488,7 +502,7 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
         scaleNumeric.EndInit();
         zoomGroup.ResumeLayout(false);
         zoomGroup.PerformLayout();
-        previewPicture.EndInit();
+        ((System.ComponentModel.ISupportInitialize)previewPicture).EndInit();
         zoomTrackBar.EndInit();
         ResumeLayout(false);
     }

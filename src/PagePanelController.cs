@@ -72,8 +72,8 @@ internal sealed class PagePanelController : BaseTool
 					ToolBarRegistry.TransparentViewCommand.Activate();
 				}
 			}
-			SetButtonTitle(ResourceStrings.GetHollowTitle());
-			Panel.SetApplyEnabled(true);
+			SetStatus(ResourceStrings.GetHollowTitle());
+			Panel.SetEnabled(true);
 		});
 	}
 	private void OnBatchChanged(BatchChangedArgs a)
@@ -86,7 +86,7 @@ internal sealed class PagePanelController : BaseTool
 		if (Workspace.GetSliceCache() != null)
 			return;
 		isUpdating = true;
-		Panel.SetApplyEnabled(Workspace.GetSelectedCount() > 0);
+		Panel.SetEnabled(Workspace.GetSelectedCount() > 0);
 		Panel.SetZoomText(Panel.GetZoomValue().ToString() + StringTable.Get(-1394825146));
 		Panel.SetOpacityText(Panel.GetOpacityValue().ToString() + StringTable.Get(-1394825146));
 		Panel.SetOpacityControlsEnabled(Panel.GetAutoFitChecked());
