@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using SkiaSharp;
+
+/// <summary>
+/// DrawHub's debug lines: segments are collected (phn), sent to the GPU in one LineBatch (php) and
+/// drawn over the scene (phq); phm forgets them.
+/// </summary>
+internal sealed class LineBuffer
+{
+	private readonly List<LineSegment2> segments;
+
+	private LineBatch batch = new LineBatch();
+
+	public LineBuffer(int capacity)
+	{
+		segments = new List<LineSegment2>(capacity);
+	}
+
+	public void phn(LineSegment2 segment)
+	{
+		segments.Add(segment);
+	}
+
+	public void phn(Vector33 start, Vector33 end)
+	{
+		segments.Add(new LineSegment2(start, end, SKColors.Blue));
+	}
+
+	public void phm()
+	{
+		segments.Clear();
+	}
+
+	public void php()
+	{
+		batch.UploadVertices(segments);
+	}
+
+	public void phq(Matrix4 transform, RgbaColor color, float width)
+	{
+		batch.Render(transform, color, width);
+	}
+
+	public void ScheduleRelease()
+	{
+		batch.ScheduleRelease();
+		batch = new LineBatch();
+	}
+}
