@@ -353,9 +353,7 @@ internal static class AppHost
         Workspace.Scene = new CommandHistory();
         BitmapCache.InitializeBitmaps();
         ToolBarRegistry.InitializeGroups();
-        // The toolbar is refreshed only after its groups exist and their enabled state is set.
         ToolBarRegistry.UpdateEnabledState();
-        ToolBarRegistry.Main.Refresh();
         // This is the last step because it reads CheckForUpdates from the settings.
         CheckUpdatesInBackground();
     }

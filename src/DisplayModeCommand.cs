@@ -8,7 +8,6 @@ internal sealed class DisplayModeCommand : CommandBase
     {
         base.OnExecute(e);
         this.SetActiveTool(Workspace.ToolKind.THINGI_SEARCH);
-        ToolBarRegistry.Dispatcher.SetAllowUpdate(true);
     }
 
     public DisplayModeCommand() : base(StringTable.Get(-1394792622))

@@ -31,7 +31,6 @@ internal sealed class FocusCommand : CommandBase
 
     public void ToggleFocus(StlModel current)
     {
-        ToolBarRegistry.ToolbarPanel.Switchtooltab(new ExportCompletedEventArgs());
         if (current.isselected())
         {
             if (Workspace.GetVisibleCount() > 1)

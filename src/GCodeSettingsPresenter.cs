@@ -56,7 +56,6 @@ internal sealed class GCodeSettingsPresenter
 
     private void OnHelp(object sender, EventArgs e)
     {
-        ToolBarRegistry.sog.aaco(StringTable.GetString(-1394793297));
     }
 
     private void OnChanged(object sender, EventArgs e)

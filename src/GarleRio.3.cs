@@ -47,8 +47,7 @@ internal static class FileImportExport
                 PrintJobLoader.SetJobFolder(args[1]);
                 PrintJobLoader.SetExportFolder(args[3]);
                 PrintJobLoader.SetEnabledFlag((args.Length == 5) ? true : false);
-                ToolBarRegistry.skp.__n1d6dc2f303009980c948913c(false);
-                ToolBarRegistry.skq.__n1d6dc2f303009980c948913c(false);
+                ToolBarRegistry.ExportToProgramAction.SetVisible(false);
                 return;
             }
             string[] array = args;
@@ -444,10 +443,6 @@ internal static class FileImportExport
             {
                 refreshRequested = false;
                 ToolBarRegistry.OpenFileCommand.OpenFiles(false);
-            }
-            if (ToolBarRegistry.sks.lip)
-            {
-                ToolBarRegistry.sks.ActivateWithArgs(EventArgs.Empty);
             }
             // Consumes the flag set on the export path; the shown failure branches of ExportFile
             // clear it without calling this follow-up.

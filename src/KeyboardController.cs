@@ -171,7 +171,6 @@ internal sealed class KeyboardController
         {
             if (Workspace.ojd == Workspace.ToolKind.Arrange)
             {
-                ToolBarRegistry.snf.ebz();
             }
             else if (Workspace.ojd == Workspace.ToolKind.Move || Workspace.ojd == Workspace.ToolKind.Duplicate)
             {
@@ -179,43 +178,33 @@ internal sealed class KeyboardController
             }
             else if (Workspace.ojd == Workspace.ToolKind.Scale)
             {
-                ToolBarRegistry.sop.rjs();
             }
             else if (Workspace.ojd == Workspace.ToolKind.Mirror)
             {
-                ToolBarRegistry.soq.iuj();
             }
             else if (Workspace.ojd == Workspace.ToolKind.Rotate)
             {
-                ToolBarRegistry.sor.ytm();
             }
             else if (Workspace.ojd == Workspace.ToolKind.Measure)
             {
-                ToolBarRegistry.sos.jkp();
             }
             else if (Workspace.ojd == Workspace.ToolKind.Label)
             {
-                ToolBarRegistry.sot.eoh();
             }
             else if (Workspace.ojd == Workspace.ToolKind.Supports)
             {
-                ToolBarRegistry.snk.vxu();
             }
             else if (Workspace.ojd == Workspace.ToolKind.Cut)
             {
-                ToolBarRegistry.sni.nkq();
             }
             else if (Workspace.ojd == Workspace.ToolKind.Hollow)
             {
-                ToolBarRegistry.sng.ikr();
             }
             else if (Workspace.ojd == Workspace.ToolKind.Holes)
             {
-                ToolBarRegistry.snj.ipu();
             }
             else if (Workspace.ojd == Workspace.ToolKind.Repair)
             {
-                ToolBarRegistry.sna.qip();
             }
             else if (Workspace.ojd == Workspace.ToolKind.Select || Workspace.ojd == Workspace.ToolKind.Lasso)
             {
@@ -292,28 +281,15 @@ internal sealed class KeyboardController
     private void BuildFixedCommandLists()
     {
         List<ICommandItem> list = new List<ICommandItem>();
-        list.Add(ToolBarRegistry.slh);
-        list.Add(ToolBarRegistry.slj);
-        list.Add(ToolBarRegistry.smn);
-        list.Add(ToolBarRegistry.smo);
-        list.Add(ToolBarRegistry.smp);
-        list.Add(ToolBarRegistry.smt);
-        list.Add(ToolBarRegistry.smx);
-        list.Add(ToolBarRegistry.smw);
-        list.Add(ToolBarRegistry.smy);
-        list.Add(ToolBarRegistry.smz);
-        list.Add(ToolBarRegistry.sms);
-        list.Add(ToolBarRegistry.sld);
+        list.Add(ToolBarRegistry.PartInfoTool);
+        list.Add(ToolBarRegistry.FocusCommand);
+        list.Add(ToolBarRegistry.NestingCommand);
+        list.Add(ToolBarRegistry.OrientToFaceTool);
         this.mainWindow.SetLayers(list);
         List<ICommandItem> list2 = new List<ICommandItem>();
-        list2.Add(ToolBarRegistry.sli);
-        list2.Add(ToolBarRegistry.sld);
-        list2.Add(ToolBarRegistry.sle);
+        list2.Add(ToolBarRegistry.DeleteSupportCommand);
         this.mainWindow.AddLayers(list2);
         List<ICommandItem> list3 = new List<ICommandItem>();
-        list3.Add(ToolBarRegistry.spo);
-        list3.Add(ToolBarRegistry.spp);
-        list3.Add(ToolBarRegistry.spq);
         this.mainWindow.RemoveLayers(list3);
     }
     private void ApplyShortcuts()

@@ -540,7 +540,6 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             Workspace.onr(printProfile.PId);
 
-            ToolBarRegistry.sny.__n4cdb907c5a85a67d814ed9ed(new EventArgs());
 
 
         }

@@ -31,9 +31,9 @@ internal sealed class MagicsThinSupportImporter : CommandBase {
             SupportFilesSuffix = ssttngs.SupportFilesSuffix;
             HasSettings = true;
 
-            // The view is refreshed only after all three fields are set, so it sees the new
-            // thickness and suffix together.
-            ToolBarRegistry.Instance.RefreshGLView();
+            // The files are opened only after all three fields are set, so the import sees the
+            // new thickness and suffix together.
+            ToolBarRegistry.OpenFileCommand.OpenFiles(true);
         }
     }
 }

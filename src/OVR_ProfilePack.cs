@@ -377,7 +377,6 @@ public sealed class IQueueItem
     }
     public void ActivateItem()
     {
-        ToolBarRegistry.Instance.SetVisible(false);
         Annotation annotation = Workspace.Supports.FirstOrDefault(p => p.GetExportId().Equals(GetUniqueId()));
         if (annotation != null)
         {

@@ -61,7 +61,7 @@ sealed class OpenFileCommand: CommandBase
                 FileImportExport.ResetDocument();
             }
             string[] resultFiles = AppHost.Diagnostics.GetFileNames();
-            if (ToolBarRegistry.localSettings.experimental)
+            if (ToolBarRegistry.MagicsThinSupportImporter.HasSettings)
             {
                 // Files whose path contains oxCode are imported after all the others, each group
                 // keeping the dialog's order.
@@ -69,7 +69,7 @@ sealed class OpenFileCommand: CommandBase
                 List<string> importMeshes_oxtf = new List<string>();
                 foreach (string impMesh in resultFiles)
                 {
-                    if (impMesh.Contains(ToolBarRegistry.localSettings.oxCode))
+                    if (impMesh.Contains(ToolBarRegistry.MagicsThinSupportImporter.SupportFilesSuffix))
                     {
                         importMeshes_oxtf.Add(impMesh);
                     }
@@ -87,7 +87,7 @@ sealed class OpenFileCommand: CommandBase
                     FileImportExport.ImportFile(file, false, false);
                 }
                 // Clearing the flag limits this split import to a single Open.
-                ToolBarRegistry.localSettings.experimental = false;
+                ToolBarRegistry.MagicsThinSupportImporter.HasSettings = false;
                 return;
             }
 

@@ -23,7 +23,6 @@ internal sealed class PanelController : BaseTool
 
 	private void OnToolButtonClick(object sender, EventArgs e)
 	{
-		ToolBarRegistry.sms.Activate();
 	}
 
 	private void OnStartClick(object sender, EventArgs e)

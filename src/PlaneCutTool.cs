@@ -142,7 +142,7 @@ internal sealed class PlaneCutTool : BaseTool
 
 	private void OnSTLListChange(PointsChangedEvent a)
 	{
-		ToolBarRegistry.Current.RaiseChanged(EventArgs.Empty);
+		ToolBarRegistry.RaiseChanged();
 		CreateCutPlane(a.Stl, a.Position);
 		UpdateState();
 	}
@@ -200,7 +200,7 @@ internal sealed class PlaneCutTool : BaseTool
 	{
 		AppHost.GetStorage().Canvas.ClearPreview(true);
 		AppHost.GetStorage().Canvas.ActiveGumballTarget = null;
-		ToolBarRegistry.Current.RaiseChanged(EventArgs.Empty);
+		ToolBarRegistry.RaiseChanged();
 	}
 
 	public override void Dispose()

@@ -55,7 +55,6 @@ internal sealed class SelectionState
             current.__n9565349c8da24849ed2a55bb();
         }
         annotation.OnActivate(0u);
-        ToolBarRegistry.spp.__n4cdb907c5a85a67d814ed9ed(EventArgs.Empty);
     }
 
     private bool IsMatch(Annotation annotation)

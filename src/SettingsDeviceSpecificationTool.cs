@@ -15,7 +15,6 @@ internal sealed class SettingsDeviceSpecificationTool : CommandBase
         base.OnExecute(a);
         // These run after base.OnLoad, so whatever base loading sets comes first.
         SetActiveTool((Workspace.ToolKind)21);
-        ToolBarRegistry.Instance.SetCollapsed(true);
     }
 
 }

@@ -118,7 +118,7 @@ public sealed class SupportOverlay : IDisposable
                 return false;
             }
         }
-        return ToolBarRegistry.smj.__n02eee556930c44abe77176db() && ToolBarRegistry.smi.__n02eee556930c44abe77176db();
+        return ToolBarRegistry.ShowIslandsCommand.IsVisible() && ToolBarRegistry.CriticalMinimaToggle.IsVisible();
     }
 
     /// <summary>
@@ -274,7 +274,7 @@ public sealed class SupportOverlay : IDisposable
         // ShowAllSupports alone, with neither cups nor islands toggled, does not start a new
         // calculation.
         if (this.ShowAllSupports && !Workspace.onv().ShowCups && !Workspace.onv().ShowIslands) return;
-        if (!ToolBarRegistry.smj.__n02eee556930c44abe77176db() || !ToolBarRegistry.smi.__n02eee556930c44abe77176db()) return;
+        if (!ToolBarRegistry.ShowIslandsCommand.IsVisible() || !ToolBarRegistry.CriticalMinimaToggle.IsVisible()) return;
         // A running build is not restarted directly. The builder is signalled and redo is flagged,
         // and OvChanged then starts a fresh run instead of applying the old result.
         if (this.IsBuilding)

@@ -97,10 +97,6 @@ internal sealed class ViewRenderProgram : ShaderProgram2
                 AppHost.GetClock().SetUniform(uniformLocations[StringTable.GetString(-1394758215)], Workspace.GetDefaultCriticalAngle() + 30f);
         }
 
-        // While playback is inactive nothing is sent, so the shader keeps the last frame count set
-        // on this program.
-        if (uniformLocations[StringTable.GetString(-1394758269)] != -1 && ToolBarRegistry.PlaybackItem.IsActive())
-            AppHost.GetClock().SetUniform(uniformLocations[StringTable.GetString(-1394758269)], ServiceRegistry.GetFrameCount());
         // The first component is 0 while the preview shows and -1 otherwise.
         if (Workspace.isShowingPreview)
             AppHost.GetClock().SetUniformVector4(uniformLocations[StringTable.GetString(-1394758375)], 0f, 0f, 0f, 1f);

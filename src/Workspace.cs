@@ -521,7 +521,6 @@ public static partial class Workspace
     {
         AppHost.GetStorage().Canvas.ClearPicks();
         AppHost.GetStorage().Canvas.SelectedTriangles.Clear();
-        ToolBarRegistry.PopupButton.Close();
         if (kind == PrintStageCurrent)
         {
             kind = ToolKind.None;
@@ -570,7 +569,6 @@ public static partial class Workspace
                 SelectedParts.Clear();
             }
             ApplyStageState(true);
-            ToolBarRegistry.PlacementButton.Close();
             // PopScene runs only when returning to no tool. Switching straight from Split or Merge
             // to another tool keeps the pushed history.
             if (savedScene != null)
@@ -584,7 +582,6 @@ public static partial class Workspace
             ApplyStageState(false);
             if (DefaultViewStyle == ViewStyle.Layers)
             {
-                ToolBarRegistry.LayerViewButton.Close();
             }
             if (kind == ToolKind.SupportPaint || kind == ToolKind.SupportErase || kind == ToolKind.SupportEdit || kind == ToolKind.SupportRemove || kind == ToolKind.SupportManual || kind == ToolKind.SupportAuto || kind == ToolKind.SupportIslands || kind == ToolKind.SupportRaft || kind == ToolKind.SupportTips)
             {
@@ -599,154 +596,103 @@ public static partial class Workspace
             if (kind == ToolKind.SupportAuto)
             {
                 hint = ResourceStrings.SupportAutoHint();
-                ToolBarRegistry.SupportAutoButton.SetEnabled(true);
-                ToolBarRegistry.SupportAutoButton.SetChecked(true);
             }
             else if (kind == ToolKind.SupportIslands)
             {
                 hint = ResourceStrings.SupportIslandsHint();
-                ToolBarRegistry.SupportIslandsButton.SetEnabled(true);
-                ToolBarRegistry.SupportIslandsButton.SetChecked(true);
             }
             else if (kind == ToolKind.SupportRemove)
             {
                 hint = ResourceStrings.SupportRemoveHint();
-                ToolBarRegistry.SupportRemoveButton.SetEnabled(true);
-                ToolBarRegistry.SupportRemoveButton.SetChecked(true);
             }
             else if (kind == ToolKind.LayFlat)
             {
-                ToolBarRegistry.PlacementButton.Close();
                 hint = ResourceStrings.LayFlatHint();
-                ToolBarRegistry.LayFlatButton.SetEnabled(true);
-                ToolBarRegistry.LayFlatButton.SetChecked(true);
             }
             else if (kind == ToolKind.SupportManual)
             {
                 hint = ResourceStrings.SupportManualHint();
-                ToolBarRegistry.SupportManualButton.SetEnabled(true);
-                ToolBarRegistry.SupportManualButton.SetChecked(true);
             }
             else if (kind == ToolKind.Move)
             {
                 hint = ResourceStrings.MoveHint();
-                ToolBarRegistry.MoveButton.SetEnabled(true);
-                ToolBarRegistry.MoveButton.SetChecked(true);
             }
             else if (kind == ToolKind.Rotate)
             {
                 hint = ResourceStrings.RotateHint();
-                ToolBarRegistry.RotateButton.SetEnabled(true);
-                ToolBarRegistry.RotateButton.SetChecked(true);
             }
             else if (kind == ToolKind.Scale)
             {
                 hint = ResourceStrings.ScaleHint();
-                ToolBarRegistry.ScaleButton.SetEnabled(true);
-                ToolBarRegistry.ScaleButton.SetChecked(true);
             }
             else if (kind == ToolKind.Mirror)
             {
                 hint = ResourceStrings.MirrorHint();
-                ToolBarRegistry.MirrorButton.SetEnabled(true);
-                ToolBarRegistry.MirrorButton.SetChecked(true);
             }
             else if (kind == ToolKind.Arrange)
             {
                 hint = ResourceStrings.ArrangeHint();
-                ToolBarRegistry.ArrangeButton.SetEnabled(true);
-                ToolBarRegistry.ArrangeButton.SetChecked(true);
             }
             else if (kind == ToolKind.Duplicate)
             {
                 hint = ResourceStrings.DuplicateHint();
-                ToolBarRegistry.DuplicateButton.SetEnabled(true);
-                ToolBarRegistry.DuplicateButton.SetChecked(true);
             }
             else if (kind == ToolKind.Measure)
             {
                 hint = ResourceStrings.MeasureHint();
-                ToolBarRegistry.MeasureButton.SetEnabled(true);
-                ToolBarRegistry.MeasureButton.SetChecked(true);
             }
             else if (kind == ToolKind.SupportEdit)
             {
                 hint = ResourceStrings.SupportEditHint();
-                ToolBarRegistry.SupportEditButton.SetEnabled(true);
-                ToolBarRegistry.SupportEditButton.SetChecked(true);
             }
             else if (kind == ToolKind.SupportTips)
             {
                 hint = ResourceStrings.SupportTipsHint();
-                ToolBarRegistry.SupportTipsButton.SetEnabled(true);
-                ToolBarRegistry.SupportTipsButton.SetChecked(true);
             }
             else if (kind == ToolKind.SupportRaft)
             {
                 hint = ResourceStrings.SupportRaftHint();
-                ToolBarRegistry.SupportRaftButton.SetEnabled(true);
-                ToolBarRegistry.SupportRaftButton.SetChecked(true);
             }
             else if (kind == ToolKind.Hollow)
             {
                 hint = ResourceStrings.HollowHint();
-                ToolBarRegistry.HollowButton.SetEnabled(true);
-                ToolBarRegistry.HollowButton.SetChecked(true);
             }
             else if (kind == ToolKind.Drill)
             {
                 hint = ResourceStrings.DrillHint();
-                ToolBarRegistry.DrillButton.SetEnabled(true);
-                ToolBarRegistry.DrillButton.SetChecked(true);
             }
             else if (kind == ToolKind.Cut)
             {
                 hint = ResourceStrings.CutHint();
-                ToolBarRegistry.CutButton.SetEnabled(true);
-                ToolBarRegistry.CutButton.SetChecked(true);
             }
             else if (kind == ToolKind.Label)
             {
                 hint = ResourceStrings.LabelHint();
-                ToolBarRegistry.LabelButton.SetEnabled(true);
-                ToolBarRegistry.LabelButton.SetChecked(true);
             }
             else if (kind == ToolKind.SupportPaint)
             {
                 hint = ResourceStrings.SupportPaintHint();
-                ToolBarRegistry.SupportPaintButton.SetEnabled(true);
-                ToolBarRegistry.SupportPaintButton.SetChecked(true);
             }
             else if (kind == ToolKind.SupportErase)
             {
                 // SupportErase shows the paint hint.
                 hint = ResourceStrings.SupportPaintHint();
-                ToolBarRegistry.SupportEraseButton.SetEnabled(true);
-                ToolBarRegistry.SupportEraseButton.SetChecked(true);
             }
             else if (kind == ToolKind.Repair)
             {
                 hint = ResourceStrings.RepairHint();
-                ToolBarRegistry.RepairButton.SetEnabled(true);
-                ToolBarRegistry.RepairButton.SetChecked(true);
             }
             else if (kind == ToolKind.Simplify)
             {
                 hint = ResourceStrings.SimplifyHint();
-                ToolBarRegistry.SimplifyButton.SetEnabled(true);
-                ToolBarRegistry.SimplifyButton.SetChecked(true);
             }
             else if (kind == ToolKind.Smooth)
             {
                 hint = ResourceStrings.SmoothHint();
-                ToolBarRegistry.SmoothButton.SetEnabled(true);
-                ToolBarRegistry.SmoothButton.SetChecked(true);
             }
             else if (kind == ToolKind.Orient)
             {
                 hint = ResourceStrings.OrientHint();
-                ToolBarRegistry.OrientButton.SetEnabled(true);
-                ToolBarRegistry.OrientButton.SetChecked(true);
             }
             else if (kind == ToolKind.Split)
             {
@@ -792,14 +738,12 @@ public static partial class Workspace
         {
             item.SetEnabled(enabled);
         }
-        ToolBarRegistry.SettingsButton.SetEnabled(true);
+        ToolBarRegistry.ConfigurationPanelCommand.SetEnabled(true);
         foreach (CommandBase item in ToolBarRegistry.ViewToolBarGroup.GetCommands())
         {
             item.SetEnabled(enabled);
         }
         Scene.UpdateHistoryState();
-        ToolBarRegistry.HelpButton.SetEnabled(true);
-        ToolBarRegistry.PopupButton.SetEnabled(true);
         foreach (CommandBase item in ToolBarRegistry.ModelToolBarGroup.GetCommands())
         {
             item.SetEnabled(enabled);

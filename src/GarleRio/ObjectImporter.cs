@@ -381,7 +381,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		Timer.Stop();
 		if (Workspace.onv().SelectImportedObject)
 		{
-			ToolBarRegistry.slk.mki(ImportedObjects);
+			ToolBarRegistry.ZBleedClearAction.ResetZBleedCorrection(ImportedObjects);
 		}
 		else
 		{
@@ -527,7 +527,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 
 	public virtual void MergeIntoExisting(StlModel stl)
 	{
-		List<Guid> targetIds = ToolBarRegistry.skk.vcx;
+		List<Guid> targetIds = new List<Guid>();
 		StlModel existing = null;
 		// A single selected target is matched by id; otherwise the first model with the same name
 		// is replaced.
