@@ -176,7 +176,7 @@ internal sealed class BuildPlateScene
 			float outerY = halfY + margin;
 			float z = 0.02f;
 			// In flat mode the grid lies at z = 0.
-			if (FlagChecks.IsFlatMode(Workspace.CurrentGumballMode))
+			if (FlagChecks.IsUsable(Workspace.CurrentGumballMode))
 			{
 				z = 0f;
 			}

@@ -132,15 +132,15 @@ internal sealed class TileShape : BitmapTexture
         // The CullFace calls bracket only the quad; a negative width or height reverses its
         // winding.
         AppHost.GetClock().Disable(Capability.CullFace);
-        SetRepeat(repeat);
+        Bind(repeat);
         Vector33 position = new Vector33(0f, 0f, z);
         if (Workspace.isShowingTools)
         {
-            TexturedQuad.vis(position, num5 * num2, num4 * num3, Vector33.dje_zXUKS48KR_ejd, GetTag());
+            TexturedQuad.DrawSharedWithFonts(position, num5 * num2, num4 * num3, Vector33.dje_zXUKS48KR_ejd, GetTag());
         }
         else
         {
-            TexturedQuad.vir(position, num5 * num2, num4 * num3, Vector33.dje_zXUKS48KR_ejd);
+            TexturedQuad.DrawShared(position, num5 * num2, num4 * num3, Vector33.dje_zXUKS48KR_ejd);
         }
 
         Unbind();

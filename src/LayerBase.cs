@@ -387,7 +387,7 @@ internal abstract class ExporterBase : Annotation
 
         if (GetIsCancelled())
         {
-            AppHost.GetClock().ShowWarning(Capability.Warning_pixel_size);
+            AppHost.GetClock().Disable(Capability.Blend);
         }
     }
 

@@ -79,7 +79,7 @@ sealed class OffscreenFramebuffer : IDisposable
         AppHost.GetClock().BlendFunc(BlendingFactor.One, BlendingFactor.One);
         // Point mode rasterizes every vertex, and culling is off, so no face is dropped from the
         // extent.
-        AppHost.GetClock().PolygonMode(MaterialFace.FrontAndBack, PolygonRasterMode.Point);
+        AppHost.GetClock().PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Point);
 
         ServiceRegistry.GetTimers().Bind();
         // A location of -1 marks a uniform the program does not use, so the write is skipped.
@@ -102,7 +102,7 @@ sealed class OffscreenFramebuffer : IDisposable
         // Clear obeys the scissor but not the viewport; the scissor keeps each clear from wiping
         // the other pixels.
         AppHost.GetClock().Scissor(0, 0, 1, 1);
-        AppHost.GetClock().SetState(BlendEquationMode.Min);
+        AppHost.GetClock().SetState(BlendEquation.Min);
         // +Infinity is the identity for Min, so the first fragment always replaces the cleared
         // value.
         AppHost.GetClock().ClearColor(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity, 0f);
@@ -113,7 +113,7 @@ sealed class OffscreenFramebuffer : IDisposable
 
         AppHost.GetClock().Viewport(1, 0, 1, 1);
         AppHost.GetClock().Scissor(1, 0, 1, 1);
-        AppHost.GetClock().SetState(BlendEquationMode.Max);
+        AppHost.GetClock().SetState(BlendEquation.Max);
         // -Infinity is the identity for Max.
         AppHost.GetClock().ClearColor(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity, 0f);
         AppHost.GetClock().Clear(ClearMask.ColorBufferBit);
@@ -123,7 +123,7 @@ sealed class OffscreenFramebuffer : IDisposable
 
         AppHost.GetClock().Viewport(2, 0, 1, 1);
         AppHost.GetClock().Scissor(2, 0, 1, 1);
-        AppHost.GetClock().SetState(BlendEquationMode.Min);
+        AppHost.GetClock().SetState(BlendEquation.Min);
         AppHost.GetClock().ClearColor(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity, 0f);
         AppHost.GetClock().Clear(ClearMask.ColorBufferBit);
         foreach (AttachableBase child in Model.GetChildren())
@@ -139,7 +139,7 @@ sealed class OffscreenFramebuffer : IDisposable
 
         AppHost.GetClock().Viewport(3, 0, 1, 1);
         AppHost.GetClock().Scissor(3, 0, 1, 1);
-        AppHost.GetClock().SetState(BlendEquationMode.Max);
+        AppHost.GetClock().SetState(BlendEquation.Max);
         AppHost.GetClock().ClearColor(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity, 0f);
         AppHost.GetClock().Clear(ClearMask.ColorBufferBit);
         foreach (AttachableBase child in Model.GetChildren())
@@ -162,10 +162,10 @@ sealed class OffscreenFramebuffer : IDisposable
         Vector33 outMax2 = new Vector33(viewport[12], viewport[13], viewport[14]);
 
         // Restores the state changed above before the default framebuffer is bound again.
-        AppHost.GetClock().PolygonMode(MaterialFace.FrontAndBack, PolygonRasterMode.Fill);
+        AppHost.GetClock().PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
         AppHost.GetClock().Disable(Capability.ScissorTest);
         AppHost.GetClock().DisableCapability(0);
-        AppHost.GetClock().SetState(BlendEquationMode.FuncAdd);
+        AppHost.GetClock().SetState(BlendEquation.FuncAdd);
         AppHost.GetClock().Disable(Capability.Blend);
         AppHost.GetClock().Enable(Capability.CullFace);
         AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, 0);

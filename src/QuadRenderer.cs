@@ -15,7 +15,7 @@ sealed class QuadRenderer : ManagedHandleBase
         // A value of -1 means nothing has been uploaded yet.
         if (this.PrimaryHandle == -1) return;
         AppHost.GetClock().SetMode(this.PrimaryHandle);
-        AppHost.GetClock().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
+        AppHost.GetClock().DrawArrays(DrawMode.Lines, 0, this.SpareHandle);
         AppHost.GetClock().SetMode(0);
     }
 
@@ -28,7 +28,7 @@ sealed class QuadRenderer : ManagedHandleBase
         // ApplyFade is always paired with Unbind after drawing.
         ServiceRegistry.GetNetwork().ApplyFade(a, d, false);
         AppHost.GetClock().SetMode(this.PrimaryHandle);
-        AppHost.GetClock().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
+        AppHost.GetClock().DrawArrays(DrawMode.Lines, 0, this.SpareHandle);
         AppHost.GetClock().SetMode(0);
         ServiceRegistry.GetNetwork().Unbind();
     }
@@ -40,7 +40,7 @@ sealed class QuadRenderer : ManagedHandleBase
         Matrix4 lmatrix = Matrix4.CreateScale(d, e, 1f) * Mate.AxisRotation(Vector33.UnitZ, o, Vector33.Empty2) * Matrix4.CreateTranslation(a);
         ServiceRegistry.GetNetwork().ApplyFade(lmatrix, t, false);
         AppHost.GetClock().SetMode(this.PrimaryHandle);
-        AppHost.GetClock().DrawArrays(GlPrimitiveType.Lines, 0, this.SpareHandle);
+        AppHost.GetClock().DrawArrays(DrawMode.Lines, 0, this.SpareHandle);
         AppHost.GetClock().SetMode(0);
         ServiceRegistry.GetNetwork().Unbind();
     }
@@ -56,19 +56,19 @@ sealed class QuadRenderer : ManagedHandleBase
         AppHost.GetClock().SetMode(PrimaryHandle);
         SecondaryHandle = AppHost.GetClock().GetStatus();
         TertiaryHandle = AppHost.GetClock().GetStatus();
-        AppHost.GetClock().BindBuffer(GlBufferTarget.ArrayBuffer, SecondaryHandle);
-        AppHost.GetClock().BufferData<Vector33>(GlBufferTarget.ArrayBuffer, new IntPtr(a.Length * Vector33.SizeInBytes), a, GlBufferUsage.StaticDraw);
+        AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, SecondaryHandle);
+        AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(a.Length * Vector33.SizeInBytes), a, BufferUsage.StaticDraw);
         // Attribute 0 holds positions and attribute 1 holds colours, with three floats per vertex
         // each.
-        AppHost.GetClock().DrawElements(0, 3, GlVertexAttribType.Float, false, Vector33.SizeInBytes, 0);
+        AppHost.GetClock().DrawElements(0, 3, ComponentType.Float, false, Vector33.SizeInBytes, 0);
         AppHost.GetClock().EnableVertexAttribArray(0);
-        AppHost.GetClock().BindBuffer(GlBufferTarget.ArrayBuffer, TertiaryHandle);
-        AppHost.GetClock().BufferData<Vector33>(GlBufferTarget.ArrayBuffer, new IntPtr(d.Length * Vector33.SizeInBytes), d, GlBufferUsage.StaticDraw);
-        AppHost.GetClock().DrawElements(1, 3, GlVertexAttribType.Float, false, Vector33.SizeInBytes, 0);
+        AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, TertiaryHandle);
+        AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(d.Length * Vector33.SizeInBytes), d, BufferUsage.StaticDraw);
+        AppHost.GetClock().DrawElements(1, 3, ComponentType.Float, false, Vector33.SizeInBytes, 0);
         AppHost.GetClock().EnableVertexAttribArray(1);
         // Unbinding here stops later buffer calls from altering this vertex array.
         AppHost.GetClock().SetMode(0);
-        AppHost.GetClock().BindBuffer(GlBufferTarget.ArrayBuffer, 0);
+        AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);
     }
 
     public void UploadSprites(List<LineSegment2> a)

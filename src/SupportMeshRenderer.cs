@@ -13,7 +13,7 @@ internal sealed class SupportMeshRenderer : ManagedHandleBase
 		ServiceRegistry.GetParticles().Apply(transform);
 		AppHost.GetClock().SetMode(PrimaryHandle);
 		// SpareHandle holds the vertex count set in UploadBuffers, four per box.
-		AppHost.GetClock().DrawArrays(PrimitiveMode.Quads, 0, SpareHandle);
+		AppHost.GetClock().DrawArrays(DrawMode.Quads, 0, SpareHandle);
 		AppHost.GetClock().SetMode(0);
 		ServiceRegistry.GetParticles().Unbind();
 	}
@@ -22,7 +22,7 @@ internal sealed class SupportMeshRenderer : ManagedHandleBase
 	/// Each box becomes one flat quad at height z, corners counter-clockwise from Min; normals must
 	/// hold at least four entries per box or indexing throws.
 	/// </summary>
-	public void BuildQuads(List<BoundingBox> boxes, List<PackedNormal> normals, float z)
+	public void BuildQuads(List<BoundingBox> boxes, List<Vector4> normals, float z)
 	{
 		Vector33[] vertices = new Vector33[boxes.Count * 4];
 		Vector33[] normalArray = new Vector33[boxes.Count * 4];
@@ -37,7 +37,7 @@ internal sealed class SupportMeshRenderer : ManagedHandleBase
 		}
 		for (int i = 0; i < normalArray.Length; i++)
 		{
-			normalArray[i] = normals[i].ToVector();
+			normalArray[i] = normals[i].Xyz();
 		}
 		UploadBuffers(vertices, normalArray);
 	}
@@ -55,17 +55,17 @@ internal sealed class SupportMeshRenderer : ManagedHandleBase
 		AppHost.GetClock().SetMode(PrimaryHandle);
 		SecondaryHandle = AppHost.GetClock().GetStatus();
 		TertiaryHandle = AppHost.GetClock().GetStatus();
-		AppHost.GetClock().BindBuffer(BufferTargetKind.ArrayBuffer, SecondaryHandle);
-		AppHost.GetClock().BufferData<Vector33>(BufferTargetKind.ArrayBuffer, new IntPtr(vertices.Length * Vector33.SizeInBytes), vertices, BufferUsageKind.StaticDraw);
+		AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, SecondaryHandle);
+		AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(vertices.Length * Vector33.SizeInBytes), vertices, BufferUsage.StaticDraw);
 		// Attribute 0 takes three floats per vertex position; attribute 1 below takes normalised
 		// normals.
-		AppHost.GetClock().DrawElements(0, 3, ValueKind.Float, false, Vector33.SizeInBytes, 0);
+		AppHost.GetClock().DrawElements(0, 3, ComponentType.Float, false, Vector33.SizeInBytes, 0);
 		AppHost.GetClock().EnableVertexAttribArray(0);
-		AppHost.GetClock().BindBuffer(BufferTargetKind.ArrayBuffer, TertiaryHandle);
-		AppHost.GetClock().BufferData<Vector33>(BufferTargetKind.ArrayBuffer, new IntPtr(normals.Length * Vector33.SizeInBytes), normals, BufferUsageKind.StaticDraw);
-		AppHost.GetClock().DrawElements(1, 3, ValueKind.Float, true, Vector33.SizeInBytes, 0);
+		AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, TertiaryHandle);
+		AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(normals.Length * Vector33.SizeInBytes), normals, BufferUsage.StaticDraw);
+		AppHost.GetClock().DrawElements(1, 3, ComponentType.Float, true, Vector33.SizeInBytes, 0);
 		AppHost.GetClock().EnableVertexAttribArray(1);
 		AppHost.GetClock().SetMode(0);
-		AppHost.GetClock().BindBuffer(BufferTargetKind.ArrayBuffer, 0);
+		AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);
 	}
 }

@@ -215,20 +215,20 @@ public sealed class VertexBatch : ManagedHandleBase
         AppHost.GetClock().SetMode(PrimaryHandle);
         SecondaryHandle = AppHost.GetClock().GetStatus();
         TertiaryHandle = AppHost.GetClock().GetStatus();
-        AppHost.GetClock().BindBuffer(mi.ArrayBuffer, SecondaryHandle);
-        AppHost.GetClock().BufferData<Vector33>(mi.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, iv.StreamDraw);
+        AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, SecondaryHandle);
+        AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, BufferUsage.StreamDraw);
         // Attribute 0 takes positions: three floats per vertex, tightly packed.
-        AppHost.GetClock().DrawElements(0, 3, ig.Float, false, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
+        AppHost.GetClock().DrawElements(0, 3, ComponentType.Float, false, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
         AppHost.GetClock().EnableVertexAttribArray(0);
-        AppHost.GetClock().BindBuffer(mi.ArrayBuffer, TertiaryHandle);
-        AppHost.GetClock().BufferData<Vector33>(mi.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, iv.StreamDraw);
+        AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, TertiaryHandle);
+        AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, BufferUsage.StreamDraw);
         // Attribute 1 takes normals and is passed true for normalization.
-        AppHost.GetClock().DrawElements(1, 3, ig.Float, true, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
+        AppHost.GetClock().DrawElements(1, 3, ComponentType.Float, true, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
         AppHost.GetClock().EnableVertexAttribArray(1);
         // The vertex array and array buffer are unbound so later calls elsewhere do not change
         // this batch's state.
         AppHost.GetClock().SetMode(0);
-        AppHost.GetClock().BindBuffer(mi.ArrayBuffer, 0);
+        AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);
     }
     public void Draw(Matrix4 matrix, dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd color)
     {
@@ -244,11 +244,11 @@ public sealed class VertexBatch : ManagedHandleBase
         // Buffer data is only resent after a change, once per change rather than once per frame.
         if (dirty)
         {
-            AppHost.GetClock().BindBuffer(mi.ArrayBuffer, SecondaryHandle);
-            AppHost.GetClock().BufferData<Vector33>(mi.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, iv.StreamDraw);
-            AppHost.GetClock().BindBuffer(mi.ArrayBuffer, TertiaryHandle);
-            AppHost.GetClock().BufferData<Vector33>(mi.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, iv.StreamDraw);
-            AppHost.GetClock().BindBuffer(mi.ArrayBuffer, 0);
+            AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, SecondaryHandle);
+            AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, BufferUsage.StreamDraw);
+            AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, TertiaryHandle);
+            AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, BufferUsage.StreamDraw);
+            AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);
             dirty = false;
         }
         // Workspace.oiv picks the fonts shader with the id base; otherwise resources draws with
@@ -262,7 +262,7 @@ public sealed class VertexBatch : ManagedHandleBase
             ServiceRegistry.GetResources().Apply(matrix, color);
         }
         AppHost.GetClock().SetMode(PrimaryHandle);
-        AppHost.GetClock().DrawArrays(mg.Triangles, 0, SpareHandle);
+        AppHost.GetClock().DrawArrays(DrawMode.Triangles, 0, SpareHandle);
         AppHost.GetClock().SetMode(0);
         if (Workspace.oiv)
         {
