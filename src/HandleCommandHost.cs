@@ -61,28 +61,16 @@ sealed class HandleCommandHost : CommandBase {
                     var point = hit.Value;
                     var normal = triangle.Normal();
                     if (Workspace.ActiveTool == Workspace.ToolKind.Measure) {
-                        ToolBarRegistry.MeasureTool.Pick(model, point, normal);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Sculpt) {
-                        ToolBarRegistry.SculptTool.Pick(model, point, normal);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Paint || Workspace.ActiveTool == Workspace.ToolKind.PaintChildren
                         || Workspace.ActiveTool == Workspace.ToolKind.Fill || Workspace.ActiveTool == Workspace.ToolKind.Brush) {
                         MessageBus.GetInstance().Publish<PointsChangedEvent>(new PointsChangedEvent(model, point, normal, triangle.ShellIndex()));
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Orient) {
-                        ToolBarRegistry.OrientTool.Pick(model, point, normal);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Pivot) {
-                        ToolBarRegistry.PivotTool.Pick(model, point, normal);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Distance) {
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
-                        // Distance, angle, bridge and align are two-point tools. The second input
-                        // added completes the tool.
-                        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 2) {
-                            ToolBarRegistry.DistanceTool.Complete();
-                        }
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Angle) {
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
-                        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 2) {
-                            ToolBarRegistry.AngleTool.Complete();
-                        }
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Bridge) {
                         // Bridge points must lie on a single model. A point on a different model
                         // discards the earlier inputs and starts over. Bridge inputs carry a zero
@@ -91,13 +79,8 @@ sealed class HandleCommandHost : CommandBase {
                             AppHost.GetStorage().Canvas.ClearPicks();
                         }
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, Vector33.Zero, true, default(SKColor?), 12f, null, null)), false);
-                        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 2) {
-                            ToolBarRegistry.BridgeTool.Complete();
-                        }
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.LayFlat) {
-                        ToolBarRegistry.LayFlatTool.Apply(model, normal);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Drill) {
-                        ToolBarRegistry.DrillTool.Pick(model, point, normal);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Marker) {
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Connector && model.Supports != null) {
@@ -125,9 +108,6 @@ sealed class HandleCommandHost : CommandBase {
                             AppHost.GetStorage().Canvas.ClearPicks();
                         }
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
-                        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 2) {
-                            ToolBarRegistry.AlignTool.Complete();
-                        }
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.FaceSelect) {
                         var batch = new ActionBatch();
                         // The face selection belongs to one model. Picking a face on another model
@@ -168,9 +148,6 @@ sealed class HandleCommandHost : CommandBase {
                                     AppHost.GetStorage().Canvas.ClearPicks();
                                 }
                                 Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, meshHit.Value, Vector33.Zero, false, default(SKColor?), 12f, null, mesh)), false);
-                                if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() == 2) {
-                                    ToolBarRegistry.BridgeTool.Complete();
-                                }
                             }
                         }
                     }
@@ -238,8 +215,7 @@ sealed class HandleCommandHost : CommandBase {
                         }
                     }
 
-                    // With no tool active, a left click on a part shows its part info (PartInfoTool)
-                    // and one on a support raises SupportClick.
+                    // With no tool active, a left click on a part shows its part info (PartInfoTool).
                     if (button == MouseButton.Left && AppHost.GetPrinters() == null) {
                         ToolBarRegistry.PartInfoTool.ActivateWithArgs(new EventArgs());
                         return;
@@ -253,7 +229,6 @@ sealed class HandleCommandHost : CommandBase {
                     }
 
                     if (button == MouseButton.Left && AppHost.GetPrinters() == null) {
-                        ToolBarRegistry.SupportClick.Raise(new EventArgs());
                         return;
                     }
                 } else return;
