@@ -170,7 +170,7 @@ internal sealed class FramebufferRenderer : IDisposable
                 AppHost.GetClock().DeleteRenderbuffer(ResolveRenderbufferId);
             }
 
-            if (Workspace.GetSettings().AntiAliasingInterface != AntiAliasingInterface.NoMsaa)
+            if (Workspace.GetSettings().AntiAliasingInterface != MiteZa.fsettings.AntiAliasing.off)
             {
                 AppHost.GetClock().Enable(Capability.Multisample);
             }
@@ -225,7 +225,7 @@ internal sealed class FramebufferRenderer : IDisposable
             // workspace hides them.
             foreach (AttachableBase attachable in model.GetAttachments())
             {
-                if (!(attachable is OverlayNode))
+                if (!(attachable is GroupItem))
                 {
                     if (!Workspace.HideBasePlateSupports || !(attachable is BasePlateSupport))
                     {
