@@ -22,6 +22,26 @@ internal sealed class ShadowRenderer
 	private bool restoreFrontFace;
 	private int sampleCount;
 
+	/// <summary>
+	/// Queues the framebuffer's creation on the GL thread: width by height pixels showing an
+	/// orthographic box of orthoWidth by orthoHeight around target, seen along direction with up
+	/// as the image's up; sampleCount 0 means single-sample buffers.
+	/// </summary>
+	public ShadowRenderer(int width, int height, float orthoWidth, float orthoHeight, Vector33 target, Vector33 direction, Vector33 up, int sampleCount)
+	{
+		FramebufferSetup setup = new FramebufferSetup();
+		setup.owner = this;
+		setup.width = width;
+		setup.height = height;
+		setup.orthoWidth = orthoWidth;
+		setup.orthoHeight = orthoHeight;
+		setup.lightTarget = target;
+		setup.lightPosition = direction;
+		setup.lightUp = up;
+		setup.layerCount = sampleCount;
+		ItemCommands.QueueAction(new Action(setup.Apply));
+	}
+
 	public void QueueSetup(bool first, bool second)
 	{
 		ItemCommands.QueueAction(new Action(BeginPass));
