@@ -26,7 +26,7 @@ internal sealed class CostSummaryPanel : BaseTool
                 RefreshState();
             }
         });
-        control.__n01dd2bf68547b8142639eef3(Workspace.onv().UIReduce);
+        control.SetTooltip(Workspace.onv().UIReduce);
         MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
         MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
         RefreshState();
@@ -34,7 +34,7 @@ internal sealed class CostSummaryPanel : BaseTool
 
     private void OnSelectionChanged(object sender, EventArgs e)
     {
-        if (Host.__n3c319210f2f0957e72f04009() != ResourceStrings.gcz())
+        if (Host.GetTitle() != ResourceStrings.gcz())
         {
             // If the linked models cannot be combined, this returns before Host is disabled or a
             // simplify is queued.
@@ -43,7 +43,7 @@ internal sealed class CostSummaryPanel : BaseTool
                 return;
             }
             // Host stays disabled until OnSimplifyFinished enables it again.
-            Host.__ncd0698ffb8c0c4add5b1f9b8(false);
+            Host.SetEnabled(false);
             Workspace.SetSliceCache(new MeshSimplifier(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSimplifyFinished), Workspace.onh().ToList(), Host.GetIndex(), Host.IsActive()));
             StartRunning();
         }
@@ -73,7 +73,7 @@ internal sealed class CostSummaryPanel : BaseTool
             }
 
             SetStatus(ResourceStrings.hnx());
-            Host.__ncd0698ffb8c0c4add5b1f9b8(true);
+            Host.SetEnabled(true);
         });
     }
 
@@ -90,7 +90,7 @@ internal sealed class CostSummaryPanel : BaseTool
             return;
         }
         isUpdating = true;
-        Host.__ncd0698ffb8c0c4add5b1f9b8(Workspace.ong() > 0);
+        Host.SetEnabled(Workspace.ong() > 0);
         Host.SetTitle2(Host.GetIndex().ToString() + StringTable.GetString(-1394825146));
         if (Workspace.ong() > 0)
         {
@@ -124,6 +124,6 @@ internal sealed class CostSummaryPanel : BaseTool
         MessageBus.GetInstance().ForEachBatch<ClosedMessage>(OnClosed);
         // Writes Host's current value back to UIReduce, the setting handed to Host in the
         // constructor.
-        Workspace.onv().UIReduce = Host.__n5502d6acebf9cabc98b99f38();
+        Workspace.onv().UIReduce = Host.GetTooltip();
     }
 }

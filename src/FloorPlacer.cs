@@ -385,7 +385,7 @@ internal sealed class FloorPlacer : BaseTool
             new Action<arq>(GenerateQuartzeHome));
         
         // Stores the settings tooltip back into the workspace when the tool closes.
-        Workspace.onv().UIAddFloor = settings.__n5502d6acebf9cabc98b99f38();
+        Workspace.onv().UIAddFloor = settings.GetTooltip();
         
         // Reverses the preview state set in Regenerate.
         AppHost.GetStorage().Canvas.ClearPreview(true);

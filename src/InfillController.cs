@@ -13,14 +13,14 @@ internal sealed class InfillController : BaseTool
 		: base(host, ResourceStrings.gvx())
 	{
 		modelHost = host;
-		host.__n3f3dfd83ee94e003abc44a5a(false);
+		host.SetSupportsDrag(false);
 		host.ValueChanged += delegate(object sender, EventArgs e)
 		{
 			// The job gets a copy of the workspace items made by ToList, taken when the value
 			// changes. The view stays disabled until PendingCall.Run turns it back on.
-			if (modelHost.__n3c319210f2f0957e72f04009() != ResourceStrings.gcz())
+			if (modelHost.GetTitle() != ResourceStrings.gcz())
 			{
-				modelHost.__ncd0698ffb8c0c4add5b1f9b8(false);
+				modelHost.SetEnabled(false);
 				Workspace.SetSliceCache(new RotarySliceJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSliceCompleted), Workspace.onh().ToList(), modelHost.GetMaxValue(), modelHost.GetMinValue(), modelHost.GetIsAnimated()));
 				StartRunning();
 			}
@@ -29,7 +29,7 @@ internal sealed class InfillController : BaseTool
 				CancelJob();
 			}
 		};
-		host.__n01dd2bf68547b8142639eef3(Workspace.onv().UIInfill);
+		host.SetTooltip(Workspace.onv().UIInfill);
 		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
 		RefreshState();
@@ -66,7 +66,7 @@ internal sealed class InfillController : BaseTool
 		if (Workspace.GetSliceCache() == null)
 		{
 			isUpdating = true;
-			modelHost.__ncd0698ffb8c0c4add5b1f9b8(Workspace.ong() > 0);
+			modelHost.SetEnabled(Workspace.ong() > 0);
 			isUpdating = false;
 		}
 	}
@@ -75,7 +75,7 @@ internal sealed class InfillController : BaseTool
 	{
 		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachBatch<ClosedMessage>(OnClosed);
-		Workspace.onv().UIInfill = modelHost.__n5502d6acebf9cabc98b99f38();
+		Workspace.onv().UIInfill = modelHost.GetTooltip();
 	}
 
 	private sealed class PendingCall
@@ -115,7 +115,7 @@ internal sealed class InfillController : BaseTool
 			}
 			Owner.SetStatus(ResourceStrings.gse());
 			// Every outcome re-enables the view that the value handler disabled.
-			Owner.modelHost.__ncd0698ffb8c0c4add5b1f9b8(true);
+			Owner.modelHost.SetEnabled(true);
 		}
 	}
 }

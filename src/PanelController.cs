@@ -147,7 +147,7 @@ internal sealed class PanelController : BaseTool
 		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachBatch<ItemChangedArgs>(OnItemChanged);
 		MessageBus.GetInstance().ForEachBatch<ClosedMessage>(OnClosed);
-		Workspace.onv().UIOrient = Presenter.__n5502d6acebf9cabc98b99f38();
+		Workspace.onv().UIOrient = Presenter.GetTooltip();
 	}
 
 	private sealed class CounterLogger

@@ -197,6 +197,6 @@ internal sealed class PatternController : BaseTool
         AppHost.GetStorage().Canvas.ClearPreview(true);
         AppHost.GetStorage().Canvas.Redraw(false);
         MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(args => { OnBatchChanged(args); });
-        Workspace.onv().UICopy = model.__n5502d6acebf9cabc98b99f38();
+        Workspace.onv().UICopy = model.GetTooltip();
     }
 }

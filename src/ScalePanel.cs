@@ -250,6 +250,6 @@ internal sealed class ScalePanel : BaseTool
     public override void Dispose()
     {
         MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(new Action<BatchChangedArgs>(OnBatchChanged));
-        Workspace.onv().UIScale = sliders.__n5502d6acebf9cabc98b99f38();
+        Workspace.onv().UIScale = sliders.GetTooltip();
     }
 }

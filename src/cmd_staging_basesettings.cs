@@ -317,6 +317,26 @@ public sealed class SupportForm : BaseForm, ISupportView, IDescribedSettings, IR
     /// Reads the legacy field, range 0.1 to 30 in steps of 0.1 (scale 65536 means one decimal
     /// place). Casting decimal to float may turn 0.1 into about 0.100000001.
     /// </summary>
+    public void SetIsEnabled(bool value) => SetInputsEnabled(value);
+
+    public float GetMinValue() => GetThresholdValue();
+
+    public void SetMinValue(float value) => SetThresholdValue(value);
+
+    public float GetMaxValue() => GetIntervalValue();
+
+    public void SetMaxValue(float value) => SetIntervalValue(value);
+
+    public bool GetIsAnimated() => IsSupportChecked();
+
+    public void SetIsAnimated(bool value) => SetSupportChecked(value);
+
+    public bool GetIsReversed() => IsEnabledChecked();
+
+    public void SetIsReversed(bool value) => SetEnabledChecked(value);
+
+    event EventHandler ISupportView.ValueChanged { add => ActionClicked += value; remove => ActionClicked -= value; }
+
     public float GetThresholdValue()
     {
         return (float)this.numericUpDownXyResolutionLegacy.Value;
@@ -324,7 +344,7 @@ public sealed class SupportForm : BaseForm, ISupportView, IDescribedSettings, IR
 
     public void SetThresholdValue(float value)
     {
-        ControlHelper.SetNumericValue(this.numericUpDownXyResolutionLegacy, value);
+        ControlHelper.SetNumericValueFromFloat(this.numericUpDownXyResolutionLegacy, value);
     }
 
     /// <summary>
@@ -337,7 +357,7 @@ public sealed class SupportForm : BaseForm, ISupportView, IDescribedSettings, IR
 
     public void SetIntervalValue(float value)
     {
-        ControlHelper.SetNumericValue(this.numericUpDownXyResolution, value);
+        ControlHelper.SetNumericValueFromFloat(this.numericUpDownXyResolution, value);
     }
 
     public bool IsSupportChecked()
