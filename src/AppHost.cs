@@ -649,7 +649,7 @@ internal static class AppHost
     /// </summary>
     public static void Shutdown()
     {
-        foreach (MiteZa.objects.StlModel stl in Workspace.Parts)
+        foreach (StlModel stl in Workspace.Parts)
         {
             stl.Hide2DCrossSection();
         }

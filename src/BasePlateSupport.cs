@@ -94,21 +94,21 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
         ListSegment contourOriginalModel = new ListSegment();
         var setting = (FSupportBasePlateSetting)Settings();
         var box = Model().GetFullBoundaryBox();
-        var lstObj = Model().GetObjects();
+        var lstObj = Model().GetAttachments();
         if (lstObj.Any(t => t is BasePlateSupport))
         {
-            var lstObjLv = Model().GetObjects();
+            var lstObjLv = Model().GetAttachments();
             // Only the first BasePlateSupport in the model is taken out, so the bounding box is
             // measured without this plate; it is put back afterwards so the model's object list
             // keeps the same members.
             var obj = (BasePlateSupport)lstObjLv.FirstOrDefault(t => t is BasePlateSupport);
-            Model().GetObjects().Remove(obj);
+            Model().GetAttachments().Remove(obj);
             Model().Invalidate();
             // The box is read again after Invalidate so that it reflects the model with the plate
             // removed; otherwise the plate would keep growing from its own previous outline on
             // every rebuild.
             box = Model().GetFullBoundaryBox();
-            Model().GetObjects().Add(obj);
+            Model().GetAttachments().Add(obj);
         }
         //first extract contour
         var boxMin = box.GetMin();

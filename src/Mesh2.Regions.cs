@@ -12,14 +12,35 @@ public partial class Mesh2
     /// </summary>
     public sealed class bff
     {
+        private readonly Mesh2 mesh;
         private readonly List<int> faces;
 
-        public bff(List<int> faces)
+        public bff(Mesh2 mesh, List<int> faces)
         {
+            this.mesh = mesh;
             this.faces = faces;
         }
 
         public List<int> xbp() => faces;
+
+        /// <summary>
+        /// The region's border: each face edge whose neighbour lies outside the region, as a key
+        /// from one vertex (Column) to the next (Row).
+        /// </summary>
+        public IEnumerable<GridKey> xbr()
+        {
+            HashSet<int> inside = new HashSet<int>(faces);
+            foreach (int face in faces)
+            {
+                for (int k = 0; k < 3; k++)
+                {
+                    if (!inside.Contains(mesh.wve[face].Neighbors[k]))
+                    {
+                        yield return new GridKey(mesh.wve[face].Vertices[k], mesh.wve[face].Vertices[(k + 1) % 3]);
+                    }
+                }
+            }
+        }
     }
 
     private void EnsureVertexFaces()
@@ -108,7 +129,7 @@ public partial class Mesh2
                 region.Add(neighbour);
             }
         }
-        return new bff(region);
+        return new bff(this, region);
     }
 
     /// <summary>
@@ -169,4 +190,73 @@ public partial class Mesh2
     public List<int> manualOverhang = new List<int>();
 
     public void Dispose() => ReleaseResources();
+
+    /// <summary>
+    /// The shell of each face: faces joined by shared edges share a number, counted in the order
+    /// of their first face.
+    /// </summary>
+    public int[] GetShells()
+    {
+        int[] shells = Enumerable.Repeat(-1, wve.Length).ToArray();
+        int count = 0;
+        for (int seed = 0; seed < shells.Length; seed++)
+        {
+            if (shells[seed] != -1)
+            {
+                continue;
+            }
+            Stack<int> open = new Stack<int>();
+            open.Push(seed);
+            shells[seed] = count;
+            while (open.Count > 0)
+            {
+                int face = open.Pop();
+                for (int k = 0; k < 3; k++)
+                {
+                    int neighbour = wve[face].Neighbors[k];
+                    if (neighbour >= 0 && neighbour < shells.Length && shells[neighbour] == -1)
+                    {
+                        shells[neighbour] = count;
+                        open.Push(neighbour);
+                    }
+                }
+            }
+            count++;
+        }
+        return shells;
+    }
+
+    /// <summary>
+    /// The mean normal of a shell's faces in local coordinates.
+    /// </summary>
+    public Vector33 DirectionOf(int shell)
+    {
+        int[] shells = GetShells();
+        Vector33 sum = Vector33.Zero;
+        for (int face = 0; face < shells.Length; face++)
+        {
+            if (shells[face] == shell)
+            {
+                sum += wve[face].Normal;
+            }
+        }
+        return sum.Length() > 0f ? sum.Normalized() : sum;
+    }
+
+    public Vector33 ToLocal(Vector33 world) => wzi(world);
+    public void Translate(Vector33 offset) => xab(offset);
+
+    /// <summary>
+    /// Where a world ray first meets the mesh; null when it misses.
+    /// </summary>
+    public Vector33? Intersect(Frame ray)
+    {
+        HitTestContext? hit = CastRay(ray);
+        return hit.HasValue ? hit.Value.qmu() : (Vector33?)null;
+    }
+
+    /// <summary>
+    /// All vertices in world coordinates.
+    /// </summary>
+    public Vector33[] wze() => wvd.Select(wzd).ToArray();
 }

@@ -69,10 +69,45 @@ public partial class StlModel
     }
 
     public void ablv(float z) => PlaceOnPlatform(z);
+    public float AbsHigh() => GetMinZ();
+    public void SetTranslation(float x, float y, float z) => Transform(x, y, z);
+    public Guid GetTransformId() => GetId();
     public void abmz() => ComputeBounds();
     public bool abme() => bounds != null;
     public bool abnj() => HasSupports();
-    public List<AttachableBase> __n7c1160213a6bcc9454bfdfdd() => attachments;
+    public List<Mesh2> __n7c1160213a6bcc9454bfdfdd() => attachments.SelectMany(a => a.GetItems()).ToList();
+    public List<AttachableBase> GetProps() => attachments;
+
+    /// <summary>
+    /// Puts other meshes on the part (an undo step of a repair or a hollowing) and shows it
+    /// unselected or selected as asked, drawn anew.
+    /// </summary>
+    public void SetParts(List<Mesh2> meshes)
+    {
+        SetItems(meshes);
+        ComputeBounds();
+    }
+
+    public void SetViewStyle(bool selected)
+    {
+        SetSelected(selected);
+        foreach (Mesh2 mesh in GetItems())
+        {
+            mesh.OnRefresh();
+        }
+    }
+
+    /// <summary>
+    /// What the slicer cuts (ITreeModel): the part's meshes, each attached object's mesh, or
+    /// (after Rebuild) all of them joined into ablm.
+    /// </summary>
+    IEnumerable<Mesh2> ITreeModel.GetChildren() => GetItems();
+    IEnumerable<Mesh2> ITreeModel.GetRoots() => attachments.SelectMany(a => a.GetItems());
+    void ITreeModel.Rebuild() => __n914034a07649975f2e0caf78();
+    Mesh2 ITreeModel.GetSelectedNode() => ablm;
+    IEnumerable<Mesh2> ITreeModel.GetLeaves() => new List<Mesh2>();
+    Guid ITreeModel.GetTreeId() => GetId();
+    void ITreeModel.SetTreeId(Guid id) => SetUniqueId(id);
     public List<AttachableBase> GetLayerNodes() => attachments;
     public float GetSurface() => GetSurfaceArea();
     public bool IsCounted() => hollow;
@@ -264,6 +299,28 @@ public partial class StlModel
             return mesh.wyx(face);
         }
         return new Triangle2(mesh.wyz(face, 0), mesh.wyz(face, 1), mesh.wyz(face, 2));
+    }
+
+    public List<Mesh2> Meshes() => GetItems();
+
+    /// <summary>
+    /// The mesh of the part or of one of its attached objects that holds the pick id.
+    /// </summary>
+    public Mesh2 MeshForPick(uint pid) => GetItems().Concat(attachments.SelectMany(a => a.GetItems())).FirstOrDefault(m => m.ContainsFlag(pid));
+
+    /// <summary>
+    /// The faces of the first mesh's shell (a set of faces joined by shared edges) with the given
+    /// number, shells counted in the order of their first face, in world coordinates.
+    /// </summary>
+    public List<Triangle2> TrianglesOfShell(int shell)
+    {
+        Mesh2 mesh = GetMesh();
+        if (mesh == null)
+        {
+            return new List<Triangle2>();
+        }
+        int[] shells = mesh.GetShells();
+        return Enumerable.Range(0, shells.Length).Where(face => shells[face] == shell).Select(mesh.wyx).ToList();
     }
 
     /// <summary>

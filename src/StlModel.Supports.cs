@@ -33,6 +33,15 @@ public partial class StlModel
     public void UpdateMinimaDisplay() => InvalidateSupports();
 
     /// <summary>
+    /// The overlay drawn over the part is let go, as when the program closes.
+    /// </summary>
+    public void Hide2DCrossSection()
+    {
+        ablt?.Dispose();
+        ablt = null;
+    }
+
+    /// <summary>
     /// The octree over the first mesh's faces, for ray and shape queries; built on first use.
     /// </summary>
     internal OctreeNode GetCollisionTree()

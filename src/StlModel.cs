@@ -11,7 +11,7 @@ using MiteZa.io;
 /// side here.
 /// </summary>
 [ModelType(FTypes.FStl)]
-public partial class StlModel : ClonedObject, IPropertyHost
+public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
 {
     private List<AttachableBase> attachments = new List<AttachableBase>();
     private PartState kind = PartState.None;
