@@ -111,7 +111,7 @@ class SupportProfilePresenter : PresenterBase
         // currently support just one selected Manual Support
         if (mView.SelectedManualSupport.Count == 1)
         {
-            var editManualSupports = new AttachedObjectRenderer(AppHost.Icons.GetSmallIcon(), AppHost.Icons.GetLargeIcon(), mSupportProfile, mView.SelectedManualSupport.First());
+            var editManualSupports = new AttachedObjectRenderer(AppHost.Host.GetCompressionService(), AppHost.Host.GetObjectSettings(), mSupportProfile, mView.SelectedManualSupport.First());
             editManualSupports.Release();
             // Rebuild the list so it shows the values after editing.
             InitValues();
@@ -172,7 +172,7 @@ class SupportProfilePresenter : PresenterBase
     private void MView_ButtonQuickSetupClick(object sender, EventArgs e)
     {
         // Reset changes mSupportProfile, so the view and the list are reloaded from it afterwards.
-        var editQuickSetup = new SupportProfilePresenter2(AppHost.Icons.GetQuickSetupIcon(), mSupportProfile);
+        var editQuickSetup = new SupportProfilePresenter2(AppHost.Host.GetLanguageService(), mSupportProfile);
         editQuickSetup.Reset();
 
         // Overwrites everything in the dialog, including edits the user has not saved.
