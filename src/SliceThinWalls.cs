@@ -333,7 +333,7 @@ sealed class PolarChart : LayerItem
 
             Params.CreateQuadsMode(td);
             Limits.CreateQuadsMode(pp);
-            PointPolygons.CreatePointsMode(performance);
+            PointPolygons.UploadVertices(performance);
         }
         Params.Render(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(SKColors.Green), 3f);
         Limits.Render(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(SKColors.Red), 3f);
@@ -354,8 +354,8 @@ sealed class PolarChart : LayerItem
         if (Limits != null && Limits.IsFilled())
             Limits.Free();
 
-        if (PointPolygons != null && PointPolygons.IsFilled())
-            PointPolygons.Free();
+        if (PointPolygons != null && PointPolygons.HasPrimaryHandle())
+            PointPolygons.ScheduleRelease();
     }
 }
 
