@@ -27,6 +27,20 @@ internal sealed class PrinterSettingsPresenter : BaseTool
     protected override IRefreshable GetView() => m_panelMainContent;
 
     /// <summary>
+    /// The workspace's totals of the visible parts: the amount (cost) text goes to the panel's
+    /// note line, the estimated cost and weight text to its title line.
+    /// </summary>
+    public void ShowTotals(float volume, float area, bool hasCounted, string amountText)
+    {
+        m_panelMainContent.SetProfileNote(amountText);
+    }
+
+    public void ShowCost(string costText, bool hasCounted)
+    {
+        m_panelMainContent.SetProfileTitle(costText);
+    }
+
+    /// <summary>
     /// m_noLoadPrintProfile is set while the user's own change is being written to the workspace.
     /// Any of these messages raised during that write are ignored rather than reloading the panel
     /// mid-change.
