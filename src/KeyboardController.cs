@@ -257,6 +257,7 @@ internal sealed class KeyboardController
         // commands run after the canvas is prepared. Files queued before load are imported last,
         // once state has been reset.
         AppHost.Activate(this.mainWindow.GetWindowHandle());
+        Workspace.MakeContextCurrent();
         this.Primitives.Build();
         this.mainWindow.HideGrid();
         this.ApplyShortcuts();
