@@ -211,7 +211,7 @@ sealed class HandleCommandHost : CommandBase {
                         // limit, so a slower right-drag used to orbit the view does not open a
                         // menu.
                         if (now.Ticks - pressTicks < Workspace.Settings().ContextMenuRightClickSpeedMs * 10000) {
-                            AppHost.Current().ShowModelContextMenu(screenX, screenY);
+                            AppHost.GetStorage().GetMainWindow().ShowModelContextMenu(screenX, screenY);
                         }
                     }
 
@@ -224,7 +224,7 @@ sealed class HandleCommandHost : CommandBase {
                     if (Workspace.Settings().ContextMenuEnabled && button == MouseButton.Right) {
                         var now = DateTime.Now;
                         if (now.Ticks - pressTicks < Workspace.Settings().ContextMenuRightClickSpeedMs * 10000) {
-                            AppHost.Current().ShowSupportContextMenu(screenX, screenY);
+                            AppHost.GetStorage().GetMainWindow().ShowSupportContextMenu(screenX, screenY);
                         }
                     }
 
@@ -243,7 +243,7 @@ sealed class HandleCommandHost : CommandBase {
                         var elapsed = now.Ticks - pressTicks;
                         var limit = Workspace.Settings().ContextMenuRightClickSpeedMs * 10000;
                         if (elapsed < limit) {
-                            AppHost.Current().ShowAnnotationContextMenu(screenX, screenY);
+                            AppHost.GetStorage().GetMainWindow().ShowAnnotationContextMenu(screenX, screenY);
                         }
                     }
 

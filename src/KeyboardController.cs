@@ -603,4 +603,11 @@ internal sealed class KeyboardController
     {
         this.Canvas.ReleaseResources();
     }
+    /// <summary>
+    /// The main window, whose context menus a right click in the 3D view opens.
+    /// </summary>
+    public MainWindow GetMainWindow()
+    {
+        return mainWindow;
+    }
 }

@@ -19,9 +19,9 @@ public sealed class MainForm : Form, MainWindow
     private readonly MenuStrip menu = new MenuStrip();
     private readonly ToolStripPanel topBars = new ToolStripPanel { Dock = DockStyle.Top };
     private readonly ToolStripPanel leftBars = new ToolStripPanel { Dock = DockStyle.Left, Orientation = Orientation.Vertical };
-    private readonly ToolStrip fileBar = new ToolStrip();
-    private readonly ToolStrip quickBar = new ToolStrip();
-    private readonly ToolStrip viewBar = new ToolStrip();
+    private readonly ContextMenuStrip modelMenu = new ContextMenuStrip();
+    private readonly ContextMenuStrip supportMenu = new ContextMenuStrip();
+    private readonly ContextMenuStrip annotationMenu = new ContextMenuStrip();
     private readonly ToolStrip modelBar = new ToolStrip { Dock = DockStyle.Top };
     private readonly FlowLayoutPanel leftSide = new FlowLayoutPanel { Dock = DockStyle.Left, Width = 300, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
     private readonly FlowLayoutPanel rightSide = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 320, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
@@ -53,9 +53,6 @@ public sealed class MainForm : Form, MainWindow
         AddPanel(rightSide, WindowPanel.Tool);
         AddPanel(rightSide, WindowPanel.Supports);
         AddPanel(rightSide, WindowPanel.PrintSettings);
-        topBars.Join(fileBar);
-        topBars.Join(quickBar);
-        topBars.Join(viewBar);
         status.Items.AddRange(new ToolStripItem[] { message, position, selection, viewSize });
         Controls.Add(viewControl);
         Controls.Add(leftSide);
@@ -183,19 +180,43 @@ public sealed class MainForm : Form, MainWindow
         rotate -= value;
     }
 
+    /// <summary>
+    /// The commands of the context menu a right click on a part opens.
+    /// </summary>
     public void SetLayers(List<ICommandItem> items)
     {
-        fileBar.Items.AddRange(CreateButtons(items));
+        modelMenu.Items.AddRange(CreateButtons(items, true));
     }
 
+    /// <summary>
+    /// The commands of the context menu a right click on a support opens.
+    /// </summary>
     public void AddLayers(List<ICommandItem> items)
     {
-        quickBar.Items.AddRange(CreateButtons(items));
+        supportMenu.Items.AddRange(CreateButtons(items, true));
     }
 
+    /// <summary>
+    /// The commands of the context menu a right click on an annotation opens.
+    /// </summary>
     public void RemoveLayers(List<ICommandItem> items)
     {
-        viewBar.Items.AddRange(CreateButtons(items));
+        annotationMenu.Items.AddRange(CreateButtons(items, true));
+    }
+
+    public void ShowModelContextMenu(int screenX, int screenY)
+    {
+        modelMenu.Show(screenX, screenY);
+    }
+
+    public void ShowSupportContextMenu(int screenX, int screenY)
+    {
+        supportMenu.Show(screenX, screenY);
+    }
+
+    public void ShowAnnotationContextMenu(int screenX, int screenY)
+    {
+        annotationMenu.Show(screenX, screenY);
     }
 
     public void SetViewport(int width, int height)

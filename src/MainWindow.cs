@@ -47,6 +47,12 @@ public interface MainWindow : IFormHost {
 
     void RemoveLayers(List<ICommandItem> items);
 
+    void ShowModelContextMenu(int screenX, int screenY);
+
+    void ShowSupportContextMenu(int screenX, int screenY);
+
+    void ShowAnnotationContextMenu(int screenX, int screenY);
+
     void SetViewport(int width, int height);
 
     void SetSelection(int start, int end);
