@@ -110,4 +110,15 @@ internal sealed class ViewRenderProgram : ShaderProgram2
             AppHost.GetClock().SetUniformVector4(uniformLocations[StringTable.GetString(-1394851590)], Workspace.BuildPlateBounds.X, Workspace.BuildPlateBounds.Y,
                                                  Workspace.BuildPlateBounds.Z, Workspace.BuildPlateBounds.W);
     }
+
+    /// <summary>
+    /// Draws one uploaded mesh with this program: the uniforms as ApplyUniforms sets them, then
+    /// the mesh, then Unbind.
+    /// </summary>
+    public void DrawMesh(Matrix4 model, Matrix4 view, Vector4F color, float value, bool selected, FillBatch mesh)
+    {
+        ApplyUniforms(model, view, color, value, selected, false);
+        mesh.Draw();
+        Unbind();
+    }
 }
