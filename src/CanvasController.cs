@@ -404,7 +404,6 @@ public sealed class CanvasController
     public void ClearPicks()
     {
         PickedPoints.ClearAll();
-        SelectedTriangles.Clear();
         Redraw(false);
     }
 

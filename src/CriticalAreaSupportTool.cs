@@ -86,7 +86,7 @@ internal sealed class CriticalAreaSupportTool : SkinReset
         Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, area), false);
 
         // Clears the selection only after the command is queued.
-        AppHost.GetStorage().Canvas.ClearPicks();
+        AppHost.GetStorage().Canvas.SelectedTriangles.Clear();
 
         ItemCommands.ExitEditMode();
 
