@@ -174,6 +174,32 @@ public sealed partial class ParameterPanel : BaseForm, ISliderSettings, IRefresh
         ControlHelper.vaa(extraCountUpDown, (decimal)value);
     }
 
+    public void SetScaleText(string text) => CaptionText = text;
+
+    public void AddOpacityChangedHandler(EventHandler handler) => PrimaryScaleChanged += handler;
+
+    public void RemoveOpacityChangedHandler(EventHandler handler) => PrimaryScaleChanged -= handler;
+
+    public void AddScaleAChangedHandler(EventHandler handler) => ScaleAChanged += handler;
+
+    public void RemoveScaleAChangedHandler(EventHandler handler) => ScaleAChanged -= handler;
+
+    public void AddScaleBChangedHandler(EventHandler handler) => ScaleBChanged += handler;
+
+    public void RemoveScaleBChangedHandler(EventHandler handler) => ScaleBChanged -= handler;
+
+    public void AddScaleCChangedHandler(EventHandler handler) => ScaleCChanged += handler;
+
+    public void RemoveScaleCChangedHandler(EventHandler handler) => ScaleCChanged -= handler;
+
+    public void AddPrimaryToggledHandler(EventHandler handler) => ConfirmClicked += handler;
+
+    public void RemovePrimaryToggledHandler(EventHandler handler) => ConfirmClicked -= handler;
+
+    public void AddScaleToggledHandler(EventHandler handler) => ResetClicked += handler;
+
+    public void RemoveScaleToggledHandler(EventHandler handler) => ResetClicked -= handler;
+
     public string CaptionText {
         set {
             captionLabel.Text = value;

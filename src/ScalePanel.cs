@@ -21,12 +21,12 @@ internal sealed class ScalePanel : BaseTool
         this.homethePad = homethePad;
         sliders.SetExtraControlsVisible(homethePad);
         mayFlyDlg.SetTooltip(Workspace.onv().UIScale);
-        sliders.__n3891c15ce1dd4cb33123b7ae(new EventHandler(OnReset));
-        sliders.__n4acda7f9b1e7912126e286b3(new EventHandler(OnUniformScaleChanged));
-        mayFlyDlg.__n12086b7c1126e0af6cf8e1cc(new EventHandler(OnScaleXChanged));
-        mayFlyDlg.__na0a39829f32975202c803aa6(new EventHandler(OnScaleYChanged));
-        mayFlyDlg.__neae38e4da9c28d9408f20480(new EventHandler(OnScaleZChanged));
-        mayFlyDlg.__na351982b48ef237102c18694(new EventHandler(OnExtraApply));
+        sliders.AddScaleToggledHandler(new EventHandler(OnReset));
+        sliders.AddOpacityChangedHandler(new EventHandler(OnUniformScaleChanged));
+        mayFlyDlg.AddScaleAChangedHandler(new EventHandler(OnScaleXChanged));
+        mayFlyDlg.AddScaleBChangedHandler(new EventHandler(OnScaleYChanged));
+        mayFlyDlg.AddScaleCChangedHandler(new EventHandler(OnScaleZChanged));
+        mayFlyDlg.AddPrimaryToggledHandler(new EventHandler(OnExtraApply));
         MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(new Action<BatchChangedArgs>(OnBatchChanged));
 
         SyncAll();
@@ -102,7 +102,7 @@ internal sealed class ScalePanel : BaseTool
         ApplyScale(1, true, ScaleMode.All);
         // The text is formatted to 4 decimals, for example 1 becomes "1.0000" under the invariant
         // culture.
-        sliders.__n86f2b33a863314b9c36dc76b(sliders.GetOpacity().ToString("N4"));
+        sliders.SetScaleText(sliders.GetOpacity().ToString("N4"));
     }
 
     private void OnBatchChanged(BatchChangedArgs args)
@@ -125,7 +125,7 @@ internal sealed class ScalePanel : BaseTool
             sliders.SetPrimaryEnabled(false);
             sliders.SetScaleEnabled(false);
             sliders.SetPrimaryScale(1);
-            sliders.__na740aa45cbed8a708c8277e1(1);
+            sliders.SetScaleA(1);
             sliders.SetScaleB(1);
             sliders.SetScaleC(1);
         }
@@ -137,7 +137,7 @@ internal sealed class ScalePanel : BaseTool
             StlModel l = Workspace.onh().First();
             Vector33 scale = l.wel().First().wym();
             sliders.SetPrimaryScale(scale.dje_z8MWMKZ93_ejd); // x, 
-            sliders.__na740aa45cbed8a708c8277e1(l.abma().xrb().dje_z8MWMKZ93_ejd); // x, 
+            sliders.SetScaleA(l.abma().xrb().dje_z8MWMKZ93_ejd); // x, 
             sliders.SetScaleB(l.abma().xrb().dje_zN2R629XJ_ejd); // y
             sliders.SetScaleC(l.abma().xrb().dje_zGEG3GU5L_ejd); // z
         }
@@ -161,7 +161,7 @@ internal sealed class ScalePanel : BaseTool
                 sliders.SetPrimaryScale(1);
 
             BoundingBox2 selectionBound = new BoundingBox2(l, false);
-            sliders.__na740aa45cbed8a708c8277e1(selectionBound.xrb().dje_z8MWMKZ93_ejd);
+            sliders.SetScaleA(selectionBound.xrb().dje_z8MWMKZ93_ejd);
             sliders.SetScaleB(selectionBound.xrb().dje_zN2R629XJ_ejd);
             sliders.SetScaleC(selectionBound.xrb().dje_zGEG3GU5L_ejd);
             sliders.SetPrimaryEnabled(true);
@@ -169,7 +169,7 @@ internal sealed class ScalePanel : BaseTool
             // disabled.
             sliders.SetScaleEnabled(false);
         }
-        sliders.__n86f2b33a863314b9c36dc76b(sliders.GetOpacity().ToString("N4"));
+        sliders.SetScaleText(sliders.GetOpacity().ToString("N4"));
         isUpdating = false;
     }
 
