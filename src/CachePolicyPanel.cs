@@ -163,6 +163,12 @@ public sealed class CachePolicyPanel : BaseForm, PatternModel, IRefreshable, IUi
         remove => this.numRepeatCount.ValueChanged -= value;
     }
 
+    public void AddLayerHeightHandler(EventHandler value) => SizeInputChanged += value;
+    public void RemoveLayerHeightHandler(EventHandler value) => SizeInputChanged -= value;
+    public void AddInfillHandler(EventHandler value) => ActionClicked += value;
+    public void RemoveInfillHandler(EventHandler value) => ActionClicked -= value;
+    public void AddSpeedHandler(EventHandler value) => SettingsChanged += value;
+    public void RemoveSpeedHandler(EventHandler value) => SettingsChanged -= value;
     protected override void Dispose(bool disposing)
     {
         // components owns toolTip1.

@@ -70,6 +70,32 @@ public sealed partial class CaptureOptionsPanel : BaseForm, IMaterialSettings, I
         set { _LabelNote.Text = value; }
     }
 
+    public void SetBrand(string value) => FreeformHint = value;
+
+    public void SetModel(string value) => HeaderText = value;
+
+    public void SetLabelText(string value) => NoteText = value;
+
+    public void AddMaterialChanged(EventHandler handler) => FormatChanged += handler;
+
+    public void RemoveMaterialChanged(EventHandler handler) => FormatChanged -= handler;
+
+    public void AddOptionChanged(EventHandler handler) => ModeChanged += handler;
+
+    public void RemoveOptionChanged(EventHandler handler) => ModeChanged -= handler;
+
+    public void AddDensityChanged(EventHandler handler) => ZoomChanged += handler;
+
+    public void RemoveDensityChanged(EventHandler handler) => ZoomChanged -= handler;
+
+    public void AddStateChanged(EventHandler handler) => ConfirmClicked += handler;
+
+    public void RemoveStateChanged(EventHandler handler) => ConfirmClicked -= handler;
+
+    public void AddBrandChanged(EventHandler handler) => CountChanged += handler;
+
+    public void RemoveBrandChanged(EventHandler handler) => CountChanged -= handler;
+
     public void SetNoteVisible(bool value)
     {
         _LabelNote.Visible = value;

@@ -51,21 +51,11 @@ public interface IGeometryControl : IRefreshable, IUiDispatcher
 
     void SetClosed(bool p0);
 
-    /// <summary>
-    /// Only the left, top and right edges have change events; a change to the bottom edge raises
-    /// none.
-    /// </summary>
-    void AddLeftChanged(EventHandler p0);
+    event EventHandler ColorChosen;
 
-    void RemoveLeftChanged(EventHandler p0);
+    event EventHandler SwatchSelected;
 
-    void AddTopChanged(EventHandler p0);
-
-    void RemoveTopChanged(EventHandler p0);
-
-    void AddRightChanged(EventHandler p0);
-
-    void RemoveRightChanged(EventHandler p0);
+    event EventHandler AngleChanged;
 
     /// <summary>
     /// Colours are SkiaSharp values, so callers pass SKColor rather than System.Drawing colours.

@@ -32,8 +32,8 @@ public interface IMaterialSettings : IRefreshable, IUiDispatcher
     void RemoveMaterialChanged(EventHandler handler);
     void AddDensityChanged(EventHandler handler);
     void RemoveDensityChanged(EventHandler handler);
-    void AddCuringChanged(EventHandler handler);
-    void RemoveCuringChanged(EventHandler handler);
+    void AddOptionChanged(EventHandler handler);
+    void RemoveOptionChanged(EventHandler handler);
     void AddStateChanged(EventHandler handler);
     void RemoveStateChanged(EventHandler handler);
     void AddBrandChanged(EventHandler handler);

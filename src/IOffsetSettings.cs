@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// Offset settings: spacing, margin, thickness, invert and smooth flags, a label, and adjust and
-/// reset events.
+/// Offset settings: spacing, margin, thickness, invert and smooth flags, a caption, and action and
+/// input-change events.
 /// </summary>
 public interface IOffsetSettings : IRefreshable, IUiDispatcher
 {
@@ -16,13 +16,10 @@ public interface IOffsetSettings : IRefreshable, IUiDispatcher
     void SetInverted(bool value);
     bool IsSmoothed();
     void SetSmoothed(bool value);
-    string GetLabelText();
-    void SetLabelText(string value);
+    string Caption { get; set; }
     /// <summary>
     /// Unsubscribe with the same handler.
     /// </summary>
-    void AddAdjusted(EventHandler handler);
-    void RemoveAdjusted(EventHandler handler);
-    void AddReset(EventHandler handler);
-    void RemoveReset(EventHandler handler);
+    event EventHandler ActionClicked;
+    event EventHandler InputsChanged;
 }

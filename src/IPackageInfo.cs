@@ -6,42 +6,28 @@ using System;
 /// </summary>
 public interface IPackageInfo : IFormHost
 {
-    string GetTitle();
+    string Title { get; set; }
 
-    void SetTitle(string p0);
+    string Author { get; set; }
 
-    string GetAuthor();
-
-    void SetAuthor(string p0);
-
-    string GetVersion();
-
-    void SetVersion(string p0);
+    string Version { get; set; }
 
     /// <summary>
     /// Read-only and hidden flags are write-only here; callers track them themselves.
     /// </summary>
-    void SetIsReadOnly(bool p0);
+    bool IsReadOnly { set; }
 
-    void SetSortOrder(int p0);
+    int SortOrder { set; }
 
-    void SetSourcePath(string p0);
+    string SourcePath { set; }
 
-    void AddTitleChanged(EventHandler p0);
+    event EventHandler TitleChanged;
 
-    void RemoveTitleChanged(EventHandler p0);
+    event EventHandler AuthorChanged;
 
-    void AddAuthorChanged(EventHandler p0);
+    event EventHandler VersionChanged;
 
-    void RemoveAuthorChanged(EventHandler p0);
-
-    void AddVersionChanged(EventHandler p0);
-
-    void RemoveVersionChanged(EventHandler p0);
-
-    void AddPathChanged(EventHandler p0);
-
-    void RemovePathChanged(EventHandler p0);
+    event EventHandler PathChanged;
 
     void SetIsHidden(bool p0);
 }

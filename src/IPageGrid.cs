@@ -1,65 +1,32 @@
 using System;
 
 public interface IPageGrid : IInteractive, IFormHost {
-    /// <summary>
-    /// Brightness and contrast are plain ints, and this contract imposes no range on them.
-    /// </summary>
-    int GetBrightness();
+    int ColumnCount { get; set; }
 
-    void SetBrightness(int value);
+    int RowCount { get; set; }
 
-    int GetContrast();
+    string DecimalValues { get; set; }
 
-    void SetContrast(int value);
+    string ByteValues { get; set; }
 
     /// <summary>
     /// Detach every handler with the same delegate instance that was added.
     /// </summary>
-    void AddBrightnessHandler(EventHandler value);
+    event EventHandler BytesLoadClicked;
 
-    void RemoveBrightnessHandler(EventHandler value);
+    event EventHandler ValuesLeftClicked;
 
-    void AddContrastHandler(EventHandler value);
+    event EventHandler BytesSecondClicked;
 
-    void RemoveContrastHandler(EventHandler value);
+    event EventHandler ValuesSecondClicked;
 
-    string GetProfileName();
+    event EventHandler BytesSaveClicked;
 
-    void SetProfileName(string value);
+    event EventHandler ValuesRightClicked;
 
-    void AddProfileNameHandler(EventHandler value);
+    event EventHandler ExtraClicked;
 
-    void RemoveProfileNameHandler(EventHandler value);
+    event EventHandler ThirdActionClicked;
 
-    void AddApplyHandler(EventHandler value);
-
-    void RemoveApplyHandler(EventHandler value);
-
-    void AddResetHandler(EventHandler value);
-
-    void RemoveResetHandler(EventHandler value);
-
-    string GetColorScheme();
-
-    void SetColorScheme(string value);
-
-    void AddColorSchemeHandler(EventHandler value);
-
-    void RemoveColorSchemeHandler(EventHandler value);
-
-    /// <summary>
-    /// Gamma and sharpness have change handlers but no getters or setters here, unlike brightness
-    /// and contrast.
-    /// </summary>
-    void AddGammaHandler(EventHandler value);
-
-    void RemoveGammaHandler(EventHandler value);
-
-    void AddSharpnessHandler(EventHandler value);
-
-    void RemoveSharpnessHandler(EventHandler value);
-
-    void AddSaveHandler(EventHandler value);
-
-    void RemoveSaveHandler(EventHandler value);
+    event EventHandler Tab1ActionClicked;
 }

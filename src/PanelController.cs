@@ -50,7 +50,7 @@ internal sealed class PanelController : BaseTool
 			{
 				return;
 			}
-			Workspace.SetSliceCache(new PlacementSolver(new LogMessageHandler(OnLogMessage), new StatusCallback(ShowStatusAsync), Workspace.onk(), items, Presenter.GetLayerCount(), Presenter.GetGoal(), Presenter.__n9f1f1b9beae99659b1107206(), Presenter.__ncd695a372b891ecec3dc652e()));
+			Workspace.SetSliceCache(new PlacementSolver(new LogMessageHandler(OnLogMessage), new StatusCallback(ShowStatusAsync), Workspace.onk(), items, Presenter.GetLayerCount(), Presenter.GetGoal(), Presenter.GetWidth(), Presenter.GetThreshold()));
 			// Controls are locked only after the solver is handed over, and they stay locked until
 			// the status callback re-enables them.
 			Presenter.SetStartEnabled(false);
@@ -107,7 +107,7 @@ internal sealed class PanelController : BaseTool
 		isUpdating = true;
 		if (Workspace.ojd == Workspace.ToolKind.AutoPlace)
 		{
-			Presenter.__n557d9b14830eab20f586b8f2(ResourceStrings.gkb());
+			Presenter.SetGoalDescription(ResourceStrings.gkb());
 			Presenter.SetEnabled(false);
 			Presenter.SetCancelEnabled(true);
 			Presenter.SetStartEnabled(false);
@@ -118,7 +118,7 @@ internal sealed class PanelController : BaseTool
 		}
 		else
 		{
-			Presenter.__n557d9b14830eab20f586b8f2(ResourceStrings.hpp());
+			Presenter.SetGoalDescription(ResourceStrings.hpp());
 			Presenter.SetEnabled(true);
 			Presenter.SetDefaultModeEnabled(true);
 			Presenter.SetLevelEnabled(true);
@@ -157,7 +157,7 @@ internal sealed class PanelController : BaseTool
 		{
 			// The displayed value is the square, for example 4 gives 16.
 			int count = Owner.GetLayerCount() * Owner.GetLayerCount();
-			Owner.__n2bca77fa24bf8865262ac4d3(count.ToString());
+			Owner.SetProgressText(count.ToString());
 		}
 	}
 

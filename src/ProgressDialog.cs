@@ -270,6 +270,39 @@ public sealed class ProgressDialog : BaseForm, ISliceSettingsView, IDescribedSet
 
 	public void SetDescription(string value) => PageTitle = value;
 
+	public void SetGoalDescription(string text) => CancelText = text;
+
+	public void SetProgressText(string text) => LevelUnitText = text;
+
+	public void AddStartClickHandler(EventHandler handler) => StartClicked += handler;
+
+	public void AddCancelClickHandler(EventHandler handler) => CancelClicked += handler;
+
+	public void AddGoalChangedHandler(EventHandler handler)
+	{
+		AddDefaultModeChangedHandler(handler);
+		rbDynamicLight.CheckedChanged += handler;
+	}
+
+	public void AddLevelChangedHandler(EventHandler handler) => LevelChanged += handler;
+
+	public void AddThresholdChangedHandler(EventHandler handler) => nudRasterLastFrameNumber.ValueChanged += handler;
+
+	public void AddWidthChangedHandler(EventHandler handler) => nudRasterPlateThickness.ValueChanged += handler;
+
+	/// <summary>
+	/// The same four radios that SetDefaultModeEnabled switches.
+	/// </summary>
+	public void AddDefaultModeChangedHandler(EventHandler handler)
+	{
+		rbURGBPLayReverseLR.CheckedChanged += handler;
+		rbURGBPlay.CheckedChanged += handler;
+		rbURGBPLayReverseRL.CheckedChanged += handler;
+		rbStaticLight2.CheckedChanged += handler;
+	}
+
+	public void AddOptionsClickHandler(EventHandler handler) => ActionClicked += handler;
+
 	public string ActionText
 	{
 		get
