@@ -31,11 +31,15 @@ internal sealed class SamplePathPainter : SceneBase
     }
 }
 
+/// <summary>
+/// A region of coplanar faces found by auto-orientation: its total area, the face it grew from and
+/// its normal.
+/// </summary>
 internal sealed class Cluster
 {
-    public float ZPosition;
-    public int LayerIndex = -1;
-    public Vector33 ExposureSettings;
+    public float Area;
+    public int Seed = -1;
+    public Vector33 Normal;
 }
 
 internal abstract class ExporterBase : Annotation

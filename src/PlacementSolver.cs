@@ -41,7 +41,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         {
             Mesh2 mesh = part.wel().First();
             float[] faceAreas = new float[mesh.wxd().Length];
-            if (goal == OptimizationGoal.MinimumSupport)
+            if (goal == OptimizationGoal.MinimumCriticalSurface)
             {
                 for (int i = 0; i < mesh.wxd().Length; i++)
                 {
@@ -72,7 +72,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                         orientations.Add(new Vector2(tiltY, tiltX));
                 }
             }
-            if (goal == OptimizationGoal.FlatBottom)
+            if (goal == OptimizationGoal.LargestFlatSurface)
             {
                 MeshSettings placement = PlaceByGrid(mesh, part);
                 placements.Add(placement);
@@ -126,7 +126,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     candidate.height = candidate.Origin.dje_z8MWMKZ93_ejd * candidate.Origin.dje_zN2R629XJ_ejd;
 
                     //Calc worked support area
-                    if (goal == OptimizationGoal.MinimumSupport)
+                    if (goal == OptimizationGoal.MinimumCriticalSurface)
                     {
                         for (int i = 0; i < mesh.wxd().Length; i++)
                         {
@@ -138,7 +138,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                         }
                     }
 
-                    if (goal == OptimizationGoal.MinimumIslands)
+                    if (goal == OptimizationGoal.MinimizeIslandCount)
                     {
                         var normals = new Vector33[mesh.__n7f6d2c25bceaac29313936ed()];
                         for (int i = 0; i < normals.Length; i++)
@@ -175,21 +175,21 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 }
 
                 MeshSettings best = null;
-                if (goal == OptimizationGoal.BestFitAABB)
+                if (goal == OptimizationGoal.MaximumAmountOfObjectsToPrint)
                 {
                     // Smallest footprint area (X times Y) wins.
                     best = placements.OrderBy(p => p.height).First();
                 }
-                else if (goal == OptimizationGoal.MinimumHeight)
+                else if (goal == OptimizationGoal.MinimumBuildTime)
                 {
                     // Lowest Z extent wins.
                     best = placements.OrderBy(p => p.padding).First();
                 }
-                else if (goal == OptimizationGoal.FlatBottom)
+                else if (goal == OptimizationGoal.LargestFlatSurface)
                 {
                     best = placements.First();
                 }
-                else if (goal == OptimizationGoal.MinimumIslands)
+                else if (goal == OptimizationGoal.MinimizeIslandCount)
                 {
                     // Fewest support islands plus open valleys wins. Ties go to the smaller total
                     // island area.
@@ -227,7 +227,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 
                 mesh.xae(transform);
                 // The Z shift puts the lowest point exactly at zOffset above the plate.
-                mesh.xab(offset.dje_z8MWMKZ93_ejd + shiftX, offset.dje_zN2R629XJ_ejd + shiftY, -best.MinBounds.dje_zGEG3GU5L_ejd + zOffset);
+                mesh.Translate(offset.dje_z8MWMKZ93_ejd + shiftX, offset.dje_zN2R629XJ_ejd + shiftY, -best.MinBounds.dje_zGEG3GU5L_ejd + zOffset);
                 Workspace.oiq = false;
                 Workspace.ood();
             }
@@ -304,13 +304,13 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 
             if (best == null)
             {
-                best = new Cluster { prm = seed, pro = normal, prn = area };
+                best = new Cluster { Seed = seed, Normal = normal, Area = area };
             }
-            else if (area > best.prn)
+            else if (area > best.Area)
             {
-                best.prm = seed;
-                best.prn = area;
-                best.pro = normal;
+                best.Seed = seed;
+                best.Area = area;
+                best.Normal = normal;
             }
             if (mjs)
                 break;
@@ -320,7 +320,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         placement.isEnabled = true;
         // Rotates the largest coplanar region's normal to face -Z, which puts that face on the
         // plate.
-        placement.transform = Mate.AxisRotation(best.pro, new Vector33(0f, 0f, -1f), part.abma().xra());
+        placement.transform = Mate.AxisRotation(best.Normal, new Vector33(0f, 0f, -1f), part.abma().xra());
         for (int i = 0; i < mesh.wxb().Length; i++)
         {
             Vector33 v = Vector33.abvj(mesh.wxb()[i], rotation * placement.transform);
@@ -405,30 +405,30 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
             Vector33 normal = mesh.wxd()[face].zjn;
             foreach (Cluster cluster in clusters)
             {
-                Vector33 diff = cluster.pro - normal;
+                Vector33 diff = cluster.Normal - normal;
                 if (Math.Abs(diff.dje_z8MWMKZ93_ejd) < 0.0001f && Math.Abs(diff.dje_zN2R629XJ_ejd) < 0.0001f && Math.Abs(diff.dje_zGEG3GU5L_ejd) < 0.0001f)
                 {
-                    cluster.prn += faceAreas[face];
+                    cluster.Area += faceAreas[face];
                     found = true;
                     // The cluster's representative face is its largest face.
-                    if (faceAreas[face] > faceAreas[cluster.prm])
-                        cluster.prm = face;
+                    if (faceAreas[face] > faceAreas[cluster.Seed])
+                        cluster.Seed = face;
                 }
             }
             if (!found)
             {
                 var cluster = new Cluster();
-                cluster.prn = faceAreas[face];
-                cluster.pro = normal;
-                cluster.prm = face;
+                cluster.Area = faceAreas[face];
+                cluster.Normal = normal;
+                cluster.Seed = face;
                 clusters.Add(cluster);
             }
         }
 
         var placement = new MeshSettings();
-        Cluster largest = clusters.OrderByDescending(c => c.prn).FirstOrDefault();
+        Cluster largest = clusters.OrderByDescending(c => c.Area).FirstOrDefault();
         placement.isEnabled = true;
-        placement.transform = Mate.AxisRotation(largest.pro, new Vector33(0f, 0f, -1f), part.abma().xra());
+        placement.transform = Mate.AxisRotation(largest.Normal, new Vector33(0f, 0f, -1f), part.abma().xra());
         for (int i = 0; i < mesh.wxb().Length; i++)
         {
             Vector33 v = Vector33.abvj(mesh.wxb()[i], rotation * placement.transform);
@@ -554,7 +554,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     placement.edges.Add(valley);
             }
         }
-        placement.dst = valleys;
+        placement.indices = valleys;
         placement.weights = supportAreas;
         // Total island area, used to break ties.
         placement.angle = supportAreas.Sum();
