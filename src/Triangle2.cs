@@ -5,7 +5,7 @@ using SkiaSharp;
 /// <summary>
 /// One triangle of a mesh in world coordinates: its three corners (wnw/wny/woa, set by
 /// wnx/wnz/wob), the neighbouring triangles across its edges (wnp/wnq/wnr), which corners lie on a
-/// boundary (wns/wnt/wnu), its normal, colour, owner and a unique id.
+/// boundary (wns/wnt/wnu), its normal, colour, owner, shell and a unique id.
 /// </summary>
 public sealed class Triangle2
 {
@@ -24,6 +24,8 @@ public sealed class Triangle2
 	private Guid parentId;
 
 	private uint id = (uint)Interlocked.Increment(ref lastId);
+
+	private int shell = -1;
 
 	public int wnp;
 
@@ -58,12 +60,13 @@ public sealed class Triangle2
 	{
 	}
 
-	public Triangle2(Vector33 v0, Vector33 v1, Vector33 v2, SKColor color, Guid parentId, bool highlighted, int group)
+	public Triangle2(Vector33 v0, Vector33 v1, Vector33 v2, SKColor color, Guid parentId, bool highlighted, int shell)
 		: this(v0, v1, v2)
 	{
 		this.color = color;
 		this.parentId = parentId;
 		Highlighted = highlighted;
+		this.shell = shell;
 	}
 
 	public Vector33 wnw() => vertex0;
@@ -94,6 +97,8 @@ public sealed class Triangle2
 
 	public Vector33 woc() => normal;
 
+	public Vector33 Normal() => GetNormal();
+
 	public Vector33 GetNormal()
 	{
 		wos();
@@ -119,6 +124,11 @@ public sealed class Triangle2
 	public Guid woi() => parentId;
 
 	public void SetParentId(Guid value) => parentId = value;
+
+	/// <summary>The number of the shell (faces joined by shared edges) the triangle belongs to, -1 when not known.</summary>
+	public int ShellIndex() => shell;
+
+	public bool BelongsToShell() => shell >= 0;
 
 	public Triangle2 Clone() => (Triangle2)MemberwiseClone();
 
