@@ -257,6 +257,7 @@ internal sealed class KeyboardController
         // commands run after the canvas is prepared. Files queued before load are imported last,
         // once state has been reset.
         AppHost.Activate(this.mainWindow.GetWindowHandle());
+        Workspace.MakeContextCurrent();
         this.Primitives.Build();
         this.mainWindow.HideGrid();
         this.ApplyShortcuts();
@@ -601,5 +602,12 @@ internal sealed class KeyboardController
     public void CollapseCanvas()
     {
         this.Canvas.ReleaseResources();
+    }
+    /// <summary>
+    /// The main window, whose context menus a right click in the 3D view opens.
+    /// </summary>
+    public MainWindow GetMainWindow()
+    {
+        return mainWindow;
     }
 }
