@@ -570,9 +570,9 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         {
             ElementMatcher matcher = new ElementMatcher();
             matcher.element = item;
-            if (matcher.element is ru)
+            if (matcher.element is CriticalSurfaceItem)
             {
-                ru surface = (ru)matcher.element;
+                CriticalSurfaceItem surface = (CriticalSurfaceItem)matcher.element;
                 if (GetSupportSettings().IgnoreSmallSurfaces)
                 {
                     foreach (SupportNode2 item2 in GetCurrentStructure().abll.GetItems().Where<SupportNode2>(matcher.surfaceFilter ?? (matcher.surfaceFilter = matcher.MatchesSurfaceElement)))
@@ -804,7 +804,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 return;
             }
-            if (!(item3 is ru))
+            if (!(item3 is CriticalSurfaceItem))
             {
                 continue;
             }
@@ -1435,7 +1435,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 }
                 generator.SurfaceArea += num2;
                 string text = ResourceStrings.ibl();
-                ru item = new ru(text + " " + generator.SurfaceSupportCount, generator.GetSpacing(), region, num2, generator.GetSupportSettings().PointSampling, generator.GetCurrentStructure());
+                CriticalSurfaceItem item = new CriticalSurfaceItem(text + " " + generator.SurfaceSupportCount, generator.GetSpacing(), region, num2, generator.GetSupportSettings().PointSampling, generator.GetCurrentStructure());
                 surfaceStructures.Add(item);
             }
             generator.SetSurfaceTaskRunning(false);
