@@ -190,6 +190,7 @@ public partial class Mesh2
     public List<int> manualOverhang = new List<int>();
 
     public void Dispose() => ReleaseResources();
+    public void Release() => ReleaseResources();
 
     /// <summary>
     /// The shell of each face: faces joined by shared edges share a number, counted in the order

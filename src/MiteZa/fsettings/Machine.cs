@@ -334,7 +334,7 @@ namespace MiteZa.fsettings
                 float scaleX = PixelsX / SizeX;
                 float scaleY = PixelsY / SizeY;
                 byte grey = (byte)Math.Max(0f, Math.Min(255f, brightness));
-                using (SKBitmap bitmap = new SKBitmap(PixelsX, PixelsY, SKColorType.Gray8, SKAlphaType.Opaque))
+                using (SKBitmap bitmap = new SKBitmap(PixelsX, PixelsY))
                 {
                     using (SKCanvas canvas = new SKCanvas(bitmap))
                     using (SKPaint paint = new SKPaint { Color = new SKColor(grey, grey, grey), Style = SKPaintStyle.Fill, IsAntialias = true })
@@ -374,14 +374,36 @@ namespace MiteZa.fsettings
         {
             foreach (Mesh2 mesh in parts.SelectMany(p => p.GetItems()))
             {
-                Triangle3[] faces = mesh.GetFaces().Where(t => t.Vertices[0] != t.Vertices[1] && t.Vertices[1] != t.Vertices[2] && t.Vertices[0] != t.Vertices[2]).ToArray();
-                if (faces.Length != mesh.GetFaces().Length)
+                Triangle3[] all = mesh.GetFaces();
+                int[] index = new int[all.Length];
+                List<Triangle3> faces = new List<Triangle3>();
+                for (int i = 0; i < all.Length; i++)
                 {
-                    mesh.SetFaces(faces);
-                    mesh.wyd();
+                    FaceIndices v = all[i].Vertices;
+                    index[i] = v[0] != v[1] && v[1] != v[2] && v[0] != v[2] ? faces.Count : -1;
+                    if (index[i] != -1)
+                    {
+                        faces.Add(all[i]);
+                    }
                 }
+                if (faces.Count == all.Length)
+                {
+                    continue;
+                }
+                // Neighbour indices follow the faces to their new places; a dropped neighbour is none.
+                for (int i = 0; i < faces.Count; i++)
+                {
+                    Triangle3 face = faces[i];
+                    FaceIndices n = face.Neighbors;
+                    face.Neighbors = new FaceIndices(Remap(index, n[0]), Remap(index, n[1]), Remap(index, n[2]));
+                    faces[i] = face;
+                }
+                mesh.SetFaces(faces.ToArray());
+                mesh.wyd();
             }
         }
+
+        private static int Remap(int[] index, int face) => face >= 0 && face < index.Length ? index[face] : -1;
 
         public static SKBitmap GetMachineLogo(MachineType t)
         {
