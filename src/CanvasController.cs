@@ -45,7 +45,10 @@ public sealed class CanvasController
     /// </summary>
     public uint HoverPickId;
 
-    private ItemData hint;
+    /// <summary>
+    /// The current tool's hint, a bar at the bottom above the stacked buttons; null when none.
+    /// </summary>
+    public ItemData Hint;
 
     private readonly List<Tuple<Vector33, Vector33, SKColor, float>> previewLines = new List<Tuple<Vector33, Vector33, SKColor, float>>();
 
@@ -254,28 +257,25 @@ public sealed class CanvasController
     }
 
     /// <summary>
-    /// The hint of the current tool, shown as a message label until ClearHint or the next hint.
+    /// Shows text as the hint until ClearHint or the next hint.
     /// </summary>
     public void ShowHint(string text)
     {
         ClearHint();
-        hint = new ItemData(text, this, MessageKind.Info);
-        Items.Add(hint);
-        widgets.Add(hint);
-        hint.Relayout();
+        Hint = new ItemData(text, this, RenderDefaults.GetButtonColor(), RenderDefaults.GetTextColor());
+        widgets.Add(Hint);
         RefreshView();
     }
 
     public void ClearHint()
     {
-        if (hint == null)
+        if (Hint == null)
         {
             return;
         }
-        Items.Remove(hint);
-        widgets.Remove(hint);
-        hint.ReleaseResources();
-        hint = null;
+        widgets.Remove(Hint);
+        Hint.ReleaseResources();
+        Hint = null;
         RefreshView();
     }
 

@@ -63,11 +63,11 @@ public sealed class ProgressBarWidget : ToolbarItemBase
     if (!this.ShowLabel)
       return;
     int margin = 10;
-    // Top is recomputed on every draw. It rises by 29 (24 + 10/2) per unit of ucs(), and by
-    // another 29 while txp is set.
+    // Top is recomputed on every draw. It rises by 29 (24 + 10/2) per stacked button (GetItemCount), and by
+    // another 29 while a hint shows.
     this.Top = (float) Math.Round((double) (this.Host.GetViewHeight() - margin - this.Height), 0);
     this.Top -= this.Host.GetItemCount() * (24 + margin / 2);
-    if (this.Host.txp != null)
+    if (this.Host.Hint != null)
       this.Top -= 24 + margin / 2;
     this.DrawPanel(this.Left, this.Top, this.Width, this.Height, this.Depth + 0.9f, this.TextColor, this.barTexture);
   }
