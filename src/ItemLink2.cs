@@ -27,6 +27,13 @@ public class ItemLink2 : IPropertyHost, IDisposable
     /// </summary>
     public short PropertyCount => 5;
 
+    /// <summary>
+    /// For a group read from a project file: Detach fills in its values.
+    /// </summary>
+    public ItemLink2()
+    {
+    }
+
     public ItemLink2(uint flags, string name, SKColor colour, StlModel source)
     {
         Source = source;
@@ -150,6 +157,18 @@ public class ItemLink2 : IPropertyHost, IDisposable
     {
         Source = source;
     }
+
+    /// <summary>
+    /// The group's flags are its pick id (ResetFlags draws one from opb).
+    /// </summary>
+    public bool IsInLayer(uint pid) => MatchesFlags(pid);
+
+    private bool selected;
+
+    public void Select(bool value) => selected = value;
+    public bool IsSelected() => selected;
+
+    public int __nf853e3f2369dec5bc5f53969(List<SupportNode2> nodes) => RemoveOwnNodes(nodes);
 
     public virtual int RemoveOwnNodes(List<SupportNode2> nodes)
     {
