@@ -130,7 +130,7 @@ public sealed class PageScrollBar : ToolbarItemBase
 		// This is extra height below the track for the mode switch button. It exists only while
 		// the workspace is not busy, and Draw shows the button under the same condition.
 		int extent = 0;
-		if (!Workspace.GetActive().IsBusy())
+		if (!Workspace.GetActive().GetIsLooping())
 		{
 			extent = 16;
 		}
@@ -601,7 +601,7 @@ public sealed class PageScrollBar : ToolbarItemBase
 				SetStartValue(index, true);
 				handled = true;
 			}
-			else if (HitTest(x, y) && HitTest(PointerX, PointerY) && Workspace.GetActive().IsReady() && !Workspace.GetActive().IsBusy())
+			else if (HitTest(x, y) && HitTest(PointerX, PointerY) && Workspace.GetActive().GetIsActive() && !Workspace.GetActive().GetIsLooping())
 			{
 				// Tapped fires only when press and release are both inside the bar and the
 				// workspace is ready and not busy.
@@ -653,9 +653,9 @@ public sealed class PageScrollBar : ToolbarItemBase
 		float trackY = Top + thumbSize / 2f;
 		float trackW = trackWidth;
 		float trackH = Height - thumbSize;
-		if (!Workspace.GetActive().IsBusy())
+		if (!Workspace.GetActive().GetIsLooping())
 		{
-			if (Workspace.GetActive().IsReady())
+			if (Workspace.GetActive().GetIsActive())
 			{
 				// The highlighted switch image is used while the workspace is ready.
 				DrawPanel(Left, Top + Height, 16f, 16f, Depth - 0.8f, SKColors.White, _modeSwitchBitmapHighlighted);
@@ -805,8 +805,8 @@ public sealed class PageScrollBar : ToolbarItemBase
 					LayerSlice layer = Workspace.GetActive().GetItemAt(GetStartIndex());
 					if (layer != null)
 					{
-						heightText = layer.GetHeight().ToString(StringTable.GetString(-1394825651)) + StringTable.GetString(-1394791376);
-						valueText = layer.GetValue().ToString() + StringTable.GetString(-1394776287);
+						heightText = layer.Height.ToString(StringTable.GetString(-1394825651)) + StringTable.GetString(-1394791376);
+						valueText = layer.Index.ToString() + StringTable.GetString(-1394776287);
 					}
 				}
 				if (isEnd && GetEndIndex() != int.MaxValue && IsValidIndex(GetEndIndex()))
@@ -814,8 +814,8 @@ public sealed class PageScrollBar : ToolbarItemBase
 					LayerSlice layer = Workspace.GetActive().GetItemAt(GetEndIndex());
 					if (layer != null)
 					{
-						heightText = layer.GetHeight().ToString(StringTable.GetString(-1394825651)) + StringTable.GetString(-1394791376);
-						valueText = layer.GetValue().ToString() + StringTable.GetString(-1394776287);
+						heightText = layer.Height.ToString(StringTable.GetString(-1394825651)) + StringTable.GetString(-1394791376);
+						valueText = layer.Index.ToString() + StringTable.GetString(-1394776287);
 					}
 				}
 				canvas.DrawText(indexText, centerX, 2f + lineHeight / 2f - bounds.MidY, paint);

@@ -232,6 +232,11 @@ internal sealed class ItemSelectionController : PresenterBase
 
 internal sealed class LayerStackBuilder : ItemCollection, ISliceProcessor
 {
+	public LayerStackBuilder()
+		: base(true, false, false)
+	{
+	}
+
 	public void Slice(List<StlModel> models, PrintProfile profile)
 	{
 		float maxHeight = StepLayout.GetMaxHeight(models);
@@ -339,10 +344,10 @@ internal sealed class GroupItem : AttachableBase, IPropertyHost
 
 	public override void ResetStyles()
 	{
-		GetItems().First().wvl.flk(false);
-		GetItems().First().wvl.flo(true);
-		GetItems().First().wvl.flp(true);
-		GetItems().First().wvl.flf = true;
+		GetItems().First().wvl.SetAllSupports(false);
+		GetItems().First().wvl.SetBaseSupports(true);
+		GetItems().First().wvl.SetInteriorSupports(true);
+		GetItems().First().wvl.ModelSupports = true;
 	}
 
 	public void ResetHole()
