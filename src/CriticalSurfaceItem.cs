@@ -88,6 +88,11 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         this.cellSize = a;
     }
 
+    /// <summary>
+    /// The surface's area (handed in as wallsize), which IgnoreSmallSurfaces compares.
+    /// </summary>
+    public float jjt() => GetWallSize();
+
     public float GetWallSize()
     {
         return this.wallSize;

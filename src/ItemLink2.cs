@@ -169,6 +169,7 @@ public class ItemLink2 : IPropertyHost, IDisposable
     public bool IsSelected() => selected;
 
     public int __nf853e3f2369dec5bc5f53969(List<SupportNode2> nodes) => RemoveOwnNodes(nodes);
+    protected int CountSupportedNodes(List<SupportNode2> nodes) => RemoveOwnNodes(nodes);
 
     public virtual int RemoveOwnNodes(List<SupportNode2> nodes)
     {

@@ -261,3 +261,18 @@ public partial class Mesh2
     /// </summary>
     public Vector33[] wze() => wvd.Select(wzd).ToArray();
 }
+
+/// <summary>
+/// Places an edge-loop step on a mesh: its ends are the mesh's vertices Column and Row, its normal
+/// the mean of theirs, all in world coordinates.
+/// </summary>
+internal static class ContourPlacement
+{
+    public static void nsw(this ContourPoint point, Mesh2 mesh)
+    {
+        point.nss = mesh.wzd(mesh.GetVertices()[point.Column]);
+        point.nst = mesh.wzd(mesh.GetVertices()[point.Row]);
+        Vector33 normal = mesh.wys(point.Column) + mesh.wys(point.Row);
+        point.nsv = normal.Length() > 0f ? normal.Normalized() : normal;
+    }
+}
