@@ -19,7 +19,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 {
 	public static string ExecutableName = StringTable.GetString(-1394823904);
 	private List<StlModel> models;
-	private afj report;
+	private RepairResult report;
 	private string serviceUrl;
 	private string errorMessage;
 	private Guid jobId;
@@ -37,12 +37,24 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 	private Process repairProcess;
 	public MeshRepairJob(LogMessageHandler s_WhiteLabel, CompletionCallback fClientEvents, List<StlModel> l_Stl, bool lb_KeepLocal) : base(fClientEvents, s_WhiteLabel)
 	{
+		Init(l_Stl, lb_KeepLocal);
+	}
+	/// <summary>
+	/// The mesh error panel's repair: all models, reported through a status callback, with the
+	/// local helper.
+	/// </summary>
+	public MeshRepairJob(LogMessageHandler s_WhiteLabel, StatusCallback status, List<StlModel> l_Stl) : base(status, s_WhiteLabel)
+	{
+		Init(l_Stl, false);
+	}
+	private void Init(List<StlModel> l_Stl, bool lb_KeepLocal)
+	{
 		models = l_Stl;
-		report = new afj();
+		report = new RepairResult();
 		serviceUrl = "https://repair-service.example/api/repair/";
 		// The flag is inverted: passing lb_KeepLocal = false selects the local helper.
 		useLocalService = !lb_KeepLocal;
-		// The same key is passed to all.qgy for the input file and to all.qgz for the result file.
+		// The same key encodes the input file and decodes the result file (ByteCipher).
 		key = Encoding.ASCII.GetBytes("<ENCRYPTION_KEY>");
 		executablePath = AppHost.GetExecutableFolder() + "\\" + ExecutableName;
 	}
@@ -267,7 +279,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			// so concurrent runs use separate paths.
 			inputFile = AppHost.BuildDataPath() + "\\RemotePipesIn\\" + uid.ToString() + "\\input.stl";
 			outputFolder = AppHost.BuildDataPath() + "\\RemotePipesIn\\" + uid.ToString() + "\\";
-			var buffer = all.qgy(ms.ToArray(), key);
+			var buffer = ByteCipher.Decode(ms.ToArray(), key);
 			File.WriteAllBytes(inputFile, buffer);
 			// Marks the upload step done. On this path nothing is sent over the network.
 			uploadDone = true;
@@ -473,14 +485,14 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 				{
 					result
 				});
-				report.nrt().Add(track);
-				report.nrv().Add("Mesh Name            : " + currentModel.weh());
+				report.GetCommand().Add(track);
+				report.GetMessages().Add("Mesh Name            : " + currentModel.weh());
 				// Differences are signed with "+#;-#;0": 1200 -> 1180 = -20, and no change prints
 				// 0.
-				report.nrv().Add($"Total Vertices       : {Old.__n7f6d2c25bceaac29313936ed()} -> {result.__n7f6d2c25bceaac29313936ed()} = {(result.__n7f6d2c25bceaac29313936ed() - Old.__n7f6d2c25bceaac29313936ed()).ToString("+#;-#;0")}");
-				report.nrv().Add($"Total Facets         : {Old.wyl()} -> {result.wyl()} = {(result.wyl() - Old.wyl()).ToString("+#;-#;0")}");
-				report.nrv().Add("Mesh Repaired in     : " + checkResponse.TimeFix + " ms");
-				report.nrv().Add("");
+				report.GetMessages().Add($"Total Vertices       : {Old.__n7f6d2c25bceaac29313936ed()} -> {result.__n7f6d2c25bceaac29313936ed()} = {(result.__n7f6d2c25bceaac29313936ed() - Old.__n7f6d2c25bceaac29313936ed()).ToString("+#;-#;0")}");
+				report.GetMessages().Add($"Total Facets         : {Old.wyl()} -> {result.wyl()} = {(result.wyl() - Old.wyl()).ToString("+#;-#;0")}");
+				report.GetMessages().Add("Mesh Repaired in     : " + checkResponse.TimeFix + " ms");
+				report.GetMessages().Add("");
 			}
 		}
 		catch (Exception ex)
@@ -496,7 +508,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 		{
 			// The result path is derived from the input path by replacing its file name. The
 			// result is decrypted with the same key used for the input.
-			var messageData = all.qgz(File.ReadAllBytes(inputFile.Replace("\\input.stl", StringTable.GetString(-1394824824))), key);
+			var messageData = ByteCipher.Decode(File.ReadAllBytes(inputFile.Replace("\\input.stl", StringTable.GetString(-1394824824))), key);
 			downloadDone = true;
 			// Files are deleted once the bytes are in memory, so a later parse failure leaves
 			// nothing on disk.
@@ -509,12 +521,12 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 				{
 					result
 				});
-			report.nrt().Add(track);
-			report.nrv().Add("Mesh Name            : " + currentModel.weh());
-			report.nrv().Add($"Total Vertices       : {Old.__n7f6d2c25bceaac29313936ed()} -> {result.__n7f6d2c25bceaac29313936ed()} = {(result.__n7f6d2c25bceaac29313936ed() - Old.__n7f6d2c25bceaac29313936ed()).ToString("+#;-#;0")}");
-			report.nrv().Add($"Total Facets         : {Old.wyl()} -> {result.wyl()} = {(result.wyl() - Old.wyl()).ToString("+#;-#;0")}");
-			report.nrv().Add("Mesh Repaired in     : " + checkResponse.TimeFix + " ms");
-			report.nrv().Add("");
+			report.GetCommand().Add(track);
+			report.GetMessages().Add("Mesh Name            : " + currentModel.weh());
+			report.GetMessages().Add($"Total Vertices       : {Old.__n7f6d2c25bceaac29313936ed()} -> {result.__n7f6d2c25bceaac29313936ed()} = {(result.__n7f6d2c25bceaac29313936ed() - Old.__n7f6d2c25bceaac29313936ed()).ToString("+#;-#;0")}");
+			report.GetMessages().Add($"Total Facets         : {Old.wyl()} -> {result.wyl()} = {(result.wyl() - Old.wyl()).ToString("+#;-#;0")}");
+			report.GetMessages().Add("Mesh Repaired in     : " + checkResponse.TimeFix + " ms");
+			report.GetMessages().Add("");
 			return true;
 		}
 		catch (Exception ex)

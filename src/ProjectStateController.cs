@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using MiteZa;
 using MiteZa.code;
-using MiteZa.@internal;
 using MiteZa.io;
 using MiteZa.objects;
 using System.Diagnostics.CodeAnalysis;
@@ -76,7 +75,7 @@ sealed class ProjectStateController : BaseTool
                 RepairResult k = (RepairResult)d;
 
                 if (k.GetCommand() != null)
-                    if (k.GetCommand().HasChanges())
+                    if (k.GetCommand().HasChildren())
                         Workspace.Scene.ExecuteCommand(k.GetCommand(), false);
                 if (k.GetMessages() != null)
                 {
@@ -87,7 +86,7 @@ sealed class ProjectStateController : BaseTool
                 }
 
             }
-            ResetLabel(ResourceStrings.MeshRepair());
+            SetStatus(ResourceStrings.MeshRepair());
         });
     }
 
