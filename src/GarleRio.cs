@@ -205,15 +205,15 @@ sealed class TextPath
                 }
             }
 
-            rgba = Contourer.Prepare(rgba, 300, 300, 1);
+            rgba = Contourer.FlipBuffer(rgba, 300, 300, 1);
 
             Contourer o = new Contourer(300, 300, rgba);
-            o.Trace();
-            o.Simplify();
+            o.TraceRegions();
+            o.FillGaps();
 
             foreach (Region shape in o.GetRegions())
             {
-                getPaths().Add(shape.GetOuter());
+                getPaths().Add(shape.GetOutline());
                 foreach (Hole hole in shape.GetHoles())
                 {
                     // Holes are added to the same flat list as outer boundaries, so later steps

@@ -64,7 +64,7 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
         {
             if (_ is IQueueItem) { return ((IQueueItem)_).GetLabel(); }
             if (_ is SelectableItem) { return ((SelectableItem)_).GetName(); }
-            if (_ is bkm) { return ((bkm)_).ydt(); }
+            if (_ is ThumbnailRequest) { return ((ThumbnailRequest)_).GetOutputPath(); }
             if (_ is SelectionState) { return ((SelectionState)_).GetName(); }
             return "";
         };
@@ -144,8 +144,8 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
             if (text.Equals(FileTypeMapper.myq("LOC_OBJECT_MATERIAL")))
                 attTheDisplayTreeNode.ActivateSelected();
         }
-        else if (d.Model is bkm)
-            ((bkm)d.Model).ydv();
+        else if (d.Model is ThumbnailRequest)
+            ((ThumbnailRequest)d.Model).ShowPreview();
         else if (d.Model is SelectableItem && d.ColumnIndex == 1)
             ((SelectableItem)d.Model).ApplyToggle();
     }
