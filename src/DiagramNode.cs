@@ -342,7 +342,7 @@ public sealed class DiagramNode : IPropertyHost
             offset += Workspace.UpAxis * 0.1f;
         }
         SKColor sKColor = (GetShape().IsSelected() ? Workspace.GetTheme().SelectionColor : Workspace.GetTheme().NodeColor);
-        OverlayRenderer.DrawPoint(GetPosition() + offset, DrawingHelpers.ToNormalizedVector4(sKColor), 20f);
+        MeshRenderer.RenderBatch(GetPosition() + offset, DrawingHelpers.ToNormalizedVector4(sKColor), 20f);
         if (GetKind() == NodeKind.Shell)
         {
             float radius = 1f;
