@@ -40,7 +40,7 @@ public sealed class PageGridForm : FormBase, IPageGrid, IInteractive, IFormHost
     public PageGridForm()
     {
         InitializeComponent();
-        ControlHelper.uzv(this, null);
+        ControlHelper.LocalizeForm(this, null);
 
         ((TabPage)(this.tabControl.TabPages[1])).Text = ResourceStrings.hbo() + StringTable.lkx(-1394698926);
         ((TabPage)(this.tabControl.TabPages[2])).Text = ResourceStrings.hbo() + StringTable.lkx(-1394698919);

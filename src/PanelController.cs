@@ -246,6 +246,20 @@ public sealed class ProgressForm : BaseForm, ITreeNode, IDescribedSettings, IRef
 		set { actionButton.Text = value; }
 	}
 
+	public string GetTitle() => ActionText;
+
+	public void SetTitle(string value) => ActionText = value;
+
+	public void SetDescription(string value) => StatusText = value;
+
+	public void AddExpandedChanged(EventHandler handler) => ActionClicked += handler;
+
+	public void RemoveExpandedChanged(EventHandler handler) => ActionClicked -= handler;
+
+	public string GetLabel() => LogText;
+
+	public void SetLabel(string value) => LogText = value;
+
 	public string LogText
 	{
 		get { return logTextBox.Text; }

@@ -189,48 +189,48 @@ public sealed class ProgressDialog : BaseForm, ISliceSettingsView, IDescribedSet
 
 	/// <summary>
 	/// The radio buttons are checked in this order. If none of the four is checked, the result is
-	/// Balanced, which SetGoal maps to rbURGBPLayReverseRL.
+	/// MaximumAmountOfObjectsToPrint, which SetGoal maps to rbURGBPLayReverseRL.
 	/// </summary>
 	public OptimizationGoal GetGoal()
 	{
 		if (rbURGBPLayReverseLR.Checked)
 		{
-			return OptimizationGoal.Default;
+			return OptimizationGoal.MinimumCriticalSurface;
 		}
 		if (rbURGBPlay.Checked)
 		{
-			return OptimizationGoal.Fast;
+			return OptimizationGoal.MinimumBuildTime;
 		}
 		if (rbStaticLight2.Checked)
 		{
-			return OptimizationGoal.Fine;
+			return OptimizationGoal.LargestFlatSurface;
 		}
 		if (rbDynamicLight.Checked)
 		{
-			return OptimizationGoal.Custom;
+			return OptimizationGoal.MinimizeIslandCount;
 		}
-		return OptimizationGoal.Balanced;
+		return OptimizationGoal.MaximumAmountOfObjectsToPrint;
 	}
 
 	/// <summary>
-	/// Any goal other than these four, Balanced included, checks rbURGBPLayReverseRL, so GetGoal
+	/// Any goal other than these four, MaximumAmountOfObjectsToPrint included, checks rbURGBPLayReverseRL, so GetGoal
 	/// after SetGoal returns the same goal for all five modes.
 	/// </summary>
 	public void SetGoal(OptimizationGoal goal)
 	{
-		if (goal == OptimizationGoal.Default)
+		if (goal == OptimizationGoal.MinimumCriticalSurface)
 		{
 			rbURGBPLayReverseLR.Checked = true;
 		}
-		else if (goal == OptimizationGoal.Fast)
+		else if (goal == OptimizationGoal.MinimumBuildTime)
 		{
 			rbURGBPlay.Checked = true;
 		}
-		else if (goal == OptimizationGoal.Fine)
+		else if (goal == OptimizationGoal.LargestFlatSurface)
 		{
 			rbStaticLight2.Checked = true;
 		}
-		else if (goal == OptimizationGoal.Custom)
+		else if (goal == OptimizationGoal.MinimizeIslandCount)
 		{
 			rbDynamicLight.Checked = true;
 		}
