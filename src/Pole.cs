@@ -104,14 +104,14 @@ public struct SlicePlane{
 
 /// <summary>
 /// Sorts each mesh triangle into one of two lists by the plane side it lies on. Cut triangles are
-/// re-triangulated, and every cut edge is recorded in zrp.
+/// re-triangulated, and every cut edge is recorded in markers.
 /// </summary>
 internal sealed class TriangleSplitter{
 	public static SplitResult SplitTriangles(StlModel model, Vector33 planePoint, Vector33 planeNormal, SurfaceMesh mesh, bool flag){
 		var result = new SplitResult();
-		result.zrm = mesh;
-		result.zrn = planeNormal;
-		result.zro = planePoint;
+		result.selectedRun = mesh;
+		result.startPoint = planeNormal;
+		result.endPoint = planePoint;
 
 		var plane = new SlicePlane(planeNormal, planePoint);
 		// The three vertex positions are copied into the segment before it is classified.
@@ -124,13 +124,13 @@ internal sealed class TriangleSplitter{
 			var frontClass = GeometryQueries.ClassifyTriangleAgainstPlane(segment, plane);
 			//the plane does not cut the triangle
 			if(!frontClass.HasFlag){
-				// A value of exactly 0 (on the plane) goes to zrr, the same tie rule used for the
+				// A value of exactly 0 (on the plane) goes to redItems, the same tie rule used for the
 				// split pieces below.
 				if(Vector33.abvb(segment.wnw() - planePoint, planeNormal) > 0){
-					result.zrq.Add(segment);
+					result.greenItems.Add(segment);
 				}
 				else{
-					result.zrr.Add(segment);
+					result.redItems.Add(segment);
 				}
 				continue;
 			}
@@ -140,10 +140,10 @@ internal sealed class TriangleSplitter{
 			if(!frontClass.IsAlongZ()){
 				if(frontClass.IsPlanar()){
 					if(Vector33.abvb(segment.wot() - planePoint, planeNormal) > 0f){
-						result.zrq.Add(segment);
+						result.greenItems.Add(segment);
 					}
 					else{
-						result.zrr.Add(segment);
+						result.redItems.Add(segment);
 					}
 				}
 				else if(frontClass.IsSkewed()){
@@ -161,7 +161,7 @@ internal sealed class TriangleSplitter{
 							ip.xzu = 1;
 							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
 							ip.xzv = -1;
-							result.zrp.Add(ip);
+							result.markers.Add(ip);
 							splits.Add(new Triangle2(segment.wnw(), segment.wny(), h1));
 							splits.Add(new Triangle2(segment.wnw(), h1, segment.woa()));
 						}
@@ -176,7 +176,7 @@ internal sealed class TriangleSplitter{
 							ip.xzu = 2;
 							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
 							ip.xzv = -1;
-							result.zrp.Add(ip);
+							result.markers.Add(ip);
 
 							splits.Add(new Triangle2(segment.wnw(), segment.wny(), h2));
 							splits.Add(new Triangle2(segment.wny(), segment.woa(), h2));
@@ -192,7 +192,7 @@ internal sealed class TriangleSplitter{
 							ip.xzu = 0;
 							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
 							ip.xzv = -1;
-							result.zrp.Add(ip);
+							result.markers.Add(ip);
 
 							splits.Add(new Triangle2(segment.wnw(), h3, segment.woa()));
 							splits.Add(new Triangle2(segment.wny(), segment.woa(), h3));
@@ -204,7 +204,7 @@ internal sealed class TriangleSplitter{
 					// (j+1)%3, so j=0 is 0→1, j=1 is 1→2 and j=2 is 2→0. The first hit fills
 					// xzp/xzu and the second fills xzq/xzv.
 					var first = new CutEdge(Vector34.dje_z7XDA7ASR_ejd, Vector34.dje_z7XDA7ASR_ejd);
-					result.zrt++;
+					result.startIndex++;
 					for(var j = 0; j < 3; j++){
 						var k = (j == 2) ? 0 : j+1;
 
@@ -225,7 +225,7 @@ internal sealed class TriangleSplitter{
 								first.xzt = mesh.wxd()[i].Neighbors[j];
 								first.xzq = new Vector34(h.dje_z8MWMKZ93_ejd, h.dje_zN2R629XJ_ejd, h.dje_zGEG3GU5L_ejd);
 								first.xzv = j; //number of involved point
-								result.zrp.Add(first);
+								result.markers.Add(first);
 							}
 						}
 					}
@@ -266,23 +266,23 @@ internal sealed class TriangleSplitter{
 			//put new ones to list
 			foreach(var seg in splits){
 				if(Vector33.abvb(seg.wot() - planePoint, planeNormal) > 0f){
-					result.zrq.Add(seg);
+					result.greenItems.Add(seg);
 				}
 				else{
-					result.zrr.Add(seg);
+					result.redItems.Add(seg);
 				}
 			}
 		}
 
 		// Both halves reuse the source mesh's wwx value.
-		var n0 = new SurfaceMesh(result.zrm.wwx(), result.zrq);
-		var n1 = new SurfaceMesh(result.zrm.wwx(), result.zrr);
+		var n0 = new SurfaceMesh(result.selectedRun.wwx(), result.greenItems);
+		var n1 = new SurfaceMesh(result.selectedRun.wwx(), result.redItems);
 		// The halves are moved apart along the normal by half a grid step each. For example, a
 		// grid of 10 mm moves them +5 and -5 mm, leaving a 10 mm gap.
 		n0.xae(Matrix4.qqe(planeNormal * Workspace.onv().GridSizeMm / 2f));
 		n1.xae(Matrix4.qqe(planeNormal * Workspace.onv().GridSizeMm / -2f));
-		result.zrl.Add(n0);
-		result.zrl.Add(n1);
+		result.runs.Add(n0);
+		result.runs.Add(n1);
 		return result;
 	}
 }
