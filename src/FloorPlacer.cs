@@ -21,7 +21,7 @@ internal sealed class FloorPlacer : BaseTool
         // Step count is the bounds dimension divided by that first spacing, plus one. For example,
         // 120 / (120 / 2) + 1 gives 3. The cast truncates, so a fractional remainder is dropped.
         s.SetSteps((int)(bounds.xrb().dje_z8MWMKZ93_ejd / s.GetSpacing()) + 1);
-        s.__n2919ed2ddfe7e39ad7488ac3((int)(bounds.xrb().dje_zN2R629XJ_ejd / s.GetSpacing()) + 1);
+        s.SetDelay((int)(bounds.xrb().dje_zN2R629XJ_ejd / s.GetSpacing()) + 1);
 
         s.SetTooltip(Workspace.onv().UIAddFloor);
 
@@ -133,7 +133,7 @@ internal sealed class FloorPlacer : BaseTool
         }
 
         int stepsX = settings.GetSteps();
-        int stepsY = settings.__n6fdf134768d6d12ceded351a();
+        int stepsY = settings.GetDelay();
 
         float minThickness = settings.GetRotation();
 
@@ -187,8 +187,8 @@ internal sealed class FloorPlacer : BaseTool
                     {
                         // Each wall runs from the pillar top down to height - rise, reaching half
                         // a wall past the next grid point.
-                        aeh wall =
-                            new aeh(Workspace.onv().NodeLineColor,
+                        ThickTriangle wall =
+                            new ThickTriangle(Workspace.onv().NodeLineColor,
                                 new Vector33(posX, posY, height - rise),
                                 new Vector33(posX + cellX + wallThickness / 2f, posY, height),
                                 new Vector33(posX, posY, height),
@@ -201,8 +201,8 @@ internal sealed class FloorPlacer : BaseTool
 
                     if (x > 0)
                     {
-                        aeh wall =
-                            new aeh(Workspace.onv().NodeLineColor,
+                        ThickTriangle wall =
+                            new ThickTriangle(Workspace.onv().NodeLineColor,
                                 new Vector33(posX, posY, height - rise),
                                 new Vector33(posX - cellX - wallThickness / 2f, posY, height),
                                 new Vector33(posX, posY, height),
@@ -215,8 +215,8 @@ internal sealed class FloorPlacer : BaseTool
 
                     if (y < stepsY)
                     {
-                        aeh wall =
-                            new aeh(Workspace.onv().NodeLineColor,
+                        ThickTriangle wall =
+                            new ThickTriangle(Workspace.onv().NodeLineColor,
                                 new Vector33(posX, posY, height - rise),
                                 new Vector33(posX, posY + cellY + wallThickness / 2f, height),
                                 new Vector33(posX, posY, height),
@@ -229,8 +229,8 @@ internal sealed class FloorPlacer : BaseTool
 
                     if (y > 0)
                     {
-                        aeh wall =
-                            new aeh(Workspace.onv().NodeLineColor,
+                        ThickTriangle wall =
+                            new ThickTriangle(Workspace.onv().NodeLineColor,
                                 new Vector33(posX, posY, height - rise),
                                 new Vector33(posX, posY - cellY - wallThickness / 2f, height),
                                 new Vector33(posX, posY, height),
@@ -331,28 +331,28 @@ internal sealed class FloorPlacer : BaseTool
 
         // Thickness is never allowed below minThickness, even though each level halves it.
         thickness = Math.Max(minThickness, thickness);
-        aeh wall1 = new aeh(
+        ThickTriangle wall1 = new ThickTriangle(
             Workspace.onv().NodeLineColor,
             new Vector33(left + width / 2f, bottom, top - drop),
             new Vector33(left + width / 2f, bottom + depth / 2f + inset, top),
             new Vector33(left + width / 2f, bottom, top), thickness, false, false);
         shapes.Add(wall1);
 
-        aeh wall2 = new aeh(
+        ThickTriangle wall2 = new ThickTriangle(
             Workspace.onv().NodeLineColor,
             new Vector33(left + width / 2f, bottom + depth, top - drop),
             new Vector33(left + width / 2f, bottom + depth / 2f - inset, top),
             new Vector33(left + width / 2f, bottom + depth, top), thickness, false, false);
         shapes.Add(wall2);
 
-        aeh wall3 =
-            new aeh(Workspace.onv().NodeLineColor,
+        ThickTriangle wall3 =
+            new ThickTriangle(Workspace.onv().NodeLineColor,
                 new Vector33(left, bottom + depth / 2f, top - drop),
                 new Vector33(left + width / 2f + inset, bottom + depth / 2f, top),
                 new Vector33(left, bottom + depth / 2f, top), thickness, false, false);
 
         shapes.Add(wall3);
-        aeh wall4 = new aeh(
+        ThickTriangle wall4 = new ThickTriangle(
             Workspace.onv().NodeLineColor,
             new Vector33(left + width, bottom + depth / 2f, top - drop),
             new Vector33(left + width / 2f - inset, bottom + depth / 2f, top),
