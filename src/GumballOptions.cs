@@ -155,15 +155,6 @@ public struct GumballOptions : IPropertyHost {
         }
     }
 
-    /// <summary>
-    /// The obfuscated names (bkpd) follow the declaration order: flf is ModelSupports, flk
-    /// SetAllSupports, flo SetBaseSupports, flp SetInteriorSupports.
-    /// </summary>
-    public bool flf { get => ModelSupports; set => ModelSupports = value; }
-    public void flk(bool state) => SetAllSupports(state);
-    public void flo(bool state) => SetBaseSupports(state);
-    public void flp(bool state) => SetInteriorSupports(state);
-
     public void SetBaseSupports(bool state) {
         SupportLinear = state;
         SupportZigzag = state;
