@@ -177,12 +177,6 @@ public partial class Mesh2
     public ref GumballOptions Volume => ref wvl;
 
     /// <summary>
-    /// The connector's node wire frame moves as any mesh does (ClonedObject.Move and Shift).
-    /// </summary>
-    public void MoveWireFrameBy(float x, float y, float z, Vector33 center, bool local) => TransformRotate(x, y, z, center, local);
-    public void RotateWireFrameBy(float x, float y, float z) => TransformTranslate(x, y, z);
-
-    /// <summary>
     /// Overhangs found on the mesh and vertices or overhangs added by hand; null until detected.
     /// </summary>
     public List<int> detectOverhangs;
