@@ -19,9 +19,9 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
     private int[] faceGroups;
     private int groupCount = -1;
     private Vector33[] points;
-    private ahm searchMode = ahm.Accurate;
+    private SearchAccuracy searchMode = SearchAccuracy.Accurate;
 
-    public OrientationSearch(LogMessageHandler logHandler, CompletionCallback completion, ahm mode, StlModel stl, Vector33[] vertices, float tolerance, int referenceIndex, int[] faceGroups, int groupCount, int fixedIndex = -1)
+    public OrientationSearch(LogMessageHandler logHandler, CompletionCallback completion, SearchAccuracy mode, StlModel stl, Vector33[] vertices, float tolerance, int referenceIndex, int[] faceGroups, int groupCount, int fixedIndex = -1)
       : base(completion, logHandler)
     {
         this.model = stl;
@@ -192,7 +192,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                         Matrix4 axisZ = Matrix4.qqe(cell.GridSetup.xra());
                         Matrix4 combinedRotation = axisX * axisY * axisZ;
                         for (int k = 0; k < 8; ++k)
-                            cell.pop[k] = Vector33.abvj(baseCell.GridSetup.xrh()[k], combinedRotation);
+                            cell.Corners[k] = Vector33.abvj(baseCell.GridSetup.xrh()[k], combinedRotation);
                         cell.SampleMode = combinedRotation;
                         cell.IsSampled = true;
                         results.Add(cell);
@@ -211,13 +211,24 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
     /// </summary>
     private List<float> GetAngles()
     {
-        if (this.searchMode == ahm.Fast)
+        if (this.searchMode == SearchAccuracy.Fast)
             return new List<float>() { 0.0f, 90f, 180f, 270f, 45f, 135f, 225f, 315f };
-        if (this.searchMode == ahm.Accurate)
+        if (this.searchMode == SearchAccuracy.Accurate)
             return new List<float>() { 0.0f, 90f, 180f, 270f, 45f, 135f, 225f, 315f, 10f, 20f, 30f, 40f, 50f, 60f, 70f, 80f, 100f, 110f, 120f, 130f, 140f, 150f, 160f, 170f, 190f, 200f, 210f, 220f, 230f, 240f, 250f, 260f, 280f, 290f, 300f, 310f, 320f, 330f, 340f, 350f };
         List<float> numList = new List<float>() { 0.0f, 90f, 180f, 270f, 45f, 135f, 225f, 315f, 10f, 20f, 30f, 40f, 50f, 60f, 70f, 80f, 100f, 110f, 120f, 130f, 140f, 150f, 160f, 170f, 190f, 200f, 210f, 220f, 230f, 240f, 250f, 260f, 280f, 290f, 300f, 310f, 320f, 330f, 340f, 350f };
         for (float angle = 0.0f; angle < 360f; angle += 5f)
             PointConverter.niy<float>(numList, angle);
         return numList;
     }
+}
+
+/// <summary>
+/// How many turn angles OrientationSearch tries: Fast 45° steps, Accurate 10° steps, Fine 5° steps
+/// as well.
+/// </summary>
+internal enum SearchAccuracy
+{
+    Fast,
+    Accurate,
+    Fine
 }
