@@ -77,6 +77,8 @@ public sealed partial class DialogForm : FormBase, IPropertyBag, IInteractive, I
         });
     }
 
+    public void Log(string key, int index, int count, string text) => UpdateProgressbar(key, index, count, text);
+
     public void UpdateProgressbar(string sLab, int Value, int MaxValue, string extraMsg)
     {
         ItemCommands.QueueAction(() =>

@@ -1,9 +1,9 @@
 /// <summary>
-/// Minimal view that shows a file path and status text and toggles its controls.
+/// Minimal view that shows a message and an OK button text and toggles its controls.
 /// </summary>
 public interface IFileSettings : IInteractive, IFormHost
 {
-    void SetFilePath(string path);
+    string OkButtonText { set; }
     void SetControlsVisible(bool visible);
-    void SetStatusText(string text);
+    string BodyText { set; }
 }

@@ -11,11 +11,11 @@ public interface IPropertyBag : IInteractive, IFormHost
     /// <summary>
     /// Takes a key with an index and count plus display text.
     /// </summary>
-    void Update(string key, int index, int count, string text);
+    void Log(string key, int index, int count, string text);
     void Notify(bool success, string message);
     /// <summary>
     /// Like Notify, but also carries the resulting value.
     /// </summary>
     void Publish(bool success, object value, string message);
-    void Save(string key, string value);
+    void ShowWaitingForm(string sLab, string sTitle);
 }

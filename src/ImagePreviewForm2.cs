@@ -27,6 +27,8 @@ public sealed class ImagePreviewForm2 : FormBase, IImageWriter, IInteractive, IF
         ControlHelper.ApplyStyle((IFormHost)this);
     }
 
+    public void Save(SkiaSharp.SKBitmap bitmap, string path) => ShowImage(bitmap, path);
+
     public void ShowImage(SkiaSharp.SKBitmap skbitmap, string control)
     {
         Text = control;

@@ -35,7 +35,7 @@ internal sealed class PreviewRenderer : PresenterBase
         bool enabled = this.settings.IsFlipped();
         int columns = this.settings.GetBlurRadius();
         int rows = this.settings.GetSamples();
-        float diameter = this.settings.__n3ddbecd5cfb679cb1bbe4d08();
+        float diameter = this.settings.GetContrast();
         float spacingX = this.settings.GetGamma();
         float spacingY = this.settings.GetNoise();
         this.settings.GetBrightness();
@@ -104,7 +104,7 @@ internal sealed class PreviewRenderer : PresenterBase
         bool enabled = this.settings.IsFlipped();
         int columns = this.settings.GetBlurRadius();
         int rows = this.settings.GetSamples();
-        float diameter = this.settings.__n3ddbecd5cfb679cb1bbe4d08();
+        float diameter = this.settings.GetContrast();
         float spacingX = this.settings.GetGamma();
         float spacingY = this.settings.GetNoise();
         float brightness = this.settings.GetBrightness();

@@ -96,6 +96,12 @@ public sealed partial class PreviewSettingsDialog : FormBase, IRenderSettings, I
         }
     }
 
+    public void SetMask(SkiaSharp.SKBitmap value) => Preview = value;
+
+    public void AddUpdated(EventHandler handler) => ValuesChanged += handler;
+
+    public void RemoveUpdated(EventHandler handler) => ValuesChanged -= handler;
+
     public float GetBrightness()
     {
         return (float)this.brightnessUpDown.Value;

@@ -27,6 +27,8 @@ public sealed class SplashForm : FormBase, IPreviewHost, IInteractive, IFormHost
         closeDelay = value;
     }
 
+    public SkiaSharp.SKBitmap Preview { set => PreviewImage = value; }
+
     public SkiaSharp.SKBitmap PreviewImage {
         set {
             Bitmap background;
