@@ -1,3 +1,4 @@
+using System.Linq;
 using MiteZa.io;
 using MiteZa.objects;
 
