@@ -13,7 +13,7 @@ internal sealed class GridPainter2 : SceneBase
 			float num2 = 0f;
 			while (num2 < 1f)
 			{
-				DrawDot(num, num2, 0.27f, 0.27f, RenderDefaults.GetButtonColor(), false, 1f);
+				DrawRectangle(num, num2, 0.27f, 0.27f, RenderDefaults.GetButtonColor(), false, 1f);
 				num2 += 0.33f;
 			}
 		}

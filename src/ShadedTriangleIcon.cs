@@ -1,6 +1,5 @@
 using SkiaSharp;
 using MiteZa.objects;
-using MiteZa.interfaces;
 
 internal sealed class ShadedTriangleIcon : SceneBase
 {

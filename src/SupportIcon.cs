@@ -1,5 +1,3 @@
-using MiteZa.fIcon;
-using MiteZa.operating;
 using MiteZa.objects;
 using SkiaSharp;
 
@@ -17,7 +15,7 @@ internal sealed class SupportIcon : SceneBase
     {
         // The line from the top to the middle uses the text color and is drawn thinner than the
         // others.
-        DrawLine(0.25f, 0.0f, 0.5f, 0.3f, RenderDefaults.GetTextColor(), false, 1);
+        DrawLine(0.25f, 0.0f, 0.5f, 0.3f, RenderDefaults.GetTextColor(), 1);
 
         DrawLine(0.3f, 0.3f, 0.15f, 0.5f, SKColors.Gray, 3);
         DrawLine(0.1f, 0.5f, 0.1f, 1, SKColors.Gray, 3);

@@ -9,6 +9,6 @@ internal sealed class TitleDrawing : SceneBase
     protected override void DrawScene()
     {
         // Uses three colours all taken from the text colour, so the icon follows the theme.
-        SetColors(DrawingHelpers.OffsetColor(RenderDefaults.GetTextColor(), 30), RenderDefaults.GetTextColor(), DrawingHelpers.ToComplementaryHsv(RenderDefaults.GetTextColor()));
+        DrawUpCubeFaces(DrawingHelpers.OffsetColor(RenderDefaults.GetTextColor(), 30), RenderDefaults.GetTextColor(), DrawingHelpers.ToComplementaryHsv(RenderDefaults.GetTextColor()));
     }
 }

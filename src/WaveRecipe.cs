@@ -7,6 +7,6 @@ internal sealed class WaveRecipe : SceneBase
     protected override void DrawScene()
     {
         // Wave colours come from the text colour, its complement and a 30-step offset.
-        DrawWave(DrawingHelpers.ToComplementaryHsv(RenderDefaults.GetTextColor()), RenderDefaults.GetTextColor(), DrawingHelpers.OffsetColor(RenderDefaults.GetTextColor(), 30));
+        DrawDownCubeFaces(DrawingHelpers.ToComplementaryHsv(RenderDefaults.GetTextColor()), RenderDefaults.GetTextColor(), DrawingHelpers.OffsetColor(RenderDefaults.GetTextColor(), 30));
     }
 }
