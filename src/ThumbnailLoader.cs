@@ -30,15 +30,15 @@ internal sealed class ThumbnailLoader : PresenterBase
 		}
 		host.Preview = media.Item1;
 		_newImageLoaded = true;
-		host.InvalidatePreview();
+		host.Show();
 	}
 
 	public void RefreshWhenReady()
 	{
-		// Redraws only if the constructor loaded an image.
+		// Closes the splash only if the constructor loaded an image and showed it.
 		if (_newImageLoaded)
 		{
-			_category.RedrawPreview();
+			_category.Close();
 		}
 	}
 }
