@@ -16,6 +16,6 @@ internal sealed class DiagnosticsAction : CommandBase
     {
         base.OnExecute(e);
         string report = AppHost.GetSystemInfo().GetSummary();
-        AppHost.GetMessenger().ShowInfo(ResourceStrings.DiagnosticsTitle(), string.Empty, string.Empty, report);
+        AppHost.GetTheme().Transfer(ResourceStrings.DiagnosticsTitle(), string.Empty, string.Empty, report);
     }
 }

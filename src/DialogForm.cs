@@ -68,7 +68,7 @@ public sealed partial class DialogForm : FormBase, IPropertyBag, IInteractive, I
         {
             // The error must be reported before the active task is cleared below, or there is
             // nothing to report it to.
-            Workspace.GetActiveTask()?.ReportError(ErrorMsg);
+            Workspace.GetActiveTask()?.SetMessage(ErrorMsg);
             SetValue(objMsg);
             DialogResult = DialogResult.OK;
             SetReadOnly(bSuccess);

@@ -233,32 +233,10 @@ sealed class HandleCommandHost : CommandBase {
                     }
                 } else return;
             } else {
-                // Annotations are checked only when no copy, model or attachment matched the pick.
-                var annotation = Workspace.Annotations.FirstOrDefault(item
-                    => item.IsInLayer(pickId));
-                if (annotation != null) {
-                    annotation.OnActivate(pickId);
-                    if (Workspace.Settings().ContextMenuEnabled && button == MouseButton.Right) {
-                        var now = DateTime.Now;
-                        var elapsed = now.Ticks - pressTicks;
-                        var limit = Workspace.Settings().ContextMenuRightClickSpeedMs * 10000;
-                        if (elapsed < limit) {
-                            AppHost.GetStorage().GetMainWindow().ShowAnnotationContextMenu(screenX, screenY);
-                        }
-                    }
-
-                    // Dragging an annotation starts only with a left click in move gumball mode,
-                    // anchored at the ray's start point.
-                    if (button == MouseButton.Left && Workspace.ActiveGumballMode == GumballMode.Move) {
-                        annotation.BeginDrag(pickId, frame.GetStart().ToVector());
-                        return;
-                    }
-                } else {
-                    // A right click on empty space can re-raise the last command when the setting
-                    // allows it.
-                    if (button == MouseButton.Right && Workspace.Settings().RightClickLastCommand) {
-                        ToolBarRegistry.RaiseChanged();
-                    }
+                // A right click on empty space can re-raise the last command when the setting
+                // allows it.
+                if (button == MouseButton.Right && Workspace.Settings().RightClickLastCommand) {
+                    ToolBarRegistry.RaiseChanged();
                 }
             }
         }

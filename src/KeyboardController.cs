@@ -46,12 +46,12 @@ internal sealed class KeyboardController
         // candidate.
         bool flag = this.mainWindow.GetIsRunning();
         FKey fKey = (FKey)a;
-        // Every view-toolbar command whose assigned key equals this key runs, provided its three
+        // Every view-toolbar command whose assigned key equals this key runs, provided its two
         // checks pass and the window test is true. Several commands sharing one key would all run.
         foreach (CommandBase candidate in ToolBarRegistry.ViewToolBarGroup.GetCommands())
         {
             command = candidate;
-            if (command.IsEnabled() && command.IsVisible() && command.__n9c5453ea32f42cd672203c7a() && this.mainWindow.GetIsRunning() && command.GetShortcut() == fKey)
+            if (command.IsEnabled() && command.IsVisible() && this.mainWindow.GetIsRunning() && command.GetShortcut() == fKey)
             {
                 command.Activate();
             }
@@ -372,9 +372,9 @@ internal sealed class KeyboardController
             foreach (string b in ftoolbar.CommandsIds)
             {
                 CommandBase command = ToolBarRegistry.FindCommand(b);
-                // Menus take a command only if it is found and passes two checks; toolbars require
+                // Menus take a command only if it is found and passes two checks (the second: not debug-only); toolbars require
                 // just the first of these.
-                if (command != null && command.IsVisible() && command.__n192fbdb678b11e082e353632())
+                if (command != null && command.IsVisible() && !command.IsDebugOnly)
                 {
                     list.Add(command);
                 }

@@ -64,7 +64,7 @@ public sealed partial class MaterialSettingsForm : Form, IMaterialPanel, IFormHo
     {
         // This throws when nothing is selected. Items are only ever added as MaterialItem, so the
         // cast holds for any selection.
-        return ((MaterialItem)cb_material.SelectedItem).DbId;
+        return ((GarleRio.MaterialItem)cb_material.SelectedItem).GetId();
     }
 
     public void SetPreviewImage(SKBitmap value)
@@ -81,12 +81,12 @@ public sealed partial class MaterialSettingsForm : Form, IMaterialPanel, IFormHo
         // been cleared.
         foreach (MiteZa.fsettings.v2.MaterialDto mat in materials.OrderBy(x => x.Producer))
         {
-            cb_material.Items.Add(new MaterialItem(mat.Producer + " - " + mat.Name, mat.MaterialId));
+            cb_material.Items.Add(new GarleRio.MaterialItem(mat.Producer + " - " + mat.Name, mat.MaterialId));
         }
 
         // The manual entry is always appended last and carries Guid.Empty as its id, so callers
         // can tell manual values apart from a listed material.
-        cb_material.Items.Add(new MaterialItem("Manually edit values", Guid.Empty));
+        cb_material.Items.Add(new GarleRio.MaterialItem("Manually edit values", Guid.Empty));
 
         // Index 0 always exists because the manual entry was just added; with an empty list, the
         // manual entry itself becomes the selection. Setting the index raises

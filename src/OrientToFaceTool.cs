@@ -22,7 +22,7 @@ sealed class OrientToFaceTool : CommandBase
         base.OnExecute(e);
 
         //start picking a face
-        mouse_mode(Workspace.ToolKind.PickFace);
+        SetActiveTool(Workspace.ToolKind.PickFace);
     
     }
 
@@ -31,7 +31,7 @@ sealed class OrientToFaceTool : CommandBase
         // Any nonzero status ends face picking without changing the model.
         if (obj.GetStatus() != 0)
         {
-            mouse_mode(Workspace.ToolKind.None);
+            SetActiveTool(Workspace.ToolKind.None);
             return;
         }
 
@@ -39,7 +39,7 @@ sealed class OrientToFaceTool : CommandBase
         if (!ItemCommands.FindItemGroup(obj))
             return;
 
-        AppHost.GetStorage()?.Objects?.HiddenStopShowingMarkers();
+        AppHost.GetStorage()?.Canvas?.ClearPicks();
 
         Workspace.isAutoRotate = true;
 

@@ -52,7 +52,7 @@ internal sealed class ScalePanel : BaseTool
 
         SyncAll();
 
-        ueo(false);
+        SetIsOpen(false);
     }
 
     private void OnScaleZChanged(object sender, EventArgs e)
@@ -243,7 +243,7 @@ internal sealed class ScalePanel : BaseTool
         Workspace.ood();
         SyncAll();
 
-        ueo(false);
+        SetIsOpen(false);
     }
 
 

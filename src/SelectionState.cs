@@ -52,13 +52,13 @@ internal sealed class SelectionState
         }
         foreach (Annotation current in Workspace.oid)
         {
-            current.__n9565349c8da24849ed2a55bb();
+            current.SetIsLoaded(false);
         }
-        annotation.OnActivate(0u);
+        annotation.SetIsLoaded(true);
     }
 
     private bool IsMatch(Annotation annotation)
     {
-        return annotation.irz() == this.GetId();
+        return annotation.GetExportId() == this.GetId();
     }
 }

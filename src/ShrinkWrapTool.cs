@@ -21,11 +21,11 @@ internal sealed class ShrinkWrapTool : CommandBase
 	protected override void OnExecute(EventArgs a)
 	{
 		base.OnExecute(a);
-		if (AppHost.GetStorage().IsActiveTool<ShrinkWrapForm>())
+		if (AppHost.GetStorage().IsActiveTool<ShrinkWrapHandler>())
 		{
 			IPrintSettingsView currentActiveView = AppHost.Host.GetMenuService();
-			ShrinkWrapForm form = new ShrinkWrapForm(currentActiveView);
-			ShowToolWindow(form, currentActiveView);
+			ShrinkWrapHandler form = new ShrinkWrapHandler(currentActiveView);
+			ShowTool(form, currentActiveView);
 		}
 	}
 }

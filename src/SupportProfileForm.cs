@@ -164,19 +164,19 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
                 // matches none of them, including the INT_NONE entry, gives OptimizationGoal.None.
                 if (text.Equals(FileTypeMapper.myq("INT_INFILL")))
                 {
-                    entry.Kind = OptimizationGoal.Infill;
+                    entry.Kind = OptimizationGoal.MinimumCriticalSurface;
                 }
                 else if (text.Equals(FileTypeMapper.myq("INT_LINE")))
                 {
-                    entry.Kind = OptimizationGoal.Line;
+                    entry.Kind = OptimizationGoal.MinimumBuildTime;
                 }
                 else if (text.Equals(FileTypeMapper.myq("INT_GRID")))
                 {
-                    entry.Kind = OptimizationGoal.Grid;
+                    entry.Kind = OptimizationGoal.MaximumAmountOfObjectsToPrint;
                 }
                 else if (text.Equals(FileTypeMapper.myq("INT_TRIANGULATION")))
                 {
-                    entry.Kind = OptimizationGoal.Triangulation;
+                    entry.Kind = OptimizationGoal.LargestFlatSurface;
                 }
                 else
                 {
@@ -241,7 +241,7 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
 
     public void SetBufferSize(int value)
     {
-        ControlHelper.vaa(pbSplitting, value, 100);
+        pbSplitting.SetProgressRange(value, 100);
     }
 
     public void SetVerbose(bool visible)

@@ -403,7 +403,7 @@ public sealed class SupportEntry
         this.Id = model.GetId();
         this.Count = 1;
         this.Store = model;
-        this.Kind = OptimizationGoal.Default;
+        this.Kind = default(OptimizationGoal);
         this.ProfileName = Workspace.GetCurrent().supportprofiles.First().SName;
     }
 
