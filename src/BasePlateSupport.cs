@@ -160,7 +160,7 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
             contourOriginalModel.Add(new Vector2(+sizeX, +sizeY));
             contourOriginalModel.Add(new Vector2(-sizeX, +sizeY));
         }
-        else if (setting.Type == BasePlateType.BOX)
+        else if (setting.Type == BasePlateType.Circle)
         {
             // The larger half extent is used as the radius, so the box covers the whole footprint
             // in both directions.

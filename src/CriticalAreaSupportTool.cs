@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using MiteZa.io;
 using MiteZa.ui;
 using MiteZa.objects;
-using Collision;
-using MiteZa.services;
-using MiteZa.utils.collision;
 
 [Command(SettingsCategory.Supports, "This support generates a solid volume below a critical area. Select a critical area by selecting a triangle. Hold the shift select multiple triangles suppressing the message to select an entire critical area. Once selected you can select the triangles again individually to delete them. This way you can very accurately decide which parts of your model to support. You can also drag select with your mouse to select an area of triangles at once. Hold the shift key and drag to select them again for deletion. Press enter to generate the geometry.", 0)]
 internal sealed class CriticalAreaSupportTool : SkinReset
@@ -71,7 +68,7 @@ internal sealed class CriticalAreaSupportTool : SkinReset
         var outline = new List<Vector2>();
         try
         {
-            outline = OutlineBuilder.vol(points);
+            outline = OutlineBuilder.ComputeHull(points);
         }
         catch (Exception)
         {

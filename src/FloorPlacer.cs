@@ -26,7 +26,7 @@ internal sealed class FloorPlacer : BaseTool
         s.SetTooltip(Workspace.onv().UIAddFloor);
 
         // Subscribed here and unsubscribed in Dispose with the same handler; keep the two in step.
-        MessageBus.GetInstance().ForEachItem<arq>(new Action<arq>(GenerateQuartzeHome));
+        MessageBus.GetInstance().ForEachItem<SettingsLoadedMessage>(new Action<SettingsLoadedMessage>(GenerateQuartzeHome));
 
         s.SetSpacing(Workspace.onk().SizeZ / 2f);
         // The offset is read back in GenerateHomePart as the wall angle in degrees.
@@ -51,7 +51,7 @@ internal sealed class FloorPlacer : BaseTool
     /// <summary>
     /// Resets height and angle to the same defaults as the constructor, then redraws the preview.
     /// </summary>
-    private void GenerateQuartzeHome(arq t)
+    private void GenerateQuartzeHome(SettingsLoadedMessage t)
     {
         settings.SetSpacing(Workspace.onk().SizeZ / 2f);
         settings.SetOffset(Workspace.onn() + 5f);
@@ -381,8 +381,8 @@ internal sealed class FloorPlacer : BaseTool
     {
         ClearFloorMessages();
         
-        MessageBus.GetInstance().ForEachBatch<arq>(
-            new Action<arq>(GenerateQuartzeHome));
+        MessageBus.GetInstance().ForEachBatch<SettingsLoadedMessage>(
+            new Action<SettingsLoadedMessage>(GenerateQuartzeHome));
         
         // Stores the settings tooltip back into the workspace when the tool closes.
         Workspace.onv().UIAddFloor = settings.GetTooltip();

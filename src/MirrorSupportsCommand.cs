@@ -14,7 +14,7 @@ internal sealed class
 		SetText("Mirror Supports\r\n");
 		SetText("Mirror Supports\r\n");
 		SetImage(BitmapCache.GetCachedBitmap054());
-		DisplayOrder = 1038;
+		SortIndex = 1038;
 	}
 
 	protected override void OnExecute(EventArgs args)
@@ -28,7 +28,7 @@ internal sealed class
 		{
 			IGcodeService selectorPlane = AppHost.Host.GetGcodeService();
 			var mirrorTheSupportsCommand = new MirrorPlaneAction(selectorPlane);
-			RunAction(mirrorTheSupportsCommand, selectorPlane);
+			ShowTool(mirrorTheSupportsCommand, selectorPlane);
 		}
 	}
 }

@@ -4,7 +4,6 @@ using System;
     "The platform closure tool can be used if you have a build platform geometry loaded and your platform has holes in it. \n\nThe platform closure tool generates small caps of custom size to close the holes and mimimize the chance of supports not building because of build platform holes.\n<br><br>\nIf you don't have a geometry loaded for your build platform you can load one or generate one in the machine configuration under 'build platform file'. \n", 0)]
 internal sealed class PlatformClosureTool : SkinReset {
     public PlatformClosureTool() : base("Platform lineart closure") {
-        SetImage("platform_closure.png");
         SetCategory("Supports");
         SetImage(BitmapCache.GetCachedBitmap056());
         SetCheckable(true);
@@ -22,11 +21,11 @@ internal sealed class PlatformClosureTool : SkinReset {
         }
 
         // The brush is created only when the main window allows it, and it gets the same viewport
-        // offsets that StartBrush receives.
+        // settings view that ShowTool receives.
         if (AppHost.GetStorage().IsActiveTool<LineartClosureBrush>()) {
-            var osKeyboardState = AppHost.Viewport.GetOffsets();
+            var osKeyboardState = AppHost.Host.GetDialogService();
             var propsBrush = new LineartClosureBrush(osKeyboardState);
-            StartBrush(propsBrush, osKeyboardState);
+            ShowTool(propsBrush, osKeyboardState);
         }
     }
 }

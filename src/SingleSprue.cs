@@ -79,6 +79,6 @@ internal sealed class SingleSprue : BaseSpruce, IPropertyHost
         GetNodes().Where((DiagramNode t) => t.GetKind() == NodeKind.EndPointBelow).FirstOrDefault()
             .ScaleTo(fSPROSingleSettings.DiameterEnd);
         GetElements().Where((Beam t) => t.GetDocument() == BeamKind.TopToBottom).FirstOrDefault()
-            .yfh(fSPROSingleSettings.DiameterMiddle);
+            .SetWidth(fSPROSingleSettings.DiameterMiddle);
     }
 }

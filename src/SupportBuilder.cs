@@ -109,10 +109,10 @@ internal sealed class SupportBuilder : BaseSpruce, IPropertyHost
 
         // The middle beams are the actual connections between the joint and contact points
         foreach (var beam in GetElements()
-           .Where(x => x.GetKind() == BeamKind.Middle)
+           .Where(x => x.GetDocument() == BeamKind.Middle)
            .ToList())
         {
-            beam.SetDiameter(args.DiameterMiddle);
+            beam.SetWidth(args.DiameterMiddle);
         }
     }
 }

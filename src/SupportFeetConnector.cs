@@ -121,7 +121,7 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
 
                 foreach (Contour contour in cutPoints)
                 {
-                    result.Add(PointConverter.ToVector3(contour.GetCenter()));
+                    result.Add(PointConverter.ToFloat(contour.GetCentroid3D()));
                 }
 
                 // An empty slice with no feet found is treated like a slicer failure, so control

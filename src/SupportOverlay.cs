@@ -40,11 +40,11 @@ public sealed class SupportOverlay : IDisposable
     /// Renderers upload lazily. Draw uploads only when a renderer has no handle, so releasing them
     /// is what makes new data show up.
     /// </summary>
-    private beq drawRenderCups = new beq();
-    private beq drawRenderCeiling = new beq();
+    private LineBatch drawRenderCups = new LineBatch();
+    private LineBatch drawRenderCeiling = new LineBatch();
     private MeshRenderer drawRenderIslands = new MeshRenderer();
     private MeshRenderer drawRenderZMinima = new MeshRenderer();
-    private beq drawRenderIntersects = new beq();
+    private LineBatch drawRenderIntersects = new LineBatch();
     private StlModel fSTL = null;
 
     /// <summary>

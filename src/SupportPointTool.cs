@@ -31,7 +31,7 @@ internal sealed class SupportPointTool : ModeTool
             Workspace.ToolMode = ToolMode2.SupportPoints;
         }
 
-        // Other tools are disabled after either switch, including the switch back to default mode.
-        AppHost.GetInstance().Tools.SetEnabled(false);
+        // The viewport is redrawn in both cases so the change shows at once.
+        AppHost.GetStorage().Canvas.Redraw(false);
     }
 }
