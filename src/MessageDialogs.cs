@@ -116,7 +116,7 @@ internal sealed class MessageDialogs : IMessageLogger
 		using TextInputDialog textInputDialog = new TextInputDialog(contents, title);
 		if (textInputDialog.ShowDialog() == DialogResult.OK)
 		{
-			return textInputDialog.adeg;
+			return textInputDialog.GetText();
 		}
 		return null;
 	}
@@ -148,7 +148,7 @@ internal sealed class MessageDialogs : IMessageLogger
 		using CheckboxDialog checkboxDialog = new CheckboxDialog(message, title, showAllowPrintAll, genericFeature, helpVideo);
 		if (checkboxDialog.ShowDialog() == DialogResult.OK)
 		{
-			return new Tuple<string, bool>(checkboxDialog.acrs, checkboxDialog.key());
+			return new Tuple<string, bool>(checkboxDialog.GetText(), checkboxDialog.IsChecked());
 		}
 		return new Tuple<string, bool>(null, false);
 	}
