@@ -17,7 +17,7 @@ internal sealed class CostSummaryPanel : BaseTool
         // The index doubles as the reduction percent, starting at 50.
         control.SetIndex(50);
         control.AddSelectionChanged(OnSelectionChanged);
-        control.__n72c7fe395e5cbed0ea3f50ed(delegate
+        control.AddValueChanged(delegate
         {
             // isUpdating is true while Recalculate writes to Host, so a change it causes does not start
             // another Recalculate.

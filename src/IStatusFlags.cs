@@ -11,4 +11,5 @@ public interface IStatusFlags : IRefreshable, IUiDispatcher
     bool IsFaulted();
     void AddStatusChanged(EventHandler handler);
     void RemoveStatusChanged(EventHandler handler);
+    void SetEnabled(bool value);
 }

@@ -30,7 +30,7 @@ internal sealed class MirrorViewController : BaseTool
     {
         // Connected, busy and idle choose the X, Y and Z flips. Faulted chooses copies instead of
         // mirroring in place.
-        ApplyMirror(_UIRevvitManager.IsConnected(), _UIRevvitManager.IsBusy(), _UIRevvitManager.IsIdle(), _UIRevvitManager.IsFaulted());
+        ApplyMirror(_UIRevvitManager.IsConnected(), _UIRevvitManager.IsPrinting(), _UIRevvitManager.IsIdle(), _UIRevvitManager.IsFaulted());
     }
 
     private void ApplyMirror(bool a, bool d, bool e, bool o)
@@ -162,6 +162,6 @@ internal sealed class MirrorViewController : BaseTool
         MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
         // The stored edit mode is the UIMirror value passed to SetTooltip on the next
         // construction.
-        Workspace.GetSettings().UIMirror = _UIRevvitManager.GetEditMode();
+        Workspace.GetSettings().UIMirror = _UIRevvitManager.GetTooltip();
     }
 }

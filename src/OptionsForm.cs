@@ -52,6 +52,8 @@ public sealed class OptionsForm : BaseForm, IStatusFlags, IRefreshable, IUiDispa
 
     public bool IsFaulted() => checkBoxBackside.Checked;
 
+    public void SetEnabled(bool value) => buttonPreview.Enabled = value;
+
     void IStatusFlags.AddStatusChanged(EventHandler handler) => ActionButtonClick += handler;
 
     void IStatusFlags.RemoveStatusChanged(EventHandler handler) => ActionButtonClick -= handler;

@@ -13,7 +13,7 @@ internal sealed class PlaneCutTool : BaseTool
 	{
 		m_parent = parent;
 		parent.SetEnabled(true);
-		parent.SetRatio(1f);
+		parent.SetSpeed(1f);
 		parent.SetHeight(0f);
 		parent.SetDepth(0f);
 		parent.SetTooltip(Workspace.ConfigSys().UIPlaneCut);
