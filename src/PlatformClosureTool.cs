@@ -20,8 +20,8 @@ internal sealed class PlatformClosureTool : SkinReset {
             return;
         }
 
-        // The brush is created only when the main window allows it, and it gets the same viewport
-        // settings view that ShowTool receives.
+        // The brush is created only when the main window allows it, and it gets the same offset
+        // settings view (IOffsetSettings) that ShowTool receives.
         if (AppHost.GetStorage().IsActiveTool<LineartClosureBrush>()) {
             var osKeyboardState = AppHost.Host.GetDialogService();
             var propsBrush = new LineartClosureBrush(osKeyboardState);
