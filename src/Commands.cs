@@ -34,7 +34,7 @@ sealed class SupportOrientCommand : CommandBase
         SetText(StringTable.GetString(-1394843196));
         SetDescription(StringTable.GetString(-1394843196));
         SetImage(BitmapCache.GetCachedBitmap091());
-        SetRestricted(true);
+        SetCheckable(true);
     }
     protected override void OnExecute(EventArgs a)
     {
