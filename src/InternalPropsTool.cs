@@ -5,7 +5,7 @@ using System.Linq;
     "The internal props can be used to support narrow area's between to sections of a part. They generate a single beam connecting part to part.", 0)]
 internal sealed class InternalPropsTool : SkinReset {
     public InternalPropsTool() : base("Platform mod support") {
-        SetImage("platform_closure.png");
+        SetImage(AppHost.GetNavigator().LoadBitmap("platform_closure.png"));
         SetCategory("Supports");
         SetCheckable(true);
         SortIndex = 1038;

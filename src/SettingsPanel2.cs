@@ -297,7 +297,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 	/// </summary>
 	public void SetWaitAfterLift(float value)
 	{
-		ControlHelper.vaa(waitAfterLiftTrackBar, (int)value);
+		ControlHelper.SetTrackBarValue(waitAfterLiftTrackBar, (int)value);
 		waitAfterLiftValueLabel.Text = value.ToString(StringTable.lkx(-1394829374)) + StringTable.lkx(-1394791038);
 	}
 

@@ -13,8 +13,29 @@ internal sealed class ShapeBox : Mesh2, IPropertyHost
         // corners, so min exceeds max on an axis when start lies beyond end there.
         Vector33 max = new Vector33(end.dje_z8MWMKZ93_ejd + width / 2f, end.dje_zN2R629XJ_ejd + height / 2f, end.dje_zGEG3GU5L_ejd);
         Vector33 min = new Vector33(start.dje_z8MWMKZ93_ejd - width / 2f, start.dje_zN2R629XJ_ejd - height / 2f, start.dje_zGEG3GU5L_ejd);
-        niv(min, max);
+        InitializeGeometry(min, max);
         wxm(new BoundingBox2(min, max));
+    }
+
+    /// <summary>
+    /// Eight corners and twelve triangles wound outward; corner i takes max on X when bit 0 is set,
+    /// on Y for bit 1 and on Z for bit 2.
+    /// </summary>
+    public void InitializeGeometry(Vector33 min, Vector33 max)
+    {
+        base.SetVertices(new Vector33[8]);
+        base.SetFaces(new Triangle3[12]);
+        base.ResetCaches();
+        for (int i = 0; i < 8; i++)
+        {
+            base.GetVertices()[i] = new Vector33((i & 1) != 0 ? max.X : min.X, (i & 2) != 0 ? max.Y : min.Y, (i & 4) != 0 ? max.Z : min.Z);
+        }
+        int[] faces = { 0, 2, 3, 0, 3, 1, 4, 5, 7, 4, 7, 6, 0, 1, 5, 0, 5, 4, 2, 6, 7, 2, 7, 3, 0, 4, 6, 0, 6, 2, 1, 3, 7, 1, 7, 5 };
+        for (int f = 0; f < 12; f++)
+        {
+            base.GetFaces()[f].Vertices = new FaceIndices(faces[3 * f], faces[3 * f + 1], faces[3 * f + 2]);
+        }
+        base.SetTexture(null);
     }
 
     public short PropertyCount

@@ -77,7 +77,7 @@ internal static class TextUtils {
             return name.Length == 1 ? name : name.Substring(0, 2).ToUpper();
         }
 
-        var parts = name.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        var parts = name.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
         // Leading, trailing or repeated spaces can leave only one part.
         if (parts.Length == 1) {
