@@ -437,6 +437,12 @@ internal static partial class AssemblyResolver
             assemblyName = name;
         }
 
+        internal System.Reflection.Assembly Load()
+        {
+            if (assembly == null) assembly = LoadAssembly(assemblyName);
+            return assembly;
+        }
+
         static System.Reflection.Assembly LoadAssembly(string name)
         {
             System.Reflection.Assembly loaded = AssemblyLoader.TryLoad(name);

@@ -105,7 +105,7 @@ internal static class FileImportExport
     /// </summary>
     public static void ImportFile(string path, bool useExistingObjects, bool runOption)
     {
-        AppHost.GetUpdater().__n177d4d7534a565f3b0f27475();
+        AppHost.GetUpdater().Validate();
         if (!File.Exists(path))
         {
             AppHost.GetTheme().Delete(ResourceStrings.gpn() + Environment.NewLine + path);
@@ -133,7 +133,7 @@ internal static class FileImportExport
         }
         // Files over 20,000,000 bytes stop here with no prompt, for this brand and only when this
         // check on the current state passes.
-        if (fileInfo.Length > 20000000 && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.GetUpdater().__n97cfb1666dc31a59035fe650(AppHost.GetUpdater().__nc41a3489b692b9231c9fb643()))
+        if (fileInfo.Length > 20000000 && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.GetUpdater().IsLicenseExpired(AppHost.GetUpdater().GetLicense()))
         {
             AppHost.GetTheme().ShowInfo(ResourceStrings.gqz() + StringTable.lkx(-1394820649) + fileInfo.Length + StringTable.lkx(-1394830604), ResourceStrings.gmo());
             return;
@@ -304,7 +304,7 @@ internal static class FileImportExport
 
     public static void ExportFile(string path, bool useDefaultSettings, bool selectedOnly)
     {
-        AppHost.GetUpdater().__n177d4d7534a565f3b0f27475();
+        AppHost.GetUpdater().Validate();
         // Exports are never queued; if anything is running the user is told and the export is
         // dropped.
         if (Workspace.GetSliceCache() != null)
@@ -326,7 +326,7 @@ internal static class FileImportExport
         string text = Path.GetExtension(path).ToLower();
         // For this brand, only the native project format can be exported when this check on the
         // current state passes.
-        if (text != RenderDefaults.GetWebsiteText() && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.GetUpdater().__n97cfb1666dc31a59035fe650(AppHost.GetUpdater().__nc41a3489b692b9231c9fb643()))
+        if (text != RenderDefaults.GetWebsiteText() && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.GetUpdater().IsLicenseExpired(AppHost.GetUpdater().GetLicense()))
         {
             AppHost.GetTheme().ShowInfo(ResourceStrings.grb(), ResourceStrings.gmo());
             return;

@@ -10,7 +10,7 @@ using System.Linq;
 /// Arranges parts on the plate in groups of equal height, largest footprint first, from the corner
 /// chosen by the anchor.
 /// </summary>
-internal sealed class ImportPlacementJob : JobBase
+internal sealed class ImportPlacementJob : JobBase, ISessionScope
 {
     private int defaultPartCount;
 
@@ -38,7 +38,7 @@ internal sealed class ImportPlacementJob : JobBase
         Workspace.oms(new PageLayout(Workspace.omr().Left, Workspace.omr().Top, Workspace.omr().Width, Workspace.omr().Height));
         partIds = ids;
         // An Anchor value not listed here leaves placement at its default.
-        if (how == Anchor.UserDefault)
+        if (how == Anchor.Center)
         {
             placement = ImportPartPlacement.AutoArrange;
         }
@@ -123,7 +123,7 @@ internal sealed class ImportPlacementJob : JobBase
                 // Offsets cancel the box centre so the solver's position becomes the new centre of
                 // the item.
                 Vector33 centerOffset = new Vector33(0f - box.Center.dje_z8MWMKZ93_ejd, 0f - box.Center.dje_zN2R629XJ_ejd, 0f);
-                Vector2 position = new PlacementSolver2(box, placedBoxes, plateBox, placement, scale).jlp();
+                Vector2 position = new PlacementSolver2(box, placedBoxes, plateBox, placement, scale).Arrange();
                 if (Workspace.Stls.Any((StlModel part) => part.__n8761370d600beaf104d18dc0().Equals(box.Key)))
                 {
                     StlModel stlModel = Workspace.Stls.FirstOrDefault((StlModel part) => part.__n8761370d600beaf104d18dc0().Equals(box.Key));
@@ -135,7 +135,7 @@ internal sealed class ImportPlacementJob : JobBase
                 {
                     FLinkedCopy fLinkedCopy = Workspace.LinkedCopies.FirstOrDefault((FLinkedCopy copy) => copy.__n8761370d600beaf104d18dc0().Equals(box.Key));
                     translation = centerOffset + new Vector33(0f, 0f, 0f - fLinkedCopy.GetBoundingBox().xqy().dje_zGEG3GU5L_ejd) + new Vector33(position.dje_z8MWMKZ93_ejd, position.dje_zN2R629XJ_ejd, 0f);
-                    fLinkedCopy.Transform(translation);
+                    fLinkedCopy.Transform(translation.X, translation.Y, translation.Z);
                 }
                 // Each placed box becomes an obstacle for the boxes after it in the same group.
                 placedBoxes.Add(box);

@@ -183,7 +183,7 @@ internal sealed class LightMaskPresenter : PresenterBase
         Guid id = Guid.NewGuid();
 
 
-        string path = PathBuilder.ugc(id.ToString() + StringTable.lkx(-1394808924), SelectedMachine.Id);
+        string path = PathBuilder.CreateUniqueId(id.ToString() + StringTable.lkx(-1394808924), SelectedMachine.Id);
 
 
         // MirrorBoth matches both checks, so the image is flipped on both axes. Normal and Unknown
@@ -296,7 +296,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             ImportReader reader = new ImportReader(null, null);
 
-            SurfaceMesh mesh = (SurfaceMesh)reader.aaah(stream);
+            SurfaceMesh mesh = (SurfaceMesh)reader.ReadWrappedMesh(stream);
 
 
 

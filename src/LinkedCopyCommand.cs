@@ -26,7 +26,10 @@ internal sealed class LinkedCopyCommand : ActionBase2, Component {
     /// ignored.
     /// </summary>
     private void ApplyTransform(Matrix4 transformation)
-        => linkedCopy.Transform(transformation.GetTranslation());
+    {
+        Vector33 t = transformation.GetTranslation();
+        linkedCopy.Transform(t.X, t.Y, t.Z);
+    }
 
     public string GetDescription()
         => StringTable.Get(-1394804065);

@@ -73,7 +73,7 @@ sealed class OrientToPlaneCommand : CommandBase
                 // Keep the two steps in this order.
                 Workspace.isAutoRotate = true;
                 // Rotates the fitted normal onto (0,0,-1), so the picked face ends up facing down.
-                part.__n2c26aef885d066bec4d578bb(normal, new Vector33(0f, 0f, -1f), part.abma().xra());
+                part.ApplyMatrix(Mate.AxisRotation(normal, new Vector33(0f, 0f, -1f), part.abma().xra()));
                 Workspace.isAutoRotate = false;
                 Workspace.ood();
 

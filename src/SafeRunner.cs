@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class SafeRunner : JobBase
+internal sealed class SafeRunner : JobBase, ISessionScope
 {
     private Annotation _annotation;
 

@@ -57,12 +57,12 @@ internal sealed class SelectAllCommand : CommandBase
             MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());
         }
 
-        // The selection box, viewport, object list and property panel refresh in both modes, so
+        // The selection box, viewport, object list and machine panel refresh in both modes, so
         // each reflects the new selection.
         Workspace.ActiveSession.ComputeSelectionCenter();
         AppHost.GetStorage().ScheduleCleanup(false, true);
-        // The object list and property panel may be absent; the refresh is then skipped.
+        // The object list and machine panel may be absent; the refresh is then skipped.
         AppHost.GetProfiles()?.ShowParts(Workspace.Stls, Workspace.LinkedCopies);
-        AppHost.GetPropertyPanel()?.Show(Workspace.SelectedObjects);
+        AppHost.GetDisplay()?.ShowSliceFiles(Workspace.oid);
     }
 }

@@ -45,7 +45,7 @@ class SliceViewport : CommandBase
         }
         // The cancel callback always returns false, so the support build runs to completion; the
         // stopwatch is handed in to time it.
-        LayoutEngine layout = SliceService.BuildSupports(stls, null, steps, () => false, zcl, sw);
+        LayoutEngine layout = SliceService.CreateSliceData(stls, null, steps, () => false, zcl, sw);
         foreach (var stl in stls)
         {
             // Disposal of each model's old support mesh is queued instead of run here, and a null
@@ -66,7 +66,7 @@ class SliceViewport : CommandBase
             {
                 // Each layer's contours get the layer's zero-based index as their colour value, so
                 // adjacent layers differ.
-                item.SetMaterialColorProperties(i, 0f, null, true);
+                item.DrawOutline(i, 0f, null, true);
             }
             i++;
         }

@@ -19,7 +19,7 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
     }
     private void OnTitleChanged(object sender, System.EventArgs e)
     {
-        AppHost.GetOptions().__n5fc397cb8877592b87c6ac50(namedItem.GetTooltip());
+        AppHost.GetOptions().SetSourcePath(namedItem.GetTooltip());
     }
     public void Initialize()
     {
@@ -28,7 +28,7 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
         // pushes the title.
         namedItem.AddTooltipChanged(new System.EventHandler(delegate
         {
-            AppHost.GetOptions().__n5fc397cb8877592b87c6ac50(namedItem.GetTitle()); return;
+            AppHost.GetOptions().SetSourcePath(namedItem.GetTitle()); return;
         }));
         string text;
         text = string.Empty;

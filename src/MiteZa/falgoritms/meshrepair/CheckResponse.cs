@@ -1,5 +1,4 @@
 using System;
-using MiteZa.domain;
 
 namespace MiteZa.falgoritms.meshrepair;
 
