@@ -59,7 +59,7 @@ internal sealed class DeselectAllCommand : CommandBase
 			}
 			foreach (Annotation item5 in Workspace.oid)
 			{
-				item5.__n9565349c8da24849ed2a55bb();
+				item5.Finish();
 			}
 			foreach (FLinkedCopy item6 in Workspace.LinkedCopies)
 			{

@@ -95,8 +95,8 @@ internal abstract class ExportWriterBase : LayerItem
         ExporterBase exporter = (ExporterBase)annotation;
         string source = text;
         string token = "%w%";
-        Vector2 offset = exporter.GetOffset();
-        // The X offset is written rounded to a whole number.
+        Vector2 offset = exporter.GetPixelSizeMicrons();
+        // The X pixel size in microns is written rounded to a whole number.
         string replaced = source.Replace(token, offset.X.ToString("0"));
         text = replaced;
         text = text.Replace(StringTable.Get(-1394807277), UsedCount.ToString());

@@ -28,7 +28,7 @@ sealed class SaveCommand : CommandBase
         // With no parts there is nothing to save, so Open runs instead.
         if (Workspace.Parts.Count == 0)
         {
-            AppHost.GetTheme().RunCommand(ResourceStrings.OpenCommand());
+            ToolBarRegistry.OpenFileCommand.OpenFiles(false);
             return;
         }
 

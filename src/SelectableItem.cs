@@ -35,7 +35,7 @@ public sealed class SelectableItem
     Annotation annotation = Workspace.Supports.FirstOrDefault<Annotation>(new Func<Annotation, bool>(this.MatchesGuid));
     // The flag flips before the annotation and refresh calls below run.
     this.SetSelected(!this.IsSelected());
-    annotation.__n4c83ebce605a4ff2b330c000(this.GetId());
+    annotation.PrepareLayer(this.GetId());
     Workspace.ActiveSession.ComputeSelectionCenter();
     Workspace.oqe();
     AppHost.GetStorage().ScheduleCleanup(false, false);
