@@ -203,6 +203,59 @@ internal sealed class BitmapFontFile : FileExporter {
         SetIsReady(false);
     }
 
+    /// <summary>
+    /// Fills the header from the machine and profile: plate size and layer height as text, times in
+    /// whole seconds, and the previews at the sizes the reader expects. Version 1 keeps the XOR
+    /// checksum and leaves out the version 3 block.
+    /// </summary>
+    public BitmapFontFile(string path, MiteZa.fsettings.Machine machine, MiteZa.fsettings.PrintProfile profile, SKBitmap preview, int layerCount, float layerHeight) : base(machine, profile, path) {
+        SetIsReady(false);
+        SetOutputPath(path, Path.GetExtension(path));
+        this.SetName("CXSW3DV2\0".ToCharArray());
+        this.SetNameLength((uint)this.GetName().Length);
+        this.SetVersion(1);
+        this.SetTitle((machine.Name + "\0").ToCharArray());
+        this.SetTitleLength((uint)this.GetTitle().Length);
+        this.SetPageCount((ushort)layerCount);
+        this.SetColumnCount((ushort)machine.PixelsX);
+        this.SetRowCount((ushort)machine.PixelsY);
+        this.SetReservedBlock(new byte[64]);
+
+        this.SetPageData(new byte[GetPreviewSizes().Length][]);
+        for (int index = 0; index < GetPreviewSizes().Length; index++) {
+            SKBitmap bitmap = DrawingHelpers.ResizeBitmap(preview, GetPreviewSizes()[index].Width, GetPreviewSizes()[index].Height);
+            this.GetPageData()[index] = PixelConverter.PackWordPixels(DrawingHelpers.GetPixelBytes(bitmap, false));
+            bitmap.Dispose();
+        }
+
+        this.SetOriginX(machine.SizeX);
+        this.SetOriginXBlock(this.FormatFloatBytes(machine.SizeX, 3));
+        this.SetOriginXBlockLength((uint)this.GetOriginXBlock().Length);
+        this.SetOriginY(machine.SizeY);
+        this.SetOriginYBlock(this.FormatFloatBytes(machine.SizeY, 3));
+        this.SetOriginYBlockLength((uint)this.GetOriginYBlock().Length);
+        this.SetStep(profile.LayerThickness / 1000f);
+        this.SetStepBlock(this.FormatFloatBytes(this.GetStep(), 3));
+        this.SetStepBlockLength((uint)this.GetStepBlock().Length);
+
+        this.SetHeaderValue1((ushort)Math.Round(profile.ExposureTime / 1000f));
+        this.SetHeaderValue2((ushort)Math.Round(profile.ExposureOffTimeBetweenLayers / 1000f));
+        this.SetHeaderValue3((ushort)Math.Round(profile.ExposureTimeBottom / 1000f));
+        this.SetHeaderValue4((ushort)profile.ExposureNrOfBottomLayers);
+        this.SetHeaderValue5((ushort)profile.ZLiftDistanceBottom);
+        this.SetHeaderValue6((ushort)profile.ZLiftSpeedBottom);
+        this.SetHeaderValue7((ushort)profile.ZLiftDistance);
+        this.SetHeaderValue8((ushort)profile.ZLiftSpeed);
+        this.SetHeaderValue9((ushort)profile.ZLiftSpeedRetract);
+        // 0xFF is the full light PWM for bottom and normal layers.
+        this.SetHeaderValue10(0xFF);
+        this.SetHeaderValue11(0xFF);
+
+        this.SetTrailer(this.GetName());
+        this.SetTrailerLength(this.GetNameLength());
+        LayerCount = layerCount;
+    }
+
     public override void EncodeLayers(List<LayerItem> items) {
         // Reallocated only when missing or sized differently, so a new array starts all zero.
         if (this.GetPageOffsets() == null || this.GetPageOffsets().Length != items.Count) {
