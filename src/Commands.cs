@@ -22,7 +22,7 @@ sealed class CopySupportsCommand : CommandBase
         {
             IPrinterSettings settings = AppHost.Host.GetPanelService();
             PieceSelectionController cmd = new PieceSelectionController(settings);
-            DoAction(cmd, settings);
+            ShowTool(cmd, settings);
         }
     }
 }

@@ -35,10 +35,10 @@ internal sealed class InternalSupportTool : SkinReset
             // The pick with the largest Z value becomes the anchor, and its object owns the
             // support.
             var clickNumberDownLeftPoint = clickNumbers.OrderByDescending(o => o.Start.dje_zGEG3GU5L_ejd).First();
-            var clickNumberDownLeftPointFStl = clickNumberDownLeftPoint.nlb;
+            var clickNumberDownLeftPointFStl = clickNumberDownLeftPoint.Model;
             // The anchor is removed from the picks before the rest are gathered, so the anchor is
             // not repeated in val1 or val2.
-            AppHost.GetStorage().Canvas.PickedPoints.Add(clickNumberDownLeftPoint);
+            AppHost.GetStorage().Canvas.PickedPoints.Remove(clickNumberDownLeftPoint);
 
             List<Vector33> val1 = new List<Vector33>();
             List<Vector33> val2 = new List<Vector33>();

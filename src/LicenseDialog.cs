@@ -19,6 +19,6 @@ class LicenseDialog : CommandBase
         // Running the loader opens it with the application window as its owner each time the
         // command loads.
         ModelLoader licenseForm = new ModelLoader(AppHost.Host.GetClipboardService());
-        licenseForm.Run();
+        licenseForm.Report();
     }
 }

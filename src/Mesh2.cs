@@ -14,6 +14,7 @@ public partial class Mesh2 : IPropertyHost
 {
     public Vector33[] wvd = new Vector33[0];
     public Triangle3[] wve = new Triangle3[0];
+    public bool wvg;
     private SKColor color;
     private uint pickId;
     private Guid key = Guid.NewGuid();

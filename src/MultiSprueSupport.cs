@@ -70,7 +70,7 @@ internal sealed class MultiSprueSupport : BaseSpruce, IPropertyHost
 		var settings = (FSprueMulti2Settings)Settings();
 		// This runs before the junction points are derived, because they read the backward
 		// vectors.
-		modelClosestPointsBackward.ForEach(x => x.UpToSurfaceMinimum());
+		modelClosestPointsBackward.ForEach(x => x.Normalize());
 		var juntionPoints = new List<Vector33>();
 		for (int i = 0; i < modelClosestPointsForward.Count; i++)
 			juntionPoints.Add(new Vector33(modelClosestPointsForward[i] + settings.DistanceJunction * modelClosestPointsBackward[i]));

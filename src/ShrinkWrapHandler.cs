@@ -38,9 +38,9 @@ internal sealed class ShrinkWrapHandler : BaseTool
 			// Linked copies must combine first; if that fails no job is queued.
 			if (ItemCommands.TryCombineLinked(Workspace.GetSelection().ToList()))
 			{
-				Workspace.SetSliceCache(new ShrinkWrapJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnMethodAnviereOutlineAvailable), Workspace.GetSelection().ToList(), m_setting.GetIndex(), m_setting.GetScale())); Workspace.GetSliceCache().Start(false);
+				Workspace.SetSliceCache(new ShrinkWrapJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnMethodAnviereOutlineAvailable), Workspace.GetSelection().ToList(), m_setting.GetIndex(), m_setting.GetScale()));
 				m_setting.SetControlsEnabled(false);
-				RefreshHeatMap();
+				StartRunning();
 			}
 		}
 		else
@@ -66,7 +66,7 @@ internal sealed class ShrinkWrapHandler : BaseTool
 				ActionBatch batch = (ActionBatch)objRaw;
 				Workspace.Scene.ExecuteCommand(batch, false);
 			}
-			SetTitle(ResourceStrings.ShrinkWrapTitle());
+			SetStatus(ResourceStrings.ShrinkWrapTitle());
 			m_setting.SetControlsEnabled(true);
 		});
 	}

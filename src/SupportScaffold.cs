@@ -54,7 +54,7 @@ internal sealed class SupportScaffold : AttachableBase, IPropertyHost
     {
         SupportScaffold clone; clone = (SupportScaffold)base.CloneCore();
         SupportScaffold copy; copy = clone;
-        copy.SetSettings(Settings().__n153a1b068b48715217dafc97());
+        copy.SetSettings(Settings().CreateInstance());
         return clone;
     }
 

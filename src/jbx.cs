@@ -106,7 +106,7 @@ internal sealed class DeleteSupportCommand : CommandBase
             // takes a fixed snapshot of them before any removal is queued.
             foreach (AttachableBase support in model.GetAttachments().Where(item => item.IsLocked()).ToList())
             {
-                batch.Add(new RemoveSupportAction(model, support));
+                batch.Add(new RemoveConnectorCommand(model, support));
             }
         }
         // An empty batch is never executed.

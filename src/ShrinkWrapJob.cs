@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// Shrink-wraps each selected model: a density field at the voxel scale the resolution index
+/// gives (the same rule the shrink wrap panel shows), meshed at the offset, replaces the model's
+/// parts. The mesher faces lower values, so the outer surface is flipped to face outwards.
+/// </summary>
+sealed class ShrinkWrapJob : JobBase, ISessionScope, IDisposable
+{
+    private List<StlModel> selectedStls;
+
+    private int resolution;
+
+    private float offset;
+
+    private ActionBatch results = new ActionBatch();
+
+    private DensitySource densitySource;
+
+    private MarchingCubesMesher mesher;
+
+    public ShrinkWrapJob(LogMessageHandler progress, CompletionCallback completion, List<StlModel> stls, int resolution, float offset) : base(completion, progress)
+    {
+        selectedStls = stls;
+        this.resolution = resolution;
+        this.offset = offset;
+    }
+
+    public override void Dispose()
+    {
+        densitySource?.SetCancelRequested(true);
+        if (mesher != null)
+        {
+            mesher.Cancelled = true;
+        }
+        base.Dispose();
+    }
+
+    protected override void Run()
+    {
+        foreach (StlModel x in selectedStls)
+        {
+            Mesh2 mesh = x.wel().FirstOrDefault();
+            if (mjs || mesh == null)
+            {
+                break;
+            }
+            float scale = MarchingCubesMesher.ComputeVoxelScale(x.GetWorldBounds().GetSize(), resolution / 3 - 33);
+            Progress.Invoke(ResourceStrings.gcq(), 20, 100, x.weh());
+            densitySource = new DensitySource(mesh, scale, true, offset);
+            densitySource.Build();
+            if (mjs)
+            {
+                break;
+            }
+            mesher = new MarchingCubesMesher(densitySource, offset, true);
+            mesher.Generate();
+            if (mjs)
+            {
+                break;
+            }
+            Progress.Invoke(ResourceStrings.gvv(), 60, 100, x.weh());
+            SurfaceMesh wrapped = mesher.BuildMesh(false);
+            wrapped.FlipNormals();
+            wrapped.wzh();
+            wrapped.LinkNeighbours(60, 100, true);
+            results.Add(new TrackController(x, new List<Mesh2> { wrapped }));
+        }
+        mjt = false;
+        Dispatcher.Invoke(mjs, results, null);
+    }
+}
