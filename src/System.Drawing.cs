@@ -1,13 +1,13 @@
 public sealed class MapData {
-    private System.Collections.Generic.List<jr> islands;
-    private System.Collections.Generic.List<jr> largeAreas;
+    private System.Collections.Generic.List<PlotSeries> islands;
+    private System.Collections.Generic.List<PlotSeries> largeAreas;
     private int[] islandMap;
     private int[] areaMap;
     private bool showIslands = true;
     private bool showLargeAreas = true;
     public MapData(int size) { 
-        SetIslands(new System.Collections.Generic.List<jr>());
-        SetLargeAreas(new System.Collections.Generic.List<jr>());
+        SetIslands(new System.Collections.Generic.List<PlotSeries>());
+        SetLargeAreas(new System.Collections.Generic.List<PlotSeries>());
     }
     [LocalizedDisplayName("ShowIslands")]
     [PropertyGroup("DisplayMode")]
@@ -21,16 +21,16 @@ public sealed class MapData {
         get { return showLargeAreas; }
         set { showLargeAreas = value; }
     }
-    public System.Collections.Generic.List<jr> GetIslands() {
+    public System.Collections.Generic.List<PlotSeries> GetIslands() {
         return islands;
     }
-    public void SetIslands(System.Collections.Generic.List<jr> value) {
+    public void SetIslands(System.Collections.Generic.List<PlotSeries> value) {
         islands = value;
     }
-    public System.Collections.Generic.List<jr> GetLargeAreas() {
+    public System.Collections.Generic.List<PlotSeries> GetLargeAreas() {
         return largeAreas;
     }
-    public void SetLargeAreas(System.Collections.Generic.List<jr> value) {
+    public void SetLargeAreas(System.Collections.Generic.List<PlotSeries> value) {
         largeAreas = value;
     }
     public int[] GetIslandMap() {
