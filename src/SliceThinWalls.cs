@@ -9,8 +9,8 @@ using System.Windows.Forms;
 sealed class PolarChart : LayerItem
 {
     private Dictionary<int, List<Intersection>> Mappeds;
-    private Line3d Params;
-    private Line3d Limits;
+    private MeshRenderer Params;
+    private MeshRenderer Limits;
     private LineBatch PointPolygons;
     public PolarChart(int zs, float zmin, float zmax, string text = null) : base(zs, zmin, zmax, text)
     {
@@ -51,7 +51,7 @@ sealed class PolarChart : LayerItem
             // and resolution 0.05 this is about 1476 columns.
             int w = (int)((Math.PI * 2 * radius) / @params.XYResolution);
             int HSlice = @params.MaxAngleZ;
-            string name = FileName.Replace(".cylinder", ".png");
+            string name = GetLabel().Replace(".cylinder", ".png");
             byte[] buffer = new byte[w];
             using (FileStream fs = new FileStream(@params.OutputPath + @"\" + name, FileMode.Create))
             {
@@ -146,7 +146,7 @@ sealed class PolarChart : LayerItem
         Point2D pt1, pt2;
         IntersectionResult intersect;
         List<Intersection> list;
-        foreach (Contour c in GetContours())
+        foreach (Contour c in GetLayers())
         {
             c.UpdatePolar();
         }
@@ -159,7 +159,7 @@ sealed class PolarChart : LayerItem
             float radius = @params.MinRadiusZ + (0.5f + level) * @params.LayerHeight;
             list = new List<Intersection>();
             allpunts.Clear();
-            foreach (Contour z in GetContours())
+            foreach (Contour z in GetLayers())
             {
                 for (t = 0; t < z.PolarPoints.Count; t++)
                 {
@@ -263,7 +263,7 @@ sealed class PolarChart : LayerItem
     {
         // The estimate counts 8 bytes for each of the two coordinates of every contour point.
         // Example: 1000 points give 16000.
-        int Value = GetContours().Sum(c => c.Points.Count);
+        int Value = GetLayers().Sum(c => c.Points.Count);
         return Value * 8 * 2;
     }
     /// <summary>
@@ -274,10 +274,10 @@ sealed class PolarChart : LayerItem
     {
         // The line buffers are built once and reused for later draws until Params is no longer
         // filled.
-        if (Params == null || !Params.IsFilled())
+        if (Params == null || !Params.HasPrimaryHandle())
         {
-            Params = new Line3d();
-            Limits = new Line3d();
+            Params = new MeshRenderer();
+            Limits = new MeshRenderer();
             PointPolygons = new LineBatch();
 
             int num = Mappeds.Sum(k => k.Value.Count);
@@ -292,8 +292,8 @@ sealed class PolarChart : LayerItem
             {
                 foreach (Intersection d in Mappeds[k])
                 {
-                    Vector33 param = PointConverter.ToVector(new Vector34(d.Radius * Math.Cos(d.AngleStart), d.Radius * Math.Sin(d.AngleStart), MinZ));
-                    Vector33 horizontallimit = PointConverter.ToVector(new Vector34(d.Radius * Math.Cos(d.AngleEnd), d.Radius * Math.Sin(d.AngleEnd), MinZ));
+                    Vector33 param = PointConverter.ToVector(new Vector34(d.Radius * Math.Cos(d.AngleStart), d.Radius * Math.Sin(d.AngleStart), GetOrigin()));
+                    Vector33 horizontallimit = PointConverter.ToVector(new Vector34(d.Radius * Math.Cos(d.AngleEnd), d.Radius * Math.Sin(d.AngleEnd), GetOrigin()));
                     td[t] = param;
                     pp[t] = horizontallimit;
                     t++;
@@ -331,12 +331,12 @@ sealed class PolarChart : LayerItem
                 }
             }
 
-            Params.CreateQuadsMode(td);
-            Limits.CreateQuadsMode(pp);
+            Params.UploadVertices(td);
+            Limits.UploadVertices(pp);
             PointPolygons.UploadVertices(performance);
         }
-        Params.Render(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(SKColors.Green), 3f);
-        Limits.Render(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(SKColors.Red), 3f);
+        Params.DrawBatch(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(SKColors.Green), 3f);
+        Limits.DrawBatch(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(SKColors.Red), 3f);
         PointPolygons.Render(Matrix4.Identity, DrawingHelpers.ToNormalizedVector4(SKColors.Blue), 2f);
     }
     /// <summary>
@@ -346,13 +346,13 @@ sealed class PolarChart : LayerItem
     {
         if (Params != null)
         {
-            if (Params.IsFilled())
+            if (Params.HasPrimaryHandle())
             {
-                Params.Free();
+                Params.ScheduleRelease();
             }
         }
-        if (Limits != null && Limits.IsFilled())
-            Limits.Free();
+        if (Limits != null && Limits.HasPrimaryHandle())
+            Limits.ScheduleRelease();
 
         if (PointPolygons != null && PointPolygons.HasPrimaryHandle())
             PointPolygons.ScheduleRelease();
