@@ -32,12 +32,12 @@ sealed class InternalTreeSupportTool : SkinReset
             ItemCommands.EnterEditMode();
             Workspace.ClearSelection();
             List<NodeInput> tpl = AppHost.GetStorage().Canvas.PickedPoints.GetItems();
-            // Lowest picked point becomes the centre; points and normals below are still read in
-            // picker order, not this sorted order.
+            // Lowest picked point becomes the centre and leaves the picks, as InternalSupportTool
+            // removes its anchor; the rest are read in picker order, not this sorted order.
             tpl = tpl.OrderBy(x => x.Start.Z).ToList();
             NodeInput pc = tpl.First();
 
-            AppHost.GetStorage().View.PointPicker.SetCenter(pc);
+            AppHost.GetStorage().Canvas.PickedPoints.Remove(pc);
 
             List<Vector33> points = new List<Vector33>();
             List<Vector33> normals = new List<Vector33>();

@@ -9,6 +9,21 @@ internal sealed class PanelController : BaseTool
 	public readonly ISliceSettingsView Presenter;
 	private bool isRunning;
 
+	public PanelController(ISliceSettingsView view)
+		: base(view, ResourceStrings.gaf())
+	{
+		Presenter = view;
+		view.AddStartClickHandler(OnStartClick);
+		view.AddCancelClickHandler(OnResetSelectedClick);
+		view.AddOptionsClickHandler(OnToolButtonClick);
+		view.AddLevelChangedHandler(new CounterLogger { Owner = view }.OnTick);
+		view.SetTooltip(Workspace.onv().UIOrient);
+		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
+		MessageBus.GetInstance().ForEachItem<ItemChangedArgs>(OnItemChanged);
+		MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
+		RefreshState();
+	}
+
 	private void OnBatchChanged(BatchChangedArgs args)
 	{
 		DrawHub.WriteDebug(StringTable.lkx(-1394791402));
