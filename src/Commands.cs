@@ -53,7 +53,7 @@ sealed class SupportOrientCommand : CommandBase
             StlModel model = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model;
             // Both lists are built from the same selection in the same order, so Start and End
             // pair by index.
-            var supportsData = new SupportsData(model, AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(s => s.Start).ToList(), AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(s => s.End).ToList());
+            var supportsData = new MultiSprueSupport(model, AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(s => s.Start).ToList(), AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(s => s.End).ToList());
             // Recording the change on the scene puts it into the undo history.
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, supportsData), false);
             AppHost.GetStorage().Canvas.Redraw(false);
