@@ -6,7 +6,7 @@ using MiteZa.fobject;
 using MiteZa.objects;
 using SkiaSharp;
 
-internal sealed class NestingPlanner : JobBase
+internal sealed class NestingPlanner : JobBase, ISessionScope
 {
     private int angleLayers;
     private int skippedCount;

@@ -1,0 +1,57 @@
+using System;
+using MiteZa.objects;
+
+/// <summary>
+/// The print checks tool's presenter. PrintChecksCommand names it avu and the first commit does not
+/// hold it, so it is written from that caller, its view (OperationPanel) and the print-check settings:
+/// the order track bar (0 to 4, starting at 2) is the island calculation accuracy, the height the
+/// minimum island size and the width the minimum cup size. Run writes them back and has every part
+/// compute its checks again, as ShowIslandsCommand does, so checks that are not calculated live while
+/// editing are brought up to date on demand.
+/// </summary>
+internal sealed class avu : BaseTool
+{
+	private readonly IDimensionalControl view;
+
+	public avu(IDimensionalControl view)
+		: base(view, StringTable.GetString(-1394865402))
+	{
+		this.view = view;
+		view.AddSizeChanged(OnRun);
+		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
+		RefreshState();
+	}
+
+	private void OnRun(object sender, EventArgs e)
+	{
+		Workspace.onv().IslandCalculationAccuracy = view.GetOrder();
+		Workspace.onv().IslandMinimumSize = view.GetHeight();
+		Workspace.onv().CupMinimumSize = view.GetWidth();
+		foreach (StlModel part in Workspace.Stls)
+		{
+			part.__n3cccf0c5c38780fde78838be();
+		}
+		AppHost.GetStorage().Canvas.Redraw(false);
+	}
+
+	private void OnBatchChanged(BatchChangedArgs args)
+	{
+		RefreshState();
+	}
+
+	protected override void RefreshState()
+	{
+		isUpdating = true;
+		view.SetOrder(Workspace.onv().IslandCalculationAccuracy);
+		view.SetHeight(Workspace.onv().IslandMinimumSize);
+		view.SetWidth(Workspace.onv().CupMinimumSize);
+		view.SetEnabled(Workspace.Stls.Count > 0);
+		isUpdating = false;
+	}
+
+	public override void Dispose()
+	{
+		view.RemoveSizeChanged(OnRun);
+		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
+	}
+}
