@@ -348,7 +348,7 @@ public sealed class SupportOverlay : IDisposable
     /// done show the results
     /// </summary>
     /// <param name="task"></param>
-    public void ApplyResult(IslandBuilder task)
+    internal void ApplyResult(IslandBuilder task)
     {
         // Release is queued rather than run now. The renderers then lose their handles, and the
         // next Draw uploads from the new lists.
