@@ -220,6 +220,8 @@ internal static class AppHost
         options = value;
     }
 
+    public static SystemInfo GetSystemInfo() => new SystemInfo();
+
     public static IGlBindings GetClock()
     {
         return clock;
