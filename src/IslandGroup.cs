@@ -38,7 +38,7 @@ public sealed class IslandGroup
             return false;
 
         // Only the largest island has to reach the minimum size, not all of them.
-        if (Islands.Max(p => p.vks()) < Workspace.onv().IslandMinimumSize)
+        if (Islands.Max(p => p.GetArea()) < Workspace.onv().IslandMinimumSize)
             return false;
 
         return true;
