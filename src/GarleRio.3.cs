@@ -174,10 +174,6 @@ internal static class FileImportExport
         {
             importer = new AmfLoader(OnImportComplete, ReportImportProgress, path, true);
         }
-        else if (text.Equals(StringTable.lkx(-1394820444)))
-        {
-            importer = new alj(OnImportComplete, ReportImportProgress, path);
-        }
         else if (text.Equals(StringTable.lkx(-1394820469)))
         {
             importer = new ExocadRequestImporter(OnImportComplete, ReportImportProgress, path);

@@ -396,10 +396,7 @@ internal sealed class PerspectiveViewCommand : SkinReset
 	protected override void OnExecute(EventArgs e)
 	{
 		base.OnExecute(e);
-		using (SceneRunner runner = new SceneRunner(AppHost.Host.__n647ae1e1e3e6d3b532f4b03e()))
-		{
-			runner.yaz();
-		}
+		SetZoom(null, null);
 	}
 
 	/// <summary>
