@@ -1,5 +1,7 @@
 sealed class PngCodecSimple : PngCodec
 {
+    public PngCodecSimple(int index, float height, float thickness, string label) : base(index, height, thickness, label) { }
+
     public override string ExpandTokens(string text, Annotation annotation)
     {
         return base.ExpandTokens(text, annotation);

@@ -6,6 +6,8 @@ using MiteZa.objects;
 [Flag(1)]
 internal class ResizeSelectionCommand : CommandBase
 {
+	public ResizeSelectionCommand() : base("ResizeSelectionCommand") { }
+
 	protected override void OnExecute(EventArgs e)
 	{
 		base.OnExecute(e);

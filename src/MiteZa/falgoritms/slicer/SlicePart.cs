@@ -1,6 +1,4 @@
 using System;
-using MiteZa.domain;
-using MiteZa.machine;
 using MiteZa.objects;
 
 namespace MiteZa.falgoritms.slicer;
