@@ -42,9 +42,9 @@ internal sealed class DrainagePlug : AttachableBase, IPropertyHost
     public override void ResetStyles()
     {
         // This needs at least one item; First throws InvalidOperationException on an empty list.
-        GetItems().First().Volume.SetSolidDark(false);
-        GetItems().First().Volume.CullFace = true;
-        GetItems().First().Volume.PolygonDrawMode = true;
+        GetItems().First().Volume.SetAllSupports(false);
+        GetItems().First().Volume.SupportAuto = true;
+        GetItems().First().Volume.SupportLinear = true;
 
     }
 }

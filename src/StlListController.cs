@@ -76,11 +76,11 @@ sealed class StlListController
             return 0;
         }
 
-        return stls[preRenderFile.GetRank() - 1].GetTransformedMesh().GetBounds().MaxZ;
+        return stls[preRenderFile.GetRank() - 1].GetWorldBounds().GetMax().Z;
     }
 
     public void CommitChanges()
     {
-        preRenderFile.Finish();
+        preRenderFile.Close();
     }
 }
