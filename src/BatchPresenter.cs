@@ -153,9 +153,9 @@ internal sealed class BatchPresenter : PresenterBase
 			}
 			await Task.Run(delegate
 			{
-				qm job = new qm(new LogMessageHandler(ReportProgress), new StatusCallback(IgnoreStatus), new List<StlModel>(1) { item3.Store }, sp);
+				SupportGenerator job = new SupportGenerator(new LogMessageHandler(ReportProgress), new StatusCallback(IgnoreStatus), new List<StlModel>(1) { item3.Store }, sp);
 				Workspace.SetSliceCache(job);
-				job.jbs(subSuffixStl2Create: true, astSelectedForPackage: true, fromMenu: true);
+				job.ApplyFlagsAndResume(points: true, contacts: true, supports: true);
 				job.Dispose();
 				Workspace.SetSliceCache(null);
 			});

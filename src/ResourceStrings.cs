@@ -262,6 +262,7 @@ internal static class ResourceStrings
 	public static string hxx() => Get("hxx");
 	public static string hyk() => Get("hyk");
 	public static string hyt() => Get("hyt");
+	public static string hzt() => Get("hzt");
 	public static string hzu() => Get("hzu");
 	public static string iai() => Get("iai");
 	public static string ibh() => Get("ibh");
