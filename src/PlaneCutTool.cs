@@ -69,27 +69,27 @@ internal sealed class PlaneCutTool : BaseTool
 		// The enabled flag of the settings decides both whether the splitter gets repair on and
 		// whether each piece is repaired below.
 		SplitResult result = TriangleSplitter.SplitTriangles(fStl, stackPanelCutPlane.GetPlanePoint(stackPanelCutPlane.Position), stackPanelCutPlane.GetPlaneNormal(stackPanelCutPlane.Direction), mesh, m_parent.IsEnabled());
-		if (result.Failed)
+		if (result.isVisible)
 		{
-			AppHost.GetTheme().Delete(result.Message);
+			AppHost.GetTheme().Delete(result.label);
 		}
 		else
 		{
 			// Removing the original and adding every piece go into one batch, so a single undo
 			// restores the uncut model.
 			ActionBatch batch = new ActionBatch();
-			batch.Add(new RemoveItemAction(fStl));
+			batch.Add(new GroupOperation(fStl));
 			int index = 1;
-			foreach (SurfaceMesh part in result.Parts)
+			foreach (SurfaceMesh part in result.runs)
 			{
 				if (m_parent.IsEnabled())
 				{
-					RepairResult repair = MeshRepair.Repair(part);
+					ChangeState repair = GarleRio.StrokeGrouper.GroupStrokes(part);
 					// A piece that fails repair is still kept unrepaired, so no geometry from the
 					// cut is lost.
-					if (repair.Failed)
+					if (repair.HasChanges)
 					{
-						AppHost.GetTheme().Delete(repair.Message);
+						AppHost.GetTheme().Delete(repair.Label);
 						StlModel unrepaired = new StlModel(fStl.GetName() + " " + index.ToString(), part);
 						batch.Add(new CopyItem(unrepaired));
 					}
@@ -97,7 +97,7 @@ internal sealed class PlaneCutTool : BaseTool
 					{
 						// Pieces are named after the source with a running number from 1, such as
 						// "Part 1", "Part 2".
-						StlModel repaired = new StlModel(fStl.GetName() + " " + index.ToString(), repair.Mesh);
+						StlModel repaired = new StlModel(fStl.GetName() + " " + index.ToString(), repair.SecondaryItem);
 						batch.Add(new CopyItem(repaired));
 					}
 				}
@@ -143,7 +143,7 @@ internal sealed class PlaneCutTool : BaseTool
 	private void OnSTLListChange(PointsChangedEvent a)
 	{
 		ToolBarRegistry.RaiseChanged();
-		CreateCutPlane(a.Stl, a.Position);
+		CreateCutPlane(a.stlModel, a.minCorner);
 		UpdateState();
 	}
 
