@@ -278,7 +278,10 @@ public partial class Mesh2 : IPropertyHost
     }
 
     public Vector33 wzd(Vector33 local) => Vector33.Transform(local, transform);
-    public Vector33 TransformTip(Vector33 local) => wzd(local);
+    /// <summary>
+    /// A contact's tip is the surface direction there, so it turns with the mesh but does not move.
+    /// </summary>
+    public Vector33 TransformTip(Vector33 local) => wyr(local);
 
     /// <summary>
     /// A world point in the mesh's local coordinates, where its faces and octree lie.

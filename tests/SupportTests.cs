@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using MiteZa.objects;
+using SkiaSharp;
 using Xunit;
 
 public class SupportTests
@@ -31,5 +34,130 @@ public class SupportTests
 			Vector33 centre = (face.GetVertex0() + face.GetVertex1() + face.GetVertex2()) / 3f;
 			Assert.True(Vector33.Dot(normal, new Vector33(centre.X, centre.Y, 0f)) > 0f);
 		}
+	}
+
+	// A small overhanging part: an L, 4 deep (y), standing on a 4 x 4 foot at x 0..4 and reaching
+	// out to x 10 with an arm whose underside hangs at z 3; the top is at z 5.
+	private static SurfaceMesh OverhangingPart()
+	{
+		var l = new[] { new Vector2(0, 0), new Vector2(4, 0), new Vector2(4, 3), new Vector2(10, 3), new Vector2(10, 5), new Vector2(0, 5) };
+		Func<int, float, Vector33> at = (i, y) => new Vector33(l[i % 6].X, y, l[i % 6].Y);
+		var faces = new List<Triangle2>();
+		foreach (int[] f in new[] { new[] { 3, 4 }, new[] { 4, 5 }, new[] { 5, 0 }, new[] { 0, 1 } })
+		{
+			faces.Add(new Triangle2(at(2, 0), at(f[0], 0), at(f[1], 0)));
+			faces.Add(new Triangle2(at(2, 4), at(f[1], 4), at(f[0], 4)));
+		}
+		for (int i = 0; i < 6; i++)
+		{
+			faces.Add(new Triangle2(at(i, 0), at(i + 1, 4), at(i + 1, 0)));
+			faces.Add(new Triangle2(at(i, 0), at(i, 4), at(i + 1, 4)));
+		}
+		var mesh = new SurfaceMesh(0u, SKColors.Gray);
+		mesh.LoadFaces(faces);
+		return mesh;
+	}
+
+	// Point placement (SupportGenerator.PlacePoints, up to the crease and surface groups, whose
+	// constructors stop at Workspace): the lowest points are the arm's two tips and the foot's
+	// corners; the crease chain from the first of them leads away from it through every sharp edge
+	// joined to it; the faces pointing more than 60 degrees down grow into two surfaces, the arm's
+	// underside and the foot.
+	[Fact]
+	public void AutoPointsFindTheOverhang()
+	{
+		SurfaceMesh mesh = OverhangingPart();
+		var part = new StlModel("L", mesh);
+		Vector33[] normals = mesh.wxd().Select(f => mesh.wyr(f.zjn)).ToArray();
+		Vector33[] points = mesh.wxb().Select(mesh.wzd).ToArray();
+
+		List<int> lowest = mesh.xau(points);
+		var expected = new[] { new Vector33(10, 0, 3), new Vector33(10, 4, 3), new Vector33(0, 0, 0), new Vector33(0, 4, 0), new Vector33(4, 0, 0), new Vector33(4, 4, 0) };
+		Assert.True(new HashSet<Vector33>(lowest.Select(i => points[i])).SetEquals(expected));
+
+		GridKey[] creases = mesh.xal();
+		Assert.Equal(18, creases.Length);
+		var open = new HashSet<GridKey>(creases);
+		var tree = new SupportTree(part);
+		int first = lowest[0];
+		tree.ChainEdges(open, open.Where(k => k.Column == first || k.Row == first).ToList(), new HashSet<GridKey>(), true, first);
+		Assert.Empty(open);
+		Assert.Equal(84f, tree.TotalLength(mesh), 3);
+		Assert.All(tree.Layers.Take(3), chain => Assert.Equal(first, chain[0].StartVertex));
+
+		var keys = new HashSet<EdgeKey>(creases.Select(k => new EdgeKey(k.Column, k.Row)));
+		var surfaces = Enumerable.Range(0, normals.Length).Where(f => normals[f].Z < -0.866f).Select(f => mesh.wzo(f, keys).xbp().OrderBy(i => i).ToList()).GroupBy(r => string.Join(",", r)).Select(g => g.First()).ToList();
+		Assert.Equal(2, surfaces.Count);
+		float[] areas = surfaces.Select(r => r.Sum(f => mesh.wxd()[f].zkd(points[mesh.wxd()[f].zjo[0]], points[mesh.wxd()[f].zjo[1]], points[mesh.wxd()[f].zjo[2]], normals[f]))).OrderBy(a => a).ToArray();
+		Assert.Equal(new[] { 16f, 24f }, areas);
+		Assert.All(surfaces.SelectMany(r => r), f => Assert.Equal(-1f, normals[f].Z, 4));
+	}
+
+	// Contact evaluation up to the collision tree (whose debug drawing stops at Workspace): with the
+	// part moved on the plate and lifted by 5, a contact on the arm's underside gets its pole top
+	// TopBeamLength straight below it; one facing sideways gets its pole tilted down to z -0.88
+	// before scaling. The tips are directions, so moving the part leaves them as they were.
+	[Fact]
+	public void ContactPoleTopHangsBelowTheContact()
+	{
+		SurfaceMesh mesh = OverhangingPart();
+		mesh.Translate(20f, 10f, 5f);
+		var profile = new MiteZa.fsettings.SupportProfile { TopBeamLength = 4f };
+		var under = new SupportNode2 { LocalRoot = new Vector33(7, 2, 3), LocalTip = -Vector33.UnitZ, Kind = PlacementKind.Auto };
+		var side = new SupportNode2 { LocalRoot = new Vector33(10, 2, 4), LocalTip = Vector33.UnitX, Kind = PlacementKind.Auto };
+		foreach (SupportNode2 node in new[] { under, side })
+		{
+			node.UpdateWorldPositions(mesh);
+			node.ApplyProfile(profile);
+		}
+		Assert.Equal(new Vector33(27, 12, 8), under.WorldRoot);
+		Assert.Equal(new Vector33(27, 12, 4), under.TopPoint);
+		Vector33 pole = side.TopPoint - side.WorldRoot;
+		Assert.Equal(4f, pole.Length(), 4);
+		Assert.Equal(0f, pole.Y, 4);
+		Assert.Equal(-0.88f, pole.Z / pole.X, 4);
+	}
+
+	// Critical-area support (CriticalAreaSupportTool up to SupportArea, whose mesh colour stops at
+	// Workspace): picking the arm's underside gives a closed solid from the plate to the overhang,
+	// as wide as the underside.
+	[Fact]
+	public void CriticalAreaSupportFillsFromPlateToOverhang()
+	{
+		SurfaceMesh mesh = OverhangingPart();
+		var picked = Enumerable.Range(0, mesh.wxd().Length).Where(f => mesh.GetFaceNormal(f).Z < 0f && mesh.GetTriangle(f)[0].Z == 3f);
+		List<Vector33> corners = picked.SelectMany(mesh.GetTriangle).ToList();
+		List<Vector2> outline = OutlineBuilder.ComputeHull(corners.Select(p => p.abvm()).ToList());
+		var support = new SurfaceMesh(0u, SKColors.Gray);
+		support.LoadFaces(SupportGeometry.Prism(outline, 0f, corners.Max(p => p.Z)));
+		Assert.Empty(support.NakedEdges);
+		Assert.Equal(72f, support.GetVolume(), 3);
+		Assert.Equal(new Vector33(4, 0, 0), support.GetBounds().GetMin());
+		Assert.Equal(new Vector33(10, 4, 3), support.GetBounds().GetMax());
+	}
+
+	// Base plate (BasePlateSupport.GenerateBasePlate, square, solid, without holes or label, up to
+	// its mesh, whose colour stops at Workspace): a closed slab from the part's bottom up to Height,
+	// its top reaching 2 x Offset beyond the part's box, its bottom Offset.
+	[Fact]
+	public void SquareBasePlateIsClosedUnderThePart()
+	{
+		var part = new StlModel("L", OverhangingPart());
+		var setting = new FSupportBasePlateSetting { Type = BasePlateType.Square, Hollow = false, AddHoles = false, AddText = false };
+		BoundingBox2 box = part.GetFullBoundaryBox();
+		var contour = new List<Vector2> { new Vector2(box.GetMin().X, box.GetMin().Y), new Vector2(box.GetMax().X, box.GetMin().Y), new Vector2(box.GetMax().X, box.GetMax().Y), new Vector2(box.GetMin().X, box.GetMax().Y) };
+		List<Vector2> top = Geometry2.genOffsetedPoly(contour, 2 * setting.Offset);
+		List<Vector2> bottom = Geometry2.genOffsetedPoly(top, -setting.Offset);
+		float support = part.GetMinZ(), plate = part.GetMinZ() + setting.Height;
+		var faces = MeshBuilder.TriangulateContours(new List<List<Vector2>> { bottom }, support, true, false);
+		faces.AddRange(MeshBuilder.TriangulateContours(new List<List<Vector2>> { top }, plate, false, false));
+		faces.AddRange(MeshBuilder.TriangulateRegion(top, bottom, plate, support, true));
+		var slab = new SurfaceMesh(0u, SKColors.Gray);
+		slab.LoadFaces(faces);
+		Assert.Empty(slab.NakedEdges);
+		Assert.True(slab.GetVolume() > 0f);
+		Assert.Equal(new Vector33(-2, -2, 0), slab.GetBounds().GetMin());
+		Assert.Equal(new Vector33(12, 6, 2), slab.GetBounds().GetMax());
+		Assert.All(faces.Where(t => t.wnw().Z == 0f && t.wny().Z == 0f && t.woa().Z == 0f), t => Assert.InRange(t.wnw().X, -1.001f, 11.001f));
 	}
 }
