@@ -1,0 +1,227 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiteZa.code;
+using MiteZa.objects;
+using SkiaSharp;
+using Xunit;
+
+// The placement jobs all reach Workspace (or a hidden string) around their transforms, so each test
+// runs the steps the job runs, in its order, and leaves out the Workspace calls (flags, refresh).
+public class PlacementTests
+{
+	// Closed boxes from min to max, built from loose triangles as the importers do.
+	private static List<Triangle2> BoxTriangles(Vector33 min, Vector33 max)
+	{
+		var c = new[]
+		{
+			new Vector33(min.X, min.Y, min.Z), new Vector33(max.X, min.Y, min.Z), new Vector33(max.X, max.Y, min.Z), new Vector33(min.X, max.Y, min.Z),
+			new Vector33(min.X, min.Y, max.Z), new Vector33(max.X, min.Y, max.Z), new Vector33(max.X, max.Y, max.Z), new Vector33(min.X, max.Y, max.Z),
+		};
+		int[][] faces =
+		{
+			new[] { 0, 2, 1 }, new[] { 0, 3, 2 }, new[] { 4, 5, 6 }, new[] { 4, 6, 7 }, new[] { 0, 1, 5 }, new[] { 0, 5, 4 },
+			new[] { 1, 2, 6 }, new[] { 1, 6, 5 }, new[] { 2, 3, 7 }, new[] { 2, 7, 6 }, new[] { 3, 0, 4 }, new[] { 3, 4, 7 },
+		};
+		return faces.Select(f => new Triangle2(c[f[0]], c[f[1]], c[f[2]])).ToList();
+	}
+
+	private static StlModel Part(params List<Triangle2>[] shells)
+	{
+		var mesh = new SurfaceMesh(0u, SKColors.Gray);
+		mesh.LoadFaces(shells.SelectMany(s => s).ToList());
+		return new StlModel("part", mesh);
+	}
+
+	private static StlModel Box(float x, float y, float z) => Part(BoxTriangles(Vector33.Zero, new Vector33(x, y, z)));
+
+	// Where a corner the part was loaded with lies now.
+	private static Vector33 Corner(StlModel part, Vector33 loaded)
+	{
+		Mesh2 mesh = part.wel().First();
+		return mesh.wzd(mesh.GetVertices().First(v => (v - loaded).Length() < 1e-4f));
+	}
+
+	private static void Near(Vector33 expected, Vector33 actual)
+	{
+		Assert.True((expected - actual).Length() < 1e-3f, $"expected {expected}, got {actual}");
+	}
+
+	// Auto-orientation, largest flat surface (PlacementSolver.Run): PlaceByGrid turns the largest
+	// coplanar faces down; Run applies that turn and lifts the lowest point onto zOffset. A 2 x 10 x 10
+	// slab standing on its edge ends lying on a 10 x 10 face.
+	[Fact]
+	public void AutoOrientLaysTheLargestFaceDown()
+	{
+		StlModel part = Box(2, 10, 10);
+		Mesh2 mesh = part.wel().First();
+		var solver = new PlacementSolver((m, v, max, s) => { }, (ok, m) => { }, new MiteZa.fsettings.Machine { SizeX = 100, SizeY = 100, SizeZ = 100 },
+			new List<StlModel> { part }, 8, OptimizationGoal.LargestFlatSurface, 45f, 0f);
+
+		MeshSettings best = solver.PlaceByGrid(mesh, part);
+		Assert.Equal(2f, best.MaxBounds.Z - best.MinBounds.Z, 3);
+		mesh.xae(mesh.xaf(false).qpq() * Matrix4.qqf(mesh.xaf(false).qpw()) * best.transform);
+		mesh.Translate(0f, 0f, -best.MinBounds.Z + 0.5f);
+		part.ComputeBounds();
+
+		Near(new Vector33(10, 10, 2), part.GetBounds().GetSize());
+		Assert.Equal(0.5f, part.GetMinZ(), 3);
+	}
+
+	// Arrange, rectangular (ImportPlacementJob.Run): footprints, largest first, each go through
+	// PlacementSolver2.Arrange against those placed before, and the part moves from its old box
+	// centre to the answer. No two parts overlap, all lie on the plate, kept the margin apart.
+	[Fact]
+	public void ArrangedPartsKeepApartOnThePlate()
+	{
+		var parts = new List<StlModel> { Box(20, 20, 5), Box(30, 10, 5), Box(20, 20, 5), Box(40, 40, 5), Box(10, 10, 5) };
+		var plate = new BoundingBox(new Vector2(-50f, -50f), new Vector2(50f, 50f));
+		List<BoundingBox> boxes = parts.Select(p => new BoundingBox(p.abmc().xqy().abvm(), p.abmc().xqw().abvm(), p.__n8761370d600beaf104d18dc0()))
+			.OrderByDescending(b => b.Size.abxn()).ToList();
+		var placed = new List<BoundingBox>();
+		foreach (BoundingBox box in boxes)
+		{
+			Vector33 centerOffset = new Vector33(-box.Center.X, -box.Center.Y, 0f);
+			Vector2 position = new PlacementSolver2(box, placed, plate, ImportPartPlacement.AutoArrangeBottomLeft, 2f).Arrange();
+			StlModel part = parts.First(p => p.__n8761370d600beaf104d18dc0() == box.Key);
+			part.Transform(centerOffset + new Vector33(0f, 0f, -part.abmc().xqy().Z) + new Vector33(position.X, position.Y, 0f));
+			placed.Add(box);
+		}
+
+		Near(new Vector33(-49, -49, 0), parts[3].GetBounds().GetMin());
+		foreach (StlModel a in parts)
+		{
+			BoundingBox2 box = a.GetBounds();
+			Assert.True(box.GetMin().X >= -50f && box.GetMin().Y >= -50f && box.GetMax().X <= 50f && box.GetMax().Y <= 50f, $"{box.GetMin()} {box.GetMax()} off the plate");
+			foreach (StlModel b in parts.Where(b => b != a))
+			{
+				BoundingBox2 other = b.GetBounds();
+				Assert.True(box.GetMax().X + 2f <= other.GetMin().X + 1e-3f || other.GetMax().X + 2f <= box.GetMin().X + 1e-3f
+					|| box.GetMax().Y + 2f <= other.GetMin().Y + 1e-3f || other.GetMax().Y + 2f <= box.GetMin().Y + 1e-3f, $"{box.GetMin()} overlaps {other.GetMin()}");
+			}
+		}
+	}
+
+	// Orient to face (OrientToFaceTool.HandleFaceClick): the picked face is turned to -Z about the
+	// part's centre, then the part is put on the plate. A pick on the x = 10 side of a 10 x 20 x 30 box
+	// lays that side down.
+	[Fact]
+	public void OrientToFaceLaysThePickedFaceDown()
+	{
+		StlModel part = Box(10, 20, 30);
+		part.FaceToZAxis(new Vector33(10f, 5f, 5f), new Vector33(0f, 0f, -1f), part.GetTransform().GetRotation());
+		part.PlaceOnPlatform(0f);
+
+		Near(new Vector33(30, 20, 10), part.GetBounds().GetSize());
+		Assert.Equal(0f, Corner(part, new Vector33(10, 0, 0)).Z, 3);
+		Assert.Equal(0f, Corner(part, new Vector33(10, 20, 30)).Z, 3);
+	}
+
+	// Orient to plane (OrientToPlaneCommand.Execute): a plane is fitted to the picked points, its
+	// normal is turned to the side the picks' End vectors face, then onto -Z about the centre, and
+	// the part is put on the plate. Picks on the x = 10 side with outward Ends lay that side down.
+	[Fact]
+	public void OrientToPlaneLaysThePickedSideDown()
+	{
+		StlModel part = Box(10, 20, 30);
+		var starts = new List<Vector33> { new Vector33(10, 2, 3), new Vector33(10, 15, 4), new Vector33(10, 8, 25), new Vector33(10, 18, 20) };
+		Vector33 sum = Vector33.UnitX * starts.Count;
+
+		SlicePlane? plane = GeometryQueries.FitPlane(starts);
+		Assert.True(plane.HasValue);
+		Vector33 normal = plane.Value.GetNormal();
+		if (MathHelper.yhc(sum, plane.Value.GetNormal()) > 90f)
+		{
+			normal = plane.Value.GetNormal() * -1f;
+		}
+		part.ApplyMatrix(Mate.AxisRotation(normal, new Vector33(0f, 0f, -1f), part.abma().xra()));
+		part.abnk(0f);
+
+		Near(new Vector33(30, 20, 10), part.GetBounds().GetSize());
+		Assert.Equal(0f, Corner(part, new Vector33(10, 0, 0)).Z, 3);
+		Assert.Null(GeometryQueries.FitPlane(new List<Vector33> { Vector33.Zero, Vector33.UnitX, 2f * Vector33.UnitX }));
+	}
+
+	// Move to height (CommandTool.MoveToHeight): each part gets a StyleApplier nudging it along Z by
+	// the height less its bottom; its Redo moves the part and rebuilds the box before it reaches
+	// Workspace. The part's bottom ends at the height, up or down, with X and Y kept.
+	[Fact]
+	public void MoveToHeightPutsTheBottomAtTheHeight()
+	{
+		StlModel part = Box(10, 10, 10);
+		foreach (float height in new[] { 5f, 2f })
+		{
+			part.AddModifyTrl(height - part.GetMinZ(), false);
+			part.AddModifyStl(false);
+			Near(new Vector33(0, 0, height), part.GetBounds().GetMin());
+		}
+	}
+
+	// Scale (ScalePanel.ApplyScale): the part is scaled about its centre, then moved so its bottom
+	// stays where it was. A single-axis mode scales that axis only.
+	[Fact]
+	public void ScaleKeepsTheBottomInPlace()
+	{
+		StlModel part = Part(BoxTriangles(new Vector33(0, 0, 5), new Vector33(10, 20, 35)));
+		foreach (var (fx, fy, fz) in new[] { (2f, 2f, 2f), (1f, 1f, 0.5f) })
+		{
+			float oldz = part.abmc().xqy().Z;
+			Vector33 center = part.abma().xra();
+			Vector33 zd = Vector33.abvj(new Vector33(0, 0, oldz), Mate.Displacement(fx, fy, fz, center));
+			part.__n15abcfad9c3fa3773d8fa7ab(fx, fy, fz, center);
+			foreach (Mesh2 mesh in part.wel())
+			{
+				mesh.xab(new Vector33(0, 0, oldz - zd.Z));
+			}
+			part.ComputeBounds();
+			Assert.Equal(5f, part.GetMinZ(), 3);
+		}
+		Near(new Vector33(20, 40, 30), part.GetBounds().GetSize());
+		Near(new Vector33(5, 10, 20), part.GetBounds().GetCenter());
+	}
+
+	// Mirror in place (MirrorViewController, not copies): the part is mirrored about its centre over
+	// the flipped axes, then moved down by the mirrored bottom (plus its height when Z flips). A part
+	// on the plate keeps its bounds and stays on it, with its corners swapped over.
+	[Fact]
+	public void MirrorSwapsThePartOverItsCentre()
+	{
+		foreach (var (doX, doY, doZ) in new[] { (-1, 1, 1), (1, 1, -1) })
+		{
+			StlModel part = Box(10, 20, 30);
+			Vector33 pivot = part.GetTransform().GetScale();
+			Vector33 bottom = Vector33.Transform(new Vector33(0, 0, part.getBoundary().GetMin().Z), Mate.Displacement(doX, doY, doZ, pivot));
+			float z = doZ < 0 ? part.getBoundary().GetMax().Z - part.getBoundary().GetMin().Z : 0f;
+			part.Mirror(doX, doY, doZ, pivot);
+			foreach (Mesh2 mesh in part.GetItems())
+			{
+				mesh.Translate(new Vector33(0, 0, -bottom.Z + z));
+			}
+			part.ComputeBounds();
+
+			Near(Vector33.Zero, part.GetBounds().GetMin());
+			Near(new Vector33(10, 20, 30), part.GetBounds().GetMax());
+			Near(new Vector33(doX < 0 ? 10 : 0, 0, doZ < 0 ? 30 : 0), Corner(part, Vector33.Zero));
+		}
+	}
+
+	// Z-bleed correction in slicing (ShapeModifier, a pre-step of SliceService): before slicing the
+	// corners of downward faces go up by the correction, after it they come back. With ignore-bottom
+	// the part's lowest level stays; a floating block's underside still goes up.
+	[Fact]
+	public void ZBleedLiftsDownwardFaces()
+	{
+		foreach (bool ignoreBottom in new[] { false, true })
+		{
+			StlModel part = Part(BoxTriangles(Vector33.Zero, new Vector33(10, 10, 10)), BoxTriangles(new Vector33(20, 0, 5), new Vector33(30, 10, 10)));
+			Mesh2 mesh = part.wel().First();
+			int[] corners = new[] { Vector33.Zero, new Vector33(20, 0, 5), new Vector33(30, 10, 10) }
+				.Select(c => Array.FindIndex(mesh.GetVertices(), v => (v - c).Length() < 1e-4f)).ToArray();
+			var step = new ShapeModifier(0.5f, ignoreBottom);
+			step.ExportStl(part);
+			Assert.Equal(new[] { ignoreBottom ? 0f : 0.5f, 5.5f, 10f }, corners.Select(i => (float)Math.Round(mesh.GetVertex(i).Z, 3)));
+			step.ImportStl(part);
+			Assert.Equal(new[] { 0f, 5f, 10f }, corners.Select(i => (float)Math.Round(mesh.GetVertex(i).Z, 3)));
+		}
+	}
+}
