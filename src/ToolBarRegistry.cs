@@ -62,6 +62,9 @@ static class ToolBarRegistry
     public static ScaleTool ScaleTool;
     public static NestingCommand NestingCommand;
     public static OrientToFaceTool OrientToFaceTool;
+    public static MirrorCommand MirrorCommand;
+    public static PatternCommand PatternCommand;
+    public static AutoPlaceCommand AutoPlaceCommand;
 
     public static SupportTool SupportTool;
     public static LatticeSupportTool LatticeSupportTool;
@@ -76,6 +79,7 @@ static class ToolBarRegistry
     public static DisplayModeCommand DisplayModeCommand;
     public static PlatformClosureTool PlatformClosureTool;
     public static SupportFeetConnectorCommand SupportFeetConnectorCommand;
+    public static PathSupportsCommand PathSupportsCommand;
 
     public static ExportJobCommand ExportJobCommand;
     public static PrintChecksCommand PrintChecksCommand;
@@ -83,6 +87,7 @@ static class ToolBarRegistry
     public static StlLinkTool StlLinkTool;
     public static NanoDlpUploadCommand NanoDlpUploadCommand;
     public static HttpUploadCommand HttpUploadCommand;
+    public static ActivePrinterCommand ActivePrinterCommand;
 
     public static LicenseDialog LicenseDialog;
     public static DiagnosticsAction DiagnosticsAction;
@@ -90,6 +95,11 @@ static class ToolBarRegistry
     public static ShrinkWrapTool ShrinkWrapTool;
     public static SplitDisjointCommand SplitDisjointCommand;
     public static ZBleedCorrectionAction ZBleedCorrectionAction;
+    public static PlaneCutCommand PlaneCutCommand;
+    public static HollowCommand HollowCommand;
+    public static MeshErrorsCommand MeshErrorsCommand;
+    public static MeshRepairCommand MeshRepairCommand;
+    public static ReduceCommand ReduceCommand;
 
     public static ItemSelectionView ItemSelectionView;
     public static SupportOrientCommand SupportOrientCommand;
@@ -247,6 +257,9 @@ static class ToolBarRegistry
         ScaleTool = new ScaleTool();
         NestingCommand = new NestingCommand();
         OrientToFaceTool = new OrientToFaceTool();
+        MirrorCommand = new MirrorCommand();
+        PatternCommand = new PatternCommand();
+        AutoPlaceCommand = new AutoPlaceCommand();
 
         ModelToolBarGroup.GetCommands().AddRange(new List<CommandBase>()
         {
@@ -256,6 +269,9 @@ static class ToolBarRegistry
             ScaleTool,
             OrientToFaceTool,
             OrientToPlaneCommand,
+            MirrorCommand,
+            PatternCommand,
+            AutoPlaceCommand,
         });
 
         ToolBarGroups.Add(ModelToolBarGroup);
@@ -263,12 +279,22 @@ static class ToolBarRegistry
         ShrinkWrapTool = new ShrinkWrapTool();
         SplitDisjointCommand = new SplitDisjointCommand();
         ZBleedCorrectionAction = new ZBleedCorrectionAction();
+        PlaneCutCommand = new PlaneCutCommand();
+        HollowCommand = new HollowCommand();
+        MeshErrorsCommand = new MeshErrorsCommand();
+        MeshRepairCommand = new MeshRepairCommand();
+        ReduceCommand = new ReduceCommand();
 
         SelectionToolBarGroup.GetCommands().AddRange(new List<CommandBase>()
         {
             ShrinkWrapTool,
             SplitDisjointCommand,
             ZBleedCorrectionAction,
+            PlaneCutCommand,
+            HollowCommand,
+            MeshErrorsCommand,
+            MeshRepairCommand,
+            ReduceCommand,
         });
 
         ToolBarGroups.Add(SelectionToolBarGroup);
@@ -285,6 +311,7 @@ static class ToolBarRegistry
         CopySupportsCommand = new CopySupportsCommand();
         DisplayModeCommand = new DisplayModeCommand();
         SupportFeetConnectorCommand = new SupportFeetConnectorCommand();
+        PathSupportsCommand = new PathSupportsCommand();
 
         EditToolBarGroup.GetCommands().AddRange(new List<CommandBase>()
         {
@@ -300,6 +327,7 @@ static class ToolBarRegistry
             PlatformClosureTool,
             MirrorSupportsCommand,
             CopySupportsCommand,
+            PathSupportsCommand,
         });
 
         ToolBarGroups.Add(EditToolBarGroup);
@@ -324,6 +352,7 @@ static class ToolBarRegistry
         StlLinkTool = new StlLinkTool();
         NanoDlpUploadCommand = new NanoDlpUploadCommand();
         HttpUploadCommand = new HttpUploadCommand();
+        ActivePrinterCommand = new ActivePrinterCommand();
 
         ExtraToolBarGroup.GetCommands().AddRange(new List<CommandBase>()
         {
@@ -332,6 +361,7 @@ static class ToolBarRegistry
             StlLinkTool,
             NanoDlpUploadCommand,
             HttpUploadCommand,
+            ActivePrinterCommand,
         });
 
         if (RenderDefaults.GetBrand() == MiteZa.WhiteLabel.GarleRio || RenderDefaults.GetBrand() == MiteZa.WhiteLabel.ValviVo)

@@ -628,6 +628,8 @@ public static partial class Workspace
             else if (kind == ToolKind.Mirror)
             {
                 hint = ResourceStrings.MirrorHint();
+                ToolBarRegistry.MirrorCommand.SetEnabled(true);
+                ToolBarRegistry.MirrorCommand.SetChecked(true);
             }
             else if (kind == ToolKind.Arrange)
             {
@@ -656,6 +658,8 @@ public static partial class Workspace
             else if (kind == ToolKind.Hollow)
             {
                 hint = ResourceStrings.HollowHint();
+                ToolBarRegistry.HollowCommand.SetEnabled(true);
+                ToolBarRegistry.HollowCommand.SetChecked(true);
             }
             else if (kind == ToolKind.Drill)
             {
@@ -664,6 +668,8 @@ public static partial class Workspace
             else if (kind == ToolKind.Cut)
             {
                 hint = ResourceStrings.CutHint();
+                ToolBarRegistry.PlaneCutCommand.SetEnabled(true);
+                ToolBarRegistry.PlaneCutCommand.SetChecked(true);
             }
             else if (kind == ToolKind.Label)
             {
@@ -681,10 +687,14 @@ public static partial class Workspace
             else if (kind == ToolKind.Repair)
             {
                 hint = ResourceStrings.RepairHint();
+                ToolBarRegistry.MeshRepairCommand.SetEnabled(true);
+                ToolBarRegistry.MeshRepairCommand.SetChecked(true);
             }
             else if (kind == ToolKind.Simplify)
             {
                 hint = ResourceStrings.SimplifyHint();
+                ToolBarRegistry.ReduceCommand.SetEnabled(true);
+                ToolBarRegistry.ReduceCommand.SetChecked(true);
             }
             else if (kind == ToolKind.Smooth)
             {

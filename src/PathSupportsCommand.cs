@@ -1,0 +1,19 @@
+using System;
+
+[Command(SettingsCategory.Supports, "Places supports along a line, circle, arc or area picked on the part, or copies the selected supports along it.", 0)]
+internal sealed class PathSupportsCommand : CommandBase
+{
+    public PathSupportsCommand() : base(ResourceStrings.fzw())
+    {
+    }
+
+    protected override void OnExecute(EventArgs e)
+    {
+        base.OnExecute(e);
+        if (AppHost.GetStorage().IsActiveTool<GeometryToolController>())
+        {
+            IMaterialSettings view = AppHost.Host.GetSelectionService();
+            ShowTool(new GeometryToolController(view), view);
+        }
+    }
+}
