@@ -77,6 +77,7 @@ static class ToolBarRegistry
     public static PlatformClosureTool PlatformClosureTool;
     public static SupportFeetConnectorCommand SupportFeetConnectorCommand;
 
+    public static SliceCommand SliceCommand;
     public static ExportJobCommand ExportJobCommand;
     public static PrintChecksCommand PrintChecksCommand;
     public static UdpUploadSection UdpUploadSection;
@@ -318,6 +319,7 @@ static class ToolBarRegistry
             }
         }
 
+        SliceCommand = new SliceCommand();
         ExportJobCommand = new ExportJobCommand();
         UdpUploadSection = new UdpUploadSection();
         PrintChecksCommand = new PrintChecksCommand();
@@ -327,6 +329,7 @@ static class ToolBarRegistry
 
         ExtraToolBarGroup.GetCommands().AddRange(new List<CommandBase>()
         {
+            SliceCommand,
             ExportJobCommand,
             PrintChecksCommand,
             StlLinkTool,
