@@ -81,6 +81,7 @@ static class ToolBarRegistry
     public static SupportFeetConnectorCommand SupportFeetConnectorCommand;
     public static PathSupportsCommand PathSupportsCommand;
 
+    public static SliceCommand SliceCommand;
     public static ExportJobCommand ExportJobCommand;
     public static PrintChecksCommand PrintChecksCommand;
     public static UdpUploadSection UdpUploadSection;
@@ -346,6 +347,7 @@ static class ToolBarRegistry
             }
         }
 
+        SliceCommand = new SliceCommand();
         ExportJobCommand = new ExportJobCommand();
         UdpUploadSection = new UdpUploadSection();
         PrintChecksCommand = new PrintChecksCommand();
@@ -356,6 +358,7 @@ static class ToolBarRegistry
 
         ExtraToolBarGroup.GetCommands().AddRange(new List<CommandBase>()
         {
+            SliceCommand,
             ExportJobCommand,
             PrintChecksCommand,
             StlLinkTool,
