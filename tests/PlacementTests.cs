@@ -224,4 +224,61 @@ public class PlacementTests
 			Assert.Equal(new[] { 0f, 5f, 10f }, corners.Select(i => (float)Math.Round(mesh.GetVertex(i).Z, 3)));
 		}
 	}
+
+	// Matching shells (OrientationSearch.Run): each face is scored by its area and the scores summed
+	// per shell; a shell whose total differs from the reference's by the tolerance (a percentage) or
+	// more is not searched, so a 10 x 10 x 20 block beside a 10 x 10 x 10 reference leaves only the
+	// reference, unturned, with its box and grid. (A matching shell's search reaches a hidden string.)
+	[Fact]
+	public void ShapeSearchLeavesOutShellsOfAnotherArea()
+	{
+		StlModel part = Part(BoxTriangles(Vector33.Zero, new Vector33(10, 10, 10)), BoxTriangles(new Vector33(20, 0, 0), new Vector33(30, 10, 20)));
+		Mesh2 mesh = part.wel().First();
+		int[] groups = Enumerable.Range(0, mesh.wxd().Length).Select(i => i < 12 ? 0 : 1).ToArray();
+		List<BeamGridSampler> found = null;
+		var search = new OrientationSearch((m, v, max, s) => { }, (cancelled, result, message) => found = (List<BeamGridSampler>)result,
+			SearchAccuracy.Fast, part, mesh.wxb(), 1f, 0, groups, 2);
+		search.Start(true);
+
+		BeamGridSampler reference = Assert.Single(found);
+		Assert.Equal(0, reference.GroupId);
+		Assert.Equal(600f, reference.SampleRadius, 2);
+		Assert.Equal(Matrix4.qnm, reference.SampleMode);
+		Near(new Vector33(10, 10, 10), reference.GridSetup.GetMax());
+		Assert.Equal(600f, reference.Grid.Cast<float>().Sum(), 2);
+	}
+
+	// Nesting, irregular shapes (NestingPlanner): a part's outline seen from above is grown by the
+	// margin and thinned into the shape to place (BuildShapes); a placed shape is cut out of the free
+	// plate area where it was put against the edge (PlaceShape). Finding the spot (RoutePlanner) ends at a hidden string in its log line.
+	[Fact]
+	public void NestingShapeKeepsTheMarginAndIsCutFromThePlate()
+	{
+		StlModel part = Box(10, 20, 5);
+		List<Vector2> outline = part.abno(out bool isOpen, false, 100);
+		if (outline[0] == outline[outline.Count - 1])
+		{
+			outline.RemoveAt(0);
+		}
+		List<Vector2> expanded = Geometry2.jpz(outline, 1f);
+		var simplified = new List<Vector2>();
+		PolylineTools.SimplifyByHalves(expanded, 1f / 3f, simplified);
+		List<Vector2> thinned = PolylineTools.ThinByAngle(PolylineTools.ThinByDistance(simplified, 1f / 30f), 5f);
+		var shape = new Polygon(SKColors.Orange);
+		shape.SetPoints(thinned.Select(p => new Point2D(p.X, (double)p.Y)).ToList());
+		shape.RebuildEdges();
+
+		Assert.Equal(-1.0, shape.GetPoints().Min(p => p.X), 2);
+		Assert.Equal(11.0, shape.GetPoints().Max(p => p.X), 2);
+		Assert.Equal(-1.0, shape.GetPoints().Min(p => p.Y), 2);
+		Assert.Equal(21.0, shape.GetPoints().Max(p => p.Y), 2);
+		double shapeArea = Math.Abs(Geometry2.jpu(shape.GetPoints()));
+		Assert.InRange(shapeArea, 260.0, 264.0);
+
+		var plate = new List<Point2D> { new Point2D(50, 0), new Point2D(50, 50), new Point2D(-50, 50), new Point2D(-50, -50), new Point2D(50, -50) };
+		shape.Translate(new Point2D(-49, -49));
+		shape.Translate(new Point2D(-0.1f, 0d));
+		List<List<Point2D>> free = Geometry2.jqa(new List<List<Point2D>> { plate }, shape.GetPoints(), 1000000);
+		Assert.InRange(Math.Abs(Geometry2.jpu(Assert.Single(free))), 10000.0 - shapeArea, 10000.0 - shapeArea + 2.2);
+	}
 }
