@@ -5,7 +5,7 @@ using System.Linq;
 /// <summary>
 /// Shrink-wraps each selected model: a density field at the voxel scale the resolution index
 /// gives (the same rule the shrink wrap panel shows), meshed at the offset, replaces the model's
-/// parts. The mesher faces lower values, so the outer surface is flipped to face outwards.
+/// parts. The mesher faces higher values, so the wrap faces outwards as it comes.
 /// </summary>
 sealed class ShrinkWrapJob : JobBase, ISessionScope, IDisposable
 {
@@ -63,7 +63,6 @@ sealed class ShrinkWrapJob : JobBase, ISessionScope, IDisposable
             }
             Progress.Invoke(ResourceStrings.gvv(), 60, 100, x.weh());
             SurfaceMesh wrapped = mesher.BuildMesh(false);
-            wrapped.FlipNormals();
             wrapped.wzh();
             wrapped.LinkNeighbours(60, 100, true);
             results.Add(new TrackController(x, new List<Mesh2> { wrapped }));

@@ -9,7 +9,7 @@ using Xunit;
 public class DocumentModelTests
 {
 	// A closed box from the origin to (x, y, z), built from loose triangles as the importers do.
-	private static List<Triangle2> BoxTriangles(float x, float y, float z)
+	internal static List<Triangle2> BoxTriangles(float x, float y, float z)
 	{
 		var c = new[]
 		{

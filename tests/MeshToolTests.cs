@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using SkiaSharp;
+using Xunit;
+
+public class MeshToolTests
+{
+	private static List<Triangle2> Box(float size) => DocumentModelTests.BoxTriangles(size, size, size);
+
+	private static List<Triangle2> Moved(List<Triangle2> faces, Vector33 by) =>
+		faces.Select(t => new Triangle2(t.GetVertex0() + by, t.GetVertex1() + by, t.GetVertex2() + by)).ToList();
+
+	// Pick id 0, as in DocumentModelTests: the ids the jobs take come from Workspace.
+	private static SurfaceMesh Surface(List<Triangle2> faces)
+	{
+		var mesh = new SurfaceMesh(0u, SKColors.Gray);
+		mesh.LoadFaces(faces);
+		return mesh;
+	}
+
+	// A 10 mm box whose every side is an n x n grid of squares, facing outwards.
+	private static List<Triangle2> GridBox(int n)
+	{
+		Vector33 x = new Vector33(10, 0, 0), y = new Vector33(0, 10, 0), z = new Vector33(0, 0, 10), o = Vector33.Zero;
+		var sides = new[] { (o, y, x), (z, x, y), (o, x, z), (y, z, x), (o, z, y), (x, y, z) };
+		return sides.SelectMany(s => Grid(s.Item1, s.Item2, s.Item3, n)).ToList();
+	}
+
+	private static IEnumerable<Triangle2> Grid(Vector33 o, Vector33 u, Vector33 v, int n)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			for (int j = 0; j < n; j++)
+			{
+				Vector33 p = o + u * ((float)i / n) + v * ((float)j / n), du = u / n, dv = v / n;
+				yield return new Triangle2(p, p + du, p + du + dv);
+				yield return new Triangle2(p, p + du + dv, p + dv);
+			}
+		}
+	}
+
+	// The hollow and shrink wrap jobs mesh a density field of the part at -wall and +offset. Build
+	// logs each step's time under a hidden string, so its steps are run here in Build's order.
+	// The surface lies at the offset from the box (inside for a wall, outside for a wrap) and faces
+	// higher values, as the slice importers' solids need: the wrap faces outwards as it comes.
+	// (Samples lying on the level give a few flat slivers, hence >= 0.)
+	[Theory]
+	[InlineData(-1f)]
+	[InlineData(1f)]
+	public void OffsetSurfaceLiesAtTheOffsetFacingOutwards(float offset)
+	{
+		var field = new DensitySource(Surface(Box(10)), 0.5f, true, offset);
+		foreach (string step in new[] { "AllocateGrids", "ComputeDistances", "ComputeWindingCounts", "ApplySigns" })
+		{
+			typeof(DensitySource).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(field, null);
+		}
+		var mesher = new MarchingCubesMesher(field, offset, true);
+		mesher.Generate();
+
+		var points = new Vector34[mesher.VertexCount];
+		foreach (KeyValuePair<Vector34, int> vertex in mesher.VertexIndices)
+		{
+			points[vertex.Value] = vertex.Key;
+		}
+		var centre = new Vector34(5, 5, 5);
+		Assert.True(mesher.Triangles.Count > 100);
+		foreach (Vector34 p in points)
+		{
+			// Signed distance to the box: outside the length past its faces, inside minus the depth.
+			Vector34 q = new Vector34(Math.Abs(p.X - 5) - 5, Math.Abs(p.Y - 5) - 5, Math.Abs(p.Z - 5) - 5);
+			double distance = new Vector34(Math.Max(q.X, 0), Math.Max(q.Y, 0), Math.Max(q.Z, 0)).Length() + Math.Min(Math.Max(q.X, Math.Max(q.Y, q.Z)), 0);
+			Assert.Equal(offset, distance, 1);
+		}
+		foreach (FaceIndices f in mesher.Triangles)
+		{
+			Vector34 normal = Vector34.Cross(points[f.B] - points[f.A], points[f.C] - points[f.A]);
+			Assert.True(Vector34.Dot(normal, points[f.A] - centre) >= 0);
+		}
+	}
+
+	// Mesh checks: a closed box has no open edges, holes or flipped faces; without its top it has
+	// four open edges in one flat hole; a face turned over is marked; two boxes are two shells.
+	[Fact]
+	public void MeshChecksFindHolesFlippedFacesAndShells()
+	{
+		SurfaceMesh closed = Surface(Box(10));
+		closed.FindBoundaryLoops();
+		closed.MarkSharpEdges();
+		Assert.Empty(closed.NakedEdges);
+		Assert.Empty(closed.PlanarHoles);
+		Assert.Empty(closed.InvertedNormals);
+		Assert.Equal(1, closed.LabelComponents(null).Item2);
+
+		SurfaceMesh open = Surface(Box(10).Where((t, i) => i != 2 && i != 3).ToList());
+		open.FindBoundaryLoops();
+		Assert.Equal(4, open.NakedEdges.Count);
+		Assert.Equal(4, Assert.Single(open.PlanarHoles).Count);
+		Assert.Empty(open.NonPlanarHoles);
+
+		List<Triangle2> faces = Box(10);
+		faces[0] = new Triangle2(faces[0].GetVertex0(), faces[0].GetVertex2(), faces[0].GetVertex1());
+		SurfaceMesh flipped = Surface(faces);
+		flipped.MarkSharpEdges();
+		Assert.Contains(0, flipped.InvertedNormals);
+
+		Assert.Equal(2, Surface(Box(10).Concat(Moved(Box(4), new Vector33(20, 0, 0))).ToList()).LabelComponents(null).Item2);
+	}
+
+	// The island job hands on each shell's lowest corners in world space: a box on the plate and
+	// one floating at 5 mm give four each.
+	[Fact]
+	public void IslandJobFindsTheLowestCornersOfEachShell()
+	{
+		var part = new StlModel("a", Surface(Box(10).Concat(Moved(Box(4), new Vector33(20, 0, 5))).ToList()));
+		bool finished = false;
+		var job = new IslandBuilder(null, (cancelled, message) => finished = !cancelled, part, true, true, false, false);
+		job.Start(true);
+		Assert.True(finished);
+		List<IslandBuilder.ZMinimum> minima = Assert.Single(job.islandsByPart.Values);
+		Assert.Equal(new[] { 0f, 0f, 0f, 0f, 5f, 5f, 5f, 5f }, minima.Select(m => m.zfv.Z).OrderBy(z => z));
+	}
+
+	// Plane cut repair: a piece without a hole is reported and kept as it is. The cap of an open
+	// piece is GroupStrokes' triangulation of its flat hole, run here up to the new mesh it builds,
+	// whose pick ids come from Workspace.
+	[Fact]
+	public void PlaneCutCapsAFlatHoleAndReportsAClosedPiece()
+	{
+		ChangeState closed = GarleRio.StrokeGrouper.GroupStrokes(Surface(Box(10)));
+		Assert.True(closed.HasChanges);
+		Assert.Equal(ResourceStrings.hgn(), closed.Label);
+		Assert.Null(closed.SecondaryItem);
+
+		SurfaceMesh open = Surface(Box(10).Where((t, i) => i != 2 && i != 3).ToList());
+		open.FindBoundaryLoops();
+		List<Vector33> loop = Assert.Single(open.PlanarHoles).Select(e => open.wze()[e.First]).ToList();
+		Matrix4 turn = Mate.AxisRotation(GeometryQueries.FitPlane(loop).Value.GetNormal(), Vector33.UnitZ, Vector33.Empty2);
+		var flat = new List<List<Vector2>> { loop.Select(p => Vector33.abvj(p, turn).abvm()).ToList() };
+		Geometry2.FixPolygonOrientations(flat);
+		List<Triangle2> cap = MeshBuilder.TriangulateContours(flat, Vector33.abvj(loop[0], turn).Z, true, true);
+		Assert.Equal(100f, cap.Sum(t => Vector33.Cross(t.GetVertex1() - t.GetVertex0(), t.GetVertex2() - t.GetVertex0()).Length() / 2f), 2);
+	}
+
+	// The reduce job: half the faces of a finely split box go, on a copy handed back as an undo
+	// step, and the box stays closed and the same size; with borders kept, the open edge of a
+	// split square does not move.
+	[Fact]
+	public void ReduceHalvesTheFacesAndKeepsShapeAndBorders()
+	{
+		var part = new StlModel("a", Surface(GridBox(4)));
+		ActionBatch steps = null;
+		new MeshSimplifier((m, c, l, s) => { }, (cancelled, result, message) => steps = (ActionBatch)result, new List<StlModel> { part }, 50, false).Start(true);
+		Mesh2 box = ((TrackController)Assert.Single(steps.Children)).GetSelectedItems()[0];
+		Assert.Equal(192, part.wel()[0].wxd().Length);
+		Assert.InRange(box.wxd().Length, 80, 96);
+		Assert.Empty(box.NakedEdges);
+		Assert.Equal(Vector33.Zero, box.GetBounds().GetMin());
+		Assert.Equal(new Vector33(10, 10, 10), box.GetBounds().GetMax());
+
+		SurfaceMesh square = Surface(Grid(Vector33.Zero, new Vector33(10, 0, 0), new Vector33(0, 10, 0), 4).ToList());
+		Vector33[] border = square.wxb().Where(p => p.X % 10 == 0 || p.Y % 10 == 0).ToArray();
+		Simplifier.Reduce(square, 50, true);
+		Assert.True(square.wxd().Length < 32);
+		Assert.All(border, p => Assert.Contains(p, square.wxb()));
+		Assert.Equal(16, square.NakedEdges.Count);
+	}
+}
