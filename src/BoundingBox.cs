@@ -108,6 +108,7 @@ public sealed class BoundingBox
         Center += a;
         Min += a;
         Max += a;
+        BuildEdgeMidpoints();
     }
 
     /// <summary>

@@ -100,6 +100,17 @@ public class PlacementTests
 					|| box.GetMax().Y + 2f <= other.GetMin().Y + 1e-3f || other.GetMax().Y + 2f <= box.GetMin().Y + 1e-3f, $"{box.GetMin()} overlaps {other.GetMin()}");
 			}
 		}
+
+		// Centred arranging takes the free spot nearest the centre, also against the middle of an
+		// edge of a box placed before (here the second box's bottom edge).
+		var centred = new List<BoundingBox>();
+		var spots = new List<Vector2>();
+		foreach (BoundingBox box in new[] { new BoundingBox(Vector2.Origin, new Vector2(15f, 25f)), new BoundingBox(Vector2.Origin, new Vector2(15f, 25f)), new BoundingBox(Vector2.Origin, new Vector2(25f, 6f)) })
+		{
+			spots.Add(new PlacementSolver2(box, centred, plate, ImportPartPlacement.AutoArrange, 0f).Arrange());
+			centred.Add(box);
+		}
+		Assert.Equal(new[] { new Vector2(0f, 0f), new Vector2(-15f, 0f), new Vector2(-2.5f, -15.5f) }, spots);
 	}
 
 	// Orient to face (OrientToFaceTool.HandleFaceClick): the picked face is turned to -Z about the
@@ -250,7 +261,8 @@ public class PlacementTests
 
 	// Nesting, irregular shapes (NestingPlanner): a part's outline seen from above is grown by the
 	// margin and thinned into the shape to place (BuildShapes); a placed shape is cut out of the free
-	// plate area where it was put against the edge (PlaceShape). Finding the spot (RoutePlanner) ends at a hidden string in its log line.
+	// plate area where it was put against the edge (PlaceShape). Finding the spot (RoutePlanner) ends
+	// at a hidden string in its log line.
 	[Fact]
 	public void NestingShapeKeepsTheMarginAndIsCutFromThePlate()
 	{
