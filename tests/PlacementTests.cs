@@ -191,8 +191,8 @@ public class PlacementTests
 		Near(new Vector33(5, 10, 20), part.GetBounds().GetCenter());
 	}
 
-	// Mirror in place (MirrorViewController, not copies): the part is mirrored about its centre over
-	// the flipped axes, then moved down by the mirrored bottom (plus its height when Z flips). A part
+	// Mirror (MirrorViewController): the part is mirrored about its centre over
+	// the flipped axes, then moved down by the mirrored bottom (plus its height when Z flips) in place. A part
 	// on the plate keeps its bounds and stays on it, with its corners swapped over.
 	[Fact]
 	public void MirrorSwapsThePartOverItsCentre()
@@ -213,6 +213,27 @@ public class PlacementTests
 			Near(Vector33.Zero, part.GetBounds().GetMin());
 			Near(new Vector33(10, 20, 30), part.GetBounds().GetMax());
 			Near(new Vector33(doX < 0 ? 10 : 0, 0, doZ < 0 ? 30 : 0), Corner(part, Vector33.Zero));
+		}
+
+		// As copies: the clone is mirrored about the source's centre, moved its size along the flipped
+		// axes so it stands beside the source, and its faces turned so that they face outward again.
+		StlModel source = Box(10, 20, 30);
+		StlModel copy = source.getDeepClone();
+		copy.Mirror(-1, 1, 1, source.GetTransform().GetScale());
+		copy.Stretch(source.getBoundary().GetSize().X, 0f, 0f);
+		copy.InvertNormals();
+		copy.checkEdges(true);
+		copy.ComputeBounds();
+		Near(new Vector33(10, 0, 0), copy.GetBounds().GetMin());
+		Near(new Vector33(20, 0, 0), Corner(copy, Vector33.Zero));
+		Near(Vector33.Zero, source.GetBounds().GetMin());
+		Mesh2 mirrored = copy.GetItems()[0];
+		for (int face = 0; face < mirrored.GetTriangleCount(); face++)
+		{
+			Vector33[] t = mirrored.GetTriangle(face);
+			Vector33 outward = (t[0] + t[1] + t[2]) / 3f - copy.GetBounds().GetCenter();
+			Assert.True(Vector33.Dot(mirrored.GetFaceNormal(face), outward) > 0f, $"face {face} faces inward");
+			Assert.True(Vector33.Dot(Vector33.Cross(t[1] - t[0], t[2] - t[0]), outward) > 0f, $"face {face} is wound inward");
 		}
 	}
 
