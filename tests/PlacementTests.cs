@@ -191,9 +191,9 @@ public class PlacementTests
 		Near(new Vector33(5, 10, 20), part.GetBounds().GetCenter());
 	}
 
-	// Mirror (MirrorViewController): the part is mirrored about its centre over
-	// the flipped axes, then moved down by the mirrored bottom (plus its height when Z flips) in place. A part
-	// on the plate keeps its bounds and stays on it, with its corners swapped over.
+	// Mirror (MirrorViewController): in place, the part is mirrored about its centre over the flipped
+	// axes, then moved down by the mirrored bottom (plus its height when Z flips). A part on the plate
+	// keeps its bounds and stays on it, with its corners swapped over.
 	[Fact]
 	public void MirrorSwapsThePartOverItsCentre()
 	{
