@@ -279,9 +279,10 @@ public partial class Mesh2 : IPropertyHost
 
     public Vector33 wzd(Vector33 local) => Vector33.Transform(local, transform);
     /// <summary>
-    /// A contact's tip is the surface direction there, so it turns with the mesh but does not move.
+    /// A contact's tip is the surface direction there, so it turns with the mesh but does not move;
+    /// unlike a face normal (wyr) it keeps pointing out of the surface under a mirroring matrix.
     /// </summary>
-    public Vector33 TransformTip(Vector33 local) => wyr(local);
+    public Vector33 TransformTip(Vector33 local) => Vector33.TransformNormalInverse(local, transform.Inverted()).Normalized();
 
     /// <summary>
     /// A world point in the mesh's local coordinates, where its faces and octree lie.
