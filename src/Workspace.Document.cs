@@ -207,7 +207,7 @@ public static partial class Workspace
     public static void UpdateBindings() => RefreshObjectList();
     public static void RefreshPropertyView() => RefreshObjectList();
     public static void RefreshSupports() => NotifyEditorSupportChanged();
-    public static void UpdateCalculationState() => RecomputeSlices();
+    public static void UpdateCalculationState() => RebuildScene();
     public static void UpdateTowersGroundStats() => RecomputeSlices();
     public static void SetForceRefresh(bool value) => SupportPasteEnable(value);
 
