@@ -53,7 +53,9 @@ public partial class Mesh2
 
     /// <summary>
     /// The crease edges found by LinkNeighbours, one grid key each (Column and Row are the two
-    /// vertices, position and extent their world points), shown and taking part.
+    /// vertices, position and extent their world points, Level and Index the faces left and right,
+    /// as EdgeLink takes them), all shown. Only a crease with a face turned down takes part: one
+    /// whose faces both face sideways or up (a top edge) needs no support.
     /// </summary>
     public GridKey[] xal()
     {
@@ -61,9 +63,11 @@ public partial class Mesh2
         {
             GridKey key = new GridKey(q.First, q.Second);
             key.IsVisible = true;
-            key.IsSelected = true;
+            key.IsSelected = GetFaceNormal(q.Third).Z < 0f || GetFaceNormal(q.Fourth).Z < 0f;
             key.SetPosition(wzd(wvd[q.First]));
             key.SetExtent(wzd(wvd[q.Second]));
+            key.Level = q.Third;
+            key.Index = q.Fourth;
             return key;
         }).ToArray();
     }

@@ -60,8 +60,9 @@ public class SupportTests
 
 	// Point placement (SupportGenerator.PlacePoints, up to the crease and surface groups, whose
 	// constructors stop at Workspace): the lowest points are the arm's two tips and the foot's
-	// corners; the crease chain from the first of them leads away from it through every sharp edge
-	// joined to it; the faces pointing more than 60 degrees down grow into two surfaces, the arm's
+	// corners; only the 8 sharp edges beside a face turned down take part (none of the top's), and
+	// the chains from the lowest points lead away from them around the foot's and the arm's
+	// undersides; the faces pointing more than 60 degrees down grow into two surfaces, the arm's
 	// underside and the foot.
 	[Fact]
 	public void AutoPointsFindTheOverhang()
@@ -77,15 +78,21 @@ public class SupportTests
 
 		GridKey[] creases = mesh.xal();
 		Assert.Equal(18, creases.Length);
-		var open = new HashSet<GridKey>(creases);
-		var tree = new SupportTree(part);
-		int first = lowest[0];
-		tree.ChainEdges(open, open.Where(k => k.Column == first || k.Row == first).ToList(), new HashSet<GridKey>(), true, first);
+		var open = new HashSet<GridKey>(creases.Where(k => k.IsVisible && k.IsSelected));
+		Assert.Equal(8, open.Count);
+		float length = 0f;
+		foreach (int first in lowest.Where(i => open.Any(k => k.Column == i || k.Row == i)))
+		{
+			var tree = new SupportTree(part);
+			tree.ChainEdges(open, open.Where(k => k.Column == first || k.Row == first).ToList(), new HashSet<GridKey>(), true, first);
+			Assert.All(tree.Layers.Take(2), chain => Assert.Equal(first, chain[0].StartVertex));
+			Assert.All(tree.Layers.SelectMany(c => c), e => Assert.True(normals[e.LeftFace].Z < 0f || normals[e.RightFace].Z < 0f));
+			length += tree.TotalLength(mesh);
+		}
 		Assert.Empty(open);
-		Assert.Equal(84f, tree.TotalLength(mesh), 3);
-		Assert.All(tree.Layers.Take(3), chain => Assert.Equal(first, chain[0].StartVertex));
+		Assert.Equal(36f, length, 3);
 
-		var keys = new HashSet<EdgeKey>(creases.Select(k => new EdgeKey(k.Column, k.Row)));
+		var keys = new HashSet<EdgeKey>(creases.Where(k => k.IsSelected).Select(k => new EdgeKey(k.Column, k.Row)));
 		var surfaces = Enumerable.Range(0, normals.Length).Where(f => normals[f].Z < -0.866f).Select(f => mesh.wzo(f, keys).xbp().OrderBy(i => i).ToList()).GroupBy(r => string.Join(",", r)).Select(g => g.First()).ToList();
 		Assert.Equal(2, surfaces.Count);
 		float[] areas = surfaces.Select(r => r.Sum(f => mesh.wxd()[f].zkd(points[mesh.wxd()[f].zjo[0]], points[mesh.wxd()[f].zjo[1]], points[mesh.wxd()[f].zjo[2]], normals[f]))).OrderBy(a => a).ToArray();
