@@ -68,8 +68,8 @@ public partial class StlModel
         weo(GetBounds().GetSize());
     }
 
-    public void ablv(float z) => PlaceOnPlatform(z);
-    public float AbsHigh() => GetMinZ();
+    public void ablv(float z) => groundLevel = z;
+    public float AbsHigh() => ablu();
     public void SetTranslation(float x, float y, float z) => Transform(x, y, z);
     public Guid GetTransformId() => GetId();
     public void abmz() => ComputeBounds();

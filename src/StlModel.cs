@@ -21,6 +21,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     private bool busy;
     private bool hollow;
     private BoundingBox2 bounds;
+    private float groundLevel;
     private Vector33 originalSize;
     private uint slot;
 
@@ -170,7 +171,10 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     /// </summary>
     public BoundingBox2 abma() => bounds;
     public void __n1ccc1e15a0466e4f10a2dbe5() => ComputeBounds();
-    public BoundingBox2 abmc() => GetBounds();
+    /// <summary>
+    /// The box the part takes up with its supports, which arranging lays out and sets down.
+    /// </summary>
+    public BoundingBox2 abmc() => GetWorldBoundingBoxInclSupports();
     public void abmb(BoundingBox2 value) => bounds = value;
     public void abmd(BoundingBox2 value) => bounds = value;
 
@@ -206,10 +210,14 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public string GetModelTitle() => GetLabel();
 
     public float GetMinZ() => GetBounds().GetMin().Z;
-    public float GetBottomZ() => GetMinZ();
-    public float GetPlateZ() => GetMinZ();
-    public float GetSliceZStart() => GetMinZ();
-    public float ablu() => GetMinZ();
+    public float GetBottomZ() => ablu();
+    public float GetPlateZ() => ablu();
+    public float GetSliceZStart() => ablu();
+    /// <summary>
+    /// The level the part stands on: 0, the platform, or the top of the floor it was set on
+    /// (ablv, by the floor list); supports end there and arranging groups parts by it.
+    /// </summary>
+    public float ablu() => groundLevel;
     public Vector33 GetCenterPosition() => GetBounds().GetCenter();
     public Vector33 GetPosition() => GetCenterPosition();
 
