@@ -52,7 +52,7 @@ internal sealed class SupportBuilder : BaseSpruce, IPropertyHost
 
     protected override ClonedObject CloneCore()
     {
-        var node = (SupportNode)(object)base.CloneCore();
+        var node = (SupportBuilder)base.CloneCore();
         // The node gets its own settings instance, so later edits to this builder's settings don't
         // reach the returned node.
         node.SetSettings(Settings().CreateInstance());
