@@ -65,6 +65,8 @@ static class ToolBarRegistry
     public static MirrorCommand MirrorCommand;
     public static PatternCommand PatternCommand;
     public static AutoPlaceCommand AutoPlaceCommand;
+    public static BatchCommand BatchCommand;
+    public static StackPartsCommand StackPartsCommand;
 
     public static SupportTool SupportTool;
     public static LatticeSupportTool LatticeSupportTool;
@@ -261,6 +263,8 @@ static class ToolBarRegistry
         MirrorCommand = new MirrorCommand();
         PatternCommand = new PatternCommand();
         AutoPlaceCommand = new AutoPlaceCommand();
+        BatchCommand = new BatchCommand();
+        StackPartsCommand = new StackPartsCommand();
 
         ModelToolBarGroup.GetCommands().AddRange(new List<CommandBase>()
         {
@@ -273,6 +277,8 @@ static class ToolBarRegistry
             MirrorCommand,
             PatternCommand,
             AutoPlaceCommand,
+            BatchCommand,
+            StackPartsCommand,
         });
 
         ToolBarGroups.Add(ModelToolBarGroup);
