@@ -35,6 +35,14 @@ internal sealed class SliceCommand : CommandBase
         {
             return;
         }
+        AddLoaded(job);
+    }
+
+    /// <summary>
+    /// The job becomes the loaded one of the workspace's print jobs.
+    /// </summary>
+    internal static void AddLoaded(Annotation job)
+    {
         foreach (Annotation other in Workspace.Annotations)
         {
             other.SetIsLoaded(false);

@@ -85,6 +85,7 @@ static class ToolBarRegistry
 
     public static SliceCommand SliceCommand;
     public static ExportJobCommand ExportJobCommand;
+    public static OpenPrintFileCommand OpenPrintFileCommand;
     public static PrintChecksCommand PrintChecksCommand;
     public static UdpUploadSection UdpUploadSection;
     public static StlLinkTool StlLinkTool;
@@ -355,6 +356,7 @@ static class ToolBarRegistry
 
         SliceCommand = new SliceCommand();
         ExportJobCommand = new ExportJobCommand();
+        OpenPrintFileCommand = new OpenPrintFileCommand();
         UdpUploadSection = new UdpUploadSection();
         PrintChecksCommand = new PrintChecksCommand();
         StlLinkTool = new StlLinkTool();
@@ -365,6 +367,7 @@ static class ToolBarRegistry
         ExtraToolBarGroup.GetCommands().AddRange(new List<CommandBase>()
         {
             SliceCommand,
+            OpenPrintFileCommand,
             ExportJobCommand,
             PrintChecksCommand,
             StlLinkTool,
