@@ -67,6 +67,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
             lightMask.InitializeMachineSettings();
             lightMask.Shutdown();
         };
+        view.ButtonMaskWizardEditMaskClick += (sender, e) => new PreviewRenderer(AppHost.Host.GetNetworkService(), machine).Refresh();
         ShowProfiles();
         view.AlignUIBasedOnSettings();
     }
