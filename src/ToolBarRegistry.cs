@@ -94,6 +94,7 @@ static class ToolBarRegistry
     public static ActivePrinterCommand ActivePrinterCommand;
 
     public static LicenseDialog LicenseDialog;
+    public static AboutCommand AboutCommand;
     public static DiagnosticsAction DiagnosticsAction;
 
     public static ShrinkWrapTool ShrinkWrapTool;
@@ -401,11 +402,13 @@ static class ToolBarRegistry
 
         DiagnosticsAction = new DiagnosticsAction();
         LicenseDialog = new LicenseDialog();
+        AboutCommand = new AboutCommand();
 
         AdvancedToolBarGroup.GetCommands().AddRange(new List<CommandBase>()
         {
             DiagnosticsAction,
             LicenseDialog,
+            AboutCommand,
         });
 
         ToolBarGroups.Add(AdvancedToolBarGroup);
