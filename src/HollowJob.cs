@@ -100,6 +100,9 @@ sealed class HollowJob : JobBase, ISessionScope, IDisposable
                 }
                 Progress.Invoke(ResourceStrings.gvv(), 60, 100, x.weh());
                 Mesh2 inner = this.mesher.BuildMesh(false);
+                // The mesher faces higher values, into the wall here. Layers fill by non-zero
+                // winding, so the shell is turned to face the cavity, or the cavity would print.
+                inner.FlipNormals();
                 inner.wzh();
                 if (this.mjs)
                 {

@@ -9,7 +9,7 @@ public class MeshToolTests
 {
 	private static List<Triangle2> Box(float size) => DocumentModelTests.BoxTriangles(size, size, size);
 
-	private static List<Triangle2> Moved(List<Triangle2> faces, Vector33 by) =>
+	internal static List<Triangle2> Moved(List<Triangle2> faces, Vector33 by) =>
 		faces.Select(t => new Triangle2(t.GetVertex0() + by, t.GetVertex1() + by, t.GetVertex2() + by)).ToList();
 
 	// Pick id 0, as in DocumentModelTests: the ids the jobs take come from Workspace.

@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using SkiaSharp;
 using Xunit;
 
 public class SlicingTests
@@ -29,7 +33,7 @@ public class SlicingTests
 	[Fact]
 	public void LayerContourFillsItsPixels()
 	{
-		byte[] image = Rasterize(new List<Point2D> { new Point2D(-5, -2), new Point2D(5, -2), new Point2D(5, 2), new Point2D(-5, 2) }, AntiAliasLevel.Level256);
+		byte[] image = Rasterize(AntiAliasLevel.Level256, new List<Point2D> { new Point2D(-5, -2), new Point2D(5, -2), new Point2D(5, 2), new Point2D(-5, 2) });
 		for (int y = 0; y < 10; y++)
 		{
 			for (int x = 0; x < 20; x++)
@@ -37,17 +41,45 @@ public class SlicingTests
 				Assert.Equal(x >= 5 && x < 15 && y >= 3 && y < 7 ? 255 : 0, (int)image[y * 20 + x]);
 			}
 		}
-		byte[] triangle = Rasterize(new List<Point2D> { new Point2D(-5, -3), new Point2D(5, -3), new Point2D(-5, 3) }, AntiAliasLevel.Level256);
+		byte[] triangle = Rasterize(AntiAliasLevel.Level256, new List<Point2D> { new Point2D(-5, -3), new Point2D(5, -3), new Point2D(-5, 3) });
 		Assert.Equal(255, triangle[7 * 20 + 5]);
 		Assert.InRange(triangle[5 * 20 + 10], 1, 254);
 		Assert.Equal(0, triangle[2 * 20 + 10]);
 	}
 
-	private static byte[] Rasterize(List<Point2D> contour, AntiAliasLevel level)
+	// A hollowed part prints hollow. Layers fill by non-zero winding (the model's outlines are
+	// merged, then rasterized), and each outline runs the way its faces point, so the hollow job's
+	// inner shell must face the cavity: the marching cubes give it facing into the wall, and the
+	// job turns it. Slicing is set up by steps that log through DrawHub, whose initializer reaches
+	// Workspace, so the builder is handed what they give and slices the middle level.
+	[Fact]
+	public void HollowedPartLeavesItsCavityUnlit()
+	{
+		List<Triangle2> cavity = MeshToolTests.Moved(DocumentModelTests.BoxTriangles(4, 4, 4), new Vector33(-2, -2, 2));
+		var mesh = new SurfaceMesh(0u, SKColors.Gray);
+		mesh.LoadFaces(MeshToolTests.Moved(DocumentModelTests.BoxTriangles(8, 8, 8), new Vector33(-4, -4, 0))
+			.Concat(cavity.Select(t => new Triangle2(t.GetVertex0(), t.GetVertex2(), t.GetVertex1()))).ToList());
+		var builder = new ContourBuilder(Guid.NewGuid(), mesh);
+		Action<string, object> set = (name, value) => typeof(ContourBuilder).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(builder, new[] { value });
+		set("SetSlicedVertices", mesh.GetVertices().Select(v => new Vector34(v.X, v.Y, v.Z)).ToArray());
+		set("SetFaceNormals", mesh.GetFaceNormals2D());
+		set("SetLevelTriangles", new[] { Enumerable.Range(0, mesh.GetTriangles().Length).ToList() });
+		builder.SetContours(new[] { new List<Contour>() });
+		typeof(ContourBuilder).GetMethod("SliceLevel", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(builder, new object[] { 4.25, 0 });
+		List<Contour> layer = builder.GetContours()[0];
+		new DefaultLayerProcessor().RunLayers(layer, 0);
+		byte[] image = Rasterize(AntiAliasLevel.Level256, layer.Select(c => c.Points).ToArray());
+		Assert.Equal(new byte[] { 0, 0, 255, 255, 0, 0, 0, 0, 255, 255, 0 }, image.Skip(5 * 20 + 4).Take(11).ToArray());
+	}
+
+	private static byte[] Rasterize(AntiAliasLevel level, params List<Point2D>[] contours)
 	{
 		PathStroker stroker = new PathStroker(new LineClipper2(), level);
 		stroker.DrawRect(0, 0, 20, 10);
-		stroker.AddContour(contour, new Vector2(20, 10), new PageMetrics(20, 10));
+		foreach (List<Point2D> contour in contours)
+		{
+			stroker.AddContour(contour, new Vector2(20, 10), new PageMetrics(20, 10));
+		}
 		RasterState row = new RasterState();
 		byte[] image = new byte[200];
 		Assert.True(stroker.HasData());
