@@ -301,7 +301,7 @@ public partial class Mesh2 : IPropertyHost
     /// A local normal turned into the world: rotated by the matrix and made unit length again. A
     /// mirroring matrix (GetScaleX negative) turns the winding around, so the normal turns with it.
     /// </summary>
-    public Vector33 wyr(Vector33 normal) => (transform.GetScaleX() < 0f ? -1f : 1f) * Vector33.TransformNormalInverse(normal, transform.Inverted()).Normalized();
+    public Vector33 wyr(Vector33 normal) => (transform.GetScaleX() < 0f ? -1f : 1f) * TransformTip(normal);
 
     /// <summary>
     /// Reverses the winding of every face, which turns its normal around.
