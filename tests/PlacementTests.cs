@@ -11,20 +11,8 @@ using Xunit;
 public class PlacementTests
 {
 	// Closed boxes from min to max, built from loose triangles as the importers do.
-	private static List<Triangle2> BoxTriangles(Vector33 min, Vector33 max)
-	{
-		var c = new[]
-		{
-			new Vector33(min.X, min.Y, min.Z), new Vector33(max.X, min.Y, min.Z), new Vector33(max.X, max.Y, min.Z), new Vector33(min.X, max.Y, min.Z),
-			new Vector33(min.X, min.Y, max.Z), new Vector33(max.X, min.Y, max.Z), new Vector33(max.X, max.Y, max.Z), new Vector33(min.X, max.Y, max.Z),
-		};
-		int[][] faces =
-		{
-			new[] { 0, 2, 1 }, new[] { 0, 3, 2 }, new[] { 4, 5, 6 }, new[] { 4, 6, 7 }, new[] { 0, 1, 5 }, new[] { 0, 5, 4 },
-			new[] { 1, 2, 6 }, new[] { 1, 6, 5 }, new[] { 2, 3, 7 }, new[] { 2, 7, 6 }, new[] { 3, 0, 4 }, new[] { 3, 4, 7 },
-		};
-		return faces.Select(f => new Triangle2(c[f[0]], c[f[1]], c[f[2]])).ToList();
-	}
+	private static List<Triangle2> BoxTriangles(Vector33 min, Vector33 max) =>
+		MeshToolTests.Moved(DocumentModelTests.BoxTriangles(max.X - min.X, max.Y - min.Y, max.Z - min.Z), min);
 
 	private static StlModel Part(params List<Triangle2>[] shells)
 	{
