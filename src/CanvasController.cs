@@ -8,7 +8,8 @@ using SkiaSharp;
 /// The controller of the 3D view's overlay: the widgets drawn over the scene (the layer slider,
 /// the progress bar, the stacked buttons and the message labels), their layout on the view's
 /// size, and the routing of the view's pointer and key input to them. While the pointer is over a
-/// widget the view is in Overlay input mode, else in Scene mode.
+/// widget the view is in Overlay input mode, else in Scene mode. It paints the view, and turns
+/// input over the scene into picks, gumball drags and camera moves.
 /// </summary>
 public sealed class CanvasController
 {
@@ -61,6 +62,16 @@ public sealed class CanvasController
     private bool initialized;
 
     /// <summary>
+    /// The view's pick buffer: the pick id drawn at each pixel, read under the pointer.
+    /// </summary>
+    internal SelectionBuffer Selection = new SelectionBuffer();
+
+    private CellEventArgs pressed;
+    private CellEventArgs lastPointer;
+    private long pressTicks;
+    private bool dragged;
+
+    /// <summary>
     /// False until the first print stage has been set at the start; loading a machine then
     /// publishes its message only once the view is up.
     /// </summary>
@@ -77,10 +88,84 @@ public sealed class CanvasController
     public CanvasController(IToolbarView2 view)
     {
         this.view = view;
-        view.AddSaveClickHandler((s, e) => RelayoutWidgets());
+        view.AddNewClickHandler(OnViewLoaded);
+        view.AddOpenClickHandler(OnPaint);
+        view.AddSaveClickHandler((s, e) =>
+        {
+            RelayoutWidgets();
+            AppHost.GetStorage()?.SetViewOrigin(GetViewWidth(), GetViewHeight());
+        });
         view.AddSelectionChangedHandler(OnPointerDown);
         view.AddItemAddedHandler(OnPointerMove);
+        view.AddItemRemovedHandler(OnPointerUp);
         view.AddItemMovedHandler(OnWheel);
+    }
+
+    /// <summary>
+    /// The view has its GL context: the shaders are built and the pick buffer takes the view's size.
+    /// </summary>
+    private void OnViewLoaded(object sender, EventArgs e)
+    {
+        Workspace.MakeCurrent();
+        ServiceRegistry.ResetAll();
+        Selection.Initialize(GetViewWidth(), GetViewHeight());
+    }
+
+    /// <summary>
+    /// Draws a frame: the background, the scene under the camera (perspective, or orthographic in
+    /// the other view modes), the widgets over it with the origin at the top left as the pointer
+    /// has it; then the pick buffer follows the frame.
+    /// </summary>
+    private void OnPaint(object sender, EventArgs e)
+    {
+        int width = Math.Max(1, GetViewWidth());
+        int height = Math.Max(1, GetViewHeight());
+        Workspace.MakeCurrent();
+        AppHost.GetClock().Viewport(0, 0, width, height);
+        AppHost.GetClock().Clear(ClearMask.ColorBufferBit | ClearMask.DepthBufferBit | ClearMask.StencilBufferBit);
+        BuildPlateScene.RenderFrame(width, height);
+        float size = Workspace.GetScene().GetMaxDimension() * 1.5f * Workspace.ZoomFactor;
+        Workspace.ProjectionMatrix = Workspace.view_mode == GumballMode.Default || Workspace.view_mode == GumballMode.None
+            ? Matrix4.CreatePerspectiveFieldOfView(0.62831855f, (float)width / height, 1f, 10000f)
+            : Matrix4.CreateOrthographic(size * width / height, size, -10000f, 10000f);
+        Workspace.UpdateView();
+        Workspace.DrawScene();
+        Begin2D(width, height);
+        Workspace.ProjectionMatrix = Matrix4.CreateOrthographicOffCenter(0f, width, height, 0f, -1f, 1f);
+        foreach (ToolbarItemBase widget in widgets)
+        {
+            widget.Draw();
+        }
+        End2D();
+        Selection.Resize(width, height);
+        Selection.Refresh();
+    }
+
+    /// <summary>
+    /// The pick ray through the pixel (x, y) of the view, origin at the top left, from the near
+    /// plane to the far plane of the camera.
+    /// </summary>
+    public Frame RayAt(int x, int y)
+    {
+        Matrix4 inverse = (Workspace.ViewMatrix * Workspace.ProjectionMatrix).Inverted();
+        float nx = 2f * x / Math.Max(1, GetViewWidth()) - 1f;
+        float ny = 1f - 2f * y / Math.Max(1, GetViewHeight());
+        Vector33 near = Unproject(inverse, nx, ny, -1f);
+        return new Frame(near, Unproject(inverse, nx, ny, 1f) - near);
+    }
+
+    private static Vector33 Unproject(Matrix4 inverse, float x, float y, float z)
+    {
+        float w = x * inverse.Row0.W + y * inverse.Row1.W + z * inverse.Row2.W + inverse.Row3.W;
+        return Vector33.Transform(new Vector33(x, y, z), inverse) * (1f / w);
+    }
+
+    /// <summary>
+    /// The pick id drawn at the pixel (x, y), origin at the top left; uint.MaxValue for none.
+    /// </summary>
+    public uint PickAt(int x, int y)
+    {
+        return Selection.GetIdAt(x, GetViewHeight() - 1 - y);
     }
 
     public List<ToolbarItemBase> GetWidgets()
@@ -156,6 +241,13 @@ public sealed class CanvasController
     public void CreateLayerSlider(bool rangeMode)
     {
         layerSlider = new PageScrollBar(this, rangeMode);
+        // Its range (int.MinValue and int.MaxValue for a parked handle) bounds the layers shown,
+        // and the status bar shows it.
+        layerSlider.AddRangeChanged((s, e) =>
+        {
+            Workspace.SetSliceRange(layerSlider.GetRangeStartValue(), layerSlider.GetRangeEndValue());
+            AppHost.GetStorage().SetScrollPosition(layerSlider.GetRangeStartValue(), layerSlider.GetRangeEndValue());
+        });
         widgets.Add(layerSlider);
     }
 
@@ -228,6 +320,16 @@ public sealed class CanvasController
                 return;
             }
         }
+        // A press in the scene: a left press on a gumball handle (pick ids below 11) starts its
+        // drag; the rest is decided when the button comes up.
+        pressed = lastPointer = e;
+        pressTicks = DateTime.Now.Ticks;
+        dragged = false;
+        uint pick = PickAt(e.GetRow(), e.GetColumn());
+        if (e.GetOwner() == MouseButton.Left && pick < 11u && Workspace.ActiveSession.GetSelectionCount() > 0)
+        {
+            Workspace.ActiveSession.ActivateHandle(pick, RayAt(e.GetRow(), e.GetColumn()));
+        }
     }
 
     private void OnPointerMove(object sender, CellEventArgs e)
@@ -238,10 +340,95 @@ public sealed class CanvasController
             changed |= widget.UpdateHover(e.GetRow(), e.GetColumn());
         }
         SetInputMode(widgets.Any(w => w.HitTest(e.GetRow(), e.GetColumn())) ? InputMode.Overlay : InputMode.Scene);
+        AppHost.GetStorage().SetCursorPosition(e.GetRow(), e.GetColumn());
+        if (pressed != null)
+        {
+            // Past a few pixels a press is a drag: the gumball's handle, a turn with the right
+            // button, a pan with the middle one; the left button draws a selection box.
+            int dx = e.GetRow() - lastPointer.GetRow();
+            int dy = e.GetColumn() - lastPointer.GetColumn();
+            dragged |= Math.Abs(e.GetRow() - pressed.GetRow()) + Math.Abs(e.GetColumn() - pressed.GetColumn()) > 3;
+            if (Workspace.ActiveSession.handleActive)
+            {
+                Workspace.ActiveSession.ProcessDrag(RayAt(lastPointer.GetRow(), lastPointer.GetColumn()), RayAt(e.GetRow(), e.GetColumn()));
+            }
+            else if (pressed.GetOwner() == MouseButton.Right)
+            {
+                Turn(dx, dy);
+            }
+            else if (pressed.GetOwner() == MouseButton.Middle)
+            {
+                Pan(dx, dy);
+            }
+            lastPointer = e;
+            changed = true;
+        }
+        else if (Workspace.onv().HighLightOnMouseOver && inputMode == InputMode.Scene)
+        {
+            uint pick = PickAt(e.GetRow(), e.GetColumn());
+            changed |= pick != HoverPickId;
+            HoverPickId = pick;
+        }
         if (changed)
         {
             RefreshView();
         }
+    }
+
+    /// <summary>
+    /// The button comes up: a gumball drag ends; a click, or any right click (whose menu the press
+    /// time decides), picks under the pointer; a left drag selects what its box covers.
+    /// </summary>
+    private void OnPointerUp(object sender, CellEventArgs e)
+    {
+        if (pressed == null)
+        {
+            return;
+        }
+        CellEventArgs press = pressed;
+        pressed = null;
+        if (Workspace.ActiveSession.handleActive)
+        {
+            Workspace.ActiveSession.EndDrag(RayAt(e.GetRow(), e.GetColumn()));
+        }
+        else if (press.GetOwner() == MouseButton.Right || (!dragged && press.GetOwner() == MouseButton.Left))
+        {
+            System.Drawing.Point screen = System.Windows.Forms.Control.MousePosition;
+            ToolBarRegistry.HandleCommandHost.HandlePointerSelect(PickAt(e.GetRow(), e.GetColumn()), press.GetOwner(), RayAt(e.GetRow(), e.GetColumn()), screen.X, screen.Y, pressTicks);
+        }
+        else if (press.GetOwner() == MouseButton.Left)
+        {
+            int bottom = GetViewHeight() - 1;
+            ToolBarRegistry.HandleCommandHost.HandleSelectionSet(Selection.CollectIds(press.GetRow(), bottom - press.GetColumn(), e.GetRow() - press.GetRow(), press.GetColumn() - e.GetColumn()));
+        }
+        RefreshView();
+    }
+
+    /// <summary>
+    /// Turns the camera about its target: across the view about Z, up and down about the view's
+    /// horizontal axis, a hundredth of a radian a pixel.
+    /// </summary>
+    private void Turn(int dx, int dy)
+    {
+        Vector33 offset = Vector33.Transform(Workspace.GetCameraPosition() - Workspace.CameraTarget, Matrix4.CreateFromAxisAngle(Vector33.UnitZ, -0.01f * dx));
+        Vector33 side = Vector33.Cross(offset, Workspace.CameraUp).Normalized();
+        offset = Vector33.Transform(offset, Matrix4.CreateFromAxisAngle(side, -0.01f * dy));
+        Workspace.SetCameraPosition(Workspace.CameraTarget + offset);
+        Workspace.UpdateView();
+    }
+
+    /// <summary>
+    /// Moves the camera and its target in the view's plane, so the scene follows the pointer.
+    /// </summary>
+    private void Pan(int dx, int dy)
+    {
+        Vector33 direction = Workspace.CameraTarget - Workspace.GetCameraPosition();
+        Vector33 side = Vector33.Cross(direction, Workspace.CameraUp).Normalized();
+        Vector33 up = Vector33.Cross(side, direction).Normalized();
+        Vector33 step = (side * -dx + up * dy) * (direction.Length() * 0.65f / Math.Max(1, GetViewHeight()));
+        Workspace.SetCameraPosition(Workspace.GetCameraPosition() + step);
+        Workspace.CameraTarget = Workspace.CameraTarget + step;
+        Workspace.UpdateView();
     }
 
     private void OnWheel(object sender, CellEventArgs e)
@@ -254,6 +441,19 @@ public sealed class CanvasController
                 return;
             }
         }
+        // Over the scene the wheel zooms: each step a tenth nearer the target (or a tenth smaller
+        // in the orthographic modes).
+        float factor = (float)Math.Pow(0.9, e.GetLayer());
+        if (Workspace.view_mode == GumballMode.Default || Workspace.view_mode == GumballMode.None)
+        {
+            Workspace.SetCameraPosition(Workspace.CameraTarget + (Workspace.GetCameraPosition() - Workspace.CameraTarget) * factor);
+            Workspace.UpdateView();
+        }
+        else
+        {
+            Workspace.ZoomFactor *= factor;
+        }
+        RefreshView();
     }
 
     /// <summary>

@@ -224,9 +224,12 @@ public sealed class MainForm : Form, MainWindow
         viewSize.Text = width + " x " + height;
     }
 
+    /// <summary>
+    /// The layer slider's range; a parked handle shows no number.
+    /// </summary>
     public void SetSelection(int start, int end)
     {
-        selection.Text = start + " / " + end;
+        selection.Text = (start == int.MinValue ? "" : start + " ") + "/" + (end == int.MaxValue ? "" : " " + end);
     }
 
     public void SetCursor(int x, int y)

@@ -21,8 +21,10 @@ internal sealed class SceneView : OpenTK.GLControl, IToolbarView2
 
     public SceneView(GraphicsMode mode) : base(mode)
     {
-        Load += (s, e) => loaded?.Invoke(this, e);
-        Paint += (s, e) => painted?.Invoke(this, e);
+        // Load and Paint reach the handlers only with a current GL context, which the GLControl
+        // stand-in never makes: a GL call without one ends the process.
+        Load += (s, e) => { if (GraphicsContext.CurrentContext != null) loaded?.Invoke(this, e); };
+        Paint += (s, e) => { if (GraphicsContext.CurrentContext != null) painted?.Invoke(this, e); };
         Resize += (s, e) => resized?.Invoke(this, e);
         MouseDown += (s, e) => pointerDown?.Invoke(this, ToCell(e));
         MouseMove += (s, e) => pointerMoved?.Invoke(this, ToCell(e));
@@ -33,7 +35,7 @@ internal sealed class SceneView : OpenTK.GLControl, IToolbarView2
     private CellEventArgs ToCell(MouseEventArgs e)
     {
         pointer = new IUndoStack(e.X, e.Y);
-        return new CellEventArgs(e.X, e.Y, e.Delta / SystemInformation.MouseWheelScrollDelta, e.Button == MouseButtons.Right ? MouseButton.Right : MouseButton.Left);
+        return new CellEventArgs(e.X, e.Y, e.Delta / SystemInformation.MouseWheelScrollDelta, e.Button == MouseButtons.Right ? MouseButton.Right : e.Button == MouseButtons.Middle ? MouseButton.Middle : MouseButton.Left);
     }
 
     public void AddNewClickHandler(EventHandler value) => loaded += value;

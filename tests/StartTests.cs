@@ -26,12 +26,14 @@ public class SceneViewTests
 		view.AddItemMovedHandler((s, e) => cells.Add(e));
 		Raise(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 10, 20, 0));
 		Raise(view, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 30, 40, -240));
-		Assert.Equal(2, cells.Count);
+		Raise(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Middle, 1, 5, 6, 0));
+		Assert.Equal(3, cells.Count);
+		Assert.Equal(MouseButton.Middle, cells[2].GetOwner());
 		Assert.Equal(new[] { 10, 20, 0 }, new[] { cells[0].GetRow(), cells[0].GetColumn(), cells[0].GetLayer() });
 		Assert.Equal(MouseButton.Right, cells[0].GetOwner());
 		Assert.Equal(new[] { 30, 40, -2 }, new[] { cells[1].GetRow(), cells[1].GetColumn(), cells[1].GetLayer() });
 		Assert.Equal(MouseButton.Left, cells[1].GetOwner());
-		Assert.Equal(30, view.GetUndoStack().X);
+		Assert.Equal(5, view.GetUndoStack().X);
 	}
 
 	private static void Raise(Control control, string method, MouseEventArgs args)
