@@ -48,7 +48,11 @@ internal sealed class MirrorPlaneAction : BaseTool
 			foreach (AttachableBase support in new List<AttachableBase>(stl.GetAttachments()))
 			{
 				AttachableBase mirrored = support.Clone();
-				mirrored.Scale(flipY ? 1f : -1f, flipY ? -1f : 1f, 1f, pivot);
+				// A support's nodes are mirrored with its meshes, and its winding turned (TransformNodes).
+				if (mirrored is BaseSpruce spruce)
+					spruce.TransformNodes(Mate.Displacement(flipY ? 1f : -1f, flipY ? -1f : 1f, 1f, pivot));
+				else
+					mirrored.Scale(flipY ? 1f : -1f, flipY ? -1f : 1f, 1f, pivot);
 				Workspace.UndoManager.Execute(new AddSupportCommand(stl, mirrored), false);
 			}
 		}

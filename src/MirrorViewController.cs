@@ -152,8 +152,8 @@ internal sealed class MirrorViewController : BaseTool
     private void UpdateEnabledState()
     {
         isUpdating = true;
-        // Enabled only while at least one support is selected.
-        this._UIRevvitManager.SetEnabled((Workspace.GetSelectedSupportCount() > 0));
+        // Enabled only while at least one part is selected.
+        this._UIRevvitManager.SetEnabled((Workspace.GetSelectedCount() > 0));
         isUpdating = false;
     }
 

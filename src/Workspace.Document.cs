@@ -114,11 +114,6 @@ public static partial class Workspace
     public static void oqe() => RecomputeSlices();
     public static void RecalculateBounds() => UpdateTransforms();
 
-    /// <summary>
-    /// How many attached objects (supports and the like) of all parts are selected.
-    /// </summary>
-    public static int GetSelectedSupportCount() => Parts.SelectMany(p => p.GetAttachments()).Count(a => a.IsSelected());
-
     public static CommandHistory UndoHistory => Scene;
 
     public static void SetActiveMachine(Guid machineId) => SelectMachine(machineId);
