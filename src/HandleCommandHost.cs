@@ -63,7 +63,8 @@ sealed class HandleCommandHost : CommandBase {
                     if (Workspace.ActiveTool == Workspace.ToolKind.Measure) {
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Sculpt) {
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Paint || Workspace.ActiveTool == Workspace.ToolKind.PaintChildren
-                        || Workspace.ActiveTool == Workspace.ToolKind.Fill || Workspace.ActiveTool == Workspace.ToolKind.Brush) {
+                        || Workspace.ActiveTool == Workspace.ToolKind.Fill || Workspace.ActiveTool == Workspace.ToolKind.Brush
+                        || Workspace.ActiveTool == Workspace.ToolKind.AddSupports) {
                         MessageBus.GetInstance().Publish<PointsChangedEvent>(new PointsChangedEvent(model, point, normal, triangle.ShellIndex()));
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Orient) {
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Pivot) {

@@ -11,6 +11,9 @@ internal sealed class PlaneCutCommand : CommandBase
     protected override void OnExecute(EventArgs e)
     {
         base.OnExecute(e);
+        // The kind under which the gumball moves and turns the cut plane (its ActiveGumballTarget)
+        // and a click on a part places it there (PointsChangedEvent).
+        SetActiveTool(Workspace.ToolKind.AddSupports);
         if (AppHost.GetStorage().IsActiveTool<PlaneCutTool>())
         {
             ILiftSettings view = AppHost.Host.GetValidationService();

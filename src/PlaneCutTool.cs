@@ -206,6 +206,11 @@ internal sealed class PlaneCutTool : BaseTool
 	public override void Dispose()
 	{
 		NullCutPlane();
+		// The plane's tool kind ends with it, or the gumball would go on moving a plane that is gone.
+		if (Workspace.ActiveTool == Workspace.ToolKind.AddSupports)
+		{
+			Workspace.ChangePrintStage(Workspace.ToolKind.None, false);
+		}
 		// Dispose unsubscribes from the same event that the constructor subscribed to.
 		MessageBus.GetInstance().ForEachBatch<PointsChangedEvent>(OnSTLListChange);
 		Workspace.ConfigSys().UIPlaneCut = m_parent.GetTooltip();
