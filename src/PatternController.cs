@@ -35,7 +35,7 @@ internal sealed class PatternController : BaseTool
         });
         patternModel.SetTooltip(Workspace.onv().UICopy);
 
-        MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(args => { OnBatchChanged(args); });
+        MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
 
         UpdateState();
     }
@@ -196,7 +196,7 @@ internal sealed class PatternController : BaseTool
         // Remove the preview and persist the copy setting so the next session starts from it.
         AppHost.GetStorage().Canvas.ClearPreview(true);
         AppHost.GetStorage().Canvas.Redraw(false);
-        MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(args => { OnBatchChanged(args); });
+        MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
         Workspace.onv().UICopy = model.GetTooltip();
     }
 }
