@@ -2,14 +2,14 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// A file type a dialog offers: its description and extension, as file-dialog filter entries.
+/// A file type a dialog offers: its extension and description, as file-dialog filter entries.
 /// </summary>
 public sealed class ExportOption
 {
     private readonly string description;
     private readonly string extension;
 
-    public ExportOption(string description, string extension)
+    public ExportOption(string extension, string description)
     {
         this.description = description;
         this.extension = extension;

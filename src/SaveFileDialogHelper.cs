@@ -118,10 +118,10 @@ internal sealed class SaveFileDialogHelper : IDataSource, IDisposable
         }
     }
 
-    public void SetCredentials(string description, string extension)
+    public void SetCredentials(string extension, string description)
     {
         List<ExportOption> list = new List<ExportOption>();
-        list.Add(new ExportOption(description, extension));
+        list.Add(new ExportOption(extension, description));
         this.Import(list, false);
     }
 

@@ -8,7 +8,7 @@ public class DocumentTests
 	[Fact]
 	public void FileTypesMakeDialogFilters()
 	{
-		var types = new List<ExportOption> { new ExportOption("Parts", ".STL"), new ExportOption("Project", "3sl") };
+		var types = new List<ExportOption> { new ExportOption(".STL", "Parts"), new ExportOption("3sl", "Project") };
 
 		Assert.Equal("stl", types[0].GetNormalizedName());
 		Assert.Equal("Project (*.3sl)|*.3sl", types[1].BuildQualifiedName());
