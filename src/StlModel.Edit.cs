@@ -32,22 +32,33 @@ public partial class StlModel
     }
 
     /// <summary>
-    /// After an import whose corners were uploaded from the importer's buffer: pick ids and box.
+    /// After an import whose corners were uploaded from the importer's buffer (three a face, in
+    /// the order of the first mesh's faces): that mesh's vertices are welded from them and its
+    /// faces linked, the part busy meanwhile; then pick ids and box.
     /// </summary>
     public void abnb(Vector33[] points)
     {
+        SetBusy(true);
+        SurfaceMesh mesh = (SurfaceMesh)GetItems().First();
+        mesh.WeldVertices(points, 30, 30, false, null);
+        mesh.LinkNeighbours(60, 35, false);
+        SetBusy(false);
         __ncf6b7fe5f2e700f08c6fc912();
         ComputeBounds();
     }
 
     /// <summary>
     /// Prepares a new part's meshes: face normals, box and the vertex-to-face maps. Linked copies
-    /// of this part keep pointing at it by its id.
+    /// of this part keep pointing at it by its id. A part whose corners are still in an importer's
+    /// buffer (the PLY reader's) has no vertices yet: abnb builds them.
     /// </summary>
     public void abng(List<MiteZa.fobject.FLinkedCopy> linkedCopies)
     {
-        UpdateVerticesNormals();
-        PrepareAll();
+        if (GetItems().All(mesh => mesh.GetVertices().Length > 0))
+        {
+            UpdateVerticesNormals();
+            PrepareAll();
+        }
         foreach (MiteZa.fobject.FLinkedCopy copy in linkedCopies ?? new List<MiteZa.fobject.FLinkedCopy>())
         {
             if (copy.GetObjectId() == Guid.Empty)
