@@ -85,7 +85,7 @@ internal class ImporterBase : ObjectImporter
         {
             if (str2.Length >= 10)
             {
-                if (str2.ToLower().Substring(0, 10).Contains("facet normal"))
+                if (str2.ToLower().Contains("facet normal"))
                     return true;
                 return false;
             }
@@ -244,7 +244,7 @@ internal class ImporterBase : ObjectImporter
 
         var tc = 0; //Triangle counter
         while ((line = sr.ReadLine()) != null)
-            if (line.ToLower().Contains("facet"))
+            if (line.ToLower().Contains("facet normal"))
                 tc++;
 
         sr.BaseStream.Position = 0;
