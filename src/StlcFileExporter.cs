@@ -74,10 +74,11 @@ internal sealed class StlcFileExporter : ProjectFileBase
                 bw.Write(b);
                 bw.Write(c);
 
+                // Every mesh's wxb() records (three values each) come first, then every mesh's
+                // wxd() records, whose indices are moved past the points of the meshes before
+                // it, as the reader (ImportReader) takes one point list and one face list.
                 foreach (var obj in GetMeshes())
                 {
-                    // Each mesh writes all its wxb() records (three values each) before its wxd()
-                    // records. Two meshes give wxb1, wxd1, wxb2, wxd2.
                     foreach (var tri in obj.wxb())
                     {
                         var tr = obj.wzd(tri);
@@ -86,12 +87,17 @@ internal sealed class StlcFileExporter : ProjectFileBase
                         bw.Write(tr.dje_zN2R629XJ_ejd); 
                         bw.Write(tr.dje_zGEG3GU5L_ejd); 
                     }
+                }
+                var offset = 0;
+                foreach (var obj in GetMeshes())
+                {
                     foreach (var vt in obj.wxd())
                     {
-                        bw.Write(vt.Vertices[0]);
-                        bw.Write(vt.Vertices[1]);
-                        bw.Write(vt.Vertices[2]);
+                        bw.Write(offset + vt.Vertices[0]);
+                        bw.Write(offset + vt.Vertices[1]);
+                        bw.Write(offset + vt.Vertices[2]);
                     }
+                    offset += obj.wxb().Length;
                 }
 
                 msx.Seek(0, SeekOrigin.Begin);

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
 using System.Xml.Serialization;
 using Xunit;
 
@@ -68,5 +71,30 @@ public class ImportExportTests
 		Assert.Equal(10f, part.Mesh.Vertices.Items[triangle.Vertex2].Coordinates.X);
 		Assert.Equal(0.25f, back.Materials.Find(m => m.Id == part.Mesh.Volumes[0].MaterialId).Color.Green);
 		Assert.Equal("part", back.Metadata[0].Text);
+	}
+
+	// STLC holds one point list, then one face list: the faces of a second part point past the
+	// first part's points at that part's own corners, placed in the world.
+	[Fact]
+	public void StlcKeepsEachPartsFaces()
+	{
+		var first = new SurfaceMesh(0u, SkiaSharp.SKColors.Gray);
+		first.LoadFaces(DocumentModelTests.BoxTriangles(10, 10, 10));
+		var second = new SurfaceMesh(0u, SkiaSharp.SKColors.Gray);
+		second.LoadFaces(DocumentModelTests.BoxTriangles(5, 5, 5));
+		second.Translate(20f, 0f, 0f);
+		var exporter = new StlcFileExporter(null, null, first, "parts.stlc");
+		((List<Mesh2>)typeof(StlcFileExporter).GetField("meshes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(exporter)).Add(second);
+
+		using (var zip = new ZipArchive(exporter.BuildArchive()))
+		using (var reader = new BinaryReader(zip.GetEntry("parts.stlc").Open()))
+		{
+			int pointCount = reader.ReadInt32(), faceCount = reader.ReadInt32();
+			Vector33[] points = Enumerable.Range(0, pointCount).Select(_ => new Vector33(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle())).ToArray();
+			Vector33[][] faces = Enumerable.Range(0, faceCount).Select(_ => new[] { points[reader.ReadInt32()], points[reader.ReadInt32()], points[reader.ReadInt32()] }).ToArray();
+			Vector33[][] expected = new[] { first, second }.SelectMany(m => Enumerable.Range(0, m.GetTriangleCount()).Select(m.GetTriangle)).ToArray();
+			Assert.Equal(16, pointCount);
+			Assert.Equal(expected, faces);
+		}
 	}
 }
