@@ -90,7 +90,6 @@ public class ClonedObject : IPropertyHost {
     public string GetName() { return _label; }
     public string weh() { return _label; }
     public bool isVisible() { return _visible; }
-    public bool isVisable() { return _visible; }
     public void setvisible(bool value) { SetVisible(value); }
     public List<Mesh2> GetMeshes() { return _items; }
     public List<Mesh2> wel() { return _items; }
@@ -102,6 +101,10 @@ public class ClonedObject : IPropertyHost {
     public bool IsSelected() { return IsLocked(); }
     public bool wej() { return IsLocked(); }
     public bool wer() { return IsLocked(); }
+    /// <summary>
+    /// The export filters' flag (ProjectFileBase): with selectedOnly, the selected objects are exported.
+    /// </summary>
+    public bool isVisable() { return IsLocked(); }
     public virtual void SetSelected(bool value) { if (value) { SelectByFlags(0); } else { DeselectByFlags(0); } }
     public void wek(bool value) { SetSelected(value); }
     public bool GetRequiresPick() { return _requiresPick; }
