@@ -89,6 +89,7 @@ internal static class FileImportExport
         }
         Workspace.oig = new CommandHistory();
         Workspace.Stls.Clear();
+        Workspace.LinkedCopies2.Clear();
         Workspace.oid.Clear();
         Workspace.opd();
         ClearCurrentFile();
