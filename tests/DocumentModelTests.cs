@@ -69,6 +69,19 @@ public class DocumentModelTests
 		Assert.Empty(read.GetLinkedCopies());
 	}
 
+	// Opening a project (ModelDocument2) prepares each part read where it was saved: a part lifted
+	// off the platform stays there instead of being set down as a new import is.
+	[Fact]
+	public void OpenedPartKeepsItsHeight()
+	{
+		StlModel lifted = Part("a", 10, 10, 10);
+		lifted.Transform(0f, 0f, 5f);
+		var open = new ModelDocument2(null, null, "a.project");
+		open.ImportedObjects.Add(lifted);
+		typeof(ModelDocument2).GetMethod("PrepareObject", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(open, new object[] { 0 });
+		Assert.Equal(5f, lifted.GetBounds().GetMin().Z);
+	}
+
 	// A file written by a newer format version, or a damaged one, is refused instead of misread.
 	[Fact]
 	public void NewerOrDamagedProjectIsRefused()
