@@ -263,12 +263,16 @@ public sealed class MainForm : Form, MainWindow
         }
     }
 
+    /// <summary>
+    /// The view fills the panel, which shows it; the start hides the machine panel again.
+    /// </summary>
     public void SetObjectView(WindowPanel panel, IRefreshable view)
     {
         Control control = (Control)view;
         control.Dock = DockStyle.Fill;
         panels[panel].Controls.Clear();
         panels[panel].Controls.Add(control);
+        panels[panel].Visible = true;
     }
 
     public void ExecuteCommand(ICommandItem item)

@@ -41,3 +41,28 @@ public class SceneViewTests
 		typeof(Control).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { args });
 	}
 }
+
+public class MainFormTests
+{
+	private sealed class PanelView : UserControl, IRefreshable
+	{
+		public void SetTooltip(string text) { }
+		public string GetTooltip() => "";
+		public void Reset() { }
+		bool IUiDispatcher.IsDisposed() => IsDisposed;
+		bool IUiDispatcher.IsHandleCreated() => IsHandleCreated;
+		public void SetAllowUpdate(bool allow) { }
+	}
+
+	// The start puts each side panel's view in its panel (KeyboardController.CreatePanels), which
+	// shows the panel.
+	[Fact]
+	public void APanelShowsTheViewPutInIt()
+	{
+		var form = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
+		var panels = new System.Collections.Generic.Dictionary<WindowPanel, Panel> { [WindowPanel.PartList] = new Panel { Visible = false } };
+		typeof(MainForm).GetField("panels", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, panels);
+		form.SetObjectView(WindowPanel.PartList, new PanelView());
+		Assert.True(form.IsPanelVisible(WindowPanel.PartList));
+	}
+}
