@@ -469,7 +469,8 @@ internal static class AppHost
     }
 
     /// <summary>
-    /// Formatting on this thread uses en-US rather than the system's regional culture.
+    /// Formatting on this thread uses en-US rather than the system's regional culture, under
+    /// which the languages the chooser offers are listed (Workspace.LoadCultures).
     /// EnsureLanguage later replaces only the UI culture.
     /// </summary>
     public static void ApplyCulture()
@@ -477,7 +478,7 @@ internal static class AppHost
         Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
         Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
         Thread.CurrentThread.Name = "Main_Tread_of_Application";
-        Workspace.Refresh();
+        Workspace.LoadCultures();
     }
 
     /// <summary>

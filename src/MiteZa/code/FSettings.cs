@@ -42,6 +42,8 @@ namespace MiteZa.code
             // The list starts empty so that code adding machines never meets null on a fresh
             // settings object.
             Machines2 = new List<MiteZa.fsettings.Machine>();
+            // Empty until the first start seeds the default toolbars (ToolBarRegistry.ApplyToolBars).
+            ToolBars = new List<MiteZa.fsettings.FToolbar>();
 
             UseShader = true;
             AntiAliasingInterface = MiteZa.fsettings.AntiAliasing.four;
@@ -360,9 +362,6 @@ namespace MiteZa.code
 
         #region toolbars
 
-        /// <summary>
-        /// This is not set in the constructor, so it is null until assigned.
-        /// </summary>
         [Command("Toolsets", SettingsCategory.ToolBelt, "The tool sets is where you setup the toolbars, toolbelt and menu commands of the application. \nEach tool set contains a set of commands. In the top you select the active tool set which then loads in the left list. \nThe list on the right shows all available commands. You can also create new menu's/toolbars this way. \nThe 'file' and 'tool belt' tool sets are required and can't be deleted. \nYou can use the left/right buttons to add/remove tools from the tool set. You can use the Up/Down buttons to change the order of commands.\nFor changes a program restart is required.\n", 0)]
         public List<MiteZa.fsettings.FToolbar> ToolBars { get; set; }
 
