@@ -132,6 +132,16 @@ public sealed class MainForm : Form, MainWindow
     {
         ToolStripMenuItem item = new ToolStripMenuItem(name);
         item.DropDownItems.AddRange(CreateButtons(items, true));
+        // The menus carry the commands' shortcuts, which the window runs through them; the edit
+        // commands' keys go to KeyboardController.OnKeyPressed, which leaves them to a text field.
+        for (int i = 0; i < items.Count; i++)
+        {
+            Keys keys = ToKeys(items[i].GetShortcut());
+            if (keys != Keys.None && ToolStripManager.IsValidShortcut(keys) && !IsEditCommand(items[i]))
+            {
+                ((ToolStripMenuItem)item.DropDownItems[i]).ShortcutKeys = keys;
+            }
+        }
         menu.Items.Add(item);
     }
 
@@ -362,14 +372,44 @@ public sealed class MainForm : Form, MainWindow
             button.DisplayStyle = button.Image == null || menuItems ? ToolStripItemDisplayStyle.ImageAndText : ToolStripItemDisplayStyle.Image;
             button.Enabled = item.IsEnabled();
             button.Visible = item.IsVisible();
-            if (button is ToolStripButton toolButton)
+            // The entry follows the command's later changes of state and image.
+            PropertyCallbacks callbacks = new PropertyCallbacks
             {
-                toolButton.Checked = item.IsChecked();
-            }
+                OnEnabledChanged = value => button.Enabled = value,
+                OnVisibleChanged = value => button.Visible = value,
+                OnSelectedChanged = value =>
+                {
+                    if (button is ToolStripButton toolButton)
+                    {
+                        toolButton.Checked = value;
+                    }
+                    else if (button is ToolStripMenuItem menuItem)
+                    {
+                        menuItem.Checked = value;
+                    }
+                },
+                OnImageChanged = value => button.Image = ToImage(value)
+            };
+            callbacks.OnSelectedChanged(item.IsChecked());
+            item.GetToolbarEntries().Add(callbacks);
             button.Click += (s, e) => item.Activate();
             buttons.Add(button);
         }
         return buttons.ToArray();
+    }
+
+    private static bool IsEditCommand(ICommandItem item)
+    {
+        return ToolBarRegistry.ViewToolBarGroup.GetCommands().Contains(item as CommandBase);
+    }
+
+    /// <summary>
+    /// The Windows Forms keys of a shortcut: the key of the same name with its modifiers.
+    /// </summary>
+    private static Keys ToKeys(FKey key)
+    {
+        Enum.TryParse(((FKey)((int)key & 0xFFFF)).ToString(), out Keys code);
+        return code == Keys.None ? code : code | ((key & FKey.Control) != 0 ? Keys.Control : Keys.None) | ((key & FKey.Alt) != 0 ? Keys.Alt : Keys.None) | ((key & FKey.Shift) != 0 ? Keys.Shift : Keys.None);
     }
 
     private static Image ToImage(SkiaSharp.SKBitmap bitmap)

@@ -54,15 +54,44 @@ public class MainFormTests
 		public void SetAllowUpdate(bool allow) { }
 	}
 
+	private sealed class Command : CommandBase
+	{
+		public Command() : base("Command")
+		{
+		}
+	}
+
+	// The window's constructor reaches Workspace, so each test gives a bare window the parts it uses.
+	private static MainForm Window(string field, object part)
+	{
+		var form = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
+		typeof(MainForm).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, part);
+		return form;
+	}
+
 	// The start puts each side panel's view in its panel (KeyboardController.CreatePanels), which
 	// shows the panel.
 	[Fact]
 	public void APanelShowsTheViewPutInIt()
 	{
-		var form = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
-		var panels = new System.Collections.Generic.Dictionary<WindowPanel, Panel> { [WindowPanel.PartList] = new Panel { Visible = false } };
-		typeof(MainForm).GetField("panels", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, panels);
+		var form = Window("panels", new System.Collections.Generic.Dictionary<WindowPanel, Panel> { [WindowPanel.PartList] = new Panel { Visible = false } });
 		form.SetObjectView(WindowPanel.PartList, new PanelView());
 		Assert.True(form.IsPanelVisible(WindowPanel.PartList));
+	}
+
+	// A button follows its command's later states: enabled, checked, visible.
+	[Fact]
+	public void AButtonFollowsItsCommand()
+	{
+		var bar = new ToolStrip();
+		var command = new Command();
+		Window("modelBar", bar).ExecuteCommand(command);
+		command.SetEnabled(false);
+		command.SetChecked(true);
+		command.SetVisible(false);
+		var button = (ToolStripButton)bar.Items[0];
+		Assert.False(button.Enabled);
+		Assert.True(button.Checked);
+		Assert.False(button.Available);
 	}
 }
