@@ -272,6 +272,8 @@ internal sealed class KeyboardController
         AppHost.ResolveServices();
         this.Canvas.CreateLayerSlider(true);
         this.Canvas.CreateProgressBar();
+        // The jobs' progress (SliceService, ProgressReporter, MaskLayerRenderer) shows on it.
+        Workspace.SetEditorState((message, value, maximum, source) => ItemCommands.QueueAction(() => this.Canvas.ShowProgress(value, maximum, message)));
         this.Canvas.RelayoutWidgets();
         this.Canvas.RefreshView();
         ToolBarRegistry.PerspectiveViewCommand.Activate();
