@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 
 /// <summary>
@@ -54,11 +55,24 @@ internal abstract class JobBase : IDisposable
 		}
 	}
 
+	/// <summary>
+	/// A job that throws (a damaged file, a refused one, an IO error) ends through its callback
+	/// with the failure flag and the error's message, as its own failures do.
+	/// </summary>
 	private void RunAll()
 	{
-		OnRunStart();
-		Run();
-		OnRunEnd();
+		try
+		{
+			OnRunStart();
+			Run();
+			OnRunEnd();
+		}
+		catch (Exception ex)
+		{
+			HasError = true;
+			Dispatcher?.Invoke(true, this, ex.Message);
+			Finished?.Invoke(true, ex.Message);
+		}
 	}
 
 	public virtual void OnRunStart()
@@ -92,12 +106,14 @@ internal abstract class JobBase : IDisposable
 	}
 
 	/// <summary>
-	/// Hands the job its result message once its completion was handled; the job is then done.
+	/// Hands the job its result message once its completion was handled; the job is then done,
+	/// and the message is shown with the warnings the job gathered (ResultMessages).
 	/// </summary>
 	public void SetMessage(string message)
 	{
 		this.message = message;
 		mjt = false;
+		AppHost.GetTheme().Delete(string.Join(Environment.NewLine, new[] { this.message }.Concat(ResultMessages).Where(text => !string.IsNullOrEmpty(text))));
 	}
 
 	public void AddResultMessage(string text)

@@ -110,6 +110,26 @@ public class FrameworkTests
 		Assert.True(slow.Done < 1000);
 	}
 
+	private sealed class BrokenJob : JobBase
+	{
+		public BrokenJob(CompletionCallback completion) : base(completion, null)
+		{
+		}
+
+		protected override void Run() => throw new System.IO.IOException("disk gone");
+	}
+
+	// A job that throws ends through its callback with the failure flag and the error's message.
+	[Fact]
+	public void AFailingJobReportsItsError()
+	{
+		bool failed = false;
+		string error = null;
+		new BrokenJob((flag, result, message) => { failed = flag; error = message; }).Start(true);
+		Assert.True(failed);
+		Assert.Equal("disk gone", error);
+	}
+
 	private sealed class Toggle : CommandBase
 	{
 		public int Runs;
