@@ -44,9 +44,16 @@ public abstract partial class CommandBase : ICommandItem
 
 	private List<PropertyCallbacks> toolbarEntries = new List<PropertyCallbacks>();
 
-	public int SortIndex;
-
+	/// <summary>
+	/// The settings version that brought the command; ShowMissingCommands offers newer ones.
+	/// </summary>
 	public int AddedInVersion;
+
+	public int SortIndex
+	{
+		get { return AddedInVersion; }
+		set { AddedInVersion = value; }
+	}
 
 	public bool IsDebugOnly;
 

@@ -11,7 +11,7 @@ sealed class CopySupportsCommand : CommandBase
         SetText(StringTable.GetString(-1394841106));
         SetDescription(StringTable.GetString(-1394841145));
         SetImage(BitmapCache.GetCachedBitmap055());
-        SortIndex = 1038;
+        AddedInVersion = 1038;
     }
     protected override void OnExecute(EventArgs a)
     {

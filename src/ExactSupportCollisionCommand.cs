@@ -29,6 +29,6 @@ internal sealed class ExactSupportCollisionCommand : CommandBase
         // State is read once at construction so the initial icon and check mark match the saved
         // setting.
         this.RefreshState();
-        this.SortIndex = 1042;
+        this.AddedInVersion = 1042;
     }
 }

@@ -8,7 +8,7 @@ internal sealed class InternalPropsTool : SkinReset {
         SetImage(AppHost.GetNavigator().LoadBitmap("platform_closure.png"));
         SetCategory("Supports");
         SetCheckable(true);
-        SortIndex = 1038;
+        AddedInVersion = 1038;
         SetImage(BitmapCache.GetCachedBitmap041());
     }
 

@@ -14,7 +14,7 @@ internal sealed class
 		SetText("Mirror Supports\r\n");
 		SetText("Mirror Supports\r\n");
 		SetImage(BitmapCache.GetCachedBitmap054());
-		SortIndex = 1038;
+		AddedInVersion = 1038;
 	}
 
 	protected override void OnExecute(EventArgs args)

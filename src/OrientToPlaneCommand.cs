@@ -16,7 +16,7 @@ sealed class OrientToPlaneCommand : CommandBase
         base.SetText("orient_16x16.png");
         base.SetToolTip("orient_16x16.png");
         base.SetImage(BitmapCache.GetCachedBitmap036());
-        this.SortIndex = 1038;
+        this.AddedInVersion = 1038;
     }
 
     /// <summary>

@@ -20,7 +20,7 @@ internal sealed class PasteLinkedCopiesCommand : CommandBase
       this.SetImage(BitmapCache.GetCachedBitmap003());
       this.SetShortcut(MiteZa.fservices.KeyService.FKey.Escape | MiteZa.fservices.KeyService.FKey.F3 | MiteZa.fservices.KeyService.FKey.F15 | MiteZa.fservices.KeyService.FKey.A | MiteZa.fservices.KeyService.FKey.Shift);
       this.SetEnabled(true);
-      this.SortIndex = 1038;
+      this.AddedInVersion = 1038;
     }
 
     protected override void OnExecute(EventArgs e)

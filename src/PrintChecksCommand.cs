@@ -11,7 +11,7 @@ internal sealed class PrintChecksCommand : CommandBase
         SetText(StringTable.GetString(-1394865402));
         SetToolTip(StringTable.GetString(-1394865932));
         SetImage(BitmapCache.GetCachedBitmap086());
-        SortIndex = 1038;
+        AddedInVersion = 1038;
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ internal sealed class ShowIslandsCommand : CommandBase
         SetToolTip(StringTable.lkx(-1394837297));
         RefreshState();
         // Fixed value assigned on creation.
-        SortIndex = 1037;
+        AddedInVersion = 1037;
     }
 
     protected override void OnExecute(EventArgs e)

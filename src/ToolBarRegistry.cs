@@ -588,7 +588,7 @@ static class ToolBarRegistry
         if (cmds.Count == 0) return;
 
         var fuiAddCommands = new FAddCommandForm(
-            AppHost.Host.GetMainWindow(),
+            AppHost.GetStorage().GetMainWindow(),
             cmds,
             fuiSettings);
 

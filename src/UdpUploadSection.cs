@@ -9,7 +9,7 @@ internal sealed class UdpUploadSection : CommandBase
         this.SetText("Send the active slice job via UDP to your CTB or Chitubox 3D printer.");
         this.SetToolTip("Send the active slice job via UDP to your CTB or Chitubox 3D printer.");
         this.SetImage(BitmapCache.GetCachedBitmap085());
-        this.SortIndex = 1037;
+        this.AddedInVersion = 1037;
     }
     #endregion
 
