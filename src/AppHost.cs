@@ -344,6 +344,10 @@ internal static class AppHost
         RenderDefaults.BuildMetadata();
         BuildLinkLists();
         SetUpdater(new LicenseManager(RenderDefaults.GetBrand(), RenderDefaults.GetIsEnabled()));
+        // With licensing on, the options dialog verifies the licence (LicenseVerifier); a build
+        // past its expiry date ends here.
+        RenderDefaults.SetIsLicensed(RenderDefaults.GetIsEnabled());
+        Workspace.CheckExpiry();
         // Runs before LoadSettings, so the default print job is created under the en-US culture.
         ApplyCulture();
         LoadSettings();
