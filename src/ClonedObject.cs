@@ -89,7 +89,6 @@ public class ClonedObject : IPropertyHost {
     public Guid getID() { return _uniqueId; }
     public string GetName() { return _label; }
     public string weh() { return _label; }
-    public bool isVisible() { return _visible; }
     public void setvisible(bool value) { SetVisible(value); }
     public List<Mesh2> GetMeshes() { return _items; }
     public List<Mesh2> wel() { return _items; }
@@ -105,6 +104,10 @@ public class ClonedObject : IPropertyHost {
     /// The export filters' flag (ProjectFileBase): with selectedOnly, the selected objects are exported.
     /// </summary>
     public bool isVisable() { return IsLocked(); }
+    /// <summary>
+    /// Paste's flag (PasteGcodesAction): the selected objects are copied, as Paste as linked copies takes them.
+    /// </summary>
+    public bool isVisible() { return IsLocked(); }
     public virtual void SetSelected(bool value) { if (value) { SelectByFlags(0); } else { DeselectByFlags(0); } }
     public void wek(bool value) { SetSelected(value); }
     public bool GetRequiresPick() { return _requiresPick; }

@@ -31,8 +31,8 @@ sealed class PasteGcodesAction : CommandBase
 
         ItemCommands.EnterEditMode();
 
-        // The offset is taken from the combined bounds of every visible model and visible linked
-        // copy, so the pasted set clears the whole layout.
+        // The offset is taken from the combined bounds of every selected model and selected linked
+        // copy (isVisible), so the pasted set clears the selection.
         BoundingBox2 bounds = new BoundingBox2(Workspace.Stls.Where(m => m.isVisible()).ToList(), true);
 
         foreach (var item in Workspace.LinkedCopies.Where(m => m.isVisible()))

@@ -346,7 +346,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     {
         StlModel copy = (StlModel)CloneCore();
         copy.attachments = attachments.Select(a => a.Clone()).ToList();
-        copy.setupFlatConnected();
+        copy.PointAttachments();
         copy.SetSelected(false);
         copy.bounds = null;
         return copy;
@@ -355,9 +355,19 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public StlModel abmo() => duplicate();
 
     /// <summary>
-    /// Points every attached object at this part, as after a copy or a load.
+    /// Readies a pasted copy as the pattern and batch tools ready theirs: its meshes get new pick
+    /// ids, and every attached object points at it.
     /// </summary>
     public void setupFlatConnected()
+    {
+        PointAttachments();
+        __ncf6b7fe5f2e700f08c6fc912();
+    }
+
+    /// <summary>
+    /// Points every attached object at this part, as after a copy or a load.
+    /// </summary>
+    private void PointAttachments()
     {
         foreach (AttachableBase attachment in attachments)
         {
@@ -382,7 +392,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
 
     public void Rebuild()
     {
-        setupFlatConnected();
+        PointAttachments();
         ComputeBounds();
     }
 
