@@ -39,10 +39,16 @@ internal sealed class SliceCommand : CommandBase
     }
 
     /// <summary>
-    /// The job becomes the loaded one of the workspace's print jobs.
+    /// The job becomes the loaded one of the workspace's print jobs. A vector output (SVG, SLC,
+    /// G-code: ExportJobBase) is written by the slicing itself and has no layer tiles to pick,
+    /// deselect (Finish) or draw (Initialize), which it refuses: it is not added.
     /// </summary>
     internal static void AddLoaded(Annotation job)
     {
+        if (job is ExportJobBase)
+        {
+            return;
+        }
         foreach (Annotation other in Workspace.Annotations)
         {
             other.SetIsLoaded(false);
