@@ -81,9 +81,8 @@ internal sealed class ExportJobCommand : CommandBase
         }
 
         IPropertyBag progress = AppHost.Host.GetFileService();
-        // The export starts before the modal progress dialog opens. The dialog is disposed once it
-        // closes.
-        Workspace.SetSliceCache(new SafeRunner(new StatusCallback(progress.Notify), new LogMessageHandler(progress.Log), current)); Workspace.GetSliceCache().Start(false);
+        // The progress dialog starts the export when it shows, and is disposed once it closes.
+        Workspace.SetSliceCache(new SafeRunner(new StatusCallback(progress.Notify), new LogMessageHandler(progress.Log), current));
         progress.SetKey(ResourceStrings.GetExportingText());
         ((IFormHost)progress).ShowDialog();
         progress.Dispose();

@@ -15,13 +15,17 @@ internal sealed class SafeRunner : JobBase, ISessionScope
         {
             _annotation.ExportLayers(IsCancelled);
             if (IsCancelled())
+            {
                 Finished.Invoke(true, null);
+                return;
+            }
         }
         catch (Exception ex)
         {
             // HasFailed is set before Finished is raised, so handlers reading it see the failure.
             HasError = true;
             Finished.Invoke(true, ResourceStrings.ExportFailed() + Environment.NewLine + ex.Message);
+            return;
         }
         Finished.Invoke(false, null);
     }
