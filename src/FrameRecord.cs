@@ -105,7 +105,6 @@ internal sealed class FrameRecord : FileExporter
 		SetOutputPath(path, ".pws");
 		Signature = "ANYCUBIC\0\0\0\0".ToCharArray();
 		FormatVersion = 1;
-		HeaderCount = 4;
 		Tag = "HEADER\0\0\0\0\0\0".ToCharArray();
 		PixelSize = machine.GetPixelSize().X * 1000f;
 		RowHeight = profile.LayerThickness / 1000f;
@@ -403,6 +402,11 @@ internal sealed class FrameRecord : FileExporter
 
 	protected override void WriteHeader(Stream stream)
 	{
+		// The file mark: four areas, the header after the 48-byte mark, the preview after the
+		// 96-byte header, the layer table after the preview, the layer images after the table.
+		Flags = 4;
+		Reserved = 48;
+		HeaderCount = 144;
 		DataOffset = (uint)(172 + Pixels.Length);
 		FileLength = DataOffset + 12u + 4u + ExtraSize;
 		BinaryWriter e = new BinaryWriter(stream);

@@ -199,7 +199,6 @@ internal sealed class ImageDocument : FileExporter
         bitmap.Dispose();
         FooterTag = "LAYERDEF\0\0\0\0".ToCharArray();
         TileCount = (uint)layerCount;
-        ChunkOffset = (uint)(172 + PixelData.Length + 4 * TableEntries.Length);
     }
 
     public uint GetClipIndex()
@@ -420,6 +419,19 @@ internal sealed class ImageDocument : FileExporter
     }
     protected override void WriteHeader(Stream a_1)
     {
+        if (Version == 515)
+        {
+            // The file mark of the layout written here, as FrameRecord's: four areas, the header
+            // after the 48-byte mark, the preview after the 96-byte header, the table entries at
+            // the preview's end, then the layer table and the layer images. A file read in
+            // another version keeps the addresses it was read with.
+            CanvasWidth = 4;
+            CanvasHeight = 48;
+            ResolutionY = 144;
+            ColorCount = (uint)(172 + PixelData.Length);
+            ChunkOffset = ColorCount + 4 * (uint)TableEntries.Length;
+            PaletteIndex = ChunkOffset + 20 + 32 * TileCount;
+        }
         BinaryWriter bw_1 = new BinaryWriter(a_1);
 
         bw_1.Write(HeaderTag);

@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text;
+using Xunit;
+
+public class PrintFileTests
+{
+	// A .pws and a .pw* file mark, as WriteHeader writes it, counts four areas and points at the
+	// header, the preview and the layer table, each found by its tag there, and at the layer
+	// images right after the table. Annotation's constructors reach Workspace, so the files are
+	// filled as their slicing constructors fill them.
+	[Fact]
+	public void PrintFileMarksAddressTheirAreas()
+	{
+		var pws = (FrameRecord)FormatterServices.GetUninitializedObject(typeof(FrameRecord));
+		pws.Signature = "ANYCUBIC\0\0\0\0".ToCharArray();
+		pws.Tag = "HEADER\0\0\0\0\0\0".ToCharArray();
+		pws.Label = "PREVIEW\0\0\0\0\0".ToCharArray();
+		pws.Footer = new char[4];
+		pws.Pixels = new byte[12];
+		pws.Trailer = "LAYERDEF\0\0\0\0".ToCharArray();
+		pws.BlockCount = 3;
+		pws.ExtraSize = 4 + 32 * 3;
+		AssertFileMark(WriteHeader(pws), 3);
+
+		var pwmx = (ImageDocument)FormatterServices.GetUninitializedObject(typeof(ImageDocument));
+		pwmx.HeaderTag = "ANYCUBIC\0\0\0\0".ToCharArray();
+		pwmx.Version = 515;
+		pwmx.Signature = "HEADER\0\0\0\0\0\0".ToCharArray();
+		pwmx.Label = "PREVIEW\0\0\0\0\0".ToCharArray();
+		pwmx.PixelData = new byte[12];
+		pwmx.FooterTag = "LAYERDEF\0\0\0\0".ToCharArray();
+		pwmx.TileCount = 3;
+		byte[] bytes = WriteHeader(pwmx);
+		AssertFileMark(bytes, 3);
+		Assert.Equal(172u + 12u, BitConverter.ToUInt32(bytes, 32));
+	}
+
+	// An export that fails reports its failure once: the progress dialog closes once, and the
+	// runner does not go on to report a finished export.
+	[Fact]
+	public void FailedExportIsReportedOnce()
+	{
+		var job = (Annotation)FormatterServices.GetUninitializedObject(typeof(LayerImageWriter));
+		var reports = new List<bool>();
+		new SafeRunner((failed, message) => reports.Add(failed), null, job).Start(true);
+		Assert.Equal(new[] { true }, reports);
+	}
+
+	private static byte[] WriteHeader(FileExporter file)
+	{
+		var stream = new MemoryStream();
+		file.GetType().GetMethod("WriteHeader", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(Stream) }, null).Invoke(file, new object[] { stream });
+		return stream.ToArray();
+	}
+
+	private static void AssertFileMark(byte[] bytes, int layers)
+	{
+		Func<int, uint> word = at => BitConverter.ToUInt32(bytes, at);
+		Func<uint, string> tag = at => Encoding.ASCII.GetString(bytes, (int)at, 12).TrimEnd('\0');
+		Assert.Equal("ANYCUBIC", tag(0));
+		Assert.Equal(4u, word(16));
+		Assert.Equal("HEADER", tag(word(20)));
+		Assert.Equal("PREVIEW", tag(word(28)));
+		Assert.Equal("LAYERDEF", tag(word(36)));
+		Assert.Equal((uint)layers, word((int)word(36) + 16));
+		Assert.Equal((uint)bytes.Length, word(44));
+	}
+}
