@@ -53,7 +53,7 @@ sealed class CopyTransformAction : ActionBase2, Component
 
     private void ApplyTransform(Matrix4 matrix)
     {
-        mesh.SetTransform(matrix);
+        mesh.CommitTransform(matrix);
         if (flipNormals)
         {
             mesh.FlipNormals();
@@ -62,21 +62,14 @@ sealed class CopyTransformAction : ActionBase2, Component
         {
             if (target is StlModel stl)
             {
-                // These flags choose between pushing the matrix into the model or its children and
-                // letting the scene recompute placement or supports.
-                if (applyDirect)
-                {
-                    stl.ApplyMatrix(matrix);
-                }
-                else
+                // Each mesh of the part and of its attached objects has its own action. A move
+                // (applyDirect) or a flat turn (applyChildren) keeps what the part or its
+                // attached objects derived; otherwise the scene computes it again.
+                if (!applyDirect)
                 {
                     Workspace.Scene.AddPendingRefresh(stl);
                 }
-                if (applyChildren)
-                {
-                    stl.ApplyChildMatrix(matrix);
-                }
-                else
+                if (!applyChildren)
                 {
                     Workspace.Scene.AddPendingRebuild(stl);
                 }

@@ -249,14 +249,53 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public Matrix4 xaf(bool withPending) => withPending ? transform * wvn : transform;
     public Matrix4 xag() => xaf(true);
-    public Matrix4 GetTransform(bool withPending = false) => xaf(withPending);
+    public Matrix4 GetTransform(bool withPending) => xaf(withPending);
     public Matrix4 GetModelMatrix(bool withPending) => xaf(withPending);
-    public void SetTransform(Matrix4 value) => transform = value;
+
+    /// <summary>
+    /// The change of the model matrix since the last undo step, which Workspace.BuildItemSetFor
+    /// records. Changes add to it only while Workspace.isAutoRotate (RecordsChanges) is set, as the
+    /// placing tools set it around a transform; others (a load, an undo step's own) apply at once.
+    /// </summary>
+    public Matrix4 GetTransform() => pending;
+    private Matrix4 pending = Matrix4.Identity;
+    internal static bool RecordsChanges;
+
+    public void SetTransform(Matrix4 value)
+    {
+        if (RecordsChanges)
+        {
+            RecordTransform(transform.Inverted() * value);
+        }
+        transform = value;
+    }
+
+    /// <summary>
+    /// An undo step's change in place of the pending one: the matrix of the step before, times the
+    /// change, with nothing left pending.
+    /// </summary>
+    public void CommitTransform(Matrix4 change)
+    {
+        transform = transform * pending.Inverted() * change;
+        pending = Matrix4.Identity;
+    }
+
+    /// <summary>
+    /// A change that a drag already applied becomes part of the pending one.
+    /// </summary>
+    public void RecordTransform(Matrix4 change) => pending = pending * change;
 
     /// <summary>
     /// Applies a matrix after the current one.
     /// </summary>
-    public void xae(Matrix4 matrix) => transform = transform * matrix;
+    public void xae(Matrix4 matrix)
+    {
+        transform = transform * matrix;
+        if (RecordsChanges)
+        {
+            RecordTransform(matrix);
+        }
+    }
     public void Transform(Matrix4 matrix) => xae(matrix);
     public void xab(Vector33 offset) => xae(Matrix4.CreateTranslation(offset));
     public void Translate(float x, float y, float z) => xae(Matrix4.CreateTranslation(x, y, z));

@@ -284,15 +284,15 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
         }
     }
 
+    /// <summary>
+    /// The gumball's drag, which moved the part with everything attached, or only the selected
+    /// attached objects, becomes the change of the undo step that ends it.
+    /// </summary>
     public void ApplyTransform(Matrix4 matrix, bool childrenOnly)
     {
-        if (childrenOnly)
+        foreach (Mesh2 mesh in attachments.Where(a => !childrenOnly || a.IsSelected()).SelectMany(a => a.GetItems()).Concat(childrenOnly ? new List<Mesh2>() : GetItems()))
         {
-            ApplyChildMatrix(matrix);
-        }
-        else
-        {
-            ApplyMatrix(matrix);
+            mesh.RecordTransform(matrix);
         }
     }
 

@@ -31,7 +31,7 @@ public static partial class Workspace
     public static ConcurrentDictionary<string, ClonedObject> CachedModels = new ConcurrentDictionary<string, ClonedObject>();
     public static HashSet<string> KnownNames = new HashSet<string>();
     public static GumballManipulator ActiveSession = new GumballManipulator();
-    public static bool isAutoRotate = false;
+    public static bool isAutoRotate { get => Mesh2.RecordsChanges; set => Mesh2.RecordsChanges = value; }
     public static bool isAutoSupport = false;
     public static GumballMode DefaultDisplayKind = GumballMode.None;
     public static ViewStyle DefaultViewStyle = ViewStyle.Shaded;

@@ -179,6 +179,52 @@ public class PlacementTests
 		Near(new Vector33(5, 10, 20), part.GetBounds().GetCenter());
 	}
 
+	// Undo and redo of placing (Workspace.EndUndoStep): a change made while Workspace.isAutoRotate
+	// (Mesh2.RecordsChanges) is set is pending, and so is a gumball drag, which moves the part as it
+	// goes, once EndDrag hands it to ApplyTransform; BuildItemSetFor gives each mesh with a pending
+	// change a CopyTransformAction, whose Apply commits it, Undo takes that change back alone and Redo
+	// makes it again. A move made outside (an undo step's own) leaves nothing pending.
+	[Fact]
+	public void UndoAndRedoTakeBackOneStep()
+	{
+		StlModel part = Box(10, 10, 10);
+		Mesh2 mesh = part.wel().First();
+		// CopyTransformAction's Apply and Redo commit the step's matrix, its Undo the inverse.
+		Func<Matrix4> endUndoStep = () =>
+		{
+			Mesh2.RecordsChanges = false;
+			Matrix4 change = mesh.GetTransform();
+			mesh.CommitTransform(change);
+			return change;
+		};
+		Action<Vector33, float> at = (min, size) =>
+		{
+			part.ComputeBounds();
+			Near(min, part.GetBounds().GetMin());
+			Assert.Equal(size, part.GetBounds().GetSize().X, 3);
+		};
+
+		part.Transform(10f, 0f, 0f);
+		Mesh2.RecordsChanges = true;
+		part.ApplyTransform(Matrix4.CreateTranslation(10f, 0f, 0f), false);
+		Matrix4 drag = endUndoStep();
+		at(new Vector33(10, 0, 0), 10f);
+		Mesh2.RecordsChanges = true;
+		part.Scale(2f, 2f, 2f, part.GetCenterPosition());
+		Matrix4 scale = endUndoStep();
+		at(new Vector33(5, -5, -5), 20f);
+
+		mesh.CommitTransform(scale.Inverted());
+		at(new Vector33(10, 0, 0), 10f);
+		mesh.CommitTransform(drag.Inverted());
+		at(Vector33.Zero, 10f);
+		mesh.CommitTransform(drag);
+		mesh.CommitTransform(scale);
+		at(new Vector33(5, -5, -5), 20f);
+		part.Transform(1f, 0f, 0f);
+		Assert.Equal(Matrix4.Identity, mesh.GetTransform());
+	}
+
 	// Mirror (MirrorViewController): in place, the part is mirrored about its centre over the flipped
 	// axes, then moved down by the mirrored bottom (plus its height when Z flips). A part on the plate
 	// keeps its bounds and stays on it, with its corners swapped over.
