@@ -302,11 +302,11 @@ public partial class Mesh2 : IPropertyHost
     public void TransformTranslate(float x, float y, float z) => Translate(x, y, z);
 
     /// <summary>
-    /// Rotates by the angles in radians about X, then Y, then Z, around the given world point.
+    /// Rotates by the angles in degrees about X, then Y, then Z, around the given world point.
     /// </summary>
     public void Rotate(float x, float y, float z, Vector33 center, bool local = false)
     {
-        xae(Matrix4.CreateTranslation(-center.X, -center.Y, -center.Z) * Matrix4.CreateRotationX(x) * Matrix4.CreateRotationY(y) * Matrix4.CreateRotationZ(z) * Matrix4.CreateTranslation(center));
+        xae(Matrix4.CreateTranslation(-center.X, -center.Y, -center.Z) * Matrix4.CreateRotationX(x * MathHelper.DegreesToRadians) * Matrix4.CreateRotationY(y * MathHelper.DegreesToRadians) * Matrix4.CreateRotationZ(z * MathHelper.DegreesToRadians) * Matrix4.CreateTranslation(center));
     }
 
     public void TransformRotate(float x, float y, float z, Vector33 center, bool local) => Rotate(x, y, z, center, local);

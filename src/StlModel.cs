@@ -242,13 +242,14 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     }
 
     public void Transform(Vector33 offset) => Transform(offset.X, offset.Y, offset.Z);
+    public override void Move(float x, float y, float z, Vector33 pivot) => Rotate(x, y, z, pivot);
 
     /// <summary>
-    /// Rotates by the angles in radians about X, then Y, then Z, around the pivot.
+    /// Rotates by the angles in degrees about X, then Y, then Z, around the pivot.
     /// </summary>
     public void Rotate(float x, float y, float z, Vector33 pivot)
     {
-        ApplyMatrix(Matrix4.CreateTranslation(-pivot) * Matrix4.CreateRotationX(x) * Matrix4.CreateRotationY(y) * Matrix4.CreateRotationZ(z) * Matrix4.CreateTranslation(pivot));
+        ApplyMatrix(Matrix4.CreateTranslation(-pivot) * Matrix4.CreateRotationX(x * MathHelper.DegreesToRadians) * Matrix4.CreateRotationY(y * MathHelper.DegreesToRadians) * Matrix4.CreateRotationZ(z * MathHelper.DegreesToRadians) * Matrix4.CreateTranslation(pivot));
     }
 
     /// <summary>

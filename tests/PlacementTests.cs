@@ -225,6 +225,18 @@ public class PlacementTests
 		Assert.Equal(Matrix4.Identity, mesh.GetTransform());
 	}
 
+	// Turning (KeyboardController's step, NestingPlanner, the gumball): the angles are degrees, so a
+	// turn of 90 about Z lays a 10 x 20 x 30 box's long side along X, about the same centre.
+	[Fact]
+	public void TurnsAreInDegrees()
+	{
+		StlModel part = Box(10, 20, 30);
+		part.__n2c26aef885d066bec4d578bb(0f, 0f, 90f, part.GetCenterPosition());
+		part.ComputeBounds();
+		Near(new Vector33(20, 10, 30), part.GetBounds().GetSize());
+		Near(new Vector33(5, 10, 15), part.GetBounds().GetCenter());
+	}
+
 	// Mirror (MirrorViewController): in place, the part is mirrored about its centre over the flipped
 	// axes, then moved down by the mirrored bottom (plus its height when Z flips). A part on the plate
 	// keeps its bounds and stays on it, with its corners swapped over.
