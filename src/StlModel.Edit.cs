@@ -347,7 +347,8 @@ public partial class StlModel
 
     /// <summary>
     /// An undo step that takes every attached object off the part; apply takes them off now
-    /// already. Without record the step is not kept and an empty batch comes back.
+    /// already. The steps come back whatever record says: both callers (split's TryCombineGroup
+    /// with false, the batch dialog with true) put them into an undo step of their own.
     /// </summary>
     public ActionBatch BuildRemoval(bool apply, bool record)
     {
@@ -360,7 +361,7 @@ public partial class StlModel
         {
             batch.Apply();
         }
-        return record ? batch : new ActionBatch();
+        return batch;
     }
 
     public ActionBatch abnh(bool apply, bool record) => BuildRemoval(apply, record);

@@ -435,7 +435,11 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public Vector33 GetOriginalSize() => originalSize;
 
     public uint GetSlot() => slot;
-    public void SetLayer(uint value) => slot = value;
+    /// <summary>
+    /// Selects the part by a pick id, 0 for the whole part, as the lone-part selection of the
+    /// mesh tools asks (ItemCommands.TrySelectStacks).
+    /// </summary>
+    public void SetLayer(uint value) => OnActivate(value);
 
     public StlModel getDeepClone() => duplicate();
     public BoundingBox2 getBoundary() => GetBounds();
