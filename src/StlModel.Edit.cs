@@ -347,7 +347,7 @@ public partial class StlModel
 
     /// <summary>
     /// An undo step that takes every attached object off the part; apply takes them off now
-    /// already. The steps come back whatever record says: both callers (split's TryCombineGroup
+    /// already. The steps come back whatever record says: both callers (ItemCommands.TryCombineGroup
     /// with false, the batch dialog with true) put them into an undo step of their own.
     /// </summary>
     public ActionBatch BuildRemoval(bool apply, bool record)

@@ -436,8 +436,8 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
 
     public uint GetSlot() => slot;
     /// <summary>
-    /// Selects the part by a pick id, 0 for the whole part, as the lone-part selection of the
-    /// mesh tools asks (ItemCommands.TrySelectStacks).
+    /// Selects the part by a pick id, 0 for the whole part, as the tools' selection of parts when
+    /// none is selected asks (ItemCommands.TrySelectStacks, TryMergeStacks).
     /// </summary>
     public void SetLayer(uint value) => OnActivate(value);
 
