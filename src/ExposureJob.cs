@@ -50,13 +50,14 @@ internal sealed class ExposureJob : PresenterBase2, IModelItem
 
     #region public override bool IsSelected()
     /// <summary>
-    /// Not a pure query: every item is written back to its default, and the result tells whether
-    /// any differed beforehand. An empty list gives false.
+    /// Not a pure query: every item's value on the page (DefaultValueFactory) is written into the
+    /// settings, and the result tells whether one that needs a restart differed beforehand. An
+    /// empty list gives false.
     /// </summary>
     public override bool IsSelected() {
         ListItemBase curMat = default;
         var foundOne = false;
-        // The loop does not stop at the first change, so all items get reset.
+        // The loop does not stop at the first change, so all items get written.
         foreach (var loopMat in this.Items)
         {
             curMat = loopMat;

@@ -83,7 +83,14 @@ public abstract class ListItemBase : Attribute
         set { order = value; }
     }
 
-    public bool RequiresRestart { get; set; }
+    /// <summary>
+    /// A setting whose change needs a restart: only such settings count as changed (HasChanged).
+    /// </summary>
+    public bool RequiresRestart
+    {
+        get { return hasDefaultValue; }
+        set { hasDefaultValue = value; }
+    }
 
     public bool Indented { get; set; }
 

@@ -8,8 +8,10 @@ using SkiaSharp;
 
 /// <summary>
 /// A settings page of the options dialog (IModelExporter for ExposureJob): one group box a group of
-/// settings, one control a setting, chosen by the setting's attribute. A change is written to the
-/// settings at once. CreateGroupBox also serves the export options dialog.
+/// settings, one control a setting, chosen by the setting's attribute. Each setting's
+/// DefaultValueFactory reads its control, and the settings take the values only when the dialog
+/// saves (ExposureJob.IsSelected), so Cancel keeps none. CreateGroupBox also serves the export
+/// options dialog.
 /// </summary>
 public sealed class OptionsPanel : UserControl, IModelExporter, ILifecycle
 {
@@ -67,12 +69,12 @@ public sealed class OptionsPanel : UserControl, IModelExporter, ILifecycle
         {
             case BoolSettingAttribute _:
                 CheckBox check = new CheckBox { Checked = (bool)value, AutoSize = true };
-                check.CheckedChanged += (sender, e) => item.WriteValue(settings, check.Checked);
+                item.DefaultValueFactory = () => check.Checked;
                 return check;
             case ToggleChoiceAttribute toggle:
                 RadioButton primary = new RadioButton { Text = FileTypeMapper.Localize(toggle.PrimaryText), Checked = (bool)value, AutoSize = true };
                 RadioButton secondary = new RadioButton { Text = FileTypeMapper.Localize(toggle.SecondaryText), Checked = !(bool)value, AutoSize = true };
-                primary.CheckedChanged += (sender, e) => item.WriteValue(settings, primary.Checked);
+                item.DefaultValueFactory = () => primary.Checked;
                 FlowLayoutPanel choice = new FlowLayoutPanel { AutoSize = true };
                 choice.Controls.AddRange(new Control[] { primary, secondary });
                 return choice;
@@ -80,20 +82,21 @@ public sealed class OptionsPanel : UserControl, IModelExporter, ILifecycle
                 ComboBox combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 240 };
                 combo.Items.AddRange(Enum.GetValues(item.ValueType).Cast<object>().ToArray());
                 combo.SelectedItem = value;
-                combo.SelectedIndexChanged += (sender, e) => item.WriteValue(settings, combo.SelectedItem);
+                item.DefaultValueFactory = () => combo.SelectedItem;
                 return combo;
             case MeshDimensions dimensions:
                 NumericUpDown number = new NumericUpDown { DecimalPlaces = dimensions.Count, Minimum = dimensions.Width, Maximum = dimensions.Height, Increment = dimensions.Depth, Width = 100 };
                 number.Value = Math.Min(number.Maximum, Math.Max(number.Minimum, Convert.ToDecimal(value)));
-                number.ValueChanged += (sender, e) => item.WriteValue(settings, Convert.ChangeType(number.Value, item.ValueType));
+                item.DefaultValueFactory = () => Convert.ChangeType(number.Value, item.ValueType);
                 return number;
             case RangeSettingAttribute range:
                 TrackBar track = new TrackBar { Minimum = range.Priority, Maximum = range.Depth, SmallChange = range.Offset, Width = 200 };
                 track.Value = Math.Min(track.Maximum, Math.Max(track.Minimum, Convert.ToInt32(value)));
-                track.ValueChanged += (sender, e) => item.WriteValue(settings, track.Value);
+                item.DefaultValueFactory = () => track.Value;
                 return track;
             case LabeledItem _:
                 Button color = new Button { Width = 60, BackColor = ((SKColor)value).ToDrawingColor() };
+                item.DefaultValueFactory = () => value;
                 color.Click += (sender, e) =>
                 {
                     using (ColorDialog dialog = new ColorDialog { Color = color.BackColor })
@@ -101,14 +104,14 @@ public sealed class OptionsPanel : UserControl, IModelExporter, ILifecycle
                         if (dialog.ShowDialog() == DialogResult.OK)
                         {
                             color.BackColor = dialog.Color;
-                            item.WriteValue(settings, dialog.Color.ToSkColor());
+                            value = dialog.Color.ToSkColor();
                         }
                     }
                 };
                 return color;
             default:
                 TextBox text = new TextBox { Text = Convert.ToString(value), Width = 240 };
-                text.TextChanged += (sender, e) => item.WriteValue(settings, text.Text);
+                item.DefaultValueFactory = () => text.Text;
                 return text;
         }
     }

@@ -114,7 +114,7 @@ internal sealed class SubtitleStyler
             // Each item writes its own bundled value into the cloned settings, so the caller's
             // original settings block stays untouched. This call must come after the check has
             // run.
-            aur.WriteSubValue(GetSubSettings(), aur.ReadValue(Workspace.GetSettings()));
+            aur.WriteSubValue(GetSubSettings(), aur.DefaultValueFactory());
         }
 
         // The global settings are replaced only when the document reports changes. Otherwise only

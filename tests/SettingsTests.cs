@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
 using System.Xml.Serialization;
+using MiteZa.code;
 using MiteZa.fsettings;
 using Xunit;
 
@@ -42,5 +46,23 @@ public class SettingsTests
 		copy.SupportSingleSetting.DiameterTop = 2.5f;
 		Assert.NotEqual(2.5f, profile.SupportSingleSetting.DiameterTop);
 		Assert.Equal(profile.SName + " (2)", copy.SName);
+	}
+
+	// Options dialog, general page: an edit stays on the page until the dialog saves it
+	// (ExposureJob.IsSelected writes each setting's DefaultValueFactory), and a changed setting
+	// that needs a restart is reported.
+	[Fact]
+	public void OptionsPageEditReachesTheSettingsOnlyWhenSaved()
+	{
+		FSettings settings = (FSettings)FormatterServices.GetUninitializedObject(typeof(FSettings));
+		List<ModelMesh> groups = new List<ModelMesh> { ModelMesh.InterfaceLanguage };
+		ListItemBase language = ListItemBase.GetAttributesFor(SettingTier.General, groups).Single();
+		// The page's control for the setting (the page's labels stop at a hidden string).
+		ComboBox combo = (ComboBox)typeof(OptionsPanel).GetMethod("CreateEditor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { language, settings });
+		combo.SelectedItem = FCulture.en_GB;
+		Assert.Equal(FCulture.de_DE, settings.fculture);
+		Assert.True(language.HasChanged(settings));
+		language.WriteValue(settings, language.DefaultValueFactory());
+		Assert.Equal(FCulture.en_GB, settings.fculture);
 	}
 }
