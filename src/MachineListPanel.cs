@@ -52,7 +52,10 @@ public sealed class MachineListPanel : UserControl, IPanelController, ILifecycle
 
     public void AddSelectionChangedHandler(EventHandler handler) => machineListView.SelectedIndexChanged += handler;
 
-    public void AddItemActivatedHandler(EventHandler handler) => machineListView.ItemActivate += handler;
+    /// <summary>
+    /// The handler's sender is the activated machine's id, which names its page.
+    /// </summary>
+    public void AddItemActivatedHandler(EventHandler handler) => machineListView.ItemActivate += (sender, e) => handler(GetMachines()[0].Id, e);
 
     public void AddNewHandler(EventHandler handler) => newButton.Click += handler;
 

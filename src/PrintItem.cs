@@ -8,7 +8,8 @@ using MiteZa.fui.Configuration.Panels;
 /// The page of one machine in the options dialog (over IMachineView): the machine's values are
 /// copied into the view when the page is first shown and back into the machine when the dialog
 /// saves; its print and support profiles are added, copied, deleted, made default and edited in
-/// their dialogs, and its G-code and light mask open their own dialogs.
+/// their dialogs, read from and written to XML files and copied to another machine, and its G-code
+/// and light mask open their own dialogs. The page shows the sections the machine has.
 /// </summary>
 internal sealed class PrintItem : PresenterBase2, IModelItem
 {
@@ -60,15 +61,78 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
         view.SupportProfileDoubleClick += (sender, e) => EditSupportProfile();
         view.SelectedPrintProfileChanged += (sender, e) => UpdateButtons();
         view.SelectedSupportProfileChanged += (sender, e) => UpdateButtons();
+        view.ButtonImportPrintProfileClick += (sender, e) => Import<PrintProfile>(p => machine.printprofiles.Add(p.CloneFor(machine.Id, string.Empty)));
+        view.ButtonImportSupportProfileClick += (sender, e) => Import<SupportProfile>(p => machine.supportprofiles.Add(p.CloneWithName(machine.Id, string.Empty)));
+        view.ButtonExportPrintProfileClick += (sender, e) => view.SelectedPrintProfiles.ForEach(p => Export(p.GetSafeFileName(), p.SaveToXml));
+        view.ButtonExportSupportProfileClick += (sender, e) => view.SelectedSupportProfiles.ForEach(p => Export(p.SName, p.SaveToXml));
+        view.ButtonCopyPrintProfileToOtherMachineClick += (sender, e) => { Machine other = OtherMachine(); other?.printprofiles.AddRange(view.SelectedPrintProfiles.Select(p => p.CloneFor(other.Id, string.Empty))); };
+        view.ButtonCopySupportProfileToOtherMachineClick += (sender, e) => { Machine other = OtherMachine(); other?.supportprofiles.AddRange(view.SelectedSupportProfiles.Select(p => p.CloneWithName(other.Id, string.Empty))); };
+        // The origin is measured from the platform's bottom left corner (Machine.GetAxisOrigin).
+        view.OriginBottomLeftClick += (sender, e) => SetOrigin(0f, 0f);
+        view.OriginBottomRightClick += (sender, e) => SetOrigin(1f, 0f);
+        view.OriginTopLeftClick += (sender, e) => SetOrigin(0f, 1f);
+        view.OriginTopRightClick += (sender, e) => SetOrigin(1f, 1f);
+        view.OriginCenterClick += (sender, e) => SetOrigin(0.5f, 0.5f);
+        view.PlatformAddButtonClick += (sender, e) => ChoosePlatform();
+        view.PlatformEditButtonClick += (sender, e) => ChoosePlatform();
+        view.PlatformDeleteButtonClick += (sender, e) => { view.PlatformStlFileName = string.Empty; view.ButtonDeletePlatformEnabled = false; };
+        view.ButtonDeletePlatformEnabled = !string.IsNullOrEmpty(machine.PlatformStlFileName);
+        view.PlatformColorClick += (sender, e) =>
+        {
+            using (ColorPicker picker = AppHost.Host.GetColorPicker())
+            {
+                SkiaSharp.SKColor color = picker.PickColor();
+                if (color != SkiaSharp.SKColors.Empty)
+                {
+                    view.PlatformStlColor = DrawingHelpers.ToHexString(color);
+                }
+            }
+        };
+        view.ButtonAddMachineExportFileClick += (sender, e) => { machine.exportfiles.Add(new MachineExportFile(machine.Id, machine.exportfiles.Count)); ShowProfiles(); };
+        view.ButtonCopyMachineExportFileClick += (sender, e) => { machine.exportfiles.AddRange(view.SelectedMachineExportFiles.Select(f => f.CloneForMachine(machine.Id, "(2)"))); ShowProfiles(); };
+        view.ButtonDeleteMachineExportFileClick += (sender, e) => { machine.exportfiles.RemoveAll(view.SelectedMachineExportFiles.Contains); ShowProfiles(); };
+        view.SelectedMachineExportFileChanged += (sender, e) => UpdateButtons();
+        view.ButtonMaskSelectClick += (sender, e) =>
+        {
+            if (AppHost.Diagnostics.ShowDialog(AppHost.GetLanguageLinks(), true, false, ResourceStrings.GetImageFilter(), -1))
+            {
+                view.LightMaskCustomPath = AppHost.Diagnostics.GetPath();
+            }
+        };
+        view.ButtonStlLinkSelectClick += (sender, e) =>
+        {
+            // The STL Link program is chosen as StlLinkTool chooses it.
+            FilePicker picker = new FilePicker(AppHost.Host.GetBoxService());
+            picker.ApplySelection();
+            if (!string.IsNullOrEmpty(picker.GetSelectedText()))
+            {
+                view.StlLinkPath = picker.GetSelectedText();
+            }
+        };
+        view.SliceFormatChanged += (sender, e) => ShowSliceFormat();
+        ShowSliceFormat();
         view.ButtonEditGCodeClick += (sender, e) => new GCodeSettingsPresenter(AppHost.Host.GetGcodeSettingsView(), machine).ShowView();
+        // The mask dialogs write the machine, so the page takes their mask back before it saves.
         view.ButtonMaskWizardBottomUpclick += (sender, e) =>
         {
-            LightMaskPresenter lightMask = new LightMaskPresenter(AppHost.Host.GetMaterialPanel(), machine);
-            lightMask.InitializeMachineSettings();
-            lightMask.Shutdown();
+            new LightMaskPresenter(AppHost.Host.GetMaterialPanel(), machine).Shutdown();
+            view.LightMaskCustomPath = machine.LightMaskCustomPath;
         };
-        view.ButtonMaskWizardEditMaskClick += (sender, e) => new PreviewRenderer(AppHost.Host.GetNetworkService(), machine).Refresh();
+        view.ButtonMaskWizardEditMaskClick += (sender, e) =>
+        {
+            new PreviewRenderer(AppHost.Host.GetNetworkService(), machine).Refresh();
+            view.LightMaskCustomPath = machine.LightMaskCustomPath;
+            view.LightMaskActivated = machine.LightMaskActivated;
+        };
         ShowProfiles();
+        // A machine shows the sections its kind and its own Section flags allow.
+        view.SectionBuildPlatformVisible = view.SectionOriginVisible = view.SectionBuildPlatformFileVisible = view.SectionPropertiesVisible = view.SectionLabelsVisible = view.SectionMaskVisible = true;
+        view.SectionGCodeFileVisible = view.SectionMachineExportFilesVisible = view.SectionPackagingVisible = true;
+        view.SectionExternalProgramVisible = view.SectionStlLinkVisible = view.SectionNanoDLPVisible = view.SectionHttpUploadVisible = true;
+        view.SectionDeadZoneVisible = machine.SectionDeadZone;
+        view.SectionSLACorrectionVisible = machine.SectionSlaCoordinateCorrection && machine.Type == MachineType.SLA;
+        view.SectionInkjetVisible = machine.Type == MachineType.Inkjet;
+        view.SectionUdpUploadVisible = machine.SectionUdpUpload;
         view.AlignUIBasedOnSettings();
     }
 
@@ -87,12 +151,92 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
     {
         int printSelected = view.SelectedPrintProfiles.Count;
         view.ButtonEditPrintProfileEnabled = view.ButtonDefaultPrintProfileEnabled = printSelected == 1;
-        view.ButtonCopyPrintProfileEnabled = printSelected > 0;
+        view.ButtonCopyPrintProfileEnabled = view.ButtonExportPrintProfileEnabled = view.ButtonCopyToMachinePrintProfileEnabled = printSelected > 0;
         view.ButtonDeletePrintProfileEnabled = printSelected > 0 && printSelected < machine.printprofiles.Count;
         int supportSelected = view.SelectedSupportProfiles.Count;
         view.ButtonEditSupportProfileEnabled = view.ButtonDefaultSupportProfileEnabled = supportSelected == 1;
-        view.ButtonCopySupportProfileEnabled = supportSelected > 0;
+        view.ButtonCopySupportProfileEnabled = view.ButtonExportSupportProfileEnabled = view.ButtonCopyToMachineSupportProfileEnabled = supportSelected > 0;
         view.ButtonDeleteSupportProfileEnabled = supportSelected > 0 && supportSelected < machine.supportprofiles.Count;
+        view.ButtonCopyMachineExportFileEnabled = view.ButtonDeleteMachineExportFileEnabled = view.SelectedMachineExportFiles.Count > 0;
+    }
+
+    /// <summary>
+    /// Profiles are read from their XML files (SaveToXml) and join this machine under new ids.
+    /// </summary>
+    private void Import<T>(Action<T> add)
+    {
+        if (!AppHost.Diagnostics.ShowDialog(ProfileFiles, true, false, ResourceStrings.ImportTitle(), -1))
+        {
+            return;
+        }
+        try
+        {
+            foreach (string file in AppHost.Diagnostics.GetFileNames())
+            {
+                using (System.IO.FileStream stream = System.IO.File.OpenRead(file))
+                {
+                    add((T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(stream));
+                }
+            }
+        }
+        catch (Exception ex)
+        {
+            AppHost.GetTheme().Delete(ResourceStrings.ImportFailed() + Environment.NewLine + ex.Message);
+        }
+        ShowProfiles();
+    }
+
+    private void Export(string name, Func<string, string> save)
+    {
+        AppHost.Catalog.Import(ProfileFiles, false);
+        AppHost.Catalog.SetSourceName(name);
+        if (AppHost.Catalog.ShowDialog())
+        {
+            try
+            {
+                AppHost.GetTheme().ShowMessage(ResourceStrings.ExportSucceeded() + Environment.NewLine + save(AppHost.Catalog.GetSourceName()));
+            }
+            catch (Exception ex)
+            {
+                AppHost.GetTheme().Delete(ResourceStrings.ExportFailed() + Environment.NewLine + ex.Message);
+            }
+        }
+    }
+
+    private static readonly List<ExportOption> ProfileFiles = new List<ExportOption> { new ExportOption("XML", "xml") };
+
+    /// <summary>
+    /// The machine chosen among the others, or null when the choice is cancelled.
+    /// </summary>
+    private Machine OtherMachine()
+    {
+        MachineListModel chooser = new MachineListModel(AppHost.Host.GetFontService(), machine);
+        chooser.Refresh();
+        return chooser.SelectedMachine;
+    }
+
+    private void SetOrigin(float x, float y)
+    {
+        view.OriginX = view.SizeX * x;
+        view.OriginY = view.SizeY * y;
+    }
+
+    private void ChoosePlatform()
+    {
+        if (AppHost.Diagnostics.ShowDialog(new List<ExportOption> { new ExportOption("STL", "stl") }, true, false, ResourceStrings.ImportTitle(), -1))
+        {
+            view.PlatformStlFileName = AppHost.Diagnostics.GetPath();
+            view.ButtonDeletePlatformEnabled = true;
+        }
+    }
+
+    /// <summary>
+    /// A layer file's name ends in the extension of the chosen slice format (its ExportFormat).
+    /// </summary>
+    private void ShowSliceFormat()
+    {
+        ExportFormatAttribute format = (ExportFormatAttribute)Attribute.GetCustomAttribute(typeof(SliceFormat).GetField(view.SliceFormatId.ToString()), typeof(ExportFormatAttribute));
+        view.SliceFileNameExtension = format == null ? string.Empty : "." + format.Extension;
     }
 
     private void Delete<T>(List<T> profiles, List<T> selected)

@@ -132,6 +132,7 @@ internal sealed class MachinePresenter
         if (machine.IsDefault)
         {
             Machine machineToAdd = new Machine(machine.Type, machine.Name);
+            machineToAdd.CreateDefaultVariations();
             Workspace.Default().Machines2.Add(machineToAdd);
 
             if (machinesToAdd.Count > 0)

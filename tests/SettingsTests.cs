@@ -1,12 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using MiteZa.code;
 using MiteZa.fsettings;
+using MiteZa.fui.Configuration.Panels;
 using Xunit;
 
 public class SettingsTests
@@ -64,5 +69,57 @@ public class SettingsTests
 		Assert.True(language.HasChanged(settings));
 		language.WriteValue(settings, language.DefaultValueFactory());
 		Assert.Equal(FCulture.en_GB, settings.fculture);
+	}
+
+	// Machines page, duplicate: the copy and its profiles get their own ids, and the copy's page
+	// opens with the sections its kind has, a platform colour the view can show, and origin
+	// corners that set the origin.
+	[Fact]
+	public void CopiedMachinesPageOpensWithItsSections()
+	{
+		Machine machine = new Machine(MachineType.SLA, "Printer") { SectionSlaCoordinateCorrection = true };
+		machine.CreateDefaultVariations();
+		Machine copy = machine.Clone();
+		Assert.NotEqual(machine.Id, copy.Id);
+		Assert.NotEqual(machine.printprofiles[0].PId, copy.printprofiles[0].PId);
+		Assert.Equal(copy.Id, copy.supportprofiles[0].SMachineId);
+		// The page's label and its view's controls stop at hidden strings: the page is built without
+		// its constructor, over a view that records what the page sets.
+		ViewRecorder view = new ViewRecorder();
+		PrintItem page = (PrintItem)FormatterServices.GetUninitializedObject(typeof(PrintItem));
+		typeof(PrintItem).GetField("view", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, view.GetTransparentProxy());
+		typeof(PrintItem).GetField("machine", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, copy);
+		page.Initialize();
+		Assert.Equal("Printer", view.Values["Name"]);
+		Assert.Equal(new object[] { true, false, true, false }, new[] { "SectionSLACorrectionVisible", "SectionInkjetVisible", "SectionMaskVisible", "SectionDeadZoneVisible" }.Select(n => view.Values[n]));
+		Assert.Equal(Color.FromArgb(192, 192, 192), ControlHelper.ParseHexColor((string)view.Values["PlatformStlColor"]));
+		((EventHandler)view.Values["OriginTopRightClick"])(null, EventArgs.Empty);
+		Assert.Equal(new object[] { copy.SizeX, copy.SizeY }, new[] { view.Values["OriginX"], view.Values["OriginY"] });
+	}
+
+	// A machine page's view: each value set is kept and read back, each handler added is kept.
+	private sealed class ViewRecorder : RealProxy
+	{
+		public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+
+		public ViewRecorder() : base(typeof(IMachineView))
+		{
+		}
+
+		public override IMessage Invoke(IMessage message)
+		{
+			IMethodCallMessage call = (IMethodCallMessage)message;
+			string name = call.MethodName.Substring(call.MethodName.IndexOf('_') + 1);
+			Type type = ((MethodInfo)call.MethodBase).ReturnType;
+			if (call.ArgCount == 1)
+			{
+				Values[name] = call.Args[0];
+			}
+			if (!Values.TryGetValue(name, out object value) && type != typeof(void) && type != typeof(string))
+			{
+				value = Activator.CreateInstance(type);
+			}
+			return new ReturnMessage(call.ArgCount == 1 ? null : value, null, 0, call.LogicalCallContext, call);
+		}
 	}
 }

@@ -52,7 +52,7 @@ namespace MiteZa.fsettings
         public float OriginY { get; set; }
         public bool PlatformDraw { get; set; }
         public bool PlatformAutoCenter { get; set; }
-        public string PlatformStlColor { get; set; }
+        public string PlatformStlColor { get; set; } = "#C0C0C0";
         public string PlatformStlFileName { get; set; }
         public float BuildTableDistanceLow { get; set; }
         public float BuildTableDistanceHigh { get; set; }
@@ -183,9 +183,22 @@ namespace MiteZa.fsettings
         }
 
         /// <summary>
-        /// A deep copy made by an XML round trip, so a slice job can change it freely.
+        /// A new machine like this one (a duplicate in the machines list, a catalog update's
+        /// replacement): the copy and its profiles get their own ids.
         /// </summary>
         public Machine Clone()
+        {
+            Machine copy = GetMachineCopy();
+            copy.printprofiles.ForEach(p => p.PId = Guid.NewGuid());
+            copy.supportprofiles.ForEach(s => s.ProfileId = Guid.NewGuid());
+            copy.SetNewMachineVariables();
+            return copy;
+        }
+
+        /// <summary>
+        /// A deep copy made by an XML round trip, ids kept, so a slice job can change it freely.
+        /// </summary>
+        public Machine GetMachineCopy()
         {
             XmlSerializer xs = new XmlSerializer(typeof(Machine));
             using (MemoryStream ms = new MemoryStream())
@@ -194,11 +207,6 @@ namespace MiteZa.fsettings
                 ms.Position = 0;
                 return (Machine)xs.Deserialize(ms);
             }
-        }
-
-        public Machine GetMachineCopy()
-        {
-            return Clone();
         }
 
         public string GetFileName()
@@ -350,7 +358,7 @@ namespace MiteZa.fsettings
                             }
                         }
                     }
-                    string path = Path.Combine(Path.GetTempPath(), Id.ToString() + ".png");
+                    string path = PathBuilder.CreateUniqueId("lightmask.png", Id);
                     using (FileStream stream = File.Create(path))
                     {
                         bitmap.Encode(SKEncodedImageFormat.Png, 100).SaveTo(stream);
