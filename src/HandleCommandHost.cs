@@ -82,7 +82,7 @@ sealed class HandleCommandHost : CommandBase {
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, Vector33.Zero, true, default(SKColor?), 12f, null, null)), false);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.LayFlat) {
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Drill) {
-                    } else if (Workspace.ActiveTool == Workspace.ToolKind.Marker) {
+                    } else if (Workspace.ActiveTool == Workspace.ToolKind.Marker || Workspace.ActiveTool == Workspace.ToolKind.SupportGenerator) {
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Connector && model.Supports != null) {
                         // Connector placement uses the first mesh only. The point is converted to
@@ -97,7 +97,11 @@ sealed class HandleCommandHost : CommandBase {
                         || Workspace.ActiveTool == Workspace.ToolKind.Split || Workspace.ActiveTool == Workspace.ToolKind.Drain
                         || Workspace.ActiveTool == Workspace.ToolKind.Engrave || Workspace.ActiveTool == Workspace.ToolKind.Cut
                         || Workspace.ActiveTool == Workspace.ToolKind.Label || Workspace.ActiveTool == Workspace.ToolKind.Mirror
-                        || Workspace.ActiveTool == Workspace.ToolKind.Logo) {
+                        || Workspace.ActiveTool == Workspace.ToolKind.Logo
+                        || Workspace.ActiveTool == Workspace.ToolKind.MultiPointPick || Workspace.ActiveTool == Workspace.ToolKind.enUtility
+                        || Workspace.ActiveTool == Workspace.ToolKind.PostViewProcess || Workspace.ActiveTool == Workspace.ToolKind.InternalTreeSupport
+                        || Workspace.ActiveTool == Workspace.ToolKind.MultiSprue || Workspace.ActiveTool == Workspace.ToolKind.OrientSupports
+                        || Workspace.ActiveTool == Workspace.ToolKind.SprueStar || Workspace.ActiveTool == Workspace.ToolKind.SprueRing) {
                         // These tools collect points on a single model only. Switching models
                         // resets the collected inputs, and no completion count applies here.
                         if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0 && model != AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model) {
@@ -109,7 +113,7 @@ sealed class HandleCommandHost : CommandBase {
                             AppHost.GetStorage().Canvas.ClearPicks();
                         }
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
-                    } else if (Workspace.ActiveTool == Workspace.ToolKind.FaceSelect) {
+                    } else if (Workspace.ActiveTool == Workspace.ToolKind.FaceSelect || Workspace.ActiveTool == Workspace.ToolKind.TriangleSelection) {
                         var batch = new ActionBatch();
                         // The face selection belongs to one model. Picking a face on another model
                         // clears the old set before the new face is added.
@@ -252,7 +256,7 @@ sealed class HandleCommandHost : CommandBase {
             ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
         }
 
-        if (Workspace.ActiveTool == Workspace.ToolKind.FaceSelect) {
+        if (Workspace.ActiveTool == Workspace.ToolKind.FaceSelect || Workspace.ActiveTool == Workspace.ToolKind.TriangleSelection) {
             if (Workspace.IsAddToSelection()) {
                 // In add mode the picks are matched against triangles already in the scene. In
                 // replace mode they are looked up on models.

@@ -210,6 +210,46 @@ internal sealed class KeyboardController
             {
                 Workspace.ooh(Workspace.ToolKind.None, false);
             }
+            else if (Workspace.ojd == Workspace.ToolKind.SupportGenerator)
+            {
+                ToolBarRegistry.LatticeSupportTool.GenerateSupports();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.MultiPointPick)
+            {
+                ToolBarRegistry.InternalSupportTool.CreateInternalSupport();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.enUtility)
+            {
+                ToolBarRegistry.InternalPropsTool.AddInternalProp();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.PostViewProcess)
+            {
+                ToolBarRegistry.TreeSupportTool.AddSupportTree();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.InternalTreeSupport)
+            {
+                ToolBarRegistry.InternalTreeSupportTool.ExecuteSupportTool();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.TriangleSelection)
+            {
+                ToolBarRegistry.CriticalAreaSupportTool.GenerateSupports();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.MultiSprue)
+            {
+                ToolBarRegistry.ItemSelectionView.SubmitSelectedItems();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.OrientSupports)
+            {
+                ToolBarRegistry.SupportOrientCommand.ApplyOrientation();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.SprueStar)
+            {
+                ToolBarRegistry.SprueStarCommand.Apply();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.SprueRing)
+            {
+                ToolBarRegistry.CreateSupportCommand.CreateFromSelection();
+            }
             else if (AppHost.GetPrinters() != null)
             {
                 if (this.mainWindow.IsPanelVisible(WindowPanel.Tool) && AppHost.GetPrinters().IsOpen())

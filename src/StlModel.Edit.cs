@@ -295,7 +295,8 @@ public partial class StlModel
 
     /// <summary>
     /// The face under a pick id, in world coordinates when world is set; null when no mesh of the
-    /// part holds the id.
+    /// part holds the id. A world face names its part and shell, which the face selection and the
+    /// critical-area support read.
     /// </summary>
     public Triangle2 GetTriangle(uint pid, bool world)
     {
@@ -307,7 +308,7 @@ public partial class StlModel
         int face = mesh.GetSpanIndex(pid);
         if (world)
         {
-            return mesh.wyx(face);
+            return WorldFace(mesh, face, mesh.GetShells()[face]);
         }
         return new Triangle2(mesh.wyz(face, 0), mesh.wyz(face, 1), mesh.wyz(face, 2));
     }
@@ -331,7 +332,13 @@ public partial class StlModel
             return new List<Triangle2>();
         }
         int[] shells = mesh.GetShells();
-        return Enumerable.Range(0, shells.Length).Where(face => shells[face] == shell).Select(mesh.wyx).ToList();
+        return Enumerable.Range(0, shells.Length).Where(face => shells[face] == shell).Select(face => WorldFace(mesh, face, shell)).ToList();
+    }
+
+    private Triangle2 WorldFace(Mesh2 mesh, int face, int shell)
+    {
+        Vector33[] corners = mesh.GetTriangle(face);
+        return new Triangle2(corners[0], corners[1], corners[2], SkiaSharp.SKColors.Gray, GetId(), false, shell);
     }
 
     /// <summary>

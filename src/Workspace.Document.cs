@@ -189,12 +189,13 @@ public static partial class Workspace
     internal static IMessageLogger GetMessageWindow() => AppHost.GetTheme();
 
     /// <summary>
-    /// Before an edit of the selection: the pending transforms become one undo step.
+    /// Before a support tool adds its support: the open support panel refreshes, as the other
+    /// support tools' onu() does at the same step.
     /// </summary>
-    public static void BeginEdit() => BeginUndoStep();
-    public static void BeginUpdate() => BeginUndoStep();
-    public static void Prepare() => BeginUndoStep();
-    public static void PrepareChange() => BeginUndoStep();
+    public static void BeginEdit() => NotifyEditorSupportChanged();
+    public static void BeginUpdate() => NotifyEditorSupportChanged();
+    public static void Prepare() => NotifyEditorSupportChanged();
+    public static void PrepareChange() => NotifyEditorSupportChanged();
 
     /// <summary>
     /// After an undo or redo: the part list shows the restored parts.

@@ -583,7 +583,8 @@ internal sealed class SelectionBuffer : IDisposable
         {
             Workspace.ActiveSession.DrawGumball(true);
         }
-        if (AppHost.GetStorage().Canvas.SelectedTriangles.GetCount() > 0 && Workspace.PrintStageCurrent == Workspace.ToolKind.Supports)
+        // The critical-area tool's marked faces are drawn too, so a click on one unmarks it.
+        if (AppHost.GetStorage().Canvas.SelectedTriangles.GetCount() > 0 && (Workspace.PrintStageCurrent == Workspace.ToolKind.Supports || Workspace.PrintStageCurrent == Workspace.ToolKind.TriangleSelection))
         {
             AppHost.GetStorage().Canvas.SelectedTriangles.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray));
         }

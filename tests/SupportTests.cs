@@ -143,6 +143,19 @@ public class SupportTests
 		Assert.Equal(new Vector33(10, 4, 3), support.GetBounds().GetMax());
 	}
 
+	// A face picked for the critical-area support (HandleCommandHost's face selection, read by
+	// CriticalAreaSupportTool.GenerateSupports) names its part, which the tool finds the part by, and
+	// its shell, for the whole-area prompt; so do the faces of a whole shell.
+	[Fact]
+	public void PickedFaceNamesItsPartAndShell()
+	{
+		var part = new StlModel("L", OverhangingPart());
+		Triangle2 face = part.GetTriangle(3u, true);
+		Assert.Equal(part.GetId(), face.woi());
+		Assert.Equal(0, face.ShellIndex());
+		Assert.All(part.TrianglesOfShell(0), t => Assert.Equal(part.GetId(), t.woi()));
+	}
+
 	// Base plate (BasePlateSupport.GenerateBasePlate, square, solid, without holes or label, up to
 	// its mesh, whose colour stops at Workspace): a closed slab from the part's bottom up to Height,
 	// its top reaching 2 x Offset beyond the part's box, its bottom Offset.
