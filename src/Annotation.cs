@@ -563,6 +563,7 @@ public abstract class Annotation : IDisposable
 			{
 				((SliceService)Workspace.GetSliceCache()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.grg());
 			}
+			Directory.CreateDirectory(Path.GetDirectoryName(this.FilePath + "/" + gcodeFile));
 			cwsGcodeWriter.WriteGCodeFile(this.FilePath + "/" + gcodeFile, sliceJob, Workspace.onk(), Workspace.onp(), new SliceBuildConfig(Workspace.onp(), Workspace.onk()));
 		}
 		else
@@ -623,6 +624,7 @@ public abstract class Annotation : IDisposable
 					index++;
 					continue;
 				}
+				Directory.CreateDirectory(Path.GetDirectoryName(targetPath));
 				using (FileStream fileStream = new FileStream(targetPath, FileMode.Create))
 				{
 					// AddFile leaves each stream at its end after copying. Rewinding before the
@@ -684,9 +686,9 @@ public abstract class Annotation : IDisposable
 				// An existing archive is removed before the new one is built.
 				File.Delete(zipPath);
 			}
-			// Only the top level of the folder is read. Entries are added in descending natural
-			// order, so "10" sorts next to "9" rather than after "1".
-			string[] files = Directory.GetFiles(this.FilePath).OrderByDescending((string file) => file, new NaturalOrderComparer<string>(true)).ToArray<string>();
+			// The subfolders are read too (a CWS job's layers and G-code lie in two). Entries are
+			// added in descending natural order, so "10" sorts next to "9" rather than after "1".
+			string[] files = Directory.GetFiles(this.FilePath, "*", SearchOption.AllDirectories).OrderByDescending((string file) => file, new NaturalOrderComparer<string>(true)).ToArray<string>();
 			using (FileStream fileStream = new FileStream(zipPath, FileMode.Create))
 			{
 				using (ZipArchive zipArchive = new ZipArchive(fileStream, ZipArchiveMode.Create, false))

@@ -68,14 +68,17 @@ internal class LayerImageWriter : ExporterBase
         }
     }
 
-    /// <summary>Every PNG file of the folder becomes a layer, labelled with its file name.</summary>
+    /// <summary>
+    /// Every PNG file of the folder or archive becomes a layer, labelled with its name there, so
+    /// that an export writes it back under that name.
+    /// </summary>
     public override bool TryParseFile(Stream stream, string fileName)
     {
         if (!fileName.EndsWith(".png", System.StringComparison.OrdinalIgnoreCase))
         {
             return false;
         }
-        PngCodec layer = new PngCodec(GetLayers().Count, 0f, 0f, Path.GetFileNameWithoutExtension(fileName));
+        PngCodec layer = new PngCodec(GetLayers().Count, 0f, 0f, fileName);
         layer.WriteHeader(stream, this);
         GetLayers().Add(layer);
         return true;
