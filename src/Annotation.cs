@@ -994,12 +994,13 @@ public abstract class Annotation : IDisposable
 					}
 				}
 			}
-			// Zip settings are copied only when a type was found for an archive.
+			// Zip settings are copied only when a type was found for an archive; the extension
+			// goes without its dot, as a machine's does, which Load and the export cut off.
 			bool markAsZip = fromZip && annotation != null;
 			if (markAsZip)
 			{
 				annotation.Zip = true;
-				annotation.ZipExtension = zipExtension;
+				annotation.ZipExtension = zipExtension.TrimStart('.');
 			}
 			result = annotation;
 		}
@@ -1008,7 +1009,7 @@ public abstract class Annotation : IDisposable
 			// Extension comparisons are ordinal and case-sensitive, so ".PWS" matches none of them
 			// and gives null.
 			string fileExtension = ArgumentQuoter.dxg(path);
-			bool isCbddlp = fileExtension.Equals(".cbddlp");
+			bool isCbddlp = fileExtension.Equals(".cbddlp") || fileExtension.Equals(".ctb");
 			if (isCbddlp)
 			{
 				int version = 0;
@@ -1032,35 +1033,35 @@ public abstract class Annotation : IDisposable
 			}
 			else
 			{
-				bool isDlp = fileExtension.Equals(".dlp");
+				bool isDlp = fileExtension.Equals(".dlp") || fileExtension.Equals(".phz");
 				if (isDlp)
 				{
 					result = new SlicedPrintFile(path);
 				}
 				else
 				{
-					bool isCbddlpx = fileExtension.Equals(".cbddlpx");
+					bool isCbddlpx = fileExtension.Equals(".cbddlpx") || fileExtension.Equals(".cxdlp");
 					if (isCbddlpx)
 					{
 						result = new BitmapFontFile(path);
 					}
 					else
 					{
-						bool isCbddlpw = fileExtension.Equals(".cbddlpw");
+						bool isCbddlpw = fileExtension.Equals(".cbddlpw") || fileExtension.Equals(".3wn");
 						if (isCbddlpw)
 						{
 							result = new LayerFileExporter(path);
 						}
 						else
 						{
-							bool isPhoton = fileExtension.Equals(".photon") || fileExtension.Equals(".cxdlp");
+							bool isPhoton = fileExtension.Equals(".photon");
 							if (isPhoton)
 							{
 								result = new SliceFileFormat(path);
 							}
 							else
 							{
-								bool isPhotonS = fileExtension.Equals(".photonS");
+								bool isPhotonS = fileExtension.Equals(".photonS") || fileExtension.Equals(".photons");
 								if (isPhotonS)
 								{
 									result = new PrintLayer(path);
@@ -1074,7 +1075,7 @@ public abstract class Annotation : IDisposable
 									}
 									else
 									{
-										bool isImageFormat = fileExtension.Equals(".pw0") || fileExtension.Equals(".pwms") || fileExtension.Equals(".pwmo") || fileExtension.Equals(".cdlp") || fileExtension.Equals(".dlps") || fileExtension.Equals(".pwmb") || fileExtension.Equals(".m3d");
+										bool isImageFormat = fileExtension.Equals(".pw0") || fileExtension.Equals(".pwms") || fileExtension.Equals(".pwmo") || fileExtension.Equals(".cdlp") || fileExtension.Equals(".dlps") || fileExtension.Equals(".pwmb") || fileExtension.Equals(".m3d") || fileExtension.Equals(".pwmx") || fileExtension.Equals(".pwma") || fileExtension.Equals(".pmsq");
 										if (isImageFormat)
 										{
 											result = new ImageDocument(path);
