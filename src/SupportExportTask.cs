@@ -50,8 +50,8 @@ internal sealed class SupportExportTask :
         PrepareDirectory();
 
         // The file name comes from the first item expanding the name template. For example, an
-        // expansion of "part" gives FilePath\part.stl.
-        string filename = FilePath + "\\" + GetLayers()[0].ExpandTokens(GetSliceFileName(), this) + ".stl";
+        // expansion of "part" gives FilePath/part.slc.
+        string filename = FilePath + "/" + GetLayers()[0].ExpandTokens(GetSliceFileName(), this) + ".slc";
         var saver = new SlcExportJob(null, null, filename, GetLayers());
         saver.Start(true);
 
