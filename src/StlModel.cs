@@ -242,13 +242,14 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     }
 
     public void Transform(Vector33 offset) => Transform(offset.X, offset.Y, offset.Z);
+    public override void Move(float x, float y, float z, Vector33 pivot) => Rotate(x, y, z, pivot);
 
     /// <summary>
-    /// Rotates by the angles in radians about X, then Y, then Z, around the pivot.
+    /// Rotates by the angles in degrees about X, then Y, then Z, around the pivot.
     /// </summary>
     public void Rotate(float x, float y, float z, Vector33 pivot)
     {
-        ApplyMatrix(Matrix4.CreateTranslation(-pivot) * Matrix4.CreateRotationX(x) * Matrix4.CreateRotationY(y) * Matrix4.CreateRotationZ(z) * Matrix4.CreateTranslation(pivot));
+        ApplyMatrix(Matrix4.CreateTranslation(-pivot) * Matrix4.CreateRotationX(x * MathHelper.DegreesToRadians) * Matrix4.CreateRotationY(y * MathHelper.DegreesToRadians) * Matrix4.CreateRotationZ(z * MathHelper.DegreesToRadians) * Matrix4.CreateTranslation(pivot));
     }
 
     /// <summary>
@@ -284,15 +285,15 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
         }
     }
 
+    /// <summary>
+    /// The gumball's drag, which moved the part with everything attached, or only the selected
+    /// attached objects, becomes the change of the undo step that ends it.
+    /// </summary>
     public void ApplyTransform(Matrix4 matrix, bool childrenOnly)
     {
-        if (childrenOnly)
+        foreach (Mesh2 mesh in attachments.Where(a => !childrenOnly || a.IsSelected()).SelectMany(a => a.GetItems()).Concat(childrenOnly ? new List<Mesh2>() : GetItems()))
         {
-            ApplyChildMatrix(matrix);
-        }
-        else
-        {
-            ApplyMatrix(matrix);
+            mesh.RecordTransform(matrix);
         }
     }
 
@@ -346,7 +347,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     {
         StlModel copy = (StlModel)CloneCore();
         copy.attachments = attachments.Select(a => a.Clone()).ToList();
-        copy.setupFlatConnected();
+        copy.PointAttachments();
         copy.SetSelected(false);
         copy.bounds = null;
         return copy;
@@ -355,9 +356,19 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public StlModel abmo() => duplicate();
 
     /// <summary>
-    /// Points every attached object at this part, as after a copy or a load.
+    /// Readies a pasted copy as the pattern and batch tools ready theirs: its meshes get new pick
+    /// ids, and every attached object points at it.
     /// </summary>
     public void setupFlatConnected()
+    {
+        PointAttachments();
+        __ncf6b7fe5f2e700f08c6fc912();
+    }
+
+    /// <summary>
+    /// Points every attached object at this part, as after a copy or a load.
+    /// </summary>
+    private void PointAttachments()
     {
         foreach (AttachableBase attachment in attachments)
         {
@@ -382,7 +393,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
 
     public void Rebuild()
     {
-        setupFlatConnected();
+        PointAttachments();
         ComputeBounds();
     }
 
