@@ -563,6 +563,7 @@ public abstract class Annotation : IDisposable
 			{
 				((SliceService)Workspace.GetSliceCache()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.grg());
 			}
+			Directory.CreateDirectory(Path.GetDirectoryName(this.FilePath + "/" + gcodeFile));
 			cwsGcodeWriter.WriteGCodeFile(this.FilePath + "/" + gcodeFile, sliceJob, Workspace.onk(), Workspace.onp(), new SliceBuildConfig(Workspace.onp(), Workspace.onk()));
 		}
 		else
@@ -623,6 +624,7 @@ public abstract class Annotation : IDisposable
 					index++;
 					continue;
 				}
+				Directory.CreateDirectory(Path.GetDirectoryName(targetPath));
 				using (FileStream fileStream = new FileStream(targetPath, FileMode.Create))
 				{
 					// AddFile leaves each stream at its end after copying. Rewinding before the
@@ -684,9 +686,9 @@ public abstract class Annotation : IDisposable
 				// An existing archive is removed before the new one is built.
 				File.Delete(zipPath);
 			}
-			// Only the top level of the folder is read. Entries are added in descending natural
-			// order, so "10" sorts next to "9" rather than after "1".
-			string[] files = Directory.GetFiles(this.FilePath).OrderByDescending((string file) => file, new NaturalOrderComparer<string>(true)).ToArray<string>();
+			// The subfolders are read too (a CWS job's layers and G-code lie in two). Entries are
+			// added in descending natural order, so "10" sorts next to "9" rather than after "1".
+			string[] files = Directory.GetFiles(this.FilePath, "*", SearchOption.AllDirectories).OrderByDescending((string file) => file, new NaturalOrderComparer<string>(true)).ToArray<string>();
 			using (FileStream fileStream = new FileStream(zipPath, FileMode.Create))
 			{
 				using (ZipArchive zipArchive = new ZipArchive(fileStream, ZipArchiveMode.Create, false))
@@ -992,12 +994,13 @@ public abstract class Annotation : IDisposable
 					}
 				}
 			}
-			// Zip settings are copied only when a type was found for an archive.
+			// Zip settings are copied only when a type was found for an archive; the extension
+			// goes without its dot, as a machine's does, which Load and the export cut off.
 			bool markAsZip = fromZip && annotation != null;
 			if (markAsZip)
 			{
 				annotation.Zip = true;
-				annotation.ZipExtension = zipExtension;
+				annotation.ZipExtension = zipExtension.TrimStart('.');
 			}
 			result = annotation;
 		}
@@ -1006,7 +1009,7 @@ public abstract class Annotation : IDisposable
 			// Extension comparisons are ordinal and case-sensitive, so ".PWS" matches none of them
 			// and gives null.
 			string fileExtension = ArgumentQuoter.dxg(path);
-			bool isCbddlp = fileExtension.Equals(".cbddlp");
+			bool isCbddlp = fileExtension.Equals(".cbddlp") || fileExtension.Equals(".ctb");
 			if (isCbddlp)
 			{
 				int version = 0;
@@ -1030,35 +1033,35 @@ public abstract class Annotation : IDisposable
 			}
 			else
 			{
-				bool isDlp = fileExtension.Equals(".dlp");
+				bool isDlp = fileExtension.Equals(".dlp") || fileExtension.Equals(".phz");
 				if (isDlp)
 				{
 					result = new SlicedPrintFile(path);
 				}
 				else
 				{
-					bool isCbddlpx = fileExtension.Equals(".cbddlpx");
+					bool isCbddlpx = fileExtension.Equals(".cbddlpx") || fileExtension.Equals(".cxdlp");
 					if (isCbddlpx)
 					{
 						result = new BitmapFontFile(path);
 					}
 					else
 					{
-						bool isCbddlpw = fileExtension.Equals(".cbddlpw");
+						bool isCbddlpw = fileExtension.Equals(".cbddlpw") || fileExtension.Equals(".3wn");
 						if (isCbddlpw)
 						{
 							result = new LayerFileExporter(path);
 						}
 						else
 						{
-							bool isPhoton = fileExtension.Equals(".photon") || fileExtension.Equals(".cxdlp");
+							bool isPhoton = fileExtension.Equals(".photon");
 							if (isPhoton)
 							{
 								result = new SliceFileFormat(path);
 							}
 							else
 							{
-								bool isPhotonS = fileExtension.Equals(".photonS");
+								bool isPhotonS = fileExtension.Equals(".photonS") || fileExtension.Equals(".photons");
 								if (isPhotonS)
 								{
 									result = new PrintLayer(path);
@@ -1072,7 +1075,7 @@ public abstract class Annotation : IDisposable
 									}
 									else
 									{
-										bool isImageFormat = fileExtension.Equals(".pw0") || fileExtension.Equals(".pwms") || fileExtension.Equals(".pwmo") || fileExtension.Equals(".cdlp") || fileExtension.Equals(".dlps") || fileExtension.Equals(".pwmb") || fileExtension.Equals(".m3d");
+										bool isImageFormat = fileExtension.Equals(".pw0") || fileExtension.Equals(".pwms") || fileExtension.Equals(".pwmo") || fileExtension.Equals(".cdlp") || fileExtension.Equals(".dlps") || fileExtension.Equals(".pwmb") || fileExtension.Equals(".m3d") || fileExtension.Equals(".pwmx") || fileExtension.Equals(".pwma") || fileExtension.Equals(".pmsq");
 										if (isImageFormat)
 										{
 											result = new ImageDocument(path);
