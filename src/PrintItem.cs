@@ -203,7 +203,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
         }
     }
 
-    private static readonly List<ExportOption> ProfileFiles = new List<ExportOption> { new ExportOption("XML", "xml") };
+    private static readonly List<ExportOption> ProfileFiles = new List<ExportOption> { new ExportOption("xml", "XML") };
 
     /// <summary>
     /// The machine chosen among the others, or null when the choice is cancelled.
@@ -223,7 +223,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
 
     private void ChoosePlatform()
     {
-        if (AppHost.Diagnostics.ShowDialog(new List<ExportOption> { new ExportOption("STL", "stl") }, true, false, ResourceStrings.ImportTitle(), -1))
+        if (AppHost.Diagnostics.ShowDialog(new List<ExportOption> { new ExportOption("stl", "STL") }, true, false, ResourceStrings.ImportTitle(), -1))
         {
             view.PlatformStlFileName = AppHost.Diagnostics.GetPath();
             view.ButtonDeletePlatformEnabled = true;
