@@ -121,10 +121,12 @@ internal abstract class BaseTool : IReadableSource
 	}
 
 	/// <summary>
-	/// The job ended: shows text (usually the title) again.
+	/// The job ended: the workspace lets it go, as the exporter lets go of its own, so that imports,
+	/// exports and the next job run again, and text (usually the title) shows again.
 	/// </summary>
 	protected void SetStatus(string text)
 	{
+		Workspace.SetSliceCache(null);
 		isRunning = false;
 		if (view != null)
 		{
