@@ -95,28 +95,34 @@ internal abstract class BaseTool : IReadableSource
 	}
 
 	/// <summary>
-	/// A running job's progress, shown in the view's title.
+	/// A running job's progress, shown in the view's progress bar.
 	/// </summary>
 	protected void OnLogMessage(string message, int value, int maximum, string detail)
 	{
-		if (view == null)
+		if (view == null || maximum <= 0)
 		{
 			return;
 		}
-		string text = maximum > 0 ? message + " " + (100 * value / maximum) + "%" : message;
-		RunOnUi(view, () => view.SetTitle(text));
+		RunOnUi(view, () => view.SetLayerCount(Math.Max(0, Math.Min(100, 100 * value / maximum))));
 	}
 
 	/// <summary>
-	/// Starts the workspace's job in the background and shows that it runs.
+	/// Starts the workspace's job in the background and shows that it runs: the progress bar, and
+	/// the cancel caption (or the given one) on the button, which the presenters read to choose
+	/// between starting and cancelling.
 	/// </summary>
-	protected void StartRunning()
+	protected void StartRunning(string cancelCaption = null)
 	{
 		Workspace.GetSliceCache()?.Start(false);
 		isRunning = true;
 		if (view != null)
 		{
-			RunOnUi(view, () => view.SetTitle(ResourceStrings.GetProcessingText()));
+			RunOnUi(view, () =>
+			{
+				view.SetLayerCount(0);
+				view.SetAutoRotate(true);
+				view.SetTitle(cancelCaption ?? ResourceStrings.GetCancelText());
+			});
 		}
 	}
 
@@ -130,7 +136,11 @@ internal abstract class BaseTool : IReadableSource
 		isRunning = false;
 		if (view != null)
 		{
-			RunOnUi(view, () => view.SetTitle(text));
+			RunOnUi(view, () =>
+			{
+				view.SetAutoRotate(false);
+				view.SetTitle(text);
+			});
 		}
 	}
 

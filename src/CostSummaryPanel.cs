@@ -45,7 +45,7 @@ internal sealed class CostSummaryPanel : BaseTool
             // Host stays disabled until OnSimplifyFinished enables it again.
             Host.SetEnabled(false);
             Workspace.SetSliceCache(new MeshSimplifier(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSimplifyFinished), Workspace.onh().ToList(), Host.GetIndex(), Host.IsActive()));
-            StartRunning();
+            StartRunning(ResourceStrings.gcz());
         }
         else
         {

@@ -74,7 +74,7 @@ internal sealed class PanelController : BaseTool
 			Presenter.SetLevelEnabled(false);
 			Presenter.SetWidthEnabled(false);
 			Presenter.SetThresholdEnabled(false);
-			StartRunning();
+			StartRunning(ResourceStrings.gcz());
 			return;
 		}
 		CancelJob();

@@ -42,9 +42,9 @@ sealed class ProjectStateController : BaseTool
 
     private void OnExpandedChanged(Object a, EventArgs d)
     {
-        // The label doubles as state: while it reads Cancel, toggling the panel cancels the job
-        // instead of starting another.
-        if (panel.GetLabel() == ResourceStrings.Cancel())
+        // The button doubles as state: while it reads Cancel, a click cancels the job instead of
+        // starting another.
+        if (panel.GetTitle() == ResourceStrings.Cancel())
             CancelJob();
         else
         {
@@ -54,7 +54,7 @@ sealed class ProjectStateController : BaseTool
             panel.SetLabel(String.Empty);
             isRunning = true;
             Workspace.SetSliceCache(new MeshRepairJob(OnLogMessage, OnRepairCompleted, Workspace.GetSelectedParts().ToList(), panel.IsExpanded()));
-            StartRunning();
+            StartRunning(ResourceStrings.Cancel());
         }
     }
     private void OnClosed(ClosedMessage a)

@@ -40,7 +40,7 @@ internal sealed class ShrinkWrapHandler : BaseTool
 			{
 				Workspace.SetSliceCache(new ShrinkWrapJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnMethodAnviereOutlineAvailable), Workspace.GetSelection().ToList(), m_setting.GetIndex(), m_setting.GetScale()));
 				m_setting.SetControlsEnabled(false);
-				StartRunning();
+				StartRunning(ResourceStrings.StopLabel());
 			}
 		}
 		else

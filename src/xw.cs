@@ -43,7 +43,7 @@ internal sealed class xw : BaseTool
 		{
 			Workspace.SetSliceCache(new ImportPlacementJob(new LogMessageHandler(OnLogMessage), new StatusCallback(OnFinished), view.GetScale(), view.GetAnchor()));
 		}
-		StartRunning();
+		StartRunning(GetSource());
 	}
 
 	private void OnStop(object sender, EventArgs e)
