@@ -67,6 +67,8 @@ sealed class HandleCommandHost : CommandBase {
                         || Workspace.ActiveTool == Workspace.ToolKind.AddSupports) {
                         MessageBus.GetInstance().Publish<PointsChangedEvent>(new PointsChangedEvent(model, point, normal, triangle.ShellIndex()));
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Orient) {
+                    } else if (Workspace.ActiveTool == Workspace.ToolKind.PickFace) {
+                        ToolBarRegistry.OrientToFaceTool.HandleFaceClick(model, point);
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Pivot) {
                     } else if (Workspace.ActiveTool == Workspace.ToolKind.Distance) {
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
@@ -108,7 +110,7 @@ sealed class HandleCommandHost : CommandBase {
                             AppHost.GetStorage().Canvas.ClearPicks();
                         }
                         Workspace.Scene.ExecuteCommand(new CommandWrapper(new NodeInput(model, point, normal, false, default(SKColor?), 12f, null, null)), false);
-                    } else if (Workspace.ActiveTool == Workspace.ToolKind.Align) {
+                    } else if (Workspace.ActiveTool == Workspace.ToolKind.Align || Workspace.ActiveTool == Workspace.ToolKind.Edge) {
                         if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0 && model != AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model) {
                             AppHost.GetStorage().Canvas.ClearPicks();
                         }

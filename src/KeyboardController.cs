@@ -172,6 +172,10 @@ internal sealed class KeyboardController
             if (Workspace.ojd == Workspace.ToolKind.Arrange)
             {
             }
+            else if (Workspace.ojd == Workspace.ToolKind.Edge)
+            {
+                ToolBarRegistry.OrientToPlaneCommand.Execute();
+            }
             else if (Workspace.ojd == Workspace.ToolKind.Move || Workspace.ojd == Workspace.ToolKind.Duplicate)
             {
                 Workspace.ooh(Workspace.ToolKind.None, false);
