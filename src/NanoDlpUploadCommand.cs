@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 /// <summary>
 /// Opens the NanoDLP upload dialog for the machine's NanoDLP host: UploadPresenter on the view the
@@ -23,6 +24,9 @@ internal sealed class NanoDlpUploadCommand : CommandBase
 			AppHost.GetTheme().ShowMessage(ResourceStrings.GetFeatureDisabledMessage());
 			return;
 		}
-		new UploadPresenter(AppHost.Host.GetColorService()).Refresh();
+		// The loaded print job's archive, when it has one, is the ready file the dialog offers
+		// first; the dialog checks it against the machine's settings before sending it.
+		Annotation job = Workspace.Annotations.FirstOrDefault(item => item.GetIsLoaded() && item.Zip && !(item is FileExporter));
+		new UploadPresenter(AppHost.Host.GetColorService(), job?.GetZipPath()).Refresh();
 	}
 }
