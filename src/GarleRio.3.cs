@@ -307,11 +307,13 @@ internal static class FileImportExport
         if (Workspace.GetSliceCache() != null)
         {
             AppHost.GetTheme().ShowWarning(ResourceStrings.igv());
+            ToolBarRegistry.StlLinkTool.ExportPending = false;
             return;
         }
         if (string.IsNullOrEmpty(path))
         {
             AppHost.GetTheme().Delete(ResourceStrings.gpo() + StringTable.lkx(-1394830617));
+            ToolBarRegistry.StlLinkTool.ExportPending = false;
             return;
         }
         if (ProjectFileBase.CountFilteredStls(selectedOnly) == 0)
@@ -326,6 +328,7 @@ internal static class FileImportExport
         if (text != RenderDefaults.GetWebsiteText() && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.GetUpdater().IsLicenseExpired(AppHost.GetUpdater().GetLicense()))
         {
             AppHost.GetTheme().ShowInfo(ResourceStrings.grb(), ResourceStrings.gmo());
+            ToolBarRegistry.StlLinkTool.ExportPending = false;
             return;
         }
         // Five of the mesh formats warn first when the items to export include a linked item;
@@ -403,6 +406,11 @@ internal static class FileImportExport
         {
             RunExport(exporter);
         }
+        else
+        {
+            // An unknown type or a cancelled settings dialog starts no export.
+            ToolBarRegistry.StlLinkTool.ExportPending = false;
+        }
     }
 
     public static void RunExport(ProjectFileBase exporter)
@@ -420,7 +428,7 @@ internal static class FileImportExport
         });
     }
 
-    public static void OnExportComplete(bool success, string resultPath)
+    public static void OnExportComplete(bool failed, string resultPath)
     {
         ItemCommands.QueueAction(delegate
         {
@@ -441,12 +449,15 @@ internal static class FileImportExport
                 refreshRequested = false;
                 ToolBarRegistry.OpenFileCommand.OpenFiles(false);
             }
-            // Consumes the flag set on the export path; the shown failure branches of ExportFile
-            // clear it without calling this follow-up.
+            // Consumes the flag set on the export path, and opens the program only on a written
+            // file; the branches of ExportFile that start no export clear it themselves.
             if (ToolBarRegistry.StlLinkTool.ExportPending)
             {
                 ToolBarRegistry.StlLinkTool.ExportPending = false;
-                ToolBarRegistry.StlLinkTool.LaunchViewer();
+                if (!failed)
+                {
+                    ToolBarRegistry.StlLinkTool.LaunchViewer();
+                }
             }
         });
     }
