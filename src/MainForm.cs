@@ -351,7 +351,7 @@ public sealed class MainForm : Form, MainWindow
         List<ToolStripItem> buttons = new List<ToolStripItem>();
         foreach (ICommandItem item in items)
         {
-            ToolStripItem button = menuItems ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
+            ToolStripItem button = menuItems ? new ToolStripMenuItem() : item.GetIsExpanded() ? new ToolStripDropDownButton() : (ToolStripItem)new ToolStripButton();
             button.Text = item.GetText();
             button.ToolTipText = item.GetToolTip() + (item.GetShortcut() == FKey.Unknown ? "" : " (" + item.GetShortcut().ToShortcutText() + ")");
             button.Image = ToImage(item.GetImage());
@@ -361,6 +361,21 @@ public sealed class MainForm : Form, MainWindow
             if (button is ToolStripButton toolButton)
             {
                 toolButton.Checked = item.IsChecked();
+            }
+            if (item.GetIsExpanded() && button is ToolStripDropDownItem list)
+            {
+                // A command with an image list offers its items; choosing one runs the command
+                // with that item's file.
+                EventHandler fill = (s, e) =>
+                {
+                    list.DropDownItems.Clear();
+                    foreach (PreviewItem preview in item.GetCommandItems())
+                    {
+                        list.DropDownItems.Add(preview.Title, ToImage(preview.Thumbnail), (s2, e2) => item.ActivateWithArgs(new ExportCompletedEventArgs(preview.Subtitle)));
+                    }
+                };
+                fill(list, EventArgs.Empty);
+                list.DropDownOpening += fill;
             }
             button.Click += (s, e) => item.Activate();
             buttons.Add(button);
