@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using MiteZa.fsettings;
 
 /// <summary>
 /// Slices the parts on the platform into a print job for the active machine and print profile.
 /// The slicing job (SliceService) has no other starter; this starts it as ExportJobCommand starts
-/// an export: the file is chosen in the save dialog and the job runs under the progress dialog,
-/// whose Publish hands the job's output back as its value. The finished job becomes the loaded one
-/// of the workspace's print jobs, which export and upload read.
+/// an export: the output is chosen as there, by the machine's format, and the job runs under the
+/// progress dialog, whose Publish hands the job's output back as its value. The finished job
+/// becomes the loaded one of the workspace's print jobs, which export and upload read.
 /// </summary>
 [Command(SettingsCategory.Slice, "Slice the parts on the platform into a print job for the active machine and print profile.", 0)]
 internal sealed class SliceCommand : CommandBase
@@ -19,12 +22,31 @@ internal sealed class SliceCommand : CommandBase
     protected override void OnExecute(EventArgs e)
     {
         base.OnExecute(e);
-        if (!AppHost.Catalog.ShowDialog())
+        // A one-file format (the editable ones) is saved under its extension; a zipped job under
+        // its archive's extension, which is taken off the name, as ExportJobCommand does, since
+        // the name is the job folder's; any other job goes into the chosen folder.
+        Machine machine = Workspace.GetMachine();
+        ExportFormatAttribute format = typeof(SliceFormat).GetField(machine.SliceFormatId.ToString()).GetCustomAttributes(typeof(ExportFormatAttribute), false).Cast<ExportFormatAttribute>().First();
+        string path;
+        if (format.IsEditable || machine.Zip)
         {
-            return;
+            AppHost.Catalog.Import(new List<ExportOption> { new ExportOption(format.IsEditable ? format.Extension : machine.ZipExtension, machine.SliceFormatId.ToString()) }, false);
+            if (!AppHost.Catalog.ShowDialog())
+            {
+                return;
+            }
+            path = format.IsEditable ? AppHost.Catalog.GetSourceName() : AppHost.Catalog.GetSourceName().Replace("." + machine.ZipExtension, string.Empty);
+        }
+        else
+        {
+            if (!AppHost.Telemetry.ShowDialog())
+            {
+                return;
+            }
+            path = AppHost.Telemetry.GetSelectedPath();
         }
         IPropertyBag progress = AppHost.Host.GetFileService();
-        Workspace.SetActiveTask(new SliceService(AppHost.Catalog.GetSourceName(), new LogMessageHandler(progress.Log), new CompletionCallback(progress.Publish), Workspace.GetMachine(), Workspace.GetPrintProfile()));
+        Workspace.SetActiveTask(new SliceService(path, new LogMessageHandler(progress.Log), new CompletionCallback(progress.Publish), Workspace.GetMachine(), Workspace.GetPrintProfile()));
         progress.SetKey(ResourceStrings.GetSlicingText());
         ((IFormHost)progress).ShowDialog();
         // The read-only flag carries the job's cancelled flag.
