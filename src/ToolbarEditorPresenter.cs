@@ -203,8 +203,8 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
         {
             // The selected command index is used for both parallel lists, so both must stay the
             // same length.
-            view.SetShortcutText(toolbars[view.GetSelectedToolbarIndex()].FShortCuts[view.GetSelectedCommandIndex()]);
-            CommandBase command = ToolBarRegistry.FindCommand(toolbars[view.GetSelectedToolbarIndex()].CommandsIds[view.GetSelectedCommandIndex()]);
+            view.SetShortcutText(toolbars[view.GetSelectedToolbarIndex()].FShortCuts[GetSelectedCommandIndex()]);
+            CommandBase command = ToolBarRegistry.FindCommand(toolbars[view.GetSelectedToolbarIndex()].CommandsIds[GetSelectedCommandIndex()]);
             view.SetShortcutEnabled(true);
             view.SetCommandDescription(FileTypeMapper.GetText(command.GetText()));
             return;
@@ -212,6 +212,15 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
         view.SetShortcutEnabled(false);
         view.SetCommandDescription(string.Empty);
         view.SetShortcutText(string.Empty);
+    }
+
+    /// <summary>
+    /// The selected command's place in the toolbar's lists: the view leaves out unregistered ids,
+    /// so its row is not that place.
+    /// </summary>
+    private int GetSelectedCommandIndex()
+    {
+        return toolbars[view.GetSelectedToolbarIndex()].CommandsIds.IndexOf(view.GetSelectedCommandId());
     }
 
     private void MoveToolbarUp(object sender, EventArgs e)
@@ -356,7 +365,7 @@ internal sealed class ToolbarEditorPresenter : PresenterBase2, IModelItem
                 }
             }
             // Assigned last so the clearing loop above does not also clear the new assignment.
-            toolbars[view.GetSelectedToolbarIndex()].FShortCuts[view.GetSelectedCommandIndex()] = KeyShortcutExtensions.ToShortcutText(key);
+            toolbars[view.GetSelectedToolbarIndex()].FShortCuts[GetSelectedCommandIndex()] = KeyShortcutExtensions.ToShortcutText(key);
         }
         catch (Exception ex)
         {

@@ -406,7 +406,8 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         {
             return null;
         }
-        if (this.treeView1.SelectedNode.Tag == "")
+        // A category node (ControlHelper.PopulateTree) names no command.
+        if (Equals(this.treeView1.SelectedNode.Tag, "Category"))
         {
             return null;
         }

@@ -97,12 +97,35 @@ public class SettingsTests
 		Assert.Equal(new object[] { copy.SizeX, copy.SizeY }, new[] { view.Values["OriginX"], view.Values["OriginY"] });
 	}
 
-	// A machine page's view: each value set is kept and read back, each handler added is kept.
+	// Toolbar editor: a category names no command to add, and a new shortcut goes to the selected
+	// command, which the view's rows place after the unregistered ids they leave out.
+	[Fact]
+	public void ToolbarEditorGivesTheShortcutToTheSelectedCommand()
+	{
+		ToolbarSettingsPanel panel = new ToolbarSettingsPanel();
+		TreeView tree = new TreeView();
+		tree.Nodes.Add(new TreeNode("Edit") { Tag = "Category" });
+		tree.SelectedNode = tree.Nodes[0];
+		typeof(ToolbarSettingsPanel).GetField("treeView1", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, tree);
+		Assert.Null(panel.GetSelectedAvailableCommand());
+		FToolbar toolbar = new FToolbar("Mine") { CommandsIds = new List<string> { "Unregistered", "Undo" }, FShortCuts = new List<string> { "", "" } };
+		ViewRecorder view = new ViewRecorder(typeof(IToolbarView));
+		view.Values["GetSelectedToolbarIndex"] = 0;
+		view.Values["GetSelectedCommandIndex"] = 0;
+		view.Values["GetSelectedCommandId"] = "Undo";
+		ToolbarEditorPresenter editor = (ToolbarEditorPresenter)FormatterServices.GetUninitializedObject(typeof(ToolbarEditorPresenter));
+		typeof(ToolbarEditorPresenter).GetField("view", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, view.GetTransparentProxy());
+		typeof(ToolbarEditorPresenter).GetField("toolbars", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, new List<FToolbar> { toolbar });
+		typeof(ToolbarEditorPresenter).GetMethod("ShortcutChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { MiteZa.fservices.KeyService.FKey.Z | MiteZa.fservices.KeyService.FKey.Control, EventArgs.Empty });
+		Assert.Equal(new[] { "", "Ctrl+Z" }, toolbar.FShortCuts);
+	}
+
+	// A page's view: each value set is kept and read back, each handler added is kept.
 	private sealed class ViewRecorder : RealProxy
 	{
 		public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
 
-		public ViewRecorder() : base(typeof(IMachineView))
+		public ViewRecorder(Type view = null) : base(view ?? typeof(IMachineView))
 		{
 		}
 
