@@ -225,9 +225,10 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 if (min.dje_zN2R629XJ_ejd < -machineSize.dje_zN2R629XJ_ejd / 2f)
                     shiftY = -machineSize.dje_zN2R629XJ_ejd / 2f - min.dje_zN2R629XJ_ejd;
 
-                mesh.xae(transform);
+                // The turn found for the first mesh turns the whole part, with what is attached to it.
+                part.ApplyMatrix(transform);
                 // The Z shift puts the lowest point exactly at zOffset above the plate.
-                mesh.Translate(offset.dje_z8MWMKZ93_ejd + shiftX, offset.dje_zN2R629XJ_ejd + shiftY, -best.MinBounds.dje_zGEG3GU5L_ejd + zOffset);
+                part.Transform(offset.dje_z8MWMKZ93_ejd + shiftX, offset.dje_zN2R629XJ_ejd + shiftY, -best.MinBounds.dje_zGEG3GU5L_ejd + zOffset);
                 Workspace.oiq = false;
                 Workspace.ood();
             }
