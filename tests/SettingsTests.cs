@@ -69,6 +69,8 @@ public class SettingsTests
 		Assert.True(language.HasChanged(settings));
 		language.WriteValue(settings, language.DefaultValueFactory());
 		Assert.Equal(FCulture.en_GB, settings.fculture);
+		// The colours page (display) finds its settings, whose attributes name it Appearance.
+		Assert.Equal(15, ListItemBase.GetAttributesFor(SettingTier.Display, new List<ModelMesh> { ModelMesh.Colors }).Count);
 	}
 
 	// Machines page, duplicate: the copy and its profiles get their own ids, and the copy's page
