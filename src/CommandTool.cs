@@ -12,15 +12,15 @@ internal abstract class CommandTool : CommandBase
 
 	/// <summary>
 	/// Moves the selected parts up or down so that each one's lowest point stands at height, as one undo
-	/// step.
+	/// step, as the gumball commits a move.
 	/// </summary>
 	protected void MoveToHeight(float height)
 	{
-		ActionBatch batch = new ActionBatch();
+		Workspace.BeginUndoStep();
 		foreach (StlModel part in Workspace.GetSelectedParts())
 		{
-			batch.Add(new StyleApplier(part, height - part.GetMinZ(), false));
+			part.PlaceOnPlatform(height);
 		}
-		Workspace.Scene.ExecuteCommand(batch, false);
+		Workspace.EndUndoStep();
 	}
 }

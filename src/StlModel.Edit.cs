@@ -169,19 +169,10 @@ public partial class StlModel
     }
 
     /// <summary>
-    /// A nudge by step: diagonally in XY when useXY is set, else along Z.
+    /// The Z-bleed correction step (StyleApplier, from ZBleedCorrectionAction) on the triangles:
+    /// abns by step, the part's lowest corners kept with the ignore-bottom flag.
     /// </summary>
-    public void AddModifyTrl(float step, bool useXY)
-    {
-        if (useXY)
-        {
-            Transform(step, step, 0f);
-        }
-        else
-        {
-            Transform(0f, 0f, step);
-        }
-    }
+    public void AddModifyTrl(float step, bool ignoreBottom) => abns(step, ignoreBottom);
 
     public void AddModifyStl(bool full)
     {

@@ -166,4 +166,17 @@ public class MeshToolTests
 		Assert.All(border, p => Assert.Contains(p, square.wxb()));
 		Assert.Equal(16, square.NakedEdges.Count);
 	}
+
+	// Z-bleed correction (ZBleedCorrectionAction's undo step StyleApplier, up to the part list, which
+	// stops at Workspace): the underside of the L's arm rises by the correction, its foot (bottom
+	// ignored) and top stay, and the part does not move.
+	[Fact]
+	public void ZBleedCorrectionRaisesTheUndersideOnly()
+	{
+		var part = new StlModel("L", SupportTests.OverhangingPart());
+		Assert.Throws<TypeInitializationException>(() => new StyleApplier(part, 0.5f, true).Redo());
+		List<float> heights = part.wel()[0].wxb().Select(v => v.Z).Distinct().OrderBy(z => z).ToList();
+		Assert.Equal(new List<float> { 0f, 3.5f, 5f }, heights);
+		Assert.Equal(Vector33.Zero, part.GetBounds().GetMin());
+	}
 }

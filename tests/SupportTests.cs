@@ -38,7 +38,7 @@ public class SupportTests
 
 	// A small overhanging part: an L, 4 deep (y), standing on a 4 x 4 foot at x 0..4 and reaching
 	// out to x 10 with an arm whose underside hangs at z 3; the top is at z 5.
-	private static SurfaceMesh OverhangingPart()
+	internal static SurfaceMesh OverhangingPart()
 	{
 		var l = new[] { new Vector2(0, 0), new Vector2(4, 0), new Vector2(4, 3), new Vector2(10, 3), new Vector2(10, 5), new Vector2(0, 5) };
 		Func<int, float, Vector33> at = (i, y) => new Vector33(l[i % 6].X, y, l[i % 6].Y);
