@@ -12,7 +12,8 @@ public partial class StlModel
     public SceneBundle abll;
 
     /// <summary>
-    /// The overhang and island overlay shown while supporting; made by SupportOverlay.
+    /// The overhang and island overlay shown while supporting; each part has one from its making
+    /// (a copy has a copy of it), and the parts' draw loop draws it after the part.
     /// </summary>
     public SupportOverlay ablt;
 

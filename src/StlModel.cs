@@ -32,11 +32,13 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
 
     public StlModel()
     {
+        ablt = new SupportOverlay(this);
     }
 
     public StlModel(string name) : base(name)
     {
         fileName = name;
+        ablt = new SupportOverlay(this);
     }
 
     public StlModel(string name, Mesh2 mesh) : this(name)
@@ -347,6 +349,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     {
         StlModel copy = (StlModel)CloneCore();
         copy.attachments = attachments.Select(a => a.Clone()).ToList();
+        copy.ablt = ablt?.Clone(copy);
         copy.PointAttachments();
         copy.SetSelected(false);
         copy.bounds = null;

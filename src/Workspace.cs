@@ -785,6 +785,8 @@ public static partial class Workspace
         foreach (StlModel part in Parts)
         {
             part.RefreshAll();
+            // The part's islands, cups and Z minima overlay, when shown (SupportOverlay).
+            part.ablt?.Draw(part);
         }
         foreach (FLinkedCopy flinkedCopy in LinkedCopies2)
         {
