@@ -60,13 +60,17 @@ public sealed class ProgressDialog2 : BaseForm, IValueControl, IDescribedSetting
 
 	public void SetTitle2(string value) => TrackBarCaption = value;
 
-	public void AddValueChanged(System.EventHandler value) => ActionClicked += value;
+	/// <summary>
+	/// The slider and the options recount (the reduce tool's value handler); the button starts and
+	/// cancels (its selection handler, which compares the button's text).
+	/// </summary>
+	public void AddValueChanged(System.EventHandler value) => SelectionChanged += value;
 
-	public void RemoveValueChanged(System.EventHandler value) => ActionClicked -= value;
+	public void RemoveValueChanged(System.EventHandler value) => SelectionChanged -= value;
 
-	public void AddSelectionChanged(System.EventHandler value) => SelectionChanged += value;
+	public void AddSelectionChanged(System.EventHandler value) => ActionClicked += value;
 
-	public void RemoveSelectionChanged(System.EventHandler value) => SelectionChanged -= value;
+	public void RemoveSelectionChanged(System.EventHandler value) => ActionClicked -= value;
 
 	public string TrackBarCaption
 	{

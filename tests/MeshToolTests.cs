@@ -167,6 +167,29 @@ public class MeshToolTests
 		Assert.Equal(16, square.NakedEdges.Count);
 	}
 
+	// The reduce tool's view (ProgressDialog2, whose InitializeComponent names its controls with
+	// hidden strings, so its three controls are set here): the slider recounts, CostSummaryPanel's
+	// value handler, and the button starts or cancels, its selection handler.
+	[Fact]
+	public void ReduceSliderRecountsAndButtonStarts()
+	{
+		var view = (ProgressDialog2)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(ProgressDialog2));
+		GC.SuppressFinalize(view);
+		var slider = new System.Windows.Forms.TrackBar();
+		var button = new System.Windows.Forms.Button();
+		var controls = new (string, object)[] { ("trackBar", slider), ("actionButton", button), ("secondOptionRadio", new System.Windows.Forms.RadioButton()) };
+		foreach ((string name, object control) in controls)
+		{
+			typeof(ProgressDialog2).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(view, control);
+		}
+		string ran = "";
+		((IValueControl)view).AddSelectionChanged((sender, e) => ran += "start ");
+		((IValueControl)view).AddValueChanged((sender, e) => ran += "count ");
+		slider.Value = 7;
+		typeof(System.Windows.Forms.Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+		Assert.Equal("count start ", ran);
+	}
+
 	// Z-bleed correction (ZBleedCorrectionAction's undo step StyleApplier, up to the part list, which
 	// stops at Workspace): the underside of the L's arm rises by the correction, its foot (bottom
 	// ignored) and top stay, and the part does not move.
