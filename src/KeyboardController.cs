@@ -172,6 +172,10 @@ internal sealed class KeyboardController
             if (Workspace.ojd == Workspace.ToolKind.Arrange)
             {
             }
+            else if (Workspace.ojd == Workspace.ToolKind.Edge)
+            {
+                ToolBarRegistry.OrientToPlaneCommand.Execute();
+            }
             else if (Workspace.ojd == Workspace.ToolKind.Move || Workspace.ojd == Workspace.ToolKind.Duplicate)
             {
                 Workspace.ooh(Workspace.ToolKind.None, false);
@@ -209,6 +213,46 @@ internal sealed class KeyboardController
             else if (Workspace.ojd == Workspace.ToolKind.Select || Workspace.ojd == Workspace.ToolKind.Lasso)
             {
                 Workspace.ooh(Workspace.ToolKind.None, false);
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.SupportGenerator)
+            {
+                ToolBarRegistry.LatticeSupportTool.GenerateSupports();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.MultiPointPick)
+            {
+                ToolBarRegistry.InternalSupportTool.CreateInternalSupport();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.enUtility)
+            {
+                ToolBarRegistry.InternalPropsTool.AddInternalProp();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.PostViewProcess)
+            {
+                ToolBarRegistry.TreeSupportTool.AddSupportTree();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.InternalTreeSupport)
+            {
+                ToolBarRegistry.InternalTreeSupportTool.ExecuteSupportTool();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.TriangleSelection)
+            {
+                ToolBarRegistry.CriticalAreaSupportTool.GenerateSupports();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.MultiSprue)
+            {
+                ToolBarRegistry.ItemSelectionView.SubmitSelectedItems();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.OrientSupports)
+            {
+                ToolBarRegistry.SupportOrientCommand.ApplyOrientation();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.SprueStar)
+            {
+                ToolBarRegistry.SprueStarCommand.Apply();
+            }
+            else if (Workspace.ojd == Workspace.ToolKind.SprueRing)
+            {
+                ToolBarRegistry.CreateSupportCommand.CreateFromSelection();
             }
             else if (AppHost.GetPrinters() != null)
             {

@@ -169,19 +169,10 @@ public partial class StlModel
     }
 
     /// <summary>
-    /// A nudge by step: diagonally in XY when useXY is set, else along Z.
+    /// The Z-bleed correction step (StyleApplier, from ZBleedCorrectionAction) on the triangles:
+    /// abns by step, the part's lowest corners kept with the ignore-bottom flag.
     /// </summary>
-    public void AddModifyTrl(float step, bool useXY)
-    {
-        if (useXY)
-        {
-            Transform(step, step, 0f);
-        }
-        else
-        {
-            Transform(0f, 0f, step);
-        }
-    }
+    public void AddModifyTrl(float step, bool ignoreBottom) => abns(step, ignoreBottom);
 
     public void AddModifyStl(bool full)
     {
@@ -295,7 +286,8 @@ public partial class StlModel
 
     /// <summary>
     /// The face under a pick id, in world coordinates when world is set; null when no mesh of the
-    /// part holds the id.
+    /// part holds the id. A world face names its part and shell, which the face selection and the
+    /// critical-area support read.
     /// </summary>
     public Triangle2 GetTriangle(uint pid, bool world)
     {
@@ -307,7 +299,7 @@ public partial class StlModel
         int face = mesh.GetSpanIndex(pid);
         if (world)
         {
-            return mesh.wyx(face);
+            return WorldFace(mesh, face, mesh.GetShells()[face]);
         }
         return new Triangle2(mesh.wyz(face, 0), mesh.wyz(face, 1), mesh.wyz(face, 2));
     }
@@ -331,7 +323,13 @@ public partial class StlModel
             return new List<Triangle2>();
         }
         int[] shells = mesh.GetShells();
-        return Enumerable.Range(0, shells.Length).Where(face => shells[face] == shell).Select(mesh.wyx).ToList();
+        return Enumerable.Range(0, shells.Length).Where(face => shells[face] == shell).Select(face => WorldFace(mesh, face, shell)).ToList();
+    }
+
+    private Triangle2 WorldFace(Mesh2 mesh, int face, int shell)
+    {
+        Vector33[] corners = mesh.GetTriangle(face);
+        return new Triangle2(corners[0], corners[1], corners[2], SkiaSharp.SKColors.Gray, GetId(), false, shell);
     }
 
     /// <summary>
@@ -347,7 +345,8 @@ public partial class StlModel
 
     /// <summary>
     /// An undo step that takes every attached object off the part; apply takes them off now
-    /// already. Without record the step is not kept and an empty batch comes back.
+    /// already. The steps come back whatever record says: both callers (ItemCommands.TryCombineGroup
+    /// with false, the batch dialog with true) put them into an undo step of their own.
     /// </summary>
     public ActionBatch BuildRemoval(bool apply, bool record)
     {
@@ -360,7 +359,7 @@ public partial class StlModel
         {
             batch.Apply();
         }
-        return record ? batch : new ActionBatch();
+        return batch;
     }
 
     public ActionBatch abnh(bool apply, bool record) => BuildRemoval(apply, record);

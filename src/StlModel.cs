@@ -32,11 +32,13 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
 
     public StlModel()
     {
+        ablt = new SupportOverlay(this);
     }
 
     public StlModel(string name) : base(name)
     {
         fileName = name;
+        ablt = new SupportOverlay(this);
     }
 
     public StlModel(string name, Mesh2 mesh) : this(name)
@@ -242,13 +244,14 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     }
 
     public void Transform(Vector33 offset) => Transform(offset.X, offset.Y, offset.Z);
+    public override void Move(float x, float y, float z, Vector33 pivot) => Rotate(x, y, z, pivot);
 
     /// <summary>
-    /// Rotates by the angles in radians about X, then Y, then Z, around the pivot.
+    /// Rotates by the angles in degrees about X, then Y, then Z, around the pivot.
     /// </summary>
     public void Rotate(float x, float y, float z, Vector33 pivot)
     {
-        ApplyMatrix(Matrix4.CreateTranslation(-pivot) * Matrix4.CreateRotationX(x) * Matrix4.CreateRotationY(y) * Matrix4.CreateRotationZ(z) * Matrix4.CreateTranslation(pivot));
+        ApplyMatrix(Matrix4.CreateTranslation(-pivot) * Matrix4.CreateRotationX(x * MathHelper.DegreesToRadians) * Matrix4.CreateRotationY(y * MathHelper.DegreesToRadians) * Matrix4.CreateRotationZ(z * MathHelper.DegreesToRadians) * Matrix4.CreateTranslation(pivot));
     }
 
     /// <summary>
@@ -284,15 +287,15 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
         }
     }
 
+    /// <summary>
+    /// The gumball's drag, which moved the part with everything attached, or only the selected
+    /// attached objects, becomes the change of the undo step that ends it.
+    /// </summary>
     public void ApplyTransform(Matrix4 matrix, bool childrenOnly)
     {
-        if (childrenOnly)
+        foreach (Mesh2 mesh in attachments.Where(a => !childrenOnly || a.IsSelected()).SelectMany(a => a.GetItems()).Concat(childrenOnly ? new List<Mesh2>() : GetItems()))
         {
-            ApplyChildMatrix(matrix);
-        }
-        else
-        {
-            ApplyMatrix(matrix);
+            mesh.RecordTransform(matrix);
         }
     }
 
@@ -346,7 +349,8 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     {
         StlModel copy = (StlModel)CloneCore();
         copy.attachments = attachments.Select(a => a.Clone()).ToList();
-        copy.setupFlatConnected();
+        copy.ablt = ablt?.Clone(copy);
+        copy.PointAttachments();
         copy.SetSelected(false);
         copy.bounds = null;
         return copy;
@@ -355,9 +359,19 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public StlModel abmo() => duplicate();
 
     /// <summary>
-    /// Points every attached object at this part, as after a copy or a load.
+    /// Readies a pasted copy as the pattern and batch tools ready theirs: its meshes get new pick
+    /// ids, and every attached object points at it.
     /// </summary>
     public void setupFlatConnected()
+    {
+        PointAttachments();
+        __ncf6b7fe5f2e700f08c6fc912();
+    }
+
+    /// <summary>
+    /// Points every attached object at this part, as after a copy or a load.
+    /// </summary>
+    private void PointAttachments()
     {
         foreach (AttachableBase attachment in attachments)
         {
@@ -382,7 +396,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
 
     public void Rebuild()
     {
-        setupFlatConnected();
+        PointAttachments();
         ComputeBounds();
     }
 
@@ -424,7 +438,11 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public Vector33 GetOriginalSize() => originalSize;
 
     public uint GetSlot() => slot;
-    public void SetLayer(uint value) => slot = value;
+    /// <summary>
+    /// Selects the part by a pick id, 0 for the whole part, as the tools' selection of parts when
+    /// none is selected asks (ItemCommands.TrySelectStacks, TryMergeStacks).
+    /// </summary>
+    public void SetLayer(uint value) => OnActivate(value);
 
     public StlModel getDeepClone() => duplicate();
     public BoundingBox2 getBoundary() => GetBounds();

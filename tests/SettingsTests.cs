@@ -1,8 +1,17 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
 using System.Xml.Serialization;
+using MiteZa.code;
 using MiteZa.fsettings;
+using MiteZa.fui.Configuration.Panels;
 using Xunit;
 
 public class SettingsTests
@@ -42,5 +51,100 @@ public class SettingsTests
 		copy.SupportSingleSetting.DiameterTop = 2.5f;
 		Assert.NotEqual(2.5f, profile.SupportSingleSetting.DiameterTop);
 		Assert.Equal(profile.SName + " (2)", copy.SName);
+	}
+
+	// Options dialog, general page: an edit stays on the page until the dialog saves it
+	// (ExposureJob.IsSelected writes each setting's DefaultValueFactory), and a changed setting
+	// that needs a restart is reported.
+	[Fact]
+	public void OptionsPageEditReachesTheSettingsOnlyWhenSaved()
+	{
+		FSettings settings = (FSettings)FormatterServices.GetUninitializedObject(typeof(FSettings));
+		List<ModelMesh> groups = new List<ModelMesh> { ModelMesh.InterfaceLanguage };
+		ListItemBase language = ListItemBase.GetAttributesFor(SettingTier.General, groups).Single();
+		// The page's control for the setting (the page's labels stop at a hidden string).
+		ComboBox combo = (ComboBox)typeof(OptionsPanel).GetMethod("CreateEditor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { language, settings });
+		combo.SelectedItem = FCulture.en_GB;
+		Assert.Equal(FCulture.de_DE, settings.fculture);
+		Assert.True(language.HasChanged(settings));
+		language.WriteValue(settings, language.DefaultValueFactory());
+		Assert.Equal(FCulture.en_GB, settings.fculture);
+		// The colours page (display) finds its settings, whose attributes name it Appearance.
+		Assert.Equal(15, ListItemBase.GetAttributesFor(SettingTier.Display, new List<ModelMesh> { ModelMesh.Colors }).Count);
+	}
+
+	// Machines page, duplicate: the copy and its profiles get their own ids, and the copy's page
+	// opens with the sections its kind has, a platform colour the view can show, and origin
+	// corners that set the origin.
+	[Fact]
+	public void CopiedMachinesPageOpensWithItsSections()
+	{
+		Machine machine = new Machine(MachineType.SLA, "Printer") { SectionSlaCoordinateCorrection = true };
+		machine.CreateDefaultVariations();
+		Machine copy = machine.Clone();
+		Assert.NotEqual(machine.Id, copy.Id);
+		Assert.NotEqual(machine.printprofiles[0].PId, copy.printprofiles[0].PId);
+		Assert.Equal(copy.Id, copy.supportprofiles[0].SMachineId);
+		// The page's label and its view's controls stop at hidden strings: the page is built without
+		// its constructor, over a view that records what the page sets.
+		ViewRecorder view = new ViewRecorder();
+		PrintItem page = (PrintItem)FormatterServices.GetUninitializedObject(typeof(PrintItem));
+		typeof(PrintItem).GetField("view", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, view.GetTransparentProxy());
+		typeof(PrintItem).GetField("machine", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, copy);
+		page.Initialize();
+		Assert.Equal("Printer", view.Values["Name"]);
+		Assert.Equal(new object[] { true, false, true, false }, new[] { "SectionSLACorrectionVisible", "SectionInkjetVisible", "SectionMaskVisible", "SectionDeadZoneVisible" }.Select(n => view.Values[n]));
+		Assert.Equal(Color.FromArgb(192, 192, 192), ControlHelper.ParseHexColor((string)view.Values["PlatformStlColor"]));
+		((EventHandler)view.Values["OriginTopRightClick"])(null, EventArgs.Empty);
+		Assert.Equal(new object[] { copy.SizeX, copy.SizeY }, new[] { view.Values["OriginX"], view.Values["OriginY"] });
+	}
+
+	// Toolbar editor: a category names no command to add, and a new shortcut goes to the selected
+	// command, which the view's rows place after the unregistered ids they leave out.
+	[Fact]
+	public void ToolbarEditorGivesTheShortcutToTheSelectedCommand()
+	{
+		ToolbarSettingsPanel panel = new ToolbarSettingsPanel();
+		TreeView tree = new TreeView();
+		tree.Nodes.Add(new TreeNode("Edit") { Tag = "Category" });
+		tree.SelectedNode = tree.Nodes[0];
+		typeof(ToolbarSettingsPanel).GetField("treeView1", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, tree);
+		Assert.Null(panel.GetSelectedAvailableCommand());
+		FToolbar toolbar = new FToolbar("Mine") { CommandsIds = new List<string> { "Unregistered", "Undo" }, FShortCuts = new List<string> { "", "" } };
+		ViewRecorder view = new ViewRecorder(typeof(IToolbarView));
+		view.Values["GetSelectedToolbarIndex"] = 0;
+		view.Values["GetSelectedCommandIndex"] = 0;
+		view.Values["GetSelectedCommandId"] = "Undo";
+		ToolbarEditorPresenter editor = (ToolbarEditorPresenter)FormatterServices.GetUninitializedObject(typeof(ToolbarEditorPresenter));
+		typeof(ToolbarEditorPresenter).GetField("view", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, view.GetTransparentProxy());
+		typeof(ToolbarEditorPresenter).GetField("toolbars", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, new List<FToolbar> { toolbar });
+		typeof(ToolbarEditorPresenter).GetMethod("ShortcutChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { MiteZa.fservices.KeyService.FKey.Z | MiteZa.fservices.KeyService.FKey.Control, EventArgs.Empty });
+		Assert.Equal(new[] { "", "Ctrl+Z" }, toolbar.FShortCuts);
+	}
+
+	// A page's view: each value set is kept and read back, each handler added is kept.
+	private sealed class ViewRecorder : RealProxy
+	{
+		public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+
+		public ViewRecorder(Type view = null) : base(view ?? typeof(IMachineView))
+		{
+		}
+
+		public override IMessage Invoke(IMessage message)
+		{
+			IMethodCallMessage call = (IMethodCallMessage)message;
+			string name = call.MethodName.Substring(call.MethodName.IndexOf('_') + 1);
+			Type type = ((MethodInfo)call.MethodBase).ReturnType;
+			if (call.ArgCount == 1)
+			{
+				Values[name] = call.Args[0];
+			}
+			if (!Values.TryGetValue(name, out object value) && type != typeof(void) && type != typeof(string))
+			{
+				value = Activator.CreateInstance(type);
+			}
+			return new ReturnMessage(call.ArgCount == 1 ? null : value, null, 0, call.LogicalCallContext, call);
+		}
 	}
 }

@@ -38,7 +38,7 @@ public class SupportTests
 
 	// A small overhanging part: an L, 4 deep (y), standing on a 4 x 4 foot at x 0..4 and reaching
 	// out to x 10 with an arm whose underside hangs at z 3; the top is at z 5.
-	private static SurfaceMesh OverhangingPart()
+	internal static SurfaceMesh OverhangingPart()
 	{
 		var l = new[] { new Vector2(0, 0), new Vector2(4, 0), new Vector2(4, 3), new Vector2(10, 3), new Vector2(10, 5), new Vector2(0, 5) };
 		Func<int, float, Vector33> at = (i, y) => new Vector33(l[i % 6].X, y, l[i % 6].Y);
@@ -141,6 +141,19 @@ public class SupportTests
 		Assert.Equal(72f, support.GetVolume(), 3);
 		Assert.Equal(new Vector33(4, 0, 0), support.GetBounds().GetMin());
 		Assert.Equal(new Vector33(10, 4, 3), support.GetBounds().GetMax());
+	}
+
+	// A face picked for the critical-area support (HandleCommandHost's face selection, read by
+	// CriticalAreaSupportTool.GenerateSupports) names its part, which the tool finds the part by, and
+	// its shell, for the whole-area prompt; so do the faces of a whole shell.
+	[Fact]
+	public void PickedFaceNamesItsPartAndShell()
+	{
+		var part = new StlModel("L", OverhangingPart());
+		Triangle2 face = part.GetTriangle(3u, true);
+		Assert.Equal(part.GetId(), face.woi());
+		Assert.Equal(0, face.ShellIndex());
+		Assert.All(part.TrianglesOfShell(0), t => Assert.Equal(part.GetId(), t.woi()));
 	}
 
 	// Base plate (BasePlateSupport.GenerateBasePlate, square, solid, without holes or label, up to
