@@ -165,7 +165,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
     /// </summary>
     private void Import<T>(Action<T> add)
     {
-        if (!AppHost.Diagnostics.ShowDialog(ProfileFiles, true, false, ResourceStrings.ImportTitle(), -1))
+        if (!AppHost.Diagnostics.ShowDialog(ProfileFiles, false, true, ResourceStrings.ImportTitle(), -1))
         {
             return;
         }
@@ -223,7 +223,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
 
     private void ChoosePlatform()
     {
-        if (AppHost.Diagnostics.ShowDialog(new List<ExportOption> { new ExportOption("stl", "STL") }, true, false, ResourceStrings.ImportTitle(), -1))
+        if (AppHost.Diagnostics.ShowDialog(new List<ExportOption> { new ExportOption("stl", "STL") }, false, false, ResourceStrings.ImportTitle(), -1))
         {
             view.PlatformStlFileName = AppHost.Diagnostics.GetPath();
             view.ButtonDeletePlatformEnabled = true;
