@@ -330,6 +330,16 @@ public sealed class CanvasController
         {
             Workspace.ActiveSession.ActivateHandle(pick, RayAt(e.GetRow(), e.GetColumn()));
         }
+        else if (e.GetOwner() == MouseButton.Left && Workspace.GetSettings().DragPartXYOnMouseDown)
+        {
+            // With the setting, a press on a selected part drags it over the platform.
+            StlModel model = Workspace.Stls.FirstOrDefault(stl => stl.IsSelected() && stl.IsInLayer(pick));
+            Vector33? hit = model == null ? null : GeometryQueries.IntersectRayTriangle(model.GetTriangle(pick, true), RayAt(e.GetRow(), e.GetColumn()));
+            if (hit.HasValue)
+            {
+                Workspace.ActiveSession.BeginSingleDrag(model, hit.Value);
+            }
+        }
     }
 
     private void OnPointerMove(object sender, CellEventArgs e)
