@@ -91,6 +91,7 @@ internal sealed class MeshErrorController : BaseTool
 			ISessionScope session = Workspace.GetSliceCache();
 			session.SetMessage(message);
 			SetStatus(ResourceStrings.RepairComplete());
+			RefreshState();
 		}));
 	}
 
@@ -130,6 +131,15 @@ internal sealed class MeshErrorController : BaseTool
 			int num9 = 0;
 			foreach (Mesh2 mesh in meshes)
 			{
+				// A mesh not checked yet is checked now: its holes, inverted normals, intersecting
+				// faces and disjoint parts; loading it found the other errors (LoadFaces).
+				if (mesh is SurfaceMesh surface && surface.PlanarHoles == null)
+				{
+					surface.FindBoundaryLoops();
+					surface.MarkSharpEdges();
+					surface.FindIntersectingPairs();
+					surface.DisjointPartCount = surface.LabelComponents(null).Item2;
+				}
 				// A null list or a missing part count adds zero to its total.
 				if (mesh.PlanarHoles != null)
 				{

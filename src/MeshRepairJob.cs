@@ -40,12 +40,21 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 		Init(l_Stl, lb_KeepLocal);
 	}
 	/// <summary>
-	/// The mesh error panel's repair: all models, reported through a status callback, with the
-	/// local helper.
+	/// The mesh error panel's repair: all models, with the local helper. Like the other jobs with a
+	/// status callback it puts its result in itself (the repaired meshes, one undo step), and the
+	/// callback hears whether it failed and its message.
 	/// </summary>
-	public MeshRepairJob(LogMessageHandler s_WhiteLabel, StatusCallback status, List<StlModel> l_Stl) : base(status, s_WhiteLabel)
+	public MeshRepairJob(LogMessageHandler s_WhiteLabel, StatusCallback status, List<StlModel> l_Stl) : base((failed, result, message) => status(ApplyRepair(failed, (RepairResult)result), message), s_WhiteLabel)
 	{
 		Init(l_Stl, false);
+	}
+	private static bool ApplyRepair(bool failed, RepairResult result)
+	{
+		if (!failed && result.GetCommand().HasChildren())
+		{
+			Workspace.Scene.ExecuteCommand(result.GetCommand(), false);
+		}
+		return failed;
 	}
 	private void Init(List<StlModel> l_Stl, bool lb_KeepLocal)
 	{

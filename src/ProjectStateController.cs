@@ -104,7 +104,8 @@ sealed class ProjectStateController : BaseTool
     }
     protected override void RefreshState()
     {
-        if (Workspace.GetMessageWindow() == null)
+        // As in the other tool panels, the panel is left as the running repair set it.
+        if (Workspace.GetSliceCache() == null)
         {
             isUpdating = true;
             // Zero total volume disables the panel.
