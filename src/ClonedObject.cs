@@ -127,9 +127,10 @@ public class ClonedObject : IPropertyHost {
     public void SetSelectedPick(uint pid) { OnDeactivate(pid); }
 
     /// <summary>
-    /// True when one of the object's meshes carries the pick id.
+    /// True when one of the object's meshes carries the pick id: a mesh holds one id a face from
+    /// its own (GetSpanIndex), as a click on any face picks it.
     /// </summary>
-    public virtual bool IsInLayer(uint pid) { return _items != null && _items.Any(m => m.GetId() == pid); }
+    public virtual bool IsInLayer(uint pid) { return _items != null && _items.Any(m => m.ContainsFlag(pid)); }
     public bool IsHighlighted(uint pid) { return IsSelected() && IsInLayer(pid); }
 
     public virtual void Draw() { }
