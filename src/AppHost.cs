@@ -344,6 +344,10 @@ internal static class AppHost
         RenderDefaults.BuildMetadata();
         BuildLinkLists();
         SetUpdater(new LicenseManager(RenderDefaults.GetBrand(), RenderDefaults.GetIsEnabled()));
+        // With licensing on, the options dialog verifies the licence (LicenseVerifier); a build
+        // past its expiry date ends here.
+        RenderDefaults.SetIsLicensed(RenderDefaults.GetIsEnabled());
+        Workspace.CheckExpiry();
         // Runs before LoadSettings, so the default print job is created under the en-US culture.
         ApplyCulture();
         LoadSettings();
@@ -469,7 +473,8 @@ internal static class AppHost
     }
 
     /// <summary>
-    /// Formatting on this thread uses en-US rather than the system's regional culture.
+    /// Formatting on this thread uses en-US rather than the system's regional culture, under
+    /// which the languages the chooser offers are listed (Workspace.LoadCultures).
     /// EnsureLanguage later replaces only the UI culture.
     /// </summary>
     public static void ApplyCulture()
@@ -477,7 +482,7 @@ internal static class AppHost
         Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
         Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
         Thread.CurrentThread.Name = "Main_Tread_of_Application";
-        Workspace.Refresh();
+        Workspace.LoadCultures();
     }
 
     /// <summary>
