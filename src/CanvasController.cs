@@ -66,6 +66,7 @@ public sealed class CanvasController
     /// </summary>
     internal SelectionBuffer Selection = new SelectionBuffer();
 
+    private ToolbarItemBase pressedWidget;
     private CellEventArgs pressed;
     private CellEventArgs lastPointer;
     private long pressTicks;
@@ -314,8 +315,9 @@ public sealed class CanvasController
         {
             if (widget.HitTest(e.GetRow(), e.GetColumn()))
             {
+                // A widget takes the press here and the release as its click (HandleClick).
                 widget.SetPointer(e.GetRow(), e.GetColumn());
-                widget.HandleClick(e.GetRow(), e.GetColumn());
+                pressedWidget = widget;
                 RefreshView();
                 return;
             }
@@ -386,11 +388,18 @@ public sealed class CanvasController
     }
 
     /// <summary>
-    /// The button comes up: a gumball drag ends; a click, or any right click (whose menu the press
+    /// The button comes up: a widget pressed gets its click (a button runs, the slider's drag
+    /// ends); in the scene a gumball drag ends; a click, or any right click (whose menu the press
     /// time decides), picks under the pointer; a left drag selects what its box covers.
     /// </summary>
     private void OnPointerUp(object sender, CellEventArgs e)
     {
+        if (pressedWidget != null)
+        {
+            pressedWidget.HandleClick(e.GetRow(), e.GetColumn());
+            pressedWidget = null;
+            RefreshView();
+        }
         if (pressed == null)
         {
             return;
