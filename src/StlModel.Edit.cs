@@ -286,7 +286,7 @@ public partial class StlModel
 
     /// <summary>
     /// The face under a pick id, in world coordinates when world is set; null when no mesh of the
-    /// part holds the id. A world face names its part and shell, which the face selection and the
+    /// part holds the id. A world face names its part, which the face selection and the
     /// critical-area support read.
     /// </summary>
     public Triangle2 GetTriangle(uint pid, bool world)
@@ -299,7 +299,7 @@ public partial class StlModel
         int face = mesh.GetSpanIndex(pid);
         if (world)
         {
-            return WorldFace(mesh, face, mesh.GetShells()[face]);
+            return WorldFace(mesh, face, -1);
         }
         return new Triangle2(mesh.wyz(face, 0), mesh.wyz(face, 1), mesh.wyz(face, 2));
     }

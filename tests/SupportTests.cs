@@ -145,16 +145,14 @@ public class SupportTests
 
 	// A click on any face picks the part (its meshes hold one pick id a face), and the face picked
 	// for the critical-area support (HandleCommandHost's face selection, read by
-	// CriticalAreaSupportTool.GenerateSupports) names its part, which the tool finds the part by, and
-	// its shell, for the whole-area prompt; so do the faces of a whole shell.
+	// CriticalAreaSupportTool.GenerateSupports) names its part, which the tool finds the part by; so
+	// do the faces of a whole shell.
 	[Fact]
-	public void PickedFaceNamesItsPartAndShell()
+	public void PickedFaceNamesItsPart()
 	{
 		var part = new StlModel("L", OverhangingPart());
 		Assert.True(part.IsInLayer(3u));
-		Triangle2 face = part.GetTriangle(3u, true);
-		Assert.Equal(part.GetId(), face.woi());
-		Assert.Equal(0, face.ShellIndex());
+		Assert.Equal(part.GetId(), part.GetTriangle(3u, true).woi());
 		Assert.All(part.TrianglesOfShell(0), t => Assert.Equal(part.GetId(), t.woi()));
 	}
 
