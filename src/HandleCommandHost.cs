@@ -38,7 +38,8 @@ sealed class HandleCommandHost : CommandBase {
             return;
         }
 
-        if (Workspace.ActiveTool != Workspace.ToolKind.Select) {
+        // With no tool (None, the start's and Escape's kind) a click selects, as in Select.
+        if (Workspace.ActiveTool != Workspace.ToolKind.Select && Workspace.ActiveTool != Workspace.ToolKind.None) {
             var model = Workspace.Stls.FirstOrDefault(stl
                 => stl.IsInLayer(pickId) || stl.OwnsChildPick(pickId) || stl.IsMappedPick(pickId));
             if (model != null) {

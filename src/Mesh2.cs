@@ -683,7 +683,14 @@ public partial class Mesh2 : IPropertyHost
         mark = null;
     }
 
-    public void Refresh() => RefreshAll();
+    /// <summary>
+    /// After the geometry changed: box and derived values are computed again.
+    /// </summary>
+    public void Refresh()
+    {
+        wyd();
+        wyp();
+    }
 
     /// <summary>
     /// Lets go of what was derived from the geometry (box, volume, area, vertex-to-face map); it
@@ -706,10 +713,14 @@ public partial class Mesh2 : IPropertyHost
     partial void ForgetBatch();
     public void __n2bc58be4af71639bbd901140() => ReleaseResources();
 
+    /// <summary>
+    /// The scene's draw pass (a part's meshes, a support's shapes): the mesh in its colour, or in
+    /// the selection colour while selected.
+    /// </summary>
     public void RefreshAll()
     {
-        wyd();
-        wyp();
+        ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(wxs() ? Workspace.onv().SelectionColor : wwx()), 1f, false, false);
+        Render();
     }
 
     public void PrepareAll() => xas();

@@ -247,6 +247,19 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public override void Move(float x, float y, float z, Vector33 pivot) => Rotate(x, y, z, pivot);
 
     /// <summary>
+    /// The part's draw pass (Workspace.ResetParts): its meshes, then the supports and other
+    /// objects on it, each by its own draw pass (BaseSpruce, BasePlateSupport ...).
+    /// </summary>
+    public override void RefreshAll()
+    {
+        base.RefreshAll();
+        foreach (AttachableBase attachment in GetAttachments())
+        {
+            attachment.RefreshAll();
+        }
+    }
+
+    /// <summary>
     /// Rotates by the angles in degrees about X, then Y, then Z, around the pivot.
     /// </summary>
     public void Rotate(float x, float y, float z, Vector33 pivot)
@@ -389,7 +402,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
         ReleaseSupportData();
         foreach (Mesh2 mesh in GetItems())
         {
-            mesh.RefreshAll();
+            mesh.Refresh();
         }
         ComputeBounds();
     }

@@ -79,7 +79,16 @@ public static partial class Workspace
     }
 
     public static void MakeContextCurrent() => MakeCurrent();
-    public static void DrawScene() => BuildPlateScene.DrawScene();
+    /// <summary>
+    /// The scene under the camera: the platform, grid and gumball (BuildPlateScene), then the
+    /// parts with their supports and the linked copies (ResetParts), for the 3D view and the
+    /// plate previews (FramebufferRenderer).
+    /// </summary>
+    public static void DrawScene()
+    {
+        BuildPlateScene.DrawScene();
+        ResetParts();
+    }
 
     public static float ZoomFactor
     {
