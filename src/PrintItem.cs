@@ -235,7 +235,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
     /// </summary>
     private void ShowSliceFormat()
     {
-        ExportFormatAttribute format = (ExportFormatAttribute)Attribute.GetCustomAttribute(typeof(SliceFormat).GetField(view.SliceFormatId.ToString()), typeof(ExportFormatAttribute));
+        ExportFormatAttribute format = ExportFormatAttribute.Of(view.SliceFormatId);
         view.SliceFileNameExtension = format == null ? string.Empty : "." + format.Extension;
     }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using MiteZa.fsettings;
 
 /// <summary>
@@ -26,7 +25,7 @@ internal sealed class SliceCommand : CommandBase
         // its archive's extension, which is taken off the name, as ExportJobCommand does, since
         // the name is the job folder's; any other job goes into the chosen folder.
         Machine machine = Workspace.GetMachine();
-        ExportFormatAttribute format = typeof(SliceFormat).GetField(machine.SliceFormatId.ToString()).GetCustomAttributes(typeof(ExportFormatAttribute), false).Cast<ExportFormatAttribute>().First();
+        ExportFormatAttribute format = ExportFormatAttribute.Of(machine.SliceFormatId);
         string path;
         if (format.IsEditable || machine.Zip)
         {

@@ -174,6 +174,14 @@ internal sealed class ExportFormatAttribute : Attribute
     public string Extension { get; set; }
 
     public bool IsEditable { get; set; }
+
+    /// <summary>
+    /// The attribute of one slice format; null when it has none.
+    /// </summary>
+    public static ExportFormatAttribute Of(MiteZa.fsettings.SliceFormat format)
+    {
+        return (ExportFormatAttribute)GetCustomAttribute(typeof(MiteZa.fsettings.SliceFormat).GetField(format.ToString()), typeof(ExportFormatAttribute));
+    }
 }
 
 internal sealed class CornerSketch : SceneBase
