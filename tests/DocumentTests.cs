@@ -1,17 +1,23 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 public class DocumentTests
 {
-	// The open and save dialogs list each file type as "Description (*.ext)|*.ext", after an
-	// entry that takes all of them; an extension is compared without its dot, in lower case.
+	// The open dialog (FileOpenDialog.ShowDialog) lists an entry that takes every file type, then
+	// each type as "Description (*.ext)|*.ext", the extension without its dot, in lower case; the
+	// dialog is cancelled as soon as it shows.
 	[Fact]
 	public void FileTypesMakeDialogFilters()
 	{
-		var types = new List<ExportOption> { new ExportOption(".STL", "Parts"), new ExportOption("3sl", "Project") };
-
-		Assert.Equal("stl", types[0].GetNormalizedName());
-		Assert.Equal("Project (*.3sl)|*.3sl", types[1].BuildQualifiedName());
-		Assert.Equal("*.stl;*.3sl|*.stl;*.3sl", ExportOption.JoinNames(types));
+		using (var dialog = new FileOpenDialog())
+		using (var timer = new Timer { Interval = 50 })
+		{
+			timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Modal)?.Close();
+			timer.Start();
+			Assert.False(dialog.ShowDialog(new List<ExportOption> { new ExportOption(".STL", "Parts"), new ExportOption("3sl", "Project") }, true, false, "Open"));
+			Assert.Equal("*.stl;*.3sl|*.stl;*.3sl|Parts (*.stl)|*.stl|Project (*.3sl)|*.3sl", dialog.GetFilter());
+		}
 	}
 }

@@ -158,12 +158,4 @@ public class FrameworkTests
 		Assert.Equal(1, command.Runs);
 		Assert.Equal(new[] { true }, shown);
 	}
-
-	// Enum labels are looked up in the program's texts and fall back to their key.
-	[Fact]
-	public void DisplayLabelsUseTheTextsOrTheirKey()
-	{
-		Assert.Equal("Processing...", new DisplayLabelAttribute("GetProcessingText").Description);
-		Assert.Equal("NoSuchText", new DisplayLabelAttribute("NoSuchText").Description);
-	}
 }

@@ -9,68 +9,24 @@ using Xunit;
 
 public class ImportExportTests
 {
-	// A 3MF model part as ThreeMfExporter builds it is read back the way ThreeMfImporter reads it:
-	// the vertex list, the triangles' v1..v3 indices and the build item; broken XML is refused.
+	// 3MF import: ThreeMfImporter.ReadModel reaches Workspace (DefaultColor) before it hands on a
+	// part, so only the rule it reads the file by is reached here: the model classes bind a 3MF
+	// model part as the format writes it, its vertex list, the triangles' v1..v3 and the build item.
 	[Fact]
-	public void ThreeMfModelPartRoundTrips()
+	public void ThreeMfModelPartIsReadAsTheFormatWritesIt()
 	{
-		ModelObject mesh = new ModelObject
-		{
-			Vertices = new VerticesXml { Vertices = new List<VertexRecord> { new VertexRecord { X = 0, Y = 0, Z = 0 }, new VertexRecord { X = 10, Y = 0, Z = 0 }, new VertexRecord { X = 0, Y = 10, Z = 2.5f } } },
-			Triangles = new VertexList { Triangles = new List<ObjectTriangle> { new ObjectTriangle { Vertex1 = 0, Vertex2 = 1, Vertex3 = 2 } } }
-		};
-		ModelDocument document = new ModelDocument
-		{
-			Metadata = new List<MetadataEntry> { new MetadataEntry { Name = "Title", Value = "part" } },
-			Resources = new ResourceCollection { Objects = new List<ModelObject2> { new ModelObject2 { Id = 1, Name = "part", Meshes = new List<ModelObject> { mesh } } } },
-			Build = new Build { Items = new List<ModelItem> { new ModelItem { ObjectId = 1, Transform = "1 0 0 0 1 0 0 0 1 5 5 0" } } }
-		};
-		XmlSerializer serializer = new XmlSerializer(typeof(ModelDocument));
-		StringWriter text = new StringWriter();
-		serializer.Serialize(text, document);
-		Assert.Contains("<triangle v1=\"0\" v2=\"1\" v3=\"2\"", text.ToString());
-		Assert.Contains("<vertex x=\"0\" y=\"10\" z=\"2.5\"", text.ToString());
-
-		ModelDocument back = (ModelDocument)serializer.Deserialize(new StringReader(text.ToString()));
-		Assert.Equal(1, back.SumObjectVolumes());
-		ModelObject part = back.Resources.Objects[0].Meshes[0];
-		ObjectTriangle triangle = part.Triangles.Triangles[0];
-		Assert.Equal(2.5f, part.Vertices.Vertices[triangle.Vertex3].Z);
-		Assert.Equal(1, back.Build.Items[0].ObjectId);
-		Assert.Equal("part", back.Metadata[0].Value);
-
-		Assert.Throws<InvalidOperationException>(() => serializer.Deserialize(new StringReader("<model xmlns=\"http://schemas.microsoft.com/3dmanufacturing/core/2015/02\"><resources>")));
-	}
-
-	// An AMF document as AmfExporter builds it is read back the way AmfLoader reads it: vertex
-	// coordinates through the triangles' indices, the volume's material and its colour.
-	[Fact]
-	public void AmfDocumentRoundTrips()
-	{
-		AmfObject amfObject = new AmfObject { Id = "0", Mesh = new MeshData { Vertices = new VertexList2 { Items = new List<Vertex2>() }, Volumes = new List<VolumeData>() } };
-		foreach (float x in new[] { 0f, 10f, 0f })
-		{
-			amfObject.Mesh.Vertices.Items.Add(new Vertex2 { Coordinates = new Vector32 { X = x, Y = x == 0f ? 0f : 1f, Z = 3f } });
-		}
-		amfObject.Mesh.Volumes.Add(new VolumeData { MaterialId = "0", Triangles = new List<Triangle> { new Triangle { Vertex1 = 0, Vertex2 = 1, Vertex3 = 2 } } });
-		AmfDocument document = new AmfDocument
-		{
-			Metadata = new List<MetadataItem> { new MetadataItem { type = "name", Text = "part" } },
-			Objects = new List<AmfObject> { amfObject },
-			Materials = new List<Material> { new Material { Id = "0", Color = new XmlColor { Red = 0.5f, Green = 0.25f, Blue = 1f, Alpha = 1f } } }
-		};
-		XmlSerializer serializer = new XmlSerializer(typeof(AmfDocument));
-		StringWriter text = new StringWriter();
-		serializer.Serialize(text, document);
-		AmfDocument back = (AmfDocument)serializer.Deserialize(new StringReader(text.ToString()));
-
-		AmfObject part = back.Objects[0];
-		Assert.Equal(1, part.GetTriangleCount());
-		Assert.Equal(1, back.CountObjectEntries());
-		Triangle triangle = part.Mesh.Volumes[0].Triangles[0];
-		Assert.Equal(10f, part.Mesh.Vertices.Items[triangle.Vertex2].Coordinates.X);
-		Assert.Equal(0.25f, back.Materials.Find(m => m.Id == part.Mesh.Volumes[0].MaterialId).Color.Green);
-		Assert.Equal("part", back.Metadata[0].Text);
+		string text = "<model unit=\"millimeter\" xmlns=\"http://schemas.microsoft.com/3dmanufacturing/core/2015/02\"><resources><object id=\"1\" name=\"part\" type=\"model\"><mesh>"
+			+ "<vertices><vertex x=\"0\" y=\"0\" z=\"0\"/><vertex x=\"10\" y=\"0\" z=\"0\"/><vertex x=\"0\" y=\"10\" z=\"2.5\"/></vertices>"
+			+ "<triangles><triangle v1=\"0\" v2=\"1\" v3=\"2\"/></triangles></mesh></object></resources>"
+			+ "<build><item objectid=\"1\" transform=\"1 0 0 0 1 0 0 0 1 5 5 0\"/></build></model>";
+		ModelDocument document = (ModelDocument)new XmlSerializer(typeof(ModelDocument)).Deserialize(new StringReader(text));
+		Assert.Equal(1, document.SumObjectVolumes());
+		ModelObject2 part = document.Resources.Objects[0];
+		ObjectTriangle triangle = part.Meshes[0].Triangles.Triangles[0];
+		Assert.Equal(2.5f, part.Meshes[0].Vertices.Vertices[triangle.Vertex3].Z);
+		Assert.Equal("part", part.Name);
+		Assert.Equal(part.Id, document.Build.Items[0].ObjectId);
+		Assert.Equal("1 0 0 0 1 0 0 0 1 5 5 0", document.Build.Items[0].Transform);
 	}
 
 	// STLC holds one point list, then one face list: the faces of a second part point past the

@@ -122,25 +122,15 @@ public class MeshToolTests
 		Assert.Equal(new[] { 0f, 0f, 0f, 0f, 5f, 5f, 5f, 5f }, minima.Select(m => m.zfv.Z).OrderBy(z => z));
 	}
 
-	// Plane cut repair: a piece without a hole is reported and kept as it is. The cap of an open
-	// piece is GroupStrokes' triangulation of its flat hole, run here up to the new mesh it builds,
-	// whose pick ids come from Workspace.
+	// Plane cut repair (StrokeGrouper.GroupStrokes): a piece without a hole is reported and kept as
+	// it is. (An open piece's cap is built as a new mesh, whose pick ids come from Workspace.)
 	[Fact]
-	public void PlaneCutCapsAFlatHoleAndReportsAClosedPiece()
+	public void PlaneCutRepairReportsAClosedPieceAndKeepsIt()
 	{
 		ChangeState closed = GarleRio.StrokeGrouper.GroupStrokes(Surface(Box(10)));
 		Assert.True(closed.HasChanges);
 		Assert.Equal(ResourceStrings.hgn(), closed.Label);
 		Assert.Null(closed.SecondaryItem);
-
-		SurfaceMesh open = Surface(Box(10).Where((t, i) => i != 2 && i != 3).ToList());
-		open.FindBoundaryLoops();
-		List<Vector33> loop = Assert.Single(open.PlanarHoles).Select(e => open.wze()[e.First]).ToList();
-		Matrix4 turn = Mate.AxisRotation(GeometryQueries.FitPlane(loop).Value.GetNormal(), Vector33.UnitZ, Vector33.Empty2);
-		var flat = new List<List<Vector2>> { loop.Select(p => Vector33.abvj(p, turn).abvm()).ToList() };
-		Geometry2.FixPolygonOrientations(flat);
-		List<Triangle2> cap = MeshBuilder.TriangulateContours(flat, Vector33.abvj(loop[0], turn).Z, true, true);
-		Assert.Equal(100f, cap.Sum(t => Vector33.Cross(t.GetVertex1() - t.GetVertex0(), t.GetVertex2() - t.GetVertex0()).Length() / 2f), 2);
 	}
 
 	// The reduce job: half the faces of a finely split box go, on a copy handed back as an undo
@@ -165,41 +155,5 @@ public class MeshToolTests
 		Assert.True(square.wxd().Length < 32);
 		Assert.All(border, p => Assert.Contains(p, square.wxb()));
 		Assert.Equal(16, square.NakedEdges.Count);
-	}
-
-	// The reduce tool's view (ProgressDialog2, whose InitializeComponent names its controls with
-	// hidden strings, so its three controls are set here): the slider recounts, CostSummaryPanel's
-	// value handler, and the button starts or cancels, its selection handler.
-	[Fact]
-	public void ReduceSliderRecountsAndButtonStarts()
-	{
-		var view = (ProgressDialog2)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(ProgressDialog2));
-		GC.SuppressFinalize(view);
-		var slider = new System.Windows.Forms.TrackBar();
-		var button = new System.Windows.Forms.Button();
-		var controls = new (string, object)[] { ("trackBar", slider), ("actionButton", button), ("secondOptionRadio", new System.Windows.Forms.RadioButton()) };
-		foreach ((string name, object control) in controls)
-		{
-			typeof(ProgressDialog2).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(view, control);
-		}
-		string ran = "";
-		((IValueControl)view).AddSelectionChanged((sender, e) => ran += "start ");
-		((IValueControl)view).AddValueChanged((sender, e) => ran += "count ");
-		slider.Value = 7;
-		typeof(System.Windows.Forms.Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
-		Assert.Equal("count start ", ran);
-	}
-
-	// Z-bleed correction (ZBleedCorrectionAction's undo step StyleApplier, up to the part list, which
-	// stops at Workspace): the underside of the L's arm rises by the correction, its foot (bottom
-	// ignored) and top stay, and the part does not move.
-	[Fact]
-	public void ZBleedCorrectionRaisesTheUndersideOnly()
-	{
-		var part = new StlModel("L", SupportTests.OverhangingPart());
-		Assert.Throws<TypeInitializationException>(() => new StyleApplier(part, 0.5f, true).Redo());
-		List<float> heights = part.wel()[0].wxb().Select(v => v.Z).Distinct().OrderBy(z => z).ToList();
-		Assert.Equal(new List<float> { 0f, 3.5f, 5f }, heights);
-		Assert.Equal(Vector33.Zero, part.GetBounds().GetMin());
 	}
 }

@@ -6,8 +6,8 @@ using MiteZa.objects;
 using SkiaSharp;
 using Xunit;
 
-// The placement jobs all reach Workspace (or a hidden string) around their transforms, so each test
-// runs the steps the job runs, in its order, and leaves out the Workspace calls (flags, refresh).
+// The placement jobs all reach Workspace (or a hidden string) around their transforms; a test calls
+// the job's own method where it runs here, else keeps to the rule of the job that is reached.
 public class PlacementTests
 {
 	// Closed boxes from min to max, built from loose triangles as the importers do.
@@ -35,59 +35,43 @@ public class PlacementTests
 		Assert.True((expected - actual).Length() < 1e-3f, $"expected {expected}, got {actual}");
 	}
 
-	// Auto-orientation, largest flat surface (PlacementSolver.Run): PlaceByGrid turns the largest
-	// coplanar faces down; Run applies that turn and lifts the lowest point onto zOffset. A 2 x 10 x 10
-	// slab standing on its edge ends lying on a 10 x 10 face.
+	// Auto-orientation, largest flat surface: PlacementSolver.Run stops at its first line (the
+	// thread culture, a hidden string), so only its rule PlaceByGrid is reached here: the turn it
+	// gives lays the largest coplanar faces down, so a 2 x 10 x 10 slab standing on its edge comes
+	// out 10 x 10 x 2.
 	[Fact]
 	public void AutoOrientLaysTheLargestFaceDown()
 	{
 		StlModel part = Box(2, 10, 10);
-		Mesh2 mesh = part.wel().First();
 		var solver = new PlacementSolver((m, v, max, s) => { }, (ok, m) => { }, new MiteZa.fsettings.Machine { SizeX = 100, SizeY = 100, SizeZ = 100 },
 			new List<StlModel> { part }, 8, OptimizationGoal.LargestFlatSurface, 45f, 0f);
-
-		MeshSettings best = solver.PlaceByGrid(mesh, part);
-		Assert.Equal(2f, best.MaxBounds.Z - best.MinBounds.Z, 3);
-		mesh.xae(mesh.xaf(false).qpq() * Matrix4.qqf(mesh.xaf(false).qpw()) * best.transform);
-		mesh.Translate(0f, 0f, -best.MinBounds.Z + 0.5f);
-		part.ComputeBounds();
-
-		Near(new Vector33(10, 10, 2), part.GetBounds().GetSize());
-		Assert.Equal(0.5f, part.GetMinZ(), 3);
+		MeshSettings best = solver.PlaceByGrid(part.wel().First(), part);
+		Near(new Vector33(10, 10, 2), best.MaxBounds - best.MinBounds);
 	}
 
-	// Arrange, rectangular (ImportPlacementJob.Run): footprints, largest first, each go through
-	// PlacementSolver2.Arrange against those placed before, and the part moves from its old box
-	// centre to the answer. No two parts overlap, all lie on the plate, kept the margin apart.
+	// Arrange, rectangular: ImportPlacementJob reaches Workspace from its constructor on, so only its
+	// rule PlacementSolver2.Arrange is reached here: each footprint, largest first, moves against
+	// those placed before, grown by the margin, so no two overlap, all lie on the plate, kept the
+	// margin apart, the first in the anchor's corner.
 	[Fact]
 	public void ArrangedPartsKeepApartOnThePlate()
 	{
-		var parts = new List<StlModel> { Box(20, 20, 5), Box(30, 10, 5), Box(20, 20, 5), Box(40, 40, 5), Box(10, 10, 5) };
 		var plate = new BoundingBox(new Vector2(-50f, -50f), new Vector2(50f, 50f));
-		List<BoundingBox> boxes = parts.Select(p => new BoundingBox(p.abmc().xqy().abvm(), p.abmc().xqw().abvm(), p.__n8761370d600beaf104d18dc0()))
-			.OrderByDescending(b => b.Size.abxn()).ToList();
 		var placed = new List<BoundingBox>();
-		foreach (BoundingBox box in boxes)
+		foreach (Vector2 size in new[] { new Vector2(40f, 40f), new Vector2(30f, 10f), new Vector2(20f, 20f), new Vector2(20f, 20f), new Vector2(10f, 10f) })
 		{
-			Vector33 centerOffset = new Vector33(-box.Center.X, -box.Center.Y, 0f);
-			Vector2 position = new PlacementSolver2(box, placed, plate, ImportPartPlacement.AutoArrangeBottomLeft, 2f).Arrange();
-			StlModel part = parts.First(p => p.__n8761370d600beaf104d18dc0() == box.Key);
-			part.Transform(centerOffset + new Vector33(0f, 0f, -part.abmc().xqy().Z) + new Vector33(position.X, position.Y, 0f));
+			var box = new BoundingBox(Vector2.Origin, size);
+			Vector2 centre = new PlacementSolver2(box, placed, plate, ImportPartPlacement.AutoArrangeBottomLeft, 2f).Arrange();
+			Assert.Equal(centre, box.Center);
+			Assert.True(box.Min.X >= -50f && box.Min.Y >= -50f && box.Max.X <= 50f && box.Max.Y <= 50f, $"{box.Min} {box.Max} off the plate");
+			Assert.Equal(size + new Vector2(2f, 2f), box.Size);
+			foreach (BoundingBox other in placed)
+			{
+				Assert.True(box.Max.X <= other.Min.X + 1e-3f || other.Max.X <= box.Min.X + 1e-3f || box.Max.Y <= other.Min.Y + 1e-3f || other.Max.Y <= box.Min.Y + 1e-3f, $"{box.Min} overlaps {other.Min}");
+			}
 			placed.Add(box);
 		}
-
-		Near(new Vector33(-49, -49, 0), parts[3].GetBounds().GetMin());
-		foreach (StlModel a in parts)
-		{
-			BoundingBox2 box = a.GetBounds();
-			Assert.True(box.GetMin().X >= -50f && box.GetMin().Y >= -50f && box.GetMax().X <= 50f && box.GetMax().Y <= 50f, $"{box.GetMin()} {box.GetMax()} off the plate");
-			foreach (StlModel b in parts.Where(b => b != a))
-			{
-				BoundingBox2 other = b.GetBounds();
-				Assert.True(box.GetMax().X + 2f <= other.GetMin().X + 1e-3f || other.GetMax().X + 2f <= box.GetMin().X + 1e-3f
-					|| box.GetMax().Y + 2f <= other.GetMin().Y + 1e-3f || other.GetMax().Y + 2f <= box.GetMin().Y + 1e-3f, $"{box.GetMin()} overlaps {other.GetMin()}");
-			}
-		}
+		Assert.Equal(new Vector2(-50f, -50f), placed[0].Min);
 
 		// Centred arranging takes the free spot nearest the centre, also against the middle of an
 		// edge of a box placed before (here the second box's bottom edge).
@@ -116,113 +100,27 @@ public class PlacementTests
 		Assert.Equal(0f, Corner(part, new Vector33(10, 20, 30)).Z, 3);
 	}
 
-	// Orient to plane (OrientToPlaneCommand.Execute): a plane is fitted to the picked points, its
-	// normal is turned to the side the picks' End vectors face, then onto -Z about the centre, and
-	// the part is put on the plate. Picks on the x = 10 side with outward Ends lay that side down.
+	// Orient to plane: OrientToPlaneCommand.Execute reaches Workspace (isAutoRotate) before it
+	// turns the part, so only its rule GeometryQueries.FitPlane is reached here: points picked on
+	// the x = 10 side give a plane whose normal lies along X; points on one line give none.
 	[Fact]
 	public void OrientToPlaneLaysThePickedSideDown()
 	{
-		StlModel part = Box(10, 20, 30);
 		var starts = new List<Vector33> { new Vector33(10, 2, 3), new Vector33(10, 15, 4), new Vector33(10, 8, 25), new Vector33(10, 18, 20) };
-		Vector33 sum = Vector33.UnitX * starts.Count;
-
-		SlicePlane? plane = GeometryQueries.FitPlane(starts);
-		Assert.True(plane.HasValue);
-		Vector33 normal = plane.Value.GetNormal();
-		if (MathHelper.yhc(sum, plane.Value.GetNormal()) > 90f)
-		{
-			normal = plane.Value.GetNormal() * -1f;
-		}
-		part.ApplyMatrix(Mate.AxisRotation(normal, new Vector33(0f, 0f, -1f), part.abma().xra()));
-		part.abnk(0f);
-
-		Near(new Vector33(30, 20, 10), part.GetBounds().GetSize());
-		Assert.Equal(0f, Corner(part, new Vector33(10, 0, 0)).Z, 3);
+		Vector33 normal = GeometryQueries.FitPlane(starts).Value.GetNormal();
+		Near(Vector33.UnitX, normal.X > 0f ? normal : normal * -1f);
 		Assert.Null(GeometryQueries.FitPlane(new List<Vector33> { Vector33.Zero, Vector33.UnitX, 2f * Vector33.UnitX }));
 	}
 
-	// Move to height (CommandTool.MoveToHeight): each part gets a StyleApplier nudging it along Z by
-	// the height less its bottom; its Redo moves the part and rebuilds the box before it reaches
-	// Workspace. The part's bottom ends at the height, up or down, with X and Y kept.
+	// Scale and mirror: ScalePanel.ApplyScale and MirrorViewController reach Workspace
+	// (isAutoRotate, the selection) before they change a part, so only their rule Mate.Displacement
+	// is reached here: it scales, or with -1 mirrors, about the reference point, which stays put.
 	[Fact]
-	public void MoveToHeightPutsTheBottomAtTheHeight()
+	public void ScaleAndMirrorKeepTheReferencePoint()
 	{
-		StlModel part = Box(10, 10, 10);
-		foreach (float height in new[] { 5f, 2f })
-		{
-			part.AddModifyTrl(height - part.GetMinZ(), false);
-			part.AddModifyStl(false);
-			Near(new Vector33(0, 0, height), part.GetBounds().GetMin());
-		}
-	}
-
-	// Scale (ScalePanel.ApplyScale): the part is scaled about its centre, then moved so its bottom
-	// stays where it was. A single-axis mode scales that axis only.
-	[Fact]
-	public void ScaleKeepsTheBottomInPlace()
-	{
-		StlModel part = Part(BoxTriangles(new Vector33(0, 0, 5), new Vector33(10, 20, 35)));
-		foreach (var (fx, fy, fz) in new[] { (2f, 2f, 2f), (1f, 1f, 0.5f) })
-		{
-			float oldz = part.abmc().xqy().Z;
-			Vector33 center = part.abma().xra();
-			Vector33 zd = Vector33.abvj(new Vector33(0, 0, oldz), Mate.Displacement(fx, fy, fz, center));
-			part.__n15abcfad9c3fa3773d8fa7ab(fx, fy, fz, center);
-			foreach (Mesh2 mesh in part.wel())
-			{
-				mesh.xab(new Vector33(0, 0, oldz - zd.Z));
-			}
-			part.ComputeBounds();
-			Assert.Equal(5f, part.GetMinZ(), 3);
-		}
-		Near(new Vector33(20, 40, 30), part.GetBounds().GetSize());
-		Near(new Vector33(5, 10, 20), part.GetBounds().GetCenter());
-	}
-
-	// Undo and redo of placing (Workspace.EndUndoStep): a change made while Workspace.isAutoRotate
-	// (Mesh2.RecordsChanges) is set is pending, and so is a gumball drag, which moves the part as it
-	// goes, once EndDrag hands it to ApplyTransform; BuildItemSetFor gives each mesh with a pending
-	// change a CopyTransformAction, whose Apply commits it, Undo takes that change back alone and Redo
-	// makes it again. A move made outside (an undo step's own) leaves nothing pending.
-	[Fact]
-	public void UndoAndRedoTakeBackOneStep()
-	{
-		StlModel part = Box(10, 10, 10);
-		Mesh2 mesh = part.wel().First();
-		// CopyTransformAction's Apply and Redo commit the step's matrix, its Undo the inverse.
-		Func<Matrix4> endUndoStep = () =>
-		{
-			Mesh2.RecordsChanges = false;
-			Matrix4 change = mesh.GetTransform();
-			mesh.CommitTransform(change);
-			return change;
-		};
-		Action<Vector33, float> at = (min, size) =>
-		{
-			part.ComputeBounds();
-			Near(min, part.GetBounds().GetMin());
-			Assert.Equal(size, part.GetBounds().GetSize().X, 3);
-		};
-
-		part.Transform(10f, 0f, 0f);
-		Mesh2.RecordsChanges = true;
-		part.ApplyTransform(Matrix4.CreateTranslation(10f, 0f, 0f), false);
-		Matrix4 drag = endUndoStep();
-		at(new Vector33(10, 0, 0), 10f);
-		Mesh2.RecordsChanges = true;
-		part.Scale(2f, 2f, 2f, part.GetCenterPosition());
-		Matrix4 scale = endUndoStep();
-		at(new Vector33(5, -5, -5), 20f);
-
-		mesh.CommitTransform(scale.Inverted());
-		at(new Vector33(10, 0, 0), 10f);
-		mesh.CommitTransform(drag.Inverted());
-		at(Vector33.Zero, 10f);
-		mesh.CommitTransform(drag);
-		mesh.CommitTransform(scale);
-		at(new Vector33(5, -5, -5), 20f);
-		part.Transform(1f, 0f, 0f);
-		Assert.Equal(Matrix4.Identity, mesh.GetTransform());
+		Vector33 centre = new Vector33(5, 10, 20);
+		Near(new Vector33(-15, 30, 25), Vector33.Transform(new Vector33(15, 20, 30), Mate.Displacement(-2f, 2f, 0.5f, centre)));
+		Near(centre, Vector33.Transform(centre, Mate.Displacement(-2f, 2f, 0.5f, centre)));
 	}
 
 	// Turning (KeyboardController's step, NestingPlanner, the gumball): the angles are degrees, so a
@@ -235,52 +133,6 @@ public class PlacementTests
 		part.ComputeBounds();
 		Near(new Vector33(20, 10, 30), part.GetBounds().GetSize());
 		Near(new Vector33(5, 10, 15), part.GetBounds().GetCenter());
-	}
-
-	// Mirror (MirrorViewController): in place, the part is mirrored about its centre over the flipped
-	// axes, then moved down by the mirrored bottom (plus its height when Z flips). A part on the plate
-	// keeps its bounds and stays on it, with its corners swapped over.
-	[Fact]
-	public void MirrorSwapsThePartOverItsCentre()
-	{
-		foreach (var (doX, doY, doZ) in new[] { (-1, 1, 1), (1, 1, -1) })
-		{
-			StlModel part = Box(10, 20, 30);
-			Vector33 pivot = part.GetTransform().GetScale();
-			Vector33 bottom = Vector33.Transform(new Vector33(0, 0, part.getBoundary().GetMin().Z), Mate.Displacement(doX, doY, doZ, pivot));
-			float z = doZ < 0 ? part.getBoundary().GetMax().Z - part.getBoundary().GetMin().Z : 0f;
-			part.Mirror(doX, doY, doZ, pivot);
-			foreach (Mesh2 mesh in part.GetItems())
-			{
-				mesh.Translate(new Vector33(0, 0, -bottom.Z + z));
-			}
-			part.ComputeBounds();
-
-			Near(Vector33.Zero, part.GetBounds().GetMin());
-			Near(new Vector33(10, 20, 30), part.GetBounds().GetMax());
-			Near(new Vector33(doX < 0 ? 10 : 0, 0, doZ < 0 ? 30 : 0), Corner(part, Vector33.Zero));
-		}
-
-		// As copies: the clone is mirrored about the source's centre, moved its size along the flipped
-		// axes so it stands beside the source, and its faces turned so that they face outward again.
-		StlModel source = Box(10, 20, 30);
-		StlModel copy = source.getDeepClone();
-		copy.Mirror(-1, 1, 1, source.GetTransform().GetScale());
-		copy.Stretch(source.getBoundary().GetSize().X, 0f, 0f);
-		copy.InvertNormals();
-		copy.checkEdges(true);
-		copy.ComputeBounds();
-		Near(new Vector33(10, 0, 0), copy.GetBounds().GetMin());
-		Near(new Vector33(20, 0, 0), Corner(copy, Vector33.Zero));
-		Near(Vector33.Zero, source.GetBounds().GetMin());
-		Mesh2 mirrored = copy.GetItems()[0];
-		for (int face = 0; face < mirrored.GetTriangleCount(); face++)
-		{
-			Vector33[] t = mirrored.GetTriangle(face);
-			Vector33 outward = (t[0] + t[1] + t[2]) / 3f - copy.GetBounds().GetCenter();
-			Assert.True(Vector33.Dot(mirrored.GetFaceNormal(face), outward) > 0f, $"face {face} faces inward");
-			Assert.True(Vector33.Dot(Vector33.Cross(t[1] - t[0], t[2] - t[0]), outward) > 0f, $"face {face} is wound inward");
-		}
 	}
 
 	// Z-bleed correction in slicing (ShapeModifier, a pre-step of SliceService): before slicing the

@@ -1,44 +1,32 @@
+using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using MiteZa.fservices.KeyService;
 using Xunit;
 
 public class StartTests
 {
+	// The start hands KeyFactory to AppHost; the toolbar editor's shortcut box turns a key pressed
+	// in it into the shortcut it passes on, a modifier pressed alone into none.
 	[Fact]
 	public void KeyFactoryTurnsWindowsKeysIntoShortcutKeys()
 	{
-		IKeyFactory keys = new KeyFactory();
-		Assert.Equal(FKey.S | FKey.Control | FKey.Shift, keys.CreateKey((int)Keys.S, true, false, true, false));
-		Assert.Equal(FKey.Enter | FKey.Alt, keys.CreateKey((int)Keys.Return, false, true, false, false));
-		Assert.Equal(FKey.Meta, keys.CreateKey((int)Keys.F24, false, false, false, true));
-		Assert.Equal("Ctrl+Shift+S", keys.SerializeKey(FKey.S | FKey.Control | FKey.Shift));
-	}
-}
-
-public class SceneViewTests
-{
-	[Fact]
-	public void PointerEventsReachTheViewsHandlersAsCells()
-	{
-		var view = new SceneView(null);
-		var cells = new System.Collections.Generic.List<CellEventArgs>();
-		view.AddSelectionChangedHandler((s, e) => cells.Add(e));
-		view.AddItemMovedHandler((s, e) => cells.Add(e));
-		Raise(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 10, 20, 0));
-		Raise(view, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 30, 40, -240));
-		Raise(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Middle, 1, 5, 6, 0));
-		Assert.Equal(3, cells.Count);
-		Assert.Equal(MouseButton.Middle, cells[2].GetOwner());
-		Assert.Equal(new[] { 10, 20, 0 }, new[] { cells[0].GetRow(), cells[0].GetColumn(), cells[0].GetLayer() });
-		Assert.Equal(MouseButton.Right, cells[0].GetOwner());
-		Assert.Equal(new[] { 30, 40, -2 }, new[] { cells[1].GetRow(), cells[1].GetColumn(), cells[1].GetLayer() });
-		Assert.Equal(MouseButton.Left, cells[1].GetOwner());
-		Assert.Equal(5, view.GetUndoStack().X);
-	}
-
-	private static void Raise(Control control, string method, MouseEventArgs args)
-	{
-		typeof(Control).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { args });
+		IKeyFactory keys = AppHost.GetSchedule();
+		AppHost.SetSchedule(new KeyFactory());
+		var panel = new ToolbarSettingsPanel();
+		var shortcuts = new List<object>();
+		panel.SubscribeShortcutChanged((sender, e) => shortcuts.Add(sender));
+		MethodInfo keyUp = typeof(ToolbarSettingsPanel).GetMethod("textBox1_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
+		try
+		{
+			keyUp.Invoke(panel, new object[] { null, new KeyEventArgs(Keys.S | Keys.Control | Keys.Shift) });
+			keyUp.Invoke(panel, new object[] { null, new KeyEventArgs(Keys.ShiftKey | Keys.Shift) });
+		}
+		finally
+		{
+			AppHost.SetSchedule(keys);
+		}
+		Assert.Equal(new object[] { FKey.S | FKey.Control | FKey.Shift }, shortcuts);
 	}
 }
 

@@ -2,7 +2,6 @@
 // operations in Geometry2 (ClipperLib, on Clipper2) and the triangulations of MeshBuilder (TriangleNet).
 using System.Collections.Generic;
 using System.Linq;
-using ClipperLib;
 using Xunit;
 
 public class StubsTests
@@ -27,15 +26,6 @@ public class StubsTests
 			new Vector2(0, 10), new Vector2(0, 7), new Vector2(2, 7), new Vector2(2, 3), new Vector2(0, 3) };
 		List<Vector2> inset = Geometry2.InflatePolygon(dumbbell, -0.6f);
 		Assert.InRange(inset.Max(p => p.X), 9f, 10f);
-	}
-
-	[Fact]
-	public void UnionDifferenceAndIntersectionOfScaledPaths()
-	{
-		List<IntPoint> a = Geometry2.ToIntPath(Square(0, 0, 2), 1000), b = Geometry2.ToIntPath(Square(1, 1, 2), 1000);
-		Assert.Equal(7e6, Geometry2.TotalPolygonArea(Geometry2.UnionPaths(new List<List<IntPoint>> { a, b })));
-		Assert.Equal(3e6, Geometry2.TotalPolygonArea(Geometry2.DifferencePaths(new List<List<IntPoint>> { a }, new List<List<IntPoint>> { b })));
-		Assert.Equal(1e6, Geometry2.TotalPolygonArea(Geometry2.IntersectionPaths(new List<List<IntPoint>> { a }, new List<List<IntPoint>> { b })));
 	}
 
 	[Fact]

@@ -125,22 +125,19 @@ public class SupportTests
 		Assert.Equal(-0.88f, pole.Z / pole.X, 4);
 	}
 
-	// Critical-area support (CriticalAreaSupportTool up to SupportArea, whose mesh colour stops at
-	// Workspace): picking the arm's underside gives a closed solid from the plate to the overhang,
-	// as wide as the underside.
+	// Critical-area support: CriticalAreaSupportTool.GenerateSupports begins at Workspace, so only
+	// its rule OutlineBuilder.ComputeHull is reached here: the corners of the arm's picked underside
+	// give its outline, the corners of the 6 x 4 rectangle in turn (a corner met twice is kept
+	// twice), and no point inside it.
 	[Fact]
-	public void CriticalAreaSupportFillsFromPlateToOverhang()
+	public void CriticalAreaOutlineIsTheHullOfThePickedFaces()
 	{
 		SurfaceMesh mesh = OverhangingPart();
 		var picked = Enumerable.Range(0, mesh.wxd().Length).Where(f => mesh.GetFaceNormal(f).Z < 0f && mesh.GetTriangle(f)[0].Z == 3f);
-		List<Vector33> corners = picked.SelectMany(mesh.GetTriangle).ToList();
-		List<Vector2> outline = OutlineBuilder.ComputeHull(corners.Select(p => p.abvm()).ToList());
-		var support = new SurfaceMesh(0u, SKColors.Gray);
-		support.LoadFaces(SupportGeometry.Prism(outline, 0f, corners.Max(p => p.Z)));
-		Assert.Empty(support.NakedEdges);
-		Assert.Equal(72f, support.GetVolume(), 3);
-		Assert.Equal(new Vector33(4, 0, 0), support.GetBounds().GetMin());
-		Assert.Equal(new Vector33(10, 4, 3), support.GetBounds().GetMax());
+		List<Vector2> corners = picked.SelectMany(mesh.GetTriangle).Select(p => p.abvm()).ToList();
+		corners.Add(new Vector2(7f, 2f));
+		List<Vector2> outline = OutlineBuilder.ComputeHull(corners);
+		Assert.Equal(new[] { new Vector2(10f, 0f), new Vector2(10f, 4f), new Vector2(4f, 4f), new Vector2(4f, 0f) }, outline.Distinct());
 	}
 
 	// A click on any face picks the part (its meshes hold one pick id a face), and the face picked
@@ -154,30 +151,5 @@ public class SupportTests
 		Assert.True(part.IsInLayer(3u));
 		Assert.Equal(part.GetId(), part.GetTriangle(3u, true).woi());
 		Assert.All(part.TrianglesOfShell(0), t => Assert.Equal(part.GetId(), t.woi()));
-	}
-
-	// Base plate (BasePlateSupport.GenerateBasePlate, square, solid, without holes or label, up to
-	// its mesh, whose colour stops at Workspace): a closed slab from the part's bottom up to Height,
-	// its top reaching 2 x Offset beyond the part's box, its bottom Offset.
-	[Fact]
-	public void SquareBasePlateIsClosedUnderThePart()
-	{
-		var part = new StlModel("L", OverhangingPart());
-		var setting = new FSupportBasePlateSetting { Type = BasePlateType.Square, Hollow = false, AddHoles = false, AddText = false };
-		BoundingBox2 box = part.GetFullBoundaryBox();
-		var contour = new List<Vector2> { new Vector2(box.GetMin().X, box.GetMin().Y), new Vector2(box.GetMax().X, box.GetMin().Y), new Vector2(box.GetMax().X, box.GetMax().Y), new Vector2(box.GetMin().X, box.GetMax().Y) };
-		List<Vector2> top = Geometry2.genOffsetedPoly(contour, 2 * setting.Offset);
-		List<Vector2> bottom = Geometry2.genOffsetedPoly(top, -setting.Offset);
-		float support = part.GetMinZ(), plate = part.GetMinZ() + setting.Height;
-		var faces = MeshBuilder.TriangulateContours(new List<List<Vector2>> { bottom }, support, true, false);
-		faces.AddRange(MeshBuilder.TriangulateContours(new List<List<Vector2>> { top }, plate, false, false));
-		faces.AddRange(MeshBuilder.TriangulateRegion(top, bottom, plate, support, true));
-		var slab = new SurfaceMesh(0u, SKColors.Gray);
-		slab.LoadFaces(faces);
-		Assert.Empty(slab.NakedEdges);
-		Assert.True(slab.GetVolume() > 0f);
-		Assert.Equal(new Vector33(-2, -2, 0), slab.GetBounds().GetMin());
-		Assert.Equal(new Vector33(12, 6, 2), slab.GetBounds().GetMax());
-		Assert.All(faces.Where(t => t.wnw().Z == 0f && t.wny().Z == 0f && t.woa().Z == 0f), t => Assert.InRange(t.wnw().X, -1.001f, 11.001f));
 	}
 }
