@@ -352,6 +352,7 @@ public sealed class PageProperties
 		StlModel stl = Workspace.Stls.FirstOrDefault(x => x.GetId() == GetId());
 		if (stl != null)
 		{
+			ToolBarRegistry.RemoveButton.RemoveStl(stl);
 		}
 	}
 

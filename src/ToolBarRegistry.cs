@@ -134,6 +134,14 @@ static class ToolBarRegistry
     public static CommandBase ActiveCommand = null;
 
     /// <summary>
+    /// The object list's delete column: takes one part off the platform as one undo step.
+    /// </summary>
+    public static class RemoveButton
+    {
+        public static void RemoveStl(StlModel stl) => Workspace.Scene.ExecuteCommand(new GroupOperation(stl), false);
+    }
+
+    /// <summary>
     /// Only commands in groups that were added are returned. Commands created but not put in a
     /// group cannot be found by FindCommand, and their visibility is not set.
     /// </summary>
