@@ -481,7 +481,15 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
         ComputeBounds();
     }
 
-    public void __n358ef42ee257fe2d25e913e0(Matrix4 matrix) => ApplyMatrix(matrix);
+    /// <summary>
+    /// The part follows a move its meshes already made (the importer's placement): its attached
+    /// objects get the same matrix and its box is computed again.
+    /// </summary>
+    public void __n358ef42ee257fe2d25e913e0(Matrix4 matrix)
+    {
+        ApplyChildMatrix(matrix);
+        ComputeBounds();
+    }
     public void __n15abcfad9c3fa3773d8fa7ab(float x, float y, float z, Vector33 pivot) => Scale(x, y, z, pivot);
 
     /// <summary>
