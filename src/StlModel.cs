@@ -166,7 +166,10 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public BoundingBox2 GetWorldBounds() => GetBounds();
     public BoundingBox2 GetWorldBoundingBox() => GetBounds();
     public BoundingBox2 GetMeshBounds() => GetBounds();
-    public BoundingBox2 GetBoundingBoxInWorld() => GetBounds();
+    /// <summary>
+    /// A copy of the box, which a linked copy moves to its own place.
+    /// </summary>
+    public BoundingBox2 GetBoundingBoxInWorld() => GetBounds().Clone();
     public BoundingBox2 GetBoundsGeometry() => GetBounds();
     /// <summary>
     /// The box as last computed; null until ComputeBounds (__n1ccc1e15…) ran.

@@ -119,6 +119,22 @@ public class DocumentModelTests
 		Assert.False(a.IsSelected());
 	}
 
+	// A linked copy's box is its part's box moved by the copy's offset; asking for it, as each
+	// cleanup does, leaves the part's own box, and so the copy's offset, as they were. (The copy
+	// finds its part through Workspace; here it is handed the part.)
+	[Fact]
+	public void LinkedCopyBoxLeavesItsPartInPlace()
+	{
+		StlModel part = Part("a", 10, 10, 10);
+		var copy = new MiteZa.fobject.FLinkedCopy();
+		typeof(MiteZa.fobject.FLinkedCopy).GetField("source", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(copy, part);
+		copy.SetPosition(part.GetPosition() + new Vector33(20, 0, 0));
+
+		Assert.Equal(new Vector33(20, 0, 0), copy.GetBoundingBox().GetMin());
+		Assert.Equal(new Vector33(20, 0, 0), copy.GetRelativePosition());
+		Assert.Equal(new Vector33(0, 0, 0), part.GetBounds().GetMin());
+	}
+
 	// A ray from above hits the top face of a part; one beside it misses.
 	[Fact]
 	public void RayHitsThePartTop()
