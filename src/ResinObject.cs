@@ -4,7 +4,9 @@ using System.Collections.Generic;
 /// A part made of slices rather than a mesh, as an SLC or SVG slice file is imported: its layers'
 /// curves are held by a ScalarVolume among its parts, and slicing takes them as they are. An SLC
 /// file also brings its header lines and its exposure table, which give the layer thickness.
+/// A project file tags it as the slice-file part (FSlcFileDisplay), whichever file it came from.
 /// </summary>
+[ModelType(MiteZa.io.FTypes.FSlcFileDisplay)]
 public class ResinObject : StlModel
 {
     private List<string> headerLines = new List<string>();
@@ -12,6 +14,10 @@ public class ResinObject : StlModel
     private readonly List<ExposureSetting> exposureSettings = new List<ExposureSetting>();
 
     private int layerThicknessMicrons;
+
+    private ResinObject()
+    {
+    }
 
     public ResinObject(string name) : base(name)
     {

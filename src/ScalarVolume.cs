@@ -14,6 +14,13 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
     private LineBatch lowerBatch;
     private LineBatch upperBatch;
     private float lineThickness;
+    /// <summary>
+    /// For a project being opened (FBuffer), which reads the rest in Detach.
+    /// </summary>
+    private ScalarVolume()
+    {
+    }
+
     public ScalarVolume(int _from)
         : base(Workspace.opb(_from), SKColors.Black)
     {

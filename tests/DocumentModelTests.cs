@@ -44,8 +44,8 @@ public class DocumentModelTests
 		return stream;
 	}
 
-	// A project with two parts, one moved, is written and read back with the same parts, ids,
-	// places and volumes.
+	// A project with two parts, one moved, and a slice part (as an SLC or SVG import makes) is
+	// written and read back with the same parts, kinds, ids, places and volumes.
 	[Fact]
 	public void SavedProjectOpensWithItsParts()
 	{
@@ -53,7 +53,7 @@ public class DocumentModelTests
 		StlModel b = Part("b", 5, 5, 5);
 		b.Transform(40f, 0f, 0f);
 		var file = new RenvatixFileV2();
-		file.SetStls(new List<StlModel> { a, b });
+		file.SetStls(new List<StlModel> { a, b, new ResinObject("c") });
 
 		var read = new RenvatixFileV2();
 		using (var reader = new FBuffer(Write(file.WriteTo)))
@@ -61,7 +61,8 @@ public class DocumentModelTests
 			read.ReadFrom(reader);
 		}
 
-		Assert.Equal(new[] { "a", "b" }, read.GetStls().Select(s => s.GetLabel()));
+		Assert.Equal(new[] { "a", "b", "c" }, read.GetStls().Select(s => s.GetLabel()));
+		Assert.IsType<ResinObject>(read.GetStls()[2]);
 		Assert.Equal(a.GetUniqueId(), read.GetStls()[0].GetUniqueId());
 		Assert.Equal(6000f, read.GetStls()[0].GetVolume(), 2);
 		Assert.Equal(new Vector33(40, 0, 0), read.GetStls()[1].GetBounds().GetMin());
