@@ -154,7 +154,10 @@ public partial class Mesh2 : IPropertyHost
     public virtual int __n7f6d2c25bceaac29313936ed() => wve.Length;
     public int GetTriangleCount() => __n7f6d2c25bceaac29313936ed();
     public int Triangles() => __n7f6d2c25bceaac29313936ed();
-    public int getFaceCount() => __n7f6d2c25bceaac29313936ed();
+    /// <summary>
+    /// The faces alone, as a file export writes them; a slice part's curves have none.
+    /// </summary>
+    public int getFaceCount() => wve.Length;
     public int wyl() => __n7f6d2c25bceaac29313936ed();
     public bool IsEmpty() => wve.Length == 0 || wvd.Length == 0;
     public bool IsValid() => !IsEmpty() && wve.All(t => t.Vertices[0] < wvd.Length && t.Vertices[1] < wvd.Length && t.Vertices[2] < wvd.Length);
@@ -375,13 +378,14 @@ public partial class Mesh2 : IPropertyHost
     public void SetBounds(BoundingBox2 value) => wxm(value);
 
     /// <summary>
-    /// The box around the vertices in world coordinates.
+    /// The box around the vertices in world coordinates; without vertices, the local box moved
+    /// into the world.
     /// </summary>
     public BoundingBox2 wyq()
     {
         if (wvd.Length == 0)
         {
-            return new BoundingBox2(wzd(Vector33.Zero), wzd(Vector33.Zero));
+            return new BoundingBox2((bounds ?? new BoundingBox2(Vector33.Zero, Vector33.Zero)).xrh().Select(wzd).ToList());
         }
         Vector33 min = new Vector33(float.MaxValue);
         Vector33 max = new Vector33(float.MinValue);
@@ -400,13 +404,14 @@ public partial class Mesh2 : IPropertyHost
     public Vector33 GetCenter() => wyq().GetCenter();
 
     /// <summary>
-    /// Recomputes the local box after the vertices changed.
+    /// Recomputes the local box after the vertices changed. A mesh without vertices, as a slice
+    /// part's curves (ScalarVolume), keeps the box its importer gave it.
     /// </summary>
     public void wyp()
     {
         if (wvd.Length == 0)
         {
-            bounds = new BoundingBox2(Vector33.Zero, Vector33.Zero);
+            bounds = bounds ?? new BoundingBox2(Vector33.Zero, Vector33.Zero);
             return;
         }
         Vector33 min = new Vector33(float.MaxValue);
@@ -420,11 +425,12 @@ public partial class Mesh2 : IPropertyHost
     }
 
     /// <summary>
-    /// Forgets everything computed from the geometry: box, volume, area and the vertex-to-face map.
+    /// Forgets everything computed from the geometry: box (one given to a mesh without vertices
+    /// stays), volume, area and the vertex-to-face map.
     /// </summary>
     public void wyd()
     {
-        bounds = null;
+        bounds = wvd.Length == 0 ? bounds : null;
         wvy = false;
         wvz = false;
         wwf = new List<int>[0];

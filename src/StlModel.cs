@@ -151,7 +151,8 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
 
     public void ComputeBounds()
     {
-        List<BoundingBox2> boxes = GetItems().Where(m => !m.IsEmpty()).Select(m => m.wyq()).ToList();
+        // A slice part's curves (ScalarVolume) have no vertices but the box their importer set.
+        List<BoundingBox2> boxes = GetItems().Where(m => !m.IsEmpty() || m is ScalarVolume).Select(m => m.wyq()).ToList();
         if (boxes.Count == 0)
         {
             bounds = new BoundingBox2(Vector33.Zero, Vector33.Zero);
