@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using MiteZa.objects;
 using MiteZa.io;
 
@@ -23,10 +24,11 @@ internal sealed class ModelDocument2 : ObjectImporter
 		{
 			file.ReadFrom(reader);
 		}
-		// The meshes get fresh pick ids, as in Workspace.OpenProject.
+		// The meshes of the parts and of their supports and other attached objects get fresh pick
+		// ids, which a file does not hold.
 		foreach (StlModel model in file.GetStls())
 		{
-			foreach (Mesh2 mesh in model.GetItems())
+			foreach (Mesh2 mesh in model.GetItems().Concat(model.GetAttachments().SelectMany(a => a.GetItems())))
 			{
 				mesh.wyi(Workspace.NextId(mesh.GetTriangleCount()));
 			}
