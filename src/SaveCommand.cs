@@ -57,5 +57,12 @@ sealed class SaveCommand : CommandBase
             Workspace.GetSettings().SaveDialogFilterIndex = AppHost.Catalog.GetCacheSize();
             FileImportExport.ExportFile(AppHost.Catalog.GetSourceName(), false, false);
         }
+        else
+        {
+            // A cancelled save also drops the New or Open that waited for it (SetDocumentFlags),
+            // so no later export resets the document.
+            FileImportExport.resetRequested = false;
+            FileImportExport.refreshRequested = false;
+        }
     }
 }
