@@ -20,7 +20,7 @@ public sealed class ExportSettingsForm : FormBase, IExportSettings
     private readonly CheckBox preview = new CheckBox { Dock = DockStyle.Top, Text = "Preview" };
     private readonly CheckBox autoOpen = new CheckBox { Dock = DockStyle.Top, Text = "Open" };
     private readonly Button color = new Button { Dock = DockStyle.Top, Text = "Colour" };
-    private readonly NumericUpDown quality = new NumericUpDown { Dock = DockStyle.Top, Maximum = 100 };
+    private readonly NumericUpDown quality = new NumericUpDown { Dock = DockStyle.Top, Maximum = 100000 };
     private readonly NumericUpDown resolution = new NumericUpDown { Dock = DockStyle.Top, Maximum = 100000 };
     private readonly Button export = new Button { Dock = DockStyle.Top, Text = "Export" };
     private SKColor chosenColor = SKColors.White;

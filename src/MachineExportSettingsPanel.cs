@@ -285,8 +285,9 @@ public sealed partial class MachineExportSettingsPanel : UserControl, IMachineVi
 		deviceSecondValueInfoPictureBox.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap120());
 
 		// Setting this Tag makes AlignUIBasedOnSettings treat the group as visible, so it is laid
-		// out and keeps its tab.
-		buildVolumeGroup.Tag = true; //enable auto-move as this is the start of the panel
+		// out and keeps its tab: the slice setup tab's first group (format, file and job name,
+		// flip) has no section of its own, and the G-code, export files and packaging stack below it.
+		deviceGroup.Tag = true; //enable auto-move as this is the start of the panel
 		platformToolButton.Visible = false;
 	}
 	#endregion

@@ -67,7 +67,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
         view.ButtonExportSupportProfileClick += (sender, e) => view.SelectedSupportProfiles.ForEach(p => Export(p.SName, p.SaveToXml));
         view.ButtonCopyPrintProfileToOtherMachineClick += (sender, e) => { Machine other = OtherMachine(); other?.printprofiles.AddRange(view.SelectedPrintProfiles.Select(p => p.CloneFor(other.Id, string.Empty))); };
         view.ButtonCopySupportProfileToOtherMachineClick += (sender, e) => { Machine other = OtherMachine(); other?.supportprofiles.AddRange(view.SelectedSupportProfiles.Select(p => p.CloneWithName(other.Id, string.Empty))); };
-        // The origin is measured from the platform's bottom left corner (Machine.GetAxisOrigin).
+        // The origin is a place on the plate, whose centre is 0 (the output subtracts it).
         view.OriginBottomLeftClick += (sender, e) => SetOrigin(0f, 0f);
         view.OriginBottomRightClick += (sender, e) => SetOrigin(1f, 0f);
         view.OriginTopLeftClick += (sender, e) => SetOrigin(0f, 1f);
@@ -92,6 +92,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
         view.ButtonCopyMachineExportFileClick += (sender, e) => { machine.exportfiles.AddRange(view.SelectedMachineExportFiles.Select(f => f.CloneForMachine(machine.Id, "(2)"))); ShowProfiles(); };
         view.ButtonDeleteMachineExportFileClick += (sender, e) => { machine.exportfiles.RemoveAll(view.SelectedMachineExportFiles.Contains); ShowProfiles(); };
         view.SelectedMachineExportFileChanged += (sender, e) => UpdateButtons();
+        view.ButtonEditMachineExportFileClick += (sender, e) => EditExportFile();
         view.ButtonMaskSelectClick += (sender, e) =>
         {
             if (AppHost.Diagnostics.ShowDialog(AppHost.GetLanguageLinks(), true, false, ResourceStrings.GetImageFilter(), -1))
@@ -111,6 +112,13 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
         };
         view.SliceFormatChanged += (sender, e) => ShowSliceFormat();
         ShowSliceFormat();
+        // The correction's X and Y follow its box; the circular inkjet's values only a circular type.
+        EventHandler slaCorrection = (sender, e) => view.SlaTextboxesEnabled = view.SlaCoordinateCorrection;
+        EventHandler inkjetType = (sender, e) => view.SectionCircularInkjetVisible = view.InkjetMachineType == InkjetType.Circular;
+        view.SlaCorrectionChanged += slaCorrection;
+        view.InkjetMachineTypeChanged += inkjetType;
+        slaCorrection(view, EventArgs.Empty);
+        inkjetType(view, EventArgs.Empty);
         view.ButtonEditGCodeClick += (sender, e) => new GCodeSettingsPresenter(AppHost.Host.GetGcodeSettingsView(), machine).ShowView();
         // The mask dialogs write the machine, so the page takes their mask back before it saves.
         view.ButtonMaskWizardBottomUpclick += (sender, e) =>
@@ -158,6 +166,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
         view.ButtonCopySupportProfileEnabled = view.ButtonExportSupportProfileEnabled = view.ButtonCopyToMachineSupportProfileEnabled = supportSelected > 0;
         view.ButtonDeleteSupportProfileEnabled = supportSelected > 0 && supportSelected < machine.supportprofiles.Count;
         view.ButtonCopyMachineExportFileEnabled = view.ButtonDeleteMachineExportFileEnabled = view.SelectedMachineExportFiles.Count > 0;
+        view.ButtonEditMachineExportFileEnabled = view.SelectedMachineExportFiles.Count == 1;
     }
 
     /// <summary>
@@ -217,8 +226,8 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
 
     private void SetOrigin(float x, float y)
     {
-        view.OriginX = view.SizeX * x;
-        view.OriginY = view.SizeY * y;
+        view.OriginX = view.SizeX * (x - 0.5f);
+        view.OriginY = view.SizeY * (y - 0.5f);
     }
 
     private void ChoosePlatform()
@@ -256,6 +265,41 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
             return;
         }
         profiles.ForEach(p => setDefault(p, p.Equals(selected[0])));
+        ShowProfiles();
+    }
+
+    /// <summary>
+    /// An export file's type, name, text and preview (width, height, transparent background,
+    /// colour, watermark) are edited in the export settings dialog and kept when it closes with OK.
+    /// </summary>
+    private void EditExportFile()
+    {
+        if (view.SelectedMachineExportFiles.Count != 1)
+        {
+            return;
+        }
+        MachineExportFile file = view.SelectedMachineExportFiles[0];
+        IExportSettings dialog = AppHost.Host.GetReportService();
+        dialog.SetExportFormat(file.FTypeId);
+        dialog.SetPath(file.FFileName);
+        dialog.SetFileNamePattern(file.FFileContent);
+        dialog.SetQuality(file.FPreviewWidth);
+        dialog.SetResolution(file.FPreviewHeight);
+        dialog.SetPreviewing(file.FPreviewTransparentBg);
+        dialog.SetColor(DrawingHelpers.ParseColor(file.FPreviewBgColor));
+        dialog.SetAutoOpen(file.FPreviewWatermark);
+        dialog.AddAcceptHandler((sender, e) =>
+        {
+            file.FTypeId = dialog.GetExportFormat();
+            file.FFileName = dialog.GetPath();
+            file.FFileContent = dialog.GetFileNamePattern();
+            file.FPreviewWidth = dialog.GetQuality();
+            file.FPreviewHeight = dialog.GetResolution();
+            file.FPreviewTransparentBg = dialog.IsPreviewing();
+            file.FPreviewBgColor = DrawingHelpers.ToHexString(dialog.GetColor());
+            file.FPreviewWatermark = dialog.IsAutoOpen();
+        });
+        dialog.ShowDialog();
         ShowProfiles();
     }
 

@@ -48,13 +48,13 @@ public sealed partial class MachineExportSettingsPanel : UserControl, IMachineVi
 	/// the same visibility. The value is also stored in each Tag, so other code can tell whether a
 	/// section is switched on even when Visible reads false because a parent is hidden.
 	/// </summary>
-	public bool SectionInkjetVisible { set { outputFormatGroup.Visible = outputFormatLabel.Visible = outputPreviewGroup.Visible = layerGroup.Visible = value; outputFormatGroup.Tag = outputFormatLabel.Tag = outputPreviewGroup.Tag = layerGroup.Tag = value; } }
+	public bool SectionInkjetVisible { set { outputOffsetGroup.Visible = outputFormatLabel.Visible = outputFormatGroup.Visible = layerGroup.Visible = value; outputOffsetGroup.Tag = outputFormatLabel.Tag = outputFormatGroup.Tag = layerGroup.Tag = value; } }
 	public event EventHandler InkjetMachineTypeChanged { add => outputFormatComboBox.SelectedIndexChanged += value; remove => outputFormatComboBox.SelectedIndexChanged -= value; }
 	/// <summary>
-	/// This setter enables or disables outputFormatGroup. It does not touch
-	/// layerGroup, and it changes Enabled rather than Visible.
+	/// This setter enables or disables outputOffsetGroup (inner radius, PNG output). It does not
+	/// touch layerGroup (swaths) or the machine type, and it changes Enabled rather than Visible.
 	/// </summary>
-	public bool SectionCircularInkjetVisible { set => outputFormatGroup.Enabled = value; }
+	public bool SectionCircularInkjetVisible { set => outputOffsetGroup.Enabled = value; }
 	/// <summary>
 	/// The combo is filled from the InkjetType enum the first time this property is read or
 	/// written. That lets it work before the panel is loaded. The getter casts SelectedValue
@@ -65,11 +65,11 @@ public sealed partial class MachineExportSettingsPanel : UserControl, IMachineVi
 	/// The NumericUpDown holds a decimal, so reading it narrows to float. Writes go through
 	/// ControlHelper rather than setting Value directly.
 	/// </summary>
-	public float InkjetCircularInnerRadiusMm { get => (float)layerHeightNumeric.Value; set => ControlHelper.DecimalNumericUpDown(layerHeightNumeric, value); }
-	public int NrOfSwaths { get => (int)outputOffsetNumeric.Value; set => ControlHelper.SetNumericValue(outputOffsetNumeric, value); }
+	public float InkjetCircularInnerRadiusMm { get => (float)outputOffsetNumeric.Value; set => ControlHelper.DecimalNumericUpDown(outputOffsetNumeric, value); }
+	public int NrOfSwaths { get => (int)layerCountNumeric.Value; set => ControlHelper.SetNumericValue(layerCountNumeric, value); }
 	public bool InkjetCircularOutputPng { get => outputOffsetCheckBox.Checked; set => outputOffsetCheckBox.Checked = value; }
-	public float SwathWidth { get => (float)layerRepeatNumeric.Value; set => ControlHelper.DecimalNumericUpDown(layerRepeatNumeric, value); }
-	public int SwathNozzleCount { get => (int)layerCountNumeric.Value; set => ControlHelper.SetNumericValue(layerCountNumeric, value); }
+	public float SwathWidth { get => (float)layerHeightNumeric.Value; set => ControlHelper.DecimalNumericUpDown(layerHeightNumeric, value); }
+	public int SwathNozzleCount { get => (int)layerRepeatNumeric.Value; set => ControlHelper.SetNumericValue(layerRepeatNumeric, value); }
 	/// <summary>
 	/// Tag mirrors Visible here too, the same as the inkjet section.
 	/// </summary>

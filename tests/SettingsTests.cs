@@ -74,8 +74,9 @@ public class SettingsTests
 	}
 
 	// Machines page, duplicate: the copy and its profiles get their own ids, and the copy's page
-	// opens with the sections its kind has, a platform colour the view can show, and origin
-	// corners that set the origin.
+	// opens with the sections its kind has, a platform colour the view can show, SLA correction
+	// values that follow their box and circular inkjet values that follow the type, and origin
+	// corners that set the origin as a place on the plate (centre 0), as the output reads it.
 	[Fact]
 	public void CopiedMachinesPageOpensWithItsSections()
 	{
@@ -85,18 +86,96 @@ public class SettingsTests
 		Assert.NotEqual(machine.Id, copy.Id);
 		Assert.NotEqual(machine.printprofiles[0].PId, copy.printprofiles[0].PId);
 		Assert.Equal(copy.Id, copy.supportprofiles[0].SMachineId);
-		// The page's label and its view's controls stop at hidden strings: the page is built without
-		// its constructor, over a view that records what the page sets.
 		ViewRecorder view = new ViewRecorder();
-		PrintItem page = (PrintItem)FormatterServices.GetUninitializedObject(typeof(PrintItem));
-		typeof(PrintItem).GetField("view", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, view.GetTransparentProxy());
-		typeof(PrintItem).GetField("machine", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, copy);
-		page.Initialize();
+		PrintItem page = OpenPage(view, copy);
 		Assert.Equal("Printer", view.Values["Name"]);
 		Assert.Equal(new object[] { true, false, true, false }, new[] { "SectionSLACorrectionVisible", "SectionInkjetVisible", "SectionMaskVisible", "SectionDeadZoneVisible" }.Select(n => view.Values[n]));
 		Assert.Equal(Color.FromArgb(192, 192, 192), ControlHelper.ParseHexColor((string)view.Values["PlatformStlColor"]));
-		((EventHandler)view.Values["OriginTopRightClick"])(null, EventArgs.Empty);
-		Assert.Equal(new object[] { copy.SizeX, copy.SizeY }, new[] { view.Values["OriginX"], view.Values["OriginY"] });
+		Assert.Equal(new object[] { false, false }, new[] { view.Values["SlaTextboxesEnabled"], view.Values["SectionCircularInkjetVisible"] });
+		view.Values["SlaCoordinateCorrection"] = true;
+		view.Values["InkjetMachineType"] = InkjetType.Circular;
+		((EventHandler)view.Values["SlaCorrectionChanged"])(null, EventArgs.Empty);
+		((EventHandler)view.Values["InkjetMachineTypeChanged"])(null, EventArgs.Empty);
+		Assert.Equal(new object[] { true, true }, new[] { view.Values["SlaTextboxesEnabled"], view.Values["SectionCircularInkjetVisible"] });
+		((EventHandler)view.Values["OriginBottomLeftClick"])(null, EventArgs.Empty);
+		Assert.Equal(new object[] { -copy.SizeX / 2, -copy.SizeY / 2 }, new[] { view.Values["OriginX"], view.Values["OriginY"] });
+		page.IsSelected();
+		Assert.Equal(new Vector33(-copy.SizeX / 2, -copy.SizeY / 2, 0f), copy.GetAxisOrigin());
+	}
+
+	// Machines page, edit export file: the selected file's type, name, text and preview go into
+	// the export settings dialog, and what the dialog holds when it closes with OK is kept.
+	[Fact]
+	public void EditedExportFileKeepsTheDialogsValues()
+	{
+		Machine machine = new Machine(MachineType.DLP, "Printer");
+		MachineExportFile file = (MachineExportFile)FormatterServices.GetUninitializedObject(typeof(MachineExportFile));
+		file.FFileName = "start.txt";
+		file.FPreviewWidth = 640;
+		machine.exportfiles.Add(file);
+		ViewRecorder view = new ViewRecorder();
+		ViewRecorder dialog = new ViewRecorder(typeof(IExportSettings));
+		ViewRecorder host = new ViewRecorder(typeof(IAppServices));
+		host.Values["GetReportService"] = dialog.GetTransparentProxy();
+		IAppServices before = AppHost.Host;
+		AppHost.Host = (IAppServices)host.GetTransparentProxy();
+		try
+		{
+			OpenPage(view, machine);
+			view.Values["SelectedMachineExportFiles"] = new List<MachineExportFile> { file };
+			((EventHandler)view.Values["ButtonEditMachineExportFileClick"])(null, EventArgs.Empty);
+			Assert.Equal(new object[] { "start.txt", 640 }, new[] { dialog.Values["SetPath"], dialog.Values["SetQuality"] });
+			dialog.Values["GetExportFormat"] = MachineExportFileType.PreviewPng;
+			dialog.Values["GetFileNamePattern"] = "{machineName}";
+			dialog.Values["GetResolution"] = 480;
+			((EventHandler)dialog.Values["AddAcceptHandler"])(null, EventArgs.Empty);
+		}
+		finally
+		{
+			AppHost.Host = before;
+		}
+		Assert.Equal(MachineExportFileType.PreviewPng, file.FTypeId);
+		Assert.Equal(new object[] { "{machineName}", 480 }, new object[] { file.FFileContent, file.FPreviewHeight });
+	}
+
+	// Machines page, inkjet tab: each shown group gets its own place (AlignUIBasedOnSettings stacks
+	// the tagged ones), and a type without the circular values leaves the type box usable. The
+	// groups stand where the designer puts them; its names and texts are hidden strings.
+	[Fact]
+	public void InkjetTabShowsEachGroupAndKeepsTheTypeBoxUsable()
+	{
+		MachineExportSettingsPanel panel = new MachineExportSettingsPanel();
+		TabControl tabs = new TabControl();
+		tabs.TabPages.Add(new TabPage { Name = "InkjetTab" });
+		Set(panel, "mainTabControl", tabs);
+		Set(panel, "outputFormatLabel", new Label());
+		foreach (var (name, top, height) in new[] { ("outputOffsetGroup", 65, 74), ("outputPreviewGroup", 264, 245), ("layerGroup", 145, 113), ("outputFormatGroup", 6, 53) })
+		{
+			GroupBox group = new GroupBox { Left = 6, Top = top, Height = height, Width = 685 };
+			tabs.TabPages[0].Controls.Add(group);
+			Set(panel, name, group);
+		}
+		ComboBox type = new ComboBox();
+		((GroupBox)typeof(MachineExportSettingsPanel).GetField("outputFormatGroup", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel)).Controls.Add(type);
+		panel.SectionInkjetVisible = true;
+		panel.AlignUIBasedOnSettings();
+		List<GroupBox> groups = tabs.TabPages[0].Controls.OfType<GroupBox>().ToList();
+		Assert.DoesNotContain(groups, a => groups.Any(b => a != b && a.Bounds.IntersectsWith(b.Bounds)));
+		panel.SectionCircularInkjetVisible = false;
+		Assert.True(type.Enabled);
+	}
+
+	private static void Set(object owner, string field, object value) => owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value);
+
+	// The page's label and its view's controls stop at hidden strings: the page is built without
+	// its constructor, over a view that records what the page sets.
+	private static PrintItem OpenPage(ViewRecorder view, Machine machine)
+	{
+		PrintItem page = (PrintItem)FormatterServices.GetUninitializedObject(typeof(PrintItem));
+		Set(page, "view", view.GetTransparentProxy());
+		Set(page, "machine", machine);
+		page.Initialize();
+		return page;
 	}
 
 	// Toolbar editor: a category names no command to add, and a new shortcut goes to the selected

@@ -301,11 +301,12 @@ namespace MiteZa.fsettings
         }
 
         /// <summary>
-        /// The axis cross starts at the platform corner the machine's origin names.
+        /// The axis cross starts at the machine's origin, a place on the plate (centre 0) that the
+        /// output subtracts from each coordinate.
         /// </summary>
         public Vector33 GetAxisOrigin()
         {
-            return new Vector33(-SizeX / 2f + OriginX, -SizeY / 2f + OriginY, 0f);
+            return new Vector33(OriginX, OriginY, 0f);
         }
 
         public float GetAxisLength()
@@ -314,15 +315,33 @@ namespace MiteZa.fsettings
         }
 
         /// <summary>
-        /// Marks the platform model for loading; the build-plate scene loads it on its next draw.
+        /// Reads the platform model (PlatformStlFileName) as an STL import reads a part, in the
+        /// background and without adding it to the plate; once read it joins
+        /// Workspace.PlatformMeshes, which the build-plate scene draws, centred on the plate when
+        /// PlatformAutoCenter is set.
         /// </summary>
         public void RequestPlatformStlFileLoading()
         {
-            PlatformStlLoadRequested = true;
+            string file = PlatformStlFileName;
+            bool center = PlatformAutoCenter;
+            new ImporterBase((failed, job, message) => ItemCommands.QueueAction(() =>
+            {
+                ImporterBase importer = (ImporterBase)job;
+                if (failed)
+                {
+                    AppHost.GetTheme().Delete(message);
+                    return;
+                }
+                Vector33[] points = importer.VertexBuffers[0];
+                if (center && points.Length > 0)
+                {
+                    Vector33 middle = new Vector33((points.Min(p => p.X) + points.Max(p => p.X)) / 2f, (points.Min(p => p.Y) + points.Max(p => p.Y)) / 2f, 0f);
+                    points = points.Select(p => p - middle).ToArray();
+                }
+                importer.ImportedObjects[0].abnb(points);
+                Workspace.PlatformMeshes[file] = importer.ImportedObjects[0].GetItems().First();
+            }), null, file).Start(false);
         }
-
-        [XmlIgnore]
-        public bool PlatformStlLoadRequested { get; set; }
 
         /// <summary>
         /// The largest side of the build volume.
