@@ -404,9 +404,13 @@ internal sealed class FrameRecord : FileExporter
 	{
 		// The file mark: four areas, the header after the 48-byte mark, the preview after the
 		// 96-byte header, the layer table after the preview, the layer images after the table.
+		// Each area's length counts what follows its tag and length, as the table's ExtraSize:
+		// the header's 80 bytes of values, the preview's size and its image.
 		Flags = 4;
 		Reserved = 48;
 		HeaderCount = 144;
+		Attributes = 80;
+		Stride = (uint)(12 + Pixels.Length);
 		DataOffset = (uint)(172 + Pixels.Length);
 		FileLength = DataOffset + 12u + 4u + ExtraSize;
 		BinaryWriter e = new BinaryWriter(stream);

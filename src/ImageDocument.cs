@@ -424,10 +424,15 @@ internal sealed class ImageDocument : FileExporter
             // The file mark of the layout written here, as FrameRecord's: four areas, the header
             // after the 48-byte mark, the preview after the 96-byte header, the table entries at
             // the preview's end, then the layer table and the layer images. A file read in
-            // another version keeps the addresses it was read with.
+            // another version keeps the addresses it was read with. Each area's length counts
+            // what follows its tag and length: the header's 80 bytes of values, the preview's
+            // size and its image, the layer table's count and its 32-byte records.
             CanvasWidth = 4;
             CanvasHeight = 48;
             ResolutionY = 144;
+            Flags = 80;
+            Checksum = (uint)(12 + PixelData.Length);
+            FooterVersion = 4 + 32 * TileCount;
             ColorCount = (uint)(172 + PixelData.Length);
             ChunkOffset = ColorCount + 4 * (uint)TableEntries.Length;
             PaletteIndex = ChunkOffset + 20 + 32 * TileCount;
