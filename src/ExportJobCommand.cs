@@ -43,8 +43,8 @@ internal sealed class ExportJobCommand : CommandBase
                 return;
             }
 
-            // Entries are matched on the extension without its dot, so ".abc" matches "abc".
-            AppHost.Catalog.Import(RenderDefaults.ModelEntries.Where(item => item.GetNormalizedName() == exporter.FileExtension.Replace(".", string.Empty)).ToList(), false);
+            // The dialog takes the job's own type, its extension without the dot, as SliceCommand's.
+            AppHost.Catalog.SetCredentials(exporter.FileExtension, exporter.FileExtension.Replace(".", string.Empty));
             // Cancelling returns and leaves FilePath unchanged.
             if (!AppHost.Catalog.ShowDialog())
             {
@@ -54,7 +54,7 @@ internal sealed class ExportJobCommand : CommandBase
         }
         else if (current.Zip)
         {
-            AppHost.Catalog.Import(RenderDefaults.ModelEntries.Where(item => item.GetNormalizedName() == current.ZipExtension).ToList(), false);
+            AppHost.Catalog.SetCredentials(current.ZipExtension, current.ZipExtension);
             if (!AppHost.Catalog.ShowDialog())
             {
                 return;

@@ -13,6 +13,7 @@ internal abstract class FileExporter : ExporterBase
 
     public FileExporter(Machine machine, PrintProfile profile, string filePath) : base(machine, profile, filePath)
     {
+        FileExtension = Path.GetExtension(filePath);
     }
 
     public FileExporter(string filePath) : base(filePath)
@@ -41,15 +42,28 @@ internal abstract class FileExporter : ExporterBase
     {
     }
 
+    /// <summary>
+    /// The second value some formats pass ("anycubic", "PHZS", a machine name) is no extension:
+    /// the file keeps its path's, which the export dialog offers.
+    /// </summary>
     public void SetOutputPath(string filePath, string extension)
     {
         FilePath = filePath;
-        FileExtension = extension;
+        FileExtension = Path.GetExtension(filePath);
     }
 
     public override string GetFormatName()
     {
         return FilePath;
+    }
+
+    /// <summary>
+    /// The job is one file: its path is checked, as a folder job's archive is, and no folder is
+    /// made at its name; PrepareDirectory makes the folder it lies in.
+    /// </summary>
+    public override bool EnsureDirectory()
+    {
+        return ArgumentQuoter.dxk(FilePath) && ArgumentQuoter.dxj(FilePath);
     }
 
     public override void PrepareDirectory()

@@ -8,7 +8,7 @@ using SkiaSharp;
 /// header and then each layer's settings and pixel runs (LayerSettings), the reader gives them
 /// back. Bottom layers (below acxd) take the bottom lift, drop and rest values.
 /// </summary>
-internal sealed class ajr : ExporterBase
+internal sealed class ajr : FileExporter
 {
     public float acwg, acwh, acwi, acws, acwt, acwu, acwv, acwz, acxa, acxb;
 
@@ -99,6 +99,19 @@ internal sealed class ajr : ExporterBase
     {
         writer.Dispose();
         writer = null;
+    }
+
+    // The SDK's writer and reader make and read the whole file (PrepareDirectory, Save, Load).
+    protected override void WriteHeader(System.IO.Stream stream)
+    {
+    }
+
+    protected override void WriteHeaderMapped(System.IO.Stream stream)
+    {
+    }
+
+    protected override void WriteItem(System.IO.Stream stream, int index)
+    {
     }
 
     public override void Load(System.Func<bool> isCancelled)
