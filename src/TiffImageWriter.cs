@@ -37,13 +37,14 @@ internal sealed class TiffImageWriter : LayerImageWriter
         }
     }
 
+    /// <summary>Each .tiff1 file becomes a layer labelled with its name, which an export writes it back under.</summary>
     public override bool TryParseFile(Stream stream, string fileName)
     {
         if (!fileName.EndsWith(".tiff1", System.StringComparison.OrdinalIgnoreCase))
         {
             return false;
         }
-        TiffLayer layer = new TiffLayer(GetLayers().Count, 0f, 0f, Path.GetFileNameWithoutExtension(fileName));
+        TiffLayer layer = new TiffLayer(GetLayers().Count, 0f, 0f, fileName);
         layer.WriteHeader(stream, this);
         GetLayers().Add(layer);
         return true;
