@@ -60,7 +60,13 @@ internal class LayerImageWriter : ExporterBase
     protected override void ReportLayer(int layerIndex)
     {
         LayerItem layer = GetLayers()[layerIndex];
-        string path = FilePath + "/" + (string.IsNullOrEmpty(layer.GetLabel()) ? layer.ExpandTokens(GetSliceFileName(), this) : layer.GetLabel());
+        // A layer without a label takes the name it is written under, which the job file's slice
+        // list (WriteJob, after the layers) then gives.
+        if (string.IsNullOrEmpty(layer.GetLabel()))
+        {
+            layer.SetLabel(layer.ExpandTokens(GetSliceFileName(), this));
+        }
+        string path = FilePath + "/" + layer.GetLabel();
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (FileStream stream = new FileStream(path, FileMode.Create))
         {
