@@ -600,9 +600,9 @@ public sealed class CanvasController
 
     /// <summary>
     /// Renders the plate, or only model when one is given, off screen from the preview camera on
-    /// background into a width × height bitmap (the export previews and job snapshots). No
-    /// watermark image is among the program's files, so the two watermark flags (the caller's and
-    /// the machine export entry's) leave the render as it is.
+    /// background into a width × height bitmap (the export previews and job snapshots). The
+    /// watermark preview, where the machine's export entry has its watermark on, gets the logo in
+    /// its corner (DrawCornerImage).
     /// </summary>
     public SKBitmap RenderSnapshot(int width, int height, bool watermark, SKColor background, bool watermarkEnabled, StlModel model)
     {
@@ -612,6 +612,10 @@ public sealed class CanvasController
             renderer.ScheduleSceneRender(background, model);
             SKBitmap bitmap = DrawingHelpers.CreateBitmapFromBytes(renderer.ReadPixels(width, height, true), width, height, SKColorType.Bgra8888);
             bitmap.FlipVertical();
+            if (watermark && watermarkEnabled)
+            {
+                DrawingHelpers.DrawCornerImage(bitmap);
+            }
             return bitmap;
         }
         finally
