@@ -10,21 +10,13 @@ public class PrintFileTests
 {
 	// A .pws and a .pw* file mark, as WriteHeader writes it, counts four areas and points at the
 	// header, the preview and the layer table, each found by its tag there, and at the layer
-	// images right after the table. Annotation's constructors reach Workspace, so the files are
-	// filled as their slicing constructors fill them.
+	// images right after the table; each area's length, after its tag, counts what follows it.
+	// Annotation's constructors reach Workspace, so the files are filled as their slicing
+	// constructors fill them.
 	[Fact]
 	public void PrintFileMarksAddressTheirAreas()
 	{
-		var pws = (FrameRecord)FormatterServices.GetUninitializedObject(typeof(FrameRecord));
-		pws.Signature = "ANYCUBIC\0\0\0\0".ToCharArray();
-		pws.Tag = "HEADER\0\0\0\0\0\0".ToCharArray();
-		pws.Label = "PREVIEW\0\0\0\0\0".ToCharArray();
-		pws.Footer = new char[4];
-		pws.Pixels = new byte[12];
-		pws.Trailer = "LAYERDEF\0\0\0\0".ToCharArray();
-		pws.BlockCount = 3;
-		pws.ExtraSize = 4 + 32 * 3;
-		AssertFileMark(WriteHeader(pws), 3);
+		AssertFileMark(WriteHeader(Pws(null, 3)), 3);
 
 		var pwmx = (ImageDocument)FormatterServices.GetUninitializedObject(typeof(ImageDocument));
 		pwmx.HeaderTag = "ANYCUBIC\0\0\0\0".ToCharArray();
@@ -50,6 +42,50 @@ public class PrintFileTests
 		Assert.Equal(new[] { true }, reports);
 	}
 
+	// A one-file job exported to a chosen file, as ExportJobCommand checks its path and runs it,
+	// is written at that file, in a folder that did not exist.
+	[Fact]
+	public void OneFileJobIsExportedToTheChosenFile()
+	{
+		string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "job.pws");
+		FrameRecord job = Pws(path, 0);
+		var reports = new List<bool>();
+		Assert.True(job.EnsureDirectory());
+		new SafeRunner((failed, message) => reports.Add(failed), null, job).Start(true);
+		Assert.Equal(new[] { false }, reports);
+		AssertFileMark(File.ReadAllBytes(path), 0);
+		Directory.Delete(Path.GetDirectoryName(path), true);
+	}
+
+	// An opened TIFF layer is written back under its file's name, extension included.
+	[Fact]
+	public void OpenedTiffLayerIsWrittenBackUnderItsName()
+	{
+		var tiff = (TiffImageWriter)FormatterServices.GetUninitializedObject(typeof(TiffImageWriter));
+		tiff.SetLayers(new List<LayerItem>());
+		tiff.FilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+		Assert.True(tiff.TryParseFile(new MemoryStream(new byte[] { 1, 2, 3 }), "layer7.tiff1"));
+		typeof(LayerImageWriter).GetMethod("ReportLayer", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tiff, new object[] { 0 });
+		Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(tiff.FilePath, "layer7.tiff1")));
+		Directory.Delete(tiff.FilePath, true);
+	}
+
+	private static FrameRecord Pws(string path, uint layers)
+	{
+		var pws = (FrameRecord)FormatterServices.GetUninitializedObject(typeof(FrameRecord));
+		pws.FilePath = path;
+		pws.SetLayers(new List<LayerItem>());
+		pws.Signature = "ANYCUBIC\0\0\0\0".ToCharArray();
+		pws.Tag = "HEADER\0\0\0\0\0\0".ToCharArray();
+		pws.Label = "PREVIEW\0\0\0\0\0".ToCharArray();
+		pws.Footer = new char[4];
+		pws.Pixels = new byte[12];
+		pws.Trailer = "LAYERDEF\0\0\0\0".ToCharArray();
+		pws.BlockCount = layers;
+		pws.ExtraSize = 4 + 32 * layers;
+		return pws;
+	}
+
 	private static byte[] WriteHeader(FileExporter file)
 	{
 		var stream = new MemoryStream();
@@ -68,5 +104,8 @@ public class PrintFileTests
 		Assert.Equal("LAYERDEF", tag(word(36)));
 		Assert.Equal((uint)layers, word((int)word(36) + 16));
 		Assert.Equal((uint)bytes.Length, word(44));
+		Assert.Equal(80u, word((int)word(20) + 12));
+		Assert.Equal(12u + 12u, word((int)word(28) + 12));
+		Assert.Equal(4u + 32u * (uint)layers, word((int)word(36) + 12));
 	}
 }
