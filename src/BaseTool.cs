@@ -145,12 +145,13 @@ internal abstract class BaseTool : IReadableSource
 	}
 
 	/// <summary>
-	/// Stops the workspace's running job, if any, and shows the title again.
+	/// Asks the workspace's running job, if any, to stop. As the progress dialog's cancel does, it
+	/// leaves the job in the workspace: the job still ends through its callback, whose handler lets
+	/// it go and shows the title again (SetStatus).
 	/// </summary>
 	protected void CancelJob()
 	{
-		Workspace.SetSliceCache(null);
-		SetStatus(title);
+		Workspace.GetSliceCache()?.Cancel();
 	}
 
 	public virtual void Dispose()
