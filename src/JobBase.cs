@@ -29,15 +29,18 @@ internal abstract class JobBase : IDisposable
 
 	private string message;
 
+	/// <summary>Set once the job has called its callback.</summary>
+	private bool reported;
+
 	protected JobBase(CompletionCallback completion, LogMessageHandler progress)
 	{
-		Dispatcher = completion;
+		Dispatcher = completion == null ? null : new CompletionCallback((failed, result, text) => { reported = true; completion(failed, result, text); });
 		Progress = progress;
 	}
 
 	protected JobBase(StatusCallback status, LogMessageHandler progress)
 	{
-		Finished = status;
+		Finished = status == null ? null : new StatusCallback((failed, text) => { reported = true; status(failed, text); });
 		Progress = progress;
 	}
 
@@ -57,7 +60,8 @@ internal abstract class JobBase : IDisposable
 
 	/// <summary>
 	/// A job that throws (a damaged file, a refused one, an IO error) ends through its callback
-	/// with the failure flag and the error's message, as its own failures do.
+	/// with the failure flag and the error's message, as its own failures do. What its callback
+	/// throws is no failure of the job: the callback is not called again, and the error goes on.
 	/// </summary>
 	private void RunAll()
 	{
@@ -67,7 +71,7 @@ internal abstract class JobBase : IDisposable
 			Run();
 			OnRunEnd();
 		}
-		catch (Exception ex)
+		catch (Exception ex) when (!reported)
 		{
 			HasError = true;
 			Dispatcher?.Invoke(true, this, ex.Message);

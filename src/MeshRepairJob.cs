@@ -42,9 +42,9 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 	/// <summary>
 	/// The mesh error panel's repair: all models, with the local helper. Like the other jobs with a
 	/// status callback it puts its result in itself (the repaired meshes, one undo step), and the
-	/// callback hears whether it failed and its message.
+	/// callback hears whether it failed and its message. A job that throws hands on no report.
 	/// </summary>
-	public MeshRepairJob(LogMessageHandler s_WhiteLabel, StatusCallback status, List<StlModel> l_Stl) : base((failed, result, message) => status(ApplyRepair(failed, (RepairResult)result), message), s_WhiteLabel)
+	public MeshRepairJob(LogMessageHandler s_WhiteLabel, StatusCallback status, List<StlModel> l_Stl) : base((failed, result, message) => status(ApplyRepair(failed, result as RepairResult), message), s_WhiteLabel)
 	{
 		Init(l_Stl, false);
 	}

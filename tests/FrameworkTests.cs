@@ -120,6 +120,7 @@ public class FrameworkTests
 	}
 
 	// A job that throws ends through its callback with the failure flag and the error's message.
+	// A callback that throws is not called again as if the job had failed: its error goes on.
 	[Fact]
 	public void AFailingJobReportsItsError()
 	{
@@ -128,6 +129,11 @@ public class FrameworkTests
 		new BrokenJob((flag, result, message) => { failed = flag; error = message; }).Start(true);
 		Assert.True(failed);
 		Assert.Equal("disk gone", error);
+
+		var calls = new List<bool>();
+		var reduce = new MeshSimplifier(null, (cancelled, result, message) => { calls.Add(cancelled); throw new InvalidOperationException("no undo step"); }, new List<StlModel>(), 50, false);
+		Assert.Equal("no undo step", Assert.Throws<InvalidOperationException>(() => reduce.Start(true)).Message);
+		Assert.Equal(new[] { false }, calls);
 	}
 
 	private sealed class Toggle : CommandBase
