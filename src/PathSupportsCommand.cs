@@ -10,6 +10,9 @@ internal sealed class PathSupportsCommand : CommandBase
     protected override void OnExecute(EventArgs e)
     {
         base.OnExecute(e);
+        // The kind under which a click on a part picks a path point (PointsChangedEvent) and a
+        // click on a support selects it for copying (ChildSelectCommand).
+        SetActiveTool(Workspace.ToolKind.PaintChildren);
         if (AppHost.GetStorage().IsActiveTool<GeometryToolController>())
         {
             IMaterialSettings view = AppHost.Host.GetSelectionService();
