@@ -366,7 +366,7 @@ public sealed class GumballManipulator : IDisposable
         {
             if (Workspace.CurrentTool == Workspace.ToolKind.EditSupports || Workspace.CurrentTool == Workspace.ToolKind.AddSupports)
             {
-                AppHost.GetStorage().Canvas.ActiveGumballTarget.Rotate(rotation.X, rotation.Y, rotation.Z, GetPosition(), false);
+                AppHost.GetStorage().Canvas.ActiveGumballTarget?.Rotate(rotation.X, rotation.Y, rotation.Z, GetPosition(), false);
             }
             else
             {
@@ -788,9 +788,10 @@ public sealed class GumballManipulator : IDisposable
         if (Workspace.CurrentTool == Workspace.ToolKind.EditSupports || Workspace.CurrentTool == Workspace.ToolKind.AddSupports)
         {
             GumballTarget target = AppHost.GetStorage().Canvas.ActiveGumballTarget;
-            Matrix4 transform = target.GetTransform();
-            // A support target reporting a zero matrix has nothing to apply. Otherwise the gumball
-            // follows the moved target's centre.
+            Matrix4 transform = target?.GetTransform() ?? Matrix4.Zero;
+            // No target (as after a plane cut), or a support target reporting a zero matrix, has
+            // nothing to apply, as a move has nothing to move. Otherwise the gumball follows the
+            // moved target's centre.
             if (transform != Matrix4.Zero)
             {
                 target.ApplyTransform(transform);
