@@ -5,9 +5,10 @@ using MiteZa.objects;
 /// The print checks tool's presenter. PrintChecksCommand names it avu and the first commit does not
 /// hold it, so it is written from that caller, its view (OperationPanel) and the print-check settings:
 /// the order track bar (0 to 4, starting at 2) is the island calculation accuracy, the height the
-/// minimum island size and the width the minimum cup size. Run writes them back and has every part
-/// compute its checks again, as ShowIslandsCommand does, so checks that are not calculated live while
-/// editing are brought up to date on demand.
+/// minimum island size and the width the minimum cup size. Run writes them back and runs every part's
+/// checks in full (cups, islands and collisions with its supports), whose results the part's overlay
+/// takes (ApplyResult) and shows whatever the live toggles are (ShowAllSupports), so checks that are
+/// not calculated live while editing are brought up to date on demand.
 /// </summary>
 internal sealed class avu : BaseTool
 {
@@ -29,7 +30,18 @@ internal sealed class avu : BaseTool
 		Workspace.onv().CupMinimumSize = view.GetWidth();
 		foreach (StlModel part in Workspace.Stls)
 		{
-			part.__n3cccf0c5c38780fde78838be();
+			SupportOverlay overlay = part.ablt;
+			IslandBuilder checks = null;
+			checks = new IslandBuilder(null, (failed, message) =>
+			{
+				if (!failed && string.IsNullOrEmpty(message))
+				{
+					overlay.ApplyResult(checks);
+					overlay.ShowAllSupports = true;
+				}
+				AppHost.GetStorage().ScheduleCleanup(true, false);
+			}, part, true, true, false, true);
+			checks.Start(false);
 		}
 		AppHost.GetStorage().Canvas.Redraw(false);
 	}
