@@ -115,11 +115,54 @@ public class MeshToolTests
 	{
 		var part = new StlModel("a", Surface(Box(10).Concat(Moved(Box(4), new Vector33(20, 0, 5))).ToList()));
 		bool finished = false;
-		var job = new IslandBuilder(null, (cancelled, message) => finished = !cancelled, part, true, true, false, false);
+		var job = new IslandBuilder(null, (cancelled, message) => finished = !cancelled, part, false, false, false, false);
 		job.Start(true);
 		Assert.True(finished);
 		List<IslandBuilder.ZMinimum> minima = Assert.Single(job.islandsByPart.Values);
 		Assert.Equal(new[] { 0f, 0f, 0f, 0f, 5f, 5f, 5f, 5f }, minima.Select(m => m.zfv.Z).OrderBy(z => z));
+	}
+
+	// The island job's islands and cups, on the part's slices 0.5 mm apart, each linked to those it
+	// joins below and above (the builder's own steps: its set-up logs under hidden strings). A stub
+	// hanging from an arm is an island up to where it joins the arm; a hole closed below is a cup,
+	// one open below is none.
+	[Fact]
+	public void IslandsHangFreeUpToTheirJoinAndCupsAreClosedBelow()
+	{
+		Func<int, int, int, bool> solid = (x, y, z) => x >= 0 && y >= 0 && z >= 0 && (y < 2 && z < 10 && (x < 2 || x < 10 && z >= 8 || x >= 8 && x < 10 && z >= 4)
+			|| x >= 12 && x < 26 && x != 18 && x != 19 && y < 6 && z < 6 && !(y >= 2 && y < 4 && (x == 14 || x == 15) && z >= 2 || y >= 2 && y < 4 && (x == 22 || x == 23)));
+		var faces = new List<Triangle2>();
+		var sides = new[] { Vector33.UnitX, -Vector33.UnitX, new Vector33(0, 1, 0), new Vector33(0, -1, 0), Vector33.UnitZ, -Vector33.UnitZ };
+		for (int x = 0; x < 26; x++)
+			for (int y = 0; y < 6; y++)
+				for (int z = 0; z < 10; z++)
+					foreach (Vector33 side in sides.Where(d => solid(x, y, z) && !solid(x + (int)d.X, y + (int)d.Y, z + (int)d.Z)))
+					{
+						Vector33 c = new Vector33(x + 0.5f, y + 0.5f, z + 0.5f) + side * 0.5f, u = side.X != 0 ? new Vector33(0, 0.5f, 0) : new Vector33(0.5f, 0, 0), v = Vector33.Cross(side, u);
+						faces.Add(new Triangle2(c - u - v, c + u - v, c + u + v));
+						faces.Add(new Triangle2(c - u - v, c + u + v, c - u + v));
+					}
+		SurfaceMesh mesh = Surface(faces);
+		var slices = new ContourBuilder(Guid.NewGuid(), mesh) { trimIndices = true };
+		Action<string, object> set = (name, value) => typeof(ContourBuilder).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(slices, new[] { value });
+		set("SetSlicedVertices", mesh.GetVertices().Select(p => new Vector34(p.X, p.Y, p.Z)).ToArray());
+		set("SetFaceNormals", mesh.GetFaceNormals2D());
+		set("SetLevelTriangles", Enumerable.Range(0, 20).Select(i => Enumerable.Range(0, mesh.GetTriangles().Length).ToList()).ToArray());
+		slices.SetContours(Enumerable.Range(0, 20).Select(i => new List<Contour>()).ToArray());
+		foreach (string step in new[] { "SliceLevel", "LinkLevel" })
+		{
+			for (int i = 0; i < 20; i++)
+			{
+				typeof(ContourBuilder).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(slices, step == "SliceLevel" ? new object[] { 0.25 + i * 0.5, i } : new object[] { i, null });
+			}
+		}
+		MethodInfo find = typeof(IslandBuilder).GetMethod("FindGroups", BindingFlags.Static | BindingFlags.NonPublic);
+		foreach (var (holes, x, bottom) in new[] { (false, 8, 4.25), (true, 14, 2.25) })
+		{
+			IslandGroup group = Assert.Single((List<IslandGroup>)find.Invoke(null, new object[] { slices.GetContours(), holes }));
+			Assert.Equal(Enumerable.Range(0, 8).Select(i => bottom + i * 0.5), group.Islands.Select(c => c.Height));
+			Assert.All(group.Islands, c => Assert.Equal(x, c.BoundsMin.X));
+		}
 	}
 
 	// Plane cut repair: a piece without a hole is reported and kept as it is. The cap of an open
