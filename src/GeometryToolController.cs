@@ -489,6 +489,11 @@ internal sealed class GeometryToolController : BaseTool
 		AppHost.GetStorage().Canvas.ClearPicks();
 		ClearSelection();
 		elementCache.Clear();
+		// The path's tool kind ends with it, as the cut plane's does, or clicks would go on picking.
+		if (Workspace.ActiveTool == Workspace.ToolKind.PaintChildren)
+		{
+			Workspace.ChangePrintStage(Workspace.ToolKind.None, false);
+		}
 		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachBatch<PointsChangedEvent>(OnPointsChanged);
 		MessageBus.GetInstance().ForEachBatch<ChildSelectCommand>(OnChildSelected);
