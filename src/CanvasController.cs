@@ -420,6 +420,8 @@ public sealed class CanvasController
             int bottom = GetViewHeight() - 1;
             ToolBarRegistry.HandleCommandHost.HandleSelectionSet(Selection.CollectIds(press.GetRow(), bottom - press.GetColumn(), e.GetRow() - press.GetRow(), press.GetColumn() - e.GetColumn()));
         }
+        // As after a key, the parts list shows the new selection.
+        Workspace.RefreshObjectList();
         RefreshView();
     }
 

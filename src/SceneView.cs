@@ -90,5 +90,16 @@ internal sealed class SceneView : OpenTK.GLControl, IToolbarView2
 
     public void RefreshToolbar() => Invalidate();
 
+    /// <summary>
+    /// Workspace.Viewport's refresh, which the first commit calls after a selection, a command or a
+    /// new cut plane where the key handler re-centres the gumball: the gumball follows the
+    /// selection, then the view draws.
+    /// </summary>
+    public override void Refresh()
+    {
+        Workspace.RefreshSelection();
+        base.Refresh();
+    }
+
     public void ReleaseResources() => Dispose();
 }
