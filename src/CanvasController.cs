@@ -273,6 +273,7 @@ public sealed class CanvasController
             return;
         }
         progressBar.SetProgress(label, value, maximum);
+        progressBar.ShowLabel = value < maximum;
         if (value >= maximum)
         {
             widgets.Remove(progressBar);
