@@ -463,9 +463,9 @@ public sealed class CanvasController
                 return;
             }
         }
-        // Over the scene the wheel zooms: each step a tenth nearer the target (or a tenth smaller
-        // in the orthographic modes).
-        float factor = (float)Math.Pow(0.9, e.GetLayer());
+        // Over the scene the wheel zooms: each notch (a delta of 120) a tenth nearer the target (or
+        // a tenth smaller in the orthographic modes).
+        float factor = (float)Math.Pow(0.9, e.GetLayer() / 120.0);
         if (Workspace.view_mode == GumballMode.Default || Workspace.view_mode == GumballMode.None)
         {
             Workspace.SetCameraPosition(Workspace.CameraTarget + (Workspace.GetCameraPosition() - Workspace.CameraTarget) * factor);

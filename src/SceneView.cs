@@ -4,9 +4,9 @@ using OpenTK.Graphics;
 
 /// <summary>
 /// The 3D view: the GL control in the middle of the main window. Its pointer events carry the
-/// position (row = x, column = y), the wheel steps (layer) and the button; New is raised when it
-/// has loaded, Open when it paints, Save when it is resized. ItemCount and SelectedIndex are its
-/// width and height, UndoStack the last pointer position.
+/// position (row = x, column = y), the wheel's delta (layer; 120 a notch, as the widgets take it)
+/// and the button; New is raised when it has loaded, Open when it paints, Save when it is resized.
+/// ItemCount and SelectedIndex are its width and height, UndoStack the last pointer position.
 /// </summary>
 internal sealed class SceneView : OpenTK.GLControl, IToolbarView2
 {
@@ -35,7 +35,7 @@ internal sealed class SceneView : OpenTK.GLControl, IToolbarView2
     private CellEventArgs ToCell(MouseEventArgs e)
     {
         pointer = new IUndoStack(e.X, e.Y);
-        return new CellEventArgs(e.X, e.Y, e.Delta / SystemInformation.MouseWheelScrollDelta, e.Button == MouseButtons.Right ? MouseButton.Right : e.Button == MouseButtons.Middle ? MouseButton.Middle : MouseButton.Left);
+        return new CellEventArgs(e.X, e.Y, e.Delta, e.Button == MouseButtons.Right ? MouseButton.Right : e.Button == MouseButtons.Middle ? MouseButton.Middle : MouseButton.Left);
     }
 
     public void AddNewClickHandler(EventHandler value) => loaded += value;

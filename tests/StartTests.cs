@@ -31,7 +31,8 @@ public class SceneViewTests
 		Assert.Equal(MouseButton.Middle, cells[2].GetOwner());
 		Assert.Equal(new[] { 10, 20, 0 }, new[] { cells[0].GetRow(), cells[0].GetColumn(), cells[0].GetLayer() });
 		Assert.Equal(MouseButton.Right, cells[0].GetOwner());
-		Assert.Equal(new[] { 30, 40, -2 }, new[] { cells[1].GetRow(), cells[1].GetColumn(), cells[1].GetLayer() });
+		// The wheel's delta as the widgets take it (the layer slider counts 120 a notch).
+		Assert.Equal(new[] { 30, 40, -240 }, new[] { cells[1].GetRow(), cells[1].GetColumn(), cells[1].GetLayer() });
 		Assert.Equal(MouseButton.Left, cells[1].GetOwner());
 		Assert.Equal(5, view.GetUndoStack().X);
 	}
