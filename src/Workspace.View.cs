@@ -81,13 +81,19 @@ public static partial class Workspace
     public static void MakeContextCurrent() => MakeCurrent();
     /// <summary>
     /// The scene under the camera: the platform, grid and gumball (BuildPlateScene), then the
-    /// parts with their supports and the linked copies (ResetParts), for the 3D view and the
-    /// plate previews (FramebufferRenderer).
+    /// parts with their supports and the linked copies (ResetParts), cut at the layer slider's
+    /// planes (SetSliceRange), then what the pick pass draws as ids: the loaded print job's layer
+    /// image (ResetSupports) and the tools' marks; for the 3D view and the plate previews
+    /// (FramebufferRenderer).
     /// </summary>
     public static void DrawScene()
     {
         BuildPlateScene.DrawScene();
+        ShowSlicePlanes();
         ResetParts();
+        ClearSlicePlanes();
+        ResetSupports();
+        SelectionBuffer.DrawMarks();
     }
 
     public static float ZoomFactor

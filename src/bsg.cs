@@ -583,15 +583,7 @@ internal sealed class SelectionBuffer : IDisposable
         {
             Workspace.ActiveSession.DrawGumball(true);
         }
-        // The critical-area tool's marked faces are drawn too, so a click on one unmarks it.
-        if (AppHost.GetStorage().Canvas.SelectedTriangles.GetCount() > 0 && (Workspace.PrintStageCurrent == Workspace.ToolKind.Supports || Workspace.PrintStageCurrent == Workspace.ToolKind.TriangleSelection))
-        {
-            AppHost.GetStorage().Canvas.SelectedTriangles.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray));
-        }
-        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
-        {
-            AppHost.GetStorage().Canvas.PickedPoints.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 20f);
-        }
+        DrawMarks();
         AppHost.GetClock().ReadBuffer(DrawBufferMode.ColorAttachment0);
         AppHost.GetClock().ReadPixels<byte>(0, 0, backupW, backupH, PixelFormat.Rgba, PixelType.UnsignedByte, arr);
         for (int i = 0; i < mSelection.Length; i++)
@@ -609,6 +601,21 @@ internal sealed class SelectionBuffer : IDisposable
         }
         // Cleared only after the read-back, so GetIdAt and CollectIds use fresh data from here on.
         delayUpdate = false;
+    }
+    /// <summary>
+    /// The tools' marks, grey in the scene and their ids here: the critical-area tool's marked
+    /// faces (so a click on one unmarks it) and the picked points.
+    /// </summary>
+    internal static void DrawMarks()
+    {
+        if (AppHost.GetStorage().Canvas.SelectedTriangles.GetCount() > 0 && (Workspace.PrintStageCurrent == Workspace.ToolKind.Supports || Workspace.PrintStageCurrent == Workspace.ToolKind.TriangleSelection))
+        {
+            AppHost.GetStorage().Canvas.SelectedTriangles.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray));
+        }
+        if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
+        {
+            AppHost.GetStorage().Canvas.PickedPoints.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 20f);
+        }
     }
     /// <summary>
     /// Redraws now or defers to the next lookup, depending on SelectionBufferDirectUpdated.
