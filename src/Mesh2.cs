@@ -717,10 +717,36 @@ public partial class Mesh2 : IPropertyHost
     /// The scene's draw pass (a part's meshes, a support's shapes): the mesh in its colour, or in
     /// the selection colour while selected.
     /// </summary>
-    public void RefreshAll()
+    public void RefreshAll() => RefreshAll(ViewStyle.Shaded);
+
+    /// <summary>
+    /// The draw pass in a display mode (a part's meshes follow Workspace.DefaultViewStyle): the
+    /// surface (shaded), the triangle borders alone (wireframe) or over the surface a shade darker
+    /// (filled frame), or the surface at half opacity, blended as a linked copy is (transparent).
+    /// </summary>
+    public void RefreshAll(ViewStyle style)
     {
-        ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(wxs() ? Workspace.onv().SelectionColor : wwx()), 1f, false, false);
-        Render();
+        SKColor shade = wxs() ? Workspace.onv().SelectionColor : wwx();
+        if (style == ViewStyle.Transparent)
+        {
+            AppHost.GetClock().Enable(Capability.Blend);
+            ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(shade.WithAlpha((byte)(shade.Alpha / 2))), 1f, false, false);
+            Render();
+            AppHost.GetClock().Disable(Capability.Blend);
+            return;
+        }
+        if (style != ViewStyle.Wireframe)
+        {
+            ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(shade), 1f, false, false);
+            Render();
+        }
+        if (style == ViewStyle.Wireframe || style == ViewStyle.Filled)
+        {
+            AppHost.GetClock().PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Line);
+            ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(style == ViewStyle.Filled ? DrawingHelpers.OffsetColor(shade, -60) : shade), 1f, false, false);
+            Render();
+            AppHost.GetClock().PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
+        }
     }
 
     public void PrepareAll() => xas();

@@ -247,12 +247,15 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public override void Move(float x, float y, float z, Vector33 pivot) => Rotate(x, y, z, pivot);
 
     /// <summary>
-    /// The part's draw pass (Workspace.ResetParts): its meshes, then the supports and other
-    /// objects on it, each by its own draw pass (BaseSpruce, BasePlateSupport ...).
+    /// The part's draw pass (Workspace.ResetParts): its meshes in the display mode, then the
+    /// supports and other objects on it, each by its own draw pass (BaseSpruce, BasePlateSupport ...).
     /// </summary>
     public override void RefreshAll()
     {
-        base.RefreshAll();
+        foreach (Mesh2 mesh in GetItems())
+        {
+            mesh.RefreshAll(Workspace.DefaultViewStyle);
+        }
         foreach (AttachableBase attachment in GetAttachments())
         {
             attachment.RefreshAll();

@@ -239,10 +239,11 @@ public static partial class Workspace
 
     /// <summary>
     /// The pick pass: the parts' meshes, then (oqr) their attached objects', each in its pick colour.
+    /// In the transparent display mode only the attached objects can be picked, as its command says.
     /// </summary>
     public static void oqs()
     {
-        foreach (Mesh2 mesh in GetVisibleParts().SelectMany(p => p.GetItems()))
+        foreach (Mesh2 mesh in GetVisibleParts().Where(p => DefaultViewStyle != ViewStyle.Transparent).SelectMany(p => p.GetItems()))
         {
             mesh.DrawHighlight();
         }
