@@ -722,7 +722,8 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// The draw pass in a display mode (a part's meshes follow Workspace.DefaultViewStyle): the
     /// surface (shaded), the triangle borders alone (wireframe) or over the surface a shade darker
-    /// (filled frame), or the surface at half opacity, blended as a linked copy is (transparent).
+    /// (filled frame), or the surface at half opacity, blended as a linked copy is and leaving the
+    /// depth alone, so what lies inside (hollows, infill, supports) still draws (transparent).
     /// </summary>
     public void RefreshAll(ViewStyle style)
     {
@@ -730,8 +731,10 @@ public partial class Mesh2 : IPropertyHost
         if (style == ViewStyle.Transparent)
         {
             AppHost.GetClock().Enable(Capability.Blend);
+            AppHost.GetClock().DepthMask(false);
             ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(shade.WithAlpha((byte)(shade.Alpha / 2))), 1f, false, false);
             Render();
+            AppHost.GetClock().DepthMask(true);
             AppHost.GetClock().Disable(Capability.Blend);
             return;
         }
@@ -742,9 +745,13 @@ public partial class Mesh2 : IPropertyHost
         }
         if (style == ViewStyle.Wireframe || style == ViewStyle.Filled)
         {
+            // The borders are pulled a little towards the eye, so the surface under them does not hide them.
             AppHost.GetClock().PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Line);
+            AppHost.GetClock().Enable(Capability.PolygonOffsetLine);
+            AppHost.GetClock().PolygonOffset(-1f, -1f);
             ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(style == ViewStyle.Filled ? DrawingHelpers.OffsetColor(shade, -60) : shade), 1f, false, false);
             Render();
+            AppHost.GetClock().Disable(Capability.PolygonOffsetLine);
             AppHost.GetClock().PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
         }
     }
