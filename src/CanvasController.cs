@@ -273,6 +273,7 @@ public sealed class CanvasController
             return;
         }
         progressBar.SetProgress(label, value, maximum);
+        progressBar.ShowLabel = value < maximum;
         if (value >= maximum)
         {
             widgets.Remove(progressBar);
@@ -420,6 +421,8 @@ public sealed class CanvasController
             int bottom = GetViewHeight() - 1;
             ToolBarRegistry.HandleCommandHost.HandleSelectionSet(Selection.CollectIds(press.GetRow(), bottom - press.GetColumn(), e.GetRow() - press.GetRow(), press.GetColumn() - e.GetColumn()));
         }
+        // As after a key, the parts list shows the new selection.
+        Workspace.RefreshObjectList();
         RefreshView();
     }
 
@@ -460,9 +463,9 @@ public sealed class CanvasController
                 return;
             }
         }
-        // Over the scene the wheel zooms: each step a tenth nearer the target (or a tenth smaller
-        // in the orthographic modes).
-        float factor = (float)Math.Pow(0.9, e.GetLayer());
+        // Over the scene the wheel zooms: each notch (a delta of 120) a tenth nearer the target (or
+        // a tenth smaller in the orthographic modes).
+        float factor = (float)Math.Pow(0.9, e.GetLayer() / 120.0);
         if (Workspace.view_mode == GumballMode.Default || Workspace.view_mode == GumballMode.None)
         {
             Workspace.SetCameraPosition(Workspace.CameraTarget + (Workspace.GetCameraPosition() - Workspace.CameraTarget) * factor);
