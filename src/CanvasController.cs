@@ -273,6 +273,7 @@ public sealed class CanvasController
             return;
         }
         progressBar.SetProgress(label, value, maximum);
+        progressBar.ShowLabel = value < maximum;
         if (value >= maximum)
         {
             widgets.Remove(progressBar);
@@ -420,6 +421,8 @@ public sealed class CanvasController
             int bottom = GetViewHeight() - 1;
             ToolBarRegistry.HandleCommandHost.HandleSelectionSet(Selection.CollectIds(press.GetRow(), bottom - press.GetColumn(), e.GetRow() - press.GetRow(), press.GetColumn() - e.GetColumn()));
         }
+        // As after a key, the parts list shows the new selection.
+        Workspace.RefreshObjectList();
         RefreshView();
     }
 
@@ -460,9 +463,9 @@ public sealed class CanvasController
                 return;
             }
         }
-        // Over the scene the wheel zooms: each step a tenth nearer the target (or a tenth smaller
-        // in the orthographic modes).
-        float factor = (float)Math.Pow(0.9, e.GetLayer());
+        // Over the scene the wheel zooms: each notch (a delta of 120) a tenth nearer the target (or
+        // a tenth smaller in the orthographic modes).
+        float factor = (float)Math.Pow(0.9, e.GetLayer() / 120.0);
         if (Workspace.view_mode == GumballMode.Default || Workspace.view_mode == GumballMode.None)
         {
             Workspace.SetCameraPosition(Workspace.CameraTarget + (Workspace.GetCameraPosition() - Workspace.CameraTarget) * factor);
@@ -600,9 +603,9 @@ public sealed class CanvasController
 
     /// <summary>
     /// Renders the plate, or only model when one is given, off screen from the preview camera on
-    /// background into a width × height bitmap (the export previews and job snapshots). No
-    /// watermark image is among the program's files, so the two watermark flags (the caller's and
-    /// the machine export entry's) leave the render as it is.
+    /// background into a width × height bitmap (the export previews and job snapshots). The
+    /// watermark preview, where the machine's export entry has its watermark on, gets the logo in
+    /// its corner (DrawCornerImage).
     /// </summary>
     public SKBitmap RenderSnapshot(int width, int height, bool watermark, SKColor background, bool watermarkEnabled, StlModel model)
     {
@@ -612,6 +615,10 @@ public sealed class CanvasController
             renderer.ScheduleSceneRender(background, model);
             SKBitmap bitmap = DrawingHelpers.CreateBitmapFromBytes(renderer.ReadPixels(width, height, true), width, height, SKColorType.Bgra8888);
             bitmap.FlipVertical();
+            if (watermark && watermarkEnabled)
+            {
+                DrawingHelpers.DrawCornerImage(bitmap);
+            }
             return bitmap;
         }
         finally

@@ -151,7 +151,8 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
 
     public void ComputeBounds()
     {
-        List<BoundingBox2> boxes = GetItems().Where(m => !m.IsEmpty()).Select(m => m.wyq()).ToList();
+        // A slice part's curves (ScalarVolume) have no vertices but the box their importer set.
+        List<BoundingBox2> boxes = GetItems().Where(m => !m.IsEmpty() || m is ScalarVolume).Select(m => m.wyq()).ToList();
         if (boxes.Count == 0)
         {
             bounds = new BoundingBox2(Vector33.Zero, Vector33.Zero);
@@ -166,7 +167,10 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public BoundingBox2 GetWorldBounds() => GetBounds();
     public BoundingBox2 GetWorldBoundingBox() => GetBounds();
     public BoundingBox2 GetMeshBounds() => GetBounds();
-    public BoundingBox2 GetBoundingBoxInWorld() => GetBounds();
+    /// <summary>
+    /// A copy of the box, which a linked copy moves to its own place.
+    /// </summary>
+    public BoundingBox2 GetBoundingBoxInWorld() => GetBounds().Clone();
     public BoundingBox2 GetBoundsGeometry() => GetBounds();
     /// <summary>
     /// The box as last computed; null until ComputeBounds (__n1ccc1e15…) ran.
@@ -247,12 +251,15 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public override void Move(float x, float y, float z, Vector33 pivot) => Rotate(x, y, z, pivot);
 
     /// <summary>
-    /// The part's draw pass (Workspace.ResetParts): its meshes, then the supports and other
-    /// objects on it, each by its own draw pass (BaseSpruce, BasePlateSupport ...).
+    /// The part's draw pass (Workspace.ResetParts): its meshes in the display mode, then the
+    /// supports and other objects on it, each by its own draw pass (BaseSpruce, BasePlateSupport ...).
     /// </summary>
     public override void RefreshAll()
     {
-        base.RefreshAll();
+        foreach (Mesh2 mesh in GetItems())
+        {
+            mesh.RefreshAll(Workspace.DefaultViewStyle);
+        }
         foreach (AttachableBase attachment in GetAttachments())
         {
             attachment.RefreshAll();
@@ -481,7 +488,15 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
         ComputeBounds();
     }
 
-    public void __n358ef42ee257fe2d25e913e0(Matrix4 matrix) => ApplyMatrix(matrix);
+    /// <summary>
+    /// The part follows a move its meshes already made (the importer's placement): its attached
+    /// objects get the same matrix and its box is computed again.
+    /// </summary>
+    public void __n358ef42ee257fe2d25e913e0(Matrix4 matrix)
+    {
+        ApplyChildMatrix(matrix);
+        ComputeBounds();
+    }
     public void __n15abcfad9c3fa3773d8fa7ab(float x, float y, float z, Vector33 pivot) => Scale(x, y, z, pivot);
 
     /// <summary>

@@ -44,8 +44,8 @@ public class DocumentModelTests
 		return stream;
 	}
 
-	// A project with two parts, one moved, is written and read back with the same parts, ids,
-	// places and volumes.
+	// A project with two parts, one moved, and a slice part (as an SLC or SVG import makes) is
+	// written and read back with the same parts, kinds, ids, places and volumes.
 	[Fact]
 	public void SavedProjectOpensWithItsParts()
 	{
@@ -53,7 +53,7 @@ public class DocumentModelTests
 		StlModel b = Part("b", 5, 5, 5);
 		b.Transform(40f, 0f, 0f);
 		var file = new RenvatixFileV2();
-		file.SetStls(new List<StlModel> { a, b });
+		file.SetStls(new List<StlModel> { a, b, new ResinObject("c") });
 
 		var read = new RenvatixFileV2();
 		using (var reader = new FBuffer(Write(file.WriteTo)))
@@ -61,7 +61,8 @@ public class DocumentModelTests
 			read.ReadFrom(reader);
 		}
 
-		Assert.Equal(new[] { "a", "b" }, read.GetStls().Select(s => s.GetLabel()));
+		Assert.Equal(new[] { "a", "b", "c" }, read.GetStls().Select(s => s.GetLabel()));
+		Assert.IsType<ResinObject>(read.GetStls()[2]);
 		Assert.Equal(a.GetUniqueId(), read.GetStls()[0].GetUniqueId());
 		Assert.Equal(6000f, read.GetStls()[0].GetVolume(), 2);
 		Assert.Equal(new Vector33(40, 0, 0), read.GetStls()[1].GetBounds().GetMin());
@@ -117,6 +118,22 @@ public class DocumentModelTests
 		Assert.Equal(new Vector33(11, 0, 0), copy.GetBounds().GetMin());
 		a.OnDeactivate(0u);
 		Assert.False(a.IsSelected());
+	}
+
+	// A linked copy's box is its part's box moved by the copy's offset; asking for it, as each
+	// cleanup does, leaves the part's own box, and so the copy's offset, as they were. (The copy
+	// finds its part through Workspace; here it is handed the part.)
+	[Fact]
+	public void LinkedCopyBoxLeavesItsPartInPlace()
+	{
+		StlModel part = Part("a", 10, 10, 10);
+		var copy = new MiteZa.fobject.FLinkedCopy();
+		typeof(MiteZa.fobject.FLinkedCopy).GetField("source", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(copy, part);
+		copy.SetPosition(part.GetPosition() + new Vector33(20, 0, 0));
+
+		Assert.Equal(new Vector33(20, 0, 0), copy.GetBoundingBox().GetMin());
+		Assert.Equal(new Vector33(20, 0, 0), copy.GetRelativePosition());
+		Assert.Equal(new Vector33(0, 0, 0), part.GetBounds().GetMin());
 	}
 
 	// A ray from above hits the top face of a part; one beside it misses.
