@@ -243,7 +243,11 @@ public static partial class Workspace
     /// </summary>
     public static void oqs()
     {
-        foreach (Mesh2 mesh in GetVisibleParts().Where(p => DefaultViewStyle != ViewStyle.Transparent).SelectMany(p => p.GetItems()))
+        if (DefaultViewStyle == ViewStyle.Transparent)
+        {
+            return;
+        }
+        foreach (Mesh2 mesh in GetVisibleParts().SelectMany(p => p.GetItems()))
         {
             mesh.DrawHighlight();
         }
