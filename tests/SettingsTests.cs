@@ -165,6 +165,30 @@ public class SettingsTests
 		Assert.True(type.Enabled);
 	}
 
+	// Support profile dialog, edit a manual support (SupportProfilePresenter.InitManualSupportSettings,
+	// the editor that the support tools' panel shows too): the object settings editor's designer
+	// reads its own resource set, then the editor shows a row for each setting of the support and a
+	// preview, and the dialog's accept writes the edited values back into the profile. The editor
+	// localizes its texts with hidden strings, so it is built without that step of its constructor,
+	// and the dialog around it records what it is given.
+	[Fact]
+	public void EditedManualSupportReachesTheProfile()
+	{
+		AttachedObjectEditor editor = (AttachedObjectEditor)FormatterServices.GetUninitializedObject(typeof(AttachedObjectEditor));
+		typeof(BaseForm).GetConstructor(Type.EmptyTypes).Invoke(editor, null);
+		typeof(AttachedObjectEditor).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, null);
+		SupportProfile profile = new SupportProfile();
+		ViewRecorder dialog = new ViewRecorder(typeof(IMessageSink));
+		AttachedObjectRenderer edit = new AttachedObjectRenderer((IMessageSink)dialog.GetTransparentProxy(), editor, profile, profile.SupportSingleSetting);
+		Panel rows = (Panel)typeof(AttachedObjectEditor).GetField("MainPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+		Assert.Equal(12, rows.Controls.Count);
+		Assert.NotNull(rows.BackgroundImage);
+		rows.Controls.OfType<RangeSlider>().Single(r => r.Name == "DiameterTop").Value = 1.5m;
+		((EventHandler)dialog.Values["AddAcceptHandler"])(null, EventArgs.Empty);
+		edit.Release();
+		Assert.Equal(1.5f, profile.SupportSingleSetting.DiameterTop);
+	}
+
 	private static void Set(object owner, string field, object value) => owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value);
 
 	// The page's label and its view's controls stop at hidden strings: the page is built without
