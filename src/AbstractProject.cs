@@ -65,9 +65,9 @@ sealed class ObjModelImporter : ObjectImporter
                 string key = arr[0];
                 if (key == StringTable.GetString(-1394772134))
                 {
-                    float x = float.Parse(arr[1]);
-                    float y = float.Parse(arr[2]);
-                    float z = float.Parse(arr[3]);
+                    float x = float.Parse(arr[1], System.Globalization.CultureInfo.InvariantCulture);
+                    float y = float.Parse(arr[2], System.Globalization.CultureInfo.InvariantCulture);
+                    float z = float.Parse(arr[3], System.Globalization.CultureInfo.InvariantCulture);
                     Vector33 v3 = new Vector33(x, y, z);
                     ver.Add(v3);
                 }
