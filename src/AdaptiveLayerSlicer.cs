@@ -54,6 +54,11 @@ internal sealed class AdaptiveLayerSlicer : ItemCollection, ISliceProcessor
 				LayerSlice item = new LayerSlice(LayerThicknessMax, ((float)i + 0.5f) * LayerThicknessMax, i);
 				GetItems().Add(item);
 			}
+			if (ItemCommands.IsOnMainThread())
+			{
+				AppHost.GetLogger().DeleteFor(ItemGroup.Slicing);
+				AppHost.GetStorage().SetViewMode(InputMode.Normal);
+			}
 			return;
 		}
 		else
