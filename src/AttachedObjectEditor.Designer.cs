@@ -414,12 +414,12 @@ public sealed class AttachedObjectEditor : BaseForm, ISettingsEditor, IRefreshab
 
     bool IUiDispatcher.IsDisposed()
     {
-        return base.IsHandleCreated;
+        return base.IsDisposed;
     }
 
     bool IUiDispatcher.IsHandleCreated()
     {
-        return base.Enabled;
+        return base.IsHandleCreated;
     }
 
     void IUiDispatcher.SetAllowUpdate(bool value)
