@@ -23,6 +23,8 @@ sealed class BaseConnectorCommand : SkinReset
             return;
 
         ItemCommands.EnterEditMode();
+        try
+        {
 
         // IDs are copied before edit mode changes the selection or parts.
         List<Guid> selectedIds = new List<Guid>();
@@ -39,7 +41,10 @@ sealed class BaseConnectorCommand : SkinReset
         AddSupportCommand command = new AddSupportCommand(target, connector);
         // Goes through the undo manager, so the connector can be undone as one step.
         Workspace.UndoManager.Execute(command, false);
-
+        }
+        finally
+        {
         ItemCommands.ExitEditMode();
+        }
     }
 }
