@@ -231,12 +231,12 @@ public class BaseForm : System.Windows.Forms.UserControl, IRefreshable, IUiDispa
 
     bool IUiDispatcher.IsDisposed()
     {
-        return base.IsHandleCreated;
+        return base.IsDisposed;
     }
 
     bool IUiDispatcher.IsHandleCreated()
     {
-        return base.Enabled;
+        return base.IsHandleCreated;
     }
 
     void IUiDispatcher.SetAllowUpdate(bool allow)

@@ -183,9 +183,9 @@ public sealed class OptionsForm : BaseForm, IStatusFlags, IRefreshable, IUiDispa
 
     object IUiDispatcher.Invoke(Delegate method) => Invoke(method);
 
-    bool IUiDispatcher.IsDisposed() => IsHandleCreated;
+    bool IUiDispatcher.IsDisposed() => IsDisposed;
 
-    bool IUiDispatcher.IsHandleCreated() => Enabled;
+    bool IUiDispatcher.IsHandleCreated() => IsHandleCreated;
 
     void IUiDispatcher.SetAllowUpdate(bool value) => Enabled = value;
 }
