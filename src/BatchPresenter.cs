@@ -163,9 +163,9 @@ internal sealed class BatchPresenter : PresenterBase
 			AppHost.GetStorage().ScheduleCleanup(false, false);
 		}
 		ActionBatch batch = new ActionBatch();
-		// This collection does not filter on IsActive, so inactive entries that match the profile
-		// and kind conditions still add their results to the batch.
-		foreach (SupportEntry item4 in entries.Where(entry => entry.ProfileName == ResourceStrings.hge() && entry.Kind != OptimizationGoal.None))
+		// Only active entries that match the profile and kind conditions add their results to
+		// the batch.
+		foreach (SupportEntry item4 in entries.Where(entry => entry.IsActive && entry.ProfileName == ResourceStrings.hge() && entry.Kind != OptimizationGoal.None))
 		{
 			ActionBatch result = item4.Store.abnh(true, true);
 			if (result.HasChildren())
