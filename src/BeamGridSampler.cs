@@ -98,7 +98,7 @@ internal sealed class BeamGridSampler
 		for (int i = 0; i < faceIndex.Length; i++)
 		{
 			// Values that are zero, negative or already known to repeat are skipped.
-			if (faceIndex[i] != GroupId || areaValues[i] <= 0f || list.Contains(areaValues[i]))
+			if (faceIndex[i] != GroupId || areaValues[i] <= 0f || list.Exists(v => MathHelper.ApproxEqualWithin(v, areaValues[i], 1e-05f)))
 			{
 				continue;
 			}
