@@ -3,6 +3,7 @@ using SkiaSharp;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -110,7 +111,7 @@ internal sealed class SlaCoordinateCorrector : PrintStepBase
                 double x = 0, y = 0;
                 // Lines whose first two fields do not both parse are dropped, so headers and blank
                 // lines are ignored; extra fields after the second are not read.
-                if (double.TryParse(strVal[0], out x) && double.TryParse(strVal[1], out y))
+                if (double.TryParse(strVal[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && double.TryParse(strVal[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
                 {
                     pointsResult.Add(new Point2D(x, y));
                 }
