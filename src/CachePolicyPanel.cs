@@ -184,12 +184,12 @@ public sealed class CachePolicyPanel : BaseForm, PatternModel, IRefreshable, IUi
 
     bool IUiDispatcher.IsDisposed()
     {
-        return base.IsHandleCreated;
+        return base.IsDisposed;
     }
 
     bool IUiDispatcher.IsHandleCreated()
     {
-        return base.Enabled;
+        return base.IsHandleCreated;
     }
 
     void IUiDispatcher.SetAllowUpdate(bool allow)
