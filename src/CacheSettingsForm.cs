@@ -154,12 +154,12 @@ public sealed partial class CacheSettingsForm : BaseForm, ILiftSettings, IRefres
 
     bool IUiDispatcher.IsDisposed()
     {
-        return base.IsHandleCreated;
+        return base.IsDisposed;
     }
 
     bool IUiDispatcher.IsHandleCreated()
     {
-        return base.Enabled;
+        return base.IsHandleCreated;
     }
 
     void IUiDispatcher.SetAllowUpdate(bool value)
