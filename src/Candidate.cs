@@ -126,6 +126,7 @@ internal sealed class Candidate {
                 IsBlocked = true;
                 Offset = GetStart().wiq();
                 Target = GetStart().wig;
+                TargetIndex = StartIndex;
                 Mode = 2;
             }
         }
