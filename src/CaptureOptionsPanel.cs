@@ -212,12 +212,12 @@ public sealed partial class CaptureOptionsPanel : BaseForm, IMaterialSettings, I
 
     bool IUiDispatcher.IsDisposed()
     {
-        return base.IsHandleCreated;
+        return base.IsDisposed;
     }
 
     bool IUiDispatcher.IsHandleCreated()
     {
-        return base.Enabled;
+        return base.IsHandleCreated;
     }
 
     void IUiDispatcher.SetAllowUpdate(bool value)
