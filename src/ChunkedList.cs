@@ -151,6 +151,11 @@ internal sealed class ChunkedList<T> : IEnumerable<T>
     /// </summary>
     public void RemoveLast()
     {
+        if (offset == 0 && chunkIndex > 0)
+        {
+            chunkIndex--;
+            offset = chunkSize;
+        }
         if (offset > 0)
         {
             offset--;
@@ -332,8 +337,8 @@ internal sealed class ChunkedList<T> : IEnumerable<T>
 
     /// <summary>
     /// Replaces all content. An exact multiple of chunkSize leaves the last chunk full with offset
-    /// == chunkSize instead of opening an empty chunk. An empty array leaves no chunks and
-    /// chunkIndex -1.
+    /// == chunkSize instead of opening an empty chunk. An empty array leaves one empty chunk and
+    /// chunkIndex 0.
     /// </summary>
     public void LoadFrom(T[] items)
     {
@@ -354,9 +359,13 @@ internal sealed class ChunkedList<T> : IEnumerable<T>
             Array.Copy(items, position, rest, 0, offset);
             chunks.Add(rest);
         }
-        else
+        else if (fullChunks > 0)
         {
             offset = chunkSize;
+        }
+        else
+        {
+            chunks.Add(new T[chunkSize]);
         }
         chunkIndex = chunks.Count - 1;
     }
