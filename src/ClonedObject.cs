@@ -390,10 +390,11 @@ public class ClonedObject : IPropertyHost {
         List<Triangle2> lst = new List<Triangle2>();
         foreach (var p in GetItems()) {
 
-            lst = p.RenderAsModel(f, SKColors.Gray);
-            foreach (var ll in lst) {
+            var add = p.RenderAsModel(f, SKColors.Gray);
+            foreach (var ll in add) {
                 ll.SetParentId(GetUniqueId());
             }
+            lst.AddRange(add);
         }
         return lst;
     }
