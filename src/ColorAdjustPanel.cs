@@ -221,11 +221,11 @@ public sealed partial class ColorAdjustPanel : BaseForm, IGeometryControl, IRefr
 	}
 	
 	bool IUiDispatcher.IsDisposed() {
-		return base.IsHandleCreated;
+		return base.IsDisposed;
 	}
 	
 	bool IUiDispatcher.IsHandleCreated() {
-		return base.Enabled;
+		return base.IsHandleCreated;
 	}
 	
 	void IUiDispatcher.SetAllowUpdate(bool allow) {
