@@ -200,7 +200,7 @@ sealed public class Contour {
         SetClockwise(Geometry2.IsCounterClockwise(Points));
     }
     public void UpdateArea() {
-        SetArea(Geometry2.SignedArea(Points));
+        SetArea(Math.Abs(2d * Geometry2.SignedArea(Points)));
     }
 
     public void UpdateBounds() {
@@ -274,6 +274,7 @@ sealed public class Contour {
         // the outline without reversal.
         if (scaleX * scaleY < 0d)
             Points.Reverse();
+        SetArea(GetArea() * Math.Abs(scaleX * scaleY));
     }
 
     public Point2D GetCentroid() {
@@ -422,6 +423,8 @@ sealed public class Contour {
                     break;
                 }
 
+                if (next < 0)
+                    break;
                 current = next;
             }
 
