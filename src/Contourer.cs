@@ -169,14 +169,14 @@ internal sealed class Contourer
     }
 
     /// <summary>
-    /// Labels every 255 area as a Region with its outline, looping until every non-zero pixel has
+    /// Labels every 255 area as a Region with its outline, looping until every 255 pixel has
     /// been claimed.
     /// </summary>
     public void TraceRegions()
     {
-        // total counts every pixel whose first byte is non-zero, and each region found reduces it.
+        // total counts every pixel whose first byte is 255, and each region found reduces it.
         int withTotal = CountValue(0);
-        int total = _w * _h - withTotal;
+        int total = CountValue(255);
 
         while (total > 0)
         {
