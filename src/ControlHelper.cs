@@ -472,7 +472,7 @@ public static class ControlHelper
         {
             for (var y = 0; y < h; y++)
             {
-                var src = (x * elementSize) + (y * data.Stride);
+                var src = (x * elementSize) + (y * w * elementSize) + (elementSize - 1);
                 var dInd = x + (y * w);
                 dst[dInd] = dstAll[src];
             }
@@ -495,7 +495,10 @@ public static class ControlHelper
         {
             sk.Encode(ms, SKEncodedImageFormat.Png, 100);
             ms.Position = 0;
-            return (Bitmap)Image.FromStream(ms);
+            using (var decoded = Image.FromStream(ms))
+            {
+                return new Bitmap(decoded);
+            }
         }
     }
 
