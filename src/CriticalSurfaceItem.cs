@@ -229,7 +229,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                     node.UpdateWorldPositions(a);
                     b.Add(node);
                 }
-                offset += steps * this.GetCellSize() - length;
+                offset -= length;
             }
         }
         // Surface points are added after all edge points.
