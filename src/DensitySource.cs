@@ -52,7 +52,7 @@ public sealed class DensitySource {
 
     public DensitySource(Mesh2 mesh, float cellSize, bool keepIntermediates, float maxDistance = 0f) {
         SetCellSize(cellSize);
-        // Taken once from the cell size given here; SetCellSize does not recompute it.
+        // Derived from the cell size; SetCellSize recomputes it too.
         inverseHalfCell_ = 2f / GetCellSize();
         keepIntermediates_ = keepIntermediates;
         mesh_ = mesh;
@@ -62,7 +62,10 @@ public sealed class DensitySource {
 
     public float GetCellSize() => cellSize_;
 
-    public void SetCellSize(float value) => cellSize_ = value;
+    public void SetCellSize(float value) {
+        cellSize_ = value;
+        inverseHalfCell_ = 2f / value;
+    }
 
     public int GetBandWidth() => bandWidth_;
 
@@ -491,6 +494,9 @@ public sealed class DensitySource {
         float gridEnter = 0f;
         float gridExit = 0f;
         if (!RayBoxIntersect(ray, GetOrigin(), maxCorner_, out gridEnter, out gridExit)) {
+            return false;
+        }
+        if (gridEnter > length) {
             return false;
         }
 
