@@ -81,9 +81,8 @@ internal static class DrawingHelpers
         using (var surface = new SKCanvas(bitmap))
         {
             surface.Clear(SKColors.Transparent);
-            // Pivoting on the full height rather than half of it shifts the image down by half its
-            // height, so this does not map the bitmap onto itself the way the two flips do.
-            surface.Scale(-1, -1, bitmap.Width / 2.0f, bitmap.Height);
+            // Pivoting on the centre maps the bitmap onto itself the way the two flips do.
+            surface.Scale(-1, -1, bitmap.Width / 2.0f, bitmap.Height / 2.0f);
             surface.DrawBitmap(temp, 0, 0);
         }
     }
@@ -219,7 +218,7 @@ internal static class DrawingHelpers
         var saturation = max == 0 ? 0 : 1d - (1d * min / max);
         var value = max / 255d;
         // Adding 180 and wrapping at 360 gives the opposite hue, e.g. 300 becomes 120.
-        return SKColor.FromHsv((hue + 180) % 360, (float)saturation, (float)value, 255);
+        return SKColor.FromHsv((hue + 180) % 360, (float)(saturation * 100d), (float)(value * 100d), 255);
     }
 
     public static SKBitmap CreateBlankBitmap(float width, float height)
@@ -306,9 +305,9 @@ internal static class DrawingHelpers
 
     public static void SaveToFile(this SKBitmap bitmap, string file)
     {
-        // OpenOrCreate does not truncate, so writing a smaller PNG over a larger existing file
-        // leaves trailing bytes from the old file.
-        using (FileStream file1 = new FileStream(file, FileMode.OpenOrCreate))
+        // Create truncates an existing file, so no trailing bytes from an older, larger file
+        // remain.
+        using (FileStream file1 = new FileStream(file, FileMode.Create))
             bitmap.Encode(SKEncodedImageFormat.Png, 100).SaveTo(file1);
     }
 
