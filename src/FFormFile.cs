@@ -827,11 +827,11 @@ internal sealed class TriangleEdge
         {
             return true;
         }
-        if (this.SecondVertex == point && (this.IsThirdBoundary || this.IsSecondBoundary))
+        if (this.SecondVertex == point && (this.IsFirstBoundary || this.IsSecondBoundary))
         {
             return true;
         }
-        if (this.ThirdVertex == point && (this.IsThirdBoundary || this.IsFirstBoundary))
+        if (this.ThirdVertex == point && (this.IsThirdBoundary || this.IsSecondBoundary))
         {
             return true;
         }
