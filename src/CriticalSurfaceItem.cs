@@ -346,16 +346,16 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         if (!this.fillBatch.HasPrimaryHandle())
         {
             Vector33[] array = new Vector33[this.GetFacets().Count * 3];
-            Vector33[] array2 = new Vector33[this.GetFacets().Count];
+            Vector33[] array2 = new Vector33[this.GetFacets().Count * 3];
             for (int i = 0; i < this.GetFacets().Count; i++)
             {
                 int index = this.GetFacets()[i];
-                array2[i] = a.wxd()[index].zjn;
                 for (int j = 0; j < 3; j++)
                 {
                     // Each corner is moved 0.01 along its facet normal so the overlay does not
-                    // coincide with the model surface. There are three vertices and one normal per
-                    // facet.
+                    // coincide with the model surface. Each of the three vertices carries the
+                    // facet normal.
+                    array2[i * 3 + j] = a.wxd()[index].zjn;
                     array[i * 3 + j] = a.wxb()[a.wxd()[index].zjo[j]] + 0.01f * a.wxd()[index].zjn;
                 }
             }

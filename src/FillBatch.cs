@@ -21,17 +21,19 @@ public sealed class FillBatch : ManagedHandleBase {
         ServiceRegistry.GetResources().Unbind();
     }
     public void UploadTriangles(Vector33[] vertices) {
-        // One normal per triangle, never normalised, so its length is twice the triangle's area;
-        // leftover vertices beyond a multiple of three get none. Example: (0,0,0),(1,0,0),(0,1,0)
-        // gives (0,0,1); swapping the last two flips it.
-        Vector33[] normals = new Vector33[vertices.Length / 3];
+        // One normal per triangle, repeated for its three vertices, never normalised, so its length
+        // is twice the triangle's area; leftover vertices beyond a multiple of three get a zero
+        // normal. Example: (0,0,0),(1,0,0),(0,1,0) gives (0,0,1); swapping the last two flips it.
+        Vector33[] normals = new Vector33[vertices.Length];
         {
             int index = 0;
-            while (index < normals.Length) {
+            while (index < vertices.Length / 3) {
                 Vector33 first = vertices[index * 3];
                 Vector33 second = vertices[index * 3 + 1];
                 Vector33 third = vertices[index * 3 + 2];
-                normals[index] = Vector33.Cross(second - first, third - first);
+                normals[index * 3] = Vector33.Cross(second - first, third - first);
+                normals[index * 3 + 1] = normals[index * 3];
+                normals[index * 3 + 2] = normals[index * 3];
                 index++;
             }
         }

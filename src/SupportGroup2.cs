@@ -123,15 +123,17 @@ internal sealed class SupportGroup2 : ItemLink2, IPropertyHost
         // draws.
         if (!_fillBatch.HasPrimaryHandle())
         {
-            // Each face contributes three vertices and one normal.
+            // Each face contributes three vertices, each with the face normal.
             var triangles = new Vector33[GetIndices().Count * 3];
-            var normals = new Vector33[GetIndices().Count];
+            var normals = new Vector33[GetIndices().Count * 3];
             for (int i = 0; i < GetIndices().Count; i++)
             {
                 int faceIndex = GetIndices()[i];
-                normals[i] = mesh.GetFaces()[faceIndex].Normal;
                 for (int j = 0; j < 3; j++)
+                {
+                    normals[i * 3 + j] = mesh.GetFaces()[faceIndex].Normal;
                     triangles[i * 3 + j] = mesh.GetVertices()[mesh.GetFaces()[faceIndex].VertexIndices[j]] + 0.01f * mesh.GetFaces()[faceIndex].Normal;
+                }
             }
             _fillBatch.UploadBuffers(triangles, normals);
         }
