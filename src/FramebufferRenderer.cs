@@ -214,7 +214,7 @@ internal sealed class FramebufferRenderer : IDisposable
             Workspace.SaveMatrices();
             // The near and far values are passed as 1000 and -1000, so depth spans plus and minus
             // 1000 around the model.
-            Workspace.ProjectionMatrix = Matrix4.CreateOrthographicOffCenter(Left, Bottom, Right, Top, 1000f, -1000f);
+            Workspace.ProjectionMatrix = Matrix4.CreateOrthographicOffCenter(Left, Right, Bottom, Top, 1000f, -1000f);
 
             foreach (Mesh2 mesh in model.GetMeshes())
             {
@@ -408,7 +408,7 @@ internal sealed class FramebufferRenderer : IDisposable
                 Workspace.SaveMatrices();
                 // This orthographic matrix is placed in ViewMatrix only long enough to project the
                 // object centre, then the saved matrices are restored.
-                Workspace.ViewMatrix = Matrix4.CreateOrthographicOffCenter(Left, Bottom, Right, Top, -10000f, 0f);
+                Workspace.ViewMatrix = Matrix4.CreateOrthographicOffCenter(Left, Right, Bottom, Top, -10000f, 0f);
                 // Labels are numbered from 1 in the order GetObjects returns them.
                 num++;
 
