@@ -168,9 +168,9 @@ internal static class PixelConverter
 				// field the decoder reads.
 				while (same && i < data.Length / 4 - 1 && count < 4095)
 				{
-					byte nextRed = data[4 * (i + 1)];
+					byte nextRed = data[4 * (i + 1) + (swapChannels ? 2 : 0)];
 					byte nextGreen = data[4 * (i + 1) + 1];
-					byte nextBlue = data[4 * (i + 1) + 2];
+					byte nextBlue = data[4 * (i + 1) + (swapChannels ? 0 : 2)];
 					if (nextBlue == blue && nextGreen == green && nextRed == red)
 					{
 						same = true;
@@ -445,7 +445,7 @@ internal static class PixelConverter
 		int pos = 0;
 		for (int i = 0; i < data.Length; i++)
 		{
-			if (pos >= pixels.Length || i + 1 >= data.Length)
+			if (pos >= pixels.Length)
 			{
 				break;
 			}
@@ -456,6 +456,10 @@ internal static class PixelConverter
 				pixels[pos] = (byte)value;
 				pos++;
 				continue;
+			}
+			if (i + 1 >= data.Length)
+			{
+				break;
 			}
 			int lead = data[++i];
 			length = 0;
@@ -672,9 +676,9 @@ internal static class PixelConverter
 				{
 					break;
 				}
-				byte nextRed = data[4 * (i + 1)];
+				byte nextRed = data[4 * (i + 1) + (swapChannels ? 2 : 0)];
 				byte nextGreen = data[4 * (i + 1) + 1];
-				byte nextBlue = data[4 * (i + 1) + 2];
+				byte nextBlue = data[4 * (i + 1) + (swapChannels ? 0 : 2)];
 				if (nextBlue == blue && nextGreen == green && nextRed == red)
 				{
 					count++;
