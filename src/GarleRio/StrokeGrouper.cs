@@ -105,10 +105,10 @@ internal sealed class StrokeGrouper
 				item8.wnz(Vector33.abvj(item8.wny(), matrix2.qpq()));
 				item8.wob(Vector33.abvj(item8.woa(), matrix2.qpq()));
 			}
-			// Direction is checked only against the first edge of the first loop in wwk. If any
+			// Direction is checked only against the first edge of the first loop in this group. If any
 			// triangle runs First then Second, wox is called on every triangle of the group.
-			Vector33 firstPoint = array[mesh.wwk.First().First().First];
-			Vector33 secondPoint = array[mesh.wwk.First().First().Second];
+			Vector33 firstPoint = array[list3.First().First().First];
+			Vector33 secondPoint = array[list3.First().First().Second];
 			bool flag2 = false;
 			foreach (Triangle2 item9 in list6)
 			{
