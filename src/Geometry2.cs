@@ -769,7 +769,7 @@ internal sealed class Geometry2 {
 						return true;
 					}
 					Point2D direction = edge.Direction();
-					if ((point - edge.Start).Length() < direction.Length()) {
+					if (Point2D.Dot(point - edge.Start, direction) >= 0d && (point - edge.Start).Length() < direction.Length()) {
 						return true;
 					}
 				}
@@ -871,7 +871,7 @@ internal sealed class Geometry2 {
 					previousY = currentY;
 					currentX = polygon[next].X - point.X;
 					currentY = polygon[next].Y - point.Y;
-					if (previousX == 0d && currentX == 0d && previousY == 0d && currentY == 0d) {
+					if ((previousX == 0d && previousY == 0d) || (currentX == 0d && currentY == 0d)) {
 						return WindingClass.OnVertex;
 					}
 					crossesUpper = (previousY > 0d) != (currentY > 0d);
