@@ -116,7 +116,7 @@ internal sealed class GeometryQueries
         // tie.
         if (d01 < d12 && d01 < d20)
             return c01;
-        if (d12 < d01 && d12 < d20)
+        if (d12 <= d01 && d12 < d20)
             return c12;
         return c20;
     }
@@ -337,8 +337,8 @@ internal sealed class GeometryQueries
         direction = direction.Normalized();
         var helper = Vector33.UnitZ;
         // Crossing the axis with a parallel helper would give a zero vector, so when the axis is
-        // +Z the helper changes to X.
-        if (direction == Vector33.UnitZ)
+        // +Z or -Z the helper changes to X.
+        if (direction == Vector33.UnitZ || direction == Vector33.UnitZ * -1f)
             helper = Vector33.UnitX;
         var m = Vector33.Cross(direction, helper).Normalized();
         var n = Vector33.Cross(m, direction).Normalized();
@@ -364,8 +364,8 @@ internal sealed class GeometryQueries
         if (z2 < -halfLength) return false;
         if (z0 > halfLength) return false;
 
-        // The whole triangle lies within the axis range, so only the radial distance of each edge
-        // matters.
+        // The whole triangle lies within the axis range, so the radial distance of each edge and
+        // whether the axis passes through the triangle decide the result.
         if (z0 >= -halfLength && z2 <= halfLength)
         {
             if (Geometry2.SquareOrIntersectSegment(v0.ToVector2(), v1.ToVector2(), Vector2.Zero) <= r2)
@@ -373,6 +373,9 @@ internal sealed class GeometryQueries
             if (Geometry2.SquareOrIntersectSegment(v1.ToVector2(), v2.ToVector2(), Vector2.Zero) <= r2)
                 return true;
             if (Geometry2.SquareOrIntersectSegment(v0.ToVector2(), v2.ToVector2(), Vector2.Zero) <= r2)
+                return true;
+            if (ContainsProjectedPoint(new Vector33(v0.X, v0.Y, 0f), new Vector33(v1.X, v1.Y, 0f),
+                    new Vector33(v2.X, v2.Y, 0f), new Vector33(0f, 0f, 0f)))
                 return true;
             return false;
         }
@@ -484,13 +487,13 @@ internal sealed class GeometryQueries
         if (min.HasValue && min.Value > s.P1.Z)
         {
             var offlen = min.Value - s.P1.Z;
-            s.P1 = s.P1 + v * offlen;
+            s.P1 = s.P1 + v * (offlen / v.Z);
         }
 
         if (max.HasValue && max.Value < s.P2.Z)
         {
             var offlen = s.P2.Z - max.Value;
-            s.P2 = s.P2 - v * offlen;
+            s.P2 = s.P2 - v * (offlen / v.Z);
         }
 
         return s;
@@ -518,7 +521,8 @@ internal sealed class GeometryQueries
         corners[6] = box.GetMinCorner();
         corners[7] = box.GetMaxCorner() + new Vector33(0f, size.Y, size.Z);
 
-        var m = Vector33.Cross(origin + Vector33.UnitZ, direction).Normalized();
+        var m = Vector33.Cross(Vector33.Cross(Vector33.UnitZ, direction).LengthSquared() == 0f ? Vector33.UnitX : Vector33.UnitZ,
+            direction).Normalized();
         var n = Vector33.Cross(m, direction).Normalized();
         var minZ = float.MaxValue;
         var maxZ = float.MinValue;
@@ -545,7 +549,7 @@ internal sealed class GeometryQueries
         };
         for (var i = 0; i < 12; i++)
         {
-            if (CheckTriangleAgainstBox(origin, direction, radius, length, corners[faces[i, 0]], corners[faces[i, 1]],
+            if (CheckTriangleAgainstBox(new Vector33(0f, 0f, 0f), Vector33.UnitZ, radius, length, corners[faces[i, 0]], corners[faces[i, 1]],
                     corners[faces[i, 2]]))
                 return true;
         }
