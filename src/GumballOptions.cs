@@ -110,7 +110,6 @@ public struct GumballOptions : IPropertyHost {
                 break;
             // X clears everything except the base group, which keeps its current values.
             case BeamKind.X:
-                SetBaseSupports(false);
                 SetInteriorSupports(false);
                 PlatformSupports = false;
                 ModelSupports = false;
