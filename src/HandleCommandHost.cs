@@ -281,6 +281,7 @@ sealed class HandleCommandHost : CommandBase {
                         => model.IsInLayer(pickId)).FirstOrDefault();
                     if (first == null) continue;
                     var triangle = first.GetTriangle(pickId, true);
+                    if (triangle == null) continue;
                     batch.Add(new ItemReference(triangle));
                     id = first.GetId();
                 }
@@ -426,7 +427,7 @@ sealed class HandleCommandHost : CommandBase {
                     if (attachment.IsInLayer(pickId)) {
                         MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());
                         if (Workspace.IsRemoveFromSelection() && attachment.IsHighlighted(pickId)) {
-                            attachment.SetSelectedPick(pickId);
+                            attachment.SetSelectedPick(0u);
                             Workspace.Viewport.Refresh();
                         } else {
                             if (Workspace.IsAddToSelection() || Workspace.IsRemoveFromSelection()) {
