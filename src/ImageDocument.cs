@@ -64,6 +64,7 @@ internal sealed class ImageDocument : FileExporter
         3316863767,
         1747409278
     };
+    uint[] tableEntries;
     public char[] FooterTag;
     public uint FooterVersion;
     uint tileCount;
@@ -491,7 +492,7 @@ internal sealed class ImageDocument : FileExporter
 
         if (Version >= 515)
         {
-            foreach (uint u in TableEntries)
+            foreach (uint u in tableEntries ?? TableEntries)
             {
                 bw_1.Write(u);
             }
@@ -609,9 +610,10 @@ internal sealed class ImageDocument : FileExporter
 
         if (Version >= 515)
         {
+            tableEntries = new uint[TableEntries.Length];
             for (int i = 0; i < TableEntries.Length; ++i)
             {
-                TableEntries[i] = br_1.ReadUInt32();
+                tableEntries[i] = br_1.ReadUInt32();
             }
         }
 
