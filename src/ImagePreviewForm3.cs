@@ -60,13 +60,13 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
         ControlHelper.vae(this);
     }
 
-    bool IUiDispatcher.IsHandleCreated() => base.Enabled;
+    bool IUiDispatcher.IsHandleCreated() => base.IsHandleCreated;
 
     void IUiDispatcher.SetAllowUpdate(bool a) {
         base.Enabled = a;
     }
 
-    bool IUiDispatcher.IsDisposed() => base.IsHandleCreated;
+    bool IUiDispatcher.IsDisposed() => base.IsDisposed;
 
     object IUiDispatcher.Invoke(System.Delegate a) => Invoke(a);
 
