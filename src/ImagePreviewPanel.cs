@@ -179,12 +179,12 @@ public sealed class ImagePreviewPanel : BaseForm, IBitmapSettingsItem, IRefresha
 
     bool IUiDispatcher.IsDisposed()
     {
-        return ((Control)this).IsHandleCreated;
+        return ((Control)this).IsDisposed;
     }
 
     bool IUiDispatcher.IsHandleCreated()
     {
-        return ((Control)this).Enabled;
+        return ((Control)this).IsHandleCreated;
     }
 
     void IUiDispatcher.SetAllowUpdate(bool allow)
