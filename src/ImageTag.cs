@@ -113,5 +113,6 @@ internal sealed class ImageTag
 		{
 			sb.AppendLine(GetSource());
 		}
+		sb.AppendLine("</Material>");
 	}
 }
