@@ -78,10 +78,11 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
         List<float> heights = Workspace.Stls.Where((StlModel part) => part.ablw() == PartState.Default && part.wej()).Select((StlModel part) => (float)Math.Round(part.ablu(), 3)).Distinct()
             .ToList();
         Workspace.oiq = true;
+        List<BoundingBox> placedBoxes = new List<BoundingBox>();
         foreach (float rowHeight in heights)
         {
-            // Each height group starts again on an empty plate, so placed boxes from earlier
-            // groups are not treated as obstacles.
+            // Each height group is placed on the same plate, and placed boxes from earlier
+            // groups stay as obstacles.
             plateBox = new BoundingBox(new Vector2(Workspace.omr().Left, Workspace.omr().Top), new Vector2(Workspace.omr().Left + Workspace.omr().Width, Workspace.omr().Top + Workspace.omr().Height));
             List<BoundingBox> boxes = new List<BoundingBox>();
             List<StlModel> parts = Workspace.Stls.Where((StlModel part) => part.ablw() == PartState.Default && part.wej() && (float)Math.Round(part.ablu(), 3) == rowHeight).ToList();
@@ -103,19 +104,18 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
             {
                 boxes.Add(new BoundingBox(part.abmc().xqy().abvm(), part.abmc().xqw().abvm(), part.__n8761370d600beaf104d18dc0()));
             }
-            // Linked copies are looked up only once, for the first height, and that list is reused
-            // for every later group.
-            if (linkedCopies == null)
+            // Linked copies are looked up for each height unless a list was given to the job.
+            List<FLinkedCopy> groupCopies = linkedCopies;
+            if (groupCopies == null)
             {
-                linkedCopies = Workspace.LinkedCopies.Where((FLinkedCopy copy) => copy.wej() && (float)Math.Round(copy.GetScale()) == rowHeight).ToList();
+                groupCopies = Workspace.LinkedCopies.Where((FLinkedCopy copy) => copy.wej() && (float)Math.Round(copy.GetScale()) == rowHeight).ToList();
             }
-            foreach (FLinkedCopy copy in linkedCopies)
+            foreach (FLinkedCopy copy in groupCopies)
             {
                 boxes.Add(new BoundingBox(copy.GetBoundingBox().xqy().abvm(), copy.GetBoundingBox().xqw().abvm(), copy.__n8761370d600beaf104d18dc0()));
             }
             // Largest boxes are placed first, while the plate still has the most room.
             boxes = boxes.OrderByDescending((BoundingBox box) => box.Size.abxn()).ToList();
-            List<BoundingBox> placedBoxes = new List<BoundingBox>();
             for (int i = 0; i < boxes.Count; i++)
             {
                 Vector33 translation = Vector33.Empty2;
