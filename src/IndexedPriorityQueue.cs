@@ -85,7 +85,7 @@ internal sealed class IndexedPriorityQueue : IEnumerable<int>, IEnumerable
 		{
 			return false;
 		}
-		return heap[index].HeapIndex > 0;
+		return heap[index].HeapIndex > 0 && heap[index].Key == key;
 	}
 
 	public void Insert(int key, float priority)
