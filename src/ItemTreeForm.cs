@@ -263,17 +263,16 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
     }
 
     /// <summary>
-    /// Both methods return a different property than their names say, so callers get the handle
-    /// state and the Enabled state instead.
+    /// Both methods return the property their names say.
     /// </summary>
     bool IUiDispatcher.IsDisposed()
     {
-        return base.IsHandleCreated;
+        return base.IsDisposed;
     }
 
     bool IUiDispatcher.IsHandleCreated()
     {
-        return base.Enabled;
+        return base.IsHandleCreated;
     }
 
     void IUiDispatcher.SetAllowUpdate(bool a)
