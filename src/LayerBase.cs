@@ -200,7 +200,7 @@ internal abstract class ExporterBase : Annotation
                     byte[] vBufferToAddTo = vPart.GetSliceImage(this);
                     foreach (SolidBase vDroplet in vDropletsAll)
                     {
-                        vDroplet.WriteBlock(vBufferToAddTo, vPart.GetIndex());
+                        vDroplet.WriteBlock(vBufferToAddTo, vPart.GetIndex() + 1);
                     }
                     vPart.StoreImage(vBufferToAddTo, this);
                 }
@@ -212,8 +212,8 @@ internal abstract class ExporterBase : Annotation
                 {
                     if (o is SolidBase droplet)
                     {
-                        // This branch passes the 1-based position slice_index + 1, while the
-                        // synced branch passes vPart.GetIndex(), which Load sets 0-based.
+                        // This branch passes the 1-based position slice_index + 1, as the synced
+                        // branch does with vPart.GetIndex() + 1 (Load sets the index 0-based).
                         droplet.WriteBlock(vBufferToAddTo, slice_index + 1);
                     }
                 }
@@ -309,7 +309,7 @@ internal abstract class ExporterBase : Annotation
 
                 // The tile is refreshed only when the layer or the background colour has changed.
                 // A selected tile publishes a change, since its stats depend on the image.
-                if (GetActiveTile().Level != Workspace.lowerSliceIndex || GetActiveTile().Color != BackgroundColor)
+                if (GetActiveTile() != null && (GetActiveTile().Level != Workspace.lowerSliceIndex || GetActiveTile().Color != BackgroundColor))
                 {
                     if (FillPixelBuffer(Workspace.lowerSliceIndex))//if the slice image doesn't exist, leave it alone
                     {
@@ -321,7 +321,7 @@ internal abstract class ExporterBase : Annotation
                     }
                 }
 
-                GetActiveTile().Draw(Workspace.sliceLowerBound, FlipX, FlipY, GetDimensions().X, GetDimensions().Y, GetIsCancelled());
+                GetActiveTile()?.Draw(Workspace.sliceLowerBound, FlipX, FlipY, GetDimensions().X, GetDimensions().Y, GetIsCancelled());
                 if (device != null)
                 {
                     if (device.ShowIslands)
