@@ -258,7 +258,7 @@ internal sealed class LayoutEngine {
         // For example, start 0, end 5 and a largest height of 0.05 give (5.05 * 1000) = 5050, so
         // the array holds 5051 entries. The largest height is added so lookups above the last
         // slice stay in range.
-        float range = (end - start + maxHeight) * 1000f;
+        float range = (end + maxHeight) * 1000f;
         this.levelIndex = new IntPoint3[(int)range + 1];
         for (int i = 0; i < this.levelIndex.Length; i++)
         {
