@@ -16,17 +16,17 @@ public sealed partial class MachineExportSettingsPanel : UserControl, IMachineVi
 
     public float BuildTableDistanceLow
     {
-        // The getter casts to int, so any fraction the control holds is dropped: a value of 12.7
-        // reads back as 12, and a float set through the setter does not round-trip.
-        get { return (int)buildTableLowNumeric.Value; }
+        // The getter converts the control's value to float, so any fraction the control holds is
+        // kept on read.
+        get { return (float)buildTableLowNumeric.Value; }
         set { ControlHelper.SetFloatValue(buildTableLowNumeric, value); }
     }
 
     public float BuildTableDistanceHigh
     {
-        // Same truncation as the low distance: the fractional part of the control's value is
-        // dropped on read, so 40.9 reads back as 40.
-        get { return (int)buildTableHighNumeric.Value; }
+        // Same as the low distance: the fractional part of the control's value is
+        // kept on read.
+        get { return (float)buildTableHighNumeric.Value; }
         set { ControlHelper.SetFloatValue(buildTableHighNumeric, value); }
     }
 
