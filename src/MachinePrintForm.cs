@@ -221,11 +221,11 @@ public sealed class MachinePrintForm : FormBase, IMachineSettingsView, IInteract
 
 	public void SetAccentColor(SKColor color) {
 		// Both colors and the text below apply to the same status label next to OK.
-		lblVersion.ForeColor = ControlHelper.ToColor(color);
+		lblVersion.BackColor = ControlHelper.ToColor(color);
 	}
 
 	public void SetTextColor(SKColor color) {
-		lblVersion.BackColor = ControlHelper.ToColor(color);
+		lblVersion.ForeColor = ControlHelper.ToColor(color);
 	}
 
 	public void SetStatus(string text) {
