@@ -48,7 +48,7 @@ internal sealed partial class Mate
     public static Matrix4 AxisRotation(float anglex, float angley, float anglez, Vector33 reference_object)
     {
         Matrix4 toReference = Matrix4.CreateTranslation(reference_object);
-        Matrix4 rotation = default(Matrix4);
+        Matrix4 rotation = Matrix4.Identity;
         if (anglex != 0f)
         {
             rotation = Matrix4.CreateRotationX(anglex * MathHelper.DegreesToRadians);
@@ -261,6 +261,10 @@ internal sealed partial class Mate
             if (axis.Length() == 0f)
             {
                 Vector33 fallback = Vector33.Cross(Vector33.UnitX, preVec3d);
+                if (fallback.Length() == 0f)
+                {
+                    fallback = ArrayUtil.Perpendicular(preVec3d);
+                }
                 Vector33.Cross(fallback, preVec3d);
                 axis = fallback;
             }
@@ -292,7 +296,7 @@ internal sealed partial class Mate
         }
         mate.SetKind(MateKind.Revolute);
         Matrix4 toReference = Matrix4.CreateTranslation(reference_object);
-        Matrix4 rotation = default(Matrix4);
+        Matrix4 rotation = Matrix4.Identity;
         // Only the first non-zero angle is used; degrees are converted to radians by hand here.
         if (anglex != 0f)
         {
