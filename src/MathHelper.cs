@@ -27,7 +27,7 @@ internal static class MathHelper {
         => (Math.Abs(double_0) < 1E-10);
 
     public static bool ApproxEqualWithin(float float_0, float float_1, float float_2)
-        => (Math.Abs(float_0 - float_1) < 1E-10);
+        => (Math.Abs(float_0 - float_1) < float_2);
 
     public static bool IsOne(double double_0)
         => (Math.Abs(double_0 - 1.0) < 1E-10);
