@@ -288,7 +288,7 @@ public partial struct Matrix3x3 : IEquatable<Matrix3x3>
             double scale = 2 * Math.Sqrt(1 + row0[0] - row1[1] - row2[2]);
             result.SetX(0.25 * scale);
             double inverse = 1 / scale;
-            result.SetW((row2[1] - row1[2]) * inverse);
+            result.SetW((row1[2] - row2[1]) * inverse);
             result.SetY((row1[0] + row0[1]) * inverse);
             result.SetZ((row2[0] + row0[2]) * inverse);
         }
@@ -306,7 +306,7 @@ public partial struct Matrix3x3 : IEquatable<Matrix3x3>
             double scale = 2 * Math.Sqrt(1 + row2[2] - row0[0] - row1[1]);
             result.SetZ(0.25 * scale);
             double inverse = 1 / scale;
-            result.SetW((row1[0] - row0[1]) * inverse);
+            result.SetW((row0[1] - row1[0]) * inverse);
             result.SetX((row2[0] + row0[2]) * inverse);
             result.SetY((row2[1] + row1[2]) * inverse);
         }
@@ -533,9 +533,7 @@ public partial struct Matrix3x3 : IEquatable<Matrix3x3>
     /// </summary>
     public static void TransposeTo(ref Matrix3x3 matrix, out Matrix3x3 result)
     {
-        result.Row0 = matrix.FirstColumn();
-        result.Row1 = matrix.SecondColumn();
-        result.Row2 = matrix.ThirdColumn();
+        result = new Matrix3x3(matrix.FirstColumn(), matrix.SecondColumn(), matrix.ThirdColumn());
     }
     /// <summary>
     /// Multiplication is not commutative, so a * b applies the matrices in the order of MultiplyTo.
