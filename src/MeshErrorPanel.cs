@@ -371,49 +371,49 @@ public sealed class MeshErrorPanel : BaseForm, ILayerSettings, IDescribedSetting
 		// the sender rather than from the panel. The icon below is chosen from the Workspace flag
 		// only after every handler has returned, so a handler must update that flag for the icon
 		// to match the new state.
-		errorHighlighted(MeshIssueKind.NakedEdge, EventArgs.Empty);
+		errorHighlighted?.Invoke(MeshIssueKind.NakedEdge, EventArgs.Empty);
 		((PictureBox)sender).Image = ControlHelper.ScaleBitmap(Workspace.ShowNakedEdges ? BitmapCache.GetCachedBitmap148() : BitmapCache.GetCachedBitmap147());
 	}
 
 	private void PlanarHoleToggle_Click(object sender, EventArgs e)
 	{
-		errorHighlighted(MeshIssueKind.PlanarHole, EventArgs.Empty);
+		errorHighlighted?.Invoke(MeshIssueKind.PlanarHole, EventArgs.Empty);
 		((PictureBox)sender).Image = ControlHelper.ScaleBitmap(Workspace.ShowPlanarHoles ? BitmapCache.GetCachedBitmap148() : BitmapCache.GetCachedBitmap147());
 	}
 
 	private void NonPlanarHoleToggle_Click(object sender, EventArgs e)
 	{
-		errorHighlighted(MeshIssueKind.NonPlanarHole, EventArgs.Empty);
+		errorHighlighted?.Invoke(MeshIssueKind.NonPlanarHole, EventArgs.Empty);
 		((PictureBox)sender).Image = ControlHelper.ScaleBitmap(Workspace.ShowNonPlanarHoles ? BitmapCache.GetCachedBitmap148() : BitmapCache.GetCachedBitmap147());
 	}
 
 	private void NonManifoldEdgeToggle_Click(object sender, EventArgs e)
 	{
-		errorHighlighted(MeshIssueKind.NonManifoldEdge, EventArgs.Empty);
+		errorHighlighted?.Invoke(MeshIssueKind.NonManifoldEdge, EventArgs.Empty);
 		((PictureBox)sender).Image = ControlHelper.ScaleBitmap(Workspace.ShowNonManifoldEdges ? BitmapCache.GetCachedBitmap148() : BitmapCache.GetCachedBitmap147());
 	}
 
 	private void IntersectingFaceToggle_Click(object sender, EventArgs e)
 	{
-		errorHighlighted(MeshIssueKind.IntersectingFace, EventArgs.Empty);
+		errorHighlighted?.Invoke(MeshIssueKind.IntersectingFace, EventArgs.Empty);
 		((PictureBox)sender).Image = ControlHelper.ScaleBitmap(Workspace.ShowIntersectingFaces ? BitmapCache.GetCachedBitmap148() : BitmapCache.GetCachedBitmap147());
 	}
 
 	private void InvertedNormalToggle_Click(object sender, EventArgs e)
 	{
-		errorHighlighted(MeshIssueKind.InvertedNormal, EventArgs.Empty);
+		errorHighlighted?.Invoke(MeshIssueKind.InvertedNormal, EventArgs.Empty);
 		((PictureBox)sender).Image = ControlHelper.ScaleBitmap(Workspace.ShowInvertedNormals ? BitmapCache.GetCachedBitmap148() : BitmapCache.GetCachedBitmap147());
 	}
 
 	private void DegenerateFaceToggle_Click(object sender, EventArgs e)
 	{
-		errorHighlighted(MeshIssueKind.DegenerateFace, EventArgs.Empty);
+		errorHighlighted?.Invoke(MeshIssueKind.DegenerateFace, EventArgs.Empty);
 		((PictureBox)sender).Image = ControlHelper.ScaleBitmap(Workspace.ShowDegenerateFaces ? BitmapCache.GetCachedBitmap148() : BitmapCache.GetCachedBitmap147());
 	}
 
 	private void DuplicateFaceToggle_Click(object sender, EventArgs e)
 	{
-		errorHighlighted(MeshIssueKind.DuplicateFace, EventArgs.Empty);
+		errorHighlighted?.Invoke(MeshIssueKind.DuplicateFace, EventArgs.Empty);
 		((PictureBox)sender).Image = ControlHelper.ScaleBitmap(Workspace.ShowDuplicateFaces ? BitmapCache.GetCachedBitmap148() : BitmapCache.GetCachedBitmap147());
 	}
 
@@ -896,12 +896,12 @@ public sealed class MeshErrorPanel : BaseForm, ILayerSettings, IDescribedSetting
 
 	bool IUiDispatcher.IsDisposed()
 	{
-		return IsHandleCreated;
+		return IsDisposed;
 	}
 
 	bool IUiDispatcher.IsHandleCreated()
 	{
-		return Enabled;
+		return IsHandleCreated;
 	}
 
 	void IUiDispatcher.SetAllowUpdate(bool value)
