@@ -68,9 +68,9 @@ internal sealed class MessageDialogs : IMessageLogger
 
 	public void ShowMessage(string contents, string title)
 	{
-		// The arguments are passed as (title, contents), so the title string becomes the body text
-		// and the contents become the caption.
-		ShowMessage(title, contents, MessageKind.Info);
+		// The arguments are passed as (contents, title), so the contents become the body text
+		// and the title string becomes the caption.
+		ShowMessage(contents, title, MessageKind.Info);
 	}
 
 	public void ShowMessage(string contents, string title, MessageKind type)

@@ -251,7 +251,7 @@ internal sealed class UploadPresenter
 		_printer.SetTimeout(0);
 		_printer.SetRetryEnabled(true);
 		_printer.SetLogging(true);
-		AppHost.GetTheme().ShowMessage(ResourceStrings.UploadDoneTitle(), ResourceStrings.UploadDoneText());
+		AppHost.GetTheme().ShowMessage(ResourceStrings.UploadDoneText(), ResourceStrings.UploadDoneTitle());
 		_printer.Close();
 	}
 
