@@ -68,7 +68,7 @@ internal sealed class MirrorViewController : BaseTool
                 flippedStl = stl.getDeepClone();
 
                 flippedStl.Mirror(doX, doY, doZ, stl.GetTransform().GetScale());
-                if (doZ > 0)
+                if (doX < 0 || doY < 0 || doZ < 0)
                     flippedStl.Stretch(offsetX, offsetY, offsetZ);
 
                 // An odd number of flipped axes reverses the winding, so normals are inverted. X
