@@ -502,9 +502,9 @@ namespace MiteZa.fsettings
                     canvas.DrawBitmap(defaultImage, defaultRect, paint);
                 }
             }
-            // The source bitmap is only disposed on this path. The returned result is a separate
-            // bitmap that the caller must dispose.
-            bmp.Dispose();
+            // The source bitmap is only disposed on this path, and never when it is the shared
+            // cached bitmap. The returned result is a separate bitmap that the caller must dispose.
+            if (SImage != null || !ReferenceEquals(bmp, BitmapCache.GetCachedBitmap170())) bmp.Dispose();
 
             return result;
         }
