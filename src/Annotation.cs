@@ -1013,7 +1013,7 @@ public abstract class Annotation : IDisposable
 			if (isCbddlp)
 			{
 				int version = 0;
-				using (FileStream fileStream = new FileStream(path, FileMode.Open))
+				using (FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read))
 				{
 					using (BinaryReader binaryReader = new BinaryReader(fileStream))
 					{

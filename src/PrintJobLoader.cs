@@ -341,7 +341,7 @@ internal sealed class PrintJobLoader : ObjectImporter
 
     public StlModel ReadStlModel(string file, string name)
     {
-        using (var fil = new FileStream(file, FileMode.Open))
+        using (var fil = new FileStream(file, FileMode.Open, FileAccess.Read))
         {
             // Starting min at float.MaxValue and max at float.MinValue lets the first point
             // replace both. With no points, the box stays inverted.

@@ -281,7 +281,7 @@ internal sealed class ExocadRequestImporter : ImporterBase
         }
         try
         {
-            using (var fileStream = new FileStream(FilePath, FileMode.Open))
+            using (var fileStream = new FileStream(FilePath, FileMode.Open, FileAccess.Read))
             {
                 var serializer = new XmlSerializer(typeof(GarleRio.PrintRequest));
                 var printRequest = (GarleRio.PrintRequest)serializer.Deserialize(fileStream);

@@ -105,7 +105,7 @@ namespace MiteZa.io
         /// </summary>
         public static bool IsValidFile(string fileUrl)
         {
-            using (FileStream fileStream = new FileStream(fileUrl, FileMode.Open))
+            using (FileStream fileStream = new FileStream(fileUrl, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 using (FBuffer buff = new FBuffer(fileStream))
                 {
