@@ -19,12 +19,12 @@ internal sealed class ModeSpec
         {
             Source = parts[2];
             Kind = parts[1];
-            // This kind reads parts[3], so a line with only three parts throws
-            // IndexOutOfRangeException here.
+            // This kind reads parts[3] when present; a line with only three parts leaves
+            // Right empty.
             if (Kind.Equals(StringTable.lkx(-1394772604)))
             {
                 Left = parts[2];
-                Right = parts[3];
+                Right = parts.Length > 3 ? parts[3] : string.Empty;
                 // A pair's depth is the sum of both sizes; for example 4 plus 1 gives 5.
                 Depth = GetTypeSize(Left) + GetTypeSize(Right);
                 return;
