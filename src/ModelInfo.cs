@@ -34,8 +34,20 @@ sealed class ModelInfo
     /// This is meant to hold JSON properties that have no matching member, so they can be written
     /// back.
     /// </summary>
-    [JsonExtensionData]
     private Dictionary<string, JsonElement> extensionData;
+
+    [JsonExtensionData]
+    public Dictionary<string, JsonElement> extensionProperties
+    {
+        get
+        {
+            return this.extensionData;
+        }
+        set
+        {
+            this.extensionData = value;
+        }
+    }
 
     /// <summary>
     /// System.Text.Json skips public fields unless IncludeFields is set, and it does not read
