@@ -27,6 +27,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
         SetAngleLayers(Workspace.Stls.Count(x => x.wej() && x.ablw() == default(PartState)));
         Workspace.oms(new PageLayout(Workspace.omr().Left, Workspace.omr().Top, Workspace.omr().Width, Workspace.omr().Height));
         specialId = specialIds;
+        this.fLinkedCopies = fLinkedCopies;
     }
 
     private int GetAngleLayers()
