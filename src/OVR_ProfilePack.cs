@@ -255,7 +255,7 @@ internal sealed class AttachedObjectSwitcher : ActionBase2, Component
     public string GetDescription()
     {
         return StringTable.GetString(-1394803558) + m_gModel.GetLabel() + StringTable.GetString(-1394822926)
-               + m_gModel.Model().GetLabel() + StringTable.GetString(-1394822918);
+               + m_gModel.Model()?.GetLabel() + StringTable.GetString(-1394822918);
     }
 }
 internal sealed class CircleBadgeDrawer : SceneBase
@@ -401,6 +401,7 @@ public sealed class IQueueItem
     public void ToggleVisibility()
     {
         Annotation annotation = Workspace.Supports.FirstOrDefault(p => p.GetExportId() == GetUniqueId());
+        if (annotation == null) return;
         // An active annotation that is loaded is finished before it is switched off.
         if (annotation.GetIsActive())
         {
@@ -420,6 +421,7 @@ public sealed class IQueueItem
     public void ToggleExpanded()
     {
         Annotation annotation = Workspace.Supports.FirstOrDefault(p => p.GetExportId() == GetUniqueId());
+        if (annotation == null) return;
         annotation.SetIsCancelled(!annotation.GetIsCancelled());
         SetIsExpanded(!GetIsExpanded());
         Workspace.ActiveSession.ComputeSelectionCenter();
@@ -429,6 +431,7 @@ public sealed class IQueueItem
     public void PickColor()
     {
         Annotation annotation = Workspace.Supports.FirstOrDefault(p => p.GetExportId() == GetUniqueId());
+        if (annotation == null) return;
         using (ColorPicker picker = AppHost.Host.GetColorPicker())
         {
             SKColor color = picker.PickColor();
