@@ -654,12 +654,12 @@ public sealed class OperationPanel : BaseForm, IDimensionalControl, IDescribedSe
     }
 
     bool IUiDispatcher.IsDisposed() {
-        bool local = base.IsHandleCreated;
+        bool local = base.IsDisposed;
         return local;
     }
 
     bool IUiDispatcher.IsHandleCreated() {
-        bool local = base.Enabled;
+        bool local = base.IsHandleCreated;
         return local;
     }
 
