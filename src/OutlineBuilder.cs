@@ -92,14 +92,24 @@ internal sealed class OutlineBuilder {
         public Vector2 Pivot;
         
         /// <summary>
-        /// Returns -1 when second lies left of the ray pivot→first, else 1. It never returns 0, so
-        /// points collinear with the pivot get no defined order between them.
+        /// Returns -1 when second lies left of the ray pivot→first, 1 when it lies right. Points
+        /// collinear with the pivot are ordered nearest first.
         /// </summary>
         internal int Compare( Vector2 first,  Vector2 second) {
             Vector2 point = Pivot;
             Vector2 point2 = first;
             Vector2 point3 = second;
-            return ((!Geometry2.IsLeftOf(point, point2, point3)) ? 1 : (-1));
+            if (Geometry2.IsLeftOf(point, point2, point3)) {
+                return -1;
+            }
+            if (Geometry2.IsRightOf(point, point2, point3)) {
+                return 1;
+            }
+            float dx1 = point2.dje_z8MWMKZ93_ejd - point.dje_z8MWMKZ93_ejd;
+            float dy1 = point2.dje_zN2R629XJ_ejd - point.dje_zN2R629XJ_ejd;
+            float dx2 = point3.dje_z8MWMKZ93_ejd - point.dje_z8MWMKZ93_ejd;
+            float dy2 = point3.dje_zN2R629XJ_ejd - point.dje_zN2R629XJ_ejd;
+            return (dx1 * dx1 + dy1 * dy1).CompareTo(dx2 * dx2 + dy2 * dy2);
         }
     }
 }
