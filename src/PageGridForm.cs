@@ -124,7 +124,7 @@ public sealed class PageGridForm : FormBase, IPageGrid, IInteractive, IFormHost
                     // y falls as i grows, so row 0 sits at the bottom of the grid.
                     var y = height + margin - i * cellHeight - 20;
                     x += Convert.ToInt16(cellWidth / 2f) - 24;
-                    y = y - Convert.ToInt16(cellWidth / 2f) + 10;
+                    y = y - Convert.ToInt16(cellHeight / 2f) + 10;
                     NumericUpDown ctrl = new NumericUpDown
                     {
                         Location = new Point(x, y),
@@ -200,7 +200,7 @@ public sealed class PageGridForm : FormBase, IPageGrid, IInteractive, IFormHost
                     var x = margin + j * cellWidth;
                     var y = height + margin - i * cellHeight - 20;
                     x += Convert.ToInt16(cellWidth / 2f) - 24;
-                    y = y - Convert.ToInt16(cellWidth / 2f) + 10;
+                    y = y - Convert.ToInt16(cellHeight / 2f) + 10;
                     NumericUpDown ctrl = new NumericUpDown
                     {
                         DecimalPlaces = 0,
