@@ -392,12 +392,12 @@ public sealed class ProgressForm : BaseForm, ITreeNode, IDescribedSettings, IRef
 
 	bool IUiDispatcher.IsDisposed()
 	{
-		return base.IsHandleCreated;
+		return base.IsDisposed;
 	}
 
 	bool IUiDispatcher.IsHandleCreated()
 	{
-		return base.Enabled;
+		return base.IsHandleCreated;
 	}
 
 	void IUiDispatcher.SetAllowUpdate(bool value)
