@@ -389,12 +389,12 @@ public sealed class ParameterForm : BaseForm, IOffsetSettings, IRefreshable, IUi
 
 	bool IUiDispatcher.IsDisposed()
 	{
-		return base.IsHandleCreated;
+		return base.IsDisposed;
 	}
 
 	bool IUiDispatcher.IsHandleCreated()
 	{
-		return base.Enabled;
+		return base.IsHandleCreated;
 	}
 
 	/// <summary>
