@@ -236,7 +236,7 @@ partial class ParameterPanel {
         this.extraCountLabel.Text = StringTable.lkx(-1394866198);
         
         this.extraCountUpDown.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-        this.extraCountUpDown.Increment = new decimal(new int[] { 25, 0, 0, 0x20000 });
+        this.extraCountUpDown.Increment = new decimal(new int[] { 1, 0, 0, 0 });
         this.extraCountUpDown.Location = new System.Drawing.Point(278, 267);
         this.extraCountUpDown.Maximum = new decimal(new int[] { 1000, 0, 0, 0 });
         this.extraCountUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
