@@ -214,11 +214,11 @@ public sealed partial class ParameterPanel : BaseForm, ISliderSettings, IRefresh
     }
 
     bool IUiDispatcher.IsDisposed() {
-        return this.IsHandleCreated;
+        return this.IsDisposed;
     }
 
     bool IUiDispatcher.IsHandleCreated() {
-        return this.Enabled;
+        return this.IsHandleCreated;
     }
 
     /// <summary>
