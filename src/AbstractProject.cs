@@ -126,6 +126,7 @@ sealed class ExportManifest
     private List<AuditRecord> _modifications;
     private List<string> _models;
     [JsonExtensionData]
+    [JsonInclude]
     private Dictionary<string, JsonElement> _unknown;
     [JsonPropertyName("id")]
     public string ModelId { get { return _id; } set { _id = value; } }

@@ -8,6 +8,7 @@ using System.Text.Json.Serialization;
 sealed class MaterialProfile
 {
     [JsonExtensionData]
+    [JsonInclude]
     Dictionary<string, JsonElement> _other;
 
     public string name { get; set; }

@@ -8,6 +8,7 @@ internal sealed class PlacementParameters
     /// and written back when it is serialized.
     /// </summary>
     [JsonExtensionData]
+    [JsonInclude]
     private System.Collections.Generic.Dictionary<string, System.Text.Json.JsonElement> __Datas__;
 
     #region PrintPreparation

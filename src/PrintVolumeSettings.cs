@@ -13,6 +13,7 @@ sealed class PrintVolumeSettings
     float resolutionZ;
 
     [JsonExtensionData]
+    [JsonInclude]
     Dictionary<string, JsonElement> _other;
 
     public float sizeX_mm { get => sizeX; set => sizeX = value; }
