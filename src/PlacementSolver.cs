@@ -33,9 +33,9 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         // the caller's thread.
         Thread.CurrentThread.CurrentCulture = new CultureInfo(StringTable.lkx(-1394819962));
         Thread.CurrentThread.CurrentUICulture = Workspace.onv().aaoi();
-        // Integer division: 360 / 7 gives 51, not 51.43, so the grid can end short of a full turn.
-        // An angleSteps of zero throws here.
-        float stepAngle = 360 / angleSteps;
+        // Float division: 360 / 7 gives 51.43, so the grid spans a full turn.
+        // An angleSteps of zero gives an infinite step, so only angle 0 is taken from the grid.
+        float stepAngle = 360f / angleSteps;
         double degreesPerRadian = 57.29577951308232;
         foreach (StlModel part in meshes)
         {
