@@ -61,6 +61,16 @@ internal sealed class PlyImporter
 
     public void SetElements(List<ParsedRecord> value) => elements = value;
 
+    private byte[] ReadOrdered(BinaryReader reader, int size)
+    {
+        var bytes = reader.ReadBytes(size);
+        if (GetBigEndian() == BitConverter.IsLittleEndian)
+        {
+            Array.Reverse(bytes);
+        }
+        return bytes;
+    }
+
     protected override void Run()
     {
         if (string.IsNullOrEmpty(FilePath))
@@ -193,11 +203,11 @@ internal sealed class PlyImporter
                         {
                             if (property.Kind.Equals(StringTable.GetString(-1394772536)))
                             {
-                                x = reader.ReadSingle();
+                                x = BitConverter.ToSingle(ReadOrdered(reader, 4), 0);
                             }
                             else if (property.Kind.Equals(StringTable.GetString(-1394772548)))
                             {
-                                x = (float)reader.ReadDouble();
+                                x = (float)BitConverter.ToDouble(ReadOrdered(reader, 8), 0);
                             }
                             else
                             {
@@ -208,11 +218,11 @@ internal sealed class PlyImporter
                         {
                             if (property.Kind.Equals(StringTable.GetString(-1394772536)))
                             {
-                                y = reader.ReadSingle();
+                                y = BitConverter.ToSingle(ReadOrdered(reader, 4), 0);
                             }
                             else if (property.Kind.Equals(StringTable.GetString(-1394772548)))
                             {
-                                y = (float)reader.ReadDouble();
+                                y = (float)BitConverter.ToDouble(ReadOrdered(reader, 8), 0);
                             }
                             else
                             {
@@ -223,11 +233,11 @@ internal sealed class PlyImporter
                         {
                             if (property.Kind.Equals(StringTable.GetString(-1394772536)))
                             {
-                                z = reader.ReadSingle();
+                                z = BitConverter.ToSingle(ReadOrdered(reader, 4), 0);
                             }
                             else if (property.Kind.Equals(StringTable.GetString(-1394772548)))
                             {
-                                z = (float)reader.ReadDouble();
+                                z = (float)BitConverter.ToDouble(ReadOrdered(reader, 8), 0);
                             }
                             else
                             {
@@ -272,7 +282,7 @@ internal sealed class PlyImporter
                             var indices = new List<int>();
                             for (var j = 0; j < count; j++)
                             {
-                                var index = reader.ReadInt32();
+                                var index = BitConverter.ToInt32(ReadOrdered(reader, 4), 0);
                                 indices.Add(index);
                             }
                             var fanCount = indices.Count - 2;
