@@ -222,6 +222,8 @@ class PngCodec : ExportWriterBase
             ImageInfo info = new PngReader(ms).ImgInfo;
 
             int imageWidth = info.Cols;
+            // With MirrorX each RGB pixel carries three canvas bytes, so the page is three times wider.
+            if (writer.GetMirrorX() && info.BitspPixel == 24) imageWidth = imageWidth * 3;
             int imageRows = info.Rows;
 
             PageMetrics page = new PageMetrics(imageWidth, imageRows);
