@@ -46,7 +46,7 @@ public struct SlicePlane{
 
 	public Vector33 ProjectPoint(Vector33 point){
 		var n = Vector33.abvb(Vector33.abut(point, this.GetOrigin()), this.GetNormal());
-		return point + this.GetNormal() * n;
+		return point - this.GetNormal() * n;
 	}
 
 	public float SignedDistance(Vector33 point){
