@@ -116,11 +116,11 @@ sealed class PolylineTools
             Vector33 v = pl[i] - pl[i - 1];
             float nv = v.Length();
             Vector33 nv0 = v.Normalized();
-            // The first point is placed at dis only if the first segment is longer than dis. After
-            // that, points follow every unitsDis from num.
-            if (p.Count == 0 && nv > dis) //如果没有点，且第一个点的距离已经比dis大
+            // The first point is placed at distance dis along the polyline, in the segment that
+            // reaches it. After that, points follow every unitsDis from num.
+            if (p.Count == 0 && nv > num) //如果没有点，且第一个点的距离已经比dis大
             {
-                Vector33 point = (float)dis * nv0 + pl[i - 1];
+                Vector33 point = num * nv0 + pl[i - 1];
                 p.Add(point);//那么第一个点就直接加上
             }
             // num holds the distance of the last placed point from the start of the current
@@ -162,9 +162,9 @@ sealed class PolylineTools
             Point2D v = pl[i] - pl[i - 1];
             double nv = v.Length();
             Point2D nv0 = v.Normalized();
-            if (p.Count == 0 && nv > dis) //如果没有点，且第一个点的距离已经比dis大
+            if (p.Count == 0 && nv > num) //如果没有点，且第一个点的距离已经比dis大
             {
-                Point2D point = dis * nv0 + pl[i - 1];
+                Point2D point = num * nv0 + pl[i - 1];
                 p.Add(point);//那么第一个点就直接加上
             }
             while (num + unitsDis < nv)
@@ -264,7 +264,7 @@ sealed class PolylineTools
                 vk1 = pl[num2];
             }
             //按X轴从dis起，按间隔unitsDis切割
-            double num = vk.X - (vk.X - dis) % unitsDis;
+            double num = dis + Math.Floor((vk.X - dis) / unitsDis) * unitsDis;
             // index numbers the grid line: line n sits at X = dis + n*unitsDis. Each crossing goes
             // into plout[index], so the caller must supply enough inner lists, and X below dis
             // gives a negative index.
