@@ -41,7 +41,7 @@ internal sealed class ProfileRunner : ProjectFileBase
 		// updates come in roughly 1% steps.
 		int num2 = (int)Math.Ceiling((double)num / 100.0);
 		fileStream.SetExpectedLength(num);
-		int num3 = ((num2 > 4096) ? 4096 : num2);
+		int num3 = ((num2 > 4096) ? 4096 : Math.Max(1, num2));
 		using BufferedStream stream = new BufferedStream(fileStream, num3);
 		using BinarySettingWriter fw = new BinarySettingWriter(stream);
 		obj.WriteTo(fw);
