@@ -632,14 +632,14 @@ public sealed class ProgressDialog : BaseForm, ISliceSettingsView, IDescribedSet
 
 	bool IUiDispatcher.IsDisposed()
 	{
-		bool isHandleCreated = base.IsHandleCreated;
-		return isHandleCreated;
+		bool isDisposed = base.IsDisposed;
+		return isDisposed;
 	}
 
 	bool IUiDispatcher.IsHandleCreated()
 	{
-		bool enabled = base.Enabled;
-		return enabled;
+		bool isHandleCreated = base.IsHandleCreated;
+		return isHandleCreated;
 	}
 
 	void IUiDispatcher.SetAllowUpdate(bool bValue)
