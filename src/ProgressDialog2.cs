@@ -335,12 +335,12 @@ public sealed class ProgressDialog2 : BaseForm, IValueControl, IDescribedSetting
 
 	bool IUiDispatcher.IsDisposed()
 	{
-		return base.IsHandleCreated;
+		return base.IsDisposed;
 	}
 
 	bool IUiDispatcher.IsHandleCreated()
 	{
-		return base.Enabled;
+		return base.IsHandleCreated;
 	}
 
 	void IUiDispatcher.SetAllowUpdate(bool allow)
