@@ -266,13 +266,12 @@ public struct Quaternion : IEquatable<Quaternion>
     #region Conjugate of Quaternion
 
     /// <summary>
-    /// Negates the scalar part of this quaternion
+    /// Negates the vector part of this quaternion
     /// </summary>
     public void Conjugate()
     {
-        // Only w changes sign, so the result is -conjugate. As a rotation this is the same as the
-        // conjugate, since q and -q rotate alike.
-        SetW(-GetW());
+        // Only the axis changes sign, giving the usual conjugate (x, y, z negated, w kept).
+        SetAxis(-GetAxis());
     }
     public Quaternion Conjugated()
     {
