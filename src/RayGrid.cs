@@ -29,12 +29,12 @@ internal sealed class RayGrid
 	private void BuildRays()
 	{
 		// Rays run at cell centres, half a spacing in from each face. For example, with a min of
-		// 0, a max of 10 and a spacing of 2, the values are 1, 3, 5 and 7; 9 fails the strict
-		// bound. Spacing must be positive, or the loops never end. Repeated float addition can
+		// 0, a max of 10 and a spacing of 2, the values are 1, 3, 5, 7 and 9. Spacing must be
+		// positive, or the loops never end. Repeated float addition can
 		// drift on long ranges.
-		for (float num = min.dje_zN2R629XJ_ejd + spacing / 2f; num < max.dje_zN2R629XJ_ejd - spacing / 2f; num += spacing)
+		for (float num = min.dje_zN2R629XJ_ejd + spacing / 2f; num <= max.dje_zN2R629XJ_ejd - spacing / 2f; num += spacing)
 		{
-			for (float num2 = min.dje_zGEG3GU5L_ejd + spacing / 2f; num2 < max.dje_zGEG3GU5L_ejd - spacing / 2f; num2 += spacing)
+			for (float num2 = min.dje_zGEG3GU5L_ejd + spacing / 2f; num2 <= max.dje_zGEG3GU5L_ejd - spacing / 2f; num2 += spacing)
 			{
 				// Ends reach half a spacing beyond the box, so each ray starts and finishes
 				// outside it.
@@ -45,9 +45,9 @@ internal sealed class RayGrid
 			}
 		}
 		// The second family runs along y, the third along z.
-		for (float num3 = min.dje_z8MWMKZ93_ejd + spacing / 2f; num3 < max.dje_z8MWMKZ93_ejd - spacing / 2f; num3 += spacing)
+		for (float num3 = min.dje_z8MWMKZ93_ejd + spacing / 2f; num3 <= max.dje_z8MWMKZ93_ejd - spacing / 2f; num3 += spacing)
 		{
-			for (float num4 = min.dje_zGEG3GU5L_ejd + spacing / 2f; num4 < max.dje_zGEG3GU5L_ejd - spacing / 2f; num4 += spacing)
+			for (float num4 = min.dje_zGEG3GU5L_ejd + spacing / 2f; num4 <= max.dje_zGEG3GU5L_ejd - spacing / 2f; num4 += spacing)
 			{
 				Vector33 item3 = new Vector33(num3, min.dje_zN2R629XJ_ejd - spacing / 2f, num4);
 				Vector33 item4 = new Vector33(num3, max.dje_zN2R629XJ_ejd + spacing / 2f, num4);
@@ -55,9 +55,9 @@ internal sealed class RayGrid
 				EndPoints.Add(item4);
 			}
 		}
-		for (float num5 = min.dje_z8MWMKZ93_ejd + spacing / 2f; num5 < max.dje_z8MWMKZ93_ejd - spacing / 2f; num5 += spacing)
+		for (float num5 = min.dje_z8MWMKZ93_ejd + spacing / 2f; num5 <= max.dje_z8MWMKZ93_ejd - spacing / 2f; num5 += spacing)
 		{
-			for (float num6 = min.dje_zN2R629XJ_ejd + spacing / 2f; num6 < max.dje_zN2R629XJ_ejd - spacing / 2f; num6 += spacing)
+			for (float num6 = min.dje_zN2R629XJ_ejd + spacing / 2f; num6 <= max.dje_zN2R629XJ_ejd - spacing / 2f; num6 += spacing)
 			{
 				Vector33 item5 = new Vector33(num5, num6, min.dje_zGEG3GU5L_ejd - spacing / 2f);
 				Vector33 item6 = new Vector33(num5, num6, max.dje_zGEG3GU5L_ejd + spacing / 2f);
