@@ -159,8 +159,8 @@ internal class SceneBase
 
 		// These are still fractions. DrawDot scales them, so the sizes below are divided back by
 		// _reso.
-		var nonFadePoint1 = new SKPoint(from.X - ballRadious, from.Y - ballRadious);
-		var nonFadePoint2 = new SKPoint(to.X - ballRadious, to.Y - ballRadious);
+		var nonFadePoint1 = new SKPoint(from.X, from.Y);
+		var nonFadePoint2 = new SKPoint(to.X, to.Y);
 		// The dots are drawn before the body, so the body covers them where they overlap.
 		DrawDot(nonFadePoint1, poleWidth /_reso, capColor, false);
 		DrawDot(nonFadePoint2, capRadius /_reso, capColor, false);
@@ -205,9 +205,9 @@ internal class SceneBase
             paint.StrokeWidth = lineWidthRatio * _lineWidth;
             paint.IsAntialias = antiAlias;
             // Cells are 0.27 wide on a 0.33 step, which leaves a 0.06 gap between them.
-            for (float i = 0.0f; i < 1; i += 0.33f)
+            for (float i = 0.0f; i + 0.27f < 1; i += 0.33f)
             {
-                for (float j = 0.0f; j < 1; j += 0.33f)
+                for (float j = 0.0f; j + 0.27f < 1; j += 0.33f)
                 {
                     canvas.DrawRect(i * _reso, j * _reso, 0.27f * _reso, 0.27f * _reso, paint);
                 }
