@@ -78,8 +78,8 @@ internal sealed class SelectionSummary : BaseTool
 			// Density is in g/cm3 and 1 cm3 = 1000 mm3, so 20,000 mm3 at 1.1 gives 22.0 g.
 			total.Weight = (total.VolumeMm3 * Workspace.GetCurrentMaterial().Density / 1000f).ToString("#,##0.0") + " g";
 			// Float division: a zero total volume gives NaN or infinity, not an exception. The
-			// quoted % leaves the ratio unscaled.
-			total.SupportRatio = (total.VolumeSupportMm3 / total.VolumeMm3).ToString("#.0'%'");
+			// quoted % leaves the ratio unscaled, so it is multiplied by 100 first.
+			total.SupportRatio = (total.VolumeSupportMm3 / total.VolumeMm3 * 100f).ToString("#.0'%'");
 			holder.DataContext = total;
 		}
 		isUpdating = false;
