@@ -521,7 +521,7 @@ public sealed class SettingsPanel : BaseForm, IExposureTimes, IRefreshable, IUiD
         return base.Invoke(method);
     }
 
-    bool IUiDispatcher.IsDisposed() => base.IsHandleCreated;
+    bool IUiDispatcher.IsDisposed() => base.IsDisposed;
 
     bool IUiDispatcher.IsHandleCreated() => base.IsHandleCreated;
 
