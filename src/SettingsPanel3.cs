@@ -30,8 +30,8 @@ public sealed class SettingsPanel3 : UserControl, INamedItem, ILifecycle
   public event EventHandler StateChanged;
 
   /// <summary>
-  /// Initialize is also reached through ILifecycle.InitializeLayout, so both paths build the
-  /// controls the same way.
+  /// Initialize is also reachable through ILifecycle.InitializeLayout, which skips it once the
+  /// controls already exist.
   /// </summary>
   public SettingsPanel3() => this.Initialize();
 
@@ -178,7 +178,11 @@ public sealed class SettingsPanel3 : UserControl, INamedItem, ILifecycle
     this.ResumeLayout(false);
   }
 
-  void ILifecycle.InitializeLayout() => this.Initialize();
+  void ILifecycle.InitializeLayout()
+  {
+    if (this.components == null)
+      this.Initialize();
+  }
 
   /// <summary>
   /// Inside an explicit interface member, this.Hide() binds to Control.Hide, not back to this
