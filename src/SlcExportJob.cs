@@ -227,7 +227,7 @@ internal sealed class SlcExportJob : ProjectFileBase
         #region Content
 
         var layerCounter = 0;
-        for (int i = minId; i < _FStlByRef.Count; i++)
+        for (int i = minId; i < objSlcItems.Count; i++)
         {
             var objSlc = objSlcItems[i];
             // FirstLayerAtZ0 writes the item's lower bound instead of its origin as the layer
