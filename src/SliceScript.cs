@@ -185,13 +185,13 @@ internal sealed class SliceScript
         }
         returnData = returnData.Replace("$LayerThickness", layerThickness.ToString("0.000"));
         returnData = returnData.Replace("$ZLiftSpeedBottom", ((float)printProfile.ZLiftSpeedBottom).ToString("0.000"));
-        returnData = returnData.Replace("$ZLiftSpeedRetract", ((float)printProfile.ZLiftSpeedRetract).ToString("0.000"));
         returnData = returnData.Replace("$ZRetractSpeedBottom", ((float)printProfile.ZLiftSpeedRetractBottom).ToString("0.000"));
         returnData = returnData.Replace("$ZLiftSpeedRetractFastBottom", ((float)printProfile.ZLiftSpeedRetractFastBottom).ToString("0.000"));
-        returnData = returnData.Replace("$ZRetractSpeedFastBottom", ((float)printProfile.ZLiftSpeedRetractBottom).ToString("0.000"));
+        returnData = returnData.Replace("$ZRetractSpeedFastBottom", ((float)printProfile.ZLiftSpeedRetractFastBottom).ToString("0.000"));
         returnData = returnData.Replace("$ZLiftSpeedFastBottom", ((float)printProfile.ZLiftSpeedFastBottom).ToString("0.000"));
         returnData = returnData.Replace("$ZLiftSpeedBottom", ((float)printProfile.ZLiftSpeedBottom).ToString("0.000"));
         returnData = returnData.Replace("$ZLiftSpeedRetractFast", ((float)printProfile.ZLiftSpeedRetractFast).ToString("0.000"));
+        returnData = returnData.Replace("$ZLiftSpeedRetract", ((float)printProfile.ZLiftSpeedRetract).ToString("0.000"));
         returnData = returnData.Replace("$ZRetractSpeed", ((float)printProfile.ZLiftSpeedRetract).ToString("0.000"));
         returnData = returnData.Replace("$ZLiftSpeedFast", ((float)printProfile.ZLiftSpeedFast).ToString("0.000"));
         returnData = returnData.Replace("$ZLiftSpeed", ((float)printProfile.ZLiftSpeed).ToString("0.000"));
@@ -226,7 +226,6 @@ internal sealed class SliceScript
         if (firstOrDefault != null)
             filename = firstOrDefault.getFileName();
         returnData = returnData.Replace("$FileName", filename);
-        returnData = returnData.Replace("$ExposureTime", exposureTimeReported.ToString());
         returnData = returnData.Replace("$plus100ZLifts", (Workspace.GetPrintHeight() / 1000f).ToString("0.000"));
         returnData = returnData.Replace("$ProfileName", printProfile.PName);
         returnData = returnData.Replace("$Volume", ((float)Workspace.GetModelVolume()).ToString("0.000"));
@@ -237,8 +236,9 @@ internal sealed class SliceScript
         returnData = returnData.Replace("$SizeY", ((float)machineUsed.SizeY).ToString("0.000"));
         returnData = returnData.Replace("$SizeZ", ((float)machineUsed.SizeZ).ToString("0.000"));
 
-        returnData = returnData.Replace("$ExposureTimeSec", (exTime / 1000f).ToString("0.000"));
         returnData = returnData.Replace("$ExposureTimeSecBottom", (printProfile.ExposureTimeBottom / 1000f).ToString("0.000"));
+        returnData = returnData.Replace("$ExposureTimeSec", (exTime / 1000f).ToString("0.000"));
+        returnData = returnData.Replace("$ExposureTime", exposureTimeReported.ToString());
 
         returnData = returnData.Replace("$RestTimeAfterRetractSecBottom", (printProfile.ExposureOffTimeBetweenLayersBottom / 1000f).ToString("0.000"));
         returnData = returnData.Replace("$RestTimeAfterRetractBottom", printProfile.ExposureOffTimeBetweenLayersBottom.ToString("0"));
@@ -246,11 +246,11 @@ internal sealed class SliceScript
         returnData = returnData.Replace("$RestTimeAfterRetract", printProfile.ExposureOffTimeBetweenLayers.ToString("0"));
 
         returnData = returnData.Replace("$PrinterName", machineUsed.Name);
-        returnData = returnData.Replace("$CurrentSliceIndex", SliceNr.ToString());
         returnData = returnData.Replace("$CurrentSliceIndex_1", SliceNr.ToString("000"));
+        returnData = returnData.Replace("$CurrentSliceIndex", SliceNr.ToString());
         int sliceiindexone = SliceNr + 1;
-        returnData = returnData.Replace("$CurrentSliceNumber", sliceiindexone.ToString());
         returnData = returnData.Replace("$CurrentSliceNumber_1", sliceiindexone.ToString("000"));
+        returnData = returnData.Replace("$CurrentSliceNumber", sliceiindexone.ToString());
 
         if (!String.IsNullOrEmpty(printProfile.CustomSetting1Key))
             returnData = returnData.Replace("$custom:" + printProfile.CustomSetting1Key, printProfile.CustomSetting1.ToString("0.0"));
@@ -266,7 +266,7 @@ internal sealed class SliceScript
     }
     public int ParseDelayValue(int SliceNr, int SliceCount, PrintProfile printProfile, Machine machineUsed)
     {
-        if (GetSource()[0] == ';' && !GetSource().Contains("LAYERTIMEMS") && !GetSource().Contains("LAYERTIMESEC"))
+        if (GetSource().Length == 0 || (GetSource()[0] == ';' && !GetSource().Contains("LAYERTIMEMS") && !GetSource().Contains("LAYERTIMESEC")))
             return 0;
         string createdText = ApplyPlaceholders(SliceNr, SliceCount, printProfile, machineUsed, 0, 0);
         string createdLine = string.Copy(createdText).Trim();// Copy it.
@@ -277,7 +277,7 @@ internal sealed class SliceScript
         }
         if (createdLine.Contains("LAYERTIMEMS"))
         {
-            if (string.Copy(createdLine).Substring(0, 6).Equals("LAYERTIMEMS"))//Get the first few characters
+            if (string.Copy(createdLine).Substring(0, 11).Equals("LAYERTIMEMS"))//Get the first few characters
             {
                 int x = 0;
                 if (int.TryParse(createdLine.Replace("LAYERTIMEMS", string.Empty), out x))
@@ -289,7 +289,7 @@ internal sealed class SliceScript
         }
         else if (createdLine.Contains("LAYERTIMESEC"))
         {
-            if (string.Copy(createdLine).Substring(0, 8).Equals("LAYERTIMESEC"))//Get the first few characters
+            if (string.Copy(createdLine).Substring(0, 12).Equals("LAYERTIMESEC"))//Get the first few characters
             {
                 int x = 0;
                 if (int.TryParse(createdLine.Replace("LAYERTIMESEC", string.Empty), out x))
