@@ -86,12 +86,13 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
                 mod.ExportStl(part);
             }
         }
+        try {
         Workspace.GetProgress().Invoke(ResourceStrings.SlicingStarted(), 1, 100, null);
         Workspace.GetBuildVolume().OptimizeTriangleCount(Workspace.GetStls(), Workspace.GetLinkedCopies());
         exportPluginSlicers = BuildPipeline();
         // The profile thickness is scaled by 0.001 before slicing, so 50 becomes 0.05.
         triangleSlicer = CreateSliceData(Workspace.GetStls(), Workspace.GetLinkedCopies(), exportPluginSlicers, () => { return IsCancelled(); }, LayerThickness * 0.001f, stopwatch);
-        Layers = triangleSlicer.Results;
+        Layers = triangleSlicer.Results ?? new List<LayerItem>();
         // An empty result marks the job as failed but does not stop the steps below.
         if (triangleSlicer.Results == null || triangleSlicer.Results.Count == 0) {
             HasError = true;
@@ -139,6 +140,7 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
             }
         }
 
+        } finally {
         // This runs even when slicing was stopped, so the models are always restored.
         // StlReleaseHandler was added last, so it is undone first.
         modBase.Reverse();
@@ -146,6 +148,7 @@ internal sealed class SliceService : JobBase, ISessionScope, IDisposable {
             foreach (var mod in modBase) {
                 mod.ImportStl(part);
             }
+        }
         }
         doEnding();
     }
