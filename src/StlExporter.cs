@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 
 using MiteZa.fobject;
 using MiteZa.objects;
@@ -400,8 +401,8 @@ sealed class StlExporter : ProjectFileBase
         {
             Vector33 point;
             Vector33 normal = mesh.GetNormal(mesh.GetNormalIndex(triangle));
-            writer.WriteLine(StringTable.Get(-1394773482) + normal.X.ToString(StringTable.Get(-1394773503)) + StringTable.Get(-1394820649) +
-                normal.Y.ToString(StringTable.Get(-1394773503)) + StringTable.Get(-1394820649) + normal.Z.ToString(StringTable.Get(-1394773503)));
+            writer.WriteLine(StringTable.Get(-1394773482) + normal.X.ToString(StringTable.Get(-1394773503), CultureInfo.InvariantCulture) + StringTable.Get(-1394820649) +
+                normal.Y.ToString(StringTable.Get(-1394773503), CultureInfo.InvariantCulture) + StringTable.Get(-1394820649) + normal.Z.ToString(StringTable.Get(-1394773503), CultureInfo.InvariantCulture));
             writer.WriteLine(StringTable.Get(-1394773496));
             for (int corner = 0; corner < 3; corner++)
             {
@@ -413,8 +414,8 @@ sealed class StlExporter : ProjectFileBase
                         point.Z = 0;
                     }
                 }
-                writer.WriteLine(StringTable.Get(-1394773019) + point.X.ToString(StringTable.Get(-1394773503)) + StringTable.Get(-1394820649) + point.Y.ToString(StringTable.Get(-1394773503)) + StringTable.Get(-1394820649) +
-                    point.Z.ToString(StringTable.Get(-1394773503)));
+                writer.WriteLine(StringTable.Get(-1394773019) + point.X.ToString(StringTable.Get(-1394773503), CultureInfo.InvariantCulture) + StringTable.Get(-1394820649) + point.Y.ToString(StringTable.Get(-1394773503), CultureInfo.InvariantCulture) + StringTable.Get(-1394820649) +
+                    point.Z.ToString(StringTable.Get(-1394773503), CultureInfo.InvariantCulture));
             }
             writer.WriteLine(StringTable.Get(-1394773036));
             writer.WriteLine(StringTable.Get(-1394773052));
