@@ -201,12 +201,13 @@ internal sealed class SuperfineNative
     }
 
     /// <summary>
-    /// A non-zero index is treated as a failure code and throws, so any value returned normally is
-    /// 0.
+    /// A non-negative index is returned as is. A negative value is treated as a failure code and
+    /// throws.
     /// </summary>
     public int GetAvailableImage(int _iTempFileIndex)
     {
-        return FormatCode(GetAvailableImageIndex(_iTempFileIndex));
+        int index = GetAvailableImageIndex(_iTempFileIndex);
+        return index >= 0 ? index : FormatCode(index);
     }
 
     /// <summary>
