@@ -527,6 +527,11 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 ResetResults();
                 fStl.abnh(false, false);
             }
+            while (IsOptimizerRunning())
+            {
+                DrawHub.WriteDebug("Waiting for optimizer to finish before releasing grids...");
+                Thread.Sleep(50);
+            }
             if (GetSupportWorker() != null && !mjs)
             {
                 GetSupportWorker().ReleaseGrids();
