@@ -90,7 +90,7 @@ internal sealed class SupportGroup2 : ItemLink2, IPropertyHost
     public override ItemLink2 CloneWithSource(StlModel source)
     {
         var clone = (SupportGroup2)MemberwiseClone();
-        clone.SetFlags(Workspace.NextIds(1));
+        clone.SetFlags(Workspace.NextIds(GetIndices().Count));
         clone.Source = source;
         // Copying the list and creating a new FillBatch keep the clone from sharing them with the
         // original through MemberwiseClone.
