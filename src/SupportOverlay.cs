@@ -76,6 +76,12 @@ public sealed class SupportOverlay : IDisposable
         {
             res.partZMinima = partZMinima.ToList();
         }
+        if (partIslandsFirstLayer != null)
+        {
+            res.partIslandsFirstLayer = partIslandsFirstLayer.ToList();
+        }
+        res.partCupCount = partCupCount;
+        res.partCeilingCount = partCeilingCount;
         if (this.partCups != null)
         {
             res.partCups = new List<List<Vector33>>();
@@ -471,6 +477,10 @@ public sealed class SupportOverlay : IDisposable
 
     private void releaseRenderers()
     {
-        Dispose();
+        this.drawRenderCeiling?.ScheduleRelease();
+        this.drawRenderIslands?.ScheduleRelease();
+        this.drawRenderCups?.ScheduleRelease();
+        this.drawRenderZMinima?.ScheduleRelease();
+        this.drawRenderIntersects?.ScheduleRelease();
     }
 }
