@@ -164,12 +164,12 @@ public sealed class
 
 	bool IUiDispatcher.IsDisposed()
 	{
-		return IsHandleCreated;
+		return IsDisposed;
 	}
 
 	bool IUiDispatcher.IsHandleCreated()
 	{
-		return Enabled;
+		return IsHandleCreated;
 	}
 
 	void IUiDispatcher.SetAllowUpdate(bool allow)
