@@ -123,7 +123,7 @@ partial class SupportSettingsForm
         // 
         // ButtonUpload
         // 
-        ButtonUpload.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+        ButtonUpload.DialogResult = System.Windows.Forms.DialogResult.OK;
         ButtonUpload.Location = new System.Drawing.Point(13, 343);
         ButtonUpload.Name = "ButtonUpload";
         ButtonUpload.Size = new System.Drawing.Size(138, 23);
@@ -133,7 +133,7 @@ partial class SupportSettingsForm
         // 
         // ButtonCancel
         // 
-        ButtonCancel.DialogResult = System.Windows.Forms.DialogResult.OK;
+        ButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
         ButtonCancel.Location = new System.Drawing.Point(244, 343);
         ButtonCancel.Name = "ButtonCancel";
         ButtonCancel.Size = new System.Drawing.Size(143, 23);
