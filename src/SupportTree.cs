@@ -142,8 +142,8 @@ internal sealed class SupportTree : IPropertyHost {
 		float num = 0f;
 		foreach (List<EdgeLink> item in Layers) {
 			foreach (EdgeLink item2 in item) {
-				item2.Refresh(mesh);
-				num += (item2.Start - item2.End).Length();
+				EdgeLink refreshed = item2.Refresh(mesh);
+				num += (refreshed.Start - refreshed.End).Length();
 			}
 		}
 		return num;
