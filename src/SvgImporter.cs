@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Linq;
 
 [Command(".svg", SettingsCategory.Open, "\n   (Standard vector graphics). .Svg is a ascii file format to store coordinates. It might be handy to view what you are exporting. Some machine require Svg files. This can be either all layers in 1 file or one file per layer. You can import 1 file at a time.\n    ", 0)]
@@ -63,7 +64,7 @@ internal sealed class SvgImporter : ObjectImporter
                 if (attribute.Name.LocalName.Equals(StringTable.GetString(-1394772585)))
                 {
                     // The value stays 0 when the attribute is missing or unparsable.
-                    float.TryParse(attribute.Value, out layerValue);
+                    float.TryParse(attribute.Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out layerValue);
                 }
             }
             foreach (XElement child in layer.Elements())
@@ -87,10 +88,10 @@ internal sealed class SvgImporter : ObjectImporter
                             }
                             // Any point without both coordinates, or with text float.Parse
                             // rejects, throws and ends the whole import.
-                            float x1 = float.Parse(data[p].Split(',')[0]);
-                            float y1 = float.Parse(data[p].Split(',')[1]);
-                            float x2 = float.Parse(data[next].Split(',')[0]);
-                            float y2 = float.Parse(data[next].Split(',')[1]);
+                            float x1 = float.Parse(data[p].Split(',')[0], CultureInfo.InvariantCulture);
+                            float y1 = float.Parse(data[p].Split(',')[1], CultureInfo.InvariantCulture);
+                            float x2 = float.Parse(data[next].Split(',')[0], CultureInfo.InvariantCulture);
+                            float y2 = float.Parse(data[next].Split(',')[1], CultureInfo.InvariantCulture);
                             Vector33 start = new Vector33(x1, y1, layerValue);
                             Vector33 end = new Vector33(x2, y2, layerValue);
                             max = Vector33.abux(end, max);
@@ -140,10 +141,10 @@ internal sealed class SvgImporter : ObjectImporter
                             {
                                 k = 0;
                             }
-                            float x1 = float.Parse(parse[n].Split(',')[0]);
-                            float y1 = float.Parse(parse[n].Split(',')[1]);
-                            float x2 = float.Parse(parse[k].Split(',')[0]);
-                            float y2 = float.Parse(parse[k].Split(',')[1]);
+                            float x1 = float.Parse(parse[n].Split(',')[0], CultureInfo.InvariantCulture);
+                            float y1 = float.Parse(parse[n].Split(',')[1], CultureInfo.InvariantCulture);
+                            float x2 = float.Parse(parse[k].Split(',')[0], CultureInfo.InvariantCulture);
+                            float y2 = float.Parse(parse[k].Split(',')[1], CultureInfo.InvariantCulture);
                             Vector33 start = new Vector33(x1, y1, layerValue);
                             Vector33 end = new Vector33(x2, y2, layerValue);
                             max = Vector33.abux(end, max);
