@@ -1,6 +1,7 @@
 using SkiaSharp;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -145,7 +146,7 @@ internal sealed class ThreeMfImporter : ObjectImporter
         {
             // The transform is twelve space-separated floats, three per row for four rows; the
             // last row is the translation.
-            var matr = Array.ConvertAll(transform.Split(' '), s => float.Parse(s));
+            var matr = Array.ConvertAll(transform.Split(' '), s => float.Parse(s, CultureInfo.InvariantCulture));
 
             if (matr.Length == 12)
             {
