@@ -20,7 +20,6 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
 
         // Overrides the designer value of false on the read-only capture box.
         textBox1.ShortcutsEnabled = true;
-        Clipboard.Clear();
         cancelButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap161());
         resetButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap158());
         saveButton.Image = ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap162());
