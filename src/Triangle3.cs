@@ -445,13 +445,13 @@ public struct Triangle3 : IEquatable<Triangle3>
         float num = (result - vtx).GetLength();
         float num2 = (result - vtx2).GetLength();
         float num3 = (result - vtx3).GetLength();
-        // Strict comparisons: on ties the later edge wins, ending with edge v2-v0.
-        if (num < num2 && num < num3)
+        // On ties the earlier edge wins, so a shared vertex is returned from either of its edges.
+        if (num <= num2 && num <= num3)
         {
             return vtx;
         }
 
-        if (num2 < num && num2 < num3)
+        if (num2 <= num && num2 <= num3)
         {
             return vtx2;
         }
