@@ -76,12 +76,12 @@ public struct Triangle5 //struct per a gestionar una cara: els 3 punts i la norm
         float d2 = (projected - p2).Length();
         float d3 = (projected - p3).Length();
 
-        // Strict comparisons mean ties fall through, so with d1 == d2 < d3 the result is p3.
-        if (d1 < d2 && d1 < d3)
+        // Ties resolve to the earlier edge, so with d1 == d2 < d3 the result is p1.
+        if (d1 <= d2 && d1 <= d3)
         {
             return p1;
         }
-        if (d2 < d1 && d2 < d3)
+        if (d2 <= d1 && d2 <= d3)
         {
             return p2;
         }
