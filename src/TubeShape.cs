@@ -103,9 +103,9 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
 
     public float MeasureSpan()
     {
-        // Vertex 0 of segment 0 against vertex 0 of the segment a quarter of the way round, since
-        // index Length/4 = 2n equals segment n/4 times 8.
-        return (wzd(wxb()[0]) - wzd(wxb()[wxb().Length / 4])).abum();
+        // Vertex 0 of segment 0 against its vertex 4, the same inner corner on the far face, so the
+        // span is the segment's length along the axis, as the area and volume below take it.
+        return (wzd(wxb()[4]) - wzd(wxb()[0])).abum();
     }
 
     public float MeasureEdgeA()
