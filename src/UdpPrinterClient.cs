@@ -62,7 +62,7 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
 
     private DocumentItem targetItem;
 
-    private List<string> responses;
+    private List<string> responses = new List<string>();
 
     private string lastResponse;
 
@@ -103,6 +103,7 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
         this.remotePort = remotePort;
         this.localPort = localPort;
         this.udpClient = new UdpClient(this.localPort);
+        this.udpClient.EnableBroadcast = true;
         UdpSocketInfo state = default(UdpSocketInfo);
         state.Endpoint = new IPEndPoint(IPAddress.Any, localPort);
         state.Client = this.udpClient;
@@ -218,6 +219,7 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
             }
             else
             {
+                chunk = new byte[chunkSize];
                 Array.Copy(data, i * chunkSize, chunk, 0, chunkSize);
             }
             // The chunk index times 5, stored little-endian in three bytes after a zero; chunk 3
@@ -314,20 +316,28 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
         {
             this.responses = new List<string>();
         }
-        IPEndPoint endPoint;
-        if (this.targetItem == null)
+        try
         {
-            byte[] addressBytes = this.GetLocalIPv4Address().GetAddressBytes();
-            addressBytes[3] = 255;
-            endPoint = new IPEndPoint(new IPAddress(addressBytes), this.remotePort);
+            IPEndPoint endPoint;
+            if (this.targetItem == null)
+            {
+                byte[] addressBytes = this.GetLocalIPv4Address().GetAddressBytes();
+                addressBytes[3] = 255;
+                endPoint = new IPEndPoint(new IPAddress(addressBytes), this.remotePort);
+            }
+            else
+            {
+                endPoint = new IPEndPoint(IPAddress.Parse(this.targetItem.eut()), this.targetItem.evb());
+            }
+            this.sendTime = DateTime.Now;
+            this.sendTicks = this.sendTime.Ticks;
+            this.udpClient.Send(data, data.Length, endPoint);
         }
-        else
+        catch
         {
-            endPoint = new IPEndPoint(IPAddress.Parse(this.targetItem.eut()), this.targetItem.evb());
+            this.isSending = false;
+            throw;
         }
-        this.sendTime = DateTime.Now;
-        this.sendTicks = this.sendTime.Ticks;
-        this.udpClient.Send(data, data.Length, endPoint);
         if (waitForReply)
         {
             // Polls in 20 ms steps until the timeout or until a reply arrives later than this
@@ -353,7 +363,7 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
                 }
             }
             // Success means the latest reply starts with the expected two-character prefix.
-            return this.lastResponse != null && this.lastResponse.Length >= 2 && this.lastResponse.Substring(0, 2).Equals(StringTable.GetString(-1394810771));
+            return this.receiveTime >= this.sendTime && this.lastResponse != null && this.lastResponse.Length >= 2 && this.lastResponse.Substring(0, 2).Equals(StringTable.GetString(-1394810771));
         }
         // Without a reply wait, the full timeout is slept and the send always counts as success.
         Thread.Sleep(timeout);
@@ -370,7 +380,16 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
             return;
         }
         UdpSocketInfo state = (UdpSocketInfo)result.AsyncState;
-        byte[] bytes = state.Client.EndReceive(result, ref state.Endpoint);
+        byte[] bytes;
+        try
+        {
+            bytes = state.Client.EndReceive(result, ref state.Endpoint);
+        }
+        catch (SocketException)
+        {
+            state.Client.BeginReceive(new AsyncCallback(this.OnReceive), state);
+            return;
+        }
         this.lastResponse = Encoding.ASCII.GetString(bytes);
         this.receiveTime = DateTime.Now;
         this.receiveTicks = this.receiveTime.Ticks;
