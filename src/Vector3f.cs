@@ -35,11 +35,11 @@ internal struct Vector3f : IEquatable<Vector3f>
     #region Methods
 
     /// <summary>
-    /// Hashes the exact values, while Equals allows tolerance.
+    /// Returns a constant, since Equals allows tolerance and nearby values must hash alike.
     /// </summary>
     public override int GetHashCode()
     {
-        return (((391 + X.GetHashCode()) * 23 + Y.GetHashCode()) * 23 + Z.GetHashCode());
+        return 391;
     }
 
     /// <summary>
