@@ -242,7 +242,7 @@ public static partial class Workspace
             PaletteColors.Add(SKColors.OliveDrab);
             PaletteColors.Add(SKColors.YellowGreen);
         }
-        if (GetSettings().UseMaterialColors)
+        if (GetSettings().UseMaterialColors && GetPrintProfile() != null)
         {
             return GetPrintProfile().GetPreviewColor();
         }

@@ -383,7 +383,7 @@ public static partial class Workspace
         SetPrintProfile(GetMachine().printprofiles.Where(o => o.PId.Equals(profileId)).FirstOrDefault());
         RecomputeSlices();
         BuildPlateScene.labelsReady = false;
-        if (GetSettings().UseMaterialColors)
+        if (GetSettings().UseMaterialColors && GetPrintProfile() != null)
         {
             foreach (StlModel part in Parts)
             {
