@@ -163,12 +163,12 @@ public sealed class PropertyGridPanel : BaseForm, IAttachmentView, IRefreshable,
 
     bool IUiDispatcher.IsDisposed()
     {
-        return this.IsHandleCreated;
+        return this.IsDisposed;
     }
 
     bool IUiDispatcher.IsHandleCreated()
     {
-        return this.Enabled;
+        return this.IsHandleCreated;
     }
 
     void IUiDispatcher.SetAllowUpdate(bool FEnable)
