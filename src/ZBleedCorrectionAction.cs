@@ -43,10 +43,10 @@ internal sealed class ZBleedCorrectionAction : CommandBase
         // An empty first item from the dialog ends the command with no change.
         if (!string.IsNullOrEmpty(tuple.Item1))
         {
-            // float.Parse throws on text that is not a number in the current culture.
-            float enteredTime = float.Parse(tuple.Item1);
+            // Text that is not a number in the current culture is treated like zero.
+            float enteredTime;
             // A value of zero shows a message and applies nothing.
-            if (enteredTime == 0f)
+            if (!float.TryParse(tuple.Item1, out enteredTime) || enteredTime == 0f)
             {
                 AppHost.GetTheme().ShowWarning(ResourceStrings.gmf());
                 return;
