@@ -324,8 +324,10 @@ public sealed partial class Beam : IPropertyHost {
     return this.GetNodes().First<DiagramNode>().GetPosition().dje_zGEG3GU5L_ejd > this.GetNodes().Last<DiagramNode>().GetPosition().dje_zGEG3GU5L_ejd ? this.GetNodes().First<DiagramNode>() : this.GetNodes().Last<DiagramNode>();
   }
   public void BuildSamples() {
-    if (this.GetNodes().Count > 2)
+    if (this.GetNodes().Count > 2) {
+      this.SetSamples(new List<ObjectBase>());
       return;
+    }
     DiagramNode first = this.GetNodes().First<DiagramNode>();
     DiagramNode last = this.GetNodes().Last<DiagramNode>();
     float topD = first.GetSize();
