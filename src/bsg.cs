@@ -114,7 +114,7 @@ public sealed class CodeEditor : UserControl
                 this.pattern = this.pattern + keyword + StringTable.GetString(-1394691016);
             }
         }
-        TextUtils.RemoveSuffix(this.pattern, 1);
+        this.pattern = TextUtils.RemoveSuffix(this.pattern, 1);
         this.pattern += StringTable.GetString(-1394822918);
         this.m_defMatch = new Regex(this.pattern);
         this.m_exprMatch = new Regex(StringTable.GetString(-1394700853));
@@ -512,10 +512,12 @@ internal sealed class SelectionBuffer : IDisposable
         }
         if (x < 0)
         {
+            w += x;
             x = 0;
         }
         if (y < 0)
         {
+            h += y;
             y = 0;
         }
         // If x lies past the right edge, w becomes zero or negative and the loops add nothing.
