@@ -348,7 +348,7 @@ internal sealed class ModelExportTask : ProjectFileBase
 
 		internal bool OperationMentionsModel(AuditRecord record)
 		{
-			return record.operation.Contains(Model.name);
+			return record.model == Model.name;
 		}
 	}
 
