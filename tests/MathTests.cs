@@ -35,6 +35,17 @@ public class MathTests
 		Assert.Equal(Matrix4.Identity, Mate.AxisRotation(Vector33.UnitY, 2f * Vector33.UnitY, pivot));
 	}
 
+	// A turn of no degrees (a gumball rotate step that did not move, a revolute mate with no
+	// angle) leaves every point where it was.
+	[Fact]
+	public void ZeroTurnLeavesPointsInPlace()
+	{
+		Vector33 pivot = new Vector33(5f, 0f, 0f);
+		Vector33 point = new Vector33(1f, 2f, 3f);
+		Near(point, Vector33.Transform(point, Mate.AxisRotation(0f, 0f, 0f, pivot)));
+		Near(point, Vector33.Transform(point, Mate.CreateRevolute(0f, 0f, 0f, pivot, null).GetTransform()));
+	}
+
 	// A rotation read back out of a matrix rebuilds the same matrix.
 	[Fact]
 	public void RotationSurvivesMatrixRoundTrip()
