@@ -136,6 +136,19 @@ public class DocumentModelTests
 		Assert.Equal(new Vector33(0, 0, 0), part.GetBounds().GetMin());
 	}
 
+	// An export manifest from a newer version is written back with the settings this one does not
+	// know, at its top and in its material and print blocks.
+	[Fact]
+	public void ManifestKeepsSettingsItDoesNotKnow()
+	{
+		string json = "{\"id\":\"m\",\"later\":1,\"materialParameters\":{\"name\":\"r\",\"later\":2},\"printParameters\":{\"sizeX_mm\":1,\"later\":3}}";
+		var manifest = System.Text.Json.JsonSerializer.Deserialize<ExportManifest>(json);
+		string written = System.Text.Json.JsonSerializer.Serialize(manifest);
+		Assert.Contains("\"later\":1", written);
+		Assert.Contains("\"later\":2", written);
+		Assert.Contains("\"later\":3", written);
+	}
+
 	// A ray from above hits the top face of a part; one beside it misses.
 	[Fact]
 	public void RayHitsThePartTop()
