@@ -90,6 +90,16 @@ public class MathTests
 		Assert.False(GeometryIntersections.IntersectsTriangle(new Vector33(1f, 1f, 1f), new Vector33(2f, 1f, 1f), a, b, c, Vector33.UnitZ));
 	}
 
+	// Support placement and picking take the nearest point of a mesh triangle: a point above the
+	// triangle drops straight onto its plane.
+	[Fact]
+	public void PointAboveATriangleDropsOntoIt()
+	{
+		Vector33 a = Vector33.Zero, b = new Vector33(4f, 0f, 0f), c = new Vector33(0f, 4f, 0f);
+		Near(new Vector33(1f, 1f, 0f), new SlicePlane(Vector33.UnitZ, a).ProjectPoint(new Vector33(1f, 1f, 5f)));
+		Near(new Vector33(1f, 1f, 0f), GeometryQueries.ClosestPointOnTriangleEdges(new[] { a, b, c }, Vector33.UnitZ, new Vector33(1f, 1f, 5f)));
+	}
+
 	// Outlines are thinned before slicing: collinear points go, corners stay.
 	[Fact]
 	public void DouglasPeuckerKeepsCornersOnly()
