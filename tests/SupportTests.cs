@@ -152,4 +152,20 @@ public class SupportTests
 		Assert.Equal(part.GetId(), part.GetTriangle(3u, true).woi());
 		Assert.All(part.TrianglesOfShell(0), t => Assert.Equal(part.GetId(), t.woi()));
 	}
+
+	// A lattice cross bar (TubeShape, four fins round the bar's axis) counts into the support
+	// volume by its own estimate, width times depth times length for each fin. Its constructor
+	// reaches Workspace, so it is built past that: fins 1 wide, 0.4 thick and 0.8 long (an inset of
+	// 0.1 at each end of the unit axis) give 4 x 0.32, what its faces enclose.
+	[Fact]
+	public void CrossBarVolumeMatchesItsFins()
+	{
+		var bar = (TubeShape)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(TubeShape));
+		typeof(Mesh2).GetField("transform", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(bar, Matrix4.Identity);
+		bar.SetSideCount(4);
+		bar.BuildGeometry(0.1f, 1f, 1f);
+		Assert.Equal(1.28f, Math.Abs(bar.GetVolume()), 3);
+		bar.ResetCaches();
+		Assert.Equal(1.28f, bar.GetCachedArea(), 3);
+	}
 }
