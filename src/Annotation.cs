@@ -377,9 +377,9 @@ public abstract class Annotation : IDisposable
 		sliceJob.Volume = Workspace.Parts.Where((StlModel stl) => stl.wej()).Sum((StlModel stl) => stl.__na74e2a17c69794ef06f88ada()) / 1000f;
 		sliceJob.VolumeUnit = "mL";
 		sliceJob.DimensionUnit = "mm";
-		sliceJob.DimensionX = bounds.xrb().dje_z8MWMKZ93_ejd;
-		sliceJob.DimensionY = bounds.xrb().dje_zN2R629XJ_ejd;
-		sliceJob.DimensionZ = bounds.xrb().dje_zGEG3GU5L_ejd;
+		sliceJob.DimensionX = bounds.xrb().X;
+		sliceJob.DimensionY = bounds.xrb().Y;
+		sliceJob.DimensionZ = bounds.xrb().Z;
 		sliceJob.AmountOfSlices = this.GetLayers().Count;
 		sliceJob.PreviewImage = "Preview_Large.png";
 		sliceJob.PreviewImage2 = "Preview_Small.png";
@@ -775,7 +775,7 @@ public abstract class Annotation : IDisposable
 			text = text.Replace("%%machineName%%", PointConverter.njk(machine.Name));
 			text = text.Replace("%%thick%%", profile.LayerThickness.ToString());
 			// The X size is rounded to whole units, so 129.6 gives "130".
-			text = text.Replace("%%sizeX%%", Workspace.onk().GetBuildVolume().dje_z8MWMKZ93_ejd.ToString("0"));
+			text = text.Replace("%%sizeX%%", Workspace.onk().GetBuildVolume().X.ToString("0"));
 			// The date uses six digits: two-digit year, month and day.
 			text = text.Replace("%%date%%", DateTime.Now.Date.ToString("yyMMdd"));
 			// Without parts, %%partName1%% stays in the name. Only a lower-case ".stl" is stripped

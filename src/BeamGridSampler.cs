@@ -72,13 +72,13 @@ internal sealed class BeamGridSampler
 				continue;
 			}
 			Vector33 val = vertices[l];
-			if (!float.IsNaN(val.dje_zGEG3GU5L_ejd) && !float.IsNaN(val.dje_z8MWMKZ93_ejd) && !float.IsNaN(val.dje_zN2R629XJ_ejd))
+			if (!float.IsNaN(val.Z) && !float.IsNaN(val.X) && !float.IsNaN(val.Y))
 			{
 				// A coordinate maps to cell (v + 1) * segments, capped at axis - 1. With v = 0.5
 				// and segments = 4, the cell is 6.
-				int num = Math.Min((int)((val.dje_z8MWMKZ93_ejd + 1f) * segments), axis - 1);
-				int num2 = Math.Min((int)((val.dje_zN2R629XJ_ejd + 1f) * segments), axis - 1);
-				int num3 = Math.Min((int)((val.dje_zGEG3GU5L_ejd + 1f) * segments), axis - 1);
+				int num = Math.Min((int)((val.X + 1f) * segments), axis - 1);
+				int num2 = Math.Min((int)((val.Y + 1f) * segments), axis - 1);
+				int num3 = Math.Min((int)((val.Z + 1f) * segments), axis - 1);
 				float[,,] obj = Grid;
 				int num4 = num;
 				int num5 = num2;

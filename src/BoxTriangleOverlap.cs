@@ -43,12 +43,12 @@ public sealed class BoxTriangleOverlap : ObjectBase
 	/// </summary>
 	public override bool CanAcceptSource(Vector33 point)
 	{
-		return point.dje_z8MWMKZ93_ejd < GetMinCorner().dje_z8MWMKZ93_ejd
-			&& point.dje_zN2R629XJ_ejd < GetMinCorner().dje_zN2R629XJ_ejd
-			&& point.dje_zGEG3GU5L_ejd < GetMinCorner().dje_zGEG3GU5L_ejd
-			&& point.dje_z8MWMKZ93_ejd > GetMaxCorner().dje_z8MWMKZ93_ejd
-			&& point.dje_zN2R629XJ_ejd > GetMaxCorner().dje_zN2R629XJ_ejd
-			&& point.dje_zGEG3GU5L_ejd > GetMaxCorner().dje_zGEG3GU5L_ejd;
+		return point.X < GetMinCorner().X
+			&& point.Y < GetMinCorner().Y
+			&& point.Z < GetMinCorner().Z
+			&& point.X > GetMaxCorner().X
+			&& point.Y > GetMaxCorner().Y
+			&& point.Z > GetMaxCorner().Z;
 	}
 
 	/// <summary>
@@ -68,19 +68,19 @@ public sealed class BoxTriangleOverlap : ObjectBase
 		Vector33 edge2 = v0 - v2;
 		Vector33[] axes = new Vector33[13]
 		{
-			Vector33.dje_zJGLFUJ9N_ejd,
-			Vector33.dje_zQA7PAUKD_ejd,
-			Vector33.dje_zXUKS48KR_ejd,
+			Vector33.UnitX,
+			Vector33.UnitY,
+			Vector33.UnitZ,
 			Vector33.abvc(edge0, edge1),
-			Vector33.abvc(Vector33.dje_zJGLFUJ9N_ejd, edge0),
-			Vector33.abvc(Vector33.dje_zJGLFUJ9N_ejd, edge1),
-			Vector33.abvc(Vector33.dje_zJGLFUJ9N_ejd, edge2),
-			Vector33.abvc(Vector33.dje_zQA7PAUKD_ejd, edge0),
-			Vector33.abvc(Vector33.dje_zQA7PAUKD_ejd, edge1),
-			Vector33.abvc(Vector33.dje_zQA7PAUKD_ejd, edge2),
-			Vector33.abvc(Vector33.dje_zXUKS48KR_ejd, edge0),
-			Vector33.abvc(Vector33.dje_zXUKS48KR_ejd, edge1),
-			Vector33.abvc(Vector33.dje_zXUKS48KR_ejd, edge2)
+			Vector33.abvc(Vector33.UnitX, edge0),
+			Vector33.abvc(Vector33.UnitX, edge1),
+			Vector33.abvc(Vector33.UnitX, edge2),
+			Vector33.abvc(Vector33.UnitY, edge0),
+			Vector33.abvc(Vector33.UnitY, edge1),
+			Vector33.abvc(Vector33.UnitY, edge2),
+			Vector33.abvc(Vector33.UnitZ, edge0),
+			Vector33.abvc(Vector33.UnitZ, edge1),
+			Vector33.abvc(Vector33.UnitZ, edge2)
 		};
 		// The result is true as soon as one axis leaves the projections apart, meaning a
 		// separating axis exists. It is false only when all 13 overlap.
@@ -137,14 +137,14 @@ public sealed class BoxTriangleOverlap : ObjectBase
 		Vector33 min = box.GetMinCorner();
 		Vector33[] corners = new Vector33[8]
 		{
-			new Vector33(max.dje_z8MWMKZ93_ejd, min.dje_zN2R629XJ_ejd, min.dje_zGEG3GU5L_ejd),
-			new Vector33(max.dje_z8MWMKZ93_ejd, min.dje_zN2R629XJ_ejd, max.dje_zGEG3GU5L_ejd),
-			new Vector33(max.dje_z8MWMKZ93_ejd, max.dje_zN2R629XJ_ejd, min.dje_zGEG3GU5L_ejd),
-			new Vector33(max.dje_z8MWMKZ93_ejd, max.dje_zN2R629XJ_ejd, max.dje_zGEG3GU5L_ejd),
-			new Vector33(min.dje_z8MWMKZ93_ejd, min.dje_zN2R629XJ_ejd, min.dje_zGEG3GU5L_ejd),
-			new Vector33(min.dje_z8MWMKZ93_ejd, min.dje_zN2R629XJ_ejd, max.dje_zGEG3GU5L_ejd),
-			new Vector33(min.dje_z8MWMKZ93_ejd, max.dje_zN2R629XJ_ejd, min.dje_zGEG3GU5L_ejd),
-			new Vector33(min.dje_z8MWMKZ93_ejd, max.dje_zN2R629XJ_ejd, max.dje_zGEG3GU5L_ejd)
+			new Vector33(max.X, min.Y, min.Z),
+			new Vector33(max.X, min.Y, max.Z),
+			new Vector33(max.X, max.Y, min.Z),
+			new Vector33(max.X, max.Y, max.Z),
+			new Vector33(min.X, min.Y, min.Z),
+			new Vector33(min.X, min.Y, max.Z),
+			new Vector33(min.X, max.Y, min.Z),
+			new Vector33(min.X, max.Y, max.Z)
 		};
 		Offset2D result = default(Offset2D);
 		float first = Vector33.abvb(axis, corners[0]);
@@ -164,27 +164,27 @@ public sealed class BoxTriangleOverlap : ObjectBase
 	/// </summary>
 	public override bool CanAccept(BoxTriangleOverlap other)
 	{
-		if (GetMinCorner().dje_z8MWMKZ93_ejd < other.GetMaxCorner().dje_z8MWMKZ93_ejd)
+		if (GetMinCorner().X < other.GetMaxCorner().X)
 		{
 			return false;
 		}
-		if (GetMaxCorner().dje_z8MWMKZ93_ejd > other.GetMinCorner().dje_z8MWMKZ93_ejd)
+		if (GetMaxCorner().X > other.GetMinCorner().X)
 		{
 			return false;
 		}
-		if (GetMinCorner().dje_zN2R629XJ_ejd < other.GetMaxCorner().dje_zN2R629XJ_ejd)
+		if (GetMinCorner().Y < other.GetMaxCorner().Y)
 		{
 			return false;
 		}
-		if (GetMaxCorner().dje_zN2R629XJ_ejd > other.GetMinCorner().dje_zN2R629XJ_ejd)
+		if (GetMaxCorner().Y > other.GetMinCorner().Y)
 		{
 			return false;
 		}
-		if (GetMinCorner().dje_zGEG3GU5L_ejd < other.GetMaxCorner().dje_zGEG3GU5L_ejd)
+		if (GetMinCorner().Z < other.GetMaxCorner().Z)
 		{
 			return false;
 		}
-		if (GetMaxCorner().dje_zGEG3GU5L_ejd > other.GetMinCorner().dje_zGEG3GU5L_ejd)
+		if (GetMaxCorner().Z > other.GetMinCorner().Z)
 		{
 			return false;
 		}
@@ -200,12 +200,12 @@ public sealed class BoxTriangleOverlap : ObjectBase
 	{
 		// A zero direction component divides to ±infinity in float arithmetic, which leaves that
 		// slab unbounded instead of throwing.
-		float tx1 = (GetMaxCorner().dje_z8MWMKZ93_ejd - ray.GetStart().dje_z8MWMKZ93_ejd) / ray.GetSize().dje_z8MWMKZ93_ejd;
-		float tx2 = (GetMinCorner().dje_z8MWMKZ93_ejd - ray.GetStart().dje_z8MWMKZ93_ejd) / ray.GetSize().dje_z8MWMKZ93_ejd;
-		float ty1 = (GetMaxCorner().dje_zN2R629XJ_ejd - ray.GetStart().dje_zN2R629XJ_ejd) / ray.GetSize().dje_zN2R629XJ_ejd;
-		float ty2 = (GetMinCorner().dje_zN2R629XJ_ejd - ray.GetStart().dje_zN2R629XJ_ejd) / ray.GetSize().dje_zN2R629XJ_ejd;
-		float tz1 = (GetMaxCorner().dje_zGEG3GU5L_ejd - ray.GetStart().dje_zGEG3GU5L_ejd) / ray.GetSize().dje_zGEG3GU5L_ejd;
-		float tz2 = (GetMinCorner().dje_zGEG3GU5L_ejd - ray.GetStart().dje_zGEG3GU5L_ejd) / ray.GetSize().dje_zGEG3GU5L_ejd;
+		float tx1 = (GetMaxCorner().X - ray.GetStart().X) / ray.GetSize().X;
+		float tx2 = (GetMinCorner().X - ray.GetStart().X) / ray.GetSize().X;
+		float ty1 = (GetMaxCorner().Y - ray.GetStart().Y) / ray.GetSize().Y;
+		float ty2 = (GetMinCorner().Y - ray.GetStart().Y) / ray.GetSize().Y;
+		float tz1 = (GetMaxCorner().Z - ray.GetStart().Z) / ray.GetSize().Z;
+		float tz2 = (GetMinCorner().Z - ray.GetStart().Z) / ray.GetSize().Z;
 		float entry = Math.Max(Math.Max(Math.Min(tx1, tx2), Math.Min(ty1, ty2)), Math.Min(tz1, tz2));
 		float exit = Math.Min(Math.Min(Math.Max(tx1, tx2), Math.Max(ty1, ty2)), Math.Max(tz1, tz2));
 		// The whole box lies behind the start.

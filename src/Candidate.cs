@@ -330,22 +330,22 @@ internal sealed class Candidate {
         if (!Debugger.IsAttached) {
             return;
         }
-        Vector33 from = new Vector33((float)GetStart().wig.dje_z8MWMKZ93_ejd, (float)GetStart().wig.dje_zN2R629XJ_ejd, 0.6f);
-        Vector33 to = new Vector33((float)GetStart().wih.dje_z8MWMKZ93_ejd, (float)GetStart().wih.dje_zN2R629XJ_ejd, 0.6f);
+        Vector33 from = new Vector33((float)GetStart().wig.X, (float)GetStart().wig.Y, 0.6f);
+        Vector33 to = new Vector33((float)GetStart().wih.X, (float)GetStart().wih.Y, 0.6f);
         SKColor lightPink = SKColors.LightPink;
         Edge startEdge = GetStart();
         LineSegment2 startSegment = new LineSegment2(from, to, lightPink, startEdge.wil + StringTable.GetString(-1394795283) + Mode);
-        from = new Vector33((float)GetEnd().wig.dje_z8MWMKZ93_ejd, (float)GetEnd().wig.dje_zN2R629XJ_ejd, 0.6f);
-        to = new Vector33((float)GetEnd().wih.dje_z8MWMKZ93_ejd, (float)GetEnd().wih.dje_zN2R629XJ_ejd, 0.6f);
+        from = new Vector33((float)GetEnd().wig.X, (float)GetEnd().wig.Y, 0.6f);
+        to = new Vector33((float)GetEnd().wih.X, (float)GetEnd().wih.Y, 0.6f);
         SKColor hotPink = SKColors.HotPink;
         Edge endEdge = GetEnd();
         LineSegment2 endSegment = new LineSegment2(from, to, hotPink, endEdge.wil + StringTable.GetString(-1394795283) + Mode);
         DrawHub.AddLine(startSegment);
         DrawHub.AddLine(endSegment);
-        DrawHub.AddPoint(new Vector33((float)GetAnchor().dje_z8MWMKZ93_ejd, (float)GetAnchor().dje_zN2R629XJ_ejd, 0.6f), false, new SKColor?(SKColors.Red), 4f, null);
+        DrawHub.AddPoint(new Vector33((float)GetAnchor().X, (float)GetAnchor().Y, 0.6f), false, new SKColor?(SKColors.Red), 4f, null);
         if (IsBlocked) {
-            from = new Vector33((float)GetAnchor().dje_z8MWMKZ93_ejd, (float)GetAnchor().dje_zN2R629XJ_ejd, 0.65f);
-            to = new Vector33((float)(GetAnchor().dje_z8MWMKZ93_ejd + Offset.dje_z8MWMKZ93_ejd), (float)(GetAnchor().dje_zN2R629XJ_ejd + Offset.dje_zN2R629XJ_ejd), 0.65f);
+            from = new Vector33((float)GetAnchor().X, (float)GetAnchor().Y, 0.65f);
+            to = new Vector33((float)(GetAnchor().X + Offset.X), (float)(GetAnchor().Y + Offset.Y), 0.65f);
             DrawHub.AddLine(new LineSegment2(from, to, SKColors.GreenYellow, StringTable.GetString(-1394795297) + Mode, 2f, true));
         }
     }

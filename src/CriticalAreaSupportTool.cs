@@ -72,14 +72,14 @@ internal sealed class CriticalAreaSupportTool : SkinReset
         }
         catch (Exception)
         {
-            outline.Add(new Vector2(min.dje_z8MWMKZ93_ejd, min.dje_zN2R629XJ_ejd));
-            outline.Add(new Vector2(max.dje_z8MWMKZ93_ejd, min.dje_zN2R629XJ_ejd));
-            outline.Add(new Vector2(max.dje_z8MWMKZ93_ejd, max.dje_zN2R629XJ_ejd));
-            outline.Add(new Vector2(min.dje_z8MWMKZ93_ejd, max.dje_zN2R629XJ_ejd));
+            outline.Add(new Vector2(min.X, min.Y));
+            outline.Add(new Vector2(max.X, min.Y));
+            outline.Add(new Vector2(max.X, max.Y));
+            outline.Add(new Vector2(min.X, max.Y));
         }
 
         // The support reaches up to the highest Z among the selected vertices.
-        var area = new SupportArea(model, outline, max.dje_zGEG3GU5L_ejd);
+        var area = new SupportArea(model, outline, max.Z);
         Workspace.Scene.ExecuteCommand(new AddSupportCommand(model, area), false);
 
         // Clears the selection only after the command is queued.

@@ -243,8 +243,8 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
     public static void AddSurfacePoints(StlModel a, CriticalSurfaceItem b, Mesh2 c, List<SupportNode2> d, List<int> e, float f)
     {
         BoundingBox3 bounds = c.wzf(e);
-        int columns = (int)((bounds.ngt().dje_z8MWMKZ93_ejd - bounds.ngv().dje_z8MWMKZ93_ejd) / f);
-        int rows = (int)((bounds.ngt().dje_zN2R629XJ_ejd - bounds.ngv().dje_zN2R629XJ_ejd) / f);
+        int columns = (int)((bounds.ngt().X - bounds.ngv().X) / f);
+        int rows = (int)((bounds.ngt().Y - bounds.ngv().Y) / f);
         int sampleCount = columns * rows;
         if (b.GetSampling() == MiteZa.fsettings.PointSampling.Random)
         {
@@ -299,13 +299,13 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
             columns /= 2;
             rows /= 2;
             HashSet<Vector33> seen = new HashSet<Vector33>();
-            for (float gridX = bounds.ngr().dje_z8MWMKZ93_ejd - f * (float)columns; gridX <= bounds.ngt().dje_z8MWMKZ93_ejd; gridX += f)
+            for (float gridX = bounds.ngr().X - f * (float)columns; gridX <= bounds.ngt().X; gridX += f)
             {
-                for (float gridY = bounds.ngr().dje_zN2R629XJ_ejd - f * (float)rows; gridY <= bounds.ngt().dje_zN2R629XJ_ejd; gridY += f)
+                for (float gridY = bounds.ngr().Y - f * (float)rows; gridY <= bounds.ngt().Y; gridY += f)
                 {
                     // One ray is cast per grid cell, starting 1 below the box's lowest third
                     // coordinate. Every facet it crosses gets a node.
-                    Frame ray = new Frame(new Vector33(gridX, gridY, bounds.ngv().dje_zGEG3GU5L_ejd - 1f), Vector33.dje_zXUKS48KR_ejd);
+                    Frame ray = new Frame(new Vector33(gridX, gridY, bounds.ngv().Z - 1f), Vector33.UnitZ);
                     foreach (int triangle in e)
                     {
                         if (!c.wxd()[triangle].zjv())

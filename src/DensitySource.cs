@@ -162,9 +162,9 @@ public sealed class DensitySource {
 
         // Sample count is floor(extent / cell) + 2, so the last sample lies beyond the padded max.
         // A padded extent of 12 with cell 1 gives 14 samples, at indices 0..13.
-        SetCountX((int)((max.dje_z8MWMKZ93_ejd - origin_.dje_z8MWMKZ93_ejd) / cellSize_) + 2);
-        SetCountY((int)((max.dje_zN2R629XJ_ejd - origin_.dje_zN2R629XJ_ejd) / cellSize_) + 2);
-        SetCountZ((int)((max.dje_zGEG3GU5L_ejd - origin_.dje_zGEG3GU5L_ejd) / cellSize_) + 2);
+        SetCountX((int)((max.X - origin_.X) / cellSize_) + 2);
+        SetCountY((int)((max.Y - origin_.Y) / cellSize_) + 2);
+        SetCountZ((int)((max.Z - origin_.Z) / cellSize_) + 2);
 
         // Larger than any distance between two grid points, since the grid diagonal is at most the
         // sum of its edge lengths. This lets it mark samples that no triangle's band reached.
@@ -189,9 +189,9 @@ public sealed class DensitySource {
 
     private void ComputeDistances() {
         double cellSize = cellSize_;
-        double originX = origin_.dje_z8MWMKZ93_ejd;
-        double originY = origin_.dje_zN2R629XJ_ejd;
-        double originZ = origin_.dje_zGEG3GU5L_ejd;
+        double originX = origin_.X;
+        double originY = origin_.Y;
+        double originZ = origin_.Z;
         int halfCountX = countX_ / 2;
         int halfCountY = countY_ / 2;
         int halfCountZ = countZ_ / 2;
@@ -206,9 +206,9 @@ public sealed class DensitySource {
 
             Vector33[] vertices = mesh_.wze(triangle);
 
-            var cornerA = new Vector34((double)vertices[0].dje_z8MWMKZ93_ejd, (double)vertices[0].dje_zN2R629XJ_ejd, (double)vertices[0].dje_zGEG3GU5L_ejd);
-            var cornerB = new Vector34((double)vertices[1].dje_z8MWMKZ93_ejd, (double)vertices[1].dje_zN2R629XJ_ejd, (double)vertices[1].dje_zGEG3GU5L_ejd);
-            var cornerC = new Vector34((double)vertices[2].dje_z8MWMKZ93_ejd, (double)vertices[2].dje_zN2R629XJ_ejd, (double)vertices[2].dje_zGEG3GU5L_ejd);
+            var cornerA = new Vector34((double)vertices[0].X, (double)vertices[0].Y, (double)vertices[0].Z);
+            var cornerB = new Vector34((double)vertices[1].X, (double)vertices[1].Y, (double)vertices[1].Z);
+            var cornerC = new Vector34((double)vertices[2].X, (double)vertices[2].Y, (double)vertices[2].Z);
 
             double ax = (cornerA[0] - originX) / cellSize;
             double ay = (cornerA[1] - originY) / cellSize;
@@ -258,9 +258,9 @@ public sealed class DensitySource {
     }
 
     private void ComputeWindingCounts() {
-        double originX = origin_.dje_z8MWMKZ93_ejd;
-        double originY = origin_.dje_zN2R629XJ_ejd;
-        double originZ = origin_.dje_zGEG3GU5L_ejd;
+        double originX = origin_.X;
+        double originY = origin_.Y;
+        double originZ = origin_.Z;
         double inverseCellSize = 1d / cellSize_;
         int halfCountY = countY_ / 2;
         int halfCountZ = countZ_ / 2;
@@ -279,13 +279,13 @@ public sealed class DensitySource {
             // 0 (+1) and leaves through one with X > 0 (−1). Inside samples therefore total 1 and
             // outside samples 0.
             short sign = 1;
-            if (normal.dje_z8MWMKZ93_ejd > 0f) {
+            if (normal.X > 0f) {
                 sign = -1;
             }
 
-            var cornerA = new Vector34((double)vertices[0].dje_z8MWMKZ93_ejd, (double)vertices[0].dje_zN2R629XJ_ejd, (double)vertices[0].dje_zGEG3GU5L_ejd);
-            var cornerB = new Vector34((double)vertices[1].dje_z8MWMKZ93_ejd, (double)vertices[1].dje_zN2R629XJ_ejd, (double)vertices[1].dje_zGEG3GU5L_ejd);
-            var cornerC = new Vector34((double)vertices[2].dje_z8MWMKZ93_ejd, (double)vertices[2].dje_zN2R629XJ_ejd, (double)vertices[2].dje_zGEG3GU5L_ejd);
+            var cornerA = new Vector34((double)vertices[0].X, (double)vertices[0].Y, (double)vertices[0].Z);
+            var cornerB = new Vector34((double)vertices[1].X, (double)vertices[1].Y, (double)vertices[1].Z);
+            var cornerC = new Vector34((double)vertices[2].X, (double)vertices[2].Y, (double)vertices[2].Z);
 
             double ax = (cornerA[0] - originX) * inverseCellSize;
             double ay = (cornerA[1] - originY) * inverseCellSize;
@@ -517,12 +517,12 @@ public sealed class DensitySource {
         Vector33 startCell = (start - origin_) / cellSize_;
         Vector33 endCell = (end - origin_) / cellSize_;
 
-        int i0 = MathHelper.Clamp((int)Math.Floor((double)Math.Min(startCell.dje_z8MWMKZ93_ejd, endCell.dje_z8MWMKZ93_ejd)), 0, countX_ - 1);
-        int i1 = MathHelper.Clamp((int)Math.Ceiling((double)Math.Max(startCell.dje_z8MWMKZ93_ejd, endCell.dje_z8MWMKZ93_ejd)), 0, countX_ - 1);
-        int j0 = MathHelper.Clamp((int)Math.Floor((double)Math.Min(startCell.dje_zN2R629XJ_ejd, endCell.dje_zN2R629XJ_ejd)), 0, countY_ - 1);
-        int j1 = MathHelper.Clamp((int)Math.Ceiling((double)Math.Max(startCell.dje_zN2R629XJ_ejd, endCell.dje_zN2R629XJ_ejd)), 0, countY_ - 1);
-        int k0 = MathHelper.Clamp((int)Math.Floor((double)Math.Min(startCell.dje_zGEG3GU5L_ejd, endCell.dje_zGEG3GU5L_ejd)), 0, countZ_ - 1);
-        int k1 = MathHelper.Clamp((int)Math.Ceiling((double)Math.Max(startCell.dje_zGEG3GU5L_ejd, endCell.dje_zGEG3GU5L_ejd)), 0, countZ_ - 1);
+        int i0 = MathHelper.Clamp((int)Math.Floor((double)Math.Min(startCell.X, endCell.X)), 0, countX_ - 1);
+        int i1 = MathHelper.Clamp((int)Math.Ceiling((double)Math.Max(startCell.X, endCell.X)), 0, countX_ - 1);
+        int j0 = MathHelper.Clamp((int)Math.Floor((double)Math.Min(startCell.Y, endCell.Y)), 0, countY_ - 1);
+        int j1 = MathHelper.Clamp((int)Math.Ceiling((double)Math.Max(startCell.Y, endCell.Y)), 0, countY_ - 1);
+        int k0 = MathHelper.Clamp((int)Math.Floor((double)Math.Min(startCell.Z, endCell.Z)), 0, countZ_ - 1);
+        int k1 = MathHelper.Clamp((int)Math.Ceiling((double)Math.Max(startCell.Z, endCell.Z)), 0, countZ_ - 1);
 
         var cellExtent = new Vector33(cellSize_);
         float cellEnter = 0f;
@@ -588,10 +588,10 @@ public sealed class DensitySource {
         // Each position in the cell maps to −1..1 per axis: (point − cellMin)·2/cell runs 0..2
         // across it. The eight weights 0.125·(1±x)(1±y)(1±z) always sum to 1 and give corner i,j,k
         // alone at x = y = z = −1.
-        Vector33 local = (point - cellMin) * inverseHalfCell_ - Vector33.dje_zS83D66TL_ejd;
-        float x = local.dje_z8MWMKZ93_ejd;
-        float y = local.dje_zN2R629XJ_ejd;
-        float z = local.dje_zGEG3GU5L_ejd;
+        Vector33 local = (point - cellMin) * inverseHalfCell_ - Vector33.Zero;
+        float x = local.X;
+        float y = local.Y;
+        float z = local.Z;
 
         return 0f
             + 0.125f * (1f - x) * (1f - y) * (1f - z) * distances_[i][j][k]
@@ -610,12 +610,12 @@ public sealed class DensitySource {
     /// the box is wholly behind the start or missed.
     /// </summary>
     private bool RayBoxIntersect(Frame ray, Vector33 boxMin, Vector33 boxMax, out float tEnter, out float tExit) {
-        float tx0 = (boxMin.dje_z8MWMKZ93_ejd - ray.GetStart().dje_z8MWMKZ93_ejd) * ray.GetScale().dje_z8MWMKZ93_ejd;
-        float tx1 = (boxMax.dje_z8MWMKZ93_ejd - ray.GetStart().dje_z8MWMKZ93_ejd) * ray.GetScale().dje_z8MWMKZ93_ejd;
-        float ty0 = (boxMin.dje_zN2R629XJ_ejd - ray.GetStart().dje_zN2R629XJ_ejd) * ray.GetScale().dje_zN2R629XJ_ejd;
-        float ty1 = (boxMax.dje_zN2R629XJ_ejd - ray.GetStart().dje_zN2R629XJ_ejd) * ray.GetScale().dje_zN2R629XJ_ejd;
-        float tz0 = (boxMin.dje_zGEG3GU5L_ejd - ray.GetStart().dje_zGEG3GU5L_ejd) * ray.GetScale().dje_zGEG3GU5L_ejd;
-        float tz1 = (boxMax.dje_zGEG3GU5L_ejd - ray.GetStart().dje_zGEG3GU5L_ejd) * ray.GetScale().dje_zGEG3GU5L_ejd;
+        float tx0 = (boxMin.X - ray.GetStart().X) * ray.GetScale().X;
+        float tx1 = (boxMax.X - ray.GetStart().X) * ray.GetScale().X;
+        float ty0 = (boxMin.Y - ray.GetStart().Y) * ray.GetScale().Y;
+        float ty1 = (boxMax.Y - ray.GetStart().Y) * ray.GetScale().Y;
+        float tz0 = (boxMin.Z - ray.GetStart().Z) * ray.GetScale().Z;
+        float tz1 = (boxMax.Z - ray.GetStart().Z) * ray.GetScale().Z;
 
         // A NaN bound becomes the most negative float, so min() treats it as that slab's entry and
         // max() takes the other bound.

@@ -62,7 +62,7 @@ internal static class DrawHub
 			{
 				num2 = 0;
 			}
-			AddLine(new LineSegment2(new Vector33((float)points[i].dje_z8MWMKZ93_ejd, (float)points[i].dje_zN2R629XJ_ejd, z), new Vector33((float)points[num2].dje_z8MWMKZ93_ejd, (float)points[num2].dje_zN2R629XJ_ejd, z), color, null, 1f, false, false));
+			AddLine(new LineSegment2(new Vector33((float)points[i].X, (float)points[i].Y, z), new Vector33((float)points[num2].X, (float)points[num2].Y, z), color, null, 1f, false, false));
 		}
 	}
 
@@ -87,7 +87,7 @@ internal static class DrawHub
 			{
 				num = 0;
 			}
-			AddLine(new LineSegment2(new Vector33((float)points[i].dje_z8MWMKZ93_ejd + offsetX, (float)points[i].dje_zN2R629XJ_ejd + offsetY, z), new Vector33((float)points[num].dje_z8MWMKZ93_ejd + offsetX, (float)points[num].dje_zN2R629XJ_ejd + offsetY, z), color, null, 1f, false, false));
+			AddLine(new LineSegment2(new Vector33((float)points[i].X + offsetX, (float)points[i].Y + offsetY, z), new Vector33((float)points[num].X + offsetX, (float)points[num].Y + offsetY, z), color, null, 1f, false, false));
 		}
 	}
 

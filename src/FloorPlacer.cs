@@ -16,12 +16,12 @@ internal sealed class FloorPlacer : BaseTool
 
         BoundingBox2 bounds = Workspace.onk().GetBuildArea();
 
-        s.SetSpacing(bounds.xrb().dje_zGEG3GU5L_ejd / 2f);
+        s.SetSpacing(bounds.xrb().Z / 2f);
 
         // Step count is the bounds dimension divided by that first spacing, plus one. For example,
         // 120 / (120 / 2) + 1 gives 3. The cast truncates, so a fractional remainder is dropped.
-        s.SetSteps((int)(bounds.xrb().dje_z8MWMKZ93_ejd / s.GetSpacing()) + 1);
-        s.SetDelay((int)(bounds.xrb().dje_zN2R629XJ_ejd / s.GetSpacing()) + 1);
+        s.SetSteps((int)(bounds.xrb().X / s.GetSpacing()) + 1);
+        s.SetDelay((int)(bounds.xrb().Y / s.GetSpacing()) + 1);
 
         s.SetTooltip(Workspace.onv().UIAddFloor);
 

@@ -18,7 +18,7 @@ public struct Frame
         SetColor(SKColors.Black);
         // Each scale component is 1 over the size component, so a zero size gives infinity on that
         // axis.
-        SetScale(new Vector33(1f / GetSize().dje_z8MWMKZ93_ejd, 1f / GetSize().dje_zN2R629XJ_ejd, 1f / GetSize().dje_zGEG3GU5L_ejd));
+        SetScale(new Vector33(1f / GetSize().X, 1f / GetSize().Y, 1f / GetSize().Z));
     }
 
     public readonly Vector33 GetStart()

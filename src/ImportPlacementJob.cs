@@ -122,19 +122,19 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
                 BoundingBox box = boxes[i];
                 // Offsets cancel the box centre so the solver's position becomes the new centre of
                 // the item.
-                Vector33 centerOffset = new Vector33(0f - box.Center.dje_z8MWMKZ93_ejd, 0f - box.Center.dje_zN2R629XJ_ejd, 0f);
+                Vector33 centerOffset = new Vector33(0f - box.Center.X, 0f - box.Center.Y, 0f);
                 Vector2 position = new PlacementSolver2(box, placedBoxes, plateBox, placement, scale).Arrange();
                 if (Workspace.Stls.Any((StlModel part) => part.__n8761370d600beaf104d18dc0().Equals(box.Key)))
                 {
                     StlModel stlModel = Workspace.Stls.FirstOrDefault((StlModel part) => part.__n8761370d600beaf104d18dc0().Equals(box.Key));
                     // The third term drops the part so that its lowest point sits on the plate.
-                    translation = centerOffset + new Vector33(0f, 0f, 0f - stlModel.abmc().xqy().dje_zGEG3GU5L_ejd) + new Vector33(position.dje_z8MWMKZ93_ejd, position.dje_zN2R629XJ_ejd, 0f);
+                    translation = centerOffset + new Vector33(0f, 0f, 0f - stlModel.abmc().xqy().Z) + new Vector33(position.X, position.Y, 0f);
                     stlModel.Transform(translation);
                 }
                 else if (Workspace.LinkedCopies.Any((FLinkedCopy copy) => copy.__n8761370d600beaf104d18dc0().Equals(box.Key)))
                 {
                     FLinkedCopy fLinkedCopy = Workspace.LinkedCopies.FirstOrDefault((FLinkedCopy copy) => copy.__n8761370d600beaf104d18dc0().Equals(box.Key));
-                    translation = centerOffset + new Vector33(0f, 0f, 0f - fLinkedCopy.GetBoundingBox().xqy().dje_zGEG3GU5L_ejd) + new Vector33(position.dje_z8MWMKZ93_ejd, position.dje_zN2R629XJ_ejd, 0f);
+                    translation = centerOffset + new Vector33(0f, 0f, 0f - fLinkedCopy.GetBoundingBox().xqy().Z) + new Vector33(position.X, position.Y, 0f);
                     fLinkedCopy.Transform(translation.X, translation.Y, translation.Z);
                 }
                 // Each placed box becomes an obstacle for the boxes after it in the same group.

@@ -93,13 +93,13 @@ public sealed class CurveContext
         // x runs from -1 to 1 and y = 1 - |x|. For count 4, index 1 gives x -0.5 and y 0.5. A
         // count of 0 does not throw; the float division yields infinity or NaN.
         Vector2 point = new Vector2((float)index / (float)count * 2f - 1f, 0f);
-        if (point.dje_z8MWMKZ93_ejd < 0f)
+        if (point.X < 0f)
         {
-            point.dje_zN2R629XJ_ejd = point.dje_z8MWMKZ93_ejd + 1f;
+            point.Y = point.X + 1f;
         }
         else
         {
-            point.dje_zN2R629XJ_ejd = 1f - point.dje_z8MWMKZ93_ejd;
+            point.Y = 1f - point.X;
         }
 
         return point.abxs();
@@ -111,13 +111,13 @@ public sealed class CurveContext
     public Vector2 ComputeNormalizedPointCopy(int index, int count)
     {
         Vector2 point = new Vector2((float)index / (float)count * 2f - 1f, 0f);
-        if (point.dje_z8MWMKZ93_ejd < 0f)
+        if (point.X < 0f)
         {
-            point.dje_zN2R629XJ_ejd = point.dje_z8MWMKZ93_ejd + 1f;
+            point.Y = point.X + 1f;
         }
         else
         {
-            point.dje_zN2R629XJ_ejd = 1f - point.dje_z8MWMKZ93_ejd;
+            point.Y = 1f - point.X;
         }
 
         return point.abxs();

@@ -136,11 +136,11 @@ internal sealed class TileShape : BitmapTexture
         Vector33 position = new Vector33(0f, 0f, z);
         if (Workspace.isShowingTools)
         {
-            TexturedQuad.DrawSharedWithFonts(position, num5 * num2, num4 * num3, Vector33.dje_zXUKS48KR_ejd, GetTag());
+            TexturedQuad.DrawSharedWithFonts(position, num5 * num2, num4 * num3, Vector33.UnitZ, GetTag());
         }
         else
         {
-            TexturedQuad.DrawShared(position, num5 * num2, num4 * num3, Vector33.dje_zXUKS48KR_ejd);
+            TexturedQuad.DrawShared(position, num5 * num2, num4 * num3, Vector33.UnitZ);
         }
 
         Unbind();
@@ -175,14 +175,14 @@ internal sealed class TileShape : BitmapTexture
                     while (j < Width())
                     {
                         // Raised 0.001 above the quad so the lines are drawn over it.
-                        LineBatch.DrawLine(new Vector33(bottomLeft.dje_z8MWMKZ93_ejd + (float)j * pixelSize, bottomLeft.dje_zN2R629XJ_ejd, z + 0.001f), new Vector33(bottomLeft.dje_z8MWMKZ93_ejd + (float)j * pixelSize, topLeft.dje_zN2R629XJ_ejd, z + 0.001f), DrawingHelpers.ToNormalizedVector4(new SKColor((byte)100, (byte)100, (byte)100)), 1f);
+                        LineBatch.DrawLine(new Vector33(bottomLeft.X + (float)j * pixelSize, bottomLeft.Y, z + 0.001f), new Vector33(bottomLeft.X + (float)j * pixelSize, topLeft.Y, z + 0.001f), DrawingHelpers.ToNormalizedVector4(new SKColor((byte)100, (byte)100, (byte)100)), 1f);
                         j += step;
                     }
 
                     int k = 0;
                     while (k < Height())
                     {
-                        LineBatch.DrawLine(new Vector33(bottomLeft.dje_z8MWMKZ93_ejd, bottomLeft.dje_zN2R629XJ_ejd + (float)k * pixelSize, z + 0.001f), new Vector33(bottomRight.dje_z8MWMKZ93_ejd, bottomLeft.dje_zN2R629XJ_ejd + (float)k * pixelSize, z + 0.001f), DrawingHelpers.ToNormalizedVector4(new SKColor((byte)100, (byte)100, (byte)100)), 1f);
+                        LineBatch.DrawLine(new Vector33(bottomLeft.X, bottomLeft.Y + (float)k * pixelSize, z + 0.001f), new Vector33(bottomRight.X, bottomLeft.Y + (float)k * pixelSize, z + 0.001f), DrawingHelpers.ToNormalizedVector4(new SKColor((byte)100, (byte)100, (byte)100)), 1f);
                         k += step;
                     }
 

@@ -34,7 +34,7 @@ internal sealed class InternalSupportTool : SkinReset
             var clickNumbers = AppHost.GetStorage().Canvas.PickedPoints.GetItems();
             // The pick with the largest Z value becomes the anchor, and its object owns the
             // support.
-            var clickNumberDownLeftPoint = clickNumbers.OrderByDescending(o => o.Start.dje_zGEG3GU5L_ejd).First();
+            var clickNumberDownLeftPoint = clickNumbers.OrderByDescending(o => o.Start.Z).First();
             var clickNumberDownLeftPointFStl = clickNumberDownLeftPoint.Model;
             // The anchor is removed from the picks before the rest are gathered, so the anchor is
             // not repeated in val1 or val2.

@@ -102,19 +102,19 @@ internal sealed class KeyboardController
                 Vector33 value = Vector33.Empty2;
                 if (fKey == (FKey.Escape | FKey.F1 | FKey.F3 | FKey.OemBackslash | FKey.Control))
                 {
-                    value = -1f * Vector33.dje_zJGLFUJ9N_ejd;
+                    value = -1f * Vector33.UnitX;
                 }
                 else if (fKey == (FKey.F7 | FKey.OemBackslash | FKey.Control))
                 {
-                    value = 1f * Vector33.dje_zJGLFUJ9N_ejd;
+                    value = 1f * Vector33.UnitX;
                 }
                 else if (fKey == (FKey.F1 | FKey.F7 | FKey.OemBackslash | FKey.Control))
                 {
-                    value = -1f * Vector33.dje_zQA7PAUKD_ejd;
+                    value = -1f * Vector33.UnitY;
                 }
                 else if (fKey == (FKey.Escape | FKey.F7 | FKey.OemBackslash | FKey.Control))
                 {
-                    value = 1f * Vector33.dje_zQA7PAUKD_ejd;
+                    value = 1f * Vector33.UnitY;
                 }
                 // Same bracket as the step above: oiq is set true around the per-model update and
                 // reset before the single ood() call.
@@ -561,10 +561,10 @@ internal sealed class KeyboardController
     {
         // The warning object is first built with 0. When the setting is on, it is rebuilt from
         // Workspace.onk().GetBuildPlatePoint() with 1.
-        Workspace.omc = new dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd(0f);
+        Workspace.omc = new Vector44(0f);
         if (Workspace.onv().DrawOutsideBuildTableWarning)
         {
-            Workspace.omc = new dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd(Workspace.onk().GetBuildPlatePoint(), 1f);
+            Workspace.omc = new Vector44(Workspace.onk().GetBuildPlatePoint(), 1f);
         }
         foreach (CommandBase command in ToolBarRegistry.FlattenCommands())
         {

@@ -342,8 +342,8 @@ internal sealed class LightMaskPresenter : PresenterBase
             float halfHeight = cellHeight / 2f;
 
 
-            float scaleX = halfWidth / bounds.dje_z8MWMKZ93_ejd;
-            float scaleY = halfHeight / bounds.dje_zN2R629XJ_ejd;
+            float scaleX = halfWidth / bounds.X;
+            float scaleY = halfHeight / bounds.Y;
 
 
             // The smaller of the two scales is used so the marker keeps its proportions and fits
@@ -438,7 +438,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
 
 
-            var size = new Vector33(scaledBounds.dje_z8MWMKZ93_ejd, scaledBounds.dje_zN2R629XJ_ejd, scaledBounds.dje_zGEG3GU5L_ejd);
+            var size = new Vector33(scaledBounds.X, scaledBounds.Y, scaledBounds.Z);
 
 
             // The bar thickness is a twelfth of the smaller cell side, so the L-shaped marks stay
@@ -447,22 +447,22 @@ internal sealed class LightMaskPresenter : PresenterBase
 
 
 
-            ShapeBox alignmentCellLT = new ShapeBox(SKColors.Gray, new Vector33(xRight, yBottom, 0f), new Vector33(xRight, yBottom, size.dje_zGEG3GU5L_ejd), size.dje_z8MWMKZ93_ejd, thickness, false, false);
-            ShapeBox alignmentCellRT = new ShapeBox(SKColors.Gray, new Vector33(xRight, yBottom, 0f), new Vector33(xRight, yBottom, size.dje_zGEG3GU5L_ejd), thickness, size.dje_zN2R629XJ_ejd, false, false);
+            ShapeBox alignmentCellLT = new ShapeBox(SKColors.Gray, new Vector33(xRight, yBottom, 0f), new Vector33(xRight, yBottom, size.Z), size.X, thickness, false, false);
+            ShapeBox alignmentCellRT = new ShapeBox(SKColors.Gray, new Vector33(xRight, yBottom, 0f), new Vector33(xRight, yBottom, size.Z), thickness, size.Y, false, false);
             modify.Add(alignmentCellLT);
             modify.Add(alignmentCellRT);
 
 
 
-            alignmentCellLT = new ShapeBox(SKColors.Gray, new Vector33(xLeft, yBottom, 0f), new Vector33(xLeft, yBottom, size.dje_zGEG3GU5L_ejd), size.dje_z8MWMKZ93_ejd, thickness, false, false);
-            alignmentCellRT = new ShapeBox(SKColors.Gray, new Vector33(xLeft, yBottom, 0f), new Vector33(xLeft, yBottom, size.dje_zGEG3GU5L_ejd), thickness, size.dje_zN2R629XJ_ejd, false, false);
+            alignmentCellLT = new ShapeBox(SKColors.Gray, new Vector33(xLeft, yBottom, 0f), new Vector33(xLeft, yBottom, size.Z), size.X, thickness, false, false);
+            alignmentCellRT = new ShapeBox(SKColors.Gray, new Vector33(xLeft, yBottom, 0f), new Vector33(xLeft, yBottom, size.Z), thickness, size.Y, false, false);
             modify.Add(alignmentCellLT);
             modify.Add(alignmentCellRT);
 
 
 
-            alignmentCellLT = new ShapeBox(SKColors.Gray, new Vector33(xLeft, yTop, 0f), new Vector33(xLeft, yTop, size.dje_zGEG3GU5L_ejd), size.dje_z8MWMKZ93_ejd, thickness, false, false);
-            alignmentCellRT = new ShapeBox(SKColors.Gray, new Vector33(xLeft, yTop, 0f), new Vector33(xLeft, yTop, size.dje_zGEG3GU5L_ejd), thickness, size.dje_zN2R629XJ_ejd, false, false);
+            alignmentCellLT = new ShapeBox(SKColors.Gray, new Vector33(xLeft, yTop, 0f), new Vector33(xLeft, yTop, size.Z), size.X, thickness, false, false);
+            alignmentCellRT = new ShapeBox(SKColors.Gray, new Vector33(xLeft, yTop, 0f), new Vector33(xLeft, yTop, size.Z), thickness, size.Y, false, false);
             modify.Add(alignmentCellLT);
             modify.Add(alignmentCellRT);
 

@@ -241,8 +241,8 @@ internal sealed class MarchingCubesMesher2
         this.maxBounds = new Vector33(float.MinValue);
         foreach (KeyValuePair<float, List<List<Edge2>>> layer in this.GetVolume().GetLowerCurves())
         {
-            this.minBounds.dje_zGEG3GU5L_ejd = Math.Min(layer.Key, this.minBounds.dje_zGEG3GU5L_ejd);
-            this.maxBounds.dje_zGEG3GU5L_ejd = Math.Max(layer.Key, this.maxBounds.dje_zGEG3GU5L_ejd);
+            this.minBounds.Z = Math.Min(layer.Key, this.minBounds.Z);
+            this.maxBounds.Z = Math.Max(layer.Key, this.maxBounds.Z);
             foreach (List<Edge2> contour in layer.Value)
             {
                 foreach (Edge2 edge in contour)
@@ -276,9 +276,9 @@ internal sealed class MarchingCubesMesher2
         float paddingZ = 2f * this.GetLayerHeight() * (float)this.GetMargin();
         this.SetOrigin(this.minBounds - new Vector33(paddingXY, paddingXY, paddingZ));
         Vector33 upper = this.maxBounds + new Vector33(paddingXY, paddingXY, paddingZ);
-        this.SetCountX((int)((upper.dje_z8MWMKZ93_ejd - this.GetOrigin().dje_z8MWMKZ93_ejd) / this.GetCellSize()) + 1);
-        this.SetCountY((int)((upper.dje_zN2R629XJ_ejd - this.GetOrigin().dje_zN2R629XJ_ejd) / this.GetCellSize()) + 1);
-        this.SetCountZ((int)((upper.dje_zGEG3GU5L_ejd - this.GetOrigin().dje_zGEG3GU5L_ejd) / this.GetLayerHeight()) + 1);
+        this.SetCountX((int)((upper.X - this.GetOrigin().X) / this.GetCellSize()) + 1);
+        this.SetCountY((int)((upper.Y - this.GetOrigin().Y) / this.GetCellSize()) + 1);
+        this.SetCountZ((int)((upper.Z - this.GetOrigin().Z) / this.GetLayerHeight()) + 1);
         // The far value is larger than any distance the grid can hold, because it scales with the
         // sum of the node counts times the cell size. The sign fixes further down compare against
         // it exactly.
@@ -317,9 +317,9 @@ internal sealed class MarchingCubesMesher2
     {
         double stepZ = (double)this.GetLayerHeight();
         double stepXY = (double)this.GetCellSize();
-        double originX = (double)this.GetOrigin().dje_z8MWMKZ93_ejd;
-        double originY = (double)this.GetOrigin().dje_zN2R629XJ_ejd;
-        double originZ = (double)this.GetOrigin().dje_zGEG3GU5L_ejd;
+        double originX = (double)this.GetOrigin().X;
+        double originY = (double)this.GetOrigin().Y;
+        double originZ = (double)this.GetOrigin().Z;
         ScratchBuffers scratch = new ScratchBuffers();
         Vector34[] edgeVertices = new Vector34[12];
         this.VertexCount = 0;
@@ -343,10 +343,10 @@ internal sealed class MarchingCubesMesher2
             {
                 foreach (Edge2 edge in contour)
                 {
-                    double startX = (edge.kaq.dje_z8MWMKZ93_ejd - originX) / stepXY;
-                    double endX = (edge.kar.dje_z8MWMKZ93_ejd - originX) / stepXY;
-                    double startY = (edge.kaq.dje_zN2R629XJ_ejd - originY) / stepXY;
-                    double endY = (edge.kar.dje_zN2R629XJ_ejd - originY) / stepXY;
+                    double startX = (edge.kaq.X - originX) / stepXY;
+                    double endX = (edge.kar.X - originX) / stepXY;
+                    double startY = (edge.kaq.Y - originY) / stepXY;
+                    double endY = (edge.kar.Y - originY) / stepXY;
                     // Distances are computed only within a window of margin cells around the
                     // edge's bounding box, clamped to the grid. Nodes outside every window keep
                     // the far value. Example: with margin 10, an edge spanning columns 40.3 to
@@ -362,13 +362,13 @@ internal sealed class MarchingCubesMesher2
                     float inverseLength = 1f / Vector2.abye(direction, direction);
                     float t = 0f;
                     float distance = float.MaxValue;
-                    Vector2 point = Vector2.dje_z7XDA7ASR_ejd;
+                    Vector2 point = Vector2.Zero;
                     for (int row = minY; row <= maxY; row++)
                     {
-                        point.dje_zN2R629XJ_ejd = (float)row * this.GetCellSize() + this.GetOrigin().dje_zN2R629XJ_ejd;
+                        point.Y = (float)row * this.GetCellSize() + this.GetOrigin().Y;
                         for (int col = minX; col <= maxX; col++)
                         {
-                            point.dje_z8MWMKZ93_ejd = (float)col * this.GetCellSize() + this.GetOrigin().dje_z8MWMKZ93_ejd;
+                            point.X = (float)col * this.GetCellSize() + this.GetOrigin().X;
                             t = Vector2.abye(point - edge.kaq.abvm(), direction) * inverseLength;
                             if (t < 0f)
                             {
@@ -549,9 +549,9 @@ internal sealed class MarchingCubesMesher2
         worker.Owner = this;
         worker.StepZ = (double)this.GetLayerHeight();
         worker.StepXY = (double)this.GetCellSize();
-        worker.OriginX = (double)this.GetOrigin().dje_z8MWMKZ93_ejd;
-        worker.OriginY = (double)this.GetOrigin().dje_zN2R629XJ_ejd;
-        worker.OriginZ = (double)this.GetOrigin().dje_zGEG3GU5L_ejd;
+        worker.OriginX = (double)this.GetOrigin().X;
+        worker.OriginY = (double)this.GetOrigin().Y;
+        worker.OriginZ = (double)this.GetOrigin().Z;
         this.VertexCount = 0;
         this.Triangles = new ConcurrentBag<FaceIndices>();
         this.VertexIndices = new Dictionary<Vector34, int>();
@@ -623,9 +623,9 @@ internal sealed class MarchingCubesMesher2
         mesh.wxc(new Vector33[this.VertexIndices.Count]);
         foreach (KeyValuePair<Vector34, int> pair in this.VertexIndices)
         {
-            mesh.wxb()[pair.Value].dje_z8MWMKZ93_ejd = (float)pair.Key.dje_z8MWMKZ93_ejd;
-            mesh.wxb()[pair.Value].dje_zN2R629XJ_ejd = (float)pair.Key.dje_zN2R629XJ_ejd;
-            mesh.wxb()[pair.Value].dje_zGEG3GU5L_ejd = (float)pair.Key.dje_zGEG3GU5L_ejd;
+            mesh.wxb()[pair.Value].X = (float)pair.Key.X;
+            mesh.wxb()[pair.Value].Y = (float)pair.Key.Y;
+            mesh.wxb()[pair.Value].Z = (float)pair.Key.Z;
         }
         mesh.wxe(new Triangle3[this.Triangles.Count]);
         mesh.wyd();
@@ -650,36 +650,36 @@ internal sealed class MarchingCubesMesher2
     /// </summary>
     private void LoadCell(ScratchBuffers scratch, int x, int y, int z)
     {
-        double left = this.GetOrigin().dje_z8MWMKZ93_ejd + this.GetCellSize() * (float)x;
-        double front = this.GetOrigin().dje_zN2R629XJ_ejd + this.GetCellSize() * (float)y;
-        double bottom = this.GetOrigin().dje_zGEG3GU5L_ejd + this.GetLayerHeight() * (float)z;
-        double right = this.GetOrigin().dje_z8MWMKZ93_ejd + this.GetCellSize() * (float)(x + 1);
-        double back = this.GetOrigin().dje_zN2R629XJ_ejd + this.GetCellSize() * (float)(y + 1);
-        double top = this.GetOrigin().dje_zGEG3GU5L_ejd + this.GetLayerHeight() * (float)(z + 1);
-        scratch.Nodes[0].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[0].dje_zN2R629XJ_ejd = front;
-        scratch.Nodes[0].dje_zGEG3GU5L_ejd = bottom;
-        scratch.Nodes[1].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[1].dje_zN2R629XJ_ejd = front;
-        scratch.Nodes[1].dje_zGEG3GU5L_ejd = bottom;
-        scratch.Nodes[2].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[2].dje_zN2R629XJ_ejd = front;
-        scratch.Nodes[2].dje_zGEG3GU5L_ejd = top;
-        scratch.Nodes[3].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[3].dje_zN2R629XJ_ejd = front;
-        scratch.Nodes[3].dje_zGEG3GU5L_ejd = top;
-        scratch.Nodes[4].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[4].dje_zN2R629XJ_ejd = back;
-        scratch.Nodes[4].dje_zGEG3GU5L_ejd = bottom;
-        scratch.Nodes[5].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[5].dje_zN2R629XJ_ejd = back;
-        scratch.Nodes[5].dje_zGEG3GU5L_ejd = bottom;
-        scratch.Nodes[6].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[6].dje_zN2R629XJ_ejd = back;
-        scratch.Nodes[6].dje_zGEG3GU5L_ejd = top;
-        scratch.Nodes[7].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[7].dje_zN2R629XJ_ejd = back;
-        scratch.Nodes[7].dje_zGEG3GU5L_ejd = top;
+        double left = this.GetOrigin().X + this.GetCellSize() * (float)x;
+        double front = this.GetOrigin().Y + this.GetCellSize() * (float)y;
+        double bottom = this.GetOrigin().Z + this.GetLayerHeight() * (float)z;
+        double right = this.GetOrigin().X + this.GetCellSize() * (float)(x + 1);
+        double back = this.GetOrigin().Y + this.GetCellSize() * (float)(y + 1);
+        double top = this.GetOrigin().Z + this.GetLayerHeight() * (float)(z + 1);
+        scratch.Nodes[0].X = left;
+        scratch.Nodes[0].Y = front;
+        scratch.Nodes[0].Z = bottom;
+        scratch.Nodes[1].X = right;
+        scratch.Nodes[1].Y = front;
+        scratch.Nodes[1].Z = bottom;
+        scratch.Nodes[2].X = right;
+        scratch.Nodes[2].Y = front;
+        scratch.Nodes[2].Z = top;
+        scratch.Nodes[3].X = left;
+        scratch.Nodes[3].Y = front;
+        scratch.Nodes[3].Z = top;
+        scratch.Nodes[4].X = left;
+        scratch.Nodes[4].Y = back;
+        scratch.Nodes[4].Z = bottom;
+        scratch.Nodes[5].X = right;
+        scratch.Nodes[5].Y = back;
+        scratch.Nodes[5].Z = bottom;
+        scratch.Nodes[6].X = right;
+        scratch.Nodes[6].Y = back;
+        scratch.Nodes[6].Z = top;
+        scratch.Nodes[7].X = left;
+        scratch.Nodes[7].Y = back;
+        scratch.Nodes[7].Z = top;
         scratch.Weights[0] = this.GetDistanceLow()[x][y];
         scratch.Weights[1] = this.GetDistanceLow()[x][y];
         scratch.Weights[2] = this.GetDistanceHigh()[x][y];
@@ -692,36 +692,36 @@ internal sealed class MarchingCubesMesher2
 
     private void LoadCell(ScratchBuffers scratch, int x, int y, int z, float[][] lower, float[][] upper)
     {
-        double left = this.GetOrigin().dje_z8MWMKZ93_ejd + this.GetCellSize() * (float)x;
-        double front = this.GetOrigin().dje_zN2R629XJ_ejd + this.GetCellSize() * (float)y;
-        double bottom = this.GetOrigin().dje_zGEG3GU5L_ejd + this.GetLayerHeight() * (float)z;
-        double right = this.GetOrigin().dje_z8MWMKZ93_ejd + this.GetCellSize() * (float)(x + 1);
-        double back = this.GetOrigin().dje_zN2R629XJ_ejd + this.GetCellSize() * (float)(y + 1);
-        double top = this.GetOrigin().dje_zGEG3GU5L_ejd + this.GetLayerHeight() * (float)(z + 1);
-        scratch.Nodes[0].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[0].dje_zN2R629XJ_ejd = front;
-        scratch.Nodes[0].dje_zGEG3GU5L_ejd = bottom;
-        scratch.Nodes[1].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[1].dje_zN2R629XJ_ejd = front;
-        scratch.Nodes[1].dje_zGEG3GU5L_ejd = bottom;
-        scratch.Nodes[2].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[2].dje_zN2R629XJ_ejd = front;
-        scratch.Nodes[2].dje_zGEG3GU5L_ejd = top;
-        scratch.Nodes[3].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[3].dje_zN2R629XJ_ejd = front;
-        scratch.Nodes[3].dje_zGEG3GU5L_ejd = top;
-        scratch.Nodes[4].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[4].dje_zN2R629XJ_ejd = back;
-        scratch.Nodes[4].dje_zGEG3GU5L_ejd = bottom;
-        scratch.Nodes[5].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[5].dje_zN2R629XJ_ejd = back;
-        scratch.Nodes[5].dje_zGEG3GU5L_ejd = bottom;
-        scratch.Nodes[6].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[6].dje_zN2R629XJ_ejd = back;
-        scratch.Nodes[6].dje_zGEG3GU5L_ejd = top;
-        scratch.Nodes[7].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[7].dje_zN2R629XJ_ejd = back;
-        scratch.Nodes[7].dje_zGEG3GU5L_ejd = top;
+        double left = this.GetOrigin().X + this.GetCellSize() * (float)x;
+        double front = this.GetOrigin().Y + this.GetCellSize() * (float)y;
+        double bottom = this.GetOrigin().Z + this.GetLayerHeight() * (float)z;
+        double right = this.GetOrigin().X + this.GetCellSize() * (float)(x + 1);
+        double back = this.GetOrigin().Y + this.GetCellSize() * (float)(y + 1);
+        double top = this.GetOrigin().Z + this.GetLayerHeight() * (float)(z + 1);
+        scratch.Nodes[0].X = left;
+        scratch.Nodes[0].Y = front;
+        scratch.Nodes[0].Z = bottom;
+        scratch.Nodes[1].X = right;
+        scratch.Nodes[1].Y = front;
+        scratch.Nodes[1].Z = bottom;
+        scratch.Nodes[2].X = right;
+        scratch.Nodes[2].Y = front;
+        scratch.Nodes[2].Z = top;
+        scratch.Nodes[3].X = left;
+        scratch.Nodes[3].Y = front;
+        scratch.Nodes[3].Z = top;
+        scratch.Nodes[4].X = left;
+        scratch.Nodes[4].Y = back;
+        scratch.Nodes[4].Z = bottom;
+        scratch.Nodes[5].X = right;
+        scratch.Nodes[5].Y = back;
+        scratch.Nodes[5].Z = bottom;
+        scratch.Nodes[6].X = right;
+        scratch.Nodes[6].Y = back;
+        scratch.Nodes[6].Z = top;
+        scratch.Nodes[7].X = left;
+        scratch.Nodes[7].Y = back;
+        scratch.Nodes[7].Z = top;
         scratch.Weights[0] = lower[x][y];
         scratch.Weights[1] = lower[x][y];
         scratch.Weights[2] = upper[x][y];
@@ -739,16 +739,16 @@ internal sealed class MarchingCubesMesher2
     /// </summary>
     private void AdvanceCell(ScratchBuffers scratch, int x, int y, int z)
     {
-        double left = scratch.Nodes[1].dje_z8MWMKZ93_ejd;
-        double right = this.GetOrigin().dje_z8MWMKZ93_ejd + this.GetCellSize() * (float)(x + 1);
-        scratch.Nodes[0].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[1].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[2].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[3].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[4].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[5].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[6].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[7].dje_z8MWMKZ93_ejd = left;
+        double left = scratch.Nodes[1].X;
+        double right = this.GetOrigin().X + this.GetCellSize() * (float)(x + 1);
+        scratch.Nodes[0].X = left;
+        scratch.Nodes[1].X = right;
+        scratch.Nodes[2].X = right;
+        scratch.Nodes[3].X = left;
+        scratch.Nodes[4].X = left;
+        scratch.Nodes[5].X = right;
+        scratch.Nodes[6].X = right;
+        scratch.Nodes[7].X = left;
         scratch.Weights[0] = scratch.Weights[1];
         scratch.Weights[3] = scratch.Weights[2];
         scratch.Weights[4] = scratch.Weights[5];
@@ -761,16 +761,16 @@ internal sealed class MarchingCubesMesher2
 
     private void AdvanceCell(ScratchBuffers scratch, int x, int y, int z, float[][] lower, float[][] upper)
     {
-        double left = scratch.Nodes[1].dje_z8MWMKZ93_ejd;
-        double right = this.GetOrigin().dje_z8MWMKZ93_ejd + this.GetCellSize() * (float)(x + 1);
-        scratch.Nodes[0].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[1].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[2].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[3].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[4].dje_z8MWMKZ93_ejd = left;
-        scratch.Nodes[5].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[6].dje_z8MWMKZ93_ejd = right;
-        scratch.Nodes[7].dje_z8MWMKZ93_ejd = left;
+        double left = scratch.Nodes[1].X;
+        double right = this.GetOrigin().X + this.GetCellSize() * (float)(x + 1);
+        scratch.Nodes[0].X = left;
+        scratch.Nodes[1].X = right;
+        scratch.Nodes[2].X = right;
+        scratch.Nodes[3].X = left;
+        scratch.Nodes[4].X = left;
+        scratch.Nodes[5].X = right;
+        scratch.Nodes[6].X = right;
+        scratch.Nodes[7].X = left;
         scratch.Weights[0] = scratch.Weights[1];
         scratch.Weights[3] = scratch.Weights[2];
         scratch.Weights[4] = scratch.Weights[5];
@@ -825,9 +825,9 @@ internal sealed class MarchingCubesMesher2
             // Triangles whose corners merged into the same vertex index are dropped as degenerate.
             if (indexA != indexB && indexA != indexC && indexB != indexC)
             {
-                Vector33 pointA = new Vector33((float)edgeVertices[edgeA].dje_z8MWMKZ93_ejd, (float)edgeVertices[edgeA].dje_zN2R629XJ_ejd, (float)edgeVertices[edgeA].dje_zGEG3GU5L_ejd);
-                Vector33 pointB = new Vector33((float)edgeVertices[edgeB].dje_z8MWMKZ93_ejd, (float)edgeVertices[edgeB].dje_zN2R629XJ_ejd, (float)edgeVertices[edgeB].dje_zGEG3GU5L_ejd);
-                Vector33 pointC = new Vector33((float)edgeVertices[edgeC].dje_z8MWMKZ93_ejd, (float)edgeVertices[edgeC].dje_zN2R629XJ_ejd, (float)edgeVertices[edgeC].dje_zGEG3GU5L_ejd);
+                Vector33 pointA = new Vector33((float)edgeVertices[edgeA].X, (float)edgeVertices[edgeA].Y, (float)edgeVertices[edgeA].Z);
+                Vector33 pointB = new Vector33((float)edgeVertices[edgeB].X, (float)edgeVertices[edgeB].Y, (float)edgeVertices[edgeB].Z);
+                Vector33 pointC = new Vector33((float)edgeVertices[edgeC].X, (float)edgeVertices[edgeC].Y, (float)edgeVertices[edgeC].Z);
                 if (!(pointA == pointC) || !(pointA == pointB) || !(pointC == pointB))
                 {
                     this.Triangles.Add(new FaceIndices(indexA, indexB, indexC));
@@ -872,9 +872,9 @@ internal sealed class MarchingCubesMesher2
                 lowValue = secondValue;
             }
             double ratio = ((double)this.IsoLevel - lowValue) / (highValue - lowValue);
-            result.dje_z8MWMKZ93_ejd = lowPoint.dje_z8MWMKZ93_ejd + ratio * (highPoint.dje_z8MWMKZ93_ejd - lowPoint.dje_z8MWMKZ93_ejd);
-            result.dje_zN2R629XJ_ejd = lowPoint.dje_zN2R629XJ_ejd + ratio * (highPoint.dje_zN2R629XJ_ejd - lowPoint.dje_zN2R629XJ_ejd);
-            result.dje_zGEG3GU5L_ejd = lowPoint.dje_zGEG3GU5L_ejd + ratio * (highPoint.dje_zGEG3GU5L_ejd - lowPoint.dje_zGEG3GU5L_ejd);
+            result.X = lowPoint.X + ratio * (highPoint.X - lowPoint.X);
+            result.Y = lowPoint.Y + ratio * (highPoint.Y - lowPoint.Y);
+            result.Z = lowPoint.Z + ratio * (highPoint.Z - lowPoint.Z);
         }
     }
 
@@ -969,10 +969,10 @@ internal sealed class MarchingCubesMesher2
                 {
                     foreach (Edge2 edge in contour)
                     {
-                        double startX = (edge.kaq.dje_z8MWMKZ93_ejd - this.OriginX) / this.StepXY;
-                        double endX = (edge.kar.dje_z8MWMKZ93_ejd - this.OriginX) / this.StepXY;
-                        double startY = (edge.kaq.dje_zN2R629XJ_ejd - this.OriginY) / this.StepXY;
-                        double endY = (edge.kar.dje_zN2R629XJ_ejd - this.OriginY) / this.StepXY;
+                        double startX = (edge.kaq.X - this.OriginX) / this.StepXY;
+                        double endX = (edge.kar.X - this.OriginX) / this.StepXY;
+                        double startY = (edge.kaq.Y - this.OriginY) / this.StepXY;
+                        double endY = (edge.kar.Y - this.OriginY) / this.StepXY;
                         int minX = MathHelper.Clamp((int)Math.Min(startX, endX) - this.Owner.GetMargin(), 0, this.Owner.GetCountX() - 1);
                         int maxX = MathHelper.Clamp((int)Math.Max(startX, endX) + this.Owner.GetMargin() + 1, 0, this.Owner.GetCountX() - 1);
                         int minY = MathHelper.Clamp((int)Math.Min(startY, endY) - this.Owner.GetMargin(), 0, this.Owner.GetCountY() - 1);
@@ -981,13 +981,13 @@ internal sealed class MarchingCubesMesher2
                         float inverseLength = 1f / Vector2.abye(direction, direction);
                         float t = 0f;
                         float distance = float.MaxValue;
-                        Vector2 point = Vector2.dje_z7XDA7ASR_ejd;
+                        Vector2 point = Vector2.Zero;
                         for (int row = minY; row <= maxY; row++)
                         {
-                            point.dje_zN2R629XJ_ejd = (float)row * this.Owner.GetCellSize() + this.Owner.GetOrigin().dje_zN2R629XJ_ejd;
+                            point.Y = (float)row * this.Owner.GetCellSize() + this.Owner.GetOrigin().Y;
                             for (int col = minX; col <= maxX; col++)
                             {
-                                point.dje_z8MWMKZ93_ejd = (float)col * this.Owner.GetCellSize() + this.Owner.GetOrigin().dje_z8MWMKZ93_ejd;
+                                point.X = (float)col * this.Owner.GetCellSize() + this.Owner.GetOrigin().X;
                                 t = Vector2.abye(point - edge.kaq.abvm(), direction) * inverseLength;
                                 if (t < 0f)
                                 {

@@ -18,7 +18,7 @@ internal sealed class MeshBuilder
         var startIndex = input.Points.Count();
         foreach (var v in contour)
         {
-            input.AddPoint(v.dje_z8MWMKZ93_ejd, v.dje_zN2R629XJ_ejd);
+            input.AddPoint(v.X, v.Y);
         }
 
         // Closed ring: segments run i to i+1, then last back to first; the indices are offset so
@@ -35,7 +35,7 @@ internal sealed class MeshBuilder
             // The hole marker is taken from the reversed ring, so it lies inside it and its region
             // is removed.
             var innerPoint = Geometry2.jrc(((IEnumerable<Vector2>)contour).Reverse().ToList());
-            input.AddHole(innerPoint.dje_z8MWMKZ93_ejd, innerPoint.dje_zN2R629XJ_ejd);
+            input.AddHole(innerPoint.X, innerPoint.Y);
         }
     }
 
@@ -201,21 +201,21 @@ internal sealed class MeshBuilder
             // raised border.
             if (outerPoints.Contains(vertex.abvm()))
             {
-                surface.wnx(new Vector33(surface.wnw().dje_z8MWMKZ93_ejd, surface.wnw().dje_zN2R629XJ_ejd, outerValue));
+                surface.wnx(new Vector33(surface.wnw().X, surface.wnw().Y, outerValue));
             }
 
             surface.wnz(new Vector33((float)((Point)triangle.GetVertex(1)).X, (float)((Point)triangle.GetVertex(1)).Y, value));
             vertex = surface.wny();
             if (outerPoints.Contains(vertex.abvm()))
             {
-                surface.wnz(new Vector33(surface.wny().dje_z8MWMKZ93_ejd, surface.wny().dje_zN2R629XJ_ejd, outerValue));
+                surface.wnz(new Vector33(surface.wny().X, surface.wny().Y, outerValue));
             }
 
             surface.wob(new Vector33((float)((Point)triangle.GetVertex(2)).X, (float)((Point)triangle.GetVertex(2)).Y, value));
             vertex = surface.woa();
             if (outerPoints.Contains(vertex.abvm()))
             {
-                surface.wob(new Vector33(surface.woa().dje_z8MWMKZ93_ejd, surface.woa().dje_zN2R629XJ_ejd, outerValue));
+                surface.wob(new Vector33(surface.woa().X, surface.woa().Y, outerValue));
             }
 
             if (reserved)
@@ -237,7 +237,7 @@ internal sealed class MeshBuilder
         var input = new InputGeometry();
         foreach (var item in list)
         {
-            input.AddPoint(item.dje_z8MWMKZ93_ejd, item.dje_zN2R629XJ_ejd);
+            input.AddPoint(item.X, item.Y);
         }
 
         var mesh = new Mesh();

@@ -62,8 +62,8 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             {
                 next = 0;
             }
-            Vector33 from = new Vector33((float)points[i].dje_z8MWMKZ93_ejd, (float)points[i].dje_zN2R629XJ_ejd, z);
-            Vector33 to = new Vector33((float)points[next].dje_z8MWMKZ93_ejd, (float)points[next].dje_zN2R629XJ_ejd, z);
+            Vector33 from = new Vector33((float)points[i].X, (float)points[i].Y, z);
+            Vector33 to = new Vector33((float)points[next].X, (float)points[next].Y, z);
             DrawHub.AddLine(new LineSegment2(from, to, color, string.Empty, 2f, true, false));
         }
     }
@@ -118,7 +118,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                     if (stl != null)
                     {
                         BoundingBox2 box = stl.abmc();
-                        float width = box.xrb().dje_z8MWMKZ93_ejd;
+                        float width = box.xrb().X;
                         // The box minimum is subtracted so the part's box corner lands on the park
                         // point. The point then advances by the part width plus the margin on both
                         // sides.
@@ -191,14 +191,14 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             Polygon shape = new Polygon(colors[colorIndex]);
             // The size includes the margin on each side. For a 10 x 20 box with a margin of 1 this
             // gives 12 x 22 and an offset of 264.
-            shape.SetHeight(box.xqw().dje_zN2R629XJ_ejd - box.xqy().dje_zN2R629XJ_ejd + 2f * draw3DBlock);
-            shape.SetWidth(box.xqw().dje_z8MWMKZ93_ejd - box.xqy().dje_z8MWMKZ93_ejd + 2f * draw3DBlock);
-            shape.SetThickness(box.xqy().dje_z8MWMKZ93_ejd - draw3DBlock);
-            shape.SetOpacity(box.xqy().dje_zN2R629XJ_ejd - draw3DBlock);
+            shape.SetHeight(box.xqw().Y - box.xqy().Y + 2f * draw3DBlock);
+            shape.SetWidth(box.xqw().X - box.xqy().X + 2f * draw3DBlock);
+            shape.SetThickness(box.xqy().X - draw3DBlock);
+            shape.SetOpacity(box.xqy().Y - draw3DBlock);
             shape.SetShapeId(stl.__n8761370d600beaf104d18dc0());
             // The box minimum Z is kept here. PlaceShape compares it with the height value to
             // correct Z after moving.
-            shape.SetTolerance(box.xqy().dje_zGEG3GU5L_ejd);
+            shape.SetTolerance(box.xqy().Z);
             shape.SetOffset(shape.GetHeight() * shape.GetWidth());
             shape.SetLabel(stl.weh());
             shapes.Add(shape);
@@ -227,7 +227,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             List<Vector2> simplified = new List<Vector2>();
             PolylineTools.SimplifyByHalves(expanded, draw3DBlock / 3f, simplified);
             List<Vector2> thinned = PolylineTools.ThinByAngle(PolylineTools.ThinByDistance(simplified, step / 10f), 5f);
-            shape.SetPoints(thinned.Select(p => new Point2D(p.dje_z8MWMKZ93_ejd, (double)p.dje_zN2R629XJ_ejd)).ToList());
+            shape.SetPoints(thinned.Select(p => new Point2D(p.X, (double)p.Y)).ToList());
             shape.RebuildEdges();
             // The origin is taken as the outline centre before any rotation. PlaceShape later
             // rotates and moves the model relative to this point.
@@ -251,12 +251,12 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
         {
             BoundingBox2 pBox = link.GetBoundingBox();
             Polygon shape = new Polygon(colors[colorIndex]);
-            shape.SetHeight(pBox.xqw().dje_zN2R629XJ_ejd - pBox.xqy().dje_zN2R629XJ_ejd + 2f * draw3DBlock);
-            shape.SetWidth(pBox.xqw().dje_z8MWMKZ93_ejd - pBox.xqy().dje_z8MWMKZ93_ejd + 2f * draw3DBlock);
-            shape.SetThickness(pBox.xqy().dje_z8MWMKZ93_ejd - draw3DBlock);
-            shape.SetOpacity(pBox.xqy().dje_zN2R629XJ_ejd - draw3DBlock);
+            shape.SetHeight(pBox.xqw().Y - pBox.xqy().Y + 2f * draw3DBlock);
+            shape.SetWidth(pBox.xqw().X - pBox.xqy().X + 2f * draw3DBlock);
+            shape.SetThickness(pBox.xqy().X - draw3DBlock);
+            shape.SetOpacity(pBox.xqy().Y - draw3DBlock);
             shape.SetShapeId(link.__n8761370d600beaf104d18dc0());
-            shape.SetTolerance(pBox.xqy().dje_zGEG3GU5L_ejd);
+            shape.SetTolerance(pBox.xqy().Z);
             shape.SetOffset(shape.GetHeight() * shape.GetWidth());
             shape.SetLabel(link.weh());
             // IsClosed marks this shape as a linked copy. PlaceShape uses it to choose between
@@ -293,7 +293,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                 List<Vector2> simplified = new List<Vector2>();
                 PolylineTools.SimplifyByHalves(expanded, draw3DBlock / 3f, simplified);
                 List<Vector2> thinned = PolylineTools.ThinByAngle(PolylineTools.ThinByDistance(simplified, step / 10f), 5f);
-                shape.SetPoints(thinned.Select(p => new Point2D(p.dje_z8MWMKZ93_ejd, (double)p.dje_zN2R629XJ_ejd)).ToList());
+                shape.SetPoints(thinned.Select(p => new Point2D(p.X, (double)p.Y)).ToList());
                 shape.RebuildEdges();
                 shape.SetOrigin(shape.GetCenter());
                 DrawHub.WriteDebug(StringTable.lkx(-1394794763) + colorIndex.ToString() + StringTable.lkx(-1394798317) + shape.GetPoints().Count.ToString());
@@ -399,7 +399,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             FLinkedCopy link = Workspace.LinkedCopies.Where(x => x.__n8761370d600beaf104d18dc0() == shape.GetShapeId()).FirstOrDefault();
             if (link != null)
             {
-                Vector33 origin = new Vector33((float)shape.GetOrigin().dje_z8MWMKZ93_ejd, (float)shape.GetOrigin().dje_zN2R629XJ_ejd, 0f);
+                Vector33 origin = new Vector33((float)shape.GetOrigin().X, (float)shape.GetOrigin().Y, 0f);
                 // The model is rotated about the outline's original centre, and only when the
                 // angle is not zero.
                 if (bestAngle != 0d)
@@ -407,7 +407,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                     link.__n2c26aef885d066bec4d578bb(0f, 0f, (float)bestAngle, origin);
                 }
                 Point2D center = shape.GetCenter();
-                Vector33 target = new Vector33((float)center.dje_z8MWMKZ93_ejd, (float)center.dje_zN2R629XJ_ejd, 0f);
+                Vector33 target = new Vector33((float)center.X, (float)center.Y, 0f);
                 // The model is moved by the distance from the original centre to the placed
                 // centre.
                 link.__n2af09c87475a33a31d0b7288(target - origin);
@@ -423,13 +423,13 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             StlModel stl = Workspace.Stls.Where(x => x.__n8761370d600beaf104d18dc0() == shape.GetShapeId()).FirstOrDefault();
             if (stl != null)
             {
-                Vector33 origin = new Vector33((float)shape.GetOrigin().dje_z8MWMKZ93_ejd, (float)shape.GetOrigin().dje_zN2R629XJ_ejd, 0f);
+                Vector33 origin = new Vector33((float)shape.GetOrigin().X, (float)shape.GetOrigin().Y, 0f);
                 if (bestAngle != 0d)
                 {
                     stl.__n2c26aef885d066bec4d578bb(0f, 0f, (float)bestAngle, origin);
                 }
                 Point2D center = shape.GetCenter();
-                Vector33 target = new Vector33((float)center.dje_z8MWMKZ93_ejd, (float)center.dje_zN2R629XJ_ejd, 0f);
+                Vector33 target = new Vector33((float)center.X, (float)center.Y, 0f);
                 stl.__n2af09c87475a33a31d0b7288(target - origin);
                 if (stl.ablu() != shape.GetTolerance())
                 {

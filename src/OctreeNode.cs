@@ -45,7 +45,7 @@ private int[] triangleCells;
 					// has 8 per axis and 512 cells, with cell size extent/8.
 					this.cellsPerAxis[i] = (int)System.Math.Pow(2.0, (double)i);
 					this.cellSizes[i] = this.extent / (float)System.Math.Pow(2.0, (double)i);
-					this.inverseCellSizes[i] = new Vector33(1f / this.cellSizes[i].dje_z8MWMKZ93_ejd, 1f / this.cellSizes[i].dje_zN2R629XJ_ejd, 1f / this.cellSizes[i].dje_zGEG3GU5L_ejd);
+					this.inverseCellSizes[i] = new Vector33(1f / this.cellSizes[i].X, 1f / this.cellSizes[i].Y, 1f / this.cellSizes[i].Z);
 					int num = (int)System.Math.Pow(8.0, (double)i);
 					array2[i] = new int[num];
 					array3[i] = new List<int>[num];
@@ -82,8 +82,8 @@ private int[] triangleCells;
 							// level 1 or deeper.
 							for (int l = 0; l < this.MaxDepth; l++)
 							{
-								int num4 = (int)((min.dje_z8MWMKZ93_ejd - this.boundsMin.dje_z8MWMKZ93_ejd) * this.inverseCellSizes[l].dje_z8MWMKZ93_ejd);
-								int num5 = (int)((max.dje_z8MWMKZ93_ejd - this.boundsMin.dje_z8MWMKZ93_ejd) * this.inverseCellSizes[l].dje_z8MWMKZ93_ejd);
+								int num4 = (int)((min.X - this.boundsMin.X) * this.inverseCellSizes[l].X);
+								int num5 = (int)((max.X - this.boundsMin.X) * this.inverseCellSizes[l].X);
 								if (num4 != num5)
 								{
 									num2 = l - 1;
@@ -101,8 +101,8 @@ private int[] triangleCells;
 							int num8 = System.Math.Min(this.MaxDepth, num2);
 							for (int m = 0; m < num8; m++)
 							{
-								int num9 = (int)((min.dje_zN2R629XJ_ejd - this.boundsMin.dje_zN2R629XJ_ejd) * this.inverseCellSizes[m].dje_zN2R629XJ_ejd);
-								int num10 = (int)((max.dje_zN2R629XJ_ejd - this.boundsMin.dje_zN2R629XJ_ejd) * this.inverseCellSizes[m].dje_zN2R629XJ_ejd);
+								int num9 = (int)((min.Y - this.boundsMin.Y) * this.inverseCellSizes[m].Y);
+								int num10 = (int)((max.Y - this.boundsMin.Y) * this.inverseCellSizes[m].Y);
 								if (num9 != num10)
 								{
 									num6 = m - 1;
@@ -118,8 +118,8 @@ private int[] triangleCells;
 							int num13 = System.Math.Min(num8, num6);
 							for (int n = 0; n < num13; n++)
 							{
-								int num14 = (int)((min.dje_zGEG3GU5L_ejd - this.boundsMin.dje_zGEG3GU5L_ejd) * this.inverseCellSizes[n].dje_zGEG3GU5L_ejd);
-								int num15 = (int)((max.dje_zGEG3GU5L_ejd - this.boundsMin.dje_zGEG3GU5L_ejd) * this.inverseCellSizes[n].dje_zGEG3GU5L_ejd);
+								int num14 = (int)((min.Z - this.boundsMin.Z) * this.inverseCellSizes[n].Z);
+								int num15 = (int)((max.Z - this.boundsMin.Z) * this.inverseCellSizes[n].Z);
 								if (num14 != num15)
 								{
 									num11 = n - 1;
@@ -139,17 +139,17 @@ private int[] triangleCells;
 							// (extent/8)/(extent/2) = 1.5, which truncates to 1.
 							if (num2 != num16)
 							{
-								num3 = (int)((float)num3 * this.cellSizes[num2].dje_z8MWMKZ93_ejd * this.inverseCellSizes[num16].dje_z8MWMKZ93_ejd);
+								num3 = (int)((float)num3 * this.cellSizes[num2].X * this.inverseCellSizes[num16].X);
 							}
 
 							if (num6 != num16)
 							{
-								num7 = (int)((float)num7 * this.cellSizes[num6].dje_zN2R629XJ_ejd * this.inverseCellSizes[num16].dje_zN2R629XJ_ejd);
+								num7 = (int)((float)num7 * this.cellSizes[num6].Y * this.inverseCellSizes[num16].Y);
 							}
 
 							if (num11 != num16)
 							{
-								num12 = (int)((float)num12 * this.cellSizes[num11].dje_zGEG3GU5L_ejd * this.inverseCellSizes[num16].dje_zGEG3GU5L_ejd);
+								num12 = (int)((float)num12 * this.cellSizes[num11].Z * this.inverseCellSizes[num16].Z);
 							}
 
 							int num17 = this.cellsPerAxis[num16];
@@ -212,9 +212,9 @@ private int[] triangleCells;
 			{
 				// The 0.001 nudge pushes points lying exactly on a cell face into the upper cell.
 				// Without it, float error could place them one cell below.
-				int num = (int)((point.dje_z8MWMKZ93_ejd - this.boundsMin.dje_z8MWMKZ93_ejd + 0.001f) * this.inverseCellSizes[level].dje_z8MWMKZ93_ejd);
-				int num2 = (int)((point.dje_zN2R629XJ_ejd - this.boundsMin.dje_zN2R629XJ_ejd + 0.001f) * this.inverseCellSizes[level].dje_zN2R629XJ_ejd);
-				int num3 = (int)((point.dje_zGEG3GU5L_ejd - this.boundsMin.dje_zGEG3GU5L_ejd + 0.001f) * this.inverseCellSizes[level].dje_zGEG3GU5L_ejd);
+				int num = (int)((point.X - this.boundsMin.X + 0.001f) * this.inverseCellSizes[level].X);
+				int num2 = (int)((point.Y - this.boundsMin.Y + 0.001f) * this.inverseCellSizes[level].Y);
+				int num3 = (int)((point.Z - this.boundsMin.Z + 0.001f) * this.inverseCellSizes[level].Z);
 				int num4 = this.cellsPerAxis[level];
 				return num3 * num4 * num4 + num2 * num4 + num;
 			}
@@ -242,18 +242,18 @@ private int[] triangleCells;
 					// box size. center and the eight child boxes are built from GetMaxCorner plus
 					// half of it.
 					Vector33 size = this.bounds.GetMinCorner() - this.bounds.GetMaxCorner();
-					if (size.dje_z8MWMKZ93_ejd > OctreeNode.MinSize || size.dje_zN2R629XJ_ejd > OctreeNode.MinSize || size.dje_zGEG3GU5L_ejd > OctreeNode.MinSize)
+					if (size.X > OctreeNode.MinSize || size.Y > OctreeNode.MinSize || size.Z > OctreeNode.MinSize)
 					{
 						Vector33 center = this.bounds.GetMaxCorner() + 0.5f * size;
 						BoxTriangleOverlap[] array = new BoxTriangleOverlap[8];
 						array[0] = new BoxTriangleOverlap(this.bounds.GetMaxCorner(), center);
-						array[1] = new BoxTriangleOverlap(new Vector33(center.dje_z8MWMKZ93_ejd, this.bounds.GetMaxCorner().dje_zN2R629XJ_ejd, this.bounds.GetMaxCorner().dje_zGEG3GU5L_ejd), new Vector33(this.bounds.GetMinCorner().dje_z8MWMKZ93_ejd, center.dje_zN2R629XJ_ejd, center.dje_zGEG3GU5L_ejd));
-						array[2] = new BoxTriangleOverlap(new Vector33(center.dje_z8MWMKZ93_ejd, this.bounds.GetMaxCorner().dje_zN2R629XJ_ejd, center.dje_zGEG3GU5L_ejd), new Vector33(this.bounds.GetMinCorner().dje_z8MWMKZ93_ejd, center.dje_zN2R629XJ_ejd, this.bounds.GetMinCorner().dje_zGEG3GU5L_ejd));
-						array[3] = new BoxTriangleOverlap(new Vector33(this.bounds.GetMaxCorner().dje_z8MWMKZ93_ejd, this.bounds.GetMaxCorner().dje_zN2R629XJ_ejd, center.dje_zGEG3GU5L_ejd), new Vector33(center.dje_z8MWMKZ93_ejd, center.dje_zN2R629XJ_ejd, this.bounds.GetMinCorner().dje_zGEG3GU5L_ejd));
-						array[4] = new BoxTriangleOverlap(new Vector33(this.bounds.GetMaxCorner().dje_z8MWMKZ93_ejd, center.dje_zN2R629XJ_ejd, this.bounds.GetMaxCorner().dje_zGEG3GU5L_ejd), new Vector33(center.dje_z8MWMKZ93_ejd, this.bounds.GetMinCorner().dje_zN2R629XJ_ejd, center.dje_zGEG3GU5L_ejd));
-						array[5] = new BoxTriangleOverlap(new Vector33(center.dje_z8MWMKZ93_ejd, center.dje_zN2R629XJ_ejd, this.bounds.GetMaxCorner().dje_zGEG3GU5L_ejd), new Vector33(this.bounds.GetMinCorner().dje_z8MWMKZ93_ejd, this.bounds.GetMinCorner().dje_zN2R629XJ_ejd, center.dje_zGEG3GU5L_ejd));
+						array[1] = new BoxTriangleOverlap(new Vector33(center.X, this.bounds.GetMaxCorner().Y, this.bounds.GetMaxCorner().Z), new Vector33(this.bounds.GetMinCorner().X, center.Y, center.Z));
+						array[2] = new BoxTriangleOverlap(new Vector33(center.X, this.bounds.GetMaxCorner().Y, center.Z), new Vector33(this.bounds.GetMinCorner().X, center.Y, this.bounds.GetMinCorner().Z));
+						array[3] = new BoxTriangleOverlap(new Vector33(this.bounds.GetMaxCorner().X, this.bounds.GetMaxCorner().Y, center.Z), new Vector33(center.X, center.Y, this.bounds.GetMinCorner().Z));
+						array[4] = new BoxTriangleOverlap(new Vector33(this.bounds.GetMaxCorner().X, center.Y, this.bounds.GetMaxCorner().Z), new Vector33(center.X, this.bounds.GetMinCorner().Y, center.Z));
+						array[5] = new BoxTriangleOverlap(new Vector33(center.X, center.Y, this.bounds.GetMaxCorner().Z), new Vector33(this.bounds.GetMinCorner().X, this.bounds.GetMinCorner().Y, center.Z));
 						array[6] = new BoxTriangleOverlap(center, this.bounds.GetMinCorner());
-						array[7] = new BoxTriangleOverlap(new Vector33(this.bounds.GetMaxCorner().dje_z8MWMKZ93_ejd, center.dje_zN2R629XJ_ejd, center.dje_zGEG3GU5L_ejd), new Vector33(center.dje_z8MWMKZ93_ejd, this.bounds.GetMinCorner().dje_zN2R629XJ_ejd, this.bounds.GetMinCorner().dje_zGEG3GU5L_ejd));
+						array[7] = new BoxTriangleOverlap(new Vector33(this.bounds.GetMaxCorner().X, center.Y, center.Z), new Vector33(center.X, this.bounds.GetMinCorner().Y, this.bounds.GetMinCorner().Z));
 						List<int>[] array2 = new List<int>[8];
 						for (int i = 0; i < 8; i++)
 						{

@@ -39,7 +39,7 @@ internal sealed class OutlineBuilder {
     }
     
     /// <summary>
-    /// Picks the smallest dje_zN2R629XJ_ejd. Ties go to the larger dje_z8MWMKZ93_ejd. The
+    /// Picks the smallest Y. Ties go to the larger X. The
     /// float.MaxValue seed means any real point replaces it.
     /// </summary>
     private static Vector2 FindPivot( List<Vector2> points) {
@@ -48,7 +48,7 @@ internal sealed class OutlineBuilder {
         foreach (Vector2 point in points)
         {
             current = point;
-            if (current.dje_zN2R629XJ_ejd < lowest.dje_zN2R629XJ_ejd || (current.dje_zN2R629XJ_ejd == lowest.dje_zN2R629XJ_ejd && current.dje_z8MWMKZ93_ejd > lowest.dje_z8MWMKZ93_ejd)) {
+            if (current.Y < lowest.Y || (current.Y == lowest.Y && current.X > lowest.X)) {
                 lowest = current;
             }
         }
@@ -58,14 +58,14 @@ internal sealed class OutlineBuilder {
     
     private static void DrawDebug( List<Vector2> points,  List<Vector2> hull,  Vector2 pivot) {
         DrawHub.ClearAll();
-        Vector33 position = new Vector33(pivot.dje_z8MWMKZ93_ejd, pivot.dje_zN2R629XJ_ejd, 0.5f);
+        Vector33 position = new Vector33(pivot.X, pivot.Y, 0.5f);
         SKColor? sKColor = new SKColor?(SKColors.Red);
         DrawHub.AddPoint(position, false, sKColor, 10f, StringTable.GetString(-1394796830));
         int j;
         for (j = 1; j <= points.Count; j++)
         {
             Vector2 point = points[j - 1];
-            position = new Vector33(point.dje_z8MWMKZ93_ejd, point.dje_zN2R629XJ_ejd, 0.5f);
+            position = new Vector33(point.X, point.Y, 0.5f);
             sKColor = new SKColor?(SKColors.DeepSkyBlue);
             string label = j.ToString();
             DrawHub.AddPoint(position, true, sKColor, 10f, label);
@@ -82,8 +82,8 @@ internal sealed class OutlineBuilder {
             }
             Vector2 from = hull[current];
             Vector2 to = hull[next];
-            position = new Vector33(from.dje_z8MWMKZ93_ejd, from.dje_zN2R629XJ_ejd, 0.5f);
-            Vector33 position2 = new Vector33(to.dje_z8MWMKZ93_ejd, to.dje_zN2R629XJ_ejd, 0.5f);
+            position = new Vector33(from.X, from.Y, 0.5f);
+            Vector33 position2 = new Vector33(to.X, to.Y, 0.5f);
             DrawHub.AddLine(position, position2);
         }
     }
@@ -105,10 +105,10 @@ internal sealed class OutlineBuilder {
             if (Geometry2.IsRightOf(point, point2, point3)) {
                 return 1;
             }
-            float dx1 = point2.dje_z8MWMKZ93_ejd - point.dje_z8MWMKZ93_ejd;
-            float dy1 = point2.dje_zN2R629XJ_ejd - point.dje_zN2R629XJ_ejd;
-            float dx2 = point3.dje_z8MWMKZ93_ejd - point.dje_z8MWMKZ93_ejd;
-            float dy2 = point3.dje_zN2R629XJ_ejd - point.dje_zN2R629XJ_ejd;
+            float dx1 = point2.X - point.X;
+            float dy1 = point2.Y - point.Y;
+            float dx2 = point3.X - point.X;
+            float dy2 = point3.Y - point.Y;
             return (dx1 * dx1 + dy1 * dy1).CompareTo(dx2 * dx2 + dy2 * dy2);
         }
     }

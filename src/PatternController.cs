@@ -75,9 +75,9 @@ internal sealed class PatternController : BaseTool
         // neighbouring copies never overlap.
         var fStl = new BoundingBox2(Workspace.onh(), true).xrb();
 
-        float fDeviationX = fStl.dje_z8MWMKZ93_ejd + model.GetSpeed();
-        float fDeviationY = fStl.dje_zN2R629XJ_ejd + model.GetTemperature();
-        float fDeviationZ = fStl.dje_zGEG3GU5L_ejd + model.GetRetractionDistance();
+        float fDeviationX = fStl.X + model.GetSpeed();
+        float fDeviationY = fStl.Y + model.GetTemperature();
+        float fDeviationZ = fStl.Z + model.GetRetractionDistance();
 
         int fXb, fYb, fZb;
         int iNormal = 0;
@@ -144,9 +144,9 @@ internal sealed class PatternController : BaseTool
 
         var fStl = new BoundingBox2(Workspace.onh(), true).xrb();
 
-        var fDeviationX = fStl.dje_z8MWMKZ93_ejd + model.GetSpeed();
-        var fDeviationY = fStl.dje_zN2R629XJ_ejd + model.GetTemperature();
-        var fDeviationZ = fStl.dje_zGEG3GU5L_ejd + model.GetRetractionDistance();
+        var fDeviationX = fStl.X + model.GetSpeed();
+        var fDeviationY = fStl.Y + model.GetTemperature();
+        var fDeviationZ = fStl.Z + model.GetRetractionDistance();
         int fXb, fYb, fZb;
         int iNormal = 0;
 

@@ -95,16 +95,16 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     Vector2 orientation = orientations[index];
 
                     //Rotate Test
-                    Matrix4 rotateX = Matrix4.qqc(orientation.dje_z8MWMKZ93_ejd * MathHelper.DegreesToRadians);
-                    Matrix4 rotateY = Matrix4.qqb(orientation.dje_zN2R629XJ_ejd * MathHelper.DegreesToRadians);
+                    Matrix4 rotateX = Matrix4.qqc(orientation.X * MathHelper.DegreesToRadians);
+                    Matrix4 rotateY = Matrix4.qqb(orientation.Y * MathHelper.DegreesToRadians);
                     Matrix4 tilt = rotateX * rotateY;
                     Matrix4 inverse = Matrix4.qpm(tilt);
 
                     //Calc AABB
                     var candidate = new MeshSettings();
                     candidate.transform = tilt;
-                    candidate.radius = orientation.dje_z8MWMKZ93_ejd;
-                    candidate.depth = orientation.dje_zN2R629XJ_ejd;
+                    candidate.radius = orientation.X;
+                    candidate.depth = orientation.Y;
                     Vector33[] rotated = new Vector33[mesh.wxb().Length];
                     for (int i = 0; i < mesh.wxb().Length; i++)
                     {
@@ -117,13 +117,13 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     candidate.Origin = candidate.MaxBounds - candidate.MinBounds;
                     // Only fits strictly smaller than the machine on every axis count as valid; an
                     // exact fit does not.
-                    if (candidate.Origin.dje_z8MWMKZ93_ejd < machineSize.dje_z8MWMKZ93_ejd &&
-                        candidate.Origin.dje_zN2R629XJ_ejd < machineSize.dje_zN2R629XJ_ejd &&
-                        candidate.Origin.dje_zGEG3GU5L_ejd < machineSize.dje_zGEG3GU5L_ejd)
+                    if (candidate.Origin.X < machineSize.X &&
+                        candidate.Origin.Y < machineSize.Y &&
+                        candidate.Origin.Z < machineSize.Z)
                         candidate.isEnabled = true;
 
-                    candidate.padding = candidate.Origin.dje_zGEG3GU5L_ejd;
-                    candidate.height = candidate.Origin.dje_z8MWMKZ93_ejd * candidate.Origin.dje_zN2R629XJ_ejd;
+                    candidate.padding = candidate.Origin.Z;
+                    candidate.height = candidate.Origin.X * candidate.Origin.Y;
 
                     //Calc worked support area
                     if (goal == OptimizationGoal.MinimumCriticalSurface)
@@ -133,7 +133,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                             // acos(-nz) in degrees: a face pointing straight down gives 0°, a
                             // vertical face gives 90°. Faces at or below the overhang angle add
                             // their area.
-                            if (MathHelper.SafeAcos(-Vector33.abvh(mesh.wxd()[i].zjn, inverse).dje_zGEG3GU5L_ejd) * degreesPerRadian <= overhangAngle)
+                            if (MathHelper.SafeAcos(-Vector33.abvh(mesh.wxd()[i].zjn, inverse).Z) * degreesPerRadian <= overhangAngle)
                                 candidate.width += faceAreas[i];
                         }
                     }
@@ -212,23 +212,23 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 Vector2 min = best.MinBounds.abvm() + offset;
 
                 float shiftX = 0f;
-                if (max.dje_z8MWMKZ93_ejd > machineSize.dje_z8MWMKZ93_ejd / 2f)
-                    shiftX = machineSize.dje_z8MWMKZ93_ejd / 2f - max.dje_z8MWMKZ93_ejd;
+                if (max.X > machineSize.X / 2f)
+                    shiftX = machineSize.X / 2f - max.X;
                 // This runs after the max check, so if the part overflows both sides the min edge
                 // is aligned.
-                if (min.dje_z8MWMKZ93_ejd < -machineSize.dje_z8MWMKZ93_ejd / 2f)
-                    shiftX = -machineSize.dje_z8MWMKZ93_ejd / 2f - min.dje_z8MWMKZ93_ejd;
+                if (min.X < -machineSize.X / 2f)
+                    shiftX = -machineSize.X / 2f - min.X;
 
                 float shiftY = 0f;
-                if (max.dje_zN2R629XJ_ejd > machineSize.dje_zN2R629XJ_ejd / 2f)
-                    shiftY = machineSize.dje_zN2R629XJ_ejd / 2f - max.dje_zN2R629XJ_ejd;
-                if (min.dje_zN2R629XJ_ejd < -machineSize.dje_zN2R629XJ_ejd / 2f)
-                    shiftY = -machineSize.dje_zN2R629XJ_ejd / 2f - min.dje_zN2R629XJ_ejd;
+                if (max.Y > machineSize.Y / 2f)
+                    shiftY = machineSize.Y / 2f - max.Y;
+                if (min.Y < -machineSize.Y / 2f)
+                    shiftY = -machineSize.Y / 2f - min.Y;
 
                 // The turn found for the first mesh turns the whole part, with what is attached to it.
                 part.ApplyMatrix(transform);
                 // The Z shift puts the lowest point exactly at zOffset above the plate.
-                part.Transform(offset.dje_z8MWMKZ93_ejd + shiftX, offset.dje_zN2R629XJ_ejd + shiftY, -best.MinBounds.dje_zGEG3GU5L_ejd + zOffset);
+                part.Transform(offset.X + shiftX, offset.Y + shiftY, -best.MinBounds.Z + zOffset);
                 Workspace.oiq = false;
                 Workspace.ood();
             }
@@ -292,7 +292,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                         Vector33 diff = mesh.wxd()[neighbour].zjn - normal;
                         // A neighbour joins the region only if its normal matches the seed's
                         // within 0.001 on each axis; neighbour -1 means an open edge.
-                        if (Math.Abs(diff.dje_z8MWMKZ93_ejd) < 0.001f && Math.Abs(diff.dje_zN2R629XJ_ejd) < 0.001f && Math.Abs(diff.dje_zGEG3GU5L_ejd) < 0.001f)
+                        if (Math.Abs(diff.X) < 0.001f && Math.Abs(diff.Y) < 0.001f && Math.Abs(diff.Z) < 0.001f)
                         {
                             queue.Enqueue(neighbour);
                             visitedCount++;
@@ -365,11 +365,11 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         {
             Vector33 normal = mesh.wxd()[i].zjn;
             // Faces with a NaN normal component are left out of every cell.
-            if (!float.IsNaN(normal.dje_zGEG3GU5L_ejd) && !float.IsNaN(normal.dje_z8MWMKZ93_ejd) && !float.IsNaN(normal.dje_zN2R629XJ_ejd))
+            if (!float.IsNaN(normal.Z) && !float.IsNaN(normal.X) && !float.IsNaN(normal.Y))
             {
-                int ix = Math.Min((int)((normal.dje_z8MWMKZ93_ejd + 1f) * scale), cells - 1);
-                int iy = Math.Min((int)((normal.dje_zN2R629XJ_ejd + 1f) * scale), cells - 1);
-                int iz = Math.Min((int)((normal.dje_zGEG3GU5L_ejd + 1f) * scale), cells - 1);
+                int ix = Math.Min((int)((normal.X + 1f) * scale), cells - 1);
+                int iy = Math.Min((int)((normal.Y + 1f) * scale), cells - 1);
+                int iz = Math.Min((int)((normal.Z + 1f) * scale), cells - 1);
                 cellAreas[ix, iy, iz] += faceAreas[i];
                 cellFaces[ix, iy, iz].Add(i);
                 if (progress * progressStep < i)
@@ -407,7 +407,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
             foreach (Cluster cluster in clusters)
             {
                 Vector33 diff = cluster.Normal - normal;
-                if (Math.Abs(diff.dje_z8MWMKZ93_ejd) < 0.0001f && Math.Abs(diff.dje_zN2R629XJ_ejd) < 0.0001f && Math.Abs(diff.dje_zGEG3GU5L_ejd) < 0.0001f)
+                if (Math.Abs(diff.X) < 0.0001f && Math.Abs(diff.Y) < 0.0001f && Math.Abs(diff.Z) < 0.0001f)
                 {
                     cluster.Area += faceAreas[face];
                     found = true;
@@ -454,7 +454,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
             int touched = 0;
             foreach (int face in mesh.wwf[valley])
             {
-                bool supported = MathHelper.SafeAcos(-normals[face].dje_zGEG3GU5L_ejd) * MathHelper.RadiansToDegrees <= overhangAngle;
+                bool supported = MathHelper.SafeAcos(-normals[face].Z) * MathHelper.RadiansToDegrees <= overhangAngle;
                 if (state[face] == 0)
                 {
                     if (supported)
@@ -483,7 +483,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     int neighbour = mesh.wxd()[current].zjp[k];
                     if (neighbour != -1 && state[neighbour] == 0)
                     {
-                        if (MathHelper.SafeAcos(-normals[neighbour].dje_zGEG3GU5L_ejd) * MathHelper.RadiansToDegrees <= overhangAngle)
+                        if (MathHelper.SafeAcos(-normals[neighbour].Z) * MathHelper.RadiansToDegrees <= overhangAngle)
                         {
                             state[neighbour] = 1;
                             area += mesh.wza(neighbour);
@@ -518,7 +518,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 {
                     if (state[face] == 0)
                     {
-                        if (normals[face].dje_zGEG3GU5L_ejd < 0f)
+                        if (normals[face].Z < 0f)
                         {
                             state[face] = 1;
                             area += mesh.wza(face);
@@ -538,7 +538,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                         int neighbour = mesh.wxd()[current].zjp[k];
                         if (neighbour != -1 && state[neighbour] == 0)
                         {
-                            if (normals[neighbour].dje_zGEG3GU5L_ejd < 0f)
+                            if (normals[neighbour].Z < 0f)
                             {
                                 state[neighbour] = 1;
                                 area += mesh.wza(neighbour);

@@ -13,10 +13,6 @@ public struct Point2D : IEquatable<Point2D>
 
 	public static readonly Point2D Origin = default(Point2D);
 
-	public double dje_z8MWMKZ93_ejd { get => X; set => X = value; }
-
-	public double dje_zN2R629XJ_ejd { get => Y; set => Y = value; }
-
 	public double this[int index]
 	{
 		get => index == 0 ? X : index == 1 ? Y : throw new IndexOutOfRangeException();

@@ -94,7 +94,7 @@ public struct SlicePlane{
 	} 
 
 	public System.Tuple<Vector33, Vector33> GetPlaneEndpoints(){
-		var dir =  Vector33.abvc(Vector33.dje_zJGLFUJ9N_ejd, this.GetNormal());
+		var dir =  Vector33.abvc(Vector33.UnitX, this.GetNormal());
 		var perpA = Vector33.abvc(dir, this.GetNormal());
 		return new System.Tuple<Vector33, Vector33>(dir, perpA);
 	} 
@@ -203,7 +203,7 @@ internal sealed class TriangleSplitter{
 					// General case: two edges are cut. Edge j runs from vertex j to vertex
 					// (j+1)%3, so j=0 is 0→1, j=1 is 1→2 and j=2 is 2→0. The first hit fills
 					// xzp/xzu and the second fills xzq/xzv.
-					var first = new CutEdge(Vector34.dje_z7XDA7ASR_ejd, Vector34.dje_z7XDA7ASR_ejd);
+					var first = new CutEdge(Vector34.Zero, Vector34.Zero);
 					result.startIndex++;
 					for(var j = 0; j < 3; j++){
 						var k = (j == 2) ? 0 : j+1;
@@ -218,12 +218,12 @@ internal sealed class TriangleSplitter{
 							if(first.xzs == -1){
 								first.xzr = i;
 								first.xzs = mesh.wxd()[i].Neighbors[j];
-								first.xzp = new Vector34(h.dje_z8MWMKZ93_ejd, h.dje_zN2R629XJ_ejd, h.dje_zGEG3GU5L_ejd);
+								first.xzp = new Vector34(h.X, h.Y, h.Z);
 								first.xzu = j; //number of involved point
 							}
 							else{
 								first.xzt = mesh.wxd()[i].Neighbors[j];
-								first.xzq = new Vector34(h.dje_z8MWMKZ93_ejd, h.dje_zN2R629XJ_ejd, h.dje_zGEG3GU5L_ejd);
+								first.xzq = new Vector34(h.X, h.Y, h.Z);
 								first.xzv = j; //number of involved point
 								result.markers.Add(first);
 							}

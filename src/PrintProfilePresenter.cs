@@ -146,7 +146,7 @@ internal sealed class PrintProfilePresenter
         float b;
 
         // calculate some print specific values
-        int XYCompPix = (int)Math.Round(mfView.XYCompensation / EnPrintTable.dje_z8MWMKZ93_ejd);
+        int XYCompPix = (int)Math.Round(mfView.XYCompensation / EnPrintTable.X);
         // The pixel hint is shown for DLP machines only; SLA gets an empty hint.
         if (mfMachine.Type != MachineType.SLA)
         {
@@ -187,10 +187,10 @@ internal sealed class PrintProfilePresenter
 
         // offset
         XyOffsetCalculator EnXYOffsetGenerator = new XyOffsetCalculator(mfView.XYCompensation);
-        mfView.ImageXYOffset = EnXYOffsetGenerator.dsh(100, 30, mfMachine.GetPixelSize().dje_z8MWMKZ93_ejd);
+        mfView.ImageXYOffset = EnXYOffsetGenerator.dsh(100, 30, mfMachine.GetPixelSize().X);
 
         // pixel dimming
-        PixelDimmingCalculator EnDimmingGen = new PixelDimmingCalculator(100, 72, mfMachine.GetPixelSize().dje_z8MWMKZ93_ejd * 100f, mfView.PixelDimmingPct, mfView.PixelDimmingWallThickness, 0);
+        PixelDimmingCalculator EnDimmingGen = new PixelDimmingCalculator(100, 72, mfMachine.GetPixelSize().X * 100f, mfView.PixelDimmingPct, mfView.PixelDimmingWallThickness, 0);
         mfView.ImagePixelDimming = EnDimmingGen.uew();
 
         mfView.ImageCurveReduction = PrintProfile.CreateMeasurementImage(100, 30);

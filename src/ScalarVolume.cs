@@ -200,7 +200,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
     {
         LineRenderer lineRenderer = ServiceRegistry.GetUi();
         Matrix4 transform = xaf(false);
-        dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd color = DrawingHelpers.ToNormalizedVector4(wwx());
+        Vector44 color = DrawingHelpers.ToNormalizedVector4(wwx());
         lineRenderer.Begin(transform, color, 1f, lineThickness);
         lowerBatch.Render();
         ServiceRegistry.GetUi().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(SKColors.Red), 1f, lineThickness);

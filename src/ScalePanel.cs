@@ -67,7 +67,7 @@ internal sealed class ScalePanel : BaseTool
         ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.Z;
         // The slider was loaded from this same abma().xrb() component, so the quotient is a
         // relative factor. For example, 30 / 20 = 1.5.
-        ApplyScale(sliders.GetScaleC() / model.abma().xrb().dje_zGEG3GU5L_ejd, false, mode);
+        ApplyScale(sliders.GetScaleC() / model.abma().xrb().Z, false, mode);
     }
 
     private void OnScaleYChanged(object sender, EventArgs e)
@@ -77,7 +77,7 @@ internal sealed class ScalePanel : BaseTool
 
         StlModel model = Workspace.onh().First();
         ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.Y;
-        ApplyScale(sliders.GetScaleB() / model.abma().xrb().dje_zN2R629XJ_ejd, false, mode);
+        ApplyScale(sliders.GetScaleB() / model.abma().xrb().Y, false, mode);
     }
 
     private void OnScaleXChanged(object sender, EventArgs e)
@@ -87,7 +87,7 @@ internal sealed class ScalePanel : BaseTool
 
         StlModel model = Workspace.onh().First();
         ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.X;
-        ApplyScale(sliders.GetScaleA() / model.abma().xrb().dje_z8MWMKZ93_ejd, false, mode);
+        ApplyScale(sliders.GetScaleA() / model.abma().xrb().X, false, mode);
     }
 
     private void OnUniformScaleChanged(object sender, EventArgs e)
@@ -136,10 +136,10 @@ internal sealed class ScalePanel : BaseTool
             sliders.SetExtraEnabled(true);
             StlModel l = Workspace.onh().First();
             Vector33 scale = l.wel().First().wym();
-            sliders.SetPrimaryScale(scale.dje_z8MWMKZ93_ejd); // x, 
-            sliders.SetScaleA(l.abma().xrb().dje_z8MWMKZ93_ejd); // x, 
-            sliders.SetScaleB(l.abma().xrb().dje_zN2R629XJ_ejd); // y
-            sliders.SetScaleC(l.abma().xrb().dje_zGEG3GU5L_ejd); // z
+            sliders.SetPrimaryScale(scale.X); // x, 
+            sliders.SetScaleA(l.abma().xrb().X); // x, 
+            sliders.SetScaleB(l.abma().xrb().Y); // y
+            sliders.SetScaleC(l.abma().xrb().Z); // z
         }
         else
         {
@@ -150,7 +150,7 @@ internal sealed class ScalePanel : BaseTool
             {
                 // Rounding to 4 decimals makes near-equal scales count as one. For example,
                 // 1.00001 and 1.0 both become 1.0.
-                float altitude = (float)Math.Round((decimal)stl.wel().First().wym().dje_z8MWMKZ93_ejd, 4);
+                float altitude = (float)Math.Round((decimal)stl.wel().First().wym().X, 4);
                 if (!altitudeList.Contains(altitude))
                     altitudeList.Add(altitude);
             }
@@ -161,9 +161,9 @@ internal sealed class ScalePanel : BaseTool
                 sliders.SetPrimaryScale(1);
 
             BoundingBox2 selectionBound = new BoundingBox2(l, false);
-            sliders.SetScaleA(selectionBound.xrb().dje_z8MWMKZ93_ejd);
-            sliders.SetScaleB(selectionBound.xrb().dje_zN2R629XJ_ejd);
-            sliders.SetScaleC(selectionBound.xrb().dje_zGEG3GU5L_ejd);
+            sliders.SetScaleA(selectionBound.xrb().X);
+            sliders.SetScaleB(selectionBound.xrb().Y);
+            sliders.SetScaleC(selectionBound.xrb().Z);
             sliders.SetPrimaryEnabled(true);
             // With several models selected, the axis sliders show the combined bounds and are
             // disabled.
@@ -198,9 +198,9 @@ internal sealed class ScalePanel : BaseTool
             if (uniform)
             {
                 Vector33 l = ad.wel().FirstOrDefault().wym();
-                fx = scale / l.dje_z8MWMKZ93_ejd;
-                fy = scale / l.dje_zN2R629XJ_ejd;
-                fz = scale / l.dje_zGEG3GU5L_ejd;
+                fx = scale / l.X;
+                fy = scale / l.Y;
+                fz = scale / l.Z;
             }
             // A single-axis mode leaves the other two factors at 1.
             if (mode.Equals(ScaleMode.X))
@@ -221,21 +221,21 @@ internal sealed class ScalePanel : BaseTool
             // The z level oldz stays fixed. The point (0,0,oldz) is mapped through the same
             // displacement, and every mesh is shifted back by the difference. For example, oldz 0
             // mapped to -5 gives a +5 shift.
-            float oldz = ad.abmc().xqy().dje_zGEG3GU5L_ejd;
+            float oldz = ad.abmc().xqy().Z;
             Vector33 tajection = ad.abma().xra();
             Matrix4 sd = Mate.Displacement(fx, fy, fz, tajection);
             Vector33 zd = Vector33.abvj(new Vector33(0, 0, oldz), sd);
             ad.__n15abcfad9c3fa3773d8fa7ab(fx, fy, fz, tajection);
             foreach (Mesh2 ui in ad.wel())
             {
-                ui.xab(new Vector33(0, 0, oldz - zd.dje_zGEG3GU5L_ejd));
+                ui.xab(new Vector33(0, 0, oldz - zd.Z));
             }
             // Attached objects get the same z shift so they stay aligned with the model.
             foreach (AttachableBase sh in ad.ably())
             {
                 foreach (Mesh2 ui in sh.wel())
                 {
-                    ui.xab(new Vector33(0, 0, oldz - zd.dje_zGEG3GU5L_ejd));
+                    ui.xab(new Vector33(0, 0, oldz - zd.Z));
                 }
             }
         }

@@ -165,14 +165,14 @@ internal class ShaderProgram2
   {
     if (this.uniformLocations[uniformName] == -1)
       return;
-    AppHost.GetClock().SetUniformVector3(this.uniformLocations[uniformName], c.dje_z8MWMKZ93_ejd, c.dje_zN2R629XJ_ejd, c.dje_zGEG3GU5L_ejd);
+    AppHost.GetClock().SetUniformVector3(this.uniformLocations[uniformName], c.X, c.Y, c.Z);
   }
 
-  protected void SetUniform(string uniformName, dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd c)
+  protected void SetUniform(string uniformName, Vector44 c)
   {
     if (this.uniformLocations[uniformName] == -1)
       return;
-    AppHost.GetClock().SetUniformVector4(this.uniformLocations[uniformName], c.dje_z8MWMKZ93_ejd, c.dje_zN2R629XJ_ejd, c.dje_zGEG3GU5L_ejd, c.dje_zJ66E6G6W_ejd);
+    AppHost.GetClock().SetUniformVector4(this.uniformLocations[uniformName], c.X, c.Y, c.Z, c.W);
   }
 
   protected void SetUniform(string uniformName, int val)
@@ -198,7 +198,7 @@ internal class ShaderProgram2
   protected void SetToggleUniform(bool isx)
   {
     // When isx is false, a fixed constant is sent in place of the build plate bounds.
-    this.SetUniform(StringTable.GetString(-1394851590), isx ? Workspace.BuildPlateBounds : dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd.dje_z7XDA7ASR_ejd);
+    this.SetUniform(StringTable.GetString(-1394851590), isx ? Workspace.BuildPlateBounds : Vector44.Zero);
   }
 
   protected void SetTransformUniforms()

@@ -25,7 +25,7 @@ sealed class ShaderProgram3 : ShaderProgram2
         });
     }
 
-    public void Apply(Matrix4 a, dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd b)
+    public void Apply(Matrix4 a, Vector44 b)
     {
         // Bind comes first, because GL uniform calls apply to the currently bound program.
         this.Bind();

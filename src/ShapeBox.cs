@@ -11,8 +11,8 @@ internal sealed class ShapeBox : Mesh2, IPropertyHost
     {
         // With end (10, 4, 5), width 2 and height 6, max is (11, 7, 5). Nothing orders the
         // corners, so min exceeds max on an axis when start lies beyond end there.
-        Vector33 max = new Vector33(end.dje_z8MWMKZ93_ejd + width / 2f, end.dje_zN2R629XJ_ejd + height / 2f, end.dje_zGEG3GU5L_ejd);
-        Vector33 min = new Vector33(start.dje_z8MWMKZ93_ejd - width / 2f, start.dje_zN2R629XJ_ejd - height / 2f, start.dje_zGEG3GU5L_ejd);
+        Vector33 max = new Vector33(end.X + width / 2f, end.Y + height / 2f, end.Z);
+        Vector33 min = new Vector33(start.X - width / 2f, start.Y - height / 2f, start.Z);
         InitializeGeometry(min, max);
         wxm(new BoundingBox2(min, max));
     }

@@ -158,15 +158,15 @@ public sealed class ShapeBuffer : ManagedHandleBase
         AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, SecondaryHandle);
         // The whole array is sent, empty slots included. Size is the slot count times the vertex
         // stride.
-        AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(points.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), points, BufferUsage.StreamDraw);
+        AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(points.Length * Vector33.SizeInBytes), points, BufferUsage.StreamDraw);
         // Attribute 0 reads three floats per vertex.
-        AppHost.GetClock().DrawElements(0, 3, ComponentType.Float, false, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
+        AppHost.GetClock().DrawElements(0, 3, ComponentType.Float, false, Vector33.SizeInBytes, 0);
         AppHost.GetClock().EnableVertexAttribArray(0);
         AppHost.GetClock().SetMode(0);
         AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);
     }
 
-    public void Draw(Matrix4 matrix, dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd color, float size)
+    public void Draw(Matrix4 matrix, Vector44 color, float size)
     {
         // No draw while PrimaryHandle is -1 or no point is filled.
         if (PrimaryHandle == -1)
@@ -181,7 +181,7 @@ public sealed class ShapeBuffer : ManagedHandleBase
         {
             // Changes since the last draw re-send the full array before drawing.
             AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, SecondaryHandle);
-            AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(points.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), points, BufferUsage.StreamDraw);
+            AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new IntPtr(points.Length * Vector33.SizeInBytes), points, BufferUsage.StreamDraw);
             AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);
             dirty = false;
         }

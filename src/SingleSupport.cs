@@ -75,12 +75,12 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 		FSupportSingleSettings val = (FSupportSingleSettings)(object)Settings();
 		Vector33 a = ComputeDirection(end, val);
 		Vector33 pound2 = pound + a * val.TopBeamLength;
-		Vector33 foot = new Vector33(pound2.dje_z8MWMKZ93_ejd, pound2.dje_zN2R629XJ_ejd, val.FootHeight / 2f + Model().ablu());
+		Vector33 foot = new Vector33(pound2.X, pound2.Y, val.FootHeight / 2f + Model().ablu());
 		// A joint too close to the foot is lifted. With FootHeight 1 and DiameterMiddle 2, any z
 		// below 2 becomes 2.2.
-		if (pound2.dje_zGEG3GU5L_ejd < val.FootHeight + 0.5f * val.DiameterMiddle)
+		if (pound2.Z < val.FootHeight + 0.5f * val.DiameterMiddle)
 		{
-			pound2.dje_zGEG3GU5L_ejd = val.FootHeight + 0.6f * val.DiameterMiddle;
+			pound2.Z = val.FootHeight + 0.6f * val.DiameterMiddle;
 		}
 		// The tip is sunk into the surface only after the joint is placed, so the joint is
 		// measured from the real contact point.
@@ -104,25 +104,25 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 		{
 			if (m.CustomAngle == 0f)
 			{
-				return -Vector33.dje_zXUKS48KR_ejd;
+				return -Vector33.UnitZ;
 			}
 			// A direction with almost no horizontal part is given x = 0.5, so it still has
 			// something to tilt from.
-			if (Math.Abs(dir.dje_z8MWMKZ93_ejd) < 0.01f && Math.Abs(dir.dje_zN2R629XJ_ejd) < 0.01f)
+			if (Math.Abs(dir.X) < 0.01f && Math.Abs(dir.Y) < 0.01f)
 			{
-				dir.dje_z8MWMKZ93_ejd = 0.5f;
+				dir.X = 0.5f;
 			}
 			horizontal = dir.abvm();
 			float height = -horizontal.abxn() / (float)Math.Tan(m.CustomAngle * 0.017453292519943295);
-			dir.dje_zGEG3GU5L_ejd = height;
+			dir.Z = height;
 			return dir.abup();
 		}
 		horizontal = dir.abvm();
 		double num2 = horizontal.abxn();
 		// An elevation shallower than -60 degrees is forced down by fixing z at -0.88.
-		if (Math.Atan(dir.dje_zGEG3GU5L_ejd / num2) * 57.29577951308232 > -60.0)
+		if (Math.Atan(dir.Z / num2) * 57.29577951308232 > -60.0)
 		{
-			dir.dje_zGEG3GU5L_ejd = -0.88f;
+			dir.Z = -0.88f;
 		}
 		return dir.abup();
 	}
@@ -136,7 +136,7 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 		// point can differ from BuildSupport's.
 		Vector33 offset = dir * supportSingleSetting.DiameterTop * 2f;
 		Vector33 pound = po + offset * supportSingleSetting.TopBeamLength;
-		Vector33 foot = new Vector33(pound.dje_z8MWMKZ93_ejd, pound.dje_zN2R629XJ_ejd, supportSingleSetting.FootHeight / 2f + v.ablu());
+		Vector33 foot = new Vector33(pound.X, pound.Y, supportSingleSetting.FootHeight / 2f + v.ablu());
 		list.Add(po);
 		list.Add(pound);
 		list.Add(foot);

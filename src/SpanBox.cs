@@ -18,11 +18,11 @@ internal struct SpanBox
 	/// </summary>
 	public bool Overlaps(SpanBox other, int tolerance)
 	{
-		if (!(other.Start.dje_z8MWMKZ93_ejd >= End.dje_z8MWMKZ93_ejd) && !(other.End.dje_z8MWMKZ93_ejd <= Start.dje_z8MWMKZ93_ejd))
+		if (!(other.Start.X >= End.X) && !(other.End.X <= Start.X))
 		{
-			if (!(other.End.dje_zN2R629XJ_ejd <= Start.dje_zN2R629XJ_ejd))
+			if (!(other.End.Y <= Start.Y))
 			{
-				return !(other.Start.dje_zN2R629XJ_ejd >= End.dje_zN2R629XJ_ejd);
+				return !(other.Start.Y >= End.Y);
 			}
 			return false;
 		}

@@ -42,9 +42,9 @@ internal static class StepLayout
                     item.__n1ccc1e15a0466e4f10a2dbe5();
                 }
                 Vector33 bounds = item.abmc().xqw();
-                if (bounds.dje_zGEG3GU5L_ejd > num)
+                if (bounds.Z > num)
                 {
-                    num = bounds.dje_zGEG3GU5L_ejd;
+                    num = bounds.Z;
                 }
             }
         }

@@ -83,9 +83,9 @@ internal sealed class StlcFileExporter : ProjectFileBase
                     {
                         var tr = obj.wzd(tri);
                         
-                        bw.Write(tr.dje_z8MWMKZ93_ejd); 
-                        bw.Write(tr.dje_zN2R629XJ_ejd); 
-                        bw.Write(tr.dje_zGEG3GU5L_ejd); 
+                        bw.Write(tr.X); 
+                        bw.Write(tr.Y); 
+                        bw.Write(tr.Z); 
                     }
                 }
                 var offset = 0;

@@ -446,7 +446,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 }
             }
             fStl.abmz();
-            BaseArea = starter.tipPosition.dje_z8MWMKZ93_ejd * starter.tipPosition.dje_zN2R629XJ_ejd;
+            BaseArea = starter.tipPosition.X * starter.tipPosition.Y;
             // The main pole distance is a sixth of abxn() of tipPosition.abvm(), clamped to 3 to
             // 10 × Diameter. With Diameter 1 and abxn() 90, the value 15 is cut to 10.
             float num4 = GetSupportSettings().Diameter * 3f;
@@ -474,19 +474,19 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 GetSupportSettings().StructureSegmentsX = 1;
                 GetSupportSettings().StructureSegmentsY = 1;
-                SKRect item = new SKRect(ebox2.dje_z8MWMKZ93_ejd - 1f, ebox2.dje_zN2R629XJ_ejd - 1f, ebox2.dje_z8MWMKZ93_ejd - 1f + starter.tipPosition.dje_z8MWMKZ93_ejd + 2f, ebox2.dje_zN2R629XJ_ejd - 1f + starter.tipPosition.dje_zN2R629XJ_ejd + 2f);
+                SKRect item = new SKRect(ebox2.X - 1f, ebox2.Y - 1f, ebox2.X - 1f + starter.tipPosition.X + 2f, ebox2.Y - 1f + starter.tipPosition.Y + 2f);
                 GetFootprints().Add(item);
             }
             else
             {
-                float num7 = starter.tipPosition.dje_z8MWMKZ93_ejd / (float)GetSupportSettings().StructureSegmentsX;
-                float num8 = starter.tipPosition.dje_zN2R629XJ_ejd / (float)GetSupportSettings().StructureSegmentsY;
+                float num7 = starter.tipPosition.X / (float)GetSupportSettings().StructureSegmentsX;
+                float num8 = starter.tipPosition.Y / (float)GetSupportSettings().StructureSegmentsY;
                 for (int num9 = 0; num9 < GetSupportSettings().StructureSegmentsX; num9++)
                 {
                     for (int num10 = 0; num10 < GetSupportSettings().StructureSegmentsY; num10++)
                     {
-                        float num11 = num7 * (float)num9 + ebox2.dje_z8MWMKZ93_ejd;
-                        float num12 = num8 * (float)num10 + ebox2.dje_zN2R629XJ_ejd;
+                        float num11 = num7 * (float)num9 + ebox2.X;
+                        float num12 = num8 * (float)num10 + ebox2.Y;
                         // Top gets the larger y here, and SegmentBoundsFilter relies on that. With
                         // extent 40 and 2 segments in y from ebox2 y 0, the rectangles span y 0–20
                         // and 20–40.
@@ -892,7 +892,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 // z.
                 if (item8.IsCriticalKind() && candidate.candidate.IsCriticalKind())
                 {
-                    if (candidate.candidate.WorldRoot.dje_zGEG3GU5L_ejd > item8.WorldRoot.dje_zGEG3GU5L_ejd)
+                    if (candidate.candidate.WorldRoot.Z > item8.WorldRoot.Z)
                     {
                         candidate.candidate.SetCustomText("too close 1");
                     }
@@ -917,7 +917,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 {
                     item8.SetCustomText("customsupport");
                 }
-                else if (candidate.candidate.WorldRoot.dje_zGEG3GU5L_ejd > item8.WorldRoot.dje_zGEG3GU5L_ejd)
+                else if (candidate.candidate.WorldRoot.Z > item8.WorldRoot.Z)
                 {
                     candidate.candidate.SetCustomText("below other supp");
                 }
@@ -1152,10 +1152,10 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         // Contacts less than TopBeamLength above ablu() get no structure of their own. They are
         // hidden, and a vertical pole down to z = ablu() goes into Bridges. A root at z 3 with
         // TopBeamLength 5 and ablu() 0 gives a bridge from 3 down to 0.
-        if (helper.contact.WorldRoot.dje_zGEG3GU5L_ejd - GetCurrentStructure().ablu() < GetSupportSettings().TopBeamLength)
+        if (helper.contact.WorldRoot.Z - GetCurrentStructure().ablu() < GetSupportSettings().TopBeamLength)
         {
             helper.contact.IsHidden = true;
-            Bridges.Add(new PoleSegment(helper.contact.WorldRoot, new Vector33(helper.contact.WorldRoot.dje_z8MWMKZ93_ejd, helper.contact.WorldRoot.dje_zN2R629XJ_ejd, GetCurrentStructure().ablu())));
+            Bridges.Add(new PoleSegment(helper.contact.WorldRoot, new Vector33(helper.contact.WorldRoot.X, helper.contact.WorldRoot.Y, GetCurrentStructure().ablu())));
             return;
         }
         Vector33 direction = helper.contact.TopPoint - helper.contact.WorldRoot;
@@ -1221,7 +1221,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         bool flag2 = false;
         // A hit below the pole top sets flag2, which skips the fallback at the end. With no hit,
         // BasePoint goes straight down to the ground level captured in Execute.
-        List<HitTestContext> list3 = GetCurrentStructure().abmg().Raycast(new Frame(helper.contact.TopPoint, -1f * Vector33.dje_zXUKS48KR_ejd), GetSupportModel());
+        List<HitTestContext> list3 = GetCurrentStructure().abmg().Raycast(new Frame(helper.contact.TopPoint, -1f * Vector33.UnitZ), GetSupportModel());
         if (list3 != null && list3.Count > 0)
         {
             flag2 = true;
@@ -1238,14 +1238,14 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             // A drop shorter than InternalSupportsLowerBorder, or a hit below z -1000, ends the
             // evaluation here. The contact either becomes a prop onto the surface below its root,
             // or it is marked with the text below.
-            if (num2 < GetSupportSettings().InternalSupportsLowerBorder || basePoint.dje_zGEG3GU5L_ejd < -1000f)
+            if (num2 < GetSupportSettings().InternalSupportsLowerBorder || basePoint.Z < -1000f)
             {
                 bool flag3 = false;
                 // A prop is tried only for a short drop onto a hit above z 0 with the props option
                 // on. It also needs InternalSupports or a contact of kind Internal.
-                if (num2 < GetSupportSettings().InternalSupportsLowerBorder && basePoint.dje_zGEG3GU5L_ejd > 0f && GetSupportSettings().InternalSupportsLowerBorderProps)
+                if (num2 < GetSupportSettings().InternalSupportsLowerBorder && basePoint.Z > 0f && GetSupportSettings().InternalSupportsLowerBorderProps)
                 {
-                    Frame ray2 = new Frame(helper.contact.WorldRoot + new Vector33(0f, 0f, -0.01f), -1f * Vector33.dje_zXUKS48KR_ejd);
+                    Frame ray2 = new Frame(helper.contact.WorldRoot + new Vector33(0f, 0f, -0.01f), -1f * Vector33.UnitZ);
                     List<HitTestContext> list4 = GetCurrentStructure().abmg().Raycast(ray2, GetSupportModel());
                     if (list4 != null && list4.Count > 0)
                     {
@@ -1275,7 +1275,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             // The feet rays below start from BasePoint after this lift of 3 × Diameter. The foot
             // candidates are spaced by the same 3 × Diameter, so with Diameter 1 each side
             // candidate lies 3 from the centre one.
-            helper.contact.BasePoint.dje_zGEG3GU5L_ejd += GetSupportSettings().Diameter * 3f;
+            helper.contact.BasePoint.Z += GetSupportSettings().Diameter * 3f;
             num3 = GetSupportSettings().InternalSupportFeetCount;
             num4 = GetSupportSettings().Diameter * 3f;
             List<Vector33> list5 = new List<Vector33>();
@@ -1331,7 +1331,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         }
         if (!flag2)
         {
-            helper.contact.BasePoint = new Vector33(helper.contact.TopPoint.dje_z8MWMKZ93_ejd, helper.contact.TopPoint.dje_zN2R629XJ_ejd, GetGroundLevel());
+            helper.contact.BasePoint = new Vector33(helper.contact.TopPoint.X, helper.contact.TopPoint.Y, GetGroundLevel());
         }
     }
 
@@ -1358,14 +1358,14 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         /// </summary>
         internal void RunSupportWorker()
         {
-            float val = tipPosition.dje_z8MWMKZ93_ejd;
-            if (tipPosition.dje_zN2R629XJ_ejd > val)
+            float val = tipPosition.X;
+            if (tipPosition.Y > val)
             {
-                val = tipPosition.dje_zN2R629XJ_ejd;
+                val = tipPosition.Y;
             }
-            if (tipPosition.dje_zGEG3GU5L_ejd > val)
+            if (tipPosition.Z > val)
             {
-                val = tipPosition.dje_zGEG3GU5L_ejd;
+                val = tipPosition.Z;
             }
             owner.SetSupportWorker(new DensitySource(owner.GetSupportModel(), val / 60f, false, 0f));
             try
@@ -1423,7 +1423,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 array[num] = true;
                 // Entries whose acos of z, in degrees, is at most 180 - onn() are skipped. With
                 // onn() at 30, z must be below about -0.866 to start a region.
-                if (MathHelper.SafeAcos(generator.GetVertexPositions()[num].dje_zGEG3GU5L_ejd) * 180f / (float)Math.PI <= 180f - Workspace.onn())
+                if (MathHelper.SafeAcos(generator.GetVertexPositions()[num].Z) * 180f / (float)Math.PI <= 180f - Workspace.onn())
                 {
                     continue;
                 }
@@ -1511,7 +1511,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
 
         internal float ContactHeight(SupportNode2 node)
         {
-            return node.WorldRoot.dje_zGEG3GU5L_ejd;
+            return node.WorldRoot.Z;
         }
 
         internal float HeightOf(HitTestContext hit)
@@ -1602,7 +1602,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         /// </summary>
         internal bool IsNearbyBelow(SupportNode2 node)
         {
-            if (node.IsLabelDefault && node.WorldRoot.dje_zGEG3GU5L_ejd <= candidate.WorldRoot.dje_zGEG3GU5L_ejd && node.Kind != PlacementKind.Internal)
+            if (node.IsLabelDefault && node.WorldRoot.Z <= candidate.WorldRoot.Z && node.Kind != PlacementKind.Internal)
             {
                 return !ReferenceEquals(node, candidate);
             }
@@ -1639,9 +1639,9 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         /// </summary>
         internal bool IsInsideBounds(SupportNode2 node)
         {
-            if (node.TopPoint.dje_z8MWMKZ93_ejd > bounds.Left && node.TopPoint.dje_z8MWMKZ93_ejd <= bounds.Right && node.TopPoint.dje_zN2R629XJ_ejd > bounds.Bottom)
+            if (node.TopPoint.X > bounds.Left && node.TopPoint.X <= bounds.Right && node.TopPoint.Y > bounds.Bottom)
             {
-                return node.TopPoint.dje_zN2R629XJ_ejd <= bounds.Top;
+                return node.TopPoint.Y <= bounds.Top;
             }
             return false;
         }

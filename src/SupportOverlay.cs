@@ -374,7 +374,7 @@ public sealed class SupportOverlay : IDisposable
             {
                 // Only entries whose zfx is false and whose zfv component exceeds 0.001 become
                 // markers.
-                this.partZMinima = task.islandsByPart[fSTL.__n8761370d600beaf104d18dc0()].Where(support => !support.zfx && support.zfv.dje_zGEG3GU5L_ejd > 0.001f).Select(support => support.zfw).ToList();
+                this.partZMinima = task.islandsByPart[fSTL.__n8761370d600beaf104d18dc0()].Where(support => !support.zfx && support.zfv.Z > 0.001f).Select(support => support.zfw).ToList();
             }
         }
         Mesh2 overhangModel = this.fSTL.wel().First();
@@ -396,7 +396,7 @@ public sealed class SupportOverlay : IDisposable
                         {
                             // The contour's 2D point gets its Z from the contour Height and is
                             // then mapped through the mesh's wzi.
-                            cuPoints.Add(overhangModel.wzi(new Vector33((float)p.dje_z8MWMKZ93_ejd, (float)p.dje_zN2R629XJ_ejd, (float)result.Height)));
+                            cuPoints.Add(overhangModel.wzi(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
                         }
                         partCups.Add(cuPoints);
                     }
@@ -426,12 +426,12 @@ public sealed class SupportOverlay : IDisposable
                         if (result.Height == firstZ && result.Points.Count > 0)
                         {
                             var p = result.Points[0];
-                            this.partIslandsFirstLayer.Add(overhangModel.wzi(new Vector33((float)p.dje_z8MWMKZ93_ejd, (float)p.dje_zN2R629XJ_ejd, (float)result.Height)));
+                            this.partIslandsFirstLayer.Add(overhangModel.wzi(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
                         }
                         var cuPoints = new List<Vector33>(result.Points.Count);
                         foreach (var p in result.Points)
                         {
-                            cuPoints.Add(overhangModel.wzi(new Vector33((float)p.dje_z8MWMKZ93_ejd, (float)p.dje_zN2R629XJ_ejd, (float)result.Height)));
+                            cuPoints.Add(overhangModel.wzi(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
                         }
                         this.partCeiling.Add(cuPoints);
                     }
@@ -451,7 +451,7 @@ public sealed class SupportOverlay : IDisposable
                         var cuPoints = new List<Vector33>(result.Points.Count);
                         foreach (var p in result.Points)
                         {
-                            cuPoints.Add(overhangModel.wzi(new Vector33((float)p.dje_z8MWMKZ93_ejd, (float)p.dje_zN2R629XJ_ejd, (float)result.Height)));
+                            cuPoints.Add(overhangModel.wzi(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
                         }
                         partIntersections.Add(cuPoints);
                     }

@@ -118,9 +118,9 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         wvd = new Vector33[dictionary.Count];
         foreach (KeyValuePair<Vector33, int> item in dictionary)
         {
-            wvd[item.Value].dje_z8MWMKZ93_ejd = item.Key.dje_z8MWMKZ93_ejd;
-            wvd[item.Value].dje_zN2R629XJ_ejd = item.Key.dje_zN2R629XJ_ejd;
-            wvd[item.Value].dje_zGEG3GU5L_ejd = item.Key.dje_zGEG3GU5L_ejd;
+            wvd[item.Value].X = item.Key.X;
+            wvd[item.Value].Y = item.Key.Y;
+            wvd[item.Value].Z = item.Key.Z;
         }
         wwp = new List<int[]>();
         // Faces whose corners collapsed onto a repeated vertex after welding are removed. Their
@@ -765,9 +765,9 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         int nGridSize = 200;
         // A flat bounding box has a zero size on one axis, so that division is by zero; the cast
         // of the result is then clamped below.
-        float cellX = size.dje_z8MWMKZ93_ejd / nGridSize;
-        float cellY = size.dje_zN2R629XJ_ejd / nGridSize;
-        float cellZ = size.dje_zGEG3GU5L_ejd / nGridSize;
+        float cellX = size.X / nGridSize;
+        float cellY = size.Y / nGridSize;
+        float cellZ = size.Z / nGridSize;
         Vector33 origin = wxl().xqy();
         List<int>[,,] bins = new List<int>[nGridSize, nGridSize, nGridSize];
         for (int k = 0; k < nGridSize; k++)
@@ -787,9 +787,9 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 Vector33 point = wxb()[wxd()[n].Vertices[corner]];
                 // Example: a size of 100 gives cells of 0.5, so x = origin + 37.3 lands in bin 74.
                 // The far face of the box clamps from 200 to 199.
-                int binX = (int)((point.dje_z8MWMKZ93_ejd - origin.dje_z8MWMKZ93_ejd) / cellX);
-                int binY = (int)((point.dje_zN2R629XJ_ejd - origin.dje_zN2R629XJ_ejd) / cellY);
-                int binZ = (int)((point.dje_zGEG3GU5L_ejd - origin.dje_zGEG3GU5L_ejd) / cellZ);
+                int binX = (int)((point.X - origin.X) / cellX);
+                int binY = (int)((point.Y - origin.Y) / cellY);
+                int binZ = (int)((point.Z - origin.Z) / cellZ);
                 if (binX >= nGridSize)
                 {
                     binX = nGridSize - 1;

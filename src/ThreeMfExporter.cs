@@ -212,9 +212,9 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
             Vector33 vertex = mesh.wzd(mesh.wxb()[i]);
 
             vertexRecord = new VertexRecord() {
-                X = vertex.dje_z8MWMKZ93_ejd,
-                Y = vertex.dje_zN2R629XJ_ejd,
-                Z = vertex.dje_zGEG3GU5L_ejd
+                X = vertex.X,
+                Y = vertex.Y,
+                Z = vertex.Z
             };
             target.Vertices.Vertices.Add(vertexRecord);
 

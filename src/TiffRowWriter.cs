@@ -48,7 +48,7 @@ internal sealed class TiffRowWriter : IRasterEncoder{
 	}
 
 	public TiffRowWriter(PageMetrics metrics, Vector2 resolution, bool invert)
-		:this(metrics.Width, metrics.Height, resolution.dje_z8MWMKZ93_ejd, resolution.dje_zN2R629XJ_ejd){
+		:this(metrics.Width, metrics.Height, resolution.X, resolution.Y){
 		inverted = invert;
 	}
 

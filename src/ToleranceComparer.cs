@@ -38,10 +38,10 @@ internal sealed class ToleranceComparer : IEqualityComparer<Vector34>
     public FaceIndices Quantize(Vector34 vector)
     {
         int y = 0, z = 0;
-        var x =(int)Math.Round(vector.dje_z8MWMKZ93_ejd * scale,MidpointRounding.AwayFromZero);
-        var roundedY = (int)Math.Round(vector.dje_zN2R629XJ_ejd * scale,MidpointRounding.AwayFromZero);
+        var x =(int)Math.Round(vector.X * scale,MidpointRounding.AwayFromZero);
+        var roundedY = (int)Math.Round(vector.Y * scale,MidpointRounding.AwayFromZero);
         y = roundedY;
-        var roundedZ = (int)Math.Round(vector.dje_zGEG3GU5L_ejd * scale,MidpointRounding.AwayFromZero);
+        var roundedZ = (int)Math.Round(vector.Z * scale,MidpointRounding.AwayFromZero);
         z = roundedZ;
         return new FaceIndices(x, y, z);
     }

@@ -108,7 +108,7 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
 
         // The hub sits maxheight above the centroid of the contacts, so a wider spread gives
         // steeper foot beams.
-        var to = new Vector33(contactpoints.Average(x => x.dje_z8MWMKZ93_ejd), contactpoints.Average(x => x.dje_zN2R629XJ_ejd), contactpoints.Average(x => x.dje_zGEG3GU5L_ejd)) + new Vector33(0f, 0f, maxheight);
+        var to = new Vector33(contactpoints.Average(x => x.X), contactpoints.Average(x => x.Y), contactpoints.Average(x => x.Z)) + new Vector33(0f, 0f, maxheight);
         var top = new DiagramNode(Model(), NodeKind.Start, start, s.DiameterTop, 0f, CrossSectionKind.Round, 1f);
         var middle2 = new DiagramNode(Model(), NodeKind.End, to, s.DiameterMiddle, 0f, CrossSectionKind.Round, 1f);
         var tip = new Beam(BeamKind.Normal, top, middle2, s.TipBeamDiameter, BaseSpruce.ToSupportType(s.Type));
@@ -131,9 +131,9 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
     /// </summary>
     public static Tuple<Vector33, Vector33, List<Vector33>> ComputeTipFrame(List<Vector33> contacts)
     {
-        var above_contacts = contacts.OrderByDescending(p => p.dje_zGEG3GU5L_ejd).FirstOrDefault();
+        var above_contacts = contacts.OrderByDescending(p => p.Z).FirstOrDefault();
         // With fewer than two contacts this list is empty and Average below throws.
-        var min_contacts = contacts.OrderByDescending(p => p.dje_zGEG3GU5L_ejd).Skip(1).ToList();
+        var min_contacts = contacts.OrderByDescending(p => p.Z).Skip(1).ToList();
 
         var s = Workspace.ons().SupportInternalSetting;
 
@@ -161,7 +161,7 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
             maxheight = s.DiameterTop / 2f * 3f;
         }
 
-        var to = new Vector33(min_contacts.Average(x => x.dje_z8MWMKZ93_ejd), min_contacts.Average(x => x.dje_zN2R629XJ_ejd), min_contacts.Average(x => x.dje_zGEG3GU5L_ejd)) + new Vector33(0f, 0f, maxheight);
+        var to = new Vector33(min_contacts.Average(x => x.X), min_contacts.Average(x => x.Y), min_contacts.Average(x => x.Z)) + new Vector33(0f, 0f, maxheight);
 
         return Tuple.Create(above_contacts, to, min_contacts);
     }

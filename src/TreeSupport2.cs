@@ -63,12 +63,12 @@ internal sealed class TreeSupport2 : BaseSpruce, IPropertyHost
 		Vector33 bottom = blocker - normal * tree.TipContactDepth;
 		// Average throws on an empty points list, and normals[i] below needs at least as many
 		// entries as points.
-		Vector33 tree_add = new(points.Average((Vector33 ui) => ui.dje_z8MWMKZ93_ejd),
-			points.Average(v => v.dje_zN2R629XJ_ejd),
-			points.Average(v => v.dje_zGEG3GU5L_ejd));
-		// Lowers the average halfway toward blocker on dje_zGEG3GU5L_ejd; an average of 20 with
+		Vector33 tree_add = new(points.Average((Vector33 ui) => ui.X),
+			points.Average(v => v.Y),
+			points.Average(v => v.Z));
+		// Lowers the average halfway toward blocker on Z; an average of 20 with
 		// blocker at 4 gives 12.
-		Vector33 middlePosition = tree_add + new Vector33(0.0f, 0.0f, -(tree_add.dje_zGEG3GU5L_ejd - blocker.dje_zGEG3GU5L_ejd) / 2.0f);
+		Vector33 middlePosition = tree_add + new Vector33(0.0f, 0.0f, -(tree_add.Z - blocker.Z) / 2.0f);
 
 		DiagramNode bot = new DiagramNode(Model(), NodeKind.Base, bottom, tree.DiameterBottom, 0f, CrossSectionKind.Round, 1f);
 		DiagramNode mid = new DiagramNode(Model(), NodeKind.Middle, middlePosition, tree.DiameterMiddle, 0f, CrossSectionKind.Round, 1f);
@@ -87,16 +87,16 @@ internal sealed class TreeSupport2 : BaseSpruce, IPropertyHost
 
 	public static Tuple<Vector33, Vector33, List<Vector33>> ComputeTipLayout(List<Vector33> points)
 	{
-		// The lowest point on dje_zGEG3GU5L_ejd becomes main. Fewer than two points leave
+		// The lowest point on Z becomes main. Fewer than two points leave
 		// afterBottom empty, and Average then throws.
-		Vector33 main = points.OrderBy(v => v.dje_zGEG3GU5L_ejd).FirstOrDefault();
-		List<Vector33> afterBottom = points.OrderBy(v => v.dje_zGEG3GU5L_ejd).Skip(1).ToList();
+		Vector33 main = points.OrderBy(v => v.Z).FirstOrDefault();
+		List<Vector33> afterBottom = points.OrderBy(v => v.Z).Skip(1).ToList();
 		MiteZa.objects.FSupportInternalTreeSettings settings = Workspace.ons().SupportInternalTreeSetting;
 
-		Vector33 asisted = new Vector33(afterBottom.Average(v => v.dje_z8MWMKZ93_ejd),
-			afterBottom.Average(v => v.dje_zN2R629XJ_ejd),
-			afterBottom.Average(v => v.dje_zGEG3GU5L_ejd));
-		Vector33 asisted_ = asisted + new Vector33(0.0f, 0.0f, -(asisted.dje_zGEG3GU5L_ejd - main.dje_zGEG3GU5L_ejd) / 2.0f);
+		Vector33 asisted = new Vector33(afterBottom.Average(v => v.X),
+			afterBottom.Average(v => v.Y),
+			afterBottom.Average(v => v.Z));
+		Vector33 asisted_ = asisted + new Vector33(0.0f, 0.0f, -(asisted.Z - main.Z) / 2.0f);
 		return new Tuple<Vector33, Vector33, List<Vector33>>(main, asisted_, afterBottom);
 	}
 

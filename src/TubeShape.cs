@@ -24,8 +24,8 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         var fixedMate = Mate.CreateFixed(1f, 1f, length, default(Vector33), default(Guid?));
         var direction = p2 - p1;
         direction.abup();
-        var revolute = Mate.CreateRevolute(Vector33.dje_zXUKS48KR_ejd, p2 - p1, default(Vector33), default(Guid?));
-        var slider = Mate.CreateSlider(p1.dje_z8MWMKZ93_ejd, p1.dje_zN2R629XJ_ejd, p1.dje_zGEG3GU5L_ejd, default(Guid?));
+        var revolute = Mate.CreateRevolute(Vector33.UnitZ, p2 - p1, default(Vector33), default(Guid?));
+        var slider = Mate.CreateSlider(p1.X, p1.Y, p1.Z, default(Guid?));
 
         // Transforms are applied in this order; reordering the calls changes the result.
         xae(fixedMate.GetTransform());
@@ -153,25 +153,25 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         // segment.
         var u = new Vector33[]
         {
-                -Vector33.dje_zXUKS48KR_ejd,
-                -Vector33.dje_zXUKS48KR_ejd,
-                Vector33.dje_zXUKS48KR_ejd,
-                Vector33.dje_zXUKS48KR_ejd,
-                -Vector33.dje_zQA7PAUKD_ejd,
-                -Vector33.dje_zQA7PAUKD_ejd,
-                Vector33.dje_zJGLFUJ9N_ejd,
-                Vector33.dje_zJGLFUJ9N_ejd,
-                Vector33.dje_zQA7PAUKD_ejd,
-                Vector33.dje_zQA7PAUKD_ejd,
-                -Vector33.dje_zJGLFUJ9N_ejd,
-                -Vector33.dje_zJGLFUJ9N_ejd
+                -Vector33.UnitZ,
+                -Vector33.UnitZ,
+                Vector33.UnitZ,
+                Vector33.UnitZ,
+                -Vector33.UnitY,
+                -Vector33.UnitY,
+                Vector33.UnitX,
+                Vector33.UnitX,
+                Vector33.UnitY,
+                Vector33.UnitY,
+                -Vector33.UnitX,
+                -Vector33.UnitX
         };
 
         for (var i = 0; i < n; i++)
         {
             // Segment i is turned by i/n of a full turn around the same axis vector the revolute
             // mate uses.
-            var p0 = Matrix4.qpz(Vector33.dje_zXUKS48KR_ejd, i * (float)(6.283185307179586 / n));
+            var p0 = Matrix4.qpz(Vector33.UnitZ, i * (float)(6.283185307179586 / n));
             for (var j = 0; j < 12; j++)
             {
                 for (var k = 0; k < 3; k++)

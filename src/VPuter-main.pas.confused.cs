@@ -111,13 +111,13 @@ internal sealed class LayerFileExporter : FileExporter
 		}
 		// Divided by 1000, so 50 becomes 0.05.
 		LayerThickness = profile.LayerThickness / 1000f;
-		minX = bounds.xrb().dje_z8MWMKZ93_ejd;
-		minY = bounds.xrb().dje_zN2R629XJ_ejd;
-		minZ = bounds.xrb().dje_zGEG3GU5L_ejd;
+		minX = bounds.xrb().X;
+		minY = bounds.xrb().Y;
+		minZ = bounds.xrb().Z;
 		// Only X and Y are widened by the machine value; maxZ is the model's top as is.
-		maxX = bounds.xra().dje_z8MWMKZ93_ejd + machine.GetBuildPlatePoint().dje_z8MWMKZ93_ejd;
-		maxY = bounds.xra().dje_zN2R629XJ_ejd + machine.GetBuildPlatePoint().dje_zN2R629XJ_ejd;
-		maxZ = bounds.xra().dje_zGEG3GU5L_ejd;
+		maxX = bounds.xra().X + machine.GetBuildPlatePoint().X;
+		maxY = bounds.xra().Y + machine.GetBuildPlatePoint().Y;
+		maxZ = bounds.xra().Z;
 		OffsetX = 0f;
 		OffsetY = 0f;
 		closeTimeout = 600000;

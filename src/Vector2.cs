@@ -21,12 +21,6 @@ public struct Vector2 : IEquatable<Vector2>
 
 	public static Vector2 Origin => Zero;
 
-	public static Vector2 dje_z7XDA7ASR_ejd => Zero;
-
-	public float dje_z8MWMKZ93_ejd { get => X; set => X = value; }
-
-	public float dje_zN2R629XJ_ejd { get => Y; set => Y = value; }
-
 	public Vector2(float value)
 	{
 		X = value;

@@ -29,14 +29,6 @@ public struct Vector33 : IEquatable<Vector33>
 
 	public static Vector33 Empty2 => Zero;
 
-	public static Vector33 dje_zS83D66TL_ejd => Zero;
-
-	public static Vector33 dje_zJGLFUJ9N_ejd => UnitX;
-
-	public static Vector33 dje_zQA7PAUKD_ejd => UnitY;
-
-	public static Vector33 dje_zXUKS48KR_ejd => UnitZ;
-
 	public static Vector33 AxisX => UnitX;
 
 	public static Vector33 AxisY => UnitY;
@@ -53,14 +45,6 @@ public struct Vector33 : IEquatable<Vector33>
 	public static Vector33 Center => UnitX;
 
 	public static Vector33 BottomLeft => UnitY;
-
-	public static int dje_zND8MLE5HJCTSW32_ejd => SizeInBytes;
-
-	public float dje_z8MWMKZ93_ejd { get => X; set => X = value; }
-
-	public float dje_zN2R629XJ_ejd { get => Y; set => Y = value; }
-
-	public float dje_zGEG3GU5L_ejd { get => Z; set => Z = value; }
 
 	public float x { get => X; set => X = value; }
 

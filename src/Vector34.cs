@@ -23,14 +23,6 @@ public struct Vector34 : IEquatable<Vector34>
 
 	public static Vector34 Origin => Zero;
 
-	public static Vector34 dje_z7XDA7ASR_ejd => Zero;
-
-	public double dje_z8MWMKZ93_ejd { get => X; set => X = value; }
-
-	public double dje_zN2R629XJ_ejd { get => Y; set => Y = value; }
-
-	public double dje_zGEG3GU5L_ejd { get => Z; set => Z = value; }
-
 	public double x { get => X; set => X = value; }
 
 	public double y { get => Y; set => Y = value; }

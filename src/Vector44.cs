@@ -6,7 +6,6 @@ global using RgbaColor = Vector44;
 global using Color4 = Vector44;
 global using ColorF = Vector44;
 global using Plane = Vector44;
-global using dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd = Vector44;
 using System;
 using System.Runtime.InteropServices;
 
@@ -26,18 +25,6 @@ public struct Vector44 : IEquatable<Vector44>
 	public float W;
 
 	public static readonly Vector44 Zero = default(Vector44);
-
-	public static Vector44 dje_z7XDA7ASR_ejd => Zero;
-
-	public static Vector44 dje_zS83D66TL_ejd => Zero;
-
-	public float dje_z8MWMKZ93_ejd { get => X; set => X = value; }
-
-	public float dje_zN2R629XJ_ejd { get => Y; set => Y = value; }
-
-	public float dje_zGEG3GU5L_ejd { get => Z; set => Z = value; }
-
-	public float dje_zJ66E6G6W_ejd { get => W; set => W = value; }
 
 	public Vector44(float value)
 	{

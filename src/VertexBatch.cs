@@ -216,21 +216,21 @@ public sealed class VertexBatch : ManagedHandleBase
         SecondaryHandle = AppHost.GetClock().GetStatus();
         TertiaryHandle = AppHost.GetClock().GetStatus();
         AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, SecondaryHandle);
-        AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, BufferUsage.StreamDraw);
+        AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.SizeInBytes), vertices, BufferUsage.StreamDraw);
         // Attribute 0 takes positions: three floats per vertex, tightly packed.
-        AppHost.GetClock().DrawElements(0, 3, ComponentType.Float, false, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
+        AppHost.GetClock().DrawElements(0, 3, ComponentType.Float, false, Vector33.SizeInBytes, 0);
         AppHost.GetClock().EnableVertexAttribArray(0);
         AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, TertiaryHandle);
-        AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, BufferUsage.StreamDraw);
+        AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.SizeInBytes), normals, BufferUsage.StreamDraw);
         // Attribute 1 takes normals and is passed true for normalization.
-        AppHost.GetClock().DrawElements(1, 3, ComponentType.Float, true, Vector33.dje_zND8MLE5HJCTSW32_ejd, 0);
+        AppHost.GetClock().DrawElements(1, 3, ComponentType.Float, true, Vector33.SizeInBytes, 0);
         AppHost.GetClock().EnableVertexAttribArray(1);
         // The vertex array and array buffer are unbound so later calls elsewhere do not change
         // this batch's state.
         AppHost.GetClock().SetMode(0);
         AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);
     }
-    public void Draw(Matrix4 matrix, dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd color)
+    public void Draw(Matrix4 matrix, Vector44 color)
     {
         // -1 stands for no buffers yet, as when Upload ran off the main thread.
         if (PrimaryHandle == -1)
@@ -245,9 +245,9 @@ public sealed class VertexBatch : ManagedHandleBase
         if (dirty)
         {
             AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, SecondaryHandle);
-            AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), vertices, BufferUsage.StreamDraw);
+            AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(vertices.Length * Vector33.SizeInBytes), vertices, BufferUsage.StreamDraw);
             AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, TertiaryHandle);
-            AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.dje_zND8MLE5HJCTSW32_ejd), normals, BufferUsage.StreamDraw);
+            AppHost.GetClock().BufferData<Vector33>(BufferTarget.ArrayBuffer, new System.IntPtr(normals.Length * Vector33.SizeInBytes), normals, BufferUsage.StreamDraw);
             AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);
             dirty = false;
         }

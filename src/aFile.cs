@@ -318,10 +318,10 @@ public sealed partial class Beam : IPropertyHost {
   }
   public DiagramNode GetMinNode() {
     // On a tie this returns the last node, as GetMaxNode does.
-    return this.GetNodes().First<DiagramNode>().GetPosition().dje_zGEG3GU5L_ejd < this.GetNodes().Last<DiagramNode>().GetPosition().dje_zGEG3GU5L_ejd ? this.GetNodes().First<DiagramNode>() : this.GetNodes().Last<DiagramNode>();
+    return this.GetNodes().First<DiagramNode>().GetPosition().Z < this.GetNodes().Last<DiagramNode>().GetPosition().Z ? this.GetNodes().First<DiagramNode>() : this.GetNodes().Last<DiagramNode>();
   }
   public DiagramNode GetMaxNode() {
-    return this.GetNodes().First<DiagramNode>().GetPosition().dje_zGEG3GU5L_ejd > this.GetNodes().Last<DiagramNode>().GetPosition().dje_zGEG3GU5L_ejd ? this.GetNodes().First<DiagramNode>() : this.GetNodes().Last<DiagramNode>();
+    return this.GetNodes().First<DiagramNode>().GetPosition().Z > this.GetNodes().Last<DiagramNode>().GetPosition().Z ? this.GetNodes().First<DiagramNode>() : this.GetNodes().Last<DiagramNode>();
   }
   public void BuildSamples() {
     if (this.GetNodes().Count > 2) {

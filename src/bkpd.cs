@@ -460,7 +460,7 @@ internal sealed class PerspectiveViewCommand : SkinReset
 			{
 				sum += model.abmc().xra();
 			}
-			target = new Vector33(sum.dje_z8MWMKZ93_ejd / Workspace.onf(), sum.dje_zN2R629XJ_ejd / Workspace.onf(), sum.dje_zGEG3GU5L_ejd / Workspace.onf());
+			target = new Vector33(sum.X / Workspace.onf(), sum.Y / Workspace.onf(), sum.Z / Workspace.onf());
 		}
 		SetZoom(eye, target);
 	}

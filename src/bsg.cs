@@ -324,18 +324,18 @@ internal struct Quadric
     /// </summary>
     public Quadric(ref Vector34 normal, ref Vector34 point)
     {
-        CoefXX = normal.dje_z8MWMKZ93_ejd * normal.dje_z8MWMKZ93_ejd;
-        CoefXY = normal.dje_z8MWMKZ93_ejd * normal.dje_zN2R629XJ_ejd;
-        CoefXZ = normal.dje_z8MWMKZ93_ejd * normal.dje_zGEG3GU5L_ejd;
-        CoefYY = normal.dje_zN2R629XJ_ejd * normal.dje_zN2R629XJ_ejd;
-        CoefYZ = normal.dje_zN2R629XJ_ejd * normal.dje_zGEG3GU5L_ejd;
-        CoefZZ = normal.dje_zGEG3GU5L_ejd * normal.dje_zGEG3GU5L_ejd;
+        CoefXX = normal.X * normal.X;
+        CoefXY = normal.X * normal.Y;
+        CoefXZ = normal.X * normal.Z;
+        CoefYY = normal.Y * normal.Y;
+        CoefYZ = normal.Y * normal.Z;
+        CoefZZ = normal.Z * normal.Z;
         CoefX = CoefY = CoefZ = Constant = 0d;
         {
             Vector34 product = MultiplyMatrix(ref point);
-            CoefX = -product.dje_z8MWMKZ93_ejd;
-            CoefY = -product.dje_zN2R629XJ_ejd;
-            CoefZ = -product.dje_zGEG3GU5L_ejd;
+            CoefX = -product.X;
+            CoefY = -product.Y;
+            CoefZ = -product.Z;
             Constant = Vector34.acac(point, product);
         }
     }
@@ -394,16 +394,16 @@ internal struct Quadric
     /// </summary>
     public double Evaluate(ref Vector34 v)
     {
-        double rowX = this.CoefXX * v.dje_z8MWMKZ93_ejd + this.CoefXY * v.dje_zN2R629XJ_ejd + this.CoefXZ * v.dje_zGEG3GU5L_ejd;
-        double rowY = this.CoefXY * v.dje_z8MWMKZ93_ejd + this.CoefYY * v.dje_zN2R629XJ_ejd + this.CoefYZ * v.dje_zGEG3GU5L_ejd;
-        double rowZ = this.CoefXZ * v.dje_z8MWMKZ93_ejd + this.CoefYZ * v.dje_zN2R629XJ_ejd + this.CoefZZ * v.dje_zGEG3GU5L_ejd;
-        return v.dje_z8MWMKZ93_ejd * rowX + v.dje_zN2R629XJ_ejd * rowY + v.dje_zGEG3GU5L_ejd * rowZ + 2d * (v.dje_z8MWMKZ93_ejd * this.CoefX + v.dje_zN2R629XJ_ejd * this.CoefY + v.dje_zGEG3GU5L_ejd * this.CoefZ) + this.Constant;
+        double rowX = this.CoefXX * v.X + this.CoefXY * v.Y + this.CoefXZ * v.Z;
+        double rowY = this.CoefXY * v.X + this.CoefYY * v.Y + this.CoefYZ * v.Z;
+        double rowZ = this.CoefXZ * v.X + this.CoefYZ * v.Y + this.CoefZZ * v.Z;
+        return v.X * rowX + v.Y * rowY + v.Z * rowZ + 2d * (v.X * this.CoefX + v.Y * this.CoefY + v.Z * this.CoefZ) + this.Constant;
     }
     private Vector34 MultiplyMatrix(ref Vector34 v)
     {
-        double x = this.CoefXX * v.dje_z8MWMKZ93_ejd + this.CoefXY * v.dje_zN2R629XJ_ejd + this.CoefXZ * v.dje_zGEG3GU5L_ejd;
-        double y = this.CoefXY * v.dje_z8MWMKZ93_ejd + this.CoefYY * v.dje_zN2R629XJ_ejd + this.CoefYZ * v.dje_zGEG3GU5L_ejd;
-        double z = this.CoefXZ * v.dje_z8MWMKZ93_ejd + this.CoefYZ * v.dje_zN2R629XJ_ejd + this.CoefZZ * v.dje_zGEG3GU5L_ejd;
+        double x = this.CoefXX * v.X + this.CoefXY * v.Y + this.CoefXZ * v.Z;
+        double y = this.CoefXY * v.X + this.CoefYY * v.Y + this.CoefYZ * v.Z;
+        double z = this.CoefXZ * v.X + this.CoefYZ * v.Y + this.CoefZZ * v.Z;
         return new Vector34(x, y, z);
     }
     /// <summary>

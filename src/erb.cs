@@ -9,15 +9,15 @@ internal sealed class PageSettings : SerializableBase, IPropertyHost {
 	private int firstValue = 2;
 	private int secondValue = 22;
 	private ItemParameters secondaryParameters = new ItemParameters();
-	private Vector33 offset = Vector33.dje_zJGLFUJ9N_ejd;
-	private dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd mode = dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd.dje_zS83D66TL_ejd;
+	private Vector33 offset = Vector33.UnitX;
+	private Vector44 mode = Vector44.Zero;
 	private short propertyCount = 6;
 	public PageSettings() {
 	}
-	private dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd GetMode() {
+	private Vector44 GetMode() {
 		return mode;
 	}
-	private void SetMode(dje_zR72USVFA7AUAK6GSQR5AH6RRV2SA_ejd value) {
+	private void SetMode(Vector44 value) {
 		mode = value;
 	}
 	public short PropertyCount {

@@ -15,8 +15,8 @@ internal sealed class AxisRange
 	public AxisRange(Vector33 left, Vector33 leftInner, Vector33 rightInner, Vector33 right, float scale)
 	{
 		// Pixel position comes from the Left point divided by scale, rounded to the nearest pixel.
-		PixelX = (int)Math.Round((double)(left.dje_z8MWMKZ93_ejd / scale));
-		PixelY = (int)Math.Round((double)(left.dje_zN2R629XJ_ejd / scale));
+		PixelX = (int)Math.Round((double)(left.X / scale));
+		PixelY = (int)Math.Round((double)(left.Y / scale));
 		Left = left;
 		Right = right;
 		LeftInner = leftInner;
@@ -49,7 +49,7 @@ internal sealed class AxisRange
 	{
 		// LeftInner holds the higher value and RightInner the lower, so the range is inclusive
 		// from RightInner up to LeftInner.
-		if (value <= LeftInner.dje_zGEG3GU5L_ejd && value >= RightInner.dje_zGEG3GU5L_ejd)
+		if (value <= LeftInner.Z && value >= RightInner.Z)
 		{
 			return true;
 		}
@@ -62,15 +62,15 @@ internal sealed class AxisRange
 	/// </summary>
 	public bool Overlaps(AxisRange other)
 	{
-		if (other.Left.dje_zGEG3GU5L_ejd <= Left.dje_zGEG3GU5L_ejd && other.Left.dje_zGEG3GU5L_ejd >= Right.dje_zGEG3GU5L_ejd)
+		if (other.Left.Z <= Left.Z && other.Left.Z >= Right.Z)
 		{
 			return true;
 		}
-		if (other.Right.dje_zGEG3GU5L_ejd <= Left.dje_zGEG3GU5L_ejd && other.Right.dje_zGEG3GU5L_ejd >= Right.dje_zGEG3GU5L_ejd)
+		if (other.Right.Z <= Left.Z && other.Right.Z >= Right.Z)
 		{
 			return true;
 		}
-		if (Left.dje_zGEG3GU5L_ejd <= other.Left.dje_zGEG3GU5L_ejd && Left.dje_zGEG3GU5L_ejd >= other.Right.dje_zGEG3GU5L_ejd)
+		if (Left.Z <= other.Left.Z && Left.Z >= other.Right.Z)
 		{
 			return true;
 		}
@@ -81,25 +81,25 @@ internal sealed class AxisRange
 	{
 		// Bridges start at the first multiple of step at or above RightInner, e.g. RightInner 2.3
 		// and step 1 gives 3.
-		float start = step * (int)Math.Ceiling((double)(RightInner.dje_zGEG3GU5L_ejd / step));
-		if (start > LeftInner.dje_zGEG3GU5L_ejd)
+		float start = step * (int)Math.Ceiling((double)(RightInner.Z / step));
+		if (start > LeftInner.Z)
 		{
 			return;
 		}
 		int count = 0;
-		for (float z = start; z < LeftInner.dje_zGEG3GU5L_ejd; z += step)
+		for (float z = start; z < LeftInner.Z; z += step)
 		{
-			Vector33 from = new Vector33(Left.dje_z8MWMKZ93_ejd, Left.dje_zN2R629XJ_ejd, z);
-			Vector33 to = new Vector33(other.Left.dje_z8MWMKZ93_ejd, other.Left.dje_zN2R629XJ_ejd, z + step);
+			Vector33 from = new Vector33(Left.X, Left.Y, z);
+			Vector33 to = new Vector33(other.Left.X, other.Left.Y, z + step);
 			if (!upward)
 			{
 				// Downward bridges end one step below the start height instead of above.
-				to = new Vector33(other.Left.dje_z8MWMKZ93_ejd, other.Left.dje_zN2R629XJ_ejd, z - step);
+				to = new Vector33(other.Left.X, other.Left.Y, z - step);
 			}
 			bool isEven = count % 2 == 0;
 			// Only every other step gets a bridge, and only when its far end lands inside the
 			// other range, so bridges alternate along the span.
-			if (other.ContainsValue(to.dje_zGEG3GU5L_ejd) & isEven)
+			if (other.ContainsValue(to.Z) & isEven)
 			{
 				Segments.Add(new LineSegment2(from, to, SKColors.OrangeRed, null, 1f, false, false));
 				IsActive = true;
@@ -115,12 +115,12 @@ internal sealed class AxisRange
 	/// </summary>
 	public AxisRange Merge(AxisRange other)
 	{
-		if (other.Left.dje_zGEG3GU5L_ejd > Left.dje_zGEG3GU5L_ejd)
+		if (other.Left.Z > Left.Z)
 		{
 			Left = other.Left;
 			LeftInner = other.LeftInner;
 		}
-		if (other.Right.dje_zGEG3GU5L_ejd < Right.dje_zGEG3GU5L_ejd)
+		if (other.Right.Z < Right.Z)
 		{
 			Right = other.Right;
 			RightInner = other.RightInner;
@@ -279,10 +279,10 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 				float volume = 0f;
 				float triangleArea = 0f;
 				float distance = 0f;
-				Vector33 v0 = Vector33.dje_zS83D66TL_ejd;
-				Vector33 v1 = Vector33.dje_zS83D66TL_ejd;
-				Vector33 v2 = Vector33.dje_zS83D66TL_ejd;
-				Vector33 normal = Vector33.dje_zS83D66TL_ejd;
+				Vector33 v0 = Vector33.Zero;
+				Vector33 v1 = Vector33.Zero;
+				Vector33 v2 = Vector33.Zero;
+				Vector33 normal = Vector33.Zero;
 				for (int j = 0; j < triangleCount; j++)
 				{
 					v0 = VertexBuffers[i][j * 3];
@@ -297,13 +297,13 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 					min = Vector33.abuw(v2, min);
 					// Triangles with a NaN normal are skipped for area and volume but still widen
 					// the bounds above, so degenerate faces never shrink the box.
-					if (!float.IsNaN(normal.dje_z8MWMKZ93_ejd) && !float.IsNaN(normal.dje_zN2R629XJ_ejd) && !float.IsNaN(normal.dje_zGEG3GU5L_ejd))
+					if (!float.IsNaN(normal.X) && !float.IsNaN(normal.Y) && !float.IsNaN(normal.Z))
 					{
 						// The cross product length is twice the triangle's area; area is halved
 						// once after the loop instead of per triangle, e.g. legs (2,0,0) and
 						// (0,3,0) give 6 here and 3 after halving.
 						triangleArea = Vector33.abvc(v1 - v0, v2 - v0).abum();
-						distance = normal.dje_z8MWMKZ93_ejd * v0.dje_z8MWMKZ93_ejd + normal.dje_zN2R629XJ_ejd * v0.dje_zN2R629XJ_ejd + normal.dje_zGEG3GU5L_ejd * v0.dje_zGEG3GU5L_ejd;
+						distance = normal.X * v0.X + normal.Y * v0.Y + normal.Z * v0.Z;
 						if (!float.IsNaN(triangleArea) && !float.IsNaN(distance))
 						{
 							area += triangleArea;
@@ -429,7 +429,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			Vector33 modelSize = model.wel().First().wxl().xrb();
 			// Only a model too large on any single axis of the plate triggers the prompt; a fit on
 			// two axes is not enough.
-			if (model.ablw() == default(PartState) && (modelSize.dje_z8MWMKZ93_ejd > plateSize.dje_z8MWMKZ93_ejd || modelSize.dje_zN2R629XJ_ejd > plateSize.dje_zN2R629XJ_ejd || modelSize.dje_zGEG3GU5L_ejd > plateSize.dje_zGEG3GU5L_ejd))
+			if (model.ablw() == default(PartState) && (modelSize.X > plateSize.X || modelSize.Y > plateSize.Y || modelSize.Z > plateSize.Z))
 			{
 				if (Workspace.onv().AutoScaleOnImport || autoScaleAll)
 				{
@@ -483,7 +483,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		Vector33 maxCorner = meshBounds.xqw();
 		BoundingBox bounds = new BoundingBox(minPoint, maxCorner.abvm());
 		// Centers the footprint on the origin in X and Y and drops the lowest point to Z zero.
-		Vector33 centerOffset = new Vector33(0f - bounds.Center.dje_z8MWMKZ93_ejd, 0f - bounds.Center.dje_zN2R629XJ_ejd, 0f - meshBounds.xqy().dje_zGEG3GU5L_ejd);
+		Vector33 centerOffset = new Vector33(0f - bounds.Center.X, 0f - bounds.Center.Y, 0f - meshBounds.xqy().Z);
 		if (Workspace.onv().ImportPlacement == default(ImportPartPlacement))
 		{
 			offset = centerOffset;
@@ -503,7 +503,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			}
 			PlacementSolver2 solver = new PlacementSolver2(bounds, occupied, plateBounds, Workspace.onv().ImportPlacement, 3f);
 			Vector2 shift = solver.Arrange();
-			offset = centerOffset + new Vector33(shift.dje_z8MWMKZ93_ejd, shift.dje_zN2R629XJ_ejd, 0f);
+			offset = centerOffset + new Vector33(shift.X, shift.Y, 0f);
 		}
 		else
 		{

@@ -10,7 +10,7 @@ internal sealed class StrokeGrouper
 
     /// <summary>
     /// Rotates each boundary loop by a matrix built from its fitted plane normal. Loops whose first
-    /// rotated vertex has a dje_zGEG3GU5L_ejd within MergeTolerance of each other form one group,
+    /// rotated vertex has a Z within MergeTolerance of each other form one group,
     /// and each group is triangulated once.
     /// </summary>
     public static ChangeState GroupStrokes(SurfaceMesh mesh)
@@ -41,14 +41,14 @@ internal sealed class StrokeGrouper
 			{
 				continue;
 			}
-			Matrix4 matrix = Mate.AxisRotation(plane.Value.GetNormal(), Vector33.dje_zXUKS48KR_ejd, Vector33.Empty2);
+			Matrix4 matrix = Mate.AxisRotation(plane.Value.GetNormal(), Vector33.UnitZ, Vector33.Empty2);
 			List<Vector33> list2 = new List<Vector33>();
 			foreach (Vector33 item2 in list)
 			{
 				Vector33 item3 = Vector33.abvj(item2, matrix);
 				list2.Add(item3);
 			}
-			float num = list2.First().dje_zGEG3GU5L_ejd;
+			float num = list2.First().Z;
 			bool flag = false;
 			// A nearby key replaces num, so the loop joins that group. Only the first loop's
 			// matrix is kept, and it rotates the whole group back.
