@@ -374,7 +374,7 @@ public abstract class Annotation : IDisposable
 		sliceJob.Description = Workspace.onk().SliceJobName;
 		// Sums the volumes of the parts that pass wej and divides by 1000, turning mm³ into mL to
 		// match the units below. For example, 25000 mm³ gives 25 mL.
-		sliceJob.Volume = Workspace.Parts.Where((StlModel stl) => stl.wej()).Sum((StlModel stl) => stl.__na74e2a17c69794ef06f88ada()) / 1000f;
+		sliceJob.Volume = Workspace.Parts.Where((StlModel stl) => stl.wej()).Sum((StlModel stl) => stl.GetVolume()) / 1000f;
 		sliceJob.VolumeUnit = "mL";
 		sliceJob.DimensionUnit = "mm";
 		sliceJob.DimensionX = bounds.xrb().X;

@@ -204,10 +204,10 @@ internal sealed class BatchPresenter : PresenterBase
 				}
 				StlModel obj = item5.Store.abmo();
 				obj.OnActivate(0u);
-				obj.__ncf6b7fe5f2e700f08c6fc912();
+				obj.AssignPickIds();
 				batch.Add(new CopyItem(obj));
-				obj.__n9565349c8da24849ed2a55bb(0u);
-				list.Add(obj.__n8761370d600beaf104d18dc0());
+				obj.OnDeactivate(0u);
+				list.Add(obj.GetId());
 			}
 		}
 		// All copy and support results go to the undo history as one batch, so a single undo

@@ -84,7 +84,6 @@ public class ClonedObject : IPropertyHost {
     public long GetByteSize() { return GetParts().Sum(m => m.GetByteSize()); }
 
     public Guid GetId() { return _uniqueId; }
-    public Guid __n8761370d600beaf104d18dc0() { return _uniqueId; }
     public Guid getUUID() { return _uniqueId; }
     public Guid getID() { return _uniqueId; }
     public string GetName() { return _label; }
@@ -123,7 +122,6 @@ public class ClonedObject : IPropertyHost {
     /// </summary>
     public virtual void OnActivate(uint pid) { SelectByFlags(pid); }
     public virtual void OnDeactivate(uint pid) { DeselectByFlags(pid); }
-    public void __n9565349c8da24849ed2a55bb(uint pid) { OnDeactivate(pid); }
     public void SetSelectedPick(uint pid) { OnDeactivate(pid); }
 
     /// <summary>
@@ -137,8 +135,7 @@ public class ClonedObject : IPropertyHost {
     public virtual void DrawOutline() { }
     public virtual void InitializeAppearance() { }
     public virtual void Transform(float x, float y, float z) { Shift(x, y, z); }
-    public void __n2af09c87475a33a31d0b7288(Vector33 offset) { Transform(offset.X, offset.Y, offset.Z); }
-    public void __n2c26aef885d066bec4d578bb(float x, float y, float z, Vector33 pivot) { Move(x, y, z, pivot); }
+    public void Transform(Vector33 offset) { Transform(offset.X, offset.Y, offset.Z); }
 
     /// <summary>
     /// The size of the meshes' world box along X.

@@ -200,7 +200,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
 
     public override void CheckSupport(Mesh2 a, List<SupportNode2> b, MiteZa.fsettings.SupportProfile c)
     {
-        this.__nf853e3f2369dec5bc5f53969(b);
+        this.RemoveOwnNodes(b);
         // One node is placed every cell size along each loop. The offset carries from edge to edge
         // within a loop and restarts at 0 for each new loop.
         foreach (List<ContourPoint> list in this.GetEdgeLoops())

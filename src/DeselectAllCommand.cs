@@ -51,10 +51,10 @@ internal sealed class DeselectAllCommand : CommandBase
 		{
 			foreach (StlModel item3 in Workspace.Stls)
 			{
-				item3.__n9565349c8da24849ed2a55bb(0u);
+				item3.OnDeactivate(0u);
 				foreach (AttachableBase item4 in item3.ably())
 				{
-					item4.__n9565349c8da24849ed2a55bb(0u);
+					item4.OnDeactivate(0u);
 				}
 			}
 			foreach (Annotation item5 in Workspace.oid)
@@ -63,7 +63,7 @@ internal sealed class DeselectAllCommand : CommandBase
 			}
 			foreach (FLinkedCopy item6 in Workspace.LinkedCopies)
 			{
-				item6.__n9565349c8da24849ed2a55bb(0u);
+				item6.OnDeactivate(0u);
 			}
 			Workspace.oip.HideHandles();
 			MessageBus.GetInstance().Publish(new BatchChangedArgs());

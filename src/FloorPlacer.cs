@@ -77,10 +77,10 @@ internal sealed class FloorPlacer : BaseTool
         fStl.wel().Clear();
         fStl.wel().Add(mesh);
         fStl.weo(mesh.wxl().xrb());
-        fStl.__na74e2a17c69794ef06f88ada();
-        fStl.__n9cfa5b1e4e8f5fe71e8b5104();
+        fStl.GetVolume();
+        fStl.UpdateVerticesNormals();
         fStl.ablx(PartState.Floor);
-        fStl.__ncf6b7fe5f2e700f08c6fc912();
+        fStl.AssignPickIds();
         fStl.abna();
 
         ActionBatch addObjectAction =

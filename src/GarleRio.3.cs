@@ -81,7 +81,7 @@ internal static class FileImportExport
     {
         foreach (StlModel item in Workspace.Stls)
         {
-            item.__n2bc58be4af71639bbd901140();
+            item.ReleaseResources();
         }
         foreach (Annotation item2 in Workspace.oid)
         {

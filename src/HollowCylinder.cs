@@ -104,7 +104,7 @@ sealed class HollowCylinder : SurfaceMesh, IPropertyHost
 			}
 		}
 		// Geometry must be refreshed after editing vertices in place.
-		__n2c58d969bd118481135cfce1(null);
+		UploadFaces(null);
 	}
 
 	public void ScaleTop(float scale)
@@ -118,7 +118,7 @@ sealed class HollowCylinder : SurfaceMesh, IPropertyHost
 				GetVertices()[i].X *= scale;
 			}
 		}
-		__n2c58d969bd118481135cfce1(null);
+		UploadFaces(null);
 	}
 
 	/// <summary>

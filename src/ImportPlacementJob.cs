@@ -93,7 +93,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
                 List<StlModel> selectedParts = new List<StlModel>();
                 foreach (StlModel part in parts)
                 {
-                    if (partIds.Contains(part.__n8761370d600beaf104d18dc0()))
+                    if (partIds.Contains(part.GetId()))
                     {
                         selectedParts.Add(part);
                     }
@@ -102,7 +102,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
             }
             foreach (StlModel part in parts)
             {
-                boxes.Add(new BoundingBox(part.abmc().xqy().abvm(), part.abmc().xqw().abvm(), part.__n8761370d600beaf104d18dc0()));
+                boxes.Add(new BoundingBox(part.abmc().xqy().abvm(), part.abmc().xqw().abvm(), part.GetId()));
             }
             // Linked copies are looked up for each height unless a list was given to the job.
             List<FLinkedCopy> groupCopies = linkedCopies;
@@ -112,7 +112,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
             }
             foreach (FLinkedCopy copy in groupCopies)
             {
-                boxes.Add(new BoundingBox(copy.GetBoundingBox().xqy().abvm(), copy.GetBoundingBox().xqw().abvm(), copy.__n8761370d600beaf104d18dc0()));
+                boxes.Add(new BoundingBox(copy.GetBoundingBox().xqy().abvm(), copy.GetBoundingBox().xqw().abvm(), copy.GetId()));
             }
             // Largest boxes are placed first, while the plate still has the most room.
             boxes = boxes.OrderByDescending((BoundingBox box) => box.Size.abxn()).ToList();
@@ -124,16 +124,16 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
                 // the item.
                 Vector33 centerOffset = new Vector33(0f - box.Center.X, 0f - box.Center.Y, 0f);
                 Vector2 position = new PlacementSolver2(box, placedBoxes, plateBox, placement, scale).Arrange();
-                if (Workspace.Stls.Any((StlModel part) => part.__n8761370d600beaf104d18dc0().Equals(box.Key)))
+                if (Workspace.Stls.Any((StlModel part) => part.GetId().Equals(box.Key)))
                 {
-                    StlModel stlModel = Workspace.Stls.FirstOrDefault((StlModel part) => part.__n8761370d600beaf104d18dc0().Equals(box.Key));
+                    StlModel stlModel = Workspace.Stls.FirstOrDefault((StlModel part) => part.GetId().Equals(box.Key));
                     // The third term drops the part so that its lowest point sits on the plate.
                     translation = centerOffset + new Vector33(0f, 0f, 0f - stlModel.abmc().xqy().Z) + new Vector33(position.X, position.Y, 0f);
                     stlModel.Transform(translation);
                 }
-                else if (Workspace.LinkedCopies.Any((FLinkedCopy copy) => copy.__n8761370d600beaf104d18dc0().Equals(box.Key)))
+                else if (Workspace.LinkedCopies.Any((FLinkedCopy copy) => copy.GetId().Equals(box.Key)))
                 {
-                    FLinkedCopy fLinkedCopy = Workspace.LinkedCopies.FirstOrDefault((FLinkedCopy copy) => copy.__n8761370d600beaf104d18dc0().Equals(box.Key));
+                    FLinkedCopy fLinkedCopy = Workspace.LinkedCopies.FirstOrDefault((FLinkedCopy copy) => copy.GetId().Equals(box.Key));
                     translation = centerOffset + new Vector33(0f, 0f, 0f - fLinkedCopy.GetBoundingBox().xqy().Z) + new Vector33(position.X, position.Y, 0f);
                     fLinkedCopy.Transform(translation.X, translation.Y, translation.Z);
                 }

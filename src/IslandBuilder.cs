@@ -72,7 +72,7 @@ internal sealed class IslandBuilder : JobBase
         }
         if (!mjs)
         {
-            islandsByPart = new Dictionary<Guid, List<ZMinimum>> { { part.__n8761370d600beaf104d18dc0(), minima } };
+            islandsByPart = new Dictionary<Guid, List<ZMinimum>> { { part.GetId(), minima } };
         }
         if (!mjs && mesh != null && (showCups || showIslands || exactCollision))
         {
@@ -91,7 +91,7 @@ internal sealed class IslandBuilder : JobBase
     /// </summary>
     private void FindChecks(Mesh2 mesh)
     {
-        Guid id = part.__n8761370d600beaf104d18dc0();
+        Guid id = part.GetId();
         float height = 0.4f / (1 << Workspace.onv().IslandCalculationAccuracy);
         ContourBuilder slices = Slice(mesh, height, true);
         List<Contour>[] levels = slices.GetContours() ?? new List<Contour>[0];
@@ -134,7 +134,7 @@ internal sealed class IslandBuilder : JobBase
     private ContourBuilder Slice(Mesh2 mesh, float height, bool link)
     {
         // The links below and above walk the faces each outline was cut from (trimIndices).
-        var builder = new ContourBuilder(part.__n8761370d600beaf104d18dc0(), mesh) { trimIndices = link };
+        var builder = new ContourBuilder(part.GetId(), mesh) { trimIndices = link };
         builder.Configure(false, false, 0f, IsCancelled, 0, 0, height);
         if (link)
         {

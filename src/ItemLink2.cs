@@ -167,8 +167,6 @@ public class ItemLink2 : IPropertyHost, IDisposable
 
     public void Select(bool value) => selected = value;
     public bool IsSelected() => selected;
-
-    public int __nf853e3f2369dec5bc5f53969(List<SupportNode2> nodes) => RemoveOwnNodes(nodes);
     protected int CountSupportedNodes(List<SupportNode2> nodes) => RemoveOwnNodes(nodes);
 
     public virtual int RemoveOwnNodes(List<SupportNode2> nodes)

@@ -85,7 +85,7 @@ internal sealed class KeyboardController
                     stl = stl2;
                     if (stl.wer())
                     {
-                        stl.__n2c26aef885d066bec4d578bb(0f, 0f, num, Workspace.oip.GetPosition());
+                        stl.Move(0f, 0f, num, Workspace.oip.GetPosition());
                     }
                 }
                 Workspace.oiq = false;
@@ -123,7 +123,7 @@ internal sealed class KeyboardController
                 {
                     if (stl3.wer())
                     {
-                        stl3.__n2af09c87475a33a31d0b7288(value);
+                        stl3.Transform(value);
                     }
                 }
                 Workspace.oiq = false;

@@ -112,7 +112,7 @@ internal sealed class LayoutEngine {
             Mesh2 selected = model.GetSelectedNode();
             // A selected node is added only when its count is above zero. A null or empty
             // selection adds no builder.
-            if (selected != null && selected.__n7f6d2c25bceaac29313936ed() > 0)
+            if (selected != null && selected.GetTriangleCount() > 0)
             {
                 ContourBuilder selectedBuilder = new ContourBuilder(model.GetTreeId(), selected, false);
                 selectedBuilder.SetSimplify(true);
@@ -311,7 +311,7 @@ internal sealed class LayoutEngine {
                 Point2D offset = PointConverter.njd(copy.GetRelativePosition().abvm());
                 if (!offset.Equals(Point2D.Origin))
                 {
-                    list.Add(current.CloneWithOffset(copy.__n8761370d600beaf104d18dc0(), offset));
+                    list.Add(current.CloneWithOffset(copy.GetId(), offset));
                 }
             }
             done++;

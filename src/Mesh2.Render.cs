@@ -10,7 +10,7 @@ public partial class Mesh2
     /// Uploads the faces for drawing. Given points are the corners ready laid out three per face
     /// (as an importer precomputes them); without them the corners come from the mesh.
     /// </summary>
-    public virtual void __n2c58d969bd118481135cfce1(Vector33[] points = null)
+    public virtual void UploadFaces(Vector33[] points = null)
     {
         batch?.ScheduleRelease();
         batch = new FillBatch();
@@ -34,7 +34,7 @@ public partial class Mesh2
     {
         if (batch == null)
         {
-            __n2c58d969bd118481135cfce1();
+            UploadFaces();
         }
         batch.Draw();
     }
@@ -48,7 +48,7 @@ public partial class Mesh2
     {
         if (batch == null)
         {
-            __n2c58d969bd118481135cfce1();
+            UploadFaces();
         }
         return batch;
     }

@@ -151,14 +151,13 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// The number of faces.
     /// </summary>
-    public virtual int __n7f6d2c25bceaac29313936ed() => wve.Length;
-    public int GetTriangleCount() => __n7f6d2c25bceaac29313936ed();
-    public int Triangles() => __n7f6d2c25bceaac29313936ed();
+    public virtual int GetTriangleCount() => wve.Length;
+    public int Triangles() => GetTriangleCount();
     /// <summary>
     /// The faces alone, as a file export writes them; a slice part's curves have none.
     /// </summary>
     public int getFaceCount() => wve.Length;
-    public int wyl() => __n7f6d2c25bceaac29313936ed();
+    public int wyl() => GetTriangleCount();
     public bool IsEmpty() => wve.Length == 0 || wvd.Length == 0;
     public bool IsValid() => !IsEmpty() && wve.All(t => t.Vertices[0] < wvd.Length && t.Vertices[1] < wvd.Length && t.Vertices[2] < wvd.Length);
 
@@ -569,7 +568,7 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// A mesh owns one pick id per face, from its id on: the id of face i is id + i.
     /// </summary>
-    public virtual bool IsWithinRange(uint index) => index >= pickId && index < pickId + (uint)__n7f6d2c25bceaac29313936ed();
+    public virtual bool IsWithinRange(uint index) => index >= pickId && index < pickId + (uint)GetTriangleCount();
     public bool ContainsFlag(uint index) => IsWithinRange(index);
     public int GetSpanIndex(uint index) => (int)(index - pickId);
     public Triangle3[] GetSpans() => wve;
@@ -717,7 +716,6 @@ public partial class Mesh2 : IPropertyHost
     /// A copy draws from a batch of its own, uploaded when first drawn.
     /// </summary>
     partial void ForgetBatch();
-    public void __n2bc58be4af71639bbd901140() => ReleaseResources();
 
     /// <summary>
     /// The scene's draw pass (a part's meshes, a support's shapes): the mesh in its colour, or in
@@ -790,9 +788,8 @@ public partial class Mesh2 : IPropertyHost
     protected virtual Mesh2 CloneCore() => CloneShape();
     protected virtual Mesh2 CloneShape() => CreateCopy();
     protected virtual Mesh2 CreateCopy() => CopyTo();
-    protected virtual Mesh2 CopyTo() => __nc0a9b7ffbaa0abc2c26475e1();
 
-    protected virtual Mesh2 __nc0a9b7ffbaa0abc2c26475e1()
+    protected virtual Mesh2 CopyTo()
     {
         Mesh2 copy = (Mesh2)MemberwiseClone();
         copy.key = Guid.NewGuid();

@@ -86,9 +86,9 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			{
 				continue;
 			}
-			if (!useLocalService && fCylinders.__n7f6d2c25bceaac29313936ed() > 1000_000)
+			if (!useLocalService && fCylinders.GetTriangleCount() > 1000_000)
 			{
-				var TotalMeshVertices = fCylinders.__n7f6d2c25bceaac29313936ed();
+				var TotalMeshVertices = fCylinders.GetTriangleCount();
 				errorMessage = $"Mesh {fStl.weh()} has {TotalMeshVertices} vertices.\nCheck Online Repair Service";
 				mjs = true;
 				Dispatcher.Invoke(mjs, report, errorMessage);
@@ -498,7 +498,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 				report.GetMessages().Add("Mesh Name            : " + currentModel.weh());
 				// Differences are signed with "+#;-#;0": 1200 -> 1180 = -20, and no change prints
 				// 0.
-				report.GetMessages().Add($"Total Vertices       : {Old.__n7f6d2c25bceaac29313936ed()} -> {result.__n7f6d2c25bceaac29313936ed()} = {(result.__n7f6d2c25bceaac29313936ed() - Old.__n7f6d2c25bceaac29313936ed()).ToString("+#;-#;0")}");
+				report.GetMessages().Add($"Total Vertices       : {Old.GetTriangleCount()} -> {result.GetTriangleCount()} = {(result.GetTriangleCount() - Old.GetTriangleCount()).ToString("+#;-#;0")}");
 				report.GetMessages().Add($"Total Facets         : {Old.wyl()} -> {result.wyl()} = {(result.wyl() - Old.wyl()).ToString("+#;-#;0")}");
 				report.GetMessages().Add("Mesh Repaired in     : " + checkResponse.TimeFix + " ms");
 				report.GetMessages().Add("");
@@ -532,7 +532,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 				});
 			report.GetCommand().Add(track);
 			report.GetMessages().Add("Mesh Name            : " + currentModel.weh());
-			report.GetMessages().Add($"Total Vertices       : {Old.__n7f6d2c25bceaac29313936ed()} -> {result.__n7f6d2c25bceaac29313936ed()} = {(result.__n7f6d2c25bceaac29313936ed() - Old.__n7f6d2c25bceaac29313936ed()).ToString("+#;-#;0")}");
+			report.GetMessages().Add($"Total Vertices       : {Old.GetTriangleCount()} -> {result.GetTriangleCount()} = {(result.GetTriangleCount() - Old.GetTriangleCount()).ToString("+#;-#;0")}");
 			report.GetMessages().Add($"Total Facets         : {Old.wyl()} -> {result.wyl()} = {(result.wyl() - Old.wyl()).ToString("+#;-#;0")}");
 			report.GetMessages().Add("Mesh Repaired in     : " + checkResponse.TimeFix + " ms");
 			report.GetMessages().Add("");

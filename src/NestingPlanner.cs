@@ -114,7 +114,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                 if (!placed)
                 {
                     SetSkippedCount(GetSkippedCount() + 1);
-                    StlModel stl = Workspace.Stls.Where(x => x.__n8761370d600beaf104d18dc0() == shapes[index].GetShapeId()).FirstOrDefault();
+                    StlModel stl = Workspace.Stls.Where(x => x.GetId() == shapes[index].GetShapeId()).FirstOrDefault();
                     if (stl != null)
                     {
                         BoundingBox2 box = stl.abmc();
@@ -122,9 +122,9 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                         // The box minimum is subtracted so the part's box corner lands on the park
                         // point. The point then advances by the part width plus the margin on both
                         // sides.
-                        stl.__na0398027bddc7b8d05a31e6d(0u);
-                        stl.__n2af09c87475a33a31d0b7288(parkPosition - box.xqy());
-                        stl.__n9565349c8da24849ed2a55bb(0u);
+                        stl.OnActivate(0u);
+                        stl.Transform(parkPosition - box.xqy());
+                        stl.OnDeactivate(0u);
                         parkPosition += new Vector33(width + draw3DBlock * 2f, 0f, 0f);
                     }
                 }
@@ -183,7 +183,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
         foreach (StlModel stl in Workspace.Stls.Where(x => x.wej() && x.ablu() == height).Where(x => x.ablw() == default(PartState)))
         {
             // A non-null specialId limits nesting to the listed parts. Null means every part.
-            if (specialId != null && !specialId.Contains(stl.__n8761370d600beaf104d18dc0()))
+            if (specialId != null && !specialId.Contains(stl.GetId()))
             {
                 continue;
             }
@@ -195,7 +195,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             shape.SetWidth(box.xqw().X - box.xqy().X + 2f * draw3DBlock);
             shape.SetThickness(box.xqy().X - draw3DBlock);
             shape.SetOpacity(box.xqy().Y - draw3DBlock);
-            shape.SetShapeId(stl.__n8761370d600beaf104d18dc0());
+            shape.SetShapeId(stl.GetId());
             // The box minimum Z is kept here. PlaceShape compares it with the height value to
             // correct Z after moving.
             shape.SetTolerance(box.xqy().Z);
@@ -255,7 +255,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             shape.SetWidth(pBox.xqw().X - pBox.xqy().X + 2f * draw3DBlock);
             shape.SetThickness(pBox.xqy().X - draw3DBlock);
             shape.SetOpacity(pBox.xqy().Y - draw3DBlock);
-            shape.SetShapeId(link.__n8761370d600beaf104d18dc0());
+            shape.SetShapeId(link.GetId());
             shape.SetTolerance(pBox.xqy().Z);
             shape.SetOffset(shape.GetHeight() * shape.GetWidth());
             shape.SetLabel(link.weh());
@@ -269,7 +269,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             {
                 Workspace.ojg = true;
             }
-            StlModel source = Workspace.Stls.FirstOrDefault(x => x.__n8761370d600beaf104d18dc0().Equals(link.GetObjectId()));
+            StlModel source = Workspace.Stls.FirstOrDefault(x => x.GetId().Equals(link.GetObjectId()));
             if (source != null)
             {
                 List<Vector2> outline = source.abno(out isOpen, false, 100);
@@ -396,7 +396,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
 
         if (shape.IsClosed)
         {
-            FLinkedCopy link = Workspace.LinkedCopies.Where(x => x.__n8761370d600beaf104d18dc0() == shape.GetShapeId()).FirstOrDefault();
+            FLinkedCopy link = Workspace.LinkedCopies.Where(x => x.GetId() == shape.GetShapeId()).FirstOrDefault();
             if (link != null)
             {
                 Vector33 origin = new Vector33((float)shape.GetOrigin().X, (float)shape.GetOrigin().Y, 0f);
@@ -404,36 +404,36 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                 // angle is not zero.
                 if (bestAngle != 0d)
                 {
-                    link.__n2c26aef885d066bec4d578bb(0f, 0f, (float)bestAngle, origin);
+                    link.Move(0f, 0f, (float)bestAngle, origin);
                 }
                 Point2D center = shape.GetCenter();
                 Vector33 target = new Vector33((float)center.X, (float)center.Y, 0f);
                 // The model is moved by the distance from the original centre to the placed
                 // centre.
-                link.__n2af09c87475a33a31d0b7288(target - origin);
+                link.Transform(target - origin);
                 // If the box bottom differs from the height value, Z is shifted by the difference.
                 if (link.GetScale() != shape.GetTolerance())
                 {
-                    link.__n2af09c87475a33a31d0b7288(new Vector33(0f, 0f, link.GetScale() - shape.GetTolerance()));
+                    link.Transform(new Vector33(0f, 0f, link.GetScale() - shape.GetTolerance()));
                 }
             }
         }
         else
         {
-            StlModel stl = Workspace.Stls.Where(x => x.__n8761370d600beaf104d18dc0() == shape.GetShapeId()).FirstOrDefault();
+            StlModel stl = Workspace.Stls.Where(x => x.GetId() == shape.GetShapeId()).FirstOrDefault();
             if (stl != null)
             {
                 Vector33 origin = new Vector33((float)shape.GetOrigin().X, (float)shape.GetOrigin().Y, 0f);
                 if (bestAngle != 0d)
                 {
-                    stl.__n2c26aef885d066bec4d578bb(0f, 0f, (float)bestAngle, origin);
+                    stl.Move(0f, 0f, (float)bestAngle, origin);
                 }
                 Point2D center = shape.GetCenter();
                 Vector33 target = new Vector33((float)center.X, (float)center.Y, 0f);
-                stl.__n2af09c87475a33a31d0b7288(target - origin);
+                stl.Transform(target - origin);
                 if (stl.ablu() != shape.GetTolerance())
                 {
-                    stl.__n2af09c87475a33a31d0b7288(new Vector33(0f, 0f, stl.ablu() - shape.GetTolerance()));
+                    stl.Transform(new Vector33(0f, 0f, stl.ablu() - shape.GetTolerance()));
                 }
             }
         }

@@ -84,7 +84,7 @@ public sealed class SelectionTracker
     public void SelectTargetObject()
     {
         ToolBarRegistry.DeselectAllCommand.DeselectAll(false);
-        var obj = Workspace.Parts.FirstOrDefault(q => q.__n8761370d600beaf104d18dc0().Equals(GetTargetId()));
+        var obj = Workspace.Parts.FirstOrDefault(q => q.GetId().Equals(GetTargetId()));
         if (obj != null)
         {
             // A hidden target returns before the storage call below. A target that isn't found
@@ -93,7 +93,7 @@ public sealed class SelectionTracker
             {
                 return;
             }
-            var glup = obj.ably().FirstOrDefault(q => q.__n8761370d600beaf104d18dc0() == GetParentId());
+            var glup = obj.ably().FirstOrDefault(q => q.GetId() == GetParentId());
             if (glup != null)
             {
                 glup.SelectByFlags(0);

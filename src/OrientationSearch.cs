@@ -41,9 +41,9 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
         Mesh2 shape = this.model.wel().First();
         Vector33[] offsets = shape.wyu();
         Vector33[] vertices = this.points;
-        float[] scores = new float[shape.__n7f6d2c25bceaac29313936ed()];
+        float[] scores = new float[shape.GetTriangleCount()];
         // One score per face, indexed in step with faceGroups.
-        for (int i = 0; i < shape.__n7f6d2c25bceaac29313936ed(); ++i)
+        for (int i = 0; i < shape.GetTriangleCount(); ++i)
             scores[i] = shape.wxd()[i].zkd(vertices, offsets[i]);
         // Cancellation is checked before and after the setup phases; a cancelled run reports
         // completion with no results.

@@ -111,7 +111,7 @@ internal sealed class PatternController : BaseTool
                         else
                         {
                             AppHost.GetStorage().Canvas.AddPreviewMesh(first, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
-                            foreach (var sup in fStlObject.__n7c1160213a6bcc9454bfdfdd())
+                            foreach (var sup in fStlObject.GetAttachedMeshes())
                             {
                                 AppHost.GetStorage().Canvas.AddPreviewMesh(sup, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
                             }
@@ -174,7 +174,7 @@ internal sealed class PatternController : BaseTool
                         else
                         {
                             var fStlCopy = fStlObject.abmo();
-                            fStlCopy.__ncf6b7fe5f2e700f08c6fc912();
+                            fStlCopy.AssignPickIds();
                             fStlCopy.Transform(fDeviationX * fZb, fDeviationY * fYb,
                                 fDeviationZ * fXb);
                             uoopGroup.Add(new CopyItem(fStlCopy));

@@ -140,7 +140,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 
                     if (goal == OptimizationGoal.MinimizeIslandCount)
                     {
-                        var normals = new Vector33[mesh.__n7f6d2c25bceaac29313936ed()];
+                        var normals = new Vector33[mesh.GetTriangleCount()];
                         for (int i = 0; i < normals.Length; i++)
                         {
                             // Normals are transformed with the inverse tilt, the same way as in
@@ -240,7 +240,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
     public MeshSettings PlaceByGraph(Mesh2 mesh, StlModel part)
     {
         Matrix4 rotation = Matrix4.qqf(mesh.xaf(false).qpw());
-        int faceCount = mesh.__n7f6d2c25bceaac29313936ed();
+        int faceCount = mesh.GetTriangleCount();
         bool[] visited = new bool[faceCount];
         int visitedCount = 0;
         var queue = new Queue<int>();
@@ -334,7 +334,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
     public MeshSettings PlaceByGrid(Mesh2 mesh, StlModel part)
     {
         Matrix4 rotation = Matrix4.qqf(mesh.xaf(false).qpw());
-        int faceCount = mesh.__n7f6d2c25bceaac29313936ed();
+        int faceCount = mesh.GetTriangleCount();
         int progressStep = faceCount / 100;
         int progress = 0;
         float[] faceAreas = new float[faceCount];
@@ -446,7 +446,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         var openValleys = new List<int>();
         // State values: 0 unseen, 1 flooded as supported, 2 rejected. Because the array is shared
         // across valleys, each face is counted for the first valley that reaches it.
-        byte[] state = new byte[mesh.__n7f6d2c25bceaac29313936ed()];
+        byte[] state = new byte[mesh.GetTriangleCount()];
         foreach (int valley in valleys)
         {
             var queue = new Queue<int>();

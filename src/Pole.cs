@@ -115,7 +115,7 @@ internal sealed class TriangleSplitter{
 
 		var plane = new SlicePlane(planeNormal, planePoint);
 		// The three vertex positions are copied into the segment before it is classified.
-		for(var i = 0; i < mesh.__n7f6d2c25bceaac29313936ed(); i++){
+		for(var i = 0; i < mesh.GetTriangleCount(); i++){
 			var segment = mesh.wyx(i);
 			segment.wnx(mesh.wze()[mesh.wxd()[i].Vertices[0]]);
 			segment.wnz(mesh.wze()[mesh.wxd()[i].Vertices[1]]);

@@ -121,12 +121,12 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         return (long)index < (long)wxo() + GetPointCount();
     }
 
-    public override int __n7f6d2c25bceaac29313936ed()
+    public override int GetTriangleCount()
     {
         return GetPointCount();
     }
 
-    public override void __n2c58d969bd118481135cfce1(Vector33[] points = null)
+    public override void UploadFaces(Vector33[] points = null)
     {
         if (upperBatch == null)
         {
@@ -161,7 +161,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         // Batches are built lazily the first time they are drawn, and again after a copy.
         if (upperBatch == null || lowerBatch == null)
         {
-            __n2c58d969bd118481135cfce1();
+            UploadFaces();
         }
         if (Workspace.isSliceActive)
         {

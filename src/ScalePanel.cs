@@ -46,7 +46,7 @@ internal sealed class ScalePanel : BaseTool
 
         Workspace.isAutoRotate = true;
         // The count is never below 1.
-        model.__n6a7bcb847691ca0729d36353(sliders.GetExtraScale(), true, Math.Max(1, sliders.GetExtraCount()), false);
+        model.ScaleToFit(sliders.GetExtraScale(), true, Math.Max(1, sliders.GetExtraCount()), false);
         Workspace.isAutoRotate = false;
         Workspace.ood();
 
@@ -225,7 +225,7 @@ internal sealed class ScalePanel : BaseTool
             Vector33 tajection = ad.abma().xra();
             Matrix4 sd = Mate.Displacement(fx, fy, fz, tajection);
             Vector33 zd = Vector33.abvj(new Vector33(0, 0, oldz), sd);
-            ad.__n15abcfad9c3fa3773d8fa7ab(fx, fy, fz, tajection);
+            ad.Scale(fx, fy, fz, tajection);
             foreach (Mesh2 ui in ad.wel())
             {
                 ui.xab(new Vector33(0, 0, oldz - zd.Z));

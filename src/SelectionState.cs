@@ -41,7 +41,7 @@ internal sealed class SelectionState
 
     /// <summary>
     /// Does nothing unless an annotation matches this Id. When one does, every annotation is first
-    /// sent __n9565349c8da24849ed2a55bb(), so only the matched one is activated afterwards.
+    /// sent OnDeactivate(), so only the matched one is activated afterwards.
     /// </summary>
     public void ActivateSelected()
     {

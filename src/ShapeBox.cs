@@ -68,11 +68,11 @@ internal sealed class ShapeBox : Mesh2, IPropertyHost
 
     public ShapeBox CloneTyped()
     {
-        return (ShapeBox)__nc0a9b7ffbaa0abc2c26475e1();
+        return (ShapeBox)CopyTo();
     }
 
-    protected override Mesh2 __nc0a9b7ffbaa0abc2c26475e1()
+    protected override Mesh2 CopyTo()
     {
-        return (ShapeBox)base.__nc0a9b7ffbaa0abc2c26475e1();
+        return (ShapeBox)base.CopyTo();
     }
 }

@@ -26,7 +26,7 @@ internal sealed class ShowIslandsCommand : CommandBase
         // updatethe objects as well
         foreach (StlModel i in Workspace.Stls)
         {
-            i.__n3cccf0c5c38780fde78838be();
+            i.InvalidateSupports();
         }
 
         // Redraws the view after the change.

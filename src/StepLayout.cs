@@ -39,7 +39,7 @@ internal static class StepLayout
                 // The bounds object is created on demand before its maximum is read.
                 if (item.abmc() == null)
                 {
-                    item.__n1ccc1e15a0466e4f10a2dbe5();
+                    item.ComputeBounds();
                 }
                 Vector33 bounds = item.abmc().xqw();
                 if (bounds.Z > num)

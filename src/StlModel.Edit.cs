@@ -10,7 +10,7 @@ public partial class StlModel
 {
     /// <summary>
     /// The part's attached objects' meshes joined in world coordinates while the part is sliced
-    /// (__n914034…); let go by StlReleaseHandler after slicing.
+    /// (JoinAttachedMeshes); let go by StlReleaseHandler after slicing.
     /// </summary>
     public Mesh2 ablm;
 
@@ -23,7 +23,7 @@ public partial class StlModel
     /// <summary>
     /// Every mesh gets a new block of pick ids, one per face, as after a copy or an import.
     /// </summary>
-    public void __ncf6b7fe5f2e700f08c6fc912()
+    public void AssignPickIds()
     {
         foreach (Mesh2 mesh in GetItems())
         {
@@ -43,7 +43,7 @@ public partial class StlModel
         mesh.WeldVertices(points, 30, 30, false, null);
         mesh.LinkNeighbours(60, 35, false);
         SetBusy(false);
-        __ncf6b7fe5f2e700f08c6fc912();
+        AssignPickIds();
         ComputeBounds();
     }
 
@@ -68,8 +68,6 @@ public partial class StlModel
         }
     }
 
-    public void __n9cfa5b1e4e8f5fe71e8b5104() => UpdateVerticesNormals();
-
     /// <summary>
     /// A new part starts on the platform at the size it was made with.
     /// </summary>
@@ -86,7 +84,7 @@ public partial class StlModel
     public void abmz() => ComputeBounds();
     public bool abme() => bounds != null;
     public bool abnj() => HasSupports();
-    public List<Mesh2> __n7c1160213a6bcc9454bfdfdd() => attachments.SelectMany(a => a.GetItems()).ToList();
+    public List<Mesh2> GetAttachedMeshes() => attachments.SelectMany(a => a.GetItems()).ToList();
     public List<AttachableBase> GetProps() => attachments;
 
     /// <summary>
@@ -114,7 +112,7 @@ public partial class StlModel
     /// </summary>
     IEnumerable<Mesh2> ITreeModel.GetChildren() => GetItems();
     IEnumerable<Mesh2> ITreeModel.GetRoots() => attachments.SelectMany(a => a.GetItems());
-    void ITreeModel.Rebuild() => __n914034a07649975f2e0caf78();
+    void ITreeModel.Rebuild() => JoinAttachedMeshes();
     Mesh2 ITreeModel.GetSelectedNode() => ablm;
     IEnumerable<Mesh2> ITreeModel.GetLeaves() => new List<Mesh2>();
     Guid ITreeModel.GetTreeId() => GetId();
@@ -123,8 +121,6 @@ public partial class StlModel
     public float GetSurface() => GetSurfaceArea();
     public bool IsCounted() => hollow;
     public int GetStatus() => busy ? 1 : 0;
-    public void __n3cccf0c5c38780fde78838be() => InvalidateSupports();
-    public void __na0398027bddc7b8d05a31e6d(uint pid) => OnActivate(pid);
 
     /// <summary>
     /// Redrawn labels read the part's box; it is brought up to date unless a job holds the
@@ -191,7 +187,7 @@ public partial class StlModel
     /// until count copies of it fit side by side on the platform and it fits under the top, then
     /// it is put on the platform.
     /// </summary>
-    public void __n6a7bcb847691ca0729d36353(float factor, bool fit, int count, bool keepHeight)
+    public void ScaleToFit(float factor, bool fit, int count, bool keepHeight)
     {
         if (factor > 0f && factor != 1f)
         {
@@ -367,7 +363,7 @@ public partial class StlModel
     /// <summary>
     /// Before slicing: the attached objects' meshes are joined in world coordinates into ablm.
     /// </summary>
-    public void __n914034a07649975f2e0caf78()
+    public void JoinAttachedMeshes()
     {
         List<Vector33> vertices = new List<Vector33>();
         List<Triangle3> faces = new List<Triangle3>();

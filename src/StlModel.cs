@@ -173,10 +173,9 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public BoundingBox2 GetBoundingBoxInWorld() => GetBounds().Clone();
     public BoundingBox2 GetBoundsGeometry() => GetBounds();
     /// <summary>
-    /// The box as last computed; null until ComputeBounds (__n1ccc1e15…) ran.
+    /// The box as last computed; null until ComputeBounds (ComputeBounds) ran.
     /// </summary>
     public BoundingBox2 abma() => bounds;
-    public void __n1ccc1e15a0466e4f10a2dbe5() => ComputeBounds();
     /// <summary>
     /// The box the part takes up with its supports, which arranging lays out and sets down.
     /// </summary>
@@ -358,7 +357,6 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     }
 
     public float GetVolume() => GetItems().Sum(m => m.GetVolume());
-    public float __na74e2a17c69794ef06f88ada() => GetVolume();
     public float GetSurfaceArea() => GetItems().Sum(m => m.GetSurfaceArea());
     public float GetSupportVolume() => attachments.SelectMany(a => a.GetItems()).Sum(m => m.GetVolume());
 
@@ -385,7 +383,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public void setupFlatConnected()
     {
         PointAttachments();
-        __ncf6b7fe5f2e700f08c6fc912();
+        AssignPickIds();
     }
 
     /// <summary>
@@ -492,18 +490,17 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     /// The part follows a move its meshes already made (the importer's placement): its attached
     /// objects get the same matrix and its box is computed again.
     /// </summary>
-    public void __n358ef42ee257fe2d25e913e0(Matrix4 matrix)
+    public void FollowMeshMatrix(Matrix4 matrix)
     {
         ApplyChildMatrix(matrix);
         ComputeBounds();
     }
-    public void __n15abcfad9c3fa3773d8fa7ab(float x, float y, float z, Vector33 pivot) => Scale(x, y, z, pivot);
 
     /// <summary>
     /// Lets the meshes of the part and of its attached objects go of what they derived from
     /// their geometry.
     /// </summary>
-    public void __n2bc58be4af71639bbd901140()
+    public void ReleaseResources()
     {
         foreach (Mesh2 mesh in GetItems().Concat(attachments.SelectMany(a => a.GetItems())))
         {

@@ -5,7 +5,7 @@ internal sealed class StlReleaseHandler : StlExporterBase
 {
 	public override void ExportStl(StlModel model)
 	{
-		model.__n914034a07649975f2e0caf78();
+		model.JoinAttachedMeshes();
 	}
 
 	public override void ImportStl(StlModel model)
@@ -16,7 +16,7 @@ internal sealed class StlReleaseHandler : StlExporterBase
 		{
 			if (model.ablm != null)
 			{
-				model.ablm.__n2bc58be4af71639bbd901140();
+				model.ablm.ReleaseResources();
 				model.ablm = null;
 			}
 		});

@@ -543,13 +543,13 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         {
             foreach (StlModel item4 in GetStructures())
             {
-                item4.__n1ccc1e15a0466e4f10a2dbe5();
+                item4.ComputeBounds();
             }
         }
         Workspace.oos(false);
         foreach (StlModel item5 in GetStructures())
         {
-            item5.__n3cccf0c5c38780fde78838be();
+            item5.InvalidateSupports();
         }
         Finished(mjs, null);
     }
@@ -798,7 +798,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
             else
             {
-                item2.__nf853e3f2369dec5bc5f53969(GetCurrentStructure().abll.GetItems());
+                item2.RemoveOwnNodes(GetCurrentStructure().abll.GetItems());
             }
         }
         UpdateTimers();
@@ -823,7 +823,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
             else
             {
-                item3.__nf853e3f2369dec5bc5f53969(GetCurrentStructure().abll.GetItems());
+                item3.RemoveOwnNodes(GetCurrentStructure().abll.GetItems());
             }
         }
         UpdateTimers();

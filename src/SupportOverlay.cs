@@ -363,28 +363,28 @@ public sealed class SupportOverlay : IDisposable
         {
             // Maps without an entry for this part leave that field as is. IsDisabled then keeps
             // its previous value, while the lists stay null from startCalculation.
-            if (task.islandFoundByPart.ContainsKey(fSTL.__n8761370d600beaf104d18dc0()))
+            if (task.islandFoundByPart.ContainsKey(fSTL.GetId()))
             {
-                this.IsDisabled = task.islandFoundByPart[this.fSTL.__n8761370d600beaf104d18dc0()];
+                this.IsDisabled = task.islandFoundByPart[this.fSTL.GetId()];
             }
         }
         if (task.islandsByPart != null)
         {
-            if (task.islandsByPart.ContainsKey(fSTL.__n8761370d600beaf104d18dc0()))
+            if (task.islandsByPart.ContainsKey(fSTL.GetId()))
             {
                 // Only entries whose zfx is false and whose zfv component exceeds 0.001 become
                 // markers.
-                this.partZMinima = task.islandsByPart[fSTL.__n8761370d600beaf104d18dc0()].Where(support => !support.zfx && support.zfv.Z > 0.001f).Select(support => support.zfw).ToList();
+                this.partZMinima = task.islandsByPart[fSTL.GetId()].Where(support => !support.zfx && support.zfv.Z > 0.001f).Select(support => support.zfw).ToList();
             }
         }
         Mesh2 overhangModel = this.fSTL.wel().First();
         if (task.bodiesByPart != null)
         {
-            if (task.bodiesByPart.ContainsKey(fSTL.__n8761370d600beaf104d18dc0()))
+            if (task.bodiesByPart.ContainsKey(fSTL.GetId()))
             {
                 this.partCups = new List<List<Vector33>>();
                 this.partCupCount = 0;
-                foreach (var tlist in task.bodiesByPart[fSTL.__n8761370d600beaf104d18dc0()])
+                foreach (var tlist in task.bodiesByPart[fSTL.GetId()])
                 {
                     // Counted per group: a group holding 3 contours adds 1 here and 3 lists to
                     // partCups.
@@ -405,13 +405,13 @@ public sealed class SupportOverlay : IDisposable
         }
         if (task.islandGroupsByPart != null)
         {
-            if (task.islandGroupsByPart.ContainsKey(fSTL.__n8761370d600beaf104d18dc0()))
+            if (task.islandGroupsByPart.ContainsKey(fSTL.GetId()))
             {
                 this.partCeilingCount = 0;
                 this.partCeiling = new List<List<Vector33>>();
 
                 this.partIslandsFirstLayer = new List<Vector33>();
-                foreach (var object_list in task.islandGroupsByPart[fSTL.__n8761370d600beaf104d18dc0()])
+                foreach (var object_list in task.islandGroupsByPart[fSTL.GetId()])
                 {
                     // The group is counted before the empty check, so a group with no contours
                     // still adds 1 to the count.
@@ -440,11 +440,11 @@ public sealed class SupportOverlay : IDisposable
         }
         if (task.supportsByPart != null)
         {
-            if (task.supportsByPart.ContainsKey(fSTL.__n8761370d600beaf104d18dc0()))
+            if (task.supportsByPart.ContainsKey(fSTL.GetId()))
             {
                 this.partIntersections = new List<List<Vector33>>();
 
-                foreach (var object_list in task.supportsByPart[fSTL.__n8761370d600beaf104d18dc0()])
+                foreach (var object_list in task.supportsByPart[fSTL.GetId()])
                 {
                     foreach (var result in object_list.Parts)
                     {

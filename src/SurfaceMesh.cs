@@ -336,8 +336,8 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     /// </summary>
     public List<SurfaceMesh> SplitIntoComponents()
     {
-        int[] state = new int[__n7f6d2c25bceaac29313936ed()];
-        for (int i = 0; i < __n7f6d2c25bceaac29313936ed(); i++)
+        int[] state = new int[GetTriangleCount()];
+        for (int i = 0; i < GetTriangleCount(); i++)
         {
             // -2 means the face is not yet visited and -1 means it is already taken. No other
             // values are used.
@@ -348,7 +348,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         Queue<int> queue = new Queue<int>();
         List<int> faces = new List<int>();
         List<SurfaceMesh> components = new List<SurfaceMesh>();
-        while (visited < __n7f6d2c25bceaac29313936ed())
+        while (visited < GetTriangleCount())
         {
             SurfaceMesh mesh = new SurfaceMesh(0u, wwx());
             if (visited == 0)
@@ -359,7 +359,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             }
             else
             {
-                for (int j = 0; j < __n7f6d2c25bceaac29313936ed(); j++)
+                for (int j = 0; j < GetTriangleCount(); j++)
                 {
                     if (state[j] == -2)
                     {
@@ -518,7 +518,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         {
             skColor = Skia.SKColors.Gray;
         }
-        SurfaceMesh mesh = new SurfaceMesh(Workspace.opb(lstBfd.Sum((Mesh2 m2) => m2.__n7f6d2c25bceaac29313936ed())), skColor.Value);
+        SurfaceMesh mesh = new SurfaceMesh(Workspace.opb(lstBfd.Sum((Mesh2 m2) => m2.GetTriangleCount())), skColor.Value);
         mesh.wxc(new Vector33[lstBfd.Sum((Mesh2 m2) => m2.wxb().Length)]);
         mesh.wxe(new Triangle3[lstBfd.Sum((Mesh2 m2) => m2.wxd().Length)]);
         mesh.wyd();

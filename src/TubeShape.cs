@@ -86,7 +86,7 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
             wxb()[i * 8 + 1] = wxb()[i * 8 + 0] + ratioZ * (wxb()[i * 8 + 1] - wxb()[i * 8 + 0]);
             wxb()[i * 8 + 2] = wxb()[i * 8 + 3] + ratioZ * (wxb()[i * 8 + 2] - wxb()[i * 8 + 3]);
         }
-        __n2c58d969bd118481135cfce1(null);
+        UploadFaces(null);
     }
 
     public void StretchHeight(float y_shrinage)
@@ -98,7 +98,7 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
             wxb()[i * 8 + 5] = wxb()[i * 8 + 4] + ratioY * (wxb()[i * 8 + 5] - wxb()[i * 8 + 4]);
             wxb()[i * 8 + 6] = wxb()[i * 8 + 7] + ratioY * (wxb()[i * 8 + 6] - wxb()[i * 8 + 7]);
         }
-        __n2c58d969bd118481135cfce1(null);
+        UploadFaces(null);
     }
 
     public float MeasureSpan()

@@ -26,7 +26,7 @@ internal sealed class ZBleedClearAction : CommandBase
     {
         foreach (StlModel item in rng)
         {
-            item.__na0398027bddc7b8d05a31e6d(0u);
+            item.OnActivate(0u);
         }
 
         MessageBus.GetInstance().Publish<BatchChangedArgs>(new BatchChangedArgs());

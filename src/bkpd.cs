@@ -352,9 +352,9 @@ internal sealed class GroupItem : AttachableBase, IPropertyHost
 
 	public void ResetHole()
 	{
-		GetItems().First().__n2bc58be4af71639bbd901140();
+		GetItems().First().ReleaseResources();
 		GetItems().First().wzh();
-		GetItems().First().__n2c58d969bd118481135cfce1(null);
+		GetItems().First().UploadFaces(null);
 	}
 
 	public override void ApplySettings(FAttachedObjectSettings settings)

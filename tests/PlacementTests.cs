@@ -129,7 +129,7 @@ public class PlacementTests
 	public void TurnsAreInDegrees()
 	{
 		StlModel part = Box(10, 20, 30);
-		part.__n2c26aef885d066bec4d578bb(0f, 0f, 90f, part.GetCenterPosition());
+		part.Move(0f, 0f, 90f, part.GetCenterPosition());
 		part.ComputeBounds();
 		Near(new Vector33(20, 10, 30), part.GetBounds().GetSize());
 		Near(new Vector33(5, 10, 15), part.GetBounds().GetCenter());

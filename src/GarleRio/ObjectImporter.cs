@@ -341,7 +341,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			PrepareObject(i);
 			if (model.abma() == null)
 			{
-				model.__n1ccc1e15a0466e4f10a2dbe5();
+				model.ComputeBounds();
 			}
 			foreach (Mesh2 mesh in model.wel())
 			{
@@ -402,7 +402,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		{
 			Stopwatch stopwatch = new Stopwatch();
 			stopwatch.Start();
-			ImportedObjects[index].wel().First().__n2c58d969bd118481135cfce1(VertexBuffers[index]);
+			ImportedObjects[index].wel().First().UploadFaces(VertexBuffers[index]);
 			stopwatch.Stop();
 			DrawHub.WriteDebug(StringTable.lkx(-1394798837) + stopwatch.ElapsedMilliseconds.ToString());
 			DrawHub.WriteDebug(StringTable.lkx(-1394799390));
@@ -412,7 +412,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		Stopwatch copyStopwatch = new Stopwatch();
 		copyStopwatch.Start();
 		ImportedObjects[index].abng(LinkedCopies);
-		model.__ncf6b7fe5f2e700f08c6fc912();
+		model.AssignPickIds();
 		copyStopwatch.Stop();
 		DrawHub.WriteDebug(StringTable.lkx(-1394799410) + copyStopwatch.ElapsedMilliseconds.ToString());
 		if (model.ablw() == default(PartState))
@@ -433,7 +433,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			{
 				if (Workspace.onv().AutoScaleOnImport || autoScaleAll)
 				{
-					model.__n6a7bcb847691ca0729d36353(1f, true, 1, false);
+					model.ScaleToFit(1f, true, 1, false);
 					return true;
 				}
 				ChoiceResult choice = AppHost.GetTheme().Lookup(ResourceStrings.hdt(), ResourceStrings.hqp() + StringTable.lkx(-1394820640) + model.weh() + StringTable.lkx(-1394822918));
@@ -454,7 +454,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 					{
 						autoScaleAll = true;
 					}
-					model.__n6a7bcb847691ca0729d36353(1f, true, 1, false);
+					model.ScaleToFit(1f, true, 1, false);
 					return true;
 				}
 			}
@@ -516,7 +516,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			{
 				mesh.xab(offset);
 			}
-			model.__n358ef42ee257fe2d25e913e0(Matrix4.qqe(offset));
+			model.FollowMeshMatrix(Matrix4.qqe(offset));
 		}
 	}
 
@@ -531,7 +531,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		StlModel existing = null;
 		// A single selected target is matched by id; otherwise the first model with the same name
 		// is replaced.
-		existing = ((targetIds.Count != 1) ? Workspace.Stls.FirstOrDefault((StlModel fstl) => fstl.weh().Equals(stl.weh())) : Workspace.Stls.FirstOrDefault((StlModel fstl) => fstl.__n8761370d600beaf104d18dc0() == targetIds[0]));
+		existing = ((targetIds.Count != 1) ? Workspace.Stls.FirstOrDefault((StlModel fstl) => fstl.weh().Equals(stl.weh())) : Workspace.Stls.FirstOrDefault((StlModel fstl) => fstl.GetId() == targetIds[0]));
 		if (existing != null)
 		{
 			// Waits until the incoming model finishes its background work before its meshes are

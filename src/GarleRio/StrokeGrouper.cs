@@ -202,7 +202,7 @@ internal sealed class StrokeGrouper
 			return state;
 		}
 		// The mesh's own triangles follow the fill, with their corners reset from array.
-		for (int j = 0; j < mesh.__n7f6d2c25bceaac29313936ed(); j++)
+		for (int j = 0; j < mesh.GetTriangleCount(); j++)
 		{
 			Triangle2 triangle = mesh.wyx(j);
 			triangle.wnx(array[mesh.wxd()[j].zjo[0]]);
