@@ -120,7 +120,7 @@ sealed class HandleCommandHost : CommandBase {
                         var batch = new ActionBatch();
                         // The face selection belongs to one model. Picking a face on another model
                         // clears the old set before the new face is added.
-                        if (AppHost.GetStorage().Canvas.SelectedTriangles.ContainsId(model.GetId())) {
+                        if (AppHost.GetStorage().Canvas.SelectedTriangles.HasOtherId(model.GetId())) {
                             AppHost.GetStorage().Canvas.SelectedTriangles.Clear();
                         }
                         batch.Add(new ItemReference(triangle));
@@ -287,7 +287,7 @@ sealed class HandleCommandHost : CommandBase {
                 }
                 Workspace.Scene.ExecuteCommand(batch, false);
                 if (id.Equals(Guid.Empty) == false) {
-                    AppHost.GetStorage().Canvas.SelectedTriangles.RemoveById(id);
+                    AppHost.GetStorage().Canvas.SelectedTriangles.RemoveOtherIds(id);
                 }
             }
         } else if (Workspace.ActiveTool == Workspace.ToolKind.Connector) {

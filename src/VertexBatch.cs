@@ -135,7 +135,7 @@ public sealed class VertexBatch : ManagedHandleBase
         }
         return triangles[index];
     }
-    public void RemoveById(System.Guid targetId)
+    public void RemoveOtherIds(System.Guid targetId)
     {
         foreach (Triangle2 triangle in System.Linq.Enumerable.ToList(triangles))
         {
@@ -149,7 +149,7 @@ public sealed class VertexBatch : ManagedHandleBase
         }
         RefreshBuffers();
     }
-    public bool ContainsId(System.Guid id)
+    public bool HasOtherId(System.Guid id)
     {
         VertexBatch.IdExclusionFilter filter;
         filter = new VertexBatch.IdExclusionFilter();
