@@ -174,21 +174,21 @@ public sealed class ImagePreviewPanel : BaseForm, IBitmapSettingsItem, IRefresha
 
     object IUiDispatcher.Invoke(Delegate method)
     {
-        return ((Control)this).Invoke(method);
+        return base.Invoke(method);
     }
 
     bool IUiDispatcher.IsDisposed()
     {
-        return ((Control)this).IsDisposed;
+        return base.IsDisposed;
     }
 
     bool IUiDispatcher.IsHandleCreated()
     {
-        return ((Control)this).IsHandleCreated;
+        return base.IsHandleCreated;
     }
 
     void IUiDispatcher.SetAllowUpdate(bool allow)
     {
-        ((Control)this).Enabled = allow;
+        base.Enabled = allow;
     }
 }

@@ -654,13 +654,11 @@ public sealed class OperationPanel : BaseForm, IDimensionalControl, IDescribedSe
     }
 
     bool IUiDispatcher.IsDisposed() {
-        bool local = base.IsDisposed;
-        return local;
+        return base.IsDisposed;
     }
 
     bool IUiDispatcher.IsHandleCreated() {
-        bool local = base.IsHandleCreated;
-        return local;
+        return base.IsHandleCreated;
     }
 
     /// <summary>

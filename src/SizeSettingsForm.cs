@@ -119,7 +119,7 @@ public sealed class SizeSettingsForm : FormBase, IStatefulItem, IInteractive, IF
 		button1 = new Button();
 		((Control)groupBox1).SuspendLayout();
 		((ISupportInitialize)numericUpDown1).BeginInit();
-		((Form)this).SuspendLayout();
+		base.SuspendLayout();
 		((Control)groupBox1).Controls.Add((Control)(object)numericUpDown1);
 		((Control)groupBox1).Controls.Add((Control)(object)radioButton6);
 		((Control)groupBox1).Controls.Add((Control)(object)radioButton5);
@@ -192,15 +192,15 @@ public sealed class SizeSettingsForm : FormBase, IStatefulItem, IInteractive, IF
 		((Control)button1).Text = StringTable.GetString(-1394866866);
 		((ButtonBase)button1).UseVisualStyleBackColor = true;
 		((ContainerControl)this).AutoScaleMode = AutoScaleMode.None;
-		((Form)this).ClientSize = new Size(275, 208);
-		((Form)this).Controls.Add((Control)(object)button1);
-		((Form)this).Controls.Add((Control)(object)groupBox1);
-		((Control)this).Name = StringTable.GetString(-1394689838);
-		((Form)this).Text = StringTable.GetString(-1394850577);
+		base.ClientSize = new Size(275, 208);
+		base.Controls.Add((Control)(object)button1);
+		base.Controls.Add((Control)(object)groupBox1);
+		base.Name = StringTable.GetString(-1394689838);
+		base.Text = StringTable.GetString(-1394850577);
 		((Control)groupBox1).ResumeLayout(false);
 		((Control)groupBox1).PerformLayout();
 		((ISupportInitialize)numericUpDown1).EndInit();
-		((Form)this).ResumeLayout(false);
+		base.ResumeLayout(false);
 	}
 
 	void IStatefulItem.AddStateChanged(EventHandler handler) => SettingChanged += handler;
@@ -209,26 +209,26 @@ public sealed class SizeSettingsForm : FormBase, IStatefulItem, IInteractive, IF
 
 	void IFormHost.Show()
 	{
-		((Form)this).Show();
+		base.Show();
 	}
 
 	void IFormHost.Close()
 	{
-		((Form)this).Close();
+		base.Close();
 	}
 
 	object IFormHost.Invoke(Delegate method)
 	{
-		return ((Control)this).Invoke(method);
+		return base.Invoke(method);
 	}
 
 	bool IFormHost.IsHandleCreated()
 	{
-		return ((Control)this).IsHandleCreated;
+		return base.IsHandleCreated;
 	}
 
 	bool IFormHost.IsDisposed()
 	{
-		return ((Control)this).IsDisposed;
+		return base.IsDisposed;
 	}
 }
