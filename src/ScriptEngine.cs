@@ -1,5 +1,5 @@
 // Withheld under the project's rule on hidden strings: the code-virtualisation store that runs the
-// hidden bodies of LicenseManager and ModelLoader (StoreHolder in erb.cs) is not in the first commit,
+// hidden bodies of LicenseManager and ModelLoader (StoreHolder) is not in the first commit,
 // and no interpreter for it is written here. Every call of ccn or clj stops with an error.
 using System;
 using System.IO;

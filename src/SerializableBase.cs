@@ -1,5 +1,5 @@
 /// <summary>
-/// Base of the stored test object PageSettings (erb.cs): it holds no values of its own, so it
+/// Base of the stored test object PageSettings (PageSettings.cs): it holds no values of its own, so it
 /// writes and reads nothing; PageSettings writes its header and values after it.
 /// </summary>
 internal abstract class SerializableBase

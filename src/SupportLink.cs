@@ -1,5 +1,5 @@
 /// <summary>
-/// How a beam's shape is built (Beam's constructor in aFile.cs picks the shape by it).
+/// How a beam's shape is built (Beam's constructor in Beam.cs picks the shape by it).
 /// </summary>
 public enum SupportLink
 {
