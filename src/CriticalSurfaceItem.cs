@@ -287,7 +287,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                 // = 0.5 give 0.5, 0.25, 0.25.
                 Vector33 point = (float)(1.0 - Math.Sqrt((double)r1)) * corners[0] + ((float)(Math.Sqrt((double)r1) * (1.0 - (double)r2)) * corners[1] + (float)((double)r2 * Math.Sqrt((double)r1)) * corners[2]);
                 Vector33 position = c.wzi(point);
-                SupportNode2 node = new SupportNode2(a, position, c.wxd()[chosen].zjn, PlacementKind.ObjectHoles, b.GetId(), d.Count);
+                SupportNode2 node = new SupportNode2(a, position, c.wxd()[chosen].Normal, PlacementKind.ObjectHoles, b.GetId(), d.Count);
                 node.UpdateWorldPositions(c);
                 d.Add(node);
             }
@@ -311,7 +311,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                         if (!c.wxd()[triangle].zjv())
                         {
                             Vector33[] corners = c.wze(triangle);
-                            Vector33 normal = c.wyr(c.wxd()[triangle].zjn);
+                            Vector33 normal = c.wyr(c.wxd()[triangle].Normal);
                             SlicePlane plane = new SlicePlane(normal, corners[0]);
                             float distance = plane.IntersectLine(ray);
                             // Only hits in front of the ray start count.
@@ -323,7 +323,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                                 if (c.wxd()[triangle].zkf(corners[0], corners[1], corners[2], hit) && seen.Add(hit))
                                 {
                                     Vector33 position = c.wzi(hit);
-                                    SupportNode2 node = new SupportNode2(a, position, c.wxd()[triangle].zjn, PlacementKind.ObjectHoles, b.GetId(), d.Count);
+                                    SupportNode2 node = new SupportNode2(a, position, c.wxd()[triangle].Normal, PlacementKind.ObjectHoles, b.GetId(), d.Count);
                                     node.UpdateWorldPositions(c);
                                     d.Add(node);
                                 }
@@ -355,8 +355,8 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                     // Each corner is moved 0.01 along its facet normal so the overlay does not
                     // coincide with the model surface. Each of the three vertices carries the
                     // facet normal.
-                    array2[i * 3 + j] = a.wxd()[index].zjn;
-                    array[i * 3 + j] = a.wxb()[a.wxd()[index].zjo[j]] + 0.01f * a.wxd()[index].zjn;
+                    array2[i * 3 + j] = a.wxd()[index].Normal;
+                    array[i * 3 + j] = a.wxb()[a.wxd()[index].Vertices[j]] + 0.01f * a.wxd()[index].Normal;
                 }
             }
             this.fillBatch.UploadBuffers(array, array2);

@@ -20,10 +20,6 @@ public struct Edge2 : IEquatable<Edge2>
         return other.first.Equals(first) && other.second.Equals(second);
     }
 
-    public Vector33 kaq { get => first; set => first = value; }
-
-    public Vector33 kar { get => second; set => second = value; }
-
     public Vector33 A => first;
 
     public Vector33 B => second;

@@ -12,12 +12,6 @@ public struct FaceIndices : IEquatable<FaceIndices>
 
 	public int C;
 
-	public int rxf { get => A; set => A = value; }
-
-	public int rxg { get => B; set => B = value; }
-
-	public int rxh { get => C; set => C = value; }
-
 	public FaceIndices(int value)
 	{
 		A = value;

@@ -42,15 +42,15 @@ var result = new IntersectionResult (0 ) ;
 hasFirst = false ; 
 if (t1 >= 0.0 && t1 <= length ) {
 hasFirst = true ; 
-result . pvt = result . pvt + 1   ; result . pvu = lineStart + t1 * direction ; }
+result . Type = result . Type + 1   ; result . Start = lineStart + t1 * direction ; }
 
 if (t2 >= 0.0 && t2 <= length ) {
 // If only the far root is on the segment it goes in the first slot, so slot one is always filled
 // first.
-result . pvt = result . pvt + 1   ; if (hasFirst ) {
-result . pvv = lineStart + t2 * direction ; }
+result . Type = result . Type + 1   ; if (hasFirst ) {
+result . End = lineStart + t2 * direction ; }
 else {
-result . pvu = lineStart + t2 * direction ; }
+result . Start = lineStart + t2 * direction ; }
 }
 
 return result ; }

@@ -23,9 +23,4 @@ public struct IntersectionResult
 		Start = start;
 	}
 
-	public int pvt { get => Type; set => Type = value; }
-
-	public Point2D pvu { get => Start; set => Start = value; }
-
-	public Point2D pvv { get => End; set => End = value; }
 }

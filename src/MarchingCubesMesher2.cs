@@ -247,10 +247,10 @@ internal sealed class MarchingCubesMesher2
             {
                 foreach (Edge2 edge in contour)
                 {
-                    this.minBounds.abvn(Vector2.abxz(edge.kaq.abvm(), this.minBounds.abvm()));
-                    this.minBounds.abvn(Vector2.abxz(edge.kar.abvm(), this.minBounds.abvm()));
-                    this.maxBounds.abvn(Vector2.abya(edge.kaq.abvm(), this.maxBounds.abvm()));
-                    this.maxBounds.abvn(Vector2.abya(edge.kar.abvm(), this.maxBounds.abvm()));
+                    this.minBounds.abvn(Vector2.abxz(edge.A.abvm(), this.minBounds.abvm()));
+                    this.minBounds.abvn(Vector2.abxz(edge.B.abvm(), this.minBounds.abvm()));
+                    this.maxBounds.abvn(Vector2.abya(edge.A.abvm(), this.maxBounds.abvm()));
+                    this.maxBounds.abvn(Vector2.abya(edge.B.abvm(), this.maxBounds.abvm()));
                 }
             }
         }
@@ -343,10 +343,10 @@ internal sealed class MarchingCubesMesher2
             {
                 foreach (Edge2 edge in contour)
                 {
-                    double startX = (edge.kaq.X - originX) / stepXY;
-                    double endX = (edge.kar.X - originX) / stepXY;
-                    double startY = (edge.kaq.Y - originY) / stepXY;
-                    double endY = (edge.kar.Y - originY) / stepXY;
+                    double startX = (edge.A.X - originX) / stepXY;
+                    double endX = (edge.B.X - originX) / stepXY;
+                    double startY = (edge.A.Y - originY) / stepXY;
+                    double endY = (edge.B.Y - originY) / stepXY;
                     // Distances are computed only within a window of margin cells around the
                     // edge's bounding box, clamped to the grid. Nodes outside every window keep
                     // the far value. Example: with margin 10, an edge spanning columns 40.3 to
@@ -355,7 +355,7 @@ internal sealed class MarchingCubesMesher2
                     int maxX = MathHelper.Clamp((int)Math.Max(startX, endX) + this.GetMargin() + 1, 0, this.GetCountX() - 1);
                     int minY = MathHelper.Clamp((int)Math.Min(startY, endY) - this.GetMargin(), 0, this.GetCountY() - 1);
                     int maxY = MathHelper.Clamp((int)Math.Max(startY, endY) + this.GetMargin() + 1, 0, this.GetCountY() - 1);
-                    Vector2 direction = edge.kar.abvm() - edge.kaq.abvm();
+                    Vector2 direction = edge.B.abvm() - edge.A.abvm();
                     // This holds the inverse squared length of the edge, not the inverse length,
                     // so t is the projection parameter along the edge. Clamping t to 0..1 gives
                     // the distance to the segment, not to the infinite line.
@@ -369,7 +369,7 @@ internal sealed class MarchingCubesMesher2
                         for (int col = minX; col <= maxX; col++)
                         {
                             point.X = (float)col * this.GetCellSize() + this.GetOrigin().X;
-                            t = Vector2.abye(point - edge.kaq.abvm(), direction) * inverseLength;
+                            t = Vector2.abye(point - edge.A.abvm(), direction) * inverseLength;
                             if (t < 0f)
                             {
                                 t = 0f;
@@ -378,7 +378,7 @@ internal sealed class MarchingCubesMesher2
                             {
                                 t = 1f;
                             }
-                            distance = (edge.kaq.abvm() + direction * t - point).abxn();
+                            distance = (edge.A.abvm() + direction * t - point).abxn();
                             if (distance < this.GetDistanceMin()[col][row])
                             {
                                 this.GetDistanceMin()[col][row] = distance;
@@ -969,15 +969,15 @@ internal sealed class MarchingCubesMesher2
                 {
                     foreach (Edge2 edge in contour)
                     {
-                        double startX = (edge.kaq.X - this.OriginX) / this.StepXY;
-                        double endX = (edge.kar.X - this.OriginX) / this.StepXY;
-                        double startY = (edge.kaq.Y - this.OriginY) / this.StepXY;
-                        double endY = (edge.kar.Y - this.OriginY) / this.StepXY;
+                        double startX = (edge.A.X - this.OriginX) / this.StepXY;
+                        double endX = (edge.B.X - this.OriginX) / this.StepXY;
+                        double startY = (edge.A.Y - this.OriginY) / this.StepXY;
+                        double endY = (edge.B.Y - this.OriginY) / this.StepXY;
                         int minX = MathHelper.Clamp((int)Math.Min(startX, endX) - this.Owner.GetMargin(), 0, this.Owner.GetCountX() - 1);
                         int maxX = MathHelper.Clamp((int)Math.Max(startX, endX) + this.Owner.GetMargin() + 1, 0, this.Owner.GetCountX() - 1);
                         int minY = MathHelper.Clamp((int)Math.Min(startY, endY) - this.Owner.GetMargin(), 0, this.Owner.GetCountY() - 1);
                         int maxY = MathHelper.Clamp((int)Math.Max(startY, endY) + this.Owner.GetMargin() + 1, 0, this.Owner.GetCountY() - 1);
-                        Vector2 direction = edge.kar.abvm() - edge.kaq.abvm();
+                        Vector2 direction = edge.B.abvm() - edge.A.abvm();
                         float inverseLength = 1f / Vector2.abye(direction, direction);
                         float t = 0f;
                         float distance = float.MaxValue;
@@ -988,7 +988,7 @@ internal sealed class MarchingCubesMesher2
                             for (int col = minX; col <= maxX; col++)
                             {
                                 point.X = (float)col * this.Owner.GetCellSize() + this.Owner.GetOrigin().X;
-                                t = Vector2.abye(point - edge.kaq.abvm(), direction) * inverseLength;
+                                t = Vector2.abye(point - edge.A.abvm(), direction) * inverseLength;
                                 if (t < 0f)
                                 {
                                     t = 0f;
@@ -997,7 +997,7 @@ internal sealed class MarchingCubesMesher2
                                 {
                                     t = 1f;
                                 }
-                                distance = (edge.kaq.abvm() + direction * t - point).abxn();
+                                distance = (edge.A.abvm() + direction * t - point).abxn();
                                 if (distance < slab.wqz()[col][row])
                                 {
                                     slab.wqz()[col][row] = distance;

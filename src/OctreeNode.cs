@@ -59,9 +59,9 @@ private int[] triangleCells;
 				{
 					Vector33 min = new Vector33(3.40282347E+38f);
 					Vector33 max = new Vector33(-3.40282347E+38f);
-					Vector33 v0 = mesh.wxb()[mesh.wxd()[j].zjo[0]];
-					Vector33 v1 = mesh.wxb()[mesh.wxd()[j].zjo[1]];
-					Vector33 v2 = mesh.wxb()[mesh.wxd()[j].zjo[2]];
+					Vector33 v0 = mesh.wxb()[mesh.wxd()[j].Vertices[0]];
+					Vector33 v1 = mesh.wxb()[mesh.wxd()[j].Vertices[1]];
+					Vector33 v2 = mesh.wxb()[mesh.wxd()[j].Vertices[2]];
 					// Triangles with a repeated vertex, or whose box has zero size, are not
 					// assigned here. Their entries stay at cell 0, level 0, so the second pass
 					// puts them in the single root cell.
@@ -69,8 +69,8 @@ private int[] triangleCells;
 					{
 						for (int k = 0; k < 3; k++)
 						{
-							min = Vector33.abuw(min, mesh.wxb()[mesh.wxd()[j].zjo[k]]);
-							max = Vector33.abux(max, mesh.wxb()[mesh.wxd()[j].zjo[k]]);
+							min = Vector33.abuw(min, mesh.wxb()[mesh.wxd()[j].Vertices[k]]);
+							max = Vector33.abux(max, mesh.wxb()[mesh.wxd()[j].Vertices[k]]);
 						}
 
 						if (!min.Equals(max))

@@ -112,7 +112,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                 {
                     for (int k = 0; k < 3; ++k)
                     {
-                        Vector33 point = vertices[shape.wxd()[i].zjo[k]];
+                        Vector33 point = vertices[shape.wxd()[i].Vertices[k]];
                         cells[group].MinBounds = Vector33.abuw(cells[group].MinBounds, point);
                         cells[group].MaxBounds = Vector33.abux(cells[group].MaxBounds, point);
                     }

@@ -133,7 +133,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                             // acos(-nz) in degrees: a face pointing straight down gives 0°, a
                             // vertical face gives 90°. Faces at or below the overhang angle add
                             // their area.
-                            if (MathHelper.SafeAcos(-Vector33.abvh(mesh.wxd()[i].zjn, inverse).Z) * degreesPerRadian <= overhangAngle)
+                            if (MathHelper.SafeAcos(-Vector33.abvh(mesh.wxd()[i].Normal, inverse).Z) * degreesPerRadian <= overhangAngle)
                                 candidate.width += faceAreas[i];
                         }
                     }
@@ -145,7 +145,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                         {
                             // Normals are transformed with the inverse tilt, the same way as in
                             // the support test above.
-                            normals[i] = Vector33.abvh(mesh.wxd()[i].zjn, inverse);
+                            normals[i] = Vector33.abvh(mesh.wxd()[i].Normal, inverse);
                         }
                         FindValleys(mesh, rotated, normals, candidate);
                     }
@@ -273,7 +273,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
             queue.Enqueue(seed);
             visitedCount++;
             visited[seed] = true;
-            Vector33 normal = mesh.wxd()[seed].zjn;
+            Vector33 normal = mesh.wxd()[seed].Normal;
             float area = faceAreas[seed];
             if (progress * progressStep < visitedCount)
             {
@@ -286,10 +286,10 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 int face = queue.Dequeue();
                 for (int k = 0; k < 3; k++)
                 {
-                    int neighbour = mesh.wxd()[face].zjp[k];
+                    int neighbour = mesh.wxd()[face].Neighbors[k];
                     if (neighbour != -1 && !visited[neighbour])
                     {
-                        Vector33 diff = mesh.wxd()[neighbour].zjn - normal;
+                        Vector33 diff = mesh.wxd()[neighbour].Normal - normal;
                         // A neighbour joins the region only if its normal matches the seed's
                         // within 0.001 on each axis; neighbour -1 means an open edge.
                         if (Math.Abs(diff.X) < 0.001f && Math.Abs(diff.Y) < 0.001f && Math.Abs(diff.Z) < 0.001f)
@@ -363,7 +363,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 
         for (int i = 0; i < faceCount; i++)
         {
-            Vector33 normal = mesh.wxd()[i].zjn;
+            Vector33 normal = mesh.wxd()[i].Normal;
             // Faces with a NaN normal component are left out of every cell.
             if (!float.IsNaN(normal.Z) && !float.IsNaN(normal.X) && !float.IsNaN(normal.Y))
             {
@@ -403,7 +403,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         foreach (int face in bestFaces)
         {
             bool found = false;
-            Vector33 normal = mesh.wxd()[face].zjn;
+            Vector33 normal = mesh.wxd()[face].Normal;
             foreach (Cluster cluster in clusters)
             {
                 Vector33 diff = cluster.Normal - normal;
@@ -480,7 +480,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 int current = queue.Dequeue();
                 for (int k = 0; k < 3; k++)
                 {
-                    int neighbour = mesh.wxd()[current].zjp[k];
+                    int neighbour = mesh.wxd()[current].Neighbors[k];
                     if (neighbour != -1 && state[neighbour] == 0)
                     {
                         if (MathHelper.SafeAcos(-normals[neighbour].Z) * MathHelper.RadiansToDegrees <= overhangAngle)
@@ -535,7 +535,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     int current = queue.Dequeue();
                     for (int k = 0; k < 3; k++)
                     {
-                        int neighbour = mesh.wxd()[current].zjp[k];
+                        int neighbour = mesh.wxd()[current].Neighbors[k];
                         if (neighbour != -1 && state[neighbour] == 0)
                         {
                             if (normals[neighbour].Z < 0f)

@@ -429,7 +429,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             SetVertexPositions(new Vector33[GetSupportModel().wxd().Length]);
             for (int num2 = 0; num2 < GetSupportModel().wxd().Length; num2++)
             {
-                GetVertexPositions()[num2] = GetSupportModel().wyr(GetSupportModel().wxd()[num2].zjn);
+                GetVertexPositions()[num2] = GetSupportModel().wyr(GetSupportModel().wxd()[num2].Normal);
             }
             SetTopVertexPositions(new Vector33[GetSupportModel().wxb().Length]);
             for (int num3 = 0; num3 < GetSupportModel().wxb().Length; num3++)
@@ -1436,7 +1436,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 float num2 = 0f;
                 foreach (int current2 in region.xbp())
                 {
-                    num2 += generator.GetSupportModel().wxd()[current2].zkd(generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].zjo[0]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].zjo[1]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].zjo[2]], generator.GetVertexPositions()[current2]);
+                    num2 += generator.GetSupportModel().wxd()[current2].zkd(generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[0]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[1]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[2]], generator.GetVertexPositions()[current2]);
                 }
                 generator.SurfaceArea += num2;
                 string text = ResourceStrings.ibl();

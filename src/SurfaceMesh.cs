@@ -207,21 +207,21 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 FaceIndices vertices = wve[k].Vertices;
                 if (l == 0)
                 {
-                    vertexA = vertices.rxf;
-                    vertexB = vertices.rxg;
-                    vertexC = vertices.rxh;
+                    vertexA = vertices.A;
+                    vertexB = vertices.B;
+                    vertexC = vertices.C;
                 }
                 else if (l == 1)
                 {
-                    vertexA = vertices.rxg;
-                    vertexB = vertices.rxh;
-                    vertexC = vertices.rxf;
+                    vertexA = vertices.B;
+                    vertexB = vertices.C;
+                    vertexC = vertices.A;
                 }
                 else
                 {
-                    vertexA = vertices.rxh;
-                    vertexB = vertices.rxf;
-                    vertexC = vertices.rxg;
+                    vertexA = vertices.C;
+                    vertexB = vertices.A;
+                    vertexC = vertices.B;
                 }
                 neighbour = -1;
                 candidateCount = 0;

@@ -223,9 +223,9 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
         for (int i = 0; i < mesh.wxd().Length; i++) {
 
             triangle = new ObjectTriangle {
-                Vertex1 = mesh.wxd()[i].zjo[0] + GetVertexOffset(),
-                Vertex2 = mesh.wxd()[i].zjo[1] + GetVertexOffset(),
-                Vertex3 = mesh.wxd()[i].zjo[2] + GetVertexOffset()
+                Vertex1 = mesh.wxd()[i].Vertices[0] + GetVertexOffset(),
+                Vertex2 = mesh.wxd()[i].Vertices[1] + GetVertexOffset(),
+                Vertex3 = mesh.wxd()[i].Vertices[2] + GetVertexOffset()
             };
             target.Triangles.Triangles.Add(triangle);
         }

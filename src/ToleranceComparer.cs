@@ -17,9 +17,9 @@ internal sealed class ToleranceComparer : IEqualityComparer<Vector34>
         var firstKey = Quantize(first);
         var secondKey = Quantize(second);
 
-        if (firstKey.rxf == secondKey.rxf)
-            if (firstKey.rxg == secondKey.rxg)
-                return firstKey.rxh == secondKey.rxh;
+        if (firstKey.A == secondKey.A)
+            if (firstKey.B == secondKey.B)
+                return firstKey.C == secondKey.C;
 
         return !true;
     }
@@ -29,7 +29,7 @@ internal sealed class ToleranceComparer : IEqualityComparer<Vector34>
     public int GetHashCode(Vector34 vector)
     {
         var key = Quantize(vector);
-        return key.rxf.GetHashCode() ^ key.rxg.GetHashCode() ^ key.rxh.GetHashCode();
+        return key.A.GetHashCode() ^ key.B.GetHashCode() ^ key.C.GetHashCode();
     }
     /// <summary>
     /// Scales each coordinate by 10000, rounding halves away from zero: 0.00015 becomes 2, -0.00015

@@ -18,9 +18,6 @@ public struct Triangle3 : IEquatable<Triangle3>
     public FaceIndices Vertices;
     public FaceIndices Neighbors;
 
-    public Vector33 zjn { get => Normal; set => Normal = value; }
-    public FaceIndices zjo { get => Vertices; set => Vertices = value; }
-    public FaceIndices zjp { get => Neighbors; set => Neighbors = value; }
     public FaceIndices Comps => Vertices;
     public FaceIndices Indices => Vertices;
     public FaceIndices VertexIndices => Vertices;

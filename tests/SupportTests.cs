@@ -69,7 +69,7 @@ public class SupportTests
 	{
 		SurfaceMesh mesh = OverhangingPart();
 		var part = new StlModel("L", mesh);
-		Vector33[] normals = mesh.wxd().Select(f => mesh.wyr(f.zjn)).ToArray();
+		Vector33[] normals = mesh.wxd().Select(f => mesh.wyr(f.Normal)).ToArray();
 		Vector33[] points = mesh.wxb().Select(mesh.wzd).ToArray();
 
 		List<int> lowest = mesh.xau(points);
@@ -95,7 +95,7 @@ public class SupportTests
 		var keys = new HashSet<EdgeKey>(creases.Where(k => k.IsSelected).Select(k => new EdgeKey(k.Column, k.Row)));
 		var surfaces = Enumerable.Range(0, normals.Length).Where(f => normals[f].Z < -0.866f).Select(f => mesh.wzo(f, keys).xbp().OrderBy(i => i).ToList()).GroupBy(r => string.Join(",", r)).Select(g => g.First()).ToList();
 		Assert.Equal(2, surfaces.Count);
-		float[] areas = surfaces.Select(r => r.Sum(f => mesh.wxd()[f].zkd(points[mesh.wxd()[f].zjo[0]], points[mesh.wxd()[f].zjo[1]], points[mesh.wxd()[f].zjo[2]], normals[f]))).OrderBy(a => a).ToArray();
+		float[] areas = surfaces.Select(r => r.Sum(f => mesh.wxd()[f].zkd(points[mesh.wxd()[f].Vertices[0]], points[mesh.wxd()[f].Vertices[1]], points[mesh.wxd()[f].Vertices[2]], normals[f]))).OrderBy(a => a).ToArray();
 		Assert.Equal(new[] { 16f, 24f }, areas);
 		Assert.All(surfaces.SelectMany(r => r), f => Assert.Equal(-1f, normals[f].Z, 4));
 	}

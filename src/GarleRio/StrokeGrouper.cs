@@ -205,9 +205,9 @@ internal sealed class StrokeGrouper
 		for (int j = 0; j < mesh.GetTriangleCount(); j++)
 		{
 			Triangle2 triangle = mesh.wyx(j);
-			triangle.wnx(array[mesh.wxd()[j].zjo[0]]);
-			triangle.wnz(array[mesh.wxd()[j].zjo[1]]);
-			triangle.wob(array[mesh.wxd()[j].zjo[2]]);
+			triangle.wnx(array[mesh.wxd()[j].Vertices[0]]);
+			triangle.wnz(array[mesh.wxd()[j].Vertices[1]]);
+			triangle.wob(array[mesh.wxd()[j].Vertices[2]]);
 			state.Items.Add(triangle);
 		}
 		state.SecondaryItem = new SurfaceMesh(state.PrimaryItem.wwx(), state.Items);
