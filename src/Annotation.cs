@@ -344,7 +344,7 @@ public abstract class Annotation : IDisposable
 		}
 		catch (Exception ex)
 		{
-			AppHost.GetTheme().Report(ex, ResourceStrings.gfo() + "Full disk or cowardly access.", this.FilePath);
+			AppHost.GetTheme().Report(ex, ResourceStrings.FileWriteFailed() + "Full disk or cowardly access.", this.FilePath);
 			return false;
 		}
 		return true;
@@ -434,7 +434,7 @@ public abstract class Annotation : IDisposable
 					Directory.CreateDirectory(directoryName);
 				}
 			}
-			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.ihp() + ": " + exportFile.FFileName + StringTable.GetString(-1394822918));
+			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.WritingText() + ": " + exportFile.FFileName + StringTable.GetString(-1394822918));
 			bool isSlices = exportFile.FTypeId == MachineExportFileType.JobXml;
 			if (isSlices)
 			{
@@ -538,20 +538,20 @@ public abstract class Annotation : IDisposable
 		bool exportGcode = Workspace.onk().GCodeExportForDlp && Workspace.onk().SliceFormatId != SliceFormat.CWS;
 		if (exportGcode)
 		{
-			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.ihp() + ": " + Workspace.onk().GcodeFilename + StringTable.GetString(-1394822918));
+			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.WritingText() + ": " + Workspace.onk().GcodeFilename + StringTable.GetString(-1394822918));
 			GCodeWriter gcodeWriter = new GCodeWriter(false);
 			bool invalidGcode = !gcodeWriter.ParseAndValidate(Workspace.onk().GCodeStart, Workspace.onk().GCodeLayer, Workspace.onk().GCodeEnd);
 			// A failed validation is only reported; the G-code file is still written afterwards.
 			if (invalidGcode)
 			{
-				((SliceService)Workspace.GetSliceCache()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.grg());
+				((SliceService)Workspace.GetSliceCache()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.LayerText());
 			}
 			gcodeWriter.WriteGCodeFile(this.FilePath + "/" + Workspace.onk().GcodeFilename, sliceJob, Workspace.onk(), Workspace.onp());
 		}
 		bool isCws = Workspace.onk().SliceFormatId == SliceFormat.CWS;
 		if (isCws)
 		{
-			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.ihp() + ": " + "Create CWS build config");
+			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.WritingText() + ": " + "Create CWS build config");
 			SliceBuildConfig sliceBuildConfig = new SliceBuildConfig(Workspace.onp(), Workspace.onk());
 			sliceBuildConfig.Save(this.FilePath + "/");
 			manifest manifest = new manifest(sliceJob);
@@ -561,7 +561,7 @@ public abstract class Annotation : IDisposable
 			bool invalidCwsGcode = !cwsGcodeWriter.ParseAndValidate(Workspace.onk().GCodeStart, Workspace.onk().GCodeLayer, Workspace.onk().GCodeEnd);
 			if (invalidCwsGcode)
 			{
-				((SliceService)Workspace.GetSliceCache()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.grg());
+				((SliceService)Workspace.GetSliceCache()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.LayerText());
 			}
 			Directory.CreateDirectory(Path.GetDirectoryName(this.FilePath + "/" + gcodeFile));
 			cwsGcodeWriter.WriteGCodeFile(this.FilePath + "/" + gcodeFile, sliceJob, Workspace.onk(), Workspace.onp(), new SliceBuildConfig(Workspace.onp(), Workspace.onk()));
@@ -707,7 +707,7 @@ public abstract class Annotation : IDisposable
 						}
 						string fileName = Path.GetFileName(files[i]);
 						zipArchive.CreateEntryFromFile(files[i], entryFolder + fileName);
-						ProgressReporter.ReportStep(i, files.Length, ResourceStrings.hji() + ": " + this.ZipExtension + StringTable.GetString(-1394822918));
+						ProgressReporter.ReportStep(i, files.Length, ResourceStrings.Packing() + ": " + this.ZipExtension + StringTable.GetString(-1394822918));
 					}
 				}
 			}
@@ -745,13 +745,13 @@ public abstract class Annotation : IDisposable
 			// it does not run, so there is no division by zero.
 			int percent = layerIndex * 100 / this.GetLayers().Count;
 			string[] array = new string[7];
-			array[0] = ResourceStrings.ihp();
+			array[0] = ResourceStrings.WritingText();
 			array[1] = ": Page ";
 			array[2] = layerIndex.ToString();
 			array[3] = "/";
 			array[4] = this.GetLayers().Count.ToString();
 			array[5] = " @ thickness ";
-			array[6] = ResourceStrings.gyx();
+			array[6] = ResourceStrings.UnknownText();
 			ProgressReporter.ReportPercent(percent, string.Concat(array));
 		}
 		this.Save();
@@ -810,7 +810,7 @@ public abstract class Annotation : IDisposable
 	/// </summary>
 	public virtual void Load(Func<bool> isCancelled)
 	{
-		ProgressReporter.ReportStep(0, 0, ResourceStrings.hnn());
+		ProgressReporter.ReportStep(0, 0, ResourceStrings.Extracting());
 		bool isZip = this.Zip;
 		if (isZip)
 		{
@@ -824,7 +824,7 @@ public abstract class Annotation : IDisposable
 					{
 						return;
 					}
-					ProgressReporter.ReportStep(entryIndex, zipArchive.Entries.Count, ResourceStrings.hnn());
+					ProgressReporter.ReportStep(entryIndex, zipArchive.Entries.Count, ResourceStrings.Extracting());
 					using (Stream stream = zipArchiveEntry.Open())
 					{
 						bool notParsed = !this.TryParseFile(stream, zipArchiveEntry.FullName);
@@ -858,7 +858,7 @@ public abstract class Annotation : IDisposable
 						this.AddFile(fileStream, Path.GetFileName(files[i]));
 					}
 				}
-				ProgressReporter.ReportStep(i, files.Length, ResourceStrings.hnn());
+				ProgressReporter.ReportStep(i, files.Length, ResourceStrings.Extracting());
 			}
 		}
 		this.OnLoaded();

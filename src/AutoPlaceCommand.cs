@@ -3,7 +3,7 @@ using System;
 [Command(SettingsCategory.Move, "Searches an orientation for the selected parts (with none selected, for all parts) and places them on the platform.", 0)]
 internal sealed class AutoPlaceCommand : CommandBase
 {
-    public AutoPlaceCommand() : base(ResourceStrings.gaf())
+    public AutoPlaceCommand() : base(ResourceStrings.PlacementTitle())
     {
     }
 

@@ -49,7 +49,7 @@ internal sealed class BatchPresenter : PresenterBase
 	{
 		if (isRunning)
 		{
-			AppHost.GetTheme().ShowInfo(ResourceStrings.gdb());
+			AppHost.GetTheme().ShowInfo(ResourceStrings.BatchFinished());
 			abortRequested = true;
 			return;
 		}
@@ -112,7 +112,7 @@ internal sealed class BatchPresenter : PresenterBase
 		list = entries.Where(entry => entry.IsActive).Select(entry => entry.Id).ToList();
 		if (entries.Count(entry => entry.IsActive) == 0)
 		{
-			AppHost.GetTheme().ShowInfo(ResourceStrings.hsb(), ResourceStrings.hsb());
+			AppHost.GetTheme().ShowInfo(ResourceStrings.NoPartsFit(), ResourceStrings.NoPartsFit());
 			return;
 		}
 		client.SetLogEnabled(false);
@@ -139,7 +139,7 @@ internal sealed class BatchPresenter : PresenterBase
 			});
 			AppHost.GetStorage().ScheduleCleanup(false, false);
 		}
-		foreach (SupportEntry item3 in entries.Where(entry => entry.IsActive && entry.ProfileName != ResourceStrings.hge()))
+		foreach (SupportEntry item3 in entries.Where(entry => entry.IsActive && entry.ProfileName != ResourceStrings.NoneProfileName()))
 		{
 			if (abortRequested)
 			{
@@ -165,7 +165,7 @@ internal sealed class BatchPresenter : PresenterBase
 		ActionBatch batch = new ActionBatch();
 		// Only active entries that match the profile and kind conditions add their results to
 		// the batch.
-		foreach (SupportEntry item4 in entries.Where(entry => entry.IsActive && entry.ProfileName == ResourceStrings.hge() && entry.Kind != OptimizationGoal.None))
+		foreach (SupportEntry item4 in entries.Where(entry => entry.IsActive && entry.ProfileName == ResourceStrings.NoneProfileName() && entry.Kind != OptimizationGoal.None))
 		{
 			ActionBatch result = item4.Store.abnh(true, true);
 			if (result.HasChildren())
@@ -257,7 +257,7 @@ internal sealed class BatchPresenter : PresenterBase
 
 	private void OnAbort(object sender, EventArgs e)
 	{
-		if (AppHost.GetTheme().Validate(ResourceStrings.fzo(), ResourceStrings.fzo()))
+		if (AppHost.GetTheme().Validate(ResourceStrings.ResetTitle(), ResourceStrings.ResetTitle()))
 		{
 			abortRequested = true;
 			if (Workspace.GetSliceCache() != null)

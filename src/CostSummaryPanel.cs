@@ -11,7 +11,7 @@ internal sealed class CostSummaryPanel : BaseTool
     public readonly IValueControl Host;
 
     public CostSummaryPanel(IValueControl control)
-        : base(control, ResourceStrings.hnx())
+        : base(control, ResourceStrings.ReduceTitle())
     {
         Host = control;
         // The index doubles as the reduction percent, starting at 50.
@@ -34,7 +34,7 @@ internal sealed class CostSummaryPanel : BaseTool
 
     private void OnSelectionChanged(object sender, EventArgs e)
     {
-        if (Host.GetTitle() != ResourceStrings.gcz())
+        if (Host.GetTitle() != ResourceStrings.CancelRunText())
         {
             // If the linked models cannot be combined, this returns before Host is disabled or a
             // simplify is queued.
@@ -45,7 +45,7 @@ internal sealed class CostSummaryPanel : BaseTool
             // Host stays disabled until OnSimplifyFinished enables it again.
             Host.SetEnabled(false);
             Workspace.SetSliceCache(new MeshSimplifier(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSimplifyFinished), Workspace.onh().ToList(), Host.GetIndex(), Host.IsActive()));
-            StartRunning(ResourceStrings.gcz());
+            StartRunning(ResourceStrings.CancelRunText());
         }
         else
         {
@@ -72,7 +72,7 @@ internal sealed class CostSummaryPanel : BaseTool
                 Workspace.Scene.ExecuteCommand(batch, false);
             }
 
-            SetStatus(ResourceStrings.hnx());
+            SetStatus(ResourceStrings.ReduceTitle());
             Host.SetEnabled(true);
         });
     }
@@ -103,12 +103,12 @@ internal sealed class CostSummaryPanel : BaseTool
                 // The int cast truncates: 33 percent of 1001 keeps 1001 * 0.67 = 670.67, shown as
                 // 670.
                 int remaining = (int)(length * ((100f - percent) / 100f));
-                Host.SetLabel(string.Format(ResourceStrings.ieb(), length, percent.ToString(StringTable.GetString(-1394823220)), remaining));
+                Host.SetLabel(string.Format(ResourceStrings.TrianglesReducedFormat(), length, percent.ToString(StringTable.GetString(-1394823220)), remaining));
             }
             else
             {
                 int remaining = (int)(count * ((100f - percent) / 100f));
-                Host.SetLabel(string.Format(ResourceStrings.igh(), count, percent.ToString(StringTable.GetString(-1394823220)), remaining));
+                Host.SetLabel(string.Format(ResourceStrings.VerticesReducedFormat(), count, percent.ToString(StringTable.GetString(-1394823220)), remaining));
             }
         }
         else

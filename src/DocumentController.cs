@@ -35,7 +35,7 @@ internal sealed class DocumentController : PresenterBase
 
         myControl.AddDisconnectHandler(new EventHandler((s, e) =>
         {
-            if (myWriter.ShowDialog(null, false, false, ResourceStrings.hrw(), -1))
+            if (myWriter.ShowDialog(null, false, false, ResourceStrings.SaveProjectTitle(), -1))
             {
                 myControl.SetUserName(myWriter.GetPath());
                 myControl.SetPort(Path.GetFileName(myWriter.GetPath()));
@@ -56,7 +56,7 @@ internal sealed class DocumentController : PresenterBase
         }
         catch (Exception ex)
         {
-            AppHost.GetTheme().Delete(ResourceStrings.glx() + Environment.NewLine + ex.Message);
+            AppHost.GetTheme().Delete(ResourceStrings.FileSaveFailed() + Environment.NewLine + ex.Message);
             return;
         }
         myControl.SetItems(myItems);
@@ -75,7 +75,7 @@ internal sealed class DocumentController : PresenterBase
     {
         if (myModel.GetHasResult())
         {
-            AppHost.GetTheme().ShowMessage(ResourceStrings.ifb(), ResourceStrings.gcm(), MessageKind.Warning);
+            AppHost.GetTheme().ShowMessage(ResourceStrings.CombineTitle(), ResourceStrings.CannotCombineParts(), MessageKind.Warning);
             return;
         }
 
@@ -88,7 +88,7 @@ internal sealed class DocumentController : PresenterBase
 
         if (!string.IsNullOrEmpty(result))
         {
-            AppHost.GetTheme().ShowMessage(result, ResourceStrings.glx(), MessageKind.Error);
+            AppHost.GetTheme().ShowMessage(result, ResourceStrings.FileSaveFailed(), MessageKind.Error);
             return;
         }
         myControl.SetIsAutoConnect(false);
@@ -113,17 +113,17 @@ internal sealed class DocumentController : PresenterBase
             if (succeeded)
             {
                 // Success with any message but the expected one is still shown as an error.
-                if (message != ResourceStrings.gda())
+                if (message != ResourceStrings.PrinterNoAnswer())
                 {
-                    AppHost.GetTheme().ShowMessage(message, ResourceStrings.glx(), MessageKind.Error);
-                    myControl.SetApiKey(ResourceStrings.gmi());
+                    AppHost.GetTheme().ShowMessage(message, ResourceStrings.FileSaveFailed(), MessageKind.Error);
+                    myControl.SetApiKey(ResourceStrings.UploadRefused());
                     return;
                 }
-                myControl.SetApiKey(ResourceStrings.gda());
+                myControl.SetApiKey(ResourceStrings.PrinterNoAnswer());
                 return;
             }
-            myControl.SetApiKey(ResourceStrings.ifa());
-            if (AppHost.GetTheme().Validate(ResourceStrings.gkj(), ResourceStrings.hxv() + StringTable.lkx(-1394823651)))
+            myControl.SetApiKey(ResourceStrings.UnsavedChanges());
+            if (AppHost.GetTheme().Validate(ResourceStrings.SaveChangesQuestion(), ResourceStrings.SaveChangesToProject() + StringTable.lkx(-1394823651)))
             {
                 myModel.FormatMessage(myControl.GetPort());
             }

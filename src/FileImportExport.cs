@@ -109,7 +109,7 @@ internal static class FileImportExport
         AppHost.GetUpdater().Validate();
         if (!File.Exists(path))
         {
-            AppHost.GetTheme().Delete(ResourceStrings.gpn() + Environment.NewLine + path);
+            AppHost.GetTheme().Delete(ResourceStrings.FileNotFound() + Environment.NewLine + path);
             return;
         }
         // Runs a toolbar action when no operation is active, before the file checks below.
@@ -123,20 +123,20 @@ internal static class FileImportExport
         string text = fileInfo.Extension.ToLower().Replace(StringTable.lkx(-1394822569), string.Empty);
         if (!AppHost.GetPrintLinks().Select((ExportOption exportOption) => exportOption.zyk()).Contains(text))
         {
-            AppHost.GetTheme().Delete(ResourceStrings.ieo() + StringTable.lkx(-1394826772) + Environment.NewLine + text);
+            AppHost.GetTheme().Delete(ResourceStrings.ExportSaveFailed() + StringTable.lkx(-1394826772) + Environment.NewLine + text);
             return;
         }
         // Empty files are rejected before any importer is made.
         if (fileInfo.Length == 0L)
         {
-            AppHost.GetTheme().Delete(ResourceStrings.gpk() + StringTable.lkx(-1394825670) + fileInfo.Name);
+            AppHost.GetTheme().Delete(ResourceStrings.FileEmpty() + StringTable.lkx(-1394825670) + fileInfo.Name);
             return;
         }
         // Files over 20,000,000 bytes stop here with no prompt, for this brand and only when this
         // check on the current state passes.
         if (fileInfo.Length > 20000000 && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.GetUpdater().IsLicenseExpired(AppHost.GetUpdater().GetLicense()))
         {
-            AppHost.GetTheme().ShowInfo(ResourceStrings.gqz() + StringTable.lkx(-1394820649) + fileInfo.Length + StringTable.lkx(-1394830604), ResourceStrings.gmo());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.FileIsLarge() + StringTable.lkx(-1394820649) + fileInfo.Length + StringTable.lkx(-1394830604), ResourceStrings.ImportCaption());
             return;
         }
         // Files over 500,000,000 bytes need the user's confirmation when the large-file warning
@@ -146,7 +146,7 @@ internal static class FileImportExport
             // Converts bytes to whole megabytes for the prompt; for example, 750,000,000 bytes
             // shows as 750.
             long num = (long)((float)fileInfo.Length / 1000000f);
-            if (!AppHost.GetTheme().Validate(string.Format(ResourceStrings.gyc(), fileInfo.Name, num), ResourceStrings.igx(), MessageKind.bai))
+            if (!AppHost.GetTheme().Validate(string.Format(ResourceStrings.LargeFileQuestion(), fileInfo.Name, num), ResourceStrings.OpenFileTitle(), MessageKind.bai))
             {
                 return;
             }
@@ -306,19 +306,19 @@ internal static class FileImportExport
         // dropped.
         if (Workspace.GetSliceCache() != null)
         {
-            AppHost.GetTheme().ShowWarning(ResourceStrings.igv());
+            AppHost.GetTheme().ShowWarning(ResourceStrings.LinkedCopiesExportFailed());
             ToolBarRegistry.StlLinkTool.ExportPending = false;
             return;
         }
         if (string.IsNullOrEmpty(path))
         {
-            AppHost.GetTheme().Delete(ResourceStrings.gpo() + StringTable.lkx(-1394830617));
+            AppHost.GetTheme().Delete(ResourceStrings.FileOpenError() + StringTable.lkx(-1394830617));
             ToolBarRegistry.StlLinkTool.ExportPending = false;
             return;
         }
         if (ProjectFileBase.CountFilteredStls(selectedOnly) == 0)
         {
-            AppHost.GetTheme().ShowWarning(ResourceStrings.hgq());
+            AppHost.GetTheme().ShowWarning(ResourceStrings.NoPartImported());
             ToolBarRegistry.StlLinkTool.ExportPending = false;
             return;
         }
@@ -327,7 +327,7 @@ internal static class FileImportExport
         // current state passes.
         if (text != RenderDefaults.GetWebsiteText() && RenderDefaults.GetBrand() == WhiteLabel.CyriBex && AppHost.GetUpdater().IsLicenseExpired(AppHost.GetUpdater().GetLicense()))
         {
-            AppHost.GetTheme().ShowInfo(ResourceStrings.grb(), ResourceStrings.gmo());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.NoPrintableContent(), ResourceStrings.ImportCaption());
             ToolBarRegistry.StlLinkTool.ExportPending = false;
             return;
         }
@@ -340,7 +340,7 @@ internal static class FileImportExport
             StringTable.lkx(-1394830652),
             StringTable.lkx(-1394830647),
             StringTable.lkx(-1394830658)
-        }.Contains(text) && ProjectFileBase.HasLinkedItemOfKind(selectedOnly) && !AppHost.GetTheme().Validate(ResourceStrings.gtt(), ResourceStrings.igx(), MessageKind.bai))
+        }.Contains(text) && ProjectFileBase.HasLinkedItemOfKind(selectedOnly) && !AppHost.GetTheme().Validate(ResourceStrings.LinkedCopiesLostQuestion(), ResourceStrings.OpenFileTitle(), MessageKind.bai))
         {
             ToolBarRegistry.StlLinkTool.ExportPending = false;
             return;
@@ -400,7 +400,7 @@ internal static class FileImportExport
         }
         else
         {
-            AppHost.GetTheme().ShowInfo(ResourceStrings.ieo());
+            AppHost.GetTheme().ShowInfo(ResourceStrings.ExportSaveFailed());
         }
         if (exporter != null)
         {

@@ -10,7 +10,7 @@ internal sealed class FloorPlacer : BaseTool
     /// Spacing is set twice on purpose. The first value, half of one bounds dimension, only feeds
     /// the two step counts below; line 28 then overwrites it with the floor height.
     /// </summary>
-    public FloorPlacer(IExposureTimes s) : base(ResourceStrings.fxt())
+    public FloorPlacer(IExposureTimes s) : base(ResourceStrings.FloorToolTitle())
     {
         settings = s;
 
@@ -91,7 +91,7 @@ internal sealed class FloorPlacer : BaseTool
         // Earlier floors are removed only if at least one exists and the user confirms. Removals
         // go into the same batch as the new part and are submitted together.
         if (Workspace.Stls.Where(x => x.ablw() == PartState.Floor).Count() > 0 &&
-            AppHost.GetTheme().Validate(ResourceStrings.gid(), ResourceStrings.ghz()))
+            AppHost.GetTheme().Validate(ResourceStrings.FloorQuestionTitle(), ResourceStrings.PlaceFloorQuestion()))
         {
             foreach (StlModel c in Workspace.Stls.Where(x => x.ablw() == PartState.Floor))
             {
@@ -282,7 +282,7 @@ internal sealed class FloorPlacer : BaseTool
                 continue;
 
             // Warns at most once per build; the break stops the scan at the first outside vertex.
-            AppHost.GetLogger().AddItem(ResourceStrings.gqm(), MessageKind.Warning,
+            AppHost.GetLogger().AddItem(ResourceStrings.FloorNotPlacedEverywhere(), MessageKind.Warning,
                 ItemGroup.Floor);
 
             break;

@@ -31,7 +31,7 @@ internal sealed class GCodeSettingsPresenter
         view.SetResumeGcode(string.Empty);
         if (variables.Count > 0)
         {
-            view.SetResumeGcode(ResourceStrings.hiz() + StringTable.GetString(-1394820649) + ResourceStrings.hav() + StringTable.GetString(-1394826772));
+            view.SetResumeGcode(ResourceStrings.ResumeAt() + StringTable.GetString(-1394820649) + ResourceStrings.ResumeLayerText() + StringTable.GetString(-1394826772));
             foreach (string value in variables)
             {
                 view.SetResumeGcode(view.GetResumeGcode() + StringTable.GetString(-1394793305) + value + Environment.NewLine);
@@ -106,42 +106,42 @@ internal sealed class GCodeSettingsPresenter
         // only when both are zero.
         int invalidCount = scripts.Where((SliceScript script) => !script.GetIsValid()).Count<SliceScript>();
         int failedCount = scripts.Where((SliceScript script) => !script.compileSucceeded).Count<SliceScript>();
-        string report = StringTable.GetString(-1394793337) + ResourceStrings.hjl() + StringTable.GetString(-1394793357) + Environment.NewLine + Environment.NewLine;
-        report = report + ResourceStrings.grw().ToUpper() + StringTable.GetString(-1394825670) + Environment.NewLine;
-        report = report + invalidCount.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.grs() + Environment.NewLine;
-        report = report + failedCount.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.grg() + Environment.NewLine;
+        string report = StringTable.GetString(-1394793337) + ResourceStrings.GCodeCheckTitle() + StringTable.GetString(-1394793357) + Environment.NewLine + Environment.NewLine;
+        report = report + ResourceStrings.WarningsHeading().ToUpper() + StringTable.GetString(-1394825670) + Environment.NewLine;
+        report = report + invalidCount.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.InvalidScriptsText() + Environment.NewLine;
+        report = report + failedCount.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.LayerText() + Environment.NewLine;
         if (invalidCount + failedCount == 0)
         {
-            report = report + ResourceStrings.grm() + Environment.NewLine + Environment.NewLine;
+            report = report + ResourceStrings.SomeScriptsInvalid() + Environment.NewLine + Environment.NewLine;
         }
         else
         {
-            report = report + ResourceStrings.gri() + Environment.NewLine + Environment.NewLine;
+            report = report + ResourceStrings.AllScriptsValid() + Environment.NewLine + Environment.NewLine;
         }
         foreach (SliceScript script in scripts)
         {
-            report = report + ResourceStrings.grn().ToUpper() + StringTable.GetString(-1394825670) + script.GetSource() + Environment.NewLine;
+            report = report + ResourceStrings.ScriptHeading().ToUpper() + StringTable.GetString(-1394825670) + script.GetSource() + Environment.NewLine;
             // Lines that fail to parse report only their error; the rest report block count and
             // compile outcome.
             if (!script.GetIsValid())
             {
-                report = report + ResourceStrings.grr().ToUpper() + StringTable.GetString(-1394825670) + script.GetErrorMessage() + Environment.NewLine;
+                report = report + ResourceStrings.ScriptErrorHeading().ToUpper() + StringTable.GetString(-1394825670) + script.GetErrorMessage() + Environment.NewLine;
             }
             else
             {
-                report = report + ResourceStrings.grt().ToUpper() + StringTable.GetString(-1394820640) + script.GetBlocks().Count.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.grq() + StringTable.GetString(-1394822918) + Environment.NewLine;
+                report = report + ResourceStrings.BlocksHeading().ToUpper() + StringTable.GetString(-1394820640) + script.GetBlocks().Count.ToString() + StringTable.GetString(-1394820649) + ResourceStrings.BlocksText() + StringTable.GetString(-1394822918) + Environment.NewLine;
                 if (!script.compileSucceeded)
                 {
-                    report = report + ResourceStrings.grf().ToUpper() + StringTable.GetString(-1394825670) + Environment.NewLine + script.errors;
+                    report = report + ResourceStrings.CompileErrorsHeading().ToUpper() + StringTable.GetString(-1394825670) + Environment.NewLine + script.errors;
                 }
                 else
                 {
-                    report = report + ResourceStrings.grh().ToUpper() + Environment.NewLine;
+                    report = report + ResourceStrings.ScriptCheckHeading().ToUpper() + Environment.NewLine;
                 }
             }
             report += Environment.NewLine;
         }
-        AppHost.GetTheme().Emit(report, ResourceStrings.grj());
+        AppHost.GetTheme().Emit(report, ResourceStrings.GCodeScriptsTitle());
     }
 
     private void OnTestExport(object sender, EventArgs e)
@@ -151,7 +151,7 @@ internal sealed class GCodeSettingsPresenter
         string input = AppHost.GetTheme().SplitPair(ResourceStrings.gui(), StringTable.GetString(-1394793364), false, false, null).Item1;
         if (string.IsNullOrEmpty(input))
         {
-            AppHost.GetTheme().Delete(ResourceStrings.gmf());
+            AppHost.GetTheme().Delete(ResourceStrings.SelectAtLeastOnePart());
             return;
         }
         int layerCount = 0;
@@ -195,12 +195,12 @@ internal sealed class GCodeSettingsPresenter
                         writer.WriteGCodeFile(dataSource.GetSourceName(), sliceJob, this.machine, printProfile, new SliceBuildConfig(printProfile, this.machine));
                         AppHost.GetTheme().ShowInfo(string.Concat(new string[]
                         {
-                            ResourceStrings.hqf(),
+                            ResourceStrings.EndGCode(),
                             StringTable.GetString(-1394825670),
                             dataSource.GetSourceName(),
                             Environment.NewLine,
                             Environment.NewLine,
-                            ResourceStrings.gny(),
+                            ResourceStrings.StartGCode(),
                             StringTable.GetString(-1394825670),
                             Environment.NewLine,
                             StringTable.GetString(-1394830031),
@@ -212,23 +212,23 @@ internal sealed class GCodeSettingsPresenter
                             StringTable.GetString(-1394830031),
                             layerCount.ToString(),
                             StringTable.GetString(-1394820649),
-                            ResourceStrings.gyx()
+                            ResourceStrings.UnknownText()
                         }));
                         return;
                     }
                     catch (Exception)
                     {
-                        AppHost.GetTheme().Delete(ResourceStrings.gry());
+                        AppHost.GetTheme().Delete(ResourceStrings.ScriptSaveFailed());
                         return;
                     }
                 }
-                AppHost.GetTheme().Delete(ResourceStrings.grx());
+                AppHost.GetTheme().Delete(ResourceStrings.ScriptReadFailed());
                 return;
             }
         }
         else
         {
-            AppHost.GetTheme().Delete(ResourceStrings.gmf());
+            AppHost.GetTheme().Delete(ResourceStrings.SelectAtLeastOnePart());
         }
     }
 

@@ -81,19 +81,19 @@ internal sealed class GCodeWriter
         foreach (string line in headertext.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
         {
             GetHeaderLines().Add(new SliceScript(line));
-            ProgressReporter.ReportStep(currentline, totallines, ResourceStrings.gep());
+            ProgressReporter.ReportStep(currentline, totallines, ResourceStrings.WritingGCodeStep());
             currentline++;
         }
         foreach (string line in modeltext.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
         {
             GetModelLines().Add(new SliceScript(line));
-            ProgressReporter.ReportStep(currentline, totallines, ResourceStrings.gep());
+            ProgressReporter.ReportStep(currentline, totallines, ResourceStrings.WritingGCodeStep());
             currentline++;
         }
         foreach (string line in footertext.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
         {
             GetFooterLines().Add(new SliceScript(line));
-            ProgressReporter.ReportStep(currentline, totallines, ResourceStrings.gep());
+            ProgressReporter.ReportStep(currentline, totallines, ResourceStrings.WritingGCodeStep());
             currentline++;
         }
         // A single line that fails to compile or is invalid, in any of the three sections, fails

@@ -17,7 +17,7 @@ internal sealed class GeometryToolController : BaseTool
 	public Dictionary<Guid, List<BeamGridSampler>> elementCache = new Dictionary<Guid, List<BeamGridSampler>>();
 
 	public GeometryToolController(IMaterialSettings aSettings)
-		: base(ResourceStrings.fzw())
+		: base(ResourceStrings.PathSupportsTitle())
 	{
 		settings = aSettings;
 		aSettings.SetTooltip(Workspace.onv().UIArrayCopySupport);
@@ -143,7 +143,7 @@ internal sealed class GeometryToolController : BaseTool
 		}
 		if (!(arg.Attachment is BaseSpruce))
 		{
-			AppHost.GetTheme().ShowMessage(ResourceStrings.hli());
+			AppHost.GetTheme().ShowMessage(ResourceStrings.SelectSingleTopSupport());
 			return;
 		}
 		List<DiagramNode> list = ((BaseSpruce)arg.Attachment).GetNodes();
@@ -151,7 +151,7 @@ internal sealed class GeometryToolController : BaseTool
 		// with a message.
 		if (list.Count((DiagramNode node) => node.GetKind() == NodeKind.Primary) != 1)
 		{
-			AppHost.GetTheme().ShowMessage(ResourceStrings.hli());
+			AppHost.GetTheme().ShowMessage(ResourceStrings.SelectSingleTopSupport());
 			return;
 		}
 		// Selecting on a different model drops the earlier selection, as copies are added to a
@@ -405,7 +405,7 @@ internal sealed class GeometryToolController : BaseTool
 				}
 				if (commit)
 				{
-					ConnectedLines lines = new ConnectedLines(ResourceStrings.ibh(), model, list, list2);
+					ConnectedLines lines = new ConnectedLines(ResourceStrings.ConnectedLinesName(), model, list, list2);
 					batch.Add(new AddSupportCommand(model, lines));
 					continue;
 				}
@@ -515,7 +515,7 @@ internal sealed class GeometryToolController : BaseTool
 		previewCount = 0;
 		if (model == null)
 		{
-			settings.SetModel(ResourceStrings.hgm());
+			settings.SetModel(ResourceStrings.DefaultModelName());
 		}
 		else
 		{
@@ -526,7 +526,7 @@ internal sealed class GeometryToolController : BaseTool
 		settings.SetBrand(string.Empty);
 		if (settings.GetBackend() == CaptureMode.Array)
 		{
-			settings.SetBrand(selectedElements.Count + StringTable.lkx(-1394820649) + ResourceStrings.iai() + StringTable.lkx(-1394820649) + ResourceStrings.hro());
+			settings.SetBrand(selectedElements.Count + StringTable.lkx(-1394820649) + ResourceStrings.OfText() + StringTable.lkx(-1394820649) + ResourceStrings.SelectedText());
 			foreach (BaseSpruce item in selectedElements)
 			{
 				item.OnActivate(0u);
@@ -541,19 +541,19 @@ internal sealed class GeometryToolController : BaseTool
 		}
 		if (settings.GetMaterial() == ImageFormat.Line)
 		{
-			settings.SetLabelText(ResourceStrings.hrd() + StringTable.lkx(-1394791246) + ResourceStrings.hlu());
+			settings.SetLabelText(ResourceStrings.SpacingLabel() + StringTable.lkx(-1394791246) + ResourceStrings.PointsText());
 		}
 		else if (settings.GetMaterial() == ImageFormat.Circle)
 		{
-			settings.SetLabelText(ResourceStrings.hrd() + StringTable.lkx(-1394791257) + ResourceStrings.hlu());
+			settings.SetLabelText(ResourceStrings.SpacingLabel() + StringTable.lkx(-1394791257) + ResourceStrings.PointsText());
 		}
 		else if (settings.GetMaterial() == ImageFormat.Area)
 		{
-			settings.SetLabelText(ResourceStrings.hrd() + StringTable.lkx(-1394791251) + ResourceStrings.hlu());
+			settings.SetLabelText(ResourceStrings.SpacingLabel() + StringTable.lkx(-1394791251) + ResourceStrings.PointsText());
 		}
 		else if (settings.GetMaterial() == ImageFormat.Arc)
 		{
-			settings.SetLabelText(ResourceStrings.hrd() + StringTable.lkx(-1394791257) + ResourceStrings.hlu());
+			settings.SetLabelText(ResourceStrings.SpacingLabel() + StringTable.lkx(-1394791257) + ResourceStrings.PointsText());
 		}
 		ProcessPath(false);
 		// The secondary action is enabled only when the preview drew at least one item.

@@ -83,14 +83,14 @@ sealed class HollowJob : JobBase, ISessionScope, IDisposable
                 {
                     break;
                 }
-                Progress.Invoke(ResourceStrings.gcq(), 20, 100, x.weh());
+                Progress.Invoke(ResourceStrings.BuildingDensityField(), 20, 100, x.weh());
                 this.densitySource = new DensitySource(mesh, scale, true, -this.wallSize);
                 this.densitySource.Build();
                 if (this.mjs)
                 {
                     break;
                 }
-                Progress.Invoke(ResourceStrings.hcm(), 40, 100, x.weh());
+                Progress.Invoke(ResourceStrings.BuildingInnerShell(), 40, 100, x.weh());
                 // This uses the same -wallSize as the density source.
                 this.mesher = new MarchingCubesMesher(this.densitySource, -this.wallSize, true);
                 this.mesher.Generate();
@@ -98,7 +98,7 @@ sealed class HollowJob : JobBase, ISessionScope, IDisposable
                 {
                     break;
                 }
-                Progress.Invoke(ResourceStrings.gvv(), 60, 100, x.weh());
+                Progress.Invoke(ResourceStrings.CalculatingNormals(), 60, 100, x.weh());
                 Mesh2 inner = this.mesher.BuildMesh(false);
                 // The mesher faces higher values, into the wall here. Layers fill by non-zero
                 // winding, so the shell is turned to face the cavity, or the cavity would print.

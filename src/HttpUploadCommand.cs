@@ -20,7 +20,7 @@ internal sealed class HttpUploadCommand : CommandBase
 	{
 		base.OnExecute(e);
 		// The file is chosen as with the UDP upload's browse button.
-		if (!AppHost.Diagnostics.ShowDialog(null, false, false, ResourceStrings.hrw(), -1))
+		if (!AppHost.Diagnostics.ShowDialog(null, false, false, ResourceStrings.SaveProjectTitle(), -1))
 		{
 			return;
 		}

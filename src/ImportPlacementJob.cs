@@ -139,7 +139,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
                 }
                 // Each placed box becomes an obstacle for the boxes after it in the same group.
                 placedBoxes.Add(box);
-                Progress(ResourceStrings.hfm(), i, boxes.Count, string.Empty);
+                Progress(ResourceStrings.NestingParts(), i, boxes.Count, string.Empty);
             }
         }
         // Flag cleared only after all groups are placed.

@@ -10,7 +10,7 @@ internal sealed class InfillController : BaseTool
 	public readonly ISupportView modelHost;
 
 	public InfillController(ISupportView host)
-		: base(host, ResourceStrings.gvx())
+		: base(host, ResourceStrings.InfillToolTitle())
 	{
 		modelHost = host;
 		host.SetSupportsDrag(false);
@@ -18,7 +18,7 @@ internal sealed class InfillController : BaseTool
 		{
 			// The job gets a copy of the workspace items made by ToList, taken when the value
 			// changes. The view stays disabled until PendingCall.Run turns it back on.
-			if (modelHost.GetTitle() != ResourceStrings.gcz())
+			if (modelHost.GetTitle() != ResourceStrings.CancelRunText())
 			{
 				modelHost.SetEnabled(false);
 				Workspace.SetSliceCache(new RotarySliceJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSliceCompleted), Workspace.onh().ToList(), modelHost.GetMaxValue(), modelHost.GetMinValue(), modelHost.GetIsAnimated()));
@@ -101,7 +101,7 @@ internal sealed class InfillController : BaseTool
 					ToolBarRegistry.TransparentViewCommand.Activate();
 				}
 				// FinishInfillShowTip is cleared and saved only when the dialog call returns true.
-				if (Workspace.onv().FinishInfillShowTip && AppHost.GetTheme().MatchImage(ResourceStrings.ick() + StringTable.GetString(-1394825670) + ResourceStrings.iea(), ResourceStrings.icr(), BitmapCache.GetCachedBitmap022()))
+				if (Workspace.onv().FinishInfillShowTip && AppHost.GetTheme().MatchImage(ResourceStrings.InfillFinished() + StringTable.GetString(-1394825670) + ResourceStrings.InfillAddedText(), ResourceStrings.InfillTipTitle(), BitmapCache.GetCachedBitmap022()))
 				{
 					Workspace.onv().FinishInfillShowTip = false;
 					PrintJob.puz(Workspace.onv(), string.Empty);
@@ -113,7 +113,7 @@ internal sealed class InfillController : BaseTool
 				// exist here.
 				Workspace.GetSliceCache().SetMessage(ErrorMessage);
 			}
-			Owner.SetStatus(ResourceStrings.gse());
+			Owner.SetStatus(ResourceStrings.InfillStatus());
 			// Every outcome re-enables the view that the value handler disabled.
 			Owner.modelHost.SetEnabled(true);
 		}

@@ -18,7 +18,7 @@ internal sealed class ItemSelectionController : PresenterBase
 		selector.AddSelectionChanged(OnSelectionChanged);
 		selector.AddAcceptHandler(OnValueChanged);
 		selector.AddItemsChanged(OnItemsChanged);
-		selector.SetName(ResourceStrings.geq());
+		selector.SetName(ResourceStrings.SelectLabel());
 		// Machine entries must exist before the initial selection so a machine label can be
 		// matched.
 		OnMachineListChanged(new MachineListChanged());
@@ -158,7 +158,7 @@ internal sealed class ItemSelectionController : PresenterBase
 		// runs.
 		if (anySelected)
 		{
-			AppHost.GetTheme().ShowInfo(ResourceStrings.gdj(), ResourceStrings.hpa());
+			AppHost.GetTheme().ShowInfo(ResourceStrings.MachineUpdatedTitle(), ResourceStrings.MachineWasUpdated());
 		}
 		PrintJob.puz(Workspace.onv(), string.Empty);
 		AppHost.GetStorage().ResetState();

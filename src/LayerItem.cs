@@ -201,7 +201,7 @@ public abstract class LayerItem : IDisposable
         {
             return (GetLabel());
         }
-        return (ResourceStrings.hvm() + StringTable.GetString(-1394820649) + GetIndex());
+        return (ResourceStrings.LayerName() + StringTable.GetString(-1394820649) + GetIndex());
     }
 
     public void Reset()

@@ -188,7 +188,7 @@ internal sealed class LayoutEngine {
             flag = false;
             flagB = false;
         }
-        ParallelRunner.Run(flag, flag, ResourceStrings.hwr(), this.CancelCheck, 0, this.builders.Count, new Action<int, ParallelLoopState>((int index, ParallelLoopState state) => this.ProcessItem(index, flagA, flagB, scale)));
+        ParallelRunner.Run(flag, flag, ResourceStrings.BuildingText(), this.CancelCheck, 0, this.builders.Count, new Action<int, ParallelLoopState>((int index, ParallelLoopState state) => this.ProcessItem(index, flagA, flagB, scale)));
         this.MainTimer.Stop();
         // Clones are added after the main loop, so they take the already built contours and never
         // run through ProcessItem.
@@ -201,7 +201,7 @@ internal sealed class LayoutEngine {
             this.SplitTimer.Stop();
         }
         this.PostTimer.Start();
-        string label = ResourceStrings.hoe();
+        string label = ResourceStrings.ArrangingLabel();
         if (this.Handlers != null)
         {
             foreach (PrintStepBase handler in this.Handlers)
@@ -210,7 +210,7 @@ internal sealed class LayoutEngine {
                 {
                     // The label gets an extra suffix once for each offset calculator whose dsg()
                     // is true.
-                    label = label + StringTable.lkx(-1394826796) + ResourceStrings.hhx();
+                    label = label + StringTable.lkx(-1394826796) + ResourceStrings.LayersSuffix();
                 }
             }
         }
@@ -302,7 +302,7 @@ internal sealed class LayoutEngine {
             return;
         }
         List<ContourBuilder> list = new List<ContourBuilder>();
-        ProgressReporter.ReportPercent(0, string.Concat(ResourceStrings.hmy(), StringTable.lkx(-1394820649), ResourceStrings.gzv()));
+        ProgressReporter.ReportPercent(0, string.Concat(ResourceStrings.ArrangingCopiesText(), StringTable.lkx(-1394820649), ResourceStrings.CopiesLayersText()));
         int done = 0;
         foreach (MiteZa.fobject.FLinkedCopy copy in this.linkedCopies)
         {
@@ -315,7 +315,7 @@ internal sealed class LayoutEngine {
                 }
             }
             done++;
-            ProgressReporter.ReportPercent(MathHelper.PercentClamp(done, this.linkedCopies.Count), string.Concat(ResourceStrings.hmy(), StringTable.lkx(-1394820649), ResourceStrings.gzv()));
+            ProgressReporter.ReportPercent(MathHelper.PercentClamp(done, this.linkedCopies.Count), string.Concat(ResourceStrings.ArrangingCopiesText(), StringTable.lkx(-1394820649), ResourceStrings.CopiesLayersText()));
         }
         if (list.Count > 0)
         {

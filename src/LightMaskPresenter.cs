@@ -33,7 +33,7 @@ internal sealed class LightMaskPresenter : PresenterBase
         View = view;
         SelectedMachine = machine;
 
-        View.SetDisplayName(ResourceStrings.hvz() + StringTable.lkx(-1394825489) + machine.Name + StringTable.lkx(-1394825497));
+        View.SetDisplayName(ResourceStrings.LightMaskOf() + StringTable.lkx(-1394825489) + machine.Name + StringTable.lkx(-1394825497));
         View.SetPrintable(false);
 
         // Landscape machines get 8 by 6 cells and portrait machines 6 by 8, so cells stay close to
@@ -76,7 +76,7 @@ internal sealed class LightMaskPresenter : PresenterBase
                               if (View.IsEditable())
                                   
                                   
-                                  View.SetMaterialTitle(ResourceStrings.hbx());
+                                  View.SetMaterialTitle(ResourceStrings.MaterialTitle());
                                       
 
                           });
@@ -90,7 +90,7 @@ internal sealed class LightMaskPresenter : PresenterBase
         {
 
 
-            AppHost.GetTheme().Emit(ResourceStrings.iga(), ResourceStrings.gtg());
+            AppHost.GetTheme().Emit(ResourceStrings.LightMaskSaved(), ResourceStrings.LightMaskCaption());
 
 
         });
@@ -157,7 +157,7 @@ internal sealed class LightMaskPresenter : PresenterBase
        
             
 
-        AppHost.GetTheme().Emit(ResourceStrings.igb(), ResourceStrings.gtg());
+        AppHost.GetTheme().Emit(ResourceStrings.LightMaskLoaded(), ResourceStrings.LightMaskCaption());
 
     }
 
@@ -232,7 +232,7 @@ internal sealed class LightMaskPresenter : PresenterBase
         
 
 
-        if (AppHost.Diagnostics.ShowDialog(AppHost.GetLanguageLinks(), true, false, ResourceStrings.hrw(), -1))
+        if (AppHost.Diagnostics.ShowDialog(AppHost.GetLanguageLinks(), true, false, ResourceStrings.SaveProjectTitle(), -1))
 
         {
 
@@ -242,7 +242,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
 
 
-            View.SetDescription(ResourceStrings.ifc() + StringTable.lkx(-1394790731));
+            View.SetDescription(ResourceStrings.SentText() + StringTable.lkx(-1394790731));
 
             PrintJob job = new PrintJob();
 
@@ -580,7 +580,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
         View.SetSelected(false);
 
-        View.SetDescription(ResourceStrings.haa() + StringTable.lkx(-1394820649) + ResourceStrings.hby());
+        View.SetDescription(ResourceStrings.LightMaskFor() + StringTable.lkx(-1394820649) + ResourceStrings.ActiveMachineText());
 
         new PrintJob().pvh(201, new LogMessageHandler(OnRequestProgress), new CompletionCallback(OnRequestCompleted), true);
 
@@ -683,7 +683,7 @@ internal sealed class LightMaskPresenter : PresenterBase
                             {
 
 
-                                AppHost.GetTheme().ShowWarning(ResourceStrings.igc());
+                                AppHost.GetTheme().ShowWarning(ResourceStrings.LightMaskLoadFailed());
 
 
                                 MaskMode = MaskMode.Normal;

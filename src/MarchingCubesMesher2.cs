@@ -524,7 +524,7 @@ internal sealed class MarchingCubesMesher2
             ArrayUtil.mjb(this.GetDistanceMin(), this.GetFarValue());
             ArrayUtil.mjb(this.GetWindingCounts(), (short)0);
             layerIndex++;
-            ProgressReporter.ReportPercent(layerIndex * 100 / this.GetVolume().GetLowerCurves().Count, ResourceStrings.hma() + StringTable.lkx(-1394820649) + layerIndex.ToString() + StringTable.lkx(-1394826796) + this.GetVolume().GetLowerCurves().Count.ToString());
+            ProgressReporter.ReportPercent(layerIndex * 100 / this.GetVolume().GetLowerCurves().Count, ResourceStrings.MeshingLayer() + StringTable.lkx(-1394820649) + layerIndex.ToString() + StringTable.lkx(-1394826796) + this.GetVolume().GetLowerCurves().Count.ToString());
         }
         // Closes the stack after the last layer. The rolled grids still hold the final layer
         // against a plane filled with the far value, so this pass caps the top of the surface.
@@ -1119,7 +1119,7 @@ internal sealed class MarchingCubesMesher2
                     }
                     // Progress is shared across workers, so it is counted atomically.
                     int done = Interlocked.Increment(ref this.Owner.processedLayers);
-                    ProgressReporter.ReportPercent(done * 100 / this.Owner.GetVolume().GetLowerCurves().Count, ResourceStrings.hma() + StringTable.lkx(-1394820649) + done.ToString() + StringTable.lkx(-1394826796) + this.Owner.GetVolume().GetLowerCurves().Count.ToString());
+                    ProgressReporter.ReportPercent(done * 100 / this.Owner.GetVolume().GetLowerCurves().Count, ResourceStrings.MeshingLayer() + StringTable.lkx(-1394820649) + done.ToString() + StringTable.lkx(-1394826796) + this.Owner.GetVolume().GetLowerCurves().Count.ToString());
                 }
                 ArrayUtil.mjc(slab.wqx(), slab.wqv());
                 ArrayUtil.mjc(slab.wqz(), slab.wqx());

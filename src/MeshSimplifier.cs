@@ -34,7 +34,7 @@ sealed class MeshSimplifier : JobBase, ISessionScope, IDisposable
             {
                 continue;
             }
-            Progress.Invoke(ResourceStrings.hnx(), i, selectedStls.Count, x.weh());
+            Progress.Invoke(ResourceStrings.ReduceTitle(), i, selectedStls.Count, x.weh());
             results.Add(new TrackController(x, new List<Mesh2> { Simplifier.Reduce(mesh.Copy(), percent, keepBorders) }));
         }
         mjt = false;

@@ -128,7 +128,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                         parkPosition += new Vector33(width + draw3DBlock * 2f, 0f, 0f);
                     }
                 }
-                Progress.Invoke(ResourceStrings.hfm(), index, shapes.Count, shapes[index].GetLabel());
+                Progress.Invoke(ResourceStrings.NestingParts(), index, shapes.Count, shapes[index].GetLabel());
             }
             if (!mjt) break;
         }

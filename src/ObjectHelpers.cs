@@ -128,17 +128,17 @@ internal static class LicenseVerifier
         }
 
         {
-            string y = AppHost.GetTheme().Combine(ResourceStrings.hkb(), ResourceStrings.hld());
+            string y = AppHost.GetTheme().Combine(ResourceStrings.NameCaption(), ResourceStrings.EnterName());
             if (string.IsNullOrEmpty(y))
             {
                 return false;
             }
 
-            // A mismatch deletes the ihr() entry before failing. An empty value fails without
+            // A mismatch deletes the InvalidName() entry before failing. An empty value fails without
             // deleting anything.
             if (!y.Equals(RenderDefaults.GetStatusMessage()))
             {
-                AppHost.GetTheme().Delete(ResourceStrings.ihr());
+                AppHost.GetTheme().Delete(ResourceStrings.InvalidName());
                 return false;
             }
 
@@ -158,7 +158,7 @@ internal static class LicenseVerifier
             }
         }
         {
-            string stored = AppHost.GetTheme().Combine(ResourceStrings.hkb(), ResourceStrings.hld());
+            string stored = AppHost.GetTheme().Combine(ResourceStrings.NameCaption(), ResourceStrings.EnterName());
             if (string.IsNullOrEmpty(stored))
             {
                 return false;
@@ -166,7 +166,7 @@ internal static class LicenseVerifier
 
             if (!all.qgq(stored).Equals(expected))
             {
-                AppHost.GetTheme().Delete(ResourceStrings.ihr());
+                AppHost.GetTheme().Delete(ResourceStrings.InvalidName());
                 return false;
             }
 

@@ -244,13 +244,13 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		Thread.CurrentThread.CurrentUICulture = new CultureInfo(StringTable.lkx(-1394819962));
 		if (Progress != null)
 		{
-			Progress(ResourceStrings.hxx(), 0, 100, null);
+			Progress(ResourceStrings.ImportingProgress(), 0, 100, null);
 		}
 	}
 
 	public override void OnRunEnd()
 	{
-		ProgressReporter.ReportPercent(100, ResourceStrings.hab());
+		ProgressReporter.ReportPercent(100, ResourceStrings.CalculatingMeshStatistics());
 		if (VertexBuffers.Count > 0)
 		{
 			// VertexBuffers and ImportedObjects are indexed together, so both lists must hold the
@@ -436,7 +436,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 					model.ScaleToFit(1f, true, 1, false);
 					return true;
 				}
-				ChoiceResult choice = AppHost.GetTheme().Lookup(ResourceStrings.hdt(), ResourceStrings.hqp() + StringTable.lkx(-1394820640) + model.weh() + StringTable.lkx(-1394822918));
+				ChoiceResult choice = AppHost.GetTheme().Lookup(ResourceStrings.ScaleCaption(), ResourceStrings.PartSizeUnusual() + StringTable.lkx(-1394820640) + model.weh() + StringTable.lkx(-1394822918));
 				// Dismissing the dialog counts the same as No; No-to-all also stops the check for
 				// the rest of this import.
 				if (choice == ChoiceResult.None || choice == ChoiceResult.No || choice == ChoiceResult.NoToAll)
@@ -540,7 +540,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			{
 				Thread.Sleep(100);
 				DrawHub.WriteDebug(StringTable.lkx(-1394799450));
-				ProgressReporter.ReportPercent(100, ResourceStrings.gvv());
+				ProgressReporter.ReportPercent(100, ResourceStrings.CalculatingNormals());
 			}
 			// The existing transform is carried over only when both sides have exactly one mesh.
 			if (existing.wel().Count == 1 && stl.wel().Count == 1)
@@ -552,7 +552,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		}
 		else
 		{
-			AppHost.GetTheme().ShowWarning(ResourceStrings.hju() + StringTable.lkx(-1394820640) + stl.weh() + StringTable.lkx(-1394822918));
+			AppHost.GetTheme().ShowWarning(ResourceStrings.PartImportFailed() + StringTable.lkx(-1394820640) + stl.weh() + StringTable.lkx(-1394822918));
 		}
 	}
 }

@@ -41,7 +41,7 @@ sealed class OrientToPlaneCommand : CommandBase
         {
             if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() < 3)
             {
-                AppHost.GetTheme().ShowWarning(ResourceStrings.hsj());
+                AppHost.GetTheme().ShowWarning(ResourceStrings.PickThreePoints());
                 return;
             }
             // The part comes from the first pick only; points from every pick go into the fit.

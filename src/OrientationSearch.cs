@@ -36,7 +36,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
 
     protected override void Run()
     {
-        Progress.Invoke(ResourceStrings.giu(), 0, 10, string.Empty);
+        Progress.Invoke(ResourceStrings.SearchingOrientations(), 0, 10, string.Empty);
         // Only the first mesh of the model is examined.
         Mesh2 shape = this.model.wel().First();
         Vector33[] offsets = shape.wyu();
@@ -155,7 +155,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                         // The counter is shared, so it is bumped atomically; progress messages may
                         // arrive out of order.
                         Interlocked.Add(ref counter, 1);
-                        this.Progress.Invoke(ResourceStrings.giu() + StringTable.lkx(-1394820649) + counter.ToString() + StringTable.lkx(-1394826796) + ticks.ToString(), counter, ticks, string.Empty);
+                        this.Progress.Invoke(ResourceStrings.SearchingOrientations() + StringTable.lkx(-1394820649) + counter.ToString() + StringTable.lkx(-1394826796) + ticks.ToString(), counter, ticks, string.Empty);
                         BeamGridSampler cell = cells[index];
                         Vector33[] rotated = new Vector33[offsets.Length];
                         foreach (float angle in angles)

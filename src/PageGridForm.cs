@@ -42,9 +42,9 @@ public sealed class PageGridForm : FormBase, IPageGrid, IInteractive, IFormHost
         InitializeComponent();
         ControlHelper.LocalizeForm(this, null);
 
-        ((TabPage)(this.tabControl.TabPages[1])).Text = ResourceStrings.hbo() + StringTable.lkx(-1394698926);
-        ((TabPage)(this.tabControl.TabPages[2])).Text = ResourceStrings.hbo() + StringTable.lkx(-1394698919);
-        ((TabPage)(this.tabControl.TabPages[3])).Text = ResourceStrings.hbo() + StringTable.lkx(-1394698944);
+        ((TabPage)(this.tabControl.TabPages[1])).Text = ResourceStrings.LayersTabTitle() + StringTable.lkx(-1394698926);
+        ((TabPage)(this.tabControl.TabPages[2])).Text = ResourceStrings.LayersTabTitle() + StringTable.lkx(-1394698919);
+        ((TabPage)(this.tabControl.TabPages[3])).Text = ResourceStrings.LayersTabTitle() + StringTable.lkx(-1394698944);
 
         // PictureBox does not dispose an assigned Image, so the image's lifetime is not tied to
         // this form.

@@ -10,7 +10,7 @@ internal sealed class PanelController : BaseTool
 	private bool isRunning;
 
 	public PanelController(ISliceSettingsView view)
-		: base(view, ResourceStrings.gaf())
+		: base(view, ResourceStrings.PlacementTitle())
 	{
 		Presenter = view;
 		view.AddStartClickHandler(OnStartClick);
@@ -44,7 +44,7 @@ internal sealed class PanelController : BaseTool
 	{
 		// When the button already shows this title, a run is in progress and the click cancels it
 		// instead of starting a new one.
-		if (Presenter.GetTitle() != ResourceStrings.gcz())
+		if (Presenter.GetTitle() != ResourceStrings.CancelRunText())
 		{
 			// Selected models are placed first; with nothing selected, all models on the plate are
 			// used.
@@ -74,7 +74,7 @@ internal sealed class PanelController : BaseTool
 			Presenter.SetLevelEnabled(false);
 			Presenter.SetWidthEnabled(false);
 			Presenter.SetThresholdEnabled(false);
-			StartRunning(ResourceStrings.gcz());
+			StartRunning(ResourceStrings.CancelRunText());
 			return;
 		}
 		CancelJob();
@@ -122,7 +122,7 @@ internal sealed class PanelController : BaseTool
 		isUpdating = true;
 		if (Workspace.ojd == Workspace.ToolKind.AutoPlace)
 		{
-			Presenter.SetGoalDescription(ResourceStrings.gkb());
+			Presenter.SetGoalDescription(ResourceStrings.PlacementStartLabel());
 			Presenter.SetEnabled(false);
 			Presenter.SetCancelEnabled(true);
 			Presenter.SetStartEnabled(false);
@@ -133,7 +133,7 @@ internal sealed class PanelController : BaseTool
 		}
 		else
 		{
-			Presenter.SetGoalDescription(ResourceStrings.hpp());
+			Presenter.SetGoalDescription(ResourceStrings.PlacementStopLabel());
 			Presenter.SetEnabled(true);
 			Presenter.SetDefaultModeEnabled(true);
 			Presenter.SetLevelEnabled(true);
@@ -142,12 +142,12 @@ internal sealed class PanelController : BaseTool
 			// Start is offered only when the count is non-zero.
 			if (Workspace.ong() == 0)
 			{
-				Presenter.SetTitle(ResourceStrings.gaf());
+				Presenter.SetTitle(ResourceStrings.PlacementTitle());
 				Presenter.SetStartEnabled(false);
 			}
 			else
 			{
-				Presenter.SetTitle(ResourceStrings.gai());
+				Presenter.SetTitle(ResourceStrings.PlacingPartsTitle());
 				Presenter.SetStartEnabled(true);
 			}
 		}
@@ -195,7 +195,7 @@ internal sealed class PanelController : BaseTool
 			Parent.Presenter.SetLevelEnabled(true);
 			Parent.Presenter.SetWidthEnabled(true);
 			Parent.Presenter.SetThresholdEnabled(true);
-			Parent.SetStatus(ResourceStrings.gaf());
+			Parent.SetStatus(ResourceStrings.PlacementTitle());
 		}
 	}
 }

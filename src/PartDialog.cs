@@ -36,7 +36,7 @@ public sealed class PartDialog : FormBase, IMessageSink, IInteractive, IFormHost
     public void Post(ISettingsEditor item, string disableHide)
     {
         // The title is the resource string, " - ", then the given text.
-        Text = ResourceStrings.glf() + " - " + disableHide;
+        Text = ResourceStrings.PartDialogTitle() + " - " + disableHide;
         // The cast goes through object, so item must be an AttachedObjectEditor that is also a
         // Control, or the cast throws InvalidCastException.
         ItemControl = (AttachedObjectEditor)(object)item;

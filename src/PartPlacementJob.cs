@@ -24,7 +24,7 @@ internal sealed class PartPlacementJob : JobBase, ISessionScope
 
     protected override void Run()
     {
-        Progress(ResourceStrings.giu(), 0, 10, string.Empty);
+        Progress(ResourceStrings.SearchingOrientations(), 0, 10, string.Empty);
         var batch = new ActionBatch();
         var total =
           this.samplers.Count * this.spruces.Count;
@@ -41,7 +41,7 @@ internal sealed class PartPlacementJob : JobBase, ISessionScope
                     return;
                 }
                 step++;
-                Progress(ResourceStrings.hzt() + StringTable.GetString(-1394820649) + step + StringTable.GetString(-1394826796) + total, step, total, string.Empty);
+                Progress(ResourceStrings.PlacingPartsStep() + StringTable.GetString(-1394820649) + step + StringTable.GetString(-1394826796) + total, step, total, string.Empty);
                 var clone =
                   spruce.Clone2();
                 clone.TransformNodes(transform);

@@ -3,7 +3,7 @@ using System;
 [Command(SettingsCategory.Supports, "Places supports along a line, circle, arc or area picked on the part, or copies the selected supports along it.", 0)]
 internal sealed class PathSupportsCommand : CommandBase
 {
-    public PathSupportsCommand() : base(ResourceStrings.fzw())
+    public PathSupportsCommand() : base(ResourceStrings.PathSupportsTitle())
     {
     }
 

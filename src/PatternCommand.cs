@@ -3,7 +3,7 @@ using System;
 [Command(SettingsCategory.Move, "Copies the selected parts in a grid of rows, columns and layers.", 0)]
 internal sealed class PatternCommand : CommandBase
 {
-    public PatternCommand() : base(ResourceStrings.gff())
+    public PatternCommand() : base(ResourceStrings.PatternTitle())
     {
     }
 

@@ -5,7 +5,7 @@ internal sealed class PatternController : BaseTool
 {
     readonly PatternModel model;
 
-    public PatternController(PatternModel patternModel) : base(ResourceStrings.gff())
+    public PatternController(PatternModel patternModel) : base(ResourceStrings.PatternTitle())
     {
         model = patternModel;
 
@@ -127,14 +127,14 @@ internal sealed class PatternController : BaseTool
     {
         if (model.GetLayerHeight() < 2)
         {
-            AppHost.GetTheme().Delete(ResourceStrings.gde());
+            AppHost.GetTheme().Delete(ResourceStrings.SelectPartFirst());
             return;
         }
         // Stacking more than one layer along the fXb axis is refused while any selected object
         // reports abnj.
         if (model.GetTopLayers() > 1 && Workspace.onh().Count(fe => fe.abnj()) > 0)
         {
-            AppHost.GetTheme().Delete(ResourceStrings.gdf());
+            AppHost.GetTheme().Delete(ResourceStrings.PickTwoPoints());
             return;
         }
 

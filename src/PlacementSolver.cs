@@ -156,7 +156,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     }
 
                     Interlocked.Add(ref completed, 1);
-                    Progress.Invoke(ResourceStrings.gag(), completed, total, part.weh());
+                    Progress.Invoke(ResourceStrings.PlacingParts(), completed, total, part.weh());
                 });
             }
             // Results are applied only when mjs is false and mjt is still true.
@@ -171,7 +171,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 }
                 else
                 {
-                    ResultMessages.Add(ResourceStrings.hjs() + StringTable.lkx(-1394825670) + part.weh());
+                    ResultMessages.Add(ResourceStrings.CouldNotBePlaced() + StringTable.lkx(-1394825670) + part.weh());
                 }
 
                 MeshSettings best = null;
@@ -278,7 +278,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
             if (progress * progressStep < visitedCount)
             {
                 progress++;
-                Progress.Invoke(ResourceStrings.gag(), progress, 100, part.weh());
+                Progress.Invoke(ResourceStrings.PlacingParts(), progress, 100, part.weh());
             }
 
             while (queue.Count > 0)
@@ -375,7 +375,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 if (progress * progressStep < i)
                 {
                     progress++;
-                    Progress.Invoke(ResourceStrings.gag(), progress, 100, part.weh());
+                    Progress.Invoke(ResourceStrings.PlacingParts(), progress, 100, part.weh());
                 }
             }
         }

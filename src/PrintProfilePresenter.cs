@@ -102,7 +102,7 @@ internal sealed class PrintProfilePresenter
             // An empty profile name is rejected with a message and blocks saving.
             if (String.IsNullOrEmpty(mfView.PName))
             {
-                AppHost.GetTheme().Delete(ResourceStrings.heu() + StringTable.lkx(-1394820649) + ResourceStrings.hop());
+                AppHost.GetTheme().Delete(ResourceStrings.ProfileSaveFailed() + StringTable.lkx(-1394820649) + ResourceStrings.CheckConnectionRetry());
                 return false;
             }
 
@@ -162,7 +162,7 @@ internal sealed class PrintProfilePresenter
 
         // calculate SLA
         b = Math.Min(Math.Max((int)(mfView.SLAWallThickness / mfView.SLASpotSize), 1), 20);
-        mfView.HintSlaWallThicknessPreview = StringTable.lkx(-1394793444) + b.ToString() + StringTable.lkx(-1394820649) + ResourceStrings.hvi();
+        mfView.HintSlaWallThicknessPreview = StringTable.lkx(-1394793444) + b.ToString() + StringTable.lkx(-1394820649) + ResourceStrings.MillimeterUnit();
         // Speeds are multiplied by 60 for the hint, so a value of 2 shows as 120.
         mfView.HintSlaSpeedBottom = (b = mfView.SLASpeedBottom * 60f).ToString(StringTable.lkx(-1394829374)) + StringTable.lkx(-1394793471);
         mfView.HintSlaSpeedLayers = (b = mfView.SLASpeedNormal * 60f).ToString(StringTable.lkx(-1394829374)) + StringTable.lkx(-1394793471);

@@ -71,7 +71,7 @@ abstract class ProjectFileBase : JobBase, ISessionScope
 		bool flag = this.Progress == null;
 		if (!flag)
 		{
-			this.Progress.Invoke(ResourceStrings.hxw(), 0, 100, string.Empty);
+			this.Progress.Invoke(ResourceStrings.LoadingProject(), 0, 100, string.Empty);
 		}
 	}
 	protected void StopTiming()

@@ -3,7 +3,7 @@ using System;
 [Command(SettingsCategory.Mesh, "Reduces the number of triangles of the selected parts by a percentage.", 0)]
 internal sealed class ReduceCommand : CommandBase
 {
-    public ReduceCommand() : base(ResourceStrings.hnx())
+    public ReduceCommand() : base(ResourceStrings.ReduceTitle())
     {
         SetToolTip(ResourceStrings.SimplifyHint());
     }

@@ -14,9 +14,9 @@ internal sealed class ResetConfigurationTool : CommandBase
 	protected override void OnExecute(EventArgs e)
 	{
 		// Nothing is reset unless the first Validate call returns true.
-		if (AppHost.GetTheme().Validate(ResourceStrings.hos(), ResourceStrings.fzo()))
+		if (AppHost.GetTheme().Validate(ResourceStrings.ResetConfigurationQuestion(), ResourceStrings.ResetTitle()))
 		{
-			PrintJob.pux(AppHost.GetTheme().Validate(ResourceStrings.gxx(), ResourceStrings.gxw()));
+			PrintJob.pux(AppHost.GetTheme().Validate(ResourceStrings.ResetSettingsTitle(), ResourceStrings.ResetSettingsQuestion()));
 			// When no machines remain, a MachinePresenter is created so a machine view is still
 			// available.
 			if (Workspace.onv().Machines2.Count == 0)

@@ -15,7 +15,7 @@ internal sealed class ScalePanel : BaseTool
     private readonly ISliderSettings sliders;
     private bool homethePad;
 
-    public ScalePanel(ISliderSettings mayFlyDlg, bool homethePad) : base(ResourceStrings.hqm())
+    public ScalePanel(ISliderSettings mayFlyDlg, bool homethePad) : base(ResourceStrings.ScalePanelTitle())
     {
         sliders = mayFlyDlg;
         this.homethePad = homethePad;

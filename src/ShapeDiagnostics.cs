@@ -18,9 +18,9 @@ internal sealed class ShapeDiagnostics : ToolChange {
         string text = string.Empty;
         if (PrimaryIndices.Count > 0) {
             text += StringTable.GetString(-1394830031);
-            text += ResourceStrings.glq();
+            text += ResourceStrings.InvertedNormalsFound();
             text += StringTable.GetString(-1394830024);
-            text += ResourceStrings.gyx();
+            text += ResourceStrings.UnknownText();
             text += StringTable.GetString(-1394825670);
             
             // The identity selector is created once and cached in a static field by ??=.
@@ -31,9 +31,9 @@ internal sealed class ShapeDiagnostics : ToolChange {
         }
         if (SecondaryIndices.Count > 0) {
             text += StringTable.GetString(-1394830031);
-            text += ResourceStrings.fwh();
+            text += ResourceStrings.DegenerateTrianglesFound();
             text += StringTable.GetString(-1394830024);
-            text += ResourceStrings.gyx();
+            text += ResourceStrings.UnknownText();
             text += StringTable.GetString(-1394825670);
             
             text += string.Join(StringTable.GetString(-1394830034), (System.Collections.Generic.IEnumerable<int>)System.Linq.Enumerable.OrderBy<int, int>((System.Collections.Generic.IEnumerable<int>)SecondaryIndices, KeySelectors.SecondarySelector ??= KeySelectors.Instance.IdentitySecondary));

@@ -48,7 +48,7 @@ sealed class ShrinkWrapJob : JobBase, ISessionScope, IDisposable
                 break;
             }
             float scale = MarchingCubesMesher.ComputeVoxelScale(x.GetWorldBounds().GetSize(), resolution / 3 - 33);
-            Progress.Invoke(ResourceStrings.gcq(), 20, 100, x.weh());
+            Progress.Invoke(ResourceStrings.BuildingDensityField(), 20, 100, x.weh());
             densitySource = new DensitySource(mesh, scale, true, offset);
             densitySource.Build();
             if (mjs)
@@ -61,7 +61,7 @@ sealed class ShrinkWrapJob : JobBase, ISessionScope, IDisposable
             {
                 break;
             }
-            Progress.Invoke(ResourceStrings.gvv(), 60, 100, x.weh());
+            Progress.Invoke(ResourceStrings.CalculatingNormals(), 60, 100, x.weh());
             SurfaceMesh wrapped = mesher.BuildMesh(false);
             wrapped.wzh();
             wrapped.LinkNeighbours(60, 100, true);

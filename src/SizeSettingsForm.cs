@@ -54,7 +54,7 @@ public sealed class SizeSettingsForm : FormBase, IStatefulItem, IInteractive, IF
 			}
 			// The custom option is matched by its label text, so that label must stay equal to
 			// this resource string.
-			if (((Control)radioButton).Text.Equals(ResourceStrings.ghd()))
+			if (((Control)radioButton).Text.Equals(ResourceStrings.CustomOption()))
 			{
 				// Always between 10 and 600, the box's Minimum and Maximum.
 				result = (int)numericUpDown1.Value;

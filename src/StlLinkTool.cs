@@ -23,7 +23,7 @@ internal sealed class StlLinkTool : CommandBase {
     /// </summary>
     public void PrepareExport(string path) {
         if (string.IsNullOrEmpty(path)) {
-            if (AppHost.GetTheme().Validate(ResourceStrings.hyk(), ResourceStrings.hss())) {
+            if (AppHost.GetTheme().Validate(ResourceStrings.ExternalProgramTitle(), ResourceStrings.NoExternalProgramQuestion())) {
                 FilePicker picker = new FilePicker(AppHost.Host.GetBoxService());
                 picker.ApplySelection();
                 if (string.IsNullOrEmpty(picker.GetSelectedText())) {
@@ -54,7 +54,7 @@ internal sealed class StlLinkTool : CommandBase {
             ExportPending = true;
             FileImportExport.ExportFile(TempFilePath, true, false);
         } else {
-            AppHost.GetTheme().Delete(Workspace.onk().StlLinkPath + StringTable.lkx(-1394820649) + ResourceStrings.hgr());
+            AppHost.GetTheme().Delete(Workspace.onk().StlLinkPath + StringTable.lkx(-1394820649) + ResourceStrings.NotFoundSuffix());
         }
     }
 

@@ -392,7 +392,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 }
             }
             GetSupportModel().wyo(null);
-            ReportProgress(ResourceStrings.gwb());
+            ReportProgress(ResourceStrings.PlacingTips());
             if (GetSupportSettings().PlaceAboveBase)
             {
                 Workspace.isAutoRotate = true;
@@ -648,7 +648,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         builder.generator = this;
         // Only grid points that are both visible and selected take part.
         SetGridPoints(GetSupportModel().xal().Where<GridKey>(PredicateCache.pointFilterA ?? (PredicateCache.pointFilterA = PredicateCache.Instance.IsPointFlagged)).ToArray());
-        ReportProgress(ResourceStrings.gpz());
+        ReportProgress(ResourceStrings.CalculatingIslands());
         GetCurrentStructure().abll.SetIndexes(GetSupportModel().xau(GetTopVertexPositions()));
         HashSet<GridKey> hashSet;
         PointIndexFilter indexFilter;
@@ -673,7 +673,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         UpdateTimers();
         if (GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesAndSurfaces || GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesOnly)
         {
-            ReportProgress(ResourceStrings.gcc());
+            ReportProgress(ResourceStrings.GeneratingSupports());
             foreach (int item2 in GetCurrentStructure().abll.GetIndexes())
             {
                 indexFilter = new PointIndexFilter();
@@ -691,7 +691,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     hashSet = tree.ChainEdges(hashSet2, list, hashSet, true, indexFilter.pointIndex);
                     float length = tree.TotalLength(GetSupportModel());
                     CreaseSupportCount++;
-                    ItemLink2 crease = new ame(ResourceStrings.gfx() + " " + CreaseSupportCount, tree, bqh.Closed, length, GetSpacing(), GetCurrentStructure());
+                    ItemLink2 crease = new ame(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree, bqh.Closed, length, GetSpacing(), GetCurrentStructure());
                     GetCurrentStructure().abll.GetGroups().Add(crease);
                 }
                 // hashSet2 holds the same points as GetGridPoints(), so this holds exactly when
@@ -706,7 +706,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         }
         if (GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesAndSurfaces || GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesOnly)
         {
-            ReportProgress(ResourceStrings.hiv());
+            ReportProgress(ResourceStrings.CalculatingContacts());
             HashSet<GridKey> hashSet3 = new HashSet<GridKey>(GetGridPoints().Where(PredicateCache.pointFilterB ?? (PredicateCache.pointFilterB = PredicateCache.Instance.IsPointMarked)).ToList());
             foreach (GridKey item2 in hashSet)
             {
@@ -730,7 +730,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     hashSet = tree2.ChainEdges(hashSet3, list2, hashSet, false, idFilter.pointId);
                     float length2 = tree2.TotalLength(GetSupportModel());
                     CreaseSupportCount++;
-                    ItemLink2 item3 = new ame(ResourceStrings.gfx() + " " + CreaseSupportCount, tree2, bqh.Open, length2, GetSpacing(), GetCurrentStructure());
+                    ItemLink2 item3 = new ame(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree2, bqh.Open, length2, GetSpacing(), GetCurrentStructure());
                     GetCurrentStructure().abll.GetGroups().Add(item3);
                 }
             }
@@ -775,7 +775,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         }
         AverageCreaseAngle = TotalCreaseAngle / CreaseSupportCount;
         AverageSurfaceArea = SurfaceArea / SurfaceSupportCount;
-        ReportProgress(ResourceStrings.hpt());
+        ReportProgress(ResourceStrings.OptimizingSupports());
         int count;
         foreach (ItemLink2 item2 in GetCurrentStructure().abll.GetGroups())
         {
@@ -794,7 +794,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 // The number of contacts this group added is appended to its name.
                 int num = GetCurrentStructure().abll.GetItems().Count - count;
                 ItemLink2 obj = item2;
-                obj.SetName(obj.GetName() + " " + num + " " + ResourceStrings.hlu() + StringTable.GetString(-1394822918));
+                obj.SetName(obj.GetName() + " " + num + " " + ResourceStrings.PointsText() + StringTable.GetString(-1394822918));
             }
             else
             {
@@ -802,7 +802,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
         }
         UpdateTimers();
-        ReportProgress(ResourceStrings.hpv());
+        ReportProgress(ResourceStrings.ConnectingSupports());
         foreach (ItemLink2 item3 in GetCurrentStructure().abll.GetGroups())
         {
             if (mjs)
@@ -819,7 +819,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 item3.CheckSupport(GetSupportModel(), GetCurrentStructure().abll.GetItems(), GetSupportSettings());
                 int num2 = GetCurrentStructure().abll.GetItems().Count - count;
                 ItemLink2 obj2 = item3;
-                obj2.SetName(obj2.GetName() + " " + num2 + " " + ResourceStrings.hlu() + StringTable.GetString(-1394822918));
+                obj2.SetName(obj2.GetName() + " " + num2 + " " + ResourceStrings.PointsText() + StringTable.GetString(-1394822918));
             }
             else
             {
@@ -847,7 +847,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         // This runs after every node has positions and the profile applied, and before the checks
         // below. Contacts it switches off therefore take no part in the spacing conflicts.
         IgnoreSmallFeatures();
-        ReportProgress(ResourceStrings.gpx());
+        ReportProgress(ResourceStrings.CalculatingOverhangs());
         // Only critical kinds are tested for obstruction.
         foreach (SupportNode2 item6 in GetCurrentStructure().abll.GetItems().Where<SupportNode2>(PredicateCache.contactFilterA ?? (PredicateCache.contactFilterA = PredicateCache.Instance.IsContactActive)))
         {
@@ -930,7 +930,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
         }
         UpdateTimers();
-        Progress(ResourceStrings.fyo() + " " + GetPointTimeMs() + "ms", 100, 100, GetCurrentStructure().GetLabel());
+        Progress(ResourceStrings.SupportPointsCalculatedIn() + " " + GetPointTimeMs() + "ms", 100, 100, GetCurrentStructure().GetLabel());
     }
 
     /// <summary>
@@ -994,7 +994,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             node.UpdateWorldPositions(GetSupportModel());
             node.ApplyProfile(GetSupportSettings());
         }
-        ReportProgress(ResourceStrings.gcr());
+        ReportProgress(ResourceStrings.CalculatingSupportPoints());
         // ToList takes a snapshot, so the parallel calls do not enumerate the live item list.
         Parallel.ForEach(GetCurrentStructure().abll.GetItems().Where(PredicateCache.contactFilterE ?? (PredicateCache.contactFilterE = PredicateCache.Instance.IsContactEnabledFlag)).ToList(), new Action<SupportNode2>(EvaluateContact));
         if (!GetSupportSettings().InternalSupports)
@@ -1008,7 +1008,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
         }
         UpdateTimers();
-        ReportProgress(ResourceStrings.ggm());
+        ReportProgress(ResourceStrings.GeneratingInternalSupports());
         foreach (SKRect item2 in GetFootprints())
         {
             SegmentBoundsFilter boundsFilter = new SegmentBoundsFilter();
@@ -1032,7 +1032,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
             if (GetSupportSettings().SupportStructureType == MiteZa.fsettings.SupportStructureType.SplitScaffolding)
             {
-                ReportProgress(ResourceStrings.gcv());
+                ReportProgress(ResourceStrings.GeneratingLatticeSupports());
                 MiteZa.objects.FSupportLatticeSplitSettings fSupportLatticeSplitSettings = (MiteZa.objects.FSupportLatticeSplitSettings)Workspace.ons().SupportLatticeSplitSetting.CreateInstance();
                 fSupportLatticeSplitSettings.Diameter = GetSupportSettings().Diameter;
                 fSupportLatticeSplitSettings.DiameterScaleFactor = GetSupportSettings().DiameterWideningFactor;
@@ -1049,7 +1049,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 SupportLatticeSplitter obj = new SupportLatticeSplitter("L", GetCurrentStructure(), fSupportLatticeSplitSettings);
                 obj.GenerateSupports(list, Bridges.ToList(), GetSupportWorker());
                 UpdateTimers();
-                ReportProgress(ResourceStrings.gcs());
+                ReportProgress(ResourceStrings.SplittingLatticeSupports());
                 // The intersection check uses twice the SupportWorker cell size.
                 obj.HighlightIntersections(GetSupportWorker(), true, 2f * GetSupportWorker().GetCellSize(), false);
                 obj.ResolveIntersections(GetSupportWorker());
@@ -1130,15 +1130,15 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         Workspace.Scene.ExecuteCommand(GetSupportSet(), false);
         if (GetSupportSettings().FootAddBaseplate)
         {
-            ReportProgress(ResourceStrings.fxf());
+            ReportProgress(ResourceStrings.CalculatingContactPoints());
             MiteZa.objects.FSupportBasePlateSetting fSupportBasePlateSetting = (MiteZa.objects.FSupportBasePlateSetting)Workspace.ons().SupportBasePlateSetting.CreateInstance();
             fSupportBasePlateSetting.Height = GetSupportSettings().FootHeight;
-            BasePlateSupport obj2 = new BasePlateSupport(ResourceStrings.gat(), GetCurrentStructure(), fSupportBasePlateSetting);
+            BasePlateSupport obj2 = new BasePlateSupport(ResourceStrings.BasePlateName(), GetCurrentStructure(), fSupportBasePlateSetting);
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(GetCurrentStructure(), obj2), true);
             UpdateTimers();
         }
         DrawHub.WriteDebug("<-- SUPPORTS DONE: " + GetSupportTimeMs() + "ms");
-        Progress(ResourceStrings.hzu() + " " + GetSupportTimeMs() + "ms", 100, 100, GetCurrentStructure().GetLabel());
+        Progress(ResourceStrings.SupportsGeneratedIn() + " " + GetSupportTimeMs() + "ms", 100, 100, GetCurrentStructure().GetLabel());
     }
 
     private void EvaluateContact(SupportNode2 node)
@@ -1439,7 +1439,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     num2 += generator.GetSupportModel().wxd()[current2].zkd(generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[0]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[1]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[2]], generator.GetVertexPositions()[current2]);
                 }
                 generator.SurfaceArea += num2;
-                string text = ResourceStrings.ibl();
+                string text = ResourceStrings.SupportsName();
                 CriticalSurfaceItem item = new CriticalSurfaceItem(text + " " + generator.SurfaceSupportCount, generator.GetSpacing(), region, num2, generator.GetSupportSettings().PointSampling, generator.GetCurrentStructure());
                 surfaceStructures.Add(item);
             }

@@ -110,7 +110,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             }
             if (bProgress && (progress - nProgressStart) * step < i)
             {
-                ProgressReporter.ReportPercent(progress++, ResourceStrings.gvw() + StringTable.lkx(-1394820649) + i + StringTable.lkx(-1394826796) + wxd().Length);
+                ProgressReporter.ReportPercent(progress++, ResourceStrings.CheckingTriangles() + StringTable.lkx(-1394820649) + i + StringTable.lkx(-1394826796) + wxd().Length);
             }
         }
         // Dictionary values are 0..Count-1 with no gaps, so each slot of the array is filled
@@ -319,7 +319,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             }
             if (bProgress && (progress - nProgressStart) * step < k)
             {
-                ProgressReporter.ReportPercent(progress++, ResourceStrings.gvv() + StringTable.lkx(-1394820649) + k + StringTable.lkx(-1394826796) + wve.Length);
+                ProgressReporter.ReportPercent(progress++, ResourceStrings.CalculatingNormals() + StringTable.lkx(-1394820649) + k + StringTable.lkx(-1394826796) + wve.Length);
             }
         }
         if (wwo.Count > 0)

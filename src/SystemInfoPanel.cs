@@ -9,7 +9,7 @@ using System.Windows.Forms;
 internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
 {
     private INamedItem namedItem;
-    public SystemInfoPanel(INamedItem item) : base(StringTable.lkx(-1394862589), ResourceStrings.hae(), null, null)
+    public SystemInfoPanel(INamedItem item) : base(StringTable.lkx(-1394862589), ResourceStrings.SystemInfoTitle(), null, null)
     {
         namedItem = item;
     }

@@ -33,7 +33,7 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
             throw new ArgumentNullException(StringTable.GetString(-1394798753)/*"url"*/);
 
         StartTiming();
-        Progress?.Invoke(ResourceStrings.ihp(), 1, 100, string.Empty);
+        Progress?.Invoke(ResourceStrings.WritingText(), 1, 100, string.Empty);
 
         System.IO.Compression.ZipArchive archive;
         Stream entryStream;

@@ -173,15 +173,15 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
         this.SetCaption(name);
         if (!File.Exists(path))
         {
-            return string.Format(ResourceStrings.gpn(), path);
+            return string.Format(ResourceStrings.FileNotFound(), path);
         }
         if (!ArgumentQuoter.dxd(path))
         {
-            return string.Format(ResourceStrings.icg(), path);
+            return string.Format(ResourceStrings.FileNotFoundUnreadable(), path);
         }
         if (string.IsNullOrEmpty(name))
         {
-            return ResourceStrings.gpl() + StringTable.GetString(-1394820649) + ResourceStrings.hop();
+            return ResourceStrings.PrinterUnreachable() + StringTable.GetString(-1394820649) + ResourceStrings.CheckConnectionRetry();
         }
         this.SetCallback(completion);
         this.SetPrompt(log);
@@ -245,14 +245,14 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
                 if (attempt > 10)
                 {
                     this.isUploading = false;
-                    this.GetCallback()(true, null, ResourceStrings.gmi() + StringTable.GetString(-1394810634));
+                    this.GetCallback()(true, null, ResourceStrings.UploadRefused() + StringTable.GetString(-1394810634));
                     return;
                 }
                 if (this.cancelRequested)
                 {
                     this.cancelRequested = false;
                     this.isUploading = false;
-                    this.GetCallback()(true, null, ResourceStrings.gda());
+                    this.GetCallback()(true, null, ResourceStrings.PrinterNoAnswer());
                     return;
                 }
                 sent = this.SendBytes(buffer, 1000, true);
@@ -276,13 +276,13 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
         if (!this.SendCommand(StringTable.GetString(-1394810717) + data.Length.ToString(), 1000, true))
         {
             this.isUploading = false;
-            this.GetCallback()(true, null, ResourceStrings.gmj() + StringTable.GetString(-1394820640) + this.lastResponse + StringTable.GetString(-1394822918));
+            this.GetCallback()(true, null, ResourceStrings.PrinterAnswered() + StringTable.GetString(-1394820640) + this.lastResponse + StringTable.GetString(-1394822918));
             return;
         }
         if (!this.SendCommand(StringTable.GetString(-1394810734) + fileName, 1000, true))
         {
             this.isUploading = false;
-            this.GetCallback()(true, null, ResourceStrings.gmj() + StringTable.GetString(-1394820640) + this.lastResponse + StringTable.GetString(-1394822918));
+            this.GetCallback()(true, null, ResourceStrings.PrinterAnswered() + StringTable.GetString(-1394820640) + this.lastResponse + StringTable.GetString(-1394822918));
             return;
         }
         this.isUploading = false;
@@ -429,7 +429,7 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
         }
         catch (Exception)
         {
-            AppHost.GetTheme().Delete(ResourceStrings.gpn());
+            AppHost.GetTheme().Delete(ResourceStrings.FileNotFound());
         }
     }
 

@@ -234,7 +234,7 @@ internal sealed class LayerFileExporter : FileExporter
 	public override void Save()
 	{
 		// Progress is reported as LayerCount of LayerCount before the encoder finishes.
-		Workspace.onx()?.Invoke(ResourceStrings.ihp() + StringTable.GetString(-1394823181) + ResourceStrings.hlm(), LayerCount, LayerCount, string.Empty);
+		Workspace.onx()?.Invoke(ResourceStrings.WritingText() + StringTable.GetString(-1394823181) + ResourceStrings.LayersWritten(), LayerCount, LayerCount, string.Empty);
 		int finishResult = encoder.WaitForCompletion(closeTimeout);
 		DrawHub.WriteDebug(StringTable.GetString(-1394801785) + finishResult.ToString());
 		int closeResult = encoder.GeneratePrintJob();

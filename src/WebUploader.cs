@@ -102,28 +102,28 @@ internal sealed class WebUploader : UploadServiceBase
 		FormFieldName = print_id;
 		if (!File.Exists(filename))
 		{
-			return string.Format(ResourceStrings.gpn(), (object)filename);
+			return string.Format(ResourceStrings.FileNotFound(), (object)filename);
 		}
 		if (!ArgumentQuoter.dxd(filename))
 		{
-			return string.Format(ResourceStrings.icg(), (object)filename);
+			return string.Format(ResourceStrings.FileNotFoundUnreadable(), (object)filename);
 		}
 		if (!ArgumentQuoter.dxf(filename))
 		{
-			return string.Format(ResourceStrings.ich(), (object)filename);
+			return string.Format(ResourceStrings.FileNotFoundNotZip(), (object)filename);
 		}
 		if (string.IsNullOrEmpty(cloudServer))
 		{
-			return ResourceStrings.gum() + StringTable.lkx(-1394820649) + ResourceStrings.hop();
+			return ResourceStrings.UploadFailedNoServer() + StringTable.lkx(-1394820649) + ResourceStrings.CheckConnectionRetry();
 		}
 		if (string.IsNullOrEmpty(careKey))
 		{
-			return ResourceStrings.guk() + StringTable.lkx(-1394820649) + ResourceStrings.hop();
+			return ResourceStrings.UploadRefusedMissingKey() + StringTable.lkx(-1394820649) + ResourceStrings.CheckConnectionRetry();
 		}
 		// A print id is only accepted together with a remote box id.
 		if (!string.IsNullOrEmpty(print_id) && string.IsNullOrEmpty(remoteBoxId))
 		{
-			return ResourceStrings.gun() + StringTable.lkx(-1394820649) + ResourceStrings.hop();
+			return ResourceStrings.ServerUnreachable() + StringTable.lkx(-1394820649) + ResourceStrings.CheckConnectionRetry();
 		}
 		// With a remote box but no print id, the bare file name is used as the form value.
 		if (!string.IsNullOrEmpty(remoteBoxId) && string.IsNullOrEmpty(print_id))
@@ -144,7 +144,7 @@ internal sealed class WebUploader : UploadServiceBase
 		}
 		catch (Exception ex)
 		{
-			CompletedCallback?.Invoke(true, null, ResourceStrings.gmg() + StringTable.lkx(-1394826772) + Environment.NewLine + ex.Message);
+			CompletedCallback?.Invoke(true, null, ResourceStrings.FileImportFailed() + StringTable.lkx(-1394826772) + Environment.NewLine + ex.Message);
 			return;
 		}
 		// The file bytes are turned into a string and back with this same encoding, so the bytes
@@ -159,7 +159,7 @@ internal sealed class WebUploader : UploadServiceBase
 			// 100.
 			client.UploadProgressChanged += new UploadProgressChangedEventHandler(delegate(object s, UploadProgressChangedEventArgs e)
 			{
-				string text5 = ResourceStrings.ifc() + StringTable.lkx(-1394825670) + e.BytesSent.ToString() + StringTable.lkx(-1394826796) + e.TotalBytesToSend.ToString();
+				string text5 = ResourceStrings.SentText() + StringTable.lkx(-1394825670) + e.BytesSent.ToString() + StringTable.lkx(-1394826796) + e.TotalBytesToSend.ToString();
 				LogMessageHandler obj = ProgressCallback;
 				if (obj != null)
 				{
@@ -203,7 +203,7 @@ internal sealed class WebUploader : UploadServiceBase
 			{
 				// Exceptions thrown while building or starting the request are reported through
 				// the callback with the error flag set, not thrown to the caller.
-				CompletedCallback?.Invoke(true, null, ResourceStrings.gmi() + StringTable.lkx(-1394826772) + Environment.NewLine + ex3.Message);
+				CompletedCallback?.Invoke(true, null, ResourceStrings.UploadRefused() + StringTable.lkx(-1394826772) + Environment.NewLine + ex3.Message);
 			}
 		}
 		finally
@@ -234,11 +234,11 @@ internal sealed class WebUploader : UploadServiceBase
 		DrawHub.WriteDebug(StringTable.lkx(-1394809999));
 		if (e.Cancelled)
 		{
-			CompletedCallback?.Invoke(true, null, ResourceStrings.gda());
+			CompletedCallback?.Invoke(true, null, ResourceStrings.PrinterNoAnswer());
 		}
 		else if (e.Error != null)
 		{
-			CompletedCallback?.Invoke(true, null, ResourceStrings.gmi() + StringTable.lkx(-1394826772) + Environment.NewLine + e.Error.Message);
+			CompletedCallback?.Invoke(true, null, ResourceStrings.UploadRefused() + StringTable.lkx(-1394826772) + Environment.NewLine + e.Error.Message);
 		}
 		else
 		{

@@ -33,13 +33,13 @@ internal sealed class ZBleedCorrectionAction : CommandBase
             return;
         }
         IMessageLogger fSharedDialogsService = AppHost.GetTheme();
-        string text = ResourceStrings.iim() + "MESHG190";
+        string text = ResourceStrings.ZBleedCorrectionIn() + "MESHG190";
         // The dialog is prefilled with the current ZBleedCorrection value and the
         // ZBleedIgnoreBottom flag.
         float num2 = Workspace.onp().ZBleedCorrection;
         num = num2;
 
-        Tuple<string, bool> tuple = fSharedDialogsService.SplitPair(text, num.ToString(StringTable.lkx(-1394850442)), true, Workspace.onp().ZBleedIgnoreBottom, ResourceStrings.iin());
+        Tuple<string, bool> tuple = fSharedDialogsService.SplitPair(text, num.ToString(StringTable.lkx(-1394850442)), true, Workspace.onp().ZBleedIgnoreBottom, ResourceStrings.IgnoreBottomLayers());
         // An empty first item from the dialog ends the command with no change.
         if (!string.IsNullOrEmpty(tuple.Item1))
         {
@@ -48,7 +48,7 @@ internal sealed class ZBleedCorrectionAction : CommandBase
             // A value of zero shows a message and applies nothing.
             if (!float.TryParse(tuple.Item1, out enteredTime) || enteredTime == 0f)
             {
-                AppHost.GetTheme().ShowWarning(ResourceStrings.gmf());
+                AppHost.GetTheme().ShowWarning(ResourceStrings.SelectAtLeastOnePart());
                 return;
             }
 

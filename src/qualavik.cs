@@ -292,14 +292,14 @@ internal sealed class ExocadRequestImporter : ImporterBase
         }
         catch (Exception ex)
         {
-            Dispatcher?.Invoke(false, this, ResourceStrings.gmg() + StringTable.lkx(-1394825670) + ex.Message);
+            Dispatcher?.Invoke(false, this, ResourceStrings.FileImportFailed() + StringTable.lkx(-1394825670) + ex.Message);
             return;
         }
         // Deserialize can yield null for an empty document, so this is reported as a failed import
         // rather than left to fail in the loop below.
         if (request == null)
         {
-            Dispatcher?.Invoke(false, this, ResourceStrings.gmg() + StringTable.lkx(-1394825670) + ResourceStrings.gpk());
+            Dispatcher?.Invoke(false, this, ResourceStrings.FileImportFailed() + StringTable.lkx(-1394825670) + ResourceStrings.FileEmpty());
             return;
         }
         foreach (FileEntry stlFile in request.GetItems())
@@ -309,7 +309,7 @@ internal sealed class ExocadRequestImporter : ImporterBase
             // of the request.
             if (!File.Exists(stlFile.GetPath()))
             {
-                AddResultMessage(ResourceStrings.gpn() + Environment.NewLine + stlFile.GetPath());
+                AddResultMessage(ResourceStrings.FileNotFound() + Environment.NewLine + stlFile.GetPath());
                 continue;
             }
             using (var fileStream = File.OpenRead(stlFile.GetPath()))

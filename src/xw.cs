@@ -13,7 +13,7 @@ internal sealed class xw : BaseTool
 	private readonly IPrintSettingsView2 view;
 
 	public xw(IPrintSettingsView2 view, bool advanced)
-		: base(view, ResourceStrings.hfm())
+		: base(view, ResourceStrings.NestingParts())
 	{
 		this.view = view;
 		// The view starts on NestingPlanner's own defaults: a margin of 1 and 7 rotations. The

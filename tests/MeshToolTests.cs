@@ -172,7 +172,7 @@ public class MeshToolTests
 	{
 		ChangeState closed = GarleRio.StrokeGrouper.GroupStrokes(Surface(Box(10)));
 		Assert.True(closed.HasChanges);
-		Assert.Equal(ResourceStrings.hgn(), closed.Label);
+		Assert.Equal(ResourceStrings.GroupingStrokes(), closed.Label);
 		Assert.Null(closed.SecondaryItem);
 	}
 

@@ -22,7 +22,7 @@ internal sealed class StrokeGrouper
 		// An empty wwk returns a labelled state with no items.
 		if (mesh.wwk.Count == 0)
 		{
-			state.SetLabel(ResourceStrings.hgn());
+			state.SetLabel(ResourceStrings.GroupingStrokes());
 			return state;
 		}
 		Dictionary<float, List<List<Vector33>>> dictionary = new Dictionary<float, List<List<Vector33>>>();
@@ -198,7 +198,7 @@ internal sealed class StrokeGrouper
 		}
 		if (state.Items.Count == 0)
 		{
-			state.SetLabel(ResourceStrings.gmc() + StringTable.GetString(-1394850854));
+			state.SetLabel(ResourceStrings.StrokeLabel() + StringTable.GetString(-1394850854));
 			return state;
 		}
 		// The mesh's own triangles follow the fill, with their corners reset from array.
