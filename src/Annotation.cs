@@ -66,10 +66,10 @@ public abstract class Annotation : IDisposable
 		this.SetIsCancelled(false);
 		// Flip flags come from the workspace only when it has a machine; otherwise they keep their
 		// default of false.
-		if (Workspace.onk() != null)
+		if (Workspace.GetMachine() != null)
 		{
-			this.FlipY = Workspace.onk().FlipY;
-			this.FlipX = Workspace.onk().FlipX;
+			this.FlipY = Workspace.GetMachine().FlipY;
+			this.FlipX = Workspace.GetMachine().FlipX;
 		}
 	}
 
@@ -369,32 +369,32 @@ public abstract class Annotation : IDisposable
 	/// </summary>
 	protected virtual void WriteJob()
 	{
-		BoundingBox2 bounds = new BoundingBox2(Workspace.onb(), true);
-		SliceJob sliceJob = new SliceJob(Workspace.onb());
-		sliceJob.Description = Workspace.onk().SliceJobName;
+		BoundingBox2 bounds = new BoundingBox2(Workspace.GetVisibleItems(), true);
+		SliceJob sliceJob = new SliceJob(Workspace.GetVisibleItems());
+		sliceJob.Description = Workspace.GetMachine().SliceJobName;
 		// Sums the volumes of the parts that pass wej and divides by 1000, turning mm³ into mL to
 		// match the units below. For example, 25000 mm³ gives 25 mL.
 		sliceJob.Volume = Workspace.Parts.Where((StlModel stl) => stl.wej()).Sum((StlModel stl) => stl.GetVolume()) / 1000f;
 		sliceJob.VolumeUnit = "mL";
 		sliceJob.DimensionUnit = "mm";
-		sliceJob.DimensionX = bounds.xrb().X;
-		sliceJob.DimensionY = bounds.xrb().Y;
-		sliceJob.DimensionZ = bounds.xrb().Z;
+		sliceJob.DimensionX = bounds.GetSize().X;
+		sliceJob.DimensionY = bounds.GetSize().Y;
+		sliceJob.DimensionZ = bounds.GetSize().Z;
 		sliceJob.AmountOfSlices = this.GetLayers().Count;
 		sliceJob.PreviewImage = "Preview_Large.png";
 		sliceJob.PreviewImage2 = "Preview_Small.png";
 		// Only the first LightMask entry gives the filter name. With none, the name is empty
 		// rather than null.
-		bool hasLightMask = Workspace.onk().exportfiles.Count((MachineExportFile file) => file.FTypeId == MachineExportFileType.LightMask) > 0;
+		bool hasLightMask = Workspace.GetMachine().exportfiles.Count((MachineExportFile file) => file.FTypeId == MachineExportFileType.LightMask) > 0;
 		if (hasLightMask)
 		{
-			sliceJob.SpatialFilter = Workspace.onk().exportfiles.First((MachineExportFile file) => file.FTypeId == MachineExportFileType.LightMask).FFileName;
+			sliceJob.SpatialFilter = Workspace.GetMachine().exportfiles.First((MachineExportFile file) => file.FTypeId == MachineExportFileType.LightMask).FFileName;
 		}
 		else
 		{
 			sliceJob.SpatialFilter = string.Empty;
 		}
-		sliceJob.Machine = Workspace.onk().Name;
+		sliceJob.Machine = Workspace.GetMachine().Name;
 		sliceJob.Slices = new List<Slice>();
 		for (int i = 0; i < this.GetLayers().Count; i++)
 		{
@@ -405,10 +405,10 @@ public abstract class Annotation : IDisposable
 			};
 			// The adaptive height replaces the nominal one only while i is below the slicer's
 			// count, so indexes past it keep the layer's own height.
-			bool hasAdaptiveHeight = Workspace.oqc() != null && Workspace.oqc() is AdaptiveLayerSlicer && Workspace.oqc().GetCount() > i;
+			bool hasAdaptiveHeight = Workspace.GetLayerBuilder() != null && Workspace.GetLayerBuilder() is AdaptiveLayerSlicer && Workspace.GetLayerBuilder().GetCount() > i;
 			if (hasAdaptiveHeight)
 			{
-				item.layerheight = Workspace.oqc().GetItemAt(i).SizeZ.ToString("0.00###");
+				item.layerheight = Workspace.GetLayerBuilder().GetItemAt(i).SizeZ.ToString("0.00###");
 			}
 			// Only ExportWriterBase layers report a used-pixel count; other layers leave
 			// white_pixel_count unset.
@@ -420,7 +420,7 @@ public abstract class Annotation : IDisposable
 			sliceJob.Slices.Add(item);
 		}
 		int fileIndex = 0;
-		foreach (MachineExportFile exportFile in Workspace.onk().exportfiles)
+		foreach (MachineExportFile exportFile in Workspace.GetMachine().exportfiles)
 		{
 			// Names with "/" need their subfolder created first, because the writers below do not
 			// create directories.
@@ -434,7 +434,7 @@ public abstract class Annotation : IDisposable
 					Directory.CreateDirectory(directoryName);
 				}
 			}
-			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.WritingText() + ": " + exportFile.FFileName + StringTable.GetString(-1394822918));
+			ProgressReporter.ReportStep(fileIndex, Workspace.GetMachine().exportfiles.Count, ResourceStrings.WritingText() + ": " + exportFile.FFileName + StringTable.GetString(-1394822918));
 			bool isSlices = exportFile.FTypeId == MachineExportFileType.JobXml;
 			if (isSlices)
 			{
@@ -448,10 +448,10 @@ public abstract class Annotation : IDisposable
 					// Copying happens only if the custom mask file exists; otherwise the entry is
 					// skipped silently. File.Copy here does not overwrite, so an existing target
 					// throws.
-					bool lightMaskExists = File.Exists(Workspace.onk().LightMaskCustomPath);
+					bool lightMaskExists = File.Exists(Workspace.GetMachine().LightMaskCustomPath);
 					if (lightMaskExists)
 					{
-						File.Copy(Workspace.onk().LightMaskCustomPath, this.FilePath + "/" + exportFile.FFileName);
+						File.Copy(Workspace.GetMachine().LightMaskCustomPath, this.FilePath + "/" + exportFile.FFileName);
 					}
 				}
 				else
@@ -459,14 +459,14 @@ public abstract class Annotation : IDisposable
 					bool isProfileXml = exportFile.FTypeId == MachineExportFileType.MachineAndPrintProfileXml;
 					if (isProfileXml)
 					{
-						Workspace.onp().SaveToXml(this.FilePath + "/" + exportFile.FFileName);
+						Workspace.GetPrintProfile().SaveToXml(this.FilePath + "/" + exportFile.FFileName);
 					}
 					else
 					{
 						bool isMachineXml = exportFile.FTypeId == MachineExportFileType.MachineXml;
 						if (isMachineXml)
 						{
-							Workspace.onk().Export(this.FilePath + "/" + exportFile.FFileName);
+							Workspace.GetMachine().Export(this.FilePath + "/" + exportFile.FFileName);
 						}
 						else
 						{
@@ -512,8 +512,8 @@ public abstract class Annotation : IDisposable
 										// placeholders, then $ActiveLayer$, which takes the total
 										// LayerCount.
 										string text = exportFile.FFileContent;
-										text = Workspace.onk().ExpandPlaceholders(text);
-										text = Workspace.onp().ExpandPlaceholders(text);
+										text = Workspace.GetMachine().ExpandPlaceholders(text);
+										text = Workspace.GetPrintProfile().ExpandPlaceholders(text);
 										text = text.Replace("$ActiveLayer$", this.LayerCount.ToString());
 										File.WriteAllText(this.FilePath + "/" + exportFile.FFileName, text);
 									}
@@ -522,7 +522,7 @@ public abstract class Annotation : IDisposable
 										bool isPartStls = exportFile.FTypeId == MachineExportFileType.PartStls;
 										if (isPartStls)
 										{
-											new StlExporter(null, null, this.FilePath, Workspace.onv().ExportStlSettings, false, Workspace.onb(), Workspace.onc()).Start(true);
+											new StlExporter(null, null, this.FilePath, Workspace.GetSettings().ExportStlSettings, false, Workspace.GetVisibleItems(), Workspace.onc()).Start(true);
 										}
 									}
 								}
@@ -535,36 +535,36 @@ public abstract class Annotation : IDisposable
 		}
 		// CWS jobs are excluded here because the CWS branch below writes its own G-code to
 		// gcode/build_file.gcode.
-		bool exportGcode = Workspace.onk().GCodeExportForDlp && Workspace.onk().SliceFormatId != SliceFormat.CWS;
+		bool exportGcode = Workspace.GetMachine().GCodeExportForDlp && Workspace.GetMachine().SliceFormatId != SliceFormat.CWS;
 		if (exportGcode)
 		{
-			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.WritingText() + ": " + Workspace.onk().GcodeFilename + StringTable.GetString(-1394822918));
+			ProgressReporter.ReportStep(fileIndex, Workspace.GetMachine().exportfiles.Count, ResourceStrings.WritingText() + ": " + Workspace.GetMachine().GcodeFilename + StringTable.GetString(-1394822918));
 			GCodeWriter gcodeWriter = new GCodeWriter(false);
-			bool invalidGcode = !gcodeWriter.ParseAndValidate(Workspace.onk().GCodeStart, Workspace.onk().GCodeLayer, Workspace.onk().GCodeEnd);
+			bool invalidGcode = !gcodeWriter.ParseAndValidate(Workspace.GetMachine().GCodeStart, Workspace.GetMachine().GCodeLayer, Workspace.GetMachine().GCodeEnd);
 			// A failed validation is only reported; the G-code file is still written afterwards.
 			if (invalidGcode)
 			{
 				((SliceService)Workspace.GetSliceCache()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.LayerText());
 			}
-			gcodeWriter.WriteGCodeFile(this.FilePath + "/" + Workspace.onk().GcodeFilename, sliceJob, Workspace.onk(), Workspace.onp());
+			gcodeWriter.WriteGCodeFile(this.FilePath + "/" + Workspace.GetMachine().GcodeFilename, sliceJob, Workspace.GetMachine(), Workspace.GetPrintProfile());
 		}
-		bool isCws = Workspace.onk().SliceFormatId == SliceFormat.CWS;
+		bool isCws = Workspace.GetMachine().SliceFormatId == SliceFormat.CWS;
 		if (isCws)
 		{
-			ProgressReporter.ReportStep(fileIndex, Workspace.onk().exportfiles.Count, ResourceStrings.WritingText() + ": " + "Create CWS build config");
-			SliceBuildConfig sliceBuildConfig = new SliceBuildConfig(Workspace.onp(), Workspace.onk());
+			ProgressReporter.ReportStep(fileIndex, Workspace.GetMachine().exportfiles.Count, ResourceStrings.WritingText() + ": " + "Create CWS build config");
+			SliceBuildConfig sliceBuildConfig = new SliceBuildConfig(Workspace.GetPrintProfile(), Workspace.GetMachine());
 			sliceBuildConfig.Save(this.FilePath + "/");
 			manifest manifest = new manifest(sliceJob);
 			manifest.Save(this.FilePath + "/");
 			GCodeWriter cwsGcodeWriter = new GCodeWriter(true);
 			string gcodeFile = "gcode/build_file.gcode";
-			bool invalidCwsGcode = !cwsGcodeWriter.ParseAndValidate(Workspace.onk().GCodeStart, Workspace.onk().GCodeLayer, Workspace.onk().GCodeEnd);
+			bool invalidCwsGcode = !cwsGcodeWriter.ParseAndValidate(Workspace.GetMachine().GCodeStart, Workspace.GetMachine().GCodeLayer, Workspace.GetMachine().GCodeEnd);
 			if (invalidCwsGcode)
 			{
 				((SliceService)Workspace.GetSliceCache()).AddResultMessage("Internal  [1598] : Empty  " + ResourceStrings.LayerText());
 			}
 			Directory.CreateDirectory(Path.GetDirectoryName(this.FilePath + "/" + gcodeFile));
-			cwsGcodeWriter.WriteGCodeFile(this.FilePath + "/" + gcodeFile, sliceJob, Workspace.onk(), Workspace.onp(), new SliceBuildConfig(Workspace.onp(), Workspace.onk()));
+			cwsGcodeWriter.WriteGCodeFile(this.FilePath + "/" + gcodeFile, sliceJob, Workspace.GetMachine(), Workspace.GetPrintProfile(), new SliceBuildConfig(Workspace.GetPrintProfile(), Workspace.GetMachine()));
 		}
 		else
 		{
@@ -584,7 +584,7 @@ public abstract class Annotation : IDisposable
 				}
 				using (Stream stream = File.Create(msvsPath))
 				{
-					machineExporter.WriteExport(stream, Workspace.onp(), Workspace.onk(), sliceJob);
+					machineExporter.WriteExport(stream, Workspace.GetPrintProfile(), Workspace.GetMachine(), sliceJob);
 				}
 			}
 			else
@@ -596,7 +596,7 @@ public abstract class Annotation : IDisposable
 					PrintProfileWriter profileWriter = new PrintProfileWriter();
 					using (Stream stream2 = File.Create(jobXmlPath))
 					{
-						profileWriter.WriteProfile(stream2, Workspace.onp(), Workspace.onk());
+						profileWriter.WriteProfile(stream2, Workspace.GetPrintProfile(), Workspace.GetMachine());
 					}
 				}
 			}
@@ -775,15 +775,15 @@ public abstract class Annotation : IDisposable
 			text = text.Replace("%%machineName%%", PointConverter.njk(machine.Name));
 			text = text.Replace("%%thick%%", profile.LayerThickness.ToString());
 			// The X size is rounded to whole units, so 129.6 gives "130".
-			text = text.Replace("%%sizeX%%", Workspace.onk().GetBuildVolume().X.ToString("0"));
+			text = text.Replace("%%sizeX%%", Workspace.GetMachine().GetBuildVolume().X.ToString("0"));
 			// The date uses six digits: two-digit year, month and day.
 			text = text.Replace("%%date%%", DateTime.Now.Date.ToString("yyMMdd"));
 			// Without parts, %%partName1%% stays in the name. Only a lower-case ".stl" is stripped
 			// from the first part's name.
-			bool hasParts = Enumerable.Count<StlModel>(Workspace.onb()) > 0;
+			bool hasParts = Enumerable.Count<StlModel>(Workspace.GetVisibleItems()) > 0;
 			if (hasParts)
 			{
-				text = text.Replace("%%partName1%%", Enumerable.First<StlModel>(Workspace.onb()).weh().Replace(".stl", string.Empty));
+				text = text.Replace("%%partName1%%", Enumerable.First<StlModel>(Workspace.GetVisibleItems()).weh().Replace(".stl", string.Empty));
 			}
 			result = text;
 		}
@@ -797,7 +797,7 @@ public abstract class Annotation : IDisposable
 	public string GetLayerLabel(int layerNumber, float layerHeight, int layerCount, string name)
 	{
 		string label = StringTable.GetString(-1394807206);
-		if (Workspace.onk().SliceFormatId == SliceFormat.CWS)
+		if (Workspace.GetMachine().SliceFormatId == SliceFormat.CWS)
 		{
 			label = "/local/JobFile_Slice_0_Layer_" + (layerNumber - 1).ToString("0000") + ".png";
 		}

@@ -19,7 +19,7 @@ public class ArcShape : SurfaceMesh, IPropertyHost
     private bool _inverted;
 
     public ArcShape(SKColor color, Vector33 start, float startDiameter, Vector33 end, float endDiameter, bool inverNorm = false, bool lifting = false, float negative = 0f, bool flat = false)
-        : base(Workspace.opb(4 * Sides), color)
+        : base(Workspace.NextId(4 * Sides), color)
     {
         _start = start;
         _end = end;

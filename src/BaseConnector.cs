@@ -25,7 +25,7 @@ internal sealed class BaseConnector : AttachableBase
 	{
 		SetModel(model);
 		this.partIds.AddRange(partIds);
-		SetSettings(settings ?? (FSupportBaseConnectorSettings)Workspace.ons().SupportBaseConnectorSetting.CreateInstance());
+		SetSettings(settings ?? (FSupportBaseConnectorSettings)Workspace.GetSupportProfile().SupportBaseConnectorSetting.CreateInstance());
 		Rebuild();
 	}
 

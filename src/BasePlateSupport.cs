@@ -50,7 +50,7 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
         : base(name)
     {
         SetModel(model);
-        SetSettings(settings ?? (FSupportBasePlateSetting)Workspace.ons().SupportBasePlateSetting.CreateInstance());
+        SetSettings(settings ?? (FSupportBasePlateSetting)Workspace.GetSupportProfile().SupportBasePlateSetting.CreateInstance());
         GenerateBasePlate();
         ResetStyles();
     }

@@ -131,7 +131,7 @@ internal sealed class BatchPresenter : PresenterBase
 				// Each model gets its own solver, registered in Workspace for the length of the
 				// job. That lets OnAbort reach it through Workspace.GetSliceCache() and dispose it while it
 				// runs.
-				PlacementSolver solver = new PlacementSolver(new LogMessageHandler(ReportProgress), new StatusCallback(IgnoreStatus), Workspace.onk(), new List<StlModel>(1) { item2.Store }, 8, item2.Kind, Workspace.onn(), 0f);
+				PlacementSolver solver = new PlacementSolver(new LogMessageHandler(ReportProgress), new StatusCallback(IgnoreStatus), Workspace.GetMachine(), new List<StlModel>(1) { item2.Store }, 8, item2.Kind, Workspace.GetCriticalAngle(), 0f);
 				Workspace.SetSliceCache(solver);
 				Workspace.GetSliceCache().Start(true);
 				Workspace.GetSliceCache().Dispose();
@@ -146,7 +146,7 @@ internal sealed class BatchPresenter : PresenterBase
 				FinishBatch(true, null);
 				return;
 			}
-			SupportProfile sp = Workspace.onk().supportprofiles.FirstOrDefault((SupportProfile profile) => profile.SName.Equals(item3.ProfileName));
+			SupportProfile sp = Workspace.GetMachine().supportprofiles.FirstOrDefault((SupportProfile profile) => profile.SName.Equals(item3.ProfileName));
 			if (sp == null)
 			{
 				continue;
@@ -223,18 +223,18 @@ internal sealed class BatchPresenter : PresenterBase
 			int supportprofile = client.GetRetryCount();
 			await Task.Run(delegate
 			{
-				float sizeX = Workspace.onk().SizeX;
-				float sizeY = Workspace.onk().SizeY;
+				float sizeX = Workspace.GetMachine().SizeX;
+				float sizeY = Workspace.GetMachine().SizeY;
 				// With a dead zone, the layout is the plate centred on the origin, shrunk by each
 				// margin. For example, width 200 with DeadzoneXmin 10 and DeadzoneXmax 5 starts at
 				// -90 and is 185 wide.
-				if (Workspace.onk().SectionDeadZone)
+				if (Workspace.GetMachine().SectionDeadZone)
 				{
-					Workspace.oms(new PageLayout(-sizeX / 2f + Workspace.onk().DeadzoneXmin, -sizeY / 2f + Workspace.onk().DeadzoneYmin, sizeX - Workspace.onk().DeadzoneXmin - Workspace.onk().DeadzoneXmax, sizeY - Workspace.onk().DeadzoneYmin - Workspace.onk().DeadzoneYmax));
+					Workspace.SetCameraState(new PageLayout(-sizeX / 2f + Workspace.GetMachine().DeadzoneXmin, -sizeY / 2f + Workspace.GetMachine().DeadzoneYmin, sizeX - Workspace.GetMachine().DeadzoneXmin - Workspace.GetMachine().DeadzoneXmax, sizeY - Workspace.GetMachine().DeadzoneYmin - Workspace.GetMachine().DeadzoneYmax));
 				}
 				else
 				{
-					Workspace.oms(new PageLayout(-sizeX / 2f, -sizeY / 2f, sizeX, sizeY));
+					Workspace.SetCameraState(new PageLayout(-sizeX / 2f, -sizeY / 2f, sizeX, sizeY));
 				}
 				if (!client.IsFaulted())
 				{
@@ -247,7 +247,7 @@ internal sealed class BatchPresenter : PresenterBase
 				Workspace.GetSliceCache().Start(true);
 				Workspace.GetSliceCache().Dispose();
 				Workspace.SetSliceCache(null);
-				Workspace.oms(null);
+				Workspace.SetCameraState(null);
 			});
 		}
 		// The flag is passed as it stands. If an abort came during arrangement, FinishBatch clears

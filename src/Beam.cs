@@ -53,7 +53,7 @@ public sealed partial class Beam : IPropertyHost {
         }
       }
 
-      SetElement(new ArcShape(Workspace.onv().NodeLineColor, first.GetPosition(), height1,
+      SetElement(new ArcShape(Workspace.GetSettings().NodeLineColor, first.GetPosition(), height1,
                   second.GetPosition(), height2, false, false, thickness, false));
     }
     else if (type == SupportLink.Lattice_Sphere) {
@@ -61,40 +61,40 @@ public sealed partial class Beam : IPropertyHost {
       // in the numeric argument after the second size.
       DiagramNode node1 = nodes.First<DiagramNode>();
       DiagramNode node2 = nodes.Last<DiagramNode>();
-      SetElement(new TubeShape(Workspace.onv().NodeLineColor, node1.GetPosition(), node1.GetSize(),
+      SetElement(new TubeShape(Workspace.GetSettings().NodeLineColor, node1.GetPosition(), node1.GetSize(),
                   node2.GetPosition(), node2.GetSize(), 3, false, false, thickness));
     }
     else if (type == SupportLink.Lattice_Cone) {
       DiagramNode first = nodes.First<DiagramNode>();
       DiagramNode second = nodes.Last<DiagramNode>();
-      SetElement(new TubeShape(Workspace.onv().NodeLineColor, first.GetPosition(), first.GetSize(),
+      SetElement(new TubeShape(Workspace.GetSettings().NodeLineColor, first.GetPosition(), first.GetSize(),
                   second.GetPosition(), second.GetSize(), 4, false, false, thickness));
     }
     else if (type == SupportLink.Lattice_Cylinder) {
       DiagramNode first = nodes.First<DiagramNode>();
       DiagramNode second = nodes.Last<DiagramNode>();
-      SetElement(new TubeShape(Workspace.onv().NodeLineColor, first.GetPosition(), first.GetSize(),
+      SetElement(new TubeShape(Workspace.GetSettings().NodeLineColor, first.GetPosition(), first.GetSize(),
                   second.GetPosition(), second.GetSize(), 5, false, false, thickness));
     }
     else if (type == SupportLink.Lattice_TriangularPrism) {
       DiagramNode first = nodes.First<DiagramNode>();
       DiagramNode second = nodes.Last<DiagramNode>();
-      SetElement(new TubeShape(Workspace.onv().NodeLineColor, first.GetPosition(), first.GetSize(),
+      SetElement(new TubeShape(Workspace.GetSettings().NodeLineColor, first.GetPosition(), first.GetSize(),
                   second.GetPosition(), second.GetSize(), 6, false, false, thickness));
     }
     else if (type == SupportLink.Rod) {
       DiagramNode first = nodes.First<DiagramNode>();
       DiagramNode second = nodes.Last<DiagramNode>();
-      SetElement(new DimensionElement(Workspace.onv().NodeLineColor, first.GetPosition(), first.GetSize(),
+      SetElement(new DimensionElement(Workspace.GetSettings().NodeLineColor, first.GetPosition(), first.GetSize(),
                         second.GetPosition(), second.GetSize(), height, false, false));
     }
     else if (type == SupportLink.SprueRing) {
       // A sprue ring ignores the nodes and is placed at center with sizes from the workspace sprue
       // ring settings.
-      SetElement(new HollowCylinder(Workspace.onv().NodeLineColor, center,
-                             Workspace.onv().SprueRingSettings.RingInnerDiameter,
-                             Workspace.onv().SprueRingSettings.RingOuterDiameter,
-                             Workspace.onv().SprueRingSettings.Height, false, false));
+      SetElement(new HollowCylinder(Workspace.GetSettings().NodeLineColor, center,
+                             Workspace.GetSettings().SprueRingSettings.RingInnerDiameter,
+                             Workspace.GetSettings().SprueRingSettings.RingOuterDiameter,
+                             Workspace.GetSettings().SprueRingSettings.Height, false, false));
     }
     // Runs after whichever shape branch set the element, so the beam kind reaches every shape
     // type.
@@ -209,7 +209,7 @@ public sealed partial class Beam : IPropertyHost {
     // Scale first by new length over old length, then rotate the old direction onto the new one,
     // both about end1. For example, an old length of 4 and a new one of 6 scale by 1.5 before the
     // rotation.
-    Matrix4 plane3d = Mate.CombinedMotion(pt2.abum() / center.abum(), center, end1);
+    Matrix4 plane3d = Mate.CombinedMotion(pt2.Length() / center.Length(), center, end1);
     this.GetElement().xae(plane3d);
     Matrix4 plane3d2 = Mate.AxisRotation(center, pt2, end1);
     this.GetElement().xae(plane3d2);
@@ -289,10 +289,10 @@ public sealed partial class Beam : IPropertyHost {
   public bool IsAligned() {
     DiagramNode first = this.GetNodes().First<DiagramNode>();
     DiagramNode last = this.GetNodes().Last<DiagramNode>();
-    Vector2 firstProjection = first.GetPosition().abvm();
-    Vector2 lastProjection = last.GetPosition().abvm();
+    Vector2 firstProjection = first.GetPosition().Xy();
+    Vector2 lastProjection = last.GetPosition().Xy();
     // True when both node positions project to nearly the same 2D point, within 0.001.
-    return (firstProjection - lastProjection).abxn() < 0.001f;
+    return (firstProjection - lastProjection).Length() < 0.001f;
   }
   public List<DiagramNode> GetConnectedNodes(DiagramNode sp) {
     List<DiagramNode> objList = new List<DiagramNode>();
@@ -333,8 +333,8 @@ public sealed partial class Beam : IPropertyHost {
     float topD = first.GetSize();
     float num2;
     float botD = last.GetSize();
-    float distance = (first.GetPosition() - last.GetPosition()).abum();
-    Vector33 direction = (last.GetPosition() - first.GetPosition()).abup();
+    float distance = (first.GetPosition() - last.GetPosition()).Length();
+    Vector33 direction = (last.GetPosition() - first.GetPosition()).Normalized();
     this.SetSamples(new List<ObjectBase>());
     Vector33 STEndCenter = first.GetPosition();
     Vector33 EndCenter = last.GetPosition();
@@ -380,15 +380,15 @@ public sealed partial class Beam : IPropertyHost {
     DiagramNode last = this.GetNodes().Last<DiagramNode>();
     Vector33 v1 = first.GetPosition();
     Vector33 v2 = last.GetPosition();
-    uint wyj = this.GetElement().wyj();
-    LineBatch.DrawColoredLine(v1, v2, wyj);
+    uint pickId = this.GetElement().GetId();
+    LineBatch.DrawColoredLine(v1, v2, pickId);
   }
   public void DrawSegment() {
     SKColor color;
     DiagramNode first = this.GetNodes().First<DiagramNode>();
     DiagramNode last = this.GetNodes().Last<DiagramNode>();
     // The selection color is used while wxs() reports true.
-    color = !this.GetElement().wxs() ? Workspace.onv().NodeColor : Workspace.onv().SelectionColor;
+    color = !this.GetElement().wxs() ? Workspace.GetSettings().NodeColor : Workspace.GetSettings().SelectionColor;
     Vector33 v1 = first.GetPosition();
     Vector33 v2 = last.GetPosition();
     var color1 = DrawingHelpers.ToNormalizedVector4(color);

@@ -56,13 +56,7 @@ public sealed partial class BoundingBox2
 
 	public Vector33 GetMax() => transform == Matrix4.Identity ? max : xrh().Aggregate(Vector33.Max);
 
-	public Vector33 xqy() => GetMin();
-
 	public Vector33 ngv() => GetMin();
-
-	public Vector33 xqw() => GetMax();
-
-	public Vector33 ngt() => GetMax();
 
 	public Vector33 ngr() => GetMax();
 
@@ -70,11 +64,7 @@ public sealed partial class BoundingBox2
 
 	public Vector33 getSize() => GetSize();
 
-	public Vector33 xrb() => GetSize();
-
 	public Vector33 GetCenter() => Vector33.Transform((min + max) * 0.5f, transform);
-
-	public Vector33 xra() => GetCenter();
 
 	public Vector33 Center => GetCenter();
 

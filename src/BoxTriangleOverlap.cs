@@ -71,16 +71,16 @@ public sealed class BoxTriangleOverlap : ObjectBase
 			Vector33.UnitX,
 			Vector33.UnitY,
 			Vector33.UnitZ,
-			Vector33.abvc(edge0, edge1),
-			Vector33.abvc(Vector33.UnitX, edge0),
-			Vector33.abvc(Vector33.UnitX, edge1),
-			Vector33.abvc(Vector33.UnitX, edge2),
-			Vector33.abvc(Vector33.UnitY, edge0),
-			Vector33.abvc(Vector33.UnitY, edge1),
-			Vector33.abvc(Vector33.UnitY, edge2),
-			Vector33.abvc(Vector33.UnitZ, edge0),
-			Vector33.abvc(Vector33.UnitZ, edge1),
-			Vector33.abvc(Vector33.UnitZ, edge2)
+			Vector33.Cross(edge0, edge1),
+			Vector33.Cross(Vector33.UnitX, edge0),
+			Vector33.Cross(Vector33.UnitX, edge1),
+			Vector33.Cross(Vector33.UnitX, edge2),
+			Vector33.Cross(Vector33.UnitY, edge0),
+			Vector33.Cross(Vector33.UnitY, edge1),
+			Vector33.Cross(Vector33.UnitY, edge2),
+			Vector33.Cross(Vector33.UnitZ, edge0),
+			Vector33.Cross(Vector33.UnitZ, edge1),
+			Vector33.Cross(Vector33.UnitZ, edge2)
 		};
 		// The result is true as soon as one axis leaves the projections apart, meaning a
 		// separating axis exists. It is false only when all 13 overlap.
@@ -115,12 +115,12 @@ public sealed class BoxTriangleOverlap : ObjectBase
 	private Offset2D Project(Triangle5 triangle, Vector33 axis)
 	{
 		Offset2D result = default(Offset2D);
-		result.Dx = Vector33.abvb(axis, triangle.Vertices[0]);
+		result.Dx = Vector33.Dot(axis, triangle.Vertices[0]);
 		result.Dy = result.Dx;
 		// Vertex 0 seeds both bounds, so only vertices 1 and 2 are compared.
 		for (int i = 1; i < 3; i++)
 		{
-			float num = Vector33.abvb(axis, triangle.Vertices[i]);
+			float num = Vector33.Dot(axis, triangle.Vertices[i]);
 			result.Dx = Math.Min(result.Dx, num);
 			result.Dy = Math.Max(result.Dy, num);
 		}
@@ -147,12 +147,12 @@ public sealed class BoxTriangleOverlap : ObjectBase
 			new Vector33(min.X, max.Y, max.Z)
 		};
 		Offset2D result = default(Offset2D);
-		float first = Vector33.abvb(axis, corners[0]);
+		float first = Vector33.Dot(axis, corners[0]);
 		result.Dy = first;
 		result.Dx = first;
 		for (int i = 1; i < 8; i++)
 		{
-			float num = Vector33.abvb(axis, corners[i]);
+			float num = Vector33.Dot(axis, corners[i]);
 			result.Dx = ((num < result.Dx) ? num : result.Dx);
 			result.Dy = ((num > result.Dy) ? num : result.Dy);
 		}

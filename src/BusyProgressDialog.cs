@@ -39,7 +39,7 @@ public sealed class BusyProgressDialog : System.Windows.Forms.Form, IPrinterInfo
 	public BusyProgressDialog()
 	{
 		InitializeComponent();
-		ControlHelper.uzs(this, null);
+		ControlHelper.LocalizeForm(this, null);
 	}
 
 	public void SetTertiaryVisible(bool a)
@@ -158,7 +158,7 @@ public sealed class BusyProgressDialog : System.Windows.Forms.Form, IPrinterInfo
 	/// </summary>
 	public new void Show()
 	{
-		ControlHelper.vad(this);
+		ControlHelper.ConfigureDialogForm(this);
 		if (RenderDefaults.GetLogoImage() != null)
 		{
 			logoPictureBox.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;

@@ -101,7 +101,7 @@ internal sealed class Candidate {
         if (GetIntersection().Mirrored) {
             if (HasLeftHit && HasTopHit) {
                 IsBlocked = true;
-                Offset = GetStart().wiq();
+                Offset = GetStart().Direction();
                 Target = GetStart().wig;
                 TargetIndex = StartIndex;
                 Mode = 8;
@@ -115,16 +115,16 @@ internal sealed class Candidate {
             Crossed = Geometry2.IsLeftOf(GetStart().wig, GetStart().wih, GetEnd().wih);
             if (Crossed) {
                 IsBlocked = true;
-                // End-based modes negate the end edge's wiq() and record SourceIndex. Start-based
-                // modes use wiq() as is and record TargetIndex.
-                Offset = -GetEnd().wiq();
+                // End-based modes negate the end edge's Direction() and record SourceIndex. Start-based
+                // modes use Direction() as is and record TargetIndex.
+                Offset = -GetEnd().Direction();
                 Target = GetEnd().wih;
                 SourceIndex = EndIndex;
                 Mode = 1;
             }
             else {
                 IsBlocked = true;
-                Offset = GetStart().wiq();
+                Offset = GetStart().Direction();
                 Target = GetStart().wig;
                 TargetIndex = StartIndex;
                 Mode = 2;
@@ -138,7 +138,7 @@ internal sealed class Candidate {
             }
             else {
                 IsBlocked = true;
-                Offset = GetStart().wiq();
+                Offset = GetStart().Direction();
                 Target = GetStart().wig;
                 TargetIndex = StartIndex;
                 Mode = 4;
@@ -152,7 +152,7 @@ internal sealed class Candidate {
             }
             else {
                 IsBlocked = true;
-                Offset = -GetEnd().wiq();
+                Offset = -GetEnd().Direction();
                 Target = GetEnd().wih;
                 SourceIndex = EndIndex;
                 Mode = 6;
@@ -235,10 +235,10 @@ internal sealed class Candidate {
     
     /// <summary>
     /// Shortens Offset so no vertex of either polygon passes through an edge of the other. A
-    /// zero-length Offset, checked by acnc, unblocks at once.
+    /// zero-length Offset, checked by LengthSquared, unblocks at once.
     /// </summary>
     public void ClampOffset( Polygon first,  Polygon second,  int level,  Point2D snapPoint) {
-        if (Offset.acnc() == 0d) {
+        if (Offset.LengthSquared() == 0d) {
             IsBlocked = false;
             return;
         }
@@ -257,15 +257,15 @@ internal sealed class Candidate {
                 if (!hit.Enabled || hit.Mirrored) {
                     continue;
                 }
-                // A hit with no flags set shortens Offset when it is shorter by acnb. Example:
+                // A hit with no flags set shortens Offset when it is shorter by Length. Example:
                 // Offset (10,0) from a vertex at (0,0) that hits at (4,0) becomes (4,0). Offset
                 // only shrinks here.
                 if (!hit.Smooth && !hit.Inverted && !hit.Flipped && !hit.Locked) {
                     Point2D shift = hit.Schedule - point;
-                    if (shift.acnb() < Offset.acnb()) {
+                    if (shift.Length() < Offset.Length()) {
                         Offset = shift;
                     }
-                    if (Offset.acnc() == 0d) {
+                    if (Offset.LengthSquared() == 0d) {
                         IsBlocked = false;
                         return;
                     }
@@ -297,10 +297,10 @@ internal sealed class Candidate {
                     // Negated so the shift points along Offset again. A hit at p-(3,0) from vertex
                     // p gives (3,0).
                     Point2D shift = -(hit.Schedule - point);
-                    if (shift.acnb() < Offset.acnb()) {
+                    if (shift.Length() < Offset.Length()) {
                         Offset = shift;
                     }
-                    if (Offset.acnc() == 0d) {
+                    if (Offset.LengthSquared() == 0d) {
                         IsBlocked = false;
                         return;
                     }
@@ -314,12 +314,12 @@ internal sealed class Candidate {
         }
         // A tolerance check after both passes catches near-zero results that the exact checks
         // inside the loops miss.
-        if (MathHelper.IsZero(Offset.acnc())) {
+        if (MathHelper.IsZero(Offset.LengthSquared())) {
             IsBlocked = false;
         }
         // Snaps to snapPoint when it lies near the span Target→Target+Offset and is not the
         // anchor. Example: Target (0,0), Offset (10,0) and snapPoint (6,0) give Offset (6,0).
-        if (Offset.acnc() > 0d && IsBlocked && level > 2 && !MathHelper.ApproxEqual(snapPoint, GetAnchor()) && Geometry2.IsNearEdgeSpan(new Edge(Target, Target + Offset, SKColors.AliceBlue, 2000), snapPoint)) {
+        if (Offset.LengthSquared() > 0d && IsBlocked && level > 2 && !MathHelper.ApproxEqual(snapPoint, GetAnchor()) && Geometry2.IsNearEdgeSpan(new Edge(Target, Target + Offset, SKColors.AliceBlue, 2000), snapPoint)) {
             Offset = snapPoint - Target;
         }
     }

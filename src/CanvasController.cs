@@ -376,7 +376,7 @@ public sealed class CanvasController
             lastPointer = e;
             changed = true;
         }
-        else if (Workspace.onv().HighLightOnMouseOver && inputMode == InputMode.Scene)
+        else if (Workspace.GetSettings().HighLightOnMouseOver && inputMode == InputMode.Scene)
         {
             uint pick = PickAt(e.GetRow(), e.GetColumn());
             changed |= pick != HoverPickId;
@@ -545,7 +545,7 @@ public sealed class CanvasController
         }
         foreach (Vector33 point in previewPoints)
         {
-            MeshRenderer.RenderBatch(point, Workspace.onv().NodeLineColor.ToNormalizedVector4(), 10f);
+            MeshRenderer.RenderBatch(point, Workspace.GetSettings().NodeLineColor.ToNormalizedVector4(), 10f);
         }
         foreach (var mesh in previewMeshes)
         {

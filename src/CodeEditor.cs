@@ -486,7 +486,7 @@ internal sealed class SelectionBuffer : IDisposable
             return uint.MaxValue;
         }
         // A stale buffer is redrawn here, on first use, instead of on every Refresh or Resize.
-        if (delayUpdate && !Workspace.onv().SelectionBufferDirectUpdated)
+        if (delayUpdate && !Workspace.GetSettings().SelectionBufferDirectUpdated)
         {
             Update();
         }
@@ -495,7 +495,7 @@ internal sealed class SelectionBuffer : IDisposable
     }
     public HashSet<uint> CollectIds(int x, int y, int w, int h)
     {
-        if (delayUpdate && !Workspace.onv().SelectionBufferDirectUpdated)
+        if (delayUpdate && !Workspace.GetSettings().SelectionBufferDirectUpdated)
         {
             Update();
         }
@@ -555,7 +555,7 @@ internal sealed class SelectionBuffer : IDisposable
         {
             Initialize(w, h);
         }
-        if (!Workspace.onv().SelectionBufferDirectUpdated)
+        if (!Workspace.GetSettings().SelectionBufferDirectUpdated)
         {
             delayUpdate = true;
         }
@@ -597,7 +597,7 @@ internal sealed class SelectionBuffer : IDisposable
         // Framebuffer 0 is bound again so later drawing does not land in the id buffer.
         AppHost.GetClock().BindFramebuffer(FramebufferTarget.Framebuffer, 0);
         Workspace.isShowingTools = isShowingTools;
-        if ((int)Workspace.onv().AntiAliasingInterface != 0)
+        if ((int)Workspace.GetSettings().AntiAliasingInterface != 0)
         {
             AppHost.GetClock().Enable(Capability.Multisample);
         }
@@ -624,7 +624,7 @@ internal sealed class SelectionBuffer : IDisposable
     /// </summary>
     public void Refresh()
     {
-        if (Workspace.onv().SelectionBufferDirectUpdated)
+        if (Workspace.GetSettings().SelectionBufferDirectUpdated)
         {
             Update();
         }

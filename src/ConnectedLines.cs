@@ -19,7 +19,7 @@ internal sealed class ConnectedLines : BaseSpruce, IPropertyHost
 		: base(name, false)
 	{
 		SetModel(model);
-		SetSettings((FSupportTreeSettings)Workspace.ons().SupportTreeSetting.CreateInstance());
+		SetSettings((FSupportTreeSettings)Workspace.GetSupportProfile().SupportTreeSetting.CreateInstance());
 		BuildTree(points, normals);
 	}
 
@@ -80,7 +80,7 @@ internal sealed class ConnectedLines : BaseSpruce, IPropertyHost
 	/// </summary>
 	public static Tuple<Vector33, Vector33, List<Vector33>, List<Vector33>> kfl(List<Vector33> points, StlModel model)
 	{
-		return Layout(points, model, Workspace.ons().SupportTreeSetting);
+		return Layout(points, model, Workspace.GetSupportProfile().SupportTreeSetting);
 	}
 
 	/// <summary>

@@ -26,7 +26,7 @@ internal sealed class CostSummaryPanel : BaseTool
                 RefreshState();
             }
         });
-        control.SetTooltip(Workspace.onv().UIReduce);
+        control.SetTooltip(Workspace.GetSettings().UIReduce);
         MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
         MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
         RefreshState();
@@ -38,13 +38,13 @@ internal sealed class CostSummaryPanel : BaseTool
         {
             // If the linked models cannot be combined, this returns before Host is disabled or a
             // simplify is queued.
-            if (!ItemCommands.TryCombineLinked(Workspace.onh().ToList()))
+            if (!ItemCommands.TryCombineLinked(Workspace.GetPartsForDisplay().ToList()))
             {
                 return;
             }
             // Host stays disabled until OnSimplifyFinished enables it again.
             Host.SetEnabled(false);
-            Workspace.SetSliceCache(new MeshSimplifier(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSimplifyFinished), Workspace.onh().ToList(), Host.GetIndex(), Host.IsActive()));
+            Workspace.SetSliceCache(new MeshSimplifier(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSimplifyFinished), Workspace.GetPartsForDisplay().ToList(), Host.GetIndex(), Host.IsActive()));
             StartRunning(ResourceStrings.CancelRunText());
         }
         else
@@ -90,13 +90,13 @@ internal sealed class CostSummaryPanel : BaseTool
             return;
         }
         isUpdating = true;
-        Host.SetEnabled(Workspace.ong() > 0);
+        Host.SetEnabled(Workspace.CountPartsForDisplay() > 0);
         Host.SetTitle2(Host.GetIndex().ToString() + StringTable.GetString(-1394825146));
-        if (Workspace.ong() > 0)
+        if (Workspace.CountPartsForDisplay() > 0)
         {
             // Each model contributes only the first entry of its wel() list.
-            int count = Workspace.onh().Sum(model => model.wel().First().wyl());
-            int length = Workspace.onh().Sum(model => model.wel().First().wxd().Length);
+            int count = Workspace.GetPartsForDisplay().Sum(model => model.wel().First().GetTriangleCount());
+            int length = Workspace.GetPartsForDisplay().Sum(model => model.wel().First().wxd().Length);
             float percent = Host.GetIndex();
             if (Host.IsActive())
             {
@@ -124,6 +124,6 @@ internal sealed class CostSummaryPanel : BaseTool
         MessageBus.GetInstance().ForEachBatch<ClosedMessage>(OnClosed);
         // Writes Host's current value back to UIReduce, the setting handed to Host in the
         // constructor.
-        Workspace.onv().UIReduce = Host.GetTooltip();
+        Workspace.GetSettings().UIReduce = Host.GetTooltip();
     }
 }

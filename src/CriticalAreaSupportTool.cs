@@ -30,7 +30,7 @@ internal sealed class CriticalAreaSupportTool : SkinReset
     /// </summary>
     public void GenerateSupports()
     {
-        Workspace.onu();
+        Workspace.NotifyEditorSupportChanged();
 
         if (AppHost.GetStorage().Canvas.SelectedTriangles.GetCount() == 0)
             return;
@@ -52,17 +52,17 @@ internal sealed class CriticalAreaSupportTool : SkinReset
         // a fallback.
         foreach (Triangle2 triangle in AppHost.GetStorage().Canvas.SelectedTriangles.GetItems())
         {
-            points.Add(triangle.wnw().abvm());
-            points.Add(triangle.wny().abvm());
-            points.Add(triangle.woa().abvm());
+            points.Add(triangle.GetVertex0().Xy());
+            points.Add(triangle.GetVertex1().Xy());
+            points.Add(triangle.GetVertex2().Xy());
 
-            max = Vector33.abux(triangle.wnw(), max);
-            max = Vector33.abux(triangle.wny(), max);
-            max = Vector33.abux(triangle.woa(), max);
+            max = Vector33.Max(triangle.GetVertex0(), max);
+            max = Vector33.Max(triangle.GetVertex1(), max);
+            max = Vector33.Max(triangle.GetVertex2(), max);
 
-            min = Vector33.abuw(triangle.wnw(), min);
-            min = Vector33.abuw(triangle.wny(), min);
-            min = Vector33.abuw(triangle.woa(), min);
+            min = Vector33.Min(triangle.GetVertex0(), min);
+            min = Vector33.Min(triangle.GetVertex1(), min);
+            min = Vector33.Min(triangle.GetVertex2(), min);
         }
 
         var outline = new List<Vector2>();

@@ -31,7 +31,7 @@ sealed class ame : ItemLink2, IPropertyHost
     }
 
     public ame(string identifier, SupportTree edges, bqh chainKind, float totalLength, float cellsize, StlModel model)
-    : base(Workspace.opb(1), identifier, SKColors.Salmon, model)
+    : base(Workspace.NextId(1), identifier, SKColors.Salmon, model)
     {
         tree = edges;
         kind = chainKind;
@@ -77,7 +77,7 @@ sealed class ame : ItemLink2, IPropertyHost
     public override ItemLink2 CloneWithSource(StlModel a)
     {
         ame clone = (ame)MemberwiseClone();
-        clone.SetFlags(Workspace.opb(1));
+        clone.SetFlags(Workspace.NextId(1));
         clone.Source = a;
         clone.tree = tree.CloneFor(a);
         return clone;

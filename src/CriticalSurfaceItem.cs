@@ -24,7 +24,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
     }
 
     public CriticalSurfaceItem(string identifier, float cellsize, Mesh2.bff facets, float wallsize, MiteZa.fsettings.PointSampling samplingType, StlModel atstlsurface)
-    : base(Workspace.opb(1), identifier, SKColors.Salmon, atstlsurface)
+    : base(Workspace.NextId(1), identifier, SKColors.Salmon, atstlsurface)
     {
         SetFacets(facets.xbp());
         SetCellSize(cellsize);
@@ -179,7 +179,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         // MemberwiseClone shares the facet list, the edge loops and the fill batch. Each is
         // replaced below, so the clone can be edited or disposed without touching this item.
         CriticalSurfaceItem clone = (CriticalSurfaceItem)this.MemberwiseClone();
-        clone.SetFlags(Workspace.opb(1));
+        clone.SetFlags(Workspace.NextId(1));
         clone.Source = a;
         clone.SetFacets(this.GetFacets().ToList<int>());
         clone.fillBatch = new FillBatch();
@@ -212,9 +212,9 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                 Vector33 start = item.nss;
                 Vector33 end = item.nst;
                 Vector33 delta = end - start;
-                Vector33 direction = delta.abup();
+                Vector33 direction = delta.Normalized();
                 delta = end - start;
-                float length = delta.abum();
+                float length = delta.Length();
                 int steps = 0;
                 // Points are placed only strictly before the edge end. Cell 0.5 and length 1.2
                 // give points at 0.5 and 1.0; length 1.0 gives only 0.5.
@@ -243,8 +243,8 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
     public static void AddSurfacePoints(StlModel a, CriticalSurfaceItem b, Mesh2 c, List<SupportNode2> d, List<int> e, float f)
     {
         BoundingBox3 bounds = c.wzf(e);
-        int columns = (int)((bounds.ngt().X - bounds.ngv().X) / f);
-        int rows = (int)((bounds.ngt().Y - bounds.ngv().Y) / f);
+        int columns = (int)((bounds.GetMax().X - bounds.ngv().X) / f);
+        int rows = (int)((bounds.GetMax().Y - bounds.ngv().Y) / f);
         int sampleCount = columns * rows;
         if (b.GetSampling() == MiteZa.fsettings.PointSampling.Random)
         {
@@ -295,13 +295,13 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         if (b.GetSampling() == MiteZa.fsettings.PointSampling.Grid)
         {
             // The counts are halved so the grid starts half the box extent before ngr's
-            // coordinates and runs up to ngt's.
+            // coordinates and runs up to GetMax's.
             columns /= 2;
             rows /= 2;
             HashSet<Vector33> seen = new HashSet<Vector33>();
-            for (float gridX = bounds.ngr().X - f * (float)columns; gridX <= bounds.ngt().X; gridX += f)
+            for (float gridX = bounds.ngr().X - f * (float)columns; gridX <= bounds.GetMax().X; gridX += f)
             {
-                for (float gridY = bounds.ngr().Y - f * (float)rows; gridY <= bounds.ngt().Y; gridY += f)
+                for (float gridY = bounds.ngr().Y - f * (float)rows; gridY <= bounds.GetMax().Y; gridY += f)
                 {
                     // One ray is cast per grid cell, starting 1 below the box's lowest third
                     // coordinate. Every facet it crosses gets a node.
@@ -382,7 +382,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         SKColor result = new SKColor(53, 228, 82, byte.MaxValue);
         if (this.IsLocked())
         {
-            result = Workspace.onv().SelectionColor;
+            result = Workspace.GetSettings().SelectionColor;
         }
         if (AppHost.GetStorage().Canvas.HoverPickId == this.GetFlags())
         {

@@ -25,8 +25,8 @@ public sealed class CultureSelectionForm : FormBase, ILocalizationSettings, IInt
     public CultureSelectionForm()
     {
         InitializeComponent();
-        ControlHelper.uzs(this, null);
-        ControlHelper.vad(this);
+        ControlHelper.LocalizeForm(this, null);
+        ControlHelper.ConfigureDialogForm(this);
         // The designer creates the page list disabled; enabling it here is what makes it
         // selectable at run time.
         pagesListBox.Enabled = true;
@@ -76,15 +76,15 @@ public sealed class CultureSelectionForm : FormBase, ILocalizationSettings, IInt
 
     public void ApplyLocalizedText()
     {
-        Text = FileTypeMapper.myq(StringTable.lkx(-1394836859));
-        pagesGroupBox.Text = FileTypeMapper.myq(StringTable.lkx(-1394691901));
-        pagesLabel.Text = FileTypeMapper.myq(StringTable.lkx(-1394836793));
-        scopeGroupBox.Text = FileTypeMapper.myq(StringTable.lkx(-1394857810));
-        currentRadioButton.Text = FileTypeMapper.myq(StringTable.lkx(-1394814200));
-        defaultRadioButton.Text = FileTypeMapper.myq(StringTable.lkx(-1394808641));
-        currentDescriptionLabel.Text = FileTypeMapper.myq(StringTable.lkx(-1394814749));
-        defaultDescriptionLabel.Text = FileTypeMapper.myq(StringTable.lkx(-1394808681));
-        okButton.Text = FileTypeMapper.myq(StringTable.lkx(-1394813291));
+        Text = FileTypeMapper.Localize(StringTable.lkx(-1394836859));
+        pagesGroupBox.Text = FileTypeMapper.Localize(StringTable.lkx(-1394691901));
+        pagesLabel.Text = FileTypeMapper.Localize(StringTable.lkx(-1394836793));
+        scopeGroupBox.Text = FileTypeMapper.Localize(StringTable.lkx(-1394857810));
+        currentRadioButton.Text = FileTypeMapper.Localize(StringTable.lkx(-1394814200));
+        defaultRadioButton.Text = FileTypeMapper.Localize(StringTable.lkx(-1394808641));
+        currentDescriptionLabel.Text = FileTypeMapper.Localize(StringTable.lkx(-1394814749));
+        defaultDescriptionLabel.Text = FileTypeMapper.Localize(StringTable.lkx(-1394808681));
+        okButton.Text = FileTypeMapper.Localize(StringTable.lkx(-1394813291));
     }
 
     public bool IsDefaultChecked

@@ -157,8 +157,8 @@ public sealed class DensitySource {
         }
 
         float padding = cellSize_ * bandWidth_;
-        SetOrigin(bounds.xqy() - new Vector33(padding));
-        Vector33 max = bounds.xqw() + new Vector33(padding);
+        SetOrigin(bounds.GetMin() - new Vector33(padding));
+        Vector33 max = bounds.GetMax() + new Vector33(padding);
 
         // Sample count is floor(extent / cell) + 2, so the last sample lies beyond the padded max.
         // A padded extent of 12 with cell 1 gives 14 samples, at indices 0..13.
@@ -362,15 +362,15 @@ public sealed class DensitySource {
         Vector33 bc = b - c;
         Vector33 pc = point - c;
 
-        float acLengthSquared = ac.abuo();
-        float bcLengthSquared = bc.abuo();
-        float acDotBc = Vector33.abvb(ac, bc);
+        float acLengthSquared = ac.LengthSquared();
+        float bcLengthSquared = bc.LengthSquared();
+        float acDotBc = Vector33.Dot(ac, bc);
         // The determinant |ac|²|bc|² − (ac·bc)² is zero for a degenerate triangle; the floor keeps
         // the inverse finite.
         float inverseDeterminant = 1f / Math.Max(acLengthSquared * bcLengthSquared - acDotBc * acDotBc, 1e-30f);
 
-        float acDotPc = Vector33.abvb(ac, pc);
-        float bcDotPc = Vector33.abvb(bc, pc);
+        float acDotPc = Vector33.Dot(ac, pc);
+        float bcDotPc = Vector33.Dot(bc, pc);
 
         // Weights of the point's projection onto the triangle's plane, written as wA·a + wB·b +
         // wC·c.
@@ -379,7 +379,7 @@ public sealed class DensitySource {
         float weightC = 1f - weightA - weightB;
 
         if (weightA >= 0f && weightB >= 0f && weightC >= 0f) {
-            return (weightA * a + weightB * b + weightC * c - point).abum();
+            return (weightA * a + weightB * b + weightC * c - point).Length();
         }
 
         // Outside the triangle, the nearest point lies on an edge meeting a vertex whose weight is
@@ -397,10 +397,10 @@ public sealed class DensitySource {
 
     private static double PointSegmentDistance(ref Vector33 point, ref Vector33 start, ref Vector33 end) {
         Vector33 direction = end - start;
-        float lengthSquared = direction.abuo();
+        float lengthSquared = direction.LengthSquared();
 
         // s is measured from end: s = 0 gives end, s = 1 gives start.
-        float s = Vector33.abvb(direction, end - point) / lengthSquared;
+        float s = Vector33.Dot(direction, end - point) / lengthSquared;
         if (s < 0f) {
             s = 0f;
         } else if (s > 1f) {
@@ -408,7 +408,7 @@ public sealed class DensitySource {
         }
 
         Vector33 closest = s * start + (1f - s) * end;
-        return (point - closest).abum();
+        return (point - closest).Length();
     }
 
     /// <summary>
@@ -489,7 +489,7 @@ public sealed class DensitySource {
     public bool IntersectSegment(Edge2 edge, float threshold) {
         var ray = new Frame(edge.first, edge.second - edge.first);
         Vector33 delta = edge.second - edge.first;
-        float length = delta.abum();
+        float length = delta.Length();
 
         float gridEnter = 0f;
         float gridExit = 0f;
@@ -512,7 +512,7 @@ public sealed class DensitySource {
         }
 
         delta = end - start;
-        length = delta.abum();
+        length = delta.Length();
 
         Vector33 startCell = (start - origin_) / cellSize_;
         Vector33 endCell = (end - origin_) / cellSize_;

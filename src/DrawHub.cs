@@ -67,12 +67,12 @@ internal static class DrawHub
 	}
 
 	/// <summary>
-	/// The color argument is always overwritten: blue when the Geometry2.jrb check passes, red
+	/// The color argument is always overwritten: blue when the Geometry2.IsCounterClockwise check passes, red
 	/// otherwise. The outline is always closed and shifted by (offsetX, offsetY).
 	/// </summary>
 	public static void AddOffsetPolygon(List<Vector2> points, float z, SKColor color, float offsetX, float offsetY)
 	{
-		if (Geometry2.jrb(points))
+		if (Geometry2.IsCounterClockwise(points))
 		{
 			color = SKColors.DodgerBlue;
 		}
@@ -143,12 +143,12 @@ internal static class DrawHub
 	}
 
 	/// <summary>
-	/// Skipped entirely when Workspace.oor() is true. Lines are drawn blue at width 1, points red
+	/// Skipped entirely when Workspace.GetIsBusy() is true. Lines are drawn blue at width 1, points red
 	/// at size 3, and triangles green.
 	/// </summary>
 	public static void DrawDefaults()
 	{
-		if (!Workspace.oor())
+		if (!Workspace.GetIsBusy())
 		{
 			PrimaryBatch.phq(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Blue), 1f);
 			ShapeBatch.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Red), 3f);

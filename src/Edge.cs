@@ -31,8 +31,6 @@ public sealed class Edge
 	/// <summary>The edge as a vector, End - Start.</summary>
 	public Point2D Direction() => End - Start;
 
-	public Point2D wiq() => Direction();
-
 	/// <summary>True when the other edge runs between the same two points in the same direction.</summary>
 	public bool wir(Edge other) => Start == other.Start && End == other.End;
 

@@ -19,7 +19,7 @@ internal sealed class EmptyMesh : AttachableBase, IPropertyHost
         {
             base.Attach(serLayout);
         }
-        SerializationHelper.yce(serLayout, PropertyCount);
+        SerializationHelper.WriteDepth(serLayout, PropertyCount);
     }
 
     public void Detach(ISettingsReader deLayout)
@@ -28,7 +28,7 @@ internal sealed class EmptyMesh : AttachableBase, IPropertyHost
         {
             base.Detach(deLayout);
         }
-        SerializationHelper.ycd(deLayout);
+        SerializationHelper.ReadDepth(deLayout);
     }
 
     public EmptyMesh Duplicate()

@@ -24,7 +24,7 @@ internal sealed class PrintProfileWriter
 		streamWriter.WriteLine("CustomSetting3 = " + cpf.CustomSetting3.ToString("F3"));
 		streamWriter.WriteLine("CustomSetting4 = " + cpf.CustomSetting4.ToString("F3"));
 		streamWriter.WriteLine("CustomSetting5 = " + cpf.CustomSetting5.ToString("F3"));
-		streamWriter.WriteLine("XYCompensation = " + Workspace.onp().XYCompensation.ToString("F6"));
+		streamWriter.WriteLine("XYCompensation = " + Workspace.GetPrintProfile().XYCompensation.ToString("F6"));
 		streamWriter.WriteLine("ObjectList = " + Workspace.VersionText);
 		string text = string.Empty;
 		// Only Normal or Selected parts are listed; each weh() gets a trailing ";", so two parts
@@ -35,7 +35,7 @@ internal sealed class PrintProfileWriter
 		}
 		streamWriter.WriteLine("MachineXYZ = " + text);
 		// Stays before the opt() read below.
-		Workspace.ops();
+		Workspace.ComputeTotals();
 		// Also scaled by 1000: 12345 becomes "12.345000".
 		streamWriter.WriteLine("PrintingTime = " + (Workspace.opt() / 1000f).ToString("F6"));
 	}

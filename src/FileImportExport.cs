@@ -95,8 +95,8 @@ internal static class FileImportExport
         ClearCurrentFile();
         Workspace.Scene.InitializeStacks();
         Workspace.Scene.ResetTransactionCount();
-        Workspace.ops();
-        Workspace.oqe();
+        Workspace.ComputeTotals();
+        Workspace.RecomputeSlices();
         AppHost.GetStorage().ScheduleCleanup(refreshList: true, status: false);
     }
 
@@ -141,7 +141,7 @@ internal static class FileImportExport
         }
         // Files over 500,000,000 bytes need the user's confirmation when the large-file warning
         // setting is on; declining cancels the import.
-        if (fileInfo.Length > 500000000 && Workspace.onv().WarnForLargeFile)
+        if (fileInfo.Length > 500000000 && Workspace.GetSettings().WarnForLargeFile)
         {
             // Converts bytes to whole megabytes for the prompt; for example, 750,000,000 bytes
             // shows as 750.
@@ -187,7 +187,7 @@ internal static class FileImportExport
         {
             // For this format and the next two, the settings dialog decides: cancelling it aborts
             // the import, and its values configure the importer.
-            if (AppHost.GetDevices().ApplyItem(SettingTier.Import, ModelMesh.Slc, Workspace.onv().ImportSlcSettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Import, ModelMesh.Slc, Workspace.GetSettings().ImportSlcSettings))
             {
                 FImportSlcSettings fImportSlcSettings = (FImportSlcSettings)AppHost.GetDevices().PropagateSettings();
                 // The importer's flag is the negation of ImportSLC.
@@ -200,7 +200,7 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394820384)))
         {
-            if (AppHost.GetDevices().ApplyItem(SettingTier.Import, ModelMesh.Svg, Workspace.onv().ImportSvgSettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Import, ModelMesh.Svg, Workspace.GetSettings().ImportSvgSettings))
             {
                 FImportSvgSettings fImportSvgSettings = (FImportSvgSettings)AppHost.GetDevices().PropagateSettings();
                 importer = new SvgImporter(OnImportComplete, ReportImportProgress, path, !fImportSvgSettings.ImportSvg, fImportSvgSettings.XYResolution, fImportSvgSettings.KeepSvgFile, fImportSvgSettings.ReduceMesh, (int)fImportSvgSettings.ReduceMeshPct);
@@ -212,7 +212,7 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394819806)))
         {
-            if (AppHost.GetDevices().ApplyItem(SettingTier.Import, ModelMesh.Ply, Workspace.onv().ImportPlySettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Import, ModelMesh.Ply, Workspace.GetSettings().ImportPlySettings))
             {
                 FUnit importUnit = ((FImportPlySettings)AppHost.GetDevices().PropagateSettings()).ImportUnit;
                 importer = new PlyImporter(OnImportComplete, ReportImportProgress, path, importUnit);
@@ -354,7 +354,7 @@ internal static class FileImportExport
         else if (text.Equals(StringTable.lkx(-1394830614)))
         {
             FExportStlSettings settings = new FExportStlSettings();
-            if (!useDefaultSettings && AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Stl, Workspace.onv().ExportStlSettings))
+            if (!useDefaultSettings && AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Stl, Workspace.GetSettings().ExportStlSettings))
             {
                 settings = (FExportStlSettings)AppHost.GetDevices().PropagateSettings();
             }
@@ -371,7 +371,7 @@ internal static class FileImportExport
         else if (text.Equals(StringTable.lkx(-1394830652)))
         {
             // If the settings dialog is cancelled, no exporter is made and nothing runs.
-            if (AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Ply, Workspace.onv().ExportPlySettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Ply, Workspace.GetSettings().ExportPlySettings))
             {
                 exporter = new PlyExporter(OnExportComplete, ReportExportProgress, path, (FExportPlySettings)AppHost.GetDevices().PropagateSettings(), selectedOnly);
             }
@@ -386,14 +386,14 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394830685)))
         {
-            if (AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Slc, Workspace.onv().ExportSlcSettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Slc, Workspace.GetSettings().ExportSlcSettings))
             {
                 exporter = new SlcExportJob(OnExportComplete, ReportExportProgress, path, (FExportSlcSettings)AppHost.GetDevices().PropagateSettings(), selectedOnly);
             }
         }
         else if (text.Equals(StringTable.lkx(-1394830680)))
         {
-            if (AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Svg, Workspace.onv().ExportSvgSettings))
+            if (AppHost.GetDevices().ApplyItem(SettingTier.Export, ModelMesh.Svg, Workspace.GetSettings().ExportSvgSettings))
             {
                 exporter = new SvgWriter(OnExportComplete, ReportExportProgress, path, (FExportSvgSettings)AppHost.GetDevices().PropagateSettings(), selectedOnly);
             }

@@ -38,7 +38,6 @@ internal sealed class FileTypeMapper
 		return text;
 	}
 
-	public static string myq(string key) => Localize(key);
 	public static string GetText(string key) => Localize(key);
 	public static string GetDisplayName(string key) => Localize(key);
 }

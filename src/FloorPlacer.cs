@@ -14,23 +14,23 @@ internal sealed class FloorPlacer : BaseTool
     {
         settings = s;
 
-        BoundingBox2 bounds = Workspace.onk().GetBuildArea();
+        BoundingBox2 bounds = Workspace.GetMachine().GetBuildArea();
 
-        s.SetSpacing(bounds.xrb().Z / 2f);
+        s.SetSpacing(bounds.GetSize().Z / 2f);
 
         // Step count is the bounds dimension divided by that first spacing, plus one. For example,
         // 120 / (120 / 2) + 1 gives 3. The cast truncates, so a fractional remainder is dropped.
-        s.SetSteps((int)(bounds.xrb().X / s.GetSpacing()) + 1);
-        s.SetDelay((int)(bounds.xrb().Y / s.GetSpacing()) + 1);
+        s.SetSteps((int)(bounds.GetSize().X / s.GetSpacing()) + 1);
+        s.SetDelay((int)(bounds.GetSize().Y / s.GetSpacing()) + 1);
 
-        s.SetTooltip(Workspace.onv().UIAddFloor);
+        s.SetTooltip(Workspace.GetSettings().UIAddFloor);
 
         // Subscribed here and unsubscribed in Dispose with the same handler; keep the two in step.
         MessageBus.GetInstance().ForEachItem<SettingsLoadedMessage>(new Action<SettingsLoadedMessage>(GenerateQuartzeHome));
 
-        s.SetSpacing(Workspace.onk().SizeZ / 2f);
+        s.SetSpacing(Workspace.GetMachine().SizeZ / 2f);
         // The offset is read back in GenerateHomePart as the wall angle in degrees.
-        s.SetOffset(Workspace.onn() + 5f);
+        s.SetOffset(Workspace.GetCriticalAngle() + 5f);
 
         s.AddReset(RegenerateQuartzeHome);
         s.AddChanged(CleanQuartzeHome);
@@ -53,8 +53,8 @@ internal sealed class FloorPlacer : BaseTool
     /// </summary>
     private void GenerateQuartzeHome(SettingsLoadedMessage t)
     {
-        settings.SetSpacing(Workspace.onk().SizeZ / 2f);
-        settings.SetOffset(Workspace.onn() + 5f);
+        settings.SetSpacing(Workspace.GetMachine().SizeZ / 2f);
+        settings.SetOffset(Workspace.GetCriticalAngle() + 5f);
 
         Regenerate();
     }
@@ -76,7 +76,7 @@ internal sealed class FloorPlacer : BaseTool
 
         fStl.wel().Clear();
         fStl.wel().Add(mesh);
-        fStl.weo(mesh.wxl().xrb());
+        fStl.weo(mesh.wxl().GetSize());
         fStl.GetVolume();
         fStl.UpdateVerticesNormals();
         fStl.ablx(PartState.Floor);
@@ -119,17 +119,17 @@ internal sealed class FloorPlacer : BaseTool
         float height = settings.GetSpacing();
 
         // The margin is 1% of the plate width on each side.
-        float margin = Workspace.onk().SizeX / 100f;
+        float margin = Workspace.GetMachine().SizeX / 100f;
 
-        float areaX = Workspace.onk().SizeX - Workspace.onk().DeadzoneXmin - Workspace.onk().DeadzoneXmax;
-        float areaY = Workspace.onk().SizeY - Workspace.onk().DeadzoneYmin - Workspace.onk().DeadzoneYmax;
+        float areaX = Workspace.GetMachine().SizeX - Workspace.GetMachine().DeadzoneXmin - Workspace.GetMachine().DeadzoneXmax;
+        float areaY = Workspace.GetMachine().SizeY - Workspace.GetMachine().DeadzoneYmin - Workspace.GetMachine().DeadzoneYmax;
 
         // Dead zones are subtracted only when SectionDeadZone is set. posX and posY below still
         // start after DeadzoneXmin and DeadzoneYmin either way.
-        if (!Workspace.onk().SectionDeadZone)
+        if (!Workspace.GetMachine().SectionDeadZone)
         {
-            areaX = Workspace.onk().SizeX;
-            areaY = Workspace.onk().SizeY;
+            areaX = Workspace.GetMachine().SizeX;
+            areaY = Workspace.GetMachine().SizeY;
         }
 
         int stepsX = settings.GetSteps();
@@ -155,9 +155,9 @@ internal sealed class FloorPlacer : BaseTool
         // with a 28.9 cell, the drop is 28.9.
         float rise = (float)Math.Max(riseX, riseY);
             
-        float posX = -(Workspace.onk().SizeX / 2f) + Workspace.onk().DeadzoneXmin + margin + wallThickness / 2f;
+        float posX = -(Workspace.GetMachine().SizeX / 2f) + Workspace.GetMachine().DeadzoneXmin + margin + wallThickness / 2f;
 
-        float posY = -(Workspace.onk().SizeY / 2f) + Workspace.onk().DeadzoneYmin + margin + wallThickness / 2f;
+        float posY = -(Workspace.GetMachine().SizeY / 2f) + Workspace.GetMachine().DeadzoneYmin + margin + wallThickness / 2f;
 
         // Both loops are inclusive, giving steps + 1 grid points per axis. Cells lie only between
         // them, hence the x < stepsX and y < stepsY checks.
@@ -173,7 +173,7 @@ internal sealed class FloorPlacer : BaseTool
                 if (evenX && evenY || !evenX && !evenY)
                 {
                     ShapeBox pillar =
-                        new ShapeBox(Workspace.onv().NodeLineColor,
+                        new ShapeBox(Workspace.GetSettings().NodeLineColor,
                             new Vector33(posX, posY, 0f),
                             new Vector33(posX, posY, height),
                             wallThickness,
@@ -188,7 +188,7 @@ internal sealed class FloorPlacer : BaseTool
                         // Each wall runs from the pillar top down to height - rise, reaching half
                         // a wall past the next grid point.
                         ThickTriangle wall =
-                            new ThickTriangle(Workspace.onv().NodeLineColor,
+                            new ThickTriangle(Workspace.GetSettings().NodeLineColor,
                                 new Vector33(posX, posY, height - rise),
                                 new Vector33(posX + cellX + wallThickness / 2f, posY, height),
                                 new Vector33(posX, posY, height),
@@ -202,7 +202,7 @@ internal sealed class FloorPlacer : BaseTool
                     if (x > 0)
                     {
                         ThickTriangle wall =
-                            new ThickTriangle(Workspace.onv().NodeLineColor,
+                            new ThickTriangle(Workspace.GetSettings().NodeLineColor,
                                 new Vector33(posX, posY, height - rise),
                                 new Vector33(posX - cellX - wallThickness / 2f, posY, height),
                                 new Vector33(posX, posY, height),
@@ -216,7 +216,7 @@ internal sealed class FloorPlacer : BaseTool
                     if (y < stepsY)
                     {
                         ThickTriangle wall =
-                            new ThickTriangle(Workspace.onv().NodeLineColor,
+                            new ThickTriangle(Workspace.GetSettings().NodeLineColor,
                                 new Vector33(posX, posY, height - rise),
                                 new Vector33(posX, posY + cellY + wallThickness / 2f, height),
                                 new Vector33(posX, posY, height),
@@ -230,7 +230,7 @@ internal sealed class FloorPlacer : BaseTool
                     if (y > 0)
                     {
                         ThickTriangle wall =
-                            new ThickTriangle(Workspace.onv().NodeLineColor,
+                            new ThickTriangle(Workspace.GetSettings().NodeLineColor,
                                 new Vector33(posX, posY, height - rise),
                                 new Vector33(posX, posY - cellY - wallThickness / 2f, height),
                                 new Vector33(posX, posY, height),
@@ -262,16 +262,16 @@ internal sealed class FloorPlacer : BaseTool
 
             // Resets Y for the next column; without it, every column would start where the last
             // one ended.
-            posY = -(Workspace.onk().SizeY / 2f) + Workspace.onk().DeadzoneYmin + margin + wallThickness / 2f;
+            posY = -(Workspace.GetMachine().SizeY / 2f) + Workspace.GetMachine().DeadzoneYmin + margin + wallThickness / 2f;
 
             posX += cellX;
         }
 
         SurfaceMesh mesh =
-            SurfaceMesh.JoinMeshes(shapes, Workspace.onv().NodeLineColor);
+            SurfaceMesh.JoinMeshes(shapes, Workspace.GetSettings().NodeLineColor);
 
         BoundingBox2 bounds =
-            Workspace.onk().GetBuildArea();
+            Workspace.GetMachine().GetBuildArea();
 
         // Grows the bounds by 0.001 so vertices lying on the edge still count as inside.
         bounds.xrl(0.001f);
@@ -332,28 +332,28 @@ internal sealed class FloorPlacer : BaseTool
         // Thickness is never allowed below minThickness, even though each level halves it.
         thickness = Math.Max(minThickness, thickness);
         ThickTriangle wall1 = new ThickTriangle(
-            Workspace.onv().NodeLineColor,
+            Workspace.GetSettings().NodeLineColor,
             new Vector33(left + width / 2f, bottom, top - drop),
             new Vector33(left + width / 2f, bottom + depth / 2f + inset, top),
             new Vector33(left + width / 2f, bottom, top), thickness, false, false);
         shapes.Add(wall1);
 
         ThickTriangle wall2 = new ThickTriangle(
-            Workspace.onv().NodeLineColor,
+            Workspace.GetSettings().NodeLineColor,
             new Vector33(left + width / 2f, bottom + depth, top - drop),
             new Vector33(left + width / 2f, bottom + depth / 2f - inset, top),
             new Vector33(left + width / 2f, bottom + depth, top), thickness, false, false);
         shapes.Add(wall2);
 
         ThickTriangle wall3 =
-            new ThickTriangle(Workspace.onv().NodeLineColor,
+            new ThickTriangle(Workspace.GetSettings().NodeLineColor,
                 new Vector33(left, bottom + depth / 2f, top - drop),
                 new Vector33(left + width / 2f + inset, bottom + depth / 2f, top),
                 new Vector33(left, bottom + depth / 2f, top), thickness, false, false);
 
         shapes.Add(wall3);
         ThickTriangle wall4 = new ThickTriangle(
-            Workspace.onv().NodeLineColor,
+            Workspace.GetSettings().NodeLineColor,
             new Vector33(left + width, bottom + depth / 2f, top - drop),
             new Vector33(left + width / 2f - inset, bottom + depth / 2f, top),
             new Vector33(left + width, bottom + depth / 2f, top), thickness, false, false);
@@ -385,7 +385,7 @@ internal sealed class FloorPlacer : BaseTool
             new Action<SettingsLoadedMessage>(GenerateQuartzeHome));
         
         // Stores the settings tooltip back into the workspace when the tool closes.
-        Workspace.onv().UIAddFloor = settings.GetTooltip();
+        Workspace.GetSettings().UIAddFloor = settings.GetTooltip();
         
         // Reverses the preview state set in Regenerate.
         AppHost.GetStorage().Canvas.ClearPreview(true);

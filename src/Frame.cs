@@ -13,8 +13,8 @@ public struct Frame
     public Frame(Vector33 start, Vector33 direction) : this()
     {
         SetStart(start);
-        // The size is taken from direction through abup.
-        SetSize(direction.abup());
+        // The size is taken from direction through Normalized.
+        SetSize(direction.Normalized());
         SetColor(SKColors.Black);
         // Each scale component is 1 over the size component, so a zero size gives infinity on that
         // axis.

@@ -166,7 +166,7 @@ internal sealed class GCodeSettingsPresenter
             if (dataSource.ShowDialog())
             {
                 GCodeWriter writer = new GCodeWriter(false);
-                SliceJob sliceJob = new SliceJob(Workspace.onb());
+                SliceJob sliceJob = new SliceJob(Workspace.GetVisibleItems());
                 sliceJob.Slices = new List<Slice>();
                 // Every layer gets identical fixed values, so only the templates and the count
                 // vary the output.
@@ -184,13 +184,13 @@ internal sealed class GCodeSettingsPresenter
                 {
                     try
                     {
-                        // Uses the machine's first profile, unless Workspace.onk() returns this
-                        // machine, in which case Workspace.onp() supplies it. First throws on an
+                        // Uses the machine's first profile, unless Workspace.GetMachine() returns this
+                        // machine, in which case Workspace.GetPrintProfile() supplies it. First throws on an
                         // empty list, which lands in the catch below.
                         PrintProfile printProfile = this.machine.printprofiles.First<PrintProfile>();
-                        if ((object)Workspace.onk() == this.machine)
+                        if ((object)Workspace.GetMachine() == this.machine)
                         {
-                            printProfile = Workspace.onp();
+                            printProfile = Workspace.GetPrintProfile();
                         }
                         writer.WriteGCodeFile(dataSource.GetSourceName(), sliceJob, this.machine, printProfile, new SliceBuildConfig(printProfile, this.machine));
                         AppHost.GetTheme().ShowInfo(string.Concat(new string[]

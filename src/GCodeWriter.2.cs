@@ -176,7 +176,7 @@ internal sealed class GCodeWriter
                 writer.WriteLine("");
             }
 
-            Workspace.ops();
+            Workspace.ComputeTotals();
             // ************** First the printer startup commands
             int gcodemsgtagnumber = (int)(browsingprintprofile.GetEstimatedPrintTimeMs(totalslices) / 1000f);
             foreach (SliceScript line in GetHeaderLines())
@@ -231,7 +231,7 @@ internal sealed class GCodeWriter
                 writer.NewLine = "\u000a";
             }
 
-            Workspace.ops();
+            Workspace.ComputeTotals();
             // ************** First the printer startup commands
             int gcodemsgtagnumber = (int)(browsingprintprofile.GetEstimatedPrintTimeMs(totalslices) / 1000f);
             foreach (SliceScript line in GetHeaderLines())

@@ -1276,8 +1276,6 @@ internal sealed class Geometry2 {
 
 		public static char jqy(System.Collections.Generic.List<Vector2> polygon,Vector2 point) => ClassifyPointInPolygon(polygon, point);
 
-		public static bool jrb(System.Collections.Generic.List<Vector2> points) => IsCounterClockwise(points);
-
 		public static Vector2 jrc(System.Collections.Generic.List<Vector2> points) => ComputeArrowTip(points);
 
 		public static double jpu(System.Collections.Generic.List<Point2D> points) => SignedArea(points);

@@ -26,7 +26,7 @@ return new IntersectionResult (0 ) ; }
 if (discriminant == 0.0 ) {
 t = -b ; 
 delta = lineEnd - lineStart ; 
-var segmentLength = delta . acnb  () ; 
+var segmentLength = delta . Length  () ; 
 // Only hits between the segment ends count; e.g. length 5 keeps t from 0 to 5.
 if (t >= 0.0 && t <= segmentLength ) {
 return new IntersectionResult (1 , lineStart + t * direction ) ; }
@@ -37,7 +37,7 @@ root = System . Math . Sqrt (discriminant ) ;
 t1 = -b - root ; 
 t2 = -b + root ; 
 delta = lineEnd - lineStart ; 
-length = delta . acnb  () ; 
+length = delta . Length  () ; 
 var result = new IntersectionResult (0 ) ; 
 hasFirst = false ; 
 if (t1 >= 0.0 && t1 <= length ) {
@@ -57,9 +57,9 @@ return result ; }
 
 public static Vector33 IntersectRayPlane (Frame ray , Vector33 normal , Vector33 planePoint ) { 
 float denominator ; 
-float startDot = Vector33 . abvb (ray . GetStart  () , normal ) ; 
-denominator = Vector33 . abvb (ray . GetSize  () , normal ) ; 
-float planeOffset = -1.0F * Vector33 . abvb (normal , planePoint ) ; 
+float startDot = Vector33 . Dot (ray . GetStart  () , normal ) ; 
+denominator = Vector33 . Dot (ray . GetSize  () , normal ) ; 
+float planeOffset = -1.0F * Vector33 . Dot (normal , planePoint ) ; 
 // A ray parallel to the plane has no single hit and returns the default vector.
 if (System . Math . Abs  (denominator ) < Epsilon ) {
 return default (Vector33 ); }
@@ -71,7 +71,7 @@ public static Vector33 ClosestPointOnSegment (Vector33 start , Vector33 end , Ve
 var segment = new Vector33 (end - start ) ; 
 // t is the projection of the point onto the segment as a fraction of its squared length, clamped
 // to 0..1 below.
-var t = -1.0F * Vector33 . abvb (start - point , end - start ) / segment . abuo  () ; 
+var t = -1.0F * Vector33 . Dot (start - point , end - start ) / segment . LengthSquared  () ; 
 if (t > 1.0F ) {
 return end ; }
 
@@ -87,8 +87,8 @@ float edge12 , s , t ;
 var segment = segmentEnd - segmentStart ; 
 float denominator , fraction , edge11 , edge22 , w1 , w2 , det ; 
 Vector33 toStart = segmentStart - vertex0 ; 
-float numerator = -1.0F * Vector33 . abvb (toStart , normal ) ; 
-denominator = Vector33 . abvb (normal , segment ) ; 
+float numerator = -1.0F * Vector33 . Dot (toStart , normal ) ; 
+denominator = Vector33 . Dot (normal , segment ) ; 
 // Segments parallel to the triangle's plane are never counted as hits.
 if (System . Math . Abs  (denominator ) < Epsilon ) {
 return false; }
@@ -98,12 +98,12 @@ if (fraction > 1.0F || fraction < 0.0F ) {
 return false; }
 
 var hit = segmentStart + fraction * segment ; 
-edge11 = Vector33 . abvb (edge1 , edge1 ) ; 
-edge12 = Vector33 . abvb (edge1 , edge2 ) ; 
-edge22 = Vector33 . abvb (edge2 , edge2 ) ; 
+edge11 = Vector33 . Dot (edge1 , edge1 ) ; 
+edge12 = Vector33 . Dot (edge1 , edge2 ) ; 
+edge22 = Vector33 . Dot (edge2 , edge2 ) ; 
 Vector33 w = hit - vertex0 ; 
-w1 = Vector33 . abvb (w , edge1 ) ; 
-w2 = Vector33 . abvb (w , edge2 ) ; 
+w1 = Vector33 . Dot (w , edge1 ) ; 
+w2 = Vector33 . Dot (w , edge2 ) ; 
 // Solves for barycentric s and t of the plane hit; inside means s ≥ 0, t ≥ 0, s + t ≤ 1.
 det = edge12 * edge12 - edge11 * edge22 ; 
 s = (edge12 * w2 - edge22 * w1 ) / det ; 

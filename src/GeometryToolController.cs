@@ -20,7 +20,7 @@ internal sealed class GeometryToolController : BaseTool
 		: base(ResourceStrings.PathSupportsTitle())
 	{
 		settings = aSettings;
-		aSettings.SetTooltip(Workspace.onv().UIArrayCopySupport);
+		aSettings.SetTooltip(Workspace.GetSettings().UIArrayCopySupport);
 		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachItem<PointsChangedEvent>(OnPointsChanged);
 		MessageBus.GetInstance().ForEachItem<ChildSelectCommand>(OnChildSelected);
@@ -211,7 +211,7 @@ internal sealed class GeometryToolController : BaseTool
 			// With two transparent picks, spacing is set just under their distance, 0.001 less, so
 			// resampling yields both endpoints rather than rounding one away; for picks 5 apart,
 			// spacing becomes 4.999.
-			settings.SetDensity((points[0] - points[1]).abum() - 0.001f);
+			settings.SetDensity((points[0] - points[1]).Length() - 0.001f);
 		}
 		DrawGuide(points, normals);
 		List<Vector33> samples = SamplePoints(points);
@@ -251,19 +251,19 @@ internal sealed class GeometryToolController : BaseTool
 		else if (settings.GetMaterial() == ImageFormat.Area)
 		{
 			BoundingBox2 bounds = new BoundingBox2(abn);
-			List<Vector2> list2 = abn.Select((Vector33 point) => point.abvm()).ToList();
+			List<Vector2> list2 = abn.Select((Vector33 point) => point.Xy()).ToList();
 			// The outline is put into one winding order before the inside test, which depends on
 			// orientation.
-			if (!Geometry2.jrb(list2))
+			if (!Geometry2.IsCounterClockwise(list2))
 			{
 				list2.Reverse();
 			}
 			// The grid starts at the box's lower corner and steps by the density; the upper edges
 			// are excluded, and only points not marked outside ('o') are kept, with Z set to 0 so
 			// projection finds the height.
-			for (float x = bounds.xqy().X; x < bounds.xqw().X; x += settings.GetDensity())
+			for (float x = bounds.GetMin().X; x < bounds.GetMax().X; x += settings.GetDensity())
 			{
-				for (float y = bounds.xqy().Y; y < bounds.xqw().Y; y += settings.GetDensity())
+				for (float y = bounds.GetMin().Y; y < bounds.GetMax().Y; y += settings.GetDensity())
 				{
 					if (Geometry2.jqy(list2, new Vector2(x, y)) != 'o')
 					{
@@ -412,13 +412,13 @@ internal sealed class GeometryToolController : BaseTool
 				Tuple<Vector33, Vector33, List<Vector33>, List<Vector33>> tuple2 = ConnectedLines.kfl(list, model);
 				AppHost.GetStorage().Canvas.AddPreviewPoint(tuple2.Item1);
 				AppHost.GetStorage().Canvas.AddPreviewPoint(tuple2.Item2);
-				AppHost.GetStorage().Canvas.AddPreviewLine(tuple2.Item1, tuple2.Item2, Workspace.onv().NodeLineColor, 2f);
+				AppHost.GetStorage().Canvas.AddPreviewLine(tuple2.Item1, tuple2.Item2, Workspace.GetSettings().NodeLineColor, 2f);
 				for (int k = 0; k < tuple2.Item3.Count; k++)
 				{
 					AppHost.GetStorage().Canvas.AddPreviewPoint(tuple2.Item3[k]);
 					AppHost.GetStorage().Canvas.AddPreviewPoint(tuple2.Item4[k]);
-					AppHost.GetStorage().Canvas.AddPreviewLine(tuple2.Item2, tuple2.Item3[k], Workspace.onv().NodeLineColor, 2f);
-					AppHost.GetStorage().Canvas.AddPreviewLine(tuple2.Item3[k], tuple2.Item4[k], Workspace.onv().NodeLineColor, 2f);
+					AppHost.GetStorage().Canvas.AddPreviewLine(tuple2.Item2, tuple2.Item3[k], Workspace.GetSettings().NodeLineColor, 2f);
+					AppHost.GetStorage().Canvas.AddPreviewLine(tuple2.Item3[k], tuple2.Item4[k], Workspace.GetSettings().NodeLineColor, 2f);
 				}
 				previewCount++;
 			}
@@ -434,7 +434,7 @@ internal sealed class GeometryToolController : BaseTool
 			for (int l = 1; l < abn.Count; l++)
 			{
 				Vector33 offset = abn[l] - abn[0];
-				Matrix4 matrix = Matrix4.qqe(offset);
+				Matrix4 matrix = Matrix4.CreateTranslation(offset);
 				foreach (BaseSpruce item3 in selectedElements)
 				{
 					if (commit)
@@ -466,7 +466,7 @@ internal sealed class GeometryToolController : BaseTool
 		for (int i = 0; i < list.Count - 1; i++)
 		{
 			AppHost.GetStorage().Canvas.AddPreviewPoint(list[i]);
-			AppHost.GetStorage().Canvas.AddPreviewLine(list[i], list[i + 1], Workspace.onv().NodeLineColor, 2f);
+			AppHost.GetStorage().Canvas.AddPreviewLine(list[i], list[i + 1], Workspace.GetSettings().NodeLineColor, 2f);
 		}
 		// Last throws on an empty list, so callers must pass at least one point.
 		AppHost.GetStorage().Canvas.AddPreviewPoint(list.Last());
@@ -500,7 +500,7 @@ internal sealed class GeometryToolController : BaseTool
 		MessageBus.GetInstance().ForEachBatch<DocumentLoadedEvent>(OnDocumentLoaded);
 		// The tooltip value taken from the workspace at construction is written back when the tool
 		// closes.
-		Workspace.onv().UIArrayCopySupport = settings.GetTooltip();
+		Workspace.GetSettings().UIArrayCopySupport = settings.GetTooltip();
 		AppHost.GetStorage().Canvas.ClearPreview(true);
 		AppHost.GetStorage().Canvas.Redraw(false);
 	}

@@ -22,8 +22,8 @@ internal sealed class GradientStyle : ObjectBase
         SetAngle(angleValue);
         SetStartColor(start);
         SetOffset(offsetValue);
-        // The end colour is stored after abup() is applied to it, not as passed in.
-        SetEndColor(end.abup());
+        // The end colour is stored after Normalized() is applied to it, not as passed in.
+        SetEndColor(end.Normalized());
     }
 
     public float GetAngle()
@@ -73,7 +73,7 @@ internal sealed class GradientStyle : ObjectBase
 
     /// <summary>
     /// All four values are copied through the setters. The end colour is copied as stored, so
-    /// abup() is not applied again.
+    /// Normalized() is not applied again.
     /// </summary>
     protected ObjectBase CloneCore()
     {

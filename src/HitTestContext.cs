@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// One face of a mesh as the octree and the ray casts see it: the mesh (qmm), the face index
-/// (qml), the face's local box corners (qmj, qmk), and after a ray cast the distance (qmq), the
+/// (qml), the face's local box corners (qmj, qmk), and after a ray cast the distance (GetDistance), the
 /// local hit point (qms) and the hit point in world coordinates (qmu).
 /// </summary>
 public struct HitTestContext
@@ -75,7 +75,6 @@ public struct HitTestContext
     }
 
     public void qmr(float value) => distance = value;
-    public float qmq() => distance;
     public float GetDistance() => distance;
     public void qmt(Vector33 value) => localPoint = value;
     public Vector33 qms() => localPoint;

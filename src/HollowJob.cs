@@ -78,7 +78,7 @@ sealed class HollowJob : JobBase, ISessionScope, IDisposable
                     break;
                 }
                 // A limit of 300000 gives a target of 99967.
-                float scale = MarchingCubesMesher.ComputeVoxelScale(x.abma().xrb(), this.triangleLimit / 3 - 33);
+                float scale = MarchingCubesMesher.ComputeVoxelScale(x.abma().GetSize(), this.triangleLimit / 3 - 33);
                 if (this.mjs)
                 {
                     break;
@@ -121,7 +121,7 @@ sealed class HollowJob : JobBase, ISessionScope, IDisposable
                 {
                     inner,
                     mesh
-                }, new SKColor?(mesh.wwx()));
+                }, new SKColor?(mesh.GetColor()));
                 surface.LinkNeighbours(60, 100, true);
                 TrackController track = new TrackController(x, new List<Mesh2>
                 {

@@ -55,9 +55,9 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
     public ImagePreviewForm3() {
         InitializeComponent();
 
-        ControlHelper.uzv(this, null);
+        ControlHelper.LocalizeControlChildren(this, null);
 
-        ControlHelper.vae(this);
+        ControlHelper.PrepareUserControl(this);
     }
 
     bool IUiDispatcher.IsHandleCreated() => base.IsHandleCreated;
@@ -71,7 +71,7 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
     object IUiDispatcher.Invoke(System.Delegate a) => Invoke(a);
 
     public SKBitmap PreviewImage {
-        set => previewPicture.Image = value.vai();
+        set => previewPicture.Image = value.ToBitmap2();
     }
 
     public bool GetPrimaryChecked() => primaryCheckBox.Checked;
@@ -155,7 +155,7 @@ public sealed class ImagePreviewForm3 : BaseForm, IImageProperties, IDescribedSe
     public float GetScaleValue() => (float) scaleNumeric.Value;
 
     public void SetScaleValue(float a) {
-        scaleNumeric.vab(a);
+        scaleNumeric.SetNumericValueFromDouble(a);
     }
 
     /// <summary>

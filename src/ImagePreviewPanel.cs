@@ -24,8 +24,8 @@ public sealed class ImagePreviewPanel : BaseForm, IBitmapSettingsItem, IRefresha
     public ImagePreviewPanel()
     {
         InitializeComponent();
-        ControlHelper.uzv(this, null);
-        ControlHelper.vae(this);
+        ControlHelper.LocalizeControlChildren(this, null);
+        ControlHelper.PrepareUserControl(this);
     }
 
     [SpecialName]
@@ -36,7 +36,7 @@ public sealed class ImagePreviewPanel : BaseForm, IBitmapSettingsItem, IRefresha
     {
         // Height is made equal to Width first, but the Fill dock set next decides the final size,
         // and Zoom mode keeps the picture's aspect ratio.
-        pictureBox.Image = (Image)ControlHelper.vai(bitmap);
+        pictureBox.Image = (Image)ControlHelper.ToBitmap2(bitmap);
         ((Control)(object)pictureBox).Height = ((Control)(object)pictureBox).Width;
         ((Control)(object)pictureBox).Dock = DockStyle.Fill;
     }

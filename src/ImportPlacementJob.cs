@@ -35,7 +35,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
         SetDefaultPartCount(Workspace.Stls.Where((StlModel part) => part.wej() && part.ablw() == PartState.Default).Count());
         // Replaces the workspace page layout with a fresh one built from the current plate origin
         // and size.
-        Workspace.oms(new PageLayout(Workspace.omr().Left, Workspace.omr().Top, Workspace.omr().Width, Workspace.omr().Height));
+        Workspace.SetCameraState(new PageLayout(Workspace.GetCameraState().Left, Workspace.GetCameraState().Top, Workspace.GetCameraState().Width, Workspace.GetCameraState().Height));
         partIds = ids;
         // An Anchor value not listed here leaves placement at its default.
         if (how == Anchor.Center)
@@ -83,7 +83,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
         {
             // Each height group is placed on the same plate, and placed boxes from earlier
             // groups stay as obstacles.
-            plateBox = new BoundingBox(new Vector2(Workspace.omr().Left, Workspace.omr().Top), new Vector2(Workspace.omr().Left + Workspace.omr().Width, Workspace.omr().Top + Workspace.omr().Height));
+            plateBox = new BoundingBox(new Vector2(Workspace.GetCameraState().Left, Workspace.GetCameraState().Top), new Vector2(Workspace.GetCameraState().Left + Workspace.GetCameraState().Width, Workspace.GetCameraState().Top + Workspace.GetCameraState().Height));
             List<BoundingBox> boxes = new List<BoundingBox>();
             List<StlModel> parts = Workspace.Stls.Where((StlModel part) => part.ablw() == PartState.Default && part.wej() && (float)Math.Round(part.ablu(), 3) == rowHeight).ToList();
             // When ids are given, only those parts are arranged; other parts of the same height
@@ -102,7 +102,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
             }
             foreach (StlModel part in parts)
             {
-                boxes.Add(new BoundingBox(part.abmc().xqy().abvm(), part.abmc().xqw().abvm(), part.GetId()));
+                boxes.Add(new BoundingBox(part.GetWorldBoundingBoxInclSupports().GetMin().Xy(), part.GetWorldBoundingBoxInclSupports().GetMax().Xy(), part.GetId()));
             }
             // Linked copies are looked up for each height unless a list was given to the job.
             List<FLinkedCopy> groupCopies = linkedCopies;
@@ -112,10 +112,10 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
             }
             foreach (FLinkedCopy copy in groupCopies)
             {
-                boxes.Add(new BoundingBox(copy.GetBoundingBox().xqy().abvm(), copy.GetBoundingBox().xqw().abvm(), copy.GetId()));
+                boxes.Add(new BoundingBox(copy.GetBoundingBox().GetMin().Xy(), copy.GetBoundingBox().GetMax().Xy(), copy.GetId()));
             }
             // Largest boxes are placed first, while the plate still has the most room.
-            boxes = boxes.OrderByDescending((BoundingBox box) => box.Size.abxn()).ToList();
+            boxes = boxes.OrderByDescending((BoundingBox box) => box.Size.Length()).ToList();
             for (int i = 0; i < boxes.Count; i++)
             {
                 Vector33 translation = Vector33.Empty2;
@@ -128,13 +128,13 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
                 {
                     StlModel stlModel = Workspace.Stls.FirstOrDefault((StlModel part) => part.GetId().Equals(box.Key));
                     // The third term drops the part so that its lowest point sits on the plate.
-                    translation = centerOffset + new Vector33(0f, 0f, 0f - stlModel.abmc().xqy().Z) + new Vector33(position.X, position.Y, 0f);
+                    translation = centerOffset + new Vector33(0f, 0f, 0f - stlModel.GetWorldBoundingBoxInclSupports().GetMin().Z) + new Vector33(position.X, position.Y, 0f);
                     stlModel.Transform(translation);
                 }
                 else if (Workspace.LinkedCopies.Any((FLinkedCopy copy) => copy.GetId().Equals(box.Key)))
                 {
                     FLinkedCopy fLinkedCopy = Workspace.LinkedCopies.FirstOrDefault((FLinkedCopy copy) => copy.GetId().Equals(box.Key));
-                    translation = centerOffset + new Vector33(0f, 0f, 0f - fLinkedCopy.GetBoundingBox().xqy().Z) + new Vector33(position.X, position.Y, 0f);
+                    translation = centerOffset + new Vector33(0f, 0f, 0f - fLinkedCopy.GetBoundingBox().GetMin().Z) + new Vector33(position.X, position.Y, 0f);
                     fLinkedCopy.Transform(translation.X, translation.Y, translation.Z);
                 }
                 // Each placed box becomes an obstacle for the boxes after it in the same group.
@@ -144,7 +144,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
         }
         // Flag cleared only after all groups are placed.
         Workspace.oiq = false;
-        Workspace.ood();
+        Workspace.RebuildScene();
         arranging = false;
         Finished(false, null);
     }

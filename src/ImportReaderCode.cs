@@ -68,7 +68,7 @@ public sealed class CurveContext
     {
         // Delta points from EndPoint towards StartPoint.
         Delta = StartPoint - EndPoint;
-        DeltaNormal = Delta.abup();
+        DeltaNormal = Delta.Normalized();
     }
 
     /// <summary>

@@ -65,9 +65,9 @@ internal sealed class TileShape : BitmapTexture
         SetHeight(height);
         Level = level;
         Color = color;
-        // Each tile gets a new tag from opb(1); HasTag compares against it, and vis receives it
+        // Each tile gets a new tag from NextId(1); HasTag compares against it, and vis receives it
         // when tools are shown.
-        SetTag(Workspace.opb(1));
+        SetTag(Workspace.NextId(1));
         Upload(data, width, height);
     }
 
@@ -154,7 +154,7 @@ internal sealed class TileShape : BitmapTexture
         {
             if (Workspace.DefaultDisplayKind == GumballMode.LayerView || Workspace.DefaultDisplayKind == GumballMode.SliceView)
             {
-                float num6 = Workspace.onk().SizeX * 1.5f * Workspace.zoomFactor;
+                float num6 = Workspace.GetMachine().SizeX * 1.5f * Workspace.zoomFactor;
                 // pixelSize is world units per texture pixel. With SizeX 100, zoom 1, and width
                 // 1000 over 2000 pixels, pixelSize is 0.5 and num7 is 150 / 0.5 = 300, so no grid
                 // is drawn.
@@ -193,7 +193,7 @@ internal sealed class TileShape : BitmapTexture
             // The selection frame is drawn only while tools are hidden.
             if (selected)
             {
-                LineBatch.DrawRectangle(new Vector2(num2, num3), Vector33.Empty2, DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 5f);
+                LineBatch.DrawRectangle(new Vector2(num2, num3), Vector33.Empty2, DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 5f);
             }
         }
     }

@@ -21,7 +21,7 @@ internal sealed class InfillController : BaseTool
 			if (modelHost.GetTitle() != ResourceStrings.CancelRunText())
 			{
 				modelHost.SetEnabled(false);
-				Workspace.SetSliceCache(new RotarySliceJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSliceCompleted), Workspace.onh().ToList(), modelHost.GetMaxValue(), modelHost.GetMinValue(), modelHost.GetIsAnimated()));
+				Workspace.SetSliceCache(new RotarySliceJob(new LogMessageHandler(OnLogMessage), new CompletionCallback(OnSliceCompleted), Workspace.GetPartsForDisplay().ToList(), modelHost.GetMaxValue(), modelHost.GetMinValue(), modelHost.GetIsAnimated()));
 				StartRunning();
 			}
 			else
@@ -29,7 +29,7 @@ internal sealed class InfillController : BaseTool
 				CancelJob();
 			}
 		};
-		host.SetTooltip(Workspace.onv().UIInfill);
+		host.SetTooltip(Workspace.GetSettings().UIInfill);
 		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
 		RefreshState();
@@ -61,12 +61,12 @@ internal sealed class InfillController : BaseTool
 
 	protected override void RefreshState()
 	{
-		// Only acts when omp() is null. The view is enabled only when ong() is above zero. isUpdating is
+		// Only acts when omp() is null. The view is enabled only when CountPartsForDisplay() is above zero. isUpdating is
 		// true only while that call runs.
 		if (Workspace.GetSliceCache() == null)
 		{
 			isUpdating = true;
-			modelHost.SetEnabled(Workspace.ong() > 0);
+			modelHost.SetEnabled(Workspace.CountPartsForDisplay() > 0);
 			isUpdating = false;
 		}
 	}
@@ -75,7 +75,7 @@ internal sealed class InfillController : BaseTool
 	{
 		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachBatch<ClosedMessage>(OnClosed);
-		Workspace.onv().UIInfill = modelHost.GetTooltip();
+		Workspace.GetSettings().UIInfill = modelHost.GetTooltip();
 	}
 
 	private sealed class PendingCall
@@ -101,10 +101,10 @@ internal sealed class InfillController : BaseTool
 					ToolBarRegistry.TransparentViewCommand.Activate();
 				}
 				// FinishInfillShowTip is cleared and saved only when the dialog call returns true.
-				if (Workspace.onv().FinishInfillShowTip && AppHost.GetTheme().MatchImage(ResourceStrings.InfillFinished() + StringTable.GetString(-1394825670) + ResourceStrings.InfillAddedText(), ResourceStrings.InfillTipTitle(), BitmapCache.GetCachedBitmap022()))
+				if (Workspace.GetSettings().FinishInfillShowTip && AppHost.GetTheme().MatchImage(ResourceStrings.InfillFinished() + StringTable.GetString(-1394825670) + ResourceStrings.InfillAddedText(), ResourceStrings.InfillTipTitle(), BitmapCache.GetCachedBitmap022()))
 				{
-					Workspace.onv().FinishInfillShowTip = false;
-					PrintJob.puz(Workspace.onv(), string.Empty);
+					Workspace.GetSettings().FinishInfillShowTip = false;
+					PrintJob.puz(Workspace.GetSettings(), string.Empty);
 				}
 			}
 			else

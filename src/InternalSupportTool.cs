@@ -29,7 +29,7 @@ internal sealed class InternalSupportTool : SkinReset
         {
             ItemCommands.EnterEditMode();
 
-            Workspace.onu();
+            Workspace.NotifyEditorSupportChanged();
 
             var clickNumbers = AppHost.GetStorage().Canvas.PickedPoints.GetItems();
             // The pick with the largest Z value becomes the anchor, and its object owns the

@@ -92,7 +92,7 @@ internal sealed class IslandBuilder : JobBase
     private void FindChecks(Mesh2 mesh)
     {
         Guid id = part.GetId();
-        float height = 0.4f / (1 << Workspace.onv().IslandCalculationAccuracy);
+        float height = 0.4f / (1 << Workspace.GetSettings().IslandCalculationAccuracy);
         ContourBuilder slices = Slice(mesh, height, true);
         List<Contour>[] levels = slices.GetContours() ?? new List<Contour>[0];
         if (showIslands)
@@ -103,7 +103,7 @@ internal sealed class IslandBuilder : JobBase
         }
         if (showCups)
         {
-            bodiesByPart = new Dictionary<Guid, List<ContourBody>> { { id, FindGroups(levels, true).Where(group => group.Islands.Max(outline => outline.GetArea()) >= Workspace.onv().CupMinimumSize).Select(group => new ContourBody { evi = group.Islands }).ToList() } };
+            bodiesByPart = new Dictionary<Guid, List<ContourBody>> { { id, FindGroups(levels, true).Where(group => group.Islands.Max(outline => outline.GetArea()) >= Workspace.GetSettings().CupMinimumSize).Select(group => new ContourBody { evi = group.Islands }).ToList() } };
         }
         if (exactCollision)
         {

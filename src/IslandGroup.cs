@@ -38,7 +38,7 @@ public sealed class IslandGroup
             return false;
 
         // Only the largest island has to reach the minimum size, not all of them.
-        if (Islands.Max(p => p.GetArea()) < Workspace.onv().IslandMinimumSize)
+        if (Islands.Max(p => p.GetArea()) < Workspace.GetSettings().IslandMinimumSize)
             return false;
 
         return true;

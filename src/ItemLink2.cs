@@ -145,8 +145,8 @@ public class ItemLink2 : IPropertyHost, IDisposable
 
     public virtual void ResetFlags()
     {
-        // Flags get a new value from opb(1).
-        SetFlags(Workspace.opb(1));
+        // Flags get a new value from NextId(1).
+        SetFlags(Workspace.NextId(1));
     }
 
     public virtual void CheckSupport(Mesh2 mesh, List<SupportNode2> nodes, SupportProfile profile)
@@ -159,7 +159,7 @@ public class ItemLink2 : IPropertyHost, IDisposable
     }
 
     /// <summary>
-    /// The group's flags are its pick id (ResetFlags draws one from opb).
+    /// The group's flags are its pick id (ResetFlags draws one from NextId).
     /// </summary>
     public bool IsInLayer(uint pid) => MatchesFlags(pid);
 

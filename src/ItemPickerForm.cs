@@ -17,12 +17,12 @@ public sealed class ItemPickerForm : FormBase, IConfigListView, IInteractive, IF
 
     public ItemPickerForm() {
         InitializeComponent();
-        ControlHelper.uzs(this, null);
+        ControlHelper.LocalizeForm(this, null);
 
-        ControlHelper.vad(this);
+        ControlHelper.ConfigureDialogForm(this);
 
 
-        Text += StringTable.lkx(-1394820640) + FileTypeMapper.myq(StringTable.lkx(-1394845065)) + StringTable.lkx(-1394820649) + Workspace.oln + StringTable.lkx(-1394822918);
+        Text += StringTable.lkx(-1394820640) + FileTypeMapper.Localize(StringTable.lkx(-1394845065)) + StringTable.lkx(-1394820649) + Workspace.oln + StringTable.lkx(-1394822918);
         panel.AutoScroll = true;
 
 
@@ -42,8 +42,8 @@ public sealed class ItemPickerForm : FormBase, IConfigListView, IInteractive, IF
                     // Tag carries the item so SelectedItems and the setter can map a box back to
                     // it.
                     cb.Tag = lr;
-                    cb.Text = FileTypeMapper.myq(lr.GetText());
-                    toolTip1.SetToolTip(cb, FileTypeMapper.myq(lr.GetDescription()));
+                    cb.Text = FileTypeMapper.Localize(lr.GetText());
+                    toolTip1.SetToolTip(cb, FileTypeMapper.Localize(lr.GetDescription()));
                     cb.Location = new System.Drawing.Point(x, y);
                     cb.AutoSize = true;
                     cbxList.Add(cb);
@@ -52,7 +52,7 @@ public sealed class ItemPickerForm : FormBase, IConfigListView, IInteractive, IF
                     // Icon sits 60 pixels from the panel's right edge, using the panel width at
                     // the time the list is set.
                     iv.Location = new System.Drawing.Point(panel.Width - 60, y);
-                    iv.Image = ControlHelper.vai(lr.GetImage());
+                    iv.Image = ControlHelper.ToBitmap2(lr.GetImage());
                     panel.Controls.Add(iv);
                     y += 20;
 
@@ -61,7 +61,7 @@ public sealed class ItemPickerForm : FormBase, IConfigListView, IInteractive, IF
                     l.Width = panel.Width - 60;
                     l.Height = 40;
                     l.AutoSize = false;
-                    l.Text = FileTypeMapper.myq(lr.GetDescription());
+                    l.Text = FileTypeMapper.Localize(lr.GetDescription());
                     l.Location = new System.Drawing.Point(x + 18, y);
                     panel.Controls.Add(l);
 

@@ -101,7 +101,7 @@ internal sealed class ItemSelectionController : PresenterBase
 		// First throws when no top-level item carries this label.
 		IModelItem bookmarks = items.First((IModelItem i) => i.GetLabel().Equals(StringTable.GetString(-1394820678)));
 		List<IModelItem> children = new List<IModelItem>();
-		foreach (MiteZa.fsettings.Machine machine in Workspace.onv().Machines2.OrderBy((MiteZa.fsettings.Machine m) => m.Name))
+		foreach (MiteZa.fsettings.Machine machine in Workspace.GetSettings().Machines2.OrderBy((MiteZa.fsettings.Machine m) => m.Name))
 		{
 			// Existing children are reused so their state survives; machines no longer listed drop
 			// out when the children are replaced.
@@ -160,7 +160,7 @@ internal sealed class ItemSelectionController : PresenterBase
 		{
 			AppHost.GetTheme().ShowInfo(ResourceStrings.MachineUpdatedTitle(), ResourceStrings.MachineWasUpdated());
 		}
-		PrintJob.puz(Workspace.onv(), string.Empty);
+		PrintJob.puz(Workspace.GetSettings(), string.Empty);
 		AppHost.GetStorage().ResetState();
 		MessageBus.GetInstance().Publish(new ProfileUpdatedMessage());
 	}
@@ -422,26 +422,26 @@ internal sealed class PerspectiveViewCommand : SkinReset
 
 	public void ZoomToFit(float zoom)
 	{
-		if (Workspace.onk() == null)
+		if (Workspace.GetMachine() == null)
 		{
 			return;
 		}
-		Vector33 target = new Vector33(0f, 0f, Workspace.onk().SizeZ / 2f);
+		Vector33 target = new Vector33(0f, 0f, Workspace.GetMachine().SizeZ / 2f);
 		float margin = 1.025f;
-		float width = Workspace.onk().SizeX;
-		float depth = Workspace.onk().SizeY;
-		float height = Workspace.onk().SizeZ;
+		float width = Workspace.GetMachine().SizeX;
+		float depth = Workspace.GetMachine().SizeY;
+		float height = Workspace.GetMachine().SizeZ;
 		// 0.62831855 rad is pi/5, a 36 degree field of view; tan(18°) ≈ 0.325, so a 200 mm width
 		// needs about 308 mm.
 		float fieldOfView = 0.62831855f;
-		Vector33 direction = new Vector33(0f, Workspace.onk().SizeZ, -Workspace.onk().SizeY).abup();
+		Vector33 direction = new Vector33(0f, Workspace.GetMachine().SizeZ, -Workspace.GetMachine().SizeY).Normalized();
 		// The longer floor side is always treated as the width, and the view direction turns to
 		// run along X.
-		if (Workspace.onk().SizeY > Workspace.onk().SizeX)
+		if (Workspace.GetMachine().SizeY > Workspace.GetMachine().SizeX)
 		{
-			width = Workspace.onk().SizeY;
-			depth = Workspace.onk().SizeX;
-			direction = new Vector33(Workspace.onk().SizeZ, 0f, -Workspace.onk().SizeX).abup();
+			width = Workspace.GetMachine().SizeY;
+			depth = Workspace.GetMachine().SizeX;
+			direction = new Vector33(Workspace.GetMachine().SizeZ, 0f, -Workspace.GetMachine().SizeX).Normalized();
 		}
 		float diagonal = MathHelper.Sqrt(height * height + depth * depth);
 		float distanceForDiagonal = 0.5f * diagonal / (float)Math.Tan(fieldOfView / 2.0);
@@ -453,14 +453,14 @@ internal sealed class PerspectiveViewCommand : SkinReset
 		Vector33 eye = target - direction * distance * margin * zoomFactor;
 		// The eye is already fixed, so zooming in past 101 only re-aims the camera at the mean of
 		// the model points instead of the volume centre.
-		if (Workspace.onf() > 0 && zoom > 101f)
+		if (Workspace.CountVisibleParts() > 0 && zoom > 101f)
 		{
 			Vector33 sum = Vector33.Empty2;
 			foreach (StlModel model in Workspace.ona())
 			{
-				sum += model.abmc().xra();
+				sum += model.GetWorldBoundingBoxInclSupports().GetCenter();
 			}
-			target = new Vector33(sum.X / Workspace.onf(), sum.Y / Workspace.onf(), sum.Z / Workspace.onf());
+			target = new Vector33(sum.X / Workspace.CountVisibleParts(), sum.Y / Workspace.CountVisibleParts(), sum.Z / Workspace.CountVisibleParts());
 		}
 		SetZoom(eye, target);
 	}

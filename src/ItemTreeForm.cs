@@ -27,7 +27,7 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
     {
         InitializeComponent();
         LocalizeColumns();
-        ControlHelper.vae(this);
+        ControlHelper.PrepareUserControl(this);
         SetupColumns();
         SetupTreeGetters();
         var renderer = treeListView.TreeColumnRenderer;
@@ -59,7 +59,7 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
 
     private void SetupColumns()
     {
-        treeListView.AllColumns[0].Text = FileTypeMapper.myq("LOC_LAYER");
+        treeListView.AllColumns[0].Text = FileTypeMapper.Localize("LOC_LAYER");
         treeListView.AllColumns[0].AspectGetter = (_) =>
         {
             if (_ is IQueueItem) { return ((IQueueItem)_).GetLabel(); }
@@ -77,9 +77,9 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
             return "";
         };
         treeListView.AllColumns[1].Renderer = new MappedImageRenderer(new Object[] {
-            "true", ControlHelper.vai(BitmapCache.GetCachedBitmap148()),
-            "false", ControlHelper.vai(BitmapCache.GetCachedBitmap147()),
-            "", ControlHelper.vai(BitmapCache.GetCachedBitmap001())
+            "true", ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap148()),
+            "false", ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap147()),
+            "", ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap001())
         });
         treeListView.AllColumns[2].AspectGetter = (_) =>
         {
@@ -87,9 +87,9 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
             return "";
         };
         treeListView.AllColumns[2].Renderer = new MappedImageRenderer(new Object[] {
-            "true", ControlHelper.vai(BitmapCache.GetCachedBitmap139()),
-            "false", ControlHelper.vai(BitmapCache.GetCachedBitmap140()),
-            "", ControlHelper.vai(BitmapCache.GetCachedBitmap001())
+            "true", ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap139()),
+            "false", ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap140()),
+            "", ControlHelper.ToBitmap2(BitmapCache.GetCachedBitmap001())
         });
         // AllColumns index 3 is materialColumn (order added: layer, visible, support, material,
         // extra), so the material image goes there.
@@ -141,7 +141,7 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
             String text = attTheDisplayTreeNode.GetName();
             // The node is recognised by its localized name, so this must use the same key as
             // GetChildren.
-            if (text.Equals(FileTypeMapper.myq("LOC_OBJECT_MATERIAL")))
+            if (text.Equals(FileTypeMapper.Localize("LOC_OBJECT_MATERIAL")))
                 attTheDisplayTreeNode.ActivateSelected();
         }
         else if (d.Model is ThumbnailRequest)
@@ -152,10 +152,10 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
 
     private void LocalizeColumns()
     {
-        treeListView.AllColumns[0].Text = FileTypeMapper.myq("LOC_LAYER");
-        treeListView.AllColumns[1].ToolTipText = FileTypeMapper.myq("LOC_TITLE_SHOWHIDE");
-        treeListView.AllColumns[2].ToolTipText = FileTypeMapper.myq("LOC_TITLE_SUPPORT_SHOWHIDE");
-        treeListView.AllColumns[3].ToolTipText = FileTypeMapper.myq("LOC_MATERIAL_SETTING");
+        treeListView.AllColumns[0].Text = FileTypeMapper.Localize("LOC_LAYER");
+        treeListView.AllColumns[1].ToolTipText = FileTypeMapper.Localize("LOC_TITLE_SHOWHIDE");
+        treeListView.AllColumns[2].ToolTipText = FileTypeMapper.Localize("LOC_TITLE_SUPPORT_SHOWHIDE");
+        treeListView.AllColumns[3].ToolTipText = FileTypeMapper.Localize("LOC_MATERIAL_SETTING");
     }
 
     /// <summary>
@@ -291,17 +291,17 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
         {
             var t = (IQueueItem)a;
             var materialNode = new SelectionState();
-            materialNode.SetName(FileTypeMapper.myq("LOC_OBJECT_MATERIAL"));
+            materialNode.SetName(FileTypeMapper.Localize("LOC_OBJECT_MATERIAL"));
             materialNode.SetId(t.GetUniqueId());
             materialNode.SetSelected(false);
             list.Add(materialNode);
             var supportNode = new SelectionState();
-            supportNode.SetName(FileTypeMapper.myq("FSupportStruct"));
+            supportNode.SetName(FileTypeMapper.Localize("FSupportStruct"));
             supportNode.SetId(t.GetUniqueId());
             supportNode.SetSelected(true);
             list.Add(supportNode);
             var splitNode = new SelectionState();
-            splitNode.SetName(FileTypeMapper.myq("FSplitObject"));
+            splitNode.SetName(FileTypeMapper.Localize("FSplitObject"));
             splitNode.SetId(t.GetUniqueId());
             splitNode.SetSelected(true);
             list.Add(splitNode);
@@ -327,9 +327,9 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
             }
             if (owner != null)
             {
-                if (t.GetName() == FileTypeMapper.myq("FSplitObject"))
+                if (t.GetName() == FileTypeMapper.Localize("FSplitObject"))
                     return owner.GetItems();
-                else if (t.GetName() == FileTypeMapper.myq("FSupportStruct"))
+                else if (t.GetName() == FileTypeMapper.Localize("FSupportStruct"))
                     return owner.GetChildren();
             }
         }
@@ -349,7 +349,7 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
                 // reuse the first bitmap added for that color.
                 string key = ControlHelper.vak(t.GetColor()).ToArgb().ToString();
                 if (!treeListView.SmallImageList.Images.ContainsKey(key))
-                    treeListView.SmallImageList.Images.Add(key, ControlHelper.vai(bitmap));
+                    treeListView.SmallImageList.Images.Add(key, ControlHelper.ToBitmap2(bitmap));
                 return key;
             }
             return string.Empty;

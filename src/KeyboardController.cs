@@ -75,13 +75,13 @@ internal sealed class KeyboardController
                     num = -1f;
                 }
                 // Workspace.oiq stays true only while the selected models are stepped, and is
-                // cleared right after the loop. Workspace.ood() is then called once for the whole
+                // cleared right after the loop. Workspace.RebuildScene() is then called once for the whole
                 // batch rather than once per model.
                 Workspace.oiq = true;
                 foreach (StlModel stl2 in Workspace.Stls)
                 {
                     // The loop only acts on models for which wer() is true; with no such models,
-                    // the flag is still set and cleared and ood() still runs.
+                    // the flag is still set and cleared and RebuildScene() still runs.
                     stl = stl2;
                     if (stl.wer())
                     {
@@ -89,7 +89,7 @@ internal sealed class KeyboardController
                     }
                 }
                 Workspace.oiq = false;
-                Workspace.ood();
+                Workspace.RebuildScene();
             }
         }
         if (flag)
@@ -117,7 +117,7 @@ internal sealed class KeyboardController
                     value = 1f * Vector33.UnitY;
                 }
                 // Same bracket as the step above: oiq is set true around the per-model update and
-                // reset before the single ood() call.
+                // reset before the single RebuildScene() call.
                 Workspace.oiq = true;
                 foreach (StlModel stl3 in Workspace.Stls)
                 {
@@ -127,7 +127,7 @@ internal sealed class KeyboardController
                     }
                 }
                 Workspace.oiq = false;
-                Workspace.ood();
+                Workspace.RebuildScene();
             }
         }
         if (flag)
@@ -312,7 +312,7 @@ internal sealed class KeyboardController
         this.mainWindow.Redraw();
         AppHost.LoadStartupMachine();
         this.CreatePanels();
-        Workspace.oqe();
+        Workspace.RecomputeSlices();
         AppHost.ResolveServices();
         this.Canvas.CreateLayerSlider(true);
         this.Canvas.CreateProgressBar();
@@ -344,7 +344,7 @@ internal sealed class KeyboardController
         FToolbar ftoolbar = null;
         // The "LeftToolbarModel" entry is excluded from shortcut binding, toolbars and menus.
         // CreatePanels places its commands in a side panel instead.
-        foreach (FToolbar ftoolbar2 in Workspace.onv().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel"))
+        foreach (FToolbar ftoolbar2 in Workspace.GetSettings().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel"))
         {
             ftoolbar = ftoolbar2;
             // Shortcuts are matched to commands by position, so both lists must be non-empty and
@@ -365,15 +365,15 @@ internal sealed class KeyboardController
     }
     private void BuildToolbars()
     {
-        if (Workspace.onv().UIStyle == MiteZa.code.UIStyle.Advanced)
+        if (Workspace.GetSettings().UIStyle == MiteZa.code.UIStyle.Advanced)
         {
             FToolbar ftoolbar = null;
             // With toolbars on the left, each toolbar is added by name in configuration order and
             // the method returns early. Otherwise the toolbars are added in reverse order through
             // a different window call.
-            if (Workspace.onv().ToolBarOnLeft)
+            if (Workspace.GetSettings().ToolBarOnLeft)
             {
-                using (IEnumerator<FToolbar> enumerator = Workspace.onv().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel" && a.ShowInToolbar).GetEnumerator())
+                using (IEnumerator<FToolbar> enumerator = Workspace.GetSettings().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel" && a.ShowInToolbar).GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
@@ -393,7 +393,7 @@ internal sealed class KeyboardController
                     return;
                 }
             }
-            foreach (FToolbar ftoolbar3 in Workspace.onv().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel" && a.ShowInToolbar).Reverse())
+            foreach (FToolbar ftoolbar3 in Workspace.GetSettings().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel" && a.ShowInToolbar).Reverse())
             {
                 List<ICommandItem> list2 = new List<ICommandItem>();
                 foreach (string b2 in ftoolbar3.CommandsIds)
@@ -411,7 +411,7 @@ internal sealed class KeyboardController
     private void BuildMenus()
     {
         FToolbar ftoolbar = null;
-        foreach (FToolbar ftoolbar2 in Workspace.onv().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel" && a.ShowInMenu))
+        foreach (FToolbar ftoolbar2 in Workspace.GetSettings().ToolBars.Where((FToolbar a) => a.NameKey != "LeftToolbarModel" && a.ShowInMenu))
         {
             ftoolbar = ftoolbar2;
             List<ICommandItem> list = new List<ICommandItem>();
@@ -435,7 +435,7 @@ internal sealed class KeyboardController
         this.mainWindow.SetObjectView(WindowPanel.Supports, supportProfileHost);
         // If no "LeftToolbarModel" entry is configured, its side panel stays empty and the rest of
         // the panel setup still runs.
-        FToolbar ftoolbar = Workspace.onv().ToolBars.Where((FToolbar a) => a.NameKey.Equals("LeftToolbarModel")).FirstOrDefault();
+        FToolbar ftoolbar = Workspace.GetSettings().ToolBars.Where((FToolbar a) => a.NameKey.Equals("LeftToolbarModel")).FirstOrDefault();
         if (ftoolbar != null)
         {
             foreach (string b in ftoolbar.CommandsIds)
@@ -487,7 +487,7 @@ internal sealed class KeyboardController
         this.mainWindow.ShowMessage(AppHost.GetPrinters().GetSource());
         // This setting hides the print settings and part list panels and ensures the Supports
         // panel is visible, checking each panel's state first.
-        if (Workspace.onv().HideMachineAndPartListWhenEnteringTool)
+        if (Workspace.GetSettings().HideMachineAndPartListWhenEnteringTool)
         {
             if (this.mainWindow.IsPanelVisible(WindowPanel.PrintSettings))
             {
@@ -560,11 +560,11 @@ internal sealed class KeyboardController
     public void ResetState()
     {
         // The warning object is first built with 0. When the setting is on, it is rebuilt from
-        // Workspace.onk().GetBuildPlatePoint() with 1.
+        // Workspace.GetMachine().GetBuildPlatePoint() with 1.
         Workspace.omc = new Vector44(0f);
-        if (Workspace.onv().DrawOutsideBuildTableWarning)
+        if (Workspace.GetSettings().DrawOutsideBuildTableWarning)
         {
-            Workspace.omc = new Vector44(Workspace.onk().GetBuildPlatePoint(), 1f);
+            Workspace.omc = new Vector44(Workspace.GetMachine().GetBuildPlatePoint(), 1f);
         }
         foreach (CommandBase command in ToolBarRegistry.FlattenCommands())
         {
@@ -587,7 +587,7 @@ internal sealed class KeyboardController
             {
                 Workspace.oip.ComputeSelectionCenter();
                 this.Canvas.Redraw(status);
-                Workspace.oqe();
+                Workspace.RecomputeSlices();
                 return;
             }
             DrawHub.WriteDebug("camera is null");

@@ -19,7 +19,7 @@ internal sealed class LatticeObject : BaseSpruce, IPropertyHost
 		: base(name, false)
 	{
 		SetModel(model);
-		SetSettings(settings ?? (FSupportLatticeSettings)Workspace.ons().SupportLatticeSetting.CreateInstance());
+		SetSettings(settings ?? (FSupportLatticeSettings)Workspace.GetSupportProfile().SupportLatticeSetting.CreateInstance());
 		BuildLattice(points, normals);
 	}
 
@@ -105,7 +105,7 @@ internal sealed class LatticeObject : BaseSpruce, IPropertyHost
 	/// </summary>
 	public static List<Vector33> dvr(StlModel model, List<Vector33> points)
 	{
-		float footZ = Workspace.ons().SupportLatticeSetting.FootHeight / 2f + model.ablu();
+		float footZ = Workspace.GetSupportProfile().SupportLatticeSetting.FootHeight / 2f + model.ablu();
 		var outline = points.ToList();
 		outline.AddRange(points.AsEnumerable().Reverse().Select(p => new Vector33(p.X, p.Y, footZ)));
 		return outline;

@@ -30,7 +30,7 @@ internal sealed class LatticeSupportTool : CommandBase
             return;
         }
         ItemCommands.EnterEditMode();
-        Workspace.onu();
+        Workspace.NotifyEditorSupportChanged();
         List<NodeInput> ald = AppHost.GetStorage().Canvas.PickedPoints.GetItems();
         // This makes one lattice per model. Select keeps input order within a group, so Start[i]
         // and End[i] come from the same input.

@@ -187,9 +187,9 @@ public abstract class LayerItem : IDisposable
         result = result.Replace(StringTable.GetString(-1394810540), P.LayerCount.ToString());
         // Only the first entry is used, and only when there is one. With none, that token stays in
         // the output.
-        if (Workspace.onb().Count > 0)
+        if (Workspace.GetVisibleItems().Count > 0)
         {
-            result = result.Replace(StringTable.GetString(-1394810560), Workspace.onb().First().weh().Replace(StringTable.GetString(-1394830614), string.Empty).Replace(StringTable.GetString(-1394820649), string.Empty));
+            result = result.Replace(StringTable.GetString(-1394810560), Workspace.GetVisibleItems().First().weh().Replace(StringTable.GetString(-1394830614), string.Empty).Replace(StringTable.GetString(-1394820649), string.Empty));
         }
         return (result);
     }

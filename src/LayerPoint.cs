@@ -18,7 +18,7 @@ internal struct LayerPoint
         // default(LayerPoint), which is also unset.
         this.IsSet = true;
         this.Start = start;
-        this.End = end.abup();
+        this.End = end.Normalized();
         this.Weight = weight;
     }
 

@@ -157,7 +157,7 @@ internal sealed class LayoutEngine {
         }
         if (this.slices == null)
         {
-            this.slices = Workspace.oqc().GetAllItems();
+            this.slices = Workspace.GetLayerBuilder().GetAllItems();
         }
         this.BuildLevelIndex();
         foreach (ContourBuilder current in this.builders)
@@ -308,7 +308,7 @@ internal sealed class LayoutEngine {
         {
             foreach (ContourBuilder current in this.builders.Where((ContourBuilder b) => b.Id == copy.GetObjectId()))
             {
-                Point2D offset = PointConverter.njd(copy.GetRelativePosition().abvm());
+                Point2D offset = PointConverter.njd(copy.GetRelativePosition().Xy());
                 if (!offset.Equals(Point2D.Origin))
                 {
                     list.Add(current.CloneWithOffset(copy.GetId(), offset));

@@ -312,7 +312,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
 
 
-            Vector33 bounds = mesh.wyq().xrb();
+            Vector33 bounds = mesh.wyq().GetSize();
 
 
 
@@ -354,7 +354,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             mesh.xae(Mate.Displacement(scale, scale, 1f, Vector33.Empty2));
 
-            Vector33 scaledBounds = mesh.wyq().xrb();
+            Vector33 scaledBounds = mesh.wyq().GetSize();
 
 
 

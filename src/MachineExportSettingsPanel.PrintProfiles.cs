@@ -101,7 +101,7 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
     public SkiaSharp.SKBitmap MaskImage
     {
         get { return ControlHelper.vag(customFilePictureBox.Image, false); }
-        set { customFilePictureBox.Image = ControlHelper.vai(value); }
+        set { customFilePictureBox.Image = ControlHelper.ToBitmap2(value); }
     }
 
     public event System.EventHandler MaskImageClick
@@ -300,9 +300,9 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
             // replaced.
             if (devicePictureBox.Image != null)
                 this.devicePictureBox.Image.Dispose();
-            // The incoming SKBitmap goes through ControlHelper.vai before it is shown, and
+            // The incoming SKBitmap goes through ControlHelper.ToBitmap2 before it is shown, and
             // MaskImage reads back through ControlHelper.vag.
-            devicePictureBox.Image = ControlHelper.vai(value);
+            devicePictureBox.Image = ControlHelper.ToBitmap2(value);
         }
     }
 

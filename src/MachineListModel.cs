@@ -15,7 +15,7 @@ internal sealed class MachineListModel
         view.AddCancelHandler(new EventHandler(this.OnCanceled));
         view.AddAcceptHandler(new EventHandler(this.OnAccepted));
         // Machines are sorted by name. The excluded machine is matched by Id, not by reference.
-        List<Machine> list = Workspace.onv().Machines2.OrderBy((Machine m) => m.Name).ToList<Machine>();
+        List<Machine> list = Workspace.GetSettings().Machines2.OrderBy((Machine m) => m.Name).ToList<Machine>();
         if (excluded != null)
         {
             list = list.Where((Machine m) => m.Id != excluded.Id).ToList<Machine>();

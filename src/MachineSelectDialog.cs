@@ -31,7 +31,7 @@ public sealed class MachineSelectDialog : FormBase, IMachineListView, IInteracti
 	{
 		set
 		{
-			previewPictureBox.Image = ControlHelper.vai(value);
+			previewPictureBox.Image = ControlHelper.ToBitmap2(value);
 		}
 	}
 
@@ -85,8 +85,8 @@ public sealed class MachineSelectDialog : FormBase, IMachineListView, IInteracti
 		: base(true, true, false)
 	{
 		InitializeComponent();
-		ControlHelper.uzs(this, null);
-		ControlHelper.vad(this);
+		ControlHelper.LocalizeForm(this, null);
+		ControlHelper.ConfigureDialogForm(this);
 	}
 
 	protected override void Dispose(bool disposing)

@@ -247,10 +247,10 @@ internal sealed class MarchingCubesMesher2
             {
                 foreach (Edge2 edge in contour)
                 {
-                    this.minBounds.abvn(Vector2.abxz(edge.A.abvm(), this.minBounds.abvm()));
-                    this.minBounds.abvn(Vector2.abxz(edge.B.abvm(), this.minBounds.abvm()));
-                    this.maxBounds.abvn(Vector2.abya(edge.A.abvm(), this.maxBounds.abvm()));
-                    this.maxBounds.abvn(Vector2.abya(edge.B.abvm(), this.maxBounds.abvm()));
+                    this.minBounds.abvn(Vector2.abxz(edge.A.Xy(), this.minBounds.Xy()));
+                    this.minBounds.abvn(Vector2.abxz(edge.B.Xy(), this.minBounds.Xy()));
+                    this.maxBounds.abvn(Vector2.abya(edge.A.Xy(), this.maxBounds.Xy()));
+                    this.maxBounds.abvn(Vector2.abya(edge.B.Xy(), this.maxBounds.Xy()));
                 }
             }
         }
@@ -355,11 +355,11 @@ internal sealed class MarchingCubesMesher2
                     int maxX = MathHelper.Clamp((int)Math.Max(startX, endX) + this.GetMargin() + 1, 0, this.GetCountX() - 1);
                     int minY = MathHelper.Clamp((int)Math.Min(startY, endY) - this.GetMargin(), 0, this.GetCountY() - 1);
                     int maxY = MathHelper.Clamp((int)Math.Max(startY, endY) + this.GetMargin() + 1, 0, this.GetCountY() - 1);
-                    Vector2 direction = edge.B.abvm() - edge.A.abvm();
+                    Vector2 direction = edge.B.Xy() - edge.A.Xy();
                     // This holds the inverse squared length of the edge, not the inverse length,
                     // so t is the projection parameter along the edge. Clamping t to 0..1 gives
                     // the distance to the segment, not to the infinite line.
-                    float inverseLength = 1f / Vector2.abye(direction, direction);
+                    float inverseLength = 1f / Vector2.Dot(direction, direction);
                     float t = 0f;
                     float distance = float.MaxValue;
                     Vector2 point = Vector2.Zero;
@@ -369,7 +369,7 @@ internal sealed class MarchingCubesMesher2
                         for (int col = minX; col <= maxX; col++)
                         {
                             point.X = (float)col * this.GetCellSize() + this.GetOrigin().X;
-                            t = Vector2.abye(point - edge.A.abvm(), direction) * inverseLength;
+                            t = Vector2.Dot(point - edge.A.Xy(), direction) * inverseLength;
                             if (t < 0f)
                             {
                                 t = 0f;
@@ -378,7 +378,7 @@ internal sealed class MarchingCubesMesher2
                             {
                                 t = 1f;
                             }
-                            distance = (edge.A.abvm() + direction * t - point).abxn();
+                            distance = (edge.A.Xy() + direction * t - point).Length();
                             if (distance < this.GetDistanceMin()[col][row])
                             {
                                 this.GetDistanceMin()[col][row] = distance;
@@ -611,7 +611,7 @@ internal sealed class MarchingCubesMesher2
     /// </summary>
     public SurfaceMesh ToMesh()
     {
-        SurfaceMesh mesh = new SurfaceMesh(Workspace.opb(this.Triangles.Count), Workspace.opg());
+        SurfaceMesh mesh = new SurfaceMesh(Workspace.NextId(this.Triangles.Count), Workspace.NextPartColor());
         int maxIndex = 0;
         foreach (KeyValuePair<Vector34, int> pair in this.VertexIndices)
         {
@@ -977,8 +977,8 @@ internal sealed class MarchingCubesMesher2
                         int maxX = MathHelper.Clamp((int)Math.Max(startX, endX) + this.Owner.GetMargin() + 1, 0, this.Owner.GetCountX() - 1);
                         int minY = MathHelper.Clamp((int)Math.Min(startY, endY) - this.Owner.GetMargin(), 0, this.Owner.GetCountY() - 1);
                         int maxY = MathHelper.Clamp((int)Math.Max(startY, endY) + this.Owner.GetMargin() + 1, 0, this.Owner.GetCountY() - 1);
-                        Vector2 direction = edge.B.abvm() - edge.A.abvm();
-                        float inverseLength = 1f / Vector2.abye(direction, direction);
+                        Vector2 direction = edge.B.Xy() - edge.A.Xy();
+                        float inverseLength = 1f / Vector2.Dot(direction, direction);
                         float t = 0f;
                         float distance = float.MaxValue;
                         Vector2 point = Vector2.Zero;
@@ -988,7 +988,7 @@ internal sealed class MarchingCubesMesher2
                             for (int col = minX; col <= maxX; col++)
                             {
                                 point.X = (float)col * this.Owner.GetCellSize() + this.Owner.GetOrigin().X;
-                                t = Vector2.abye(point - edge.A.abvm(), direction) * inverseLength;
+                                t = Vector2.Dot(point - edge.A.Xy(), direction) * inverseLength;
                                 if (t < 0f)
                                 {
                                     t = 0f;
@@ -997,7 +997,7 @@ internal sealed class MarchingCubesMesher2
                                 {
                                     t = 1f;
                                 }
-                                distance = (edge.A.abvm() + direction * t - point).abxn();
+                                distance = (edge.A.Xy() + direction * t - point).Length();
                                 if (distance < slab.wqz()[col][row])
                                 {
                                     slab.wqz()[col][row] = distance;

@@ -119,8 +119,6 @@ public struct Matrix4 : IEquatable<Matrix4>
 
 	public Matrix4 Inverted() => Invert(this);
 
-	public Matrix4 qpq() => Inverted();
-
 	public static Matrix4 qpm(Matrix4 m) => Invert(m);
 
 	/// <summary>The inverse by Gauss-Jordan elimination with partial pivoting; a singular matrix throws.</summary>
@@ -181,8 +179,6 @@ public struct Matrix4 : IEquatable<Matrix4>
 	public static Matrix4 Translation(Vector33 v) => CreateTranslation(v);
 
 	public static Matrix4 Translation(float x, float y, float z) => CreateTranslation(x, y, z);
-
-	public static Matrix4 qqe(Vector33 v) => CreateTranslation(v);
 
 	public static Matrix4 CreateScale(float x, float y, float z)
 	{
@@ -264,8 +260,6 @@ public struct Matrix4 : IEquatable<Matrix4>
 		return CreateFromAxisAngle(axis, angle);
 	}
 
-	public static Matrix4 qqf(Rotation rotation) => CreateFromQuaternion(rotation);
-
 	/// <summary>The rotation part of the matrix, its rows first freed of scale.</summary>
 	public Rotation ExtractRotation()
 	{
@@ -296,8 +290,6 @@ public struct Matrix4 : IEquatable<Matrix4>
 		}
 		return q;
 	}
-
-	public Rotation qpw() => ExtractRotation();
 
 	public static Matrix4 CreateOrthographicOffCenter(float left, float right, float bottom, float top, float zNear, float zFar)
 	{

@@ -58,7 +58,7 @@ public partial class Mesh2
     /// </summary>
     public virtual void DrawHighlight()
     {
-        ServiceRegistry.GetPhysics().BeginColored(xaf(false), wyj(), false, 20f);
+        ServiceRegistry.GetPhysics().BeginColored(xaf(false), GetId(), false, 20f);
         Render();
         ServiceRegistry.GetPhysics().Unbind();
     }

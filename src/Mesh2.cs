@@ -157,7 +157,6 @@ public partial class Mesh2 : IPropertyHost
     /// The faces alone, as a file export writes them; a slice part's curves have none.
     /// </summary>
     public int getFaceCount() => wve.Length;
-    public int wyl() => GetTriangleCount();
     public bool IsEmpty() => wve.Length == 0 || wvd.Length == 0;
     public bool IsValid() => !IsEmpty() && wve.All(t => t.Vertices[0] < wvd.Length && t.Vertices[1] < wvd.Length && t.Vertices[2] < wvd.Length);
 
@@ -216,7 +215,6 @@ public partial class Mesh2 : IPropertyHost
 
     public Vector33[] GetNormals() => wve.Select(t => t.Normal).ToArray();
 
-    public SKColor wwx() => color;
     public SKColor GetColor() => color;
     public SKColor getColor() => color;
     public void SetColor(SKColor value) => color = value;
@@ -226,8 +224,6 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public void SetOpacity(float opacity) => color = color.WithAlpha((byte)(255f * opacity));
 
-    public uint wyj() => pickId;
-    public uint wxo() => pickId;
     public void wxp(uint value) => pickId = value;
     public uint GetId() => pickId;
     public void wyi(uint value) => pickId = value;
@@ -731,7 +727,7 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public void RefreshAll(ViewStyle style)
     {
-        SKColor shade = wxs() ? Workspace.onv().SelectionColor : wwx();
+        SKColor shade = wxs() ? Workspace.GetSettings().SelectionColor : GetColor();
         if (style == ViewStyle.Transparent)
         {
             AppHost.GetClock().Enable(Capability.Blend);

@@ -9,8 +9,8 @@ internal sealed class MeshBuilder
     private static void AddContour(InputGeometry input, List<Vector2> contour)
     {
         var counterClockwise = true;
-        // A contour for which jrb is false is treated as a hole.
-        if (!Geometry2.jrb(contour))
+        // A contour for which IsCounterClockwise is false is treated as a hole.
+        if (!Geometry2.IsCounterClockwise(contour))
         {
             counterClockwise = false;
         }
@@ -47,10 +47,10 @@ internal sealed class MeshBuilder
             var list3 = new List<Vector2>();
             foreach (var item2 in item)
             {
-                list3.Add(item2.abvm());
+                list3.Add(item2.Xy());
             }
             // The result is ignored; AddContour checks each ring again.
-            Geometry2.jrb(list3);
+            Geometry2.IsCounterClockwise(list3);
             contours.Add(list3);
         }
 
@@ -164,15 +164,15 @@ internal sealed class MeshBuilder
         var input = new InputGeometry();
         var surfaces = new List<Triangle2>();
 
-        // The outer ring is made to satisfy jrb and the inner one not to, so AddContour keeps the
+        // The outer ring is made to satisfy IsCounterClockwise and the inner one not to, so AddContour keeps the
         // outer area and cuts the inner one out as a hole.
-        if (!Geometry2.jrb(outer))
+        if (!Geometry2.IsCounterClockwise(outer))
         {
             outer.Reverse();
         }
         AddContour(input, outer);
 
-        if (Geometry2.jrb(inner))
+        if (Geometry2.IsCounterClockwise(inner))
         {
             inner.Reverse();
         }
@@ -196,32 +196,32 @@ internal sealed class MeshBuilder
             var surface = new Triangle2();
 
             surface.wnx(new Vector33((float)((Point)triangle.GetVertex(0)).X, (float)((Point)triangle.GetVertex(0)).Y, value));
-            var vertex = surface.wnw();
+            var vertex = surface.GetVertex0();
             // Outer-ring vertices get outerValue, which slants the band between the rings into a
             // raised border.
-            if (outerPoints.Contains(vertex.abvm()))
+            if (outerPoints.Contains(vertex.Xy()))
             {
-                surface.wnx(new Vector33(surface.wnw().X, surface.wnw().Y, outerValue));
+                surface.wnx(new Vector33(surface.GetVertex0().X, surface.GetVertex0().Y, outerValue));
             }
 
             surface.wnz(new Vector33((float)((Point)triangle.GetVertex(1)).X, (float)((Point)triangle.GetVertex(1)).Y, value));
-            vertex = surface.wny();
-            if (outerPoints.Contains(vertex.abvm()))
+            vertex = surface.GetVertex1();
+            if (outerPoints.Contains(vertex.Xy()))
             {
-                surface.wnz(new Vector33(surface.wny().X, surface.wny().Y, outerValue));
+                surface.wnz(new Vector33(surface.GetVertex1().X, surface.GetVertex1().Y, outerValue));
             }
 
             surface.wob(new Vector33((float)((Point)triangle.GetVertex(2)).X, (float)((Point)triangle.GetVertex(2)).Y, value));
-            vertex = surface.woa();
-            if (outerPoints.Contains(vertex.abvm()))
+            vertex = surface.GetVertex2();
+            if (outerPoints.Contains(vertex.Xy()))
             {
-                surface.wob(new Vector33(surface.woa().X, surface.woa().Y, outerValue));
+                surface.wob(new Vector33(surface.GetVertex2().X, surface.GetVertex2().Y, outerValue));
             }
 
             if (reserved)
             {
-                var third = surface.woa();
-                surface.wob(surface.wny());
+                var third = surface.GetVertex2();
+                surface.wob(surface.GetVertex1());
                 surface.wnz(third);
             }
 

@@ -499,7 +499,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 				// Differences are signed with "+#;-#;0": 1200 -> 1180 = -20, and no change prints
 				// 0.
 				report.GetMessages().Add($"Total Vertices       : {Old.GetTriangleCount()} -> {result.GetTriangleCount()} = {(result.GetTriangleCount() - Old.GetTriangleCount()).ToString("+#;-#;0")}");
-				report.GetMessages().Add($"Total Facets         : {Old.wyl()} -> {result.wyl()} = {(result.wyl() - Old.wyl()).ToString("+#;-#;0")}");
+				report.GetMessages().Add($"Total Facets         : {Old.GetTriangleCount()} -> {result.GetTriangleCount()} = {(result.GetTriangleCount() - Old.GetTriangleCount()).ToString("+#;-#;0")}");
 				report.GetMessages().Add("Mesh Repaired in     : " + checkResponse.TimeFix + " ms");
 				report.GetMessages().Add("");
 			}
@@ -533,7 +533,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			report.GetCommand().Add(track);
 			report.GetMessages().Add("Mesh Name            : " + currentModel.weh());
 			report.GetMessages().Add($"Total Vertices       : {Old.GetTriangleCount()} -> {result.GetTriangleCount()} = {(result.GetTriangleCount() - Old.GetTriangleCount()).ToString("+#;-#;0")}");
-			report.GetMessages().Add($"Total Facets         : {Old.wyl()} -> {result.wyl()} = {(result.wyl() - Old.wyl()).ToString("+#;-#;0")}");
+			report.GetMessages().Add($"Total Facets         : {Old.GetTriangleCount()} -> {result.GetTriangleCount()} = {(result.GetTriangleCount() - Old.GetTriangleCount()).ToString("+#;-#;0")}");
 			report.GetMessages().Add("Mesh Repaired in     : " + checkResponse.TimeFix + " ms");
 			report.GetMessages().Add("");
 			return true;

@@ -17,7 +17,7 @@ public sealed class MessageDialog3 : FormBase
         InitializeComponent();
         // Positions are fixed, so a hidden label leaves its space empty rather than collapsing the
         // layout.
-        ControlHelper.uzs(this, null); ControlHelper.vad(this); Text = friendlyName;
+        ControlHelper.LocalizeForm(this, null); ControlHelper.ConfigureDialogForm(this); Text = friendlyName;
         if (!string.IsNullOrEmpty(details))
         {
             detailsLabel.Visible = true;

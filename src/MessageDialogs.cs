@@ -135,7 +135,7 @@ internal sealed class MessageDialogs : IMessageLogger
 
 	public void Emit(string contents)
 	{
-		using InfoDialog infoDialog = new InfoDialog(contents, FileTypeMapper.myq(StringTable.lkx(-1394804187)));
+		using InfoDialog infoDialog = new InfoDialog(contents, FileTypeMapper.Localize(StringTable.lkx(-1394804187)));
 		infoDialog.ShowDialog();
 	}
 
@@ -160,7 +160,7 @@ internal sealed class MessageDialogs : IMessageLogger
 	{
 		if (!string.IsNullOrEmpty(contents))
 		{
-			ShowMessage(contents, FileTypeMapper.myq(StringTable.lkx(-1394816534)), MessageKind.Error);
+			ShowMessage(contents, FileTypeMapper.Localize(StringTable.lkx(-1394816534)), MessageKind.Error);
 		}
 	}
 
@@ -171,7 +171,7 @@ internal sealed class MessageDialogs : IMessageLogger
 	{
 		if (!string.IsNullOrEmpty(contents))
 		{
-			ShowMessage(contents, FileTypeMapper.myq(StringTable.lkx(-1394859629)), MessageKind.Info);
+			ShowMessage(contents, FileTypeMapper.Localize(StringTable.lkx(-1394859629)), MessageKind.Info);
 		}
 	}
 
@@ -185,7 +185,7 @@ internal sealed class MessageDialogs : IMessageLogger
 
 	public void ShowWarning(string contents)
 	{
-		ShowMessage(contents, FileTypeMapper.myq(StringTable.lkx(-1394844899)), MessageKind.Warning);
+		ShowMessage(contents, FileTypeMapper.Localize(StringTable.lkx(-1394844899)), MessageKind.Warning);
 	}
 
 	/// <summary>
@@ -220,7 +220,7 @@ internal sealed class MessageDialogs : IMessageLogger
 	{
 		string text = fullname + Environment.NewLine;
 		text = text + version + Environment.NewLine + Environment.NewLine;
-		text = text + FileTypeMapper.myq(StringTable.lkx(-1394816534)) + StringTable.lkx(-1394825670) + Environment.NewLine;
+		text = text + FileTypeMapper.Localize(StringTable.lkx(-1394816534)) + StringTable.lkx(-1394825670) + Environment.NewLine;
 		text += ex.Message;
 		Delete(text);
 	}
@@ -232,7 +232,7 @@ internal sealed class MessageDialogs : IMessageLogger
 		Clipboard.SetText(Contents);
 		if (ShowConfirm)
 		{
-			ShowInfo(Contents, FileTypeMapper.myq(StringTable.lkx(-1394812451)));
+			ShowInfo(Contents, FileTypeMapper.Localize(StringTable.lkx(-1394812451)));
 		}
 	}
 }

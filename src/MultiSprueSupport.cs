@@ -34,7 +34,7 @@ internal sealed class MultiSprueSupport : BaseSpruce, IPropertyHost
 		: base(string.Empty, false)
 	{
 		SetModel(model);
-		SetSettings((FSprueMulti2Settings)Workspace.onv().SprueMulti2Settings.CreateInstance());
+		SetSettings((FSprueMulti2Settings)Workspace.GetSettings().SprueMulti2Settings.CreateInstance());
 		BuildSupports(forward, backward);
 	}
 

@@ -19,7 +19,7 @@ sealed class NestingCommand : CommandBase
         if (AppHost.GetStorage().IsActiveTool<xw>())
         {
             IPrintSettingsView2 x = AppHost.Host.GetProfileService();
-            xw xw = new xw(x, Workspace.onv().UIStyle == MiteZa.code.UIStyle.Advanced);
+            xw xw = new xw(x, Workspace.GetSettings().UIStyle == MiteZa.code.UIStyle.Advanced);
             this.ShowTool(xw, x);
         }
     }

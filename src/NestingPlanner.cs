@@ -25,7 +25,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
         mouldRing = damo;
         lastXYAngle = bc;
         SetAngleLayers(Workspace.Stls.Count(x => x.wej() && x.ablw() == default(PartState)));
-        Workspace.oms(new PageLayout(Workspace.omr().Left, Workspace.omr().Top, Workspace.omr().Width, Workspace.omr().Height));
+        Workspace.SetCameraState(new PageLayout(Workspace.GetCameraState().Left, Workspace.GetCameraState().Top, Workspace.GetCameraState().Width, Workspace.GetCameraState().Height));
         specialId = specialIds;
         this.fLinkedCopies = fLinkedCopies;
     }
@@ -102,7 +102,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             freeRegions.Add(plate.GetPoints());
             // Unplaced parts are lined up beside the plate, starting at (-SizeX/2, SizeY/2) and
             // moving in +X.
-            Vector33 parkPosition = new Vector33(-Workspace.onk().SizeX / 2f, Workspace.onk().SizeY / 2f, 0f);
+            Vector33 parkPosition = new Vector33(-Workspace.GetMachine().SizeX / 2f, Workspace.GetMachine().SizeY / 2f, 0f);
             SetSkippedCount(0);
             for (int index = 0; index < shapes.Count; index++)
             {
@@ -117,13 +117,13 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                     StlModel stl = Workspace.Stls.Where(x => x.GetId() == shapes[index].GetShapeId()).FirstOrDefault();
                     if (stl != null)
                     {
-                        BoundingBox2 box = stl.abmc();
-                        float width = box.xrb().X;
+                        BoundingBox2 box = stl.GetWorldBoundingBoxInclSupports();
+                        float width = box.GetSize().X;
                         // The box minimum is subtracted so the part's box corner lands on the park
                         // point. The point then advances by the part width plus the margin on both
                         // sides.
                         stl.OnActivate(0u);
-                        stl.Transform(parkPosition - box.xqy());
+                        stl.Transform(parkPosition - box.GetMin());
                         stl.OnDeactivate(0u);
                         parkPosition += new Vector33(width + draw3DBlock * 2f, 0f, 0f);
                     }
@@ -134,7 +134,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
         }
         // Flags are reset and completion is reported whether the run finished or was stopped.
         Workspace.oiq = false;
-        Workspace.ood();
+        Workspace.RebuildScene();
         mjt = false;
         Finished.Invoke(false, null);
     }
@@ -142,10 +142,10 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
     private Polygon CreatePlateShape()
     {
         Polygon plate = new Polygon(SKColors.Green);
-        plate.SetHeight(Workspace.omr().Height);
-        plate.SetWidth(Workspace.omr().Width);
-        plate.SetThickness(Workspace.omr().Left);
-        plate.SetOpacity(Workspace.omr().Top);
+        plate.SetHeight(Workspace.GetCameraState().Height);
+        plate.SetWidth(Workspace.GetCameraState().Width);
+        plate.SetThickness(Workspace.GetCameraState().Left);
+        plate.SetOpacity(Workspace.GetCameraState().Top);
         plate.SetShapeId(Guid.NewGuid());
         plate.SetOffset(plate.GetHeight() * plate.GetWidth());
         plate.SetLabel(StringTable.lkx(-1394798279));
@@ -187,18 +187,18 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             {
                 continue;
             }
-            BoundingBox2 box = stl.abmc();
+            BoundingBox2 box = stl.GetWorldBoundingBoxInclSupports();
             Polygon shape = new Polygon(colors[colorIndex]);
             // The size includes the margin on each side. For a 10 x 20 box with a margin of 1 this
             // gives 12 x 22 and an offset of 264.
-            shape.SetHeight(box.xqw().Y - box.xqy().Y + 2f * draw3DBlock);
-            shape.SetWidth(box.xqw().X - box.xqy().X + 2f * draw3DBlock);
-            shape.SetThickness(box.xqy().X - draw3DBlock);
-            shape.SetOpacity(box.xqy().Y - draw3DBlock);
+            shape.SetHeight(box.GetMax().Y - box.GetMin().Y + 2f * draw3DBlock);
+            shape.SetWidth(box.GetMax().X - box.GetMin().X + 2f * draw3DBlock);
+            shape.SetThickness(box.GetMin().X - draw3DBlock);
+            shape.SetOpacity(box.GetMin().Y - draw3DBlock);
             shape.SetShapeId(stl.GetId());
             // The box minimum Z is kept here. PlaceShape compares it with the height value to
             // correct Z after moving.
-            shape.SetTolerance(box.xqy().Z);
+            shape.SetTolerance(box.GetMin().Z);
             shape.SetOffset(shape.GetHeight() * shape.GetWidth());
             shape.SetLabel(stl.weh());
             shapes.Add(shape);
@@ -251,12 +251,12 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
         {
             BoundingBox2 pBox = link.GetBoundingBox();
             Polygon shape = new Polygon(colors[colorIndex]);
-            shape.SetHeight(pBox.xqw().Y - pBox.xqy().Y + 2f * draw3DBlock);
-            shape.SetWidth(pBox.xqw().X - pBox.xqy().X + 2f * draw3DBlock);
-            shape.SetThickness(pBox.xqy().X - draw3DBlock);
-            shape.SetOpacity(pBox.xqy().Y - draw3DBlock);
+            shape.SetHeight(pBox.GetMax().Y - pBox.GetMin().Y + 2f * draw3DBlock);
+            shape.SetWidth(pBox.GetMax().X - pBox.GetMin().X + 2f * draw3DBlock);
+            shape.SetThickness(pBox.GetMin().X - draw3DBlock);
+            shape.SetOpacity(pBox.GetMin().Y - draw3DBlock);
             shape.SetShapeId(link.GetId());
-            shape.SetTolerance(pBox.xqy().Z);
+            shape.SetTolerance(pBox.GetMin().Z);
             shape.SetOffset(shape.GetHeight() * shape.GetWidth());
             shape.SetLabel(link.weh());
             // IsClosed marks this shape as a linked copy. PlaceShape uses it to choose between
@@ -275,7 +275,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                 List<Vector2> outline = source.abno(out isOpen, false, 100);
                 // The source outline is in the source part's position, so it is shifted by the
                 // offset from the source box to the link position.
-                Vector2 shift = link.GetPosition().abvm() - source.abmc().xra().abvm();
+                Vector2 shift = link.GetPosition().Xy() - source.GetWorldBoundingBoxInclSupports().GetCenter().Xy();
                 for (int i = 0; i < outline.Count; i++)
                 {
                     outline[i] = outline[i] + shift;

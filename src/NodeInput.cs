@@ -15,9 +15,9 @@ public sealed class NodeInput
 		Model = fp;
 		Start = a;
 		End = b;
-		// Each NodeInput built here takes a new Id from opb(1); the parameterless constructor
+		// Each NodeInput built here takes a new Id from NextId(1); the parameterless constructor
 		// leaves Id at 0.
-		Id = Workspace.opb(1);
+		Id = Workspace.NextId(1);
 		// Profile stays null when no connectionSetting is passed.
 		if (connectionSetting != null)
 		{

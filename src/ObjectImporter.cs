@@ -289,12 +289,12 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 					v1 = VertexBuffers[i][j * 3 + 1];
 					v2 = VertexBuffers[i][j * 3 + 2];
 					normal = triangles[j].Normal;
-					max = Vector33.abux(v0, max);
-					min = Vector33.abuw(v0, min);
-					max = Vector33.abux(v1, max);
-					min = Vector33.abuw(v1, min);
-					max = Vector33.abux(v2, max);
-					min = Vector33.abuw(v2, min);
+					max = Vector33.Max(v0, max);
+					min = Vector33.Min(v0, min);
+					max = Vector33.Max(v1, max);
+					min = Vector33.Min(v1, min);
+					max = Vector33.Max(v2, max);
+					min = Vector33.Min(v2, min);
 					// Triangles with a NaN normal are skipped for area and volume but still widen
 					// the bounds above, so degenerate faces never shrink the box.
 					if (!float.IsNaN(normal.X) && !float.IsNaN(normal.Y) && !float.IsNaN(normal.Z))
@@ -302,7 +302,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 						// The cross product length is twice the triangle's area; area is halved
 						// once after the loop instead of per triangle, e.g. legs (2,0,0) and
 						// (0,3,0) give 6 here and 3 after halving.
-						triangleArea = Vector33.abvc(v1 - v0, v2 - v0).abum();
+						triangleArea = Vector33.Cross(v1 - v0, v2 - v0).Length();
 						distance = normal.X * v0.X + normal.Y * v0.Y + normal.Z * v0.Z;
 						if (!float.IsNaN(triangleArea) && !float.IsNaN(distance))
 						{
@@ -379,7 +379,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		// The batch is submitted once, after every model and copy has been queued.
 		Workspace.Scene.ExecuteCommand(CommandBatch, false);
 		Timer.Stop();
-		if (Workspace.onv().SelectImportedObject)
+		if (Workspace.GetSettings().SelectImportedObject)
 		{
 			ToolBarRegistry.ZBleedClearAction.ResetZBleedCorrection(ImportedObjects);
 		}
@@ -425,13 +425,13 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 	{
 		if (shouldCheckScale && !skipScaleCheck)
 		{
-			Vector33 plateSize = Workspace.onk().GetBuildVolume();
-			Vector33 modelSize = model.wel().First().wxl().xrb();
+			Vector33 plateSize = Workspace.GetMachine().GetBuildVolume();
+			Vector33 modelSize = model.wel().First().wxl().GetSize();
 			// Only a model too large on any single axis of the plate triggers the prompt; a fit on
 			// two axes is not enough.
 			if (model.ablw() == default(PartState) && (modelSize.X > plateSize.X || modelSize.Y > plateSize.Y || modelSize.Z > plateSize.Z))
 			{
-				if (Workspace.onv().AutoScaleOnImport || autoScaleAll)
+				if (Workspace.GetSettings().AutoScaleOnImport || autoScaleAll)
 				{
 					model.ScaleToFit(1f, true, 1, false);
 					return true;
@@ -478,30 +478,30 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			return;
 		}
 		BoundingBox2 meshBounds = model.wel().First().wxl();
-		Vector33 minCorner = meshBounds.xqy();
-		Vector2 minPoint = minCorner.abvm();
-		Vector33 maxCorner = meshBounds.xqw();
-		BoundingBox bounds = new BoundingBox(minPoint, maxCorner.abvm());
+		Vector33 minCorner = meshBounds.GetMin();
+		Vector2 minPoint = minCorner.Xy();
+		Vector33 maxCorner = meshBounds.GetMax();
+		BoundingBox bounds = new BoundingBox(minPoint, maxCorner.Xy());
 		// Centers the footprint on the origin in X and Y and drops the lowest point to Z zero.
-		Vector33 centerOffset = new Vector33(0f - bounds.Center.X, 0f - bounds.Center.Y, 0f - meshBounds.xqy().Z);
-		if (Workspace.onv().ImportPlacement == default(ImportPartPlacement))
+		Vector33 centerOffset = new Vector33(0f - bounds.Center.X, 0f - bounds.Center.Y, 0f - meshBounds.GetMin().Z);
+		if (Workspace.GetSettings().ImportPlacement == default(ImportPartPlacement))
 		{
 			offset = centerOffset;
 		}
-		else if (Workspace.onv().ImportPlacement != ImportPartPlacement.None)
+		else if (Workspace.GetSettings().ImportPlacement != ImportPartPlacement.None)
 		{
-			BoundingBox plateBounds = Workspace.onk().GetPlateBounds();
+			BoundingBox plateBounds = Workspace.GetMachine().GetPlateBounds();
 			List<BoundingBox> occupied = new List<BoundingBox>();
 			// Only other models that pass the same state and visibility test as the placed model
 			// count as occupied space.
 			foreach (StlModel other in Workspace.Stls.Where((StlModel fstl) => fstl.wej() && fstl.ablw() == default(PartState)))
 			{
-				Vector33 otherMin = other.abmc().xqy();
-				Vector2 otherMinPoint = otherMin.abvm();
-				Vector33 otherMax = other.abmc().xqw();
-				occupied.Add(new BoundingBox(otherMinPoint, otherMax.abvm()));
+				Vector33 otherMin = other.GetWorldBoundingBoxInclSupports().GetMin();
+				Vector2 otherMinPoint = otherMin.Xy();
+				Vector33 otherMax = other.GetWorldBoundingBoxInclSupports().GetMax();
+				occupied.Add(new BoundingBox(otherMinPoint, otherMax.Xy()));
 			}
-			PlacementSolver2 solver = new PlacementSolver2(bounds, occupied, plateBounds, Workspace.onv().ImportPlacement, 3f);
+			PlacementSolver2 solver = new PlacementSolver2(bounds, occupied, plateBounds, Workspace.GetSettings().ImportPlacement, 3f);
 			Vector2 shift = solver.Arrange();
 			offset = centerOffset + new Vector33(shift.X, shift.Y, 0f);
 		}
@@ -510,13 +510,13 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			offset = Vector33.Empty2;
 		}
 		// A zero offset means no move, so meshes and the transform are left untouched.
-		if (offset.abum() > 0f)
+		if (offset.Length() > 0f)
 		{
 			foreach (Mesh2 mesh in model.wel())
 			{
 				mesh.xab(offset);
 			}
-			model.FollowMeshMatrix(Matrix4.qqe(offset));
+			model.FollowMeshMatrix(Matrix4.CreateTranslation(offset));
 		}
 	}
 

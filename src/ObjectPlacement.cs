@@ -53,8 +53,8 @@ internal sealed class ObjectPlacement : ActionBase2, Component
 		Workspace.Scene.AddPendingUpdate(GetObject());
 		Workspace.Scene.AddPendingRefresh(GetObject());
 		Workspace.Scene.AddPendingRebuild(GetObject());
-		Workspace.ops();
-		Workspace.oqe();
+		Workspace.ComputeTotals();
+		Workspace.RecomputeSlices();
 	}
 
 	public void Undo()
@@ -63,8 +63,8 @@ internal sealed class ObjectPlacement : ActionBase2, Component
 		Workspace.Scene.AddPendingUpdate(GetObject());
 		Workspace.Scene.AddPendingRefresh(GetObject());
 		Workspace.Scene.AddPendingRebuild(GetObject());
-		Workspace.ops();
-		Workspace.oqe();
+		Workspace.ComputeTotals();
+		Workspace.RecomputeSlices();
 	}
 
 	/// <summary>

@@ -30,8 +30,8 @@ private int[] triangleCells;
 				stopwatch.Start();
 				// Pads the mesh bounds so vertices on the hull never sit exactly on the outer grid
 				// face, where truncation would give an index of 2^level.
-				this.boundsMin = mesh.wxl().xqy() - new Vector33(0.11f);
-				this.boundsMax = mesh.wxl().xqw() + new Vector33(0.15f);
+				this.boundsMin = mesh.wxl().GetMin() - new Vector33(0.11f);
+				this.boundsMax = mesh.wxl().GetMax() + new Vector33(0.15f);
 				this.extent = this.boundsMax - this.boundsMin;
 				this.cellSizes = new Vector33[this.MaxDepth];
 				this.inverseCellSizes = new Vector33[this.MaxDepth];
@@ -69,8 +69,8 @@ private int[] triangleCells;
 					{
 						for (int k = 0; k < 3; k++)
 						{
-							min = Vector33.abuw(min, mesh.wxb()[mesh.wxd()[j].Vertices[k]]);
-							max = Vector33.abux(max, mesh.wxb()[mesh.wxd()[j].Vertices[k]]);
+							min = Vector33.Min(min, mesh.wxb()[mesh.wxd()[j].Vertices[k]]);
+							max = Vector33.Max(max, mesh.wxb()[mesh.wxd()[j].Vertices[k]]);
 						}
 
 						if (!min.Equals(max))
@@ -398,7 +398,7 @@ private int[] triangleCells;
 					// are mapped, and their distance becomes the mesh-space radius.
 					Vector33 origin = mesh.wzi(Vector33.Empty2);
 					Vector33 edge = mesh.wzi(new Vector33(circle.uea(), 0f, 0f));
-					float num = (origin - edge).abum();
+					float num = (origin - edge).Length();
 					target = new Circle(center, num);
 				}
 				else if (shape is GradientStyle)
@@ -466,7 +466,7 @@ private int[] triangleCells;
 
 				// Hits at a distance of 100000 or more are dropped at every level.
 				list = (from s in list
-				where s.qmq() < 100000f
+				where s.GetDistance() < 100000f
 				select s).ToList<HitTestContext>();
 				
 					return list;
@@ -480,7 +480,7 @@ private int[] triangleCells;
 				Vector33 end = mesh.wzi(ray.GetStart() + ray.GetSize());
 				Vector33 p1 = start;
 				Vector33 p2 = end - start;
-				Frame a2 = new Frame(p1, p2.abup());
+				Frame a2 = new Frame(p1, p2.Normalized());
 				return this.RaycastNode(a2, mesh) ?? new List<HitTestContext>();
 			}
 	}

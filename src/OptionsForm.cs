@@ -24,8 +24,8 @@ public sealed class OptionsForm : BaseForm, IStatusFlags, IRefreshable, IUiDispa
     {
         InitializeComponent();
         // Runs after InitializeComponent so that the helpers see the fully built control tree.
-        ControlHelper.uzv(this, null);
-        ControlHelper.vae(this);
+        ControlHelper.LocalizeControlChildren(this, null);
+        ControlHelper.PrepareUserControl(this);
     }
 
     public override Button ActionButton => buttonPreview;

@@ -57,8 +57,8 @@ public sealed class OptionsForm2 : BaseForm, IPrinterSettings, IDescribedSetting
 
     public OptionsForm2() {
         InitializeComponent();
-        ControlHelper.uzv(this, toolTip);
-        ControlHelper.vae(this);
+        ControlHelper.LocalizeControlChildren(this, toolTip);
+        ControlHelper.PrepareUserControl(this);
     }
 
     public void SetValueText(string text) {
@@ -96,7 +96,7 @@ public sealed class OptionsForm2 : BaseForm, IPrinterSettings, IDescribedSetting
     }
 
     public void SetAmount(float amount) {
-        ControlHelper.vab(amountUpDown, amount);
+        ControlHelper.SetNumericValueFromDouble(amountUpDown, amount);
     }
 
     public override Button ActionButton => actionButton;

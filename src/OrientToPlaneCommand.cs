@@ -69,18 +69,18 @@ sealed class OrientToPlaneCommand : CommandBase
                     normal = plane.Value.GetNormal() * -1f;
                 }
                 ItemCommands.EnterEditMode();
-                // isAutoRotate is true only around each transform, and ood runs after each one.
+                // isAutoRotate is true only around each transform, and RebuildScene runs after each one.
                 // Keep the two steps in this order.
                 Workspace.isAutoRotate = true;
                 // Rotates the fitted normal onto (0,0,-1), so the picked face ends up facing down.
-                part.ApplyMatrix(Mate.AxisRotation(normal, new Vector33(0f, 0f, -1f), part.abma().xra()));
+                part.ApplyMatrix(Mate.AxisRotation(normal, new Vector33(0f, 0f, -1f), part.abma().GetCenter()));
                 Workspace.isAutoRotate = false;
-                Workspace.ood();
+                Workspace.RebuildScene();
 
                 Workspace.isAutoRotate = true;
                 part.abnk(0f);
                 Workspace.isAutoRotate = false;
-                Workspace.ood();
+                Workspace.RebuildScene();
             }
             AppHost.GetStorage().Canvas.ClearPicks();
             ItemCommands.ExitEditMode();

@@ -44,7 +44,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
         float[] scores = new float[shape.GetTriangleCount()];
         // One score per face, indexed in step with faceGroups.
         for (int i = 0; i < shape.GetTriangleCount(); ++i)
-            scores[i] = shape.wxd()[i].zkd(vertices, offsets[i]);
+            scores[i] = shape.wxd()[i].ComputeArea(vertices, offsets[i]);
         // Cancellation is checked before and after the setup phases; a cancelled run reports
         // completion with no results.
         if (this.IsCancelled())
@@ -113,8 +113,8 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                     for (int k = 0; k < 3; ++k)
                     {
                         Vector33 point = vertices[shape.wxd()[i].Vertices[k]];
-                        cells[group].MinBounds = Vector33.abuw(cells[group].MinBounds, point);
-                        cells[group].MaxBounds = Vector33.abux(cells[group].MaxBounds, point);
+                        cells[group].MinBounds = Vector33.Min(cells[group].MinBounds, point);
+                        cells[group].MaxBounds = Vector33.Max(cells[group].MaxBounds, point);
                     }
                 }
             }
@@ -162,7 +162,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                         {
                             Matrix4 rotation = Matrix4.qqd(angle * MathHelper.DegreesToRadians);
                             for (int i = 0; i < offsets.Length; ++i)
-                                rotated[i] = Vector33.abvj(offsets[i], rotation);
+                                rotated[i] = Vector33.Transform(offsets[i], rotation);
                             // Each angle refills the cell's grid from the rotated offsets before
                             // it is compared.
                             cell.Accumulate(gridSize, this.faceGroups, rotated, scores, step);
@@ -187,12 +187,12 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                         // Builds the rotation from the reference group's axis, through the best
                         // angle, onto this group's axis, and maps the reference box corners with
                         // it.
-                        Matrix4 axisX = Matrix4.qqe(-baseCell.GridSetup.xra());
+                        Matrix4 axisX = Matrix4.CreateTranslation(-baseCell.GridSetup.GetCenter());
                         Matrix4 axisY = Matrix4.qqd(-cell.MaxDistance * MathHelper.DegreesToRadians);
-                        Matrix4 axisZ = Matrix4.qqe(cell.GridSetup.xra());
+                        Matrix4 axisZ = Matrix4.CreateTranslation(cell.GridSetup.GetCenter());
                         Matrix4 combinedRotation = axisX * axisY * axisZ;
                         for (int k = 0; k < 8; ++k)
-                            cell.Corners[k] = Vector33.abvj(baseCell.GridSetup.xrh()[k], combinedRotation);
+                            cell.Corners[k] = Vector33.Transform(baseCell.GridSetup.xrh()[k], combinedRotation);
                         cell.SampleMode = combinedRotation;
                         cell.IsSampled = true;
                         results.Add(cell);

@@ -48,7 +48,7 @@ public sealed class PageGridForm : FormBase, IPageGrid, IInteractive, IFormHost
 
         // PictureBox does not dispose an assigned Image, so the image's lifetime is not tied to
         // this form.
-        picLogo.Image = (Image)ControlHelper.vai(AppHost.GetNavigator().LoadBitmap(StringTable.lkx(-1394698953)));
+        picLogo.Image = (Image)ControlHelper.ToBitmap2(AppHost.GetNavigator().LoadBitmap(StringTable.lkx(-1394698953)));
         picLogo.SizeMode = PictureBoxSizeMode.StretchImage;
     }
 
@@ -60,7 +60,7 @@ public sealed class PageGridForm : FormBase, IPageGrid, IInteractive, IFormHost
         }
         set
         {
-            ControlHelper.vaa(num_numOfProjectX, value);
+            ControlHelper.SetNumericValue(num_numOfProjectX, value);
         }
     }
 
@@ -72,7 +72,7 @@ public sealed class PageGridForm : FormBase, IPageGrid, IInteractive, IFormHost
         }
         set
         {
-            ControlHelper.vaa(num_numOfProjectY, value);
+            ControlHelper.SetNumericValue(num_numOfProjectY, value);
         }
     }
     #endregion
@@ -158,7 +158,7 @@ public sealed class PageGridForm : FormBase, IPageGrid, IInteractive, IFormHost
                 {
                     if (this.panel4.Controls.Count > k)
                     {
-                        ControlHelper.vaa((NumericUpDown)this.panel4.Controls[k], decimal.Parse(array[k]));
+                        ControlHelper.SetNumericValue((NumericUpDown)this.panel4.Controls[k], decimal.Parse(array[k]));
                     }
                 }
             }
@@ -230,7 +230,7 @@ public sealed class PageGridForm : FormBase, IPageGrid, IInteractive, IFormHost
                 {
                     if (this.panel5.Controls.Count > k)
                     {
-                        ControlHelper.vaa((NumericUpDown)this.panel5.Controls[k], decimal.Parse(array[k]));
+                        ControlHelper.SetNumericValue((NumericUpDown)this.panel5.Controls[k], decimal.Parse(array[k]));
                     }
                 }
             }

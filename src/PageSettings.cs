@@ -34,7 +34,7 @@ internal sealed class PageSettings : SerializableBase, IPropertyHost {
 		}
 		// The count is written before the six values, so it must match how many follow; a reader
 		// relying on it would misread if a value is added or removed without updating it.
-		SerializationHelper.yce(a, PropertyCount);
+		SerializationHelper.WriteDepth(a, PropertyCount);
 		// The write order here defines the stored layout and must not be rearranged.
 		a.Write<ItemParameters>(primaryParameters);
 		a.Write(firstValue);

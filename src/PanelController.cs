@@ -17,7 +17,7 @@ internal sealed class PanelController : BaseTool
 		view.AddCancelClickHandler(OnResetSelectedClick);
 		view.AddOptionsClickHandler(OnToolButtonClick);
 		view.AddLevelChangedHandler(new CounterLogger { Owner = view }.OnTick);
-		view.SetTooltip(Workspace.onv().UIOrient);
+		view.SetTooltip(Workspace.GetSettings().UIOrient);
 		MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachItem<ItemChangedArgs>(OnItemChanged);
 		MessageBus.GetInstance().ForEachItem<ClosedMessage>(OnClosed);
@@ -48,7 +48,7 @@ internal sealed class PanelController : BaseTool
 		{
 			// Selected models are placed first; with nothing selected, all models on the plate are
 			// used.
-			List<StlModel> items = Workspace.onh();
+			List<StlModel> items = Workspace.GetPartsForDisplay();
 			if (items.Count == 0)
 			{
 				items = Workspace.ona();
@@ -65,7 +65,7 @@ internal sealed class PanelController : BaseTool
 			{
 				return;
 			}
-			Workspace.SetSliceCache(new PlacementSolver(new LogMessageHandler(OnLogMessage), new StatusCallback(ShowStatusAsync), Workspace.onk(), items, Presenter.GetLayerCount(), Presenter.GetGoal(), Presenter.GetWidth(), Presenter.GetThreshold()));
+			Workspace.SetSliceCache(new PlacementSolver(new LogMessageHandler(OnLogMessage), new StatusCallback(ShowStatusAsync), Workspace.GetMachine(), items, Presenter.GetLayerCount(), Presenter.GetGoal(), Presenter.GetWidth(), Presenter.GetThreshold()));
 			// Controls are locked only after the solver is handed over, and they stay locked until
 			// the status callback re-enables them.
 			Presenter.SetStartEnabled(false);
@@ -96,16 +96,16 @@ internal sealed class PanelController : BaseTool
 	{
 		// Each model is reset in two separate steps, each wrapped in the flag and followed by its
 		// own refresh call.
-		foreach (StlModel model in Workspace.onh())
+		foreach (StlModel model in Workspace.GetPartsForDisplay())
 		{
 			Workspace.oiq = true;
 			model.abnl();
 			Workspace.oiq = false;
-			Workspace.ood();
+			Workspace.RebuildScene();
 			Workspace.oiq = true;
 			model.abnk(0f);
 			Workspace.oiq = false;
-			Workspace.ood();
+			Workspace.RebuildScene();
 		}
 	}
 
@@ -140,7 +140,7 @@ internal sealed class PanelController : BaseTool
 			Presenter.SetWidthEnabled(true);
 			Presenter.SetThresholdEnabled(true);
 			// Start is offered only when the count is non-zero.
-			if (Workspace.ong() == 0)
+			if (Workspace.CountPartsForDisplay() == 0)
 			{
 				Presenter.SetTitle(ResourceStrings.PlacementTitle());
 				Presenter.SetStartEnabled(false);
@@ -161,7 +161,7 @@ internal sealed class PanelController : BaseTool
 		MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
 		MessageBus.GetInstance().ForEachBatch<ItemChangedArgs>(OnItemChanged);
 		MessageBus.GetInstance().ForEachBatch<ClosedMessage>(OnClosed);
-		Workspace.onv().UIOrient = Presenter.GetTooltip();
+		Workspace.GetSettings().UIOrient = Presenter.GetTooltip();
 	}
 
 	private sealed class CounterLogger
@@ -215,8 +215,8 @@ public sealed class ProgressForm : BaseForm, ITreeNode, IDescribedSettings, IRef
 	public ProgressForm()
 	{
 		InitializeComponent();
-		ControlHelper.uzv(this, null);
-		ControlHelper.vae(this);
+		ControlHelper.LocalizeControlChildren(this, null);
+		ControlHelper.PrepareUserControl(this);
 	}
 
 	public override Button ActionButton

@@ -3,8 +3,8 @@ using System.Windows.Forms;
 partial class ParameterPanel {
     public ParameterPanel() {
         this.InitializeComponent();
-        ControlHelper.uzv(this, null);
-        ControlHelper.vae(this);
+        ControlHelper.LocalizeControlChildren(this, null);
+        ControlHelper.PrepareUserControl(this);
     }
 
     protected override void Dispose(bool disposing) {

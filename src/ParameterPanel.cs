@@ -79,7 +79,7 @@ public sealed partial class ParameterPanel : BaseForm, ISliderSettings, IRefresh
     }
 
     public void SetPrimaryScale(float value) {
-        ControlHelper.vab(primaryUpDown, value);
+        ControlHelper.SetNumericValueFromDouble(primaryUpDown, value);
     }
 
     public float GetScaleA() {
@@ -87,7 +87,7 @@ public sealed partial class ParameterPanel : BaseForm, ISliderSettings, IRefresh
     }
 
     public void SetScaleA(float value) {
-        ControlHelper.vab(scaleAUpDown, value);
+        ControlHelper.SetNumericValueFromDouble(scaleAUpDown, value);
     }
 
     public float GetScaleB() {
@@ -95,7 +95,7 @@ public sealed partial class ParameterPanel : BaseForm, ISliderSettings, IRefresh
     }
 
     public void SetScaleB(float value) {
-        ControlHelper.vab(scaleBUpDown, value);
+        ControlHelper.SetNumericValueFromDouble(scaleBUpDown, value);
     }
 
     public float GetScaleC() {
@@ -103,7 +103,7 @@ public sealed partial class ParameterPanel : BaseForm, ISliderSettings, IRefresh
     }
 
     public void SetScaleC(float value) {
-        ControlHelper.vab(scaleCUpDown, value);
+        ControlHelper.SetNumericValueFromDouble(scaleCUpDown, value);
     }
 
     public void SetPrimaryEnabled(bool enabled) {
@@ -159,7 +159,7 @@ public sealed partial class ParameterPanel : BaseForm, ISliderSettings, IRefresh
     }
 
     public void SetExtraScale(float value) {
-        ControlHelper.vab(extraScaleUpDown, value);
+        ControlHelper.SetNumericValueFromDouble(extraScaleUpDown, value);
     }
 
     /// <summary>
@@ -171,7 +171,7 @@ public sealed partial class ParameterPanel : BaseForm, ISliderSettings, IRefresh
     }
 
     public void SetExtraCount(int value) {
-        ControlHelper.vaa(extraCountUpDown, (decimal)value);
+        ControlHelper.SetNumericValue(extraCountUpDown, (decimal)value);
     }
 
     public void SetScaleText(string text) => CaptionText = text;

@@ -38,13 +38,13 @@ internal sealed class PasteLinkedCopiesCommand : CommandBase
 
       // The copies shift along the shorter of the two compared extents, with a 10% gap; e.g. a 40
       // by 20 box shifts by 22 along Y.
-      if (modelSize.xrb().X > modelSize.xrb().Y)
+      if (modelSize.GetSize().X > modelSize.GetSize().Y)
       {
-        incy = modelSize.xrb().Y * 1.10f;
+        incy = modelSize.GetSize().Y * 1.10f;
       }
       else
       {
-        incx = modelSize.xrb().X * 1.10f;
+        incx = modelSize.GetSize().X * 1.10f;
       }
 
       foreach (StlModel temp_stl in Workspace.Stls.Where(z => z.wer()))

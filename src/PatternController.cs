@@ -33,7 +33,7 @@ internal sealed class PatternController : BaseTool
             model.SetShellCount(fYb); model.SetInfillPercent(fZb); model.SetTopLayers(1);
             UpdateState();
         });
-        patternModel.SetTooltip(Workspace.onv().UICopy);
+        patternModel.SetTooltip(Workspace.GetSettings().UICopy);
 
         MessageBus.GetInstance().ForEachItem<BatchChangedArgs>(OnBatchChanged);
 
@@ -53,7 +53,7 @@ internal sealed class PatternController : BaseTool
     {
         // isUpdating stays set while the model refreshes, so its change events do not re-derive the grid.
         isUpdating = true;
-        model.SetAllowUpdate(Workspace.ong() > 0);
+        model.SetAllowUpdate(Workspace.CountPartsForDisplay() > 0);
         if (model.IsHandleCreated()) { model.SetIsPreview(!model.GetIsAdaptive()); }
         DrawPreview();
         isUpdating = false;
@@ -73,7 +73,7 @@ internal sealed class PatternController : BaseTool
 
         // Each step is the selection's overall extent plus the user gap on that axis, so
         // neighbouring copies never overlap.
-        var fStl = new BoundingBox2(Workspace.onh(), true).xrb();
+        var fStl = new BoundingBox2(Workspace.GetPartsForDisplay(), true).GetSize();
 
         float fDeviationX = fStl.X + model.GetSpeed();
         float fDeviationY = fStl.Y + model.GetTemperature();
@@ -83,7 +83,7 @@ internal sealed class PatternController : BaseTool
         int iNormal = 0;
         // Preview cost scales with objects × copies; above 10, only bounding boxes are drawn
         // instead of meshes and supports.
-        int index = Workspace.onh().Count * model.GetLayerHeight();
+        int index = Workspace.GetPartsForDisplay().Count * model.GetLayerHeight();
 
         for (fXb = 0; fXb < model.GetTopLayers(); fXb++)
         {
@@ -95,7 +95,7 @@ internal sealed class PatternController : BaseTool
                     // the grid has more cells than the count.
                     if (iNormal >= model.GetLayerHeight() - 1 || fZb + fYb + fXb <= 0) continue;
 
-                    foreach (var fStlObject in Workspace.onh())
+                    foreach (var fStlObject in Workspace.GetPartsForDisplay())
                     {
                         // fZb drives the X offset, fYb Y and fXb Z, matching the loop nesting in
                         // ApplyPattern.
@@ -104,16 +104,16 @@ internal sealed class PatternController : BaseTool
 
                         if (index > 10)
                         {
-                            var eType = new BoundingBox2(fStlObject.abmc().xqy(), fStlObject.abmc().xqw());
+                            var eType = new BoundingBox2(fStlObject.GetWorldBoundingBoxInclSupports().GetMin(), fStlObject.GetWorldBoundingBoxInclSupports().GetMax());
                             eType.xrj(fDisplacementVector);
                             AppHost.GetStorage().Canvas.AddPreviewBox(eType);
                         }
                         else
                         {
-                            AppHost.GetStorage().Canvas.AddPreviewMesh(first, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
+                            AppHost.GetStorage().Canvas.AddPreviewMesh(first, new Matrix4?(Matrix4.CreateTranslation(fDisplacementVector)));
                             foreach (var sup in fStlObject.GetAttachedMeshes())
                             {
-                                AppHost.GetStorage().Canvas.AddPreviewMesh(sup, new Matrix4?(Matrix4.qqe(fDisplacementVector)));
+                                AppHost.GetStorage().Canvas.AddPreviewMesh(sup, new Matrix4?(Matrix4.CreateTranslation(fDisplacementVector)));
                             }
                         }
                     }
@@ -132,7 +132,7 @@ internal sealed class PatternController : BaseTool
         }
         // Stacking more than one layer along the fXb axis is refused while any selected object
         // reports abnj.
-        if (model.GetTopLayers() > 1 && Workspace.onh().Count(fe => fe.abnj()) > 0)
+        if (model.GetTopLayers() > 1 && Workspace.GetPartsForDisplay().Count(fe => fe.abnj()) > 0)
         {
             AppHost.GetTheme().Delete(ResourceStrings.PickTwoPoints());
             return;
@@ -142,7 +142,7 @@ internal sealed class PatternController : BaseTool
         // copy.
         ItemCommands.EnterEditMode();
 
-        var fStl = new BoundingBox2(Workspace.onh(), true).xrb();
+        var fStl = new BoundingBox2(Workspace.GetPartsForDisplay(), true).GetSize();
 
         var fDeviationX = fStl.X + model.GetSpeed();
         var fDeviationY = fStl.Y + model.GetTemperature();
@@ -160,7 +160,7 @@ internal sealed class PatternController : BaseTool
                 {
                     // Same skip rule as the preview, so the applied result matches what was drawn.
                     if (iNormal >= model.GetLayerHeight() - 1 || fZb + fYb + fXb <= 0) continue;
-                    foreach (var fStlObject in Workspace.onh())
+                    foreach (var fStlObject in Workspace.GetPartsForDisplay())
                     {
                         // Linked copies reference the source object; otherwise an independent
                         // duplicate is made and moved.
@@ -197,6 +197,6 @@ internal sealed class PatternController : BaseTool
         AppHost.GetStorage().Canvas.ClearPreview(true);
         AppHost.GetStorage().Canvas.Redraw(false);
         MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
-        Workspace.onv().UICopy = model.GetTooltip();
+        Workspace.GetSettings().UICopy = model.GetTooltip();
     }
 }

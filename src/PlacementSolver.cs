@@ -32,7 +32,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         // Culture is fixed for this worker thread only, so number formatting does not depend on
         // the caller's thread.
         Thread.CurrentThread.CurrentCulture = new CultureInfo(StringTable.lkx(-1394819962));
-        Thread.CurrentThread.CurrentUICulture = Workspace.onv().aaoi();
+        Thread.CurrentThread.CurrentUICulture = Workspace.GetSettings().aaoi();
         // Float division: 360 / 7 gives 51.43, so the grid spans a full turn.
         // An angleSteps of zero gives an infinite step, so only angle 0 is taken from the grid.
         float stepAngle = 360f / angleSteps;
@@ -83,7 +83,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 int total = orientations.Count;
                 // Tilts are applied after the mesh's existing rotation, so bounds are measured in
                 // the final pose.
-                Matrix4 rotation = Matrix4.qqf(mesh.xaf(false).qpw());
+                Matrix4 rotation = Matrix4.CreateFromQuaternion(mesh.xaf(false).ExtractRotation());
                 ParallelRunner.nhu(true, 0, total, (index, loopState) =>
                 {
                     // A cleared mjt stops the loop and breaks out of the remaining iterations.
@@ -108,9 +108,9 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     Vector33[] rotated = new Vector33[mesh.wxb().Length];
                     for (int i = 0; i < mesh.wxb().Length; i++)
                     {
-                        rotated[i] = Vector33.abvj(mesh.wxb()[i], rotation * tilt);
-                        candidate.MinBounds = Vector33.abuw(rotated[i], candidate.MinBounds);
-                        candidate.MaxBounds = Vector33.abux(rotated[i], candidate.MaxBounds);
+                        rotated[i] = Vector33.Transform(mesh.wxb()[i], rotation * tilt);
+                        candidate.MinBounds = Vector33.Min(rotated[i], candidate.MinBounds);
+                        candidate.MaxBounds = Vector33.Max(rotated[i], candidate.MaxBounds);
                     }
                     // Holds the bounding box size, not a position: X and Y give the footprint, Z
                     // the height.
@@ -202,14 +202,14 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 }
 
                 Workspace.oiq = true;
-                Vector33 center = part.abma().xra();
-                Matrix4 baseTransform = mesh.xaf(false).qpq();
-                Matrix4 transform = baseTransform * Matrix4.qqf(mesh.xaf(false).qpw()) * best.transform;
+                Vector33 center = part.abma().GetCenter();
+                Matrix4 baseTransform = mesh.xaf(false).Inverted();
+                Matrix4 transform = baseTransform * Matrix4.CreateFromQuaternion(mesh.xaf(false).ExtractRotation()) * best.transform;
                 Vector33 boundsCenter = (best.MaxBounds + best.MinBounds) / 2f;
                 // Moves the bounds centre onto the part's current centre in XY.
-                Vector2 offset = center.abvm() - boundsCenter.abvm();
-                Vector2 max = best.MaxBounds.abvm() + offset;
-                Vector2 min = best.MinBounds.abvm() + offset;
+                Vector2 offset = center.Xy() - boundsCenter.Xy();
+                Vector2 max = best.MaxBounds.Xy() + offset;
+                Vector2 min = best.MinBounds.Xy() + offset;
 
                 float shiftX = 0f;
                 if (max.X > machineSize.X / 2f)
@@ -230,7 +230,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 // The Z shift puts the lowest point exactly at zOffset above the plate.
                 part.Transform(offset.X + shiftX, offset.Y + shiftY, -best.MinBounds.Z + zOffset);
                 Workspace.oiq = false;
-                Workspace.ood();
+                Workspace.RebuildScene();
             }
         }
         mjt = false;
@@ -239,7 +239,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 
     public MeshSettings PlaceByGraph(Mesh2 mesh, StlModel part)
     {
-        Matrix4 rotation = Matrix4.qqf(mesh.xaf(false).qpw());
+        Matrix4 rotation = Matrix4.CreateFromQuaternion(mesh.xaf(false).ExtractRotation());
         int faceCount = mesh.GetTriangleCount();
         bool[] visited = new bool[faceCount];
         int visitedCount = 0;
@@ -321,19 +321,19 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         placement.isEnabled = true;
         // Rotates the largest coplanar region's normal to face -Z, which puts that face on the
         // plate.
-        placement.transform = Mate.AxisRotation(best.Normal, new Vector33(0f, 0f, -1f), part.abma().xra());
+        placement.transform = Mate.AxisRotation(best.Normal, new Vector33(0f, 0f, -1f), part.abma().GetCenter());
         for (int i = 0; i < mesh.wxb().Length; i++)
         {
-            Vector33 v = Vector33.abvj(mesh.wxb()[i], rotation * placement.transform);
-            placement.MinBounds = Vector33.abuw(v, placement.MinBounds);
-            placement.MaxBounds = Vector33.abux(v, placement.MaxBounds);
+            Vector33 v = Vector33.Transform(mesh.wxb()[i], rotation * placement.transform);
+            placement.MinBounds = Vector33.Min(v, placement.MinBounds);
+            placement.MaxBounds = Vector33.Max(v, placement.MaxBounds);
         }
         return placement;
     }
 
     public MeshSettings PlaceByGrid(Mesh2 mesh, StlModel part)
     {
-        Matrix4 rotation = Matrix4.qqf(mesh.xaf(false).qpw());
+        Matrix4 rotation = Matrix4.CreateFromQuaternion(mesh.xaf(false).ExtractRotation());
         int faceCount = mesh.GetTriangleCount();
         int progressStep = faceCount / 100;
         int progress = 0;
@@ -429,12 +429,12 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         var placement = new MeshSettings();
         Cluster largest = clusters.OrderByDescending(c => c.Area).FirstOrDefault();
         placement.isEnabled = true;
-        placement.transform = Mate.AxisRotation(largest.Normal, new Vector33(0f, 0f, -1f), part.abma().xra());
+        placement.transform = Mate.AxisRotation(largest.Normal, new Vector33(0f, 0f, -1f), part.abma().GetCenter());
         for (int i = 0; i < mesh.wxb().Length; i++)
         {
-            Vector33 v = Vector33.abvj(mesh.wxb()[i], rotation * placement.transform);
-            placement.MinBounds = Vector33.abuw(v, placement.MinBounds);
-            placement.MaxBounds = Vector33.abux(v, placement.MaxBounds);
+            Vector33 v = Vector33.Transform(mesh.wxb()[i], rotation * placement.transform);
+            placement.MinBounds = Vector33.Min(v, placement.MinBounds);
+            placement.MaxBounds = Vector33.Max(v, placement.MaxBounds);
         }
         return placement;
     }

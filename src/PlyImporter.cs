@@ -172,7 +172,7 @@ internal sealed class PlyImporter
             );
         }
         reader.ReadByte();
-        SetMesh(new SurfaceMesh(Workspace.opb(1), Workspace.opg()));
+        SetMesh(new SurfaceMesh(Workspace.NextId(1), Workspace.NextPartColor()));
         var vertices = new List<Vector33>();
         var triangles =
           new List<Vector33>();
@@ -252,8 +252,8 @@ internal sealed class PlyImporter
 
                     var vertex =
                       new Vector33(x * scale, y * scale, z * scale);
-                    max = Vector33.abux(vertex, max);
-                    min = Vector33.abuw(vertex, min);
+                    max = Vector33.Max(vertex, max);
+                    min = Vector33.Min(vertex, min);
                     vertices.Add(vertex);
                     processed++;
                     if (reported * step < processed)
@@ -293,10 +293,10 @@ internal sealed class PlyImporter
                                 triangles.Add(vertices[indices[k + 1]]);
                                 triangles.Add(vertices[indices[k + 2]]);
                                 var normal =
-                                  Vector33.abvc(
+                                  Vector33.Cross(
                                       vertices[indices[k + 1]] - vertices[first],
                                       vertices[indices[k + 2]] - vertices[first])
-                                    .abup();
+                                    .Normalized();
                                 normals.Add(normal);
                             }
                             processed++;
@@ -341,7 +341,7 @@ internal sealed class PlyImporter
         }
 
         VertexBuffers.Add(triangles.ToArray());
-        GetMesh().wyi(Workspace.opb(GetMesh().wxd().Length));
+        GetMesh().wyi(Workspace.NextId(GetMesh().wxd().Length));
         var model = new StlModel(FileName, GetMesh());
         ImportedObjects.Add(model);
     }
@@ -358,7 +358,7 @@ internal sealed class PlyImporter
                 break;
             }
         }
-        SetMesh(new SurfaceMesh(Workspace.opb(1), Workspace.opg()));
+        SetMesh(new SurfaceMesh(Workspace.NextId(1), Workspace.NextPartColor()));
         var vertices = new List<Vector33>();
         var triangles = new List<Vector33>();
         var normals = new List<Vector33>();
@@ -381,8 +381,8 @@ internal sealed class PlyImporter
                     var y = float.Parse(parts[CoordinateIndices[1]]);
                     var z = float.Parse(parts[CoordinateIndices[2]]);
                     var vertex = new Vector33(x * scale, y * scale, z * scale);
-                    max = Vector33.abux(vertex, max);
-                    min = Vector33.abuw(vertex, min);
+                    max = Vector33.Max(vertex, max);
+                    min = Vector33.Min(vertex, min);
                     vertices.Add(vertex);
                     processed++;
                     if (reported * step < processed)
@@ -411,8 +411,8 @@ internal sealed class PlyImporter
                         triangles.Add(vertices[second]);
                         triangles.Add(vertices[third]);
                         var normal =
-                          Vector33.abvc(vertices[second] - vertices[first], vertices[third] - vertices[first])
-                            .abup();
+                          Vector33.Cross(vertices[second] - vertices[first], vertices[third] - vertices[first])
+                            .Normalized();
                         normals.Add(normal);
                     }
                     processed++;

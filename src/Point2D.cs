@@ -38,11 +38,7 @@ public struct Point2D : IEquatable<Point2D>
 
 	public double Length() => Math.Sqrt(X * X + Y * Y);
 
-	public double acnb() => Length();
-
 	public double LengthSquared() => X * X + Y * Y;
-
-	public double acnc() => LengthSquared();
 
 	public Point2D Normalized()
 	{

@@ -17,8 +17,6 @@ internal static class PointConverter
 
 	public static Vector33 ToFloat(Vector34 v) => new Vector33((float)v.X, (float)v.Y, (float)v.Z);
 
-	public static Vector33 njc(Vector34 v) => ToFloat(v);
-
 	public static Vector33 Convert(Vector34 v) => ToFloat(v);
 
 	public static Vector33 ToVector(Vector34 v) => ToFloat(v);

@@ -20,7 +20,7 @@ public struct SlicePlane{
 	public SlicePlane(Vector33 planeNormal, Vector33 planeOrigin){
 		SetNormal(planeNormal);
 		SetOrigin(planeOrigin);
-		SetPlaneOffset(Vector33.abvb(planeOrigin, planeNormal));
+		SetPlaneOffset(Vector33.Dot(planeOrigin, planeNormal));
 		SetClipped(false);
 		SetFlipped(false);
 		HighlightColor = SkiaSharp.SKColors.HotPink;
@@ -41,16 +41,16 @@ public struct SlicePlane{
 	public void SetTolerance(float value) => tolerance = value;
 
 	public float ProjectParameter(Vector33 point){
-		return Vector33.abvb(Vector33.abut(point, this.GetOrigin()), this.GetNormal());
+		return Vector33.Dot(Vector33.abut(point, this.GetOrigin()), this.GetNormal());
 	}
 
 	public Vector33 ProjectPoint(Vector33 point){
-		var n = Vector33.abvb(Vector33.abut(point, this.GetOrigin()), this.GetNormal());
+		var n = Vector33.Dot(Vector33.abut(point, this.GetOrigin()), this.GetNormal());
 		return point - this.GetNormal() * n;
 	}
 
 	public float SignedDistance(Vector33 point){
-		return Vector33.abvb(point, this.GetNormal()) - this.GetPlaneOffset();
+		return Vector33.Dot(point, this.GetNormal()) - this.GetPlaneOffset();
 	}
 
 	/// <summary>
@@ -59,8 +59,8 @@ public struct SlicePlane{
 	/// </summary>
 	public float IntersectLine(Frame line){
 		float n = -1;
-		var l = Vector33.abvb(line.GetSize(), this.GetNormal());
-		var m = Vector33.abvb(line.GetStart(), this.GetNormal());
+		var l = Vector33.Dot(line.GetSize(), this.GetNormal());
+		var m = Vector33.Dot(line.GetStart(), this.GetNormal());
 		if(l >= 0)
 			return -1;
 		var segHit = (this.GetPlaneOffset() - m)/ l;
@@ -72,10 +72,10 @@ public struct SlicePlane{
 	/// on the plane, or an edge parallel to it, gives -1, which callers test for exactly.
 	/// </summary>
 	public float IntersectSegment(Vector33 start, Vector33 end){
-		var dir = Vector33.abvb(end-start, this.GetNormal());
+		var dir = Vector33.Dot(end-start, this.GetNormal());
 		if(dir == 0)
 			return -1;
-		var segHit = Vector33.abvb(this.GetOrigin() - start, this.GetNormal())/(dir);
+		var segHit = Vector33.Dot(this.GetOrigin() - start, this.GetNormal())/(dir);
 		return (segHit > 0) && (segHit < 1) ? segHit : -1;
 	}
 
@@ -84,9 +84,9 @@ public struct SlicePlane{
 	/// and hits behind the start give -1.
 	/// </summary>
 	public float IntersectRay(Frame ray){
-		var nd = Vector33.abvb(ray.GetSize(), this.GetNormal());
+		var nd = Vector33.Dot(ray.GetSize(), this.GetNormal());
 		
-		var nhp0 = Vector33.abvb(ray.GetStart(), this.GetNormal());
+		var nhp0 = Vector33.Dot(ray.GetStart(), this.GetNormal());
 		if(nd == 0)
 			return -1;
 		var segHit = (this.GetPlaneOffset() - nhp0) / nd;
@@ -94,8 +94,8 @@ public struct SlicePlane{
 	} 
 
 	public System.Tuple<Vector33, Vector33> GetPlaneEndpoints(){
-		var dir =  Vector33.abvc(Vector33.UnitX, this.GetNormal());
-		var perpA = Vector33.abvc(dir, this.GetNormal());
+		var dir =  Vector33.Cross(Vector33.UnitX, this.GetNormal());
+		var perpA = Vector33.Cross(dir, this.GetNormal());
 		return new System.Tuple<Vector33, Vector33>(dir, perpA);
 	} 
 
@@ -126,7 +126,7 @@ internal sealed class TriangleSplitter{
 			if(!frontClass.HasFlag){
 				// A value of exactly 0 (on the plane) goes to redItems, the same tie rule used for the
 				// split pieces below.
-				if(Vector33.abvb(segment.wnw() - planePoint, planeNormal) > 0){
+				if(Vector33.Dot(segment.GetVertex0() - planePoint, planeNormal) > 0){
 					result.greenItems.Add(segment);
 				}
 				else{
@@ -139,7 +139,7 @@ internal sealed class TriangleSplitter{
 
 			if(!frontClass.IsAlongZ()){
 				if(frontClass.IsPlanar()){
-					if(Vector33.abvb(segment.wot() - planePoint, planeNormal) > 0f){
+					if(Vector33.Dot(segment.wot() - planePoint, planeNormal) > 0f){
 						result.greenItems.Add(segment);
 					}
 					else{
@@ -153,49 +153,49 @@ internal sealed class TriangleSplitter{
 					var leftRight = frontClass.Y == 0;
 					var leftRight2 = frontClass.Z == 0;
 					if(upDown){
-						var hitPoint = plane.IntersectSegment(segment.wny(), segment.woa());
+						var hitPoint = plane.IntersectSegment(segment.GetVertex1(), segment.GetVertex2());
 						if(hitPoint != -1){
-							var h1 = segment.wny() + ((segment.woa() - segment.wny()) * hitPoint);
-							var ip = new CutEdge(PointConverter.njd(h1), PointConverter.njd(segment.wnw()));
+							var h1 = segment.GetVertex1() + ((segment.GetVertex2() - segment.GetVertex1()) * hitPoint);
+							var ip = new CutEdge(PointConverter.njd(h1), PointConverter.njd(segment.GetVertex0()));
 							ip.xzr = i;
 							ip.xzu = 1;
 							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
 							ip.xzv = -1;
 							result.markers.Add(ip);
-							splits.Add(new Triangle2(segment.wnw(), segment.wny(), h1));
-							splits.Add(new Triangle2(segment.wnw(), h1, segment.woa()));
+							splits.Add(new Triangle2(segment.GetVertex0(), segment.GetVertex1(), h1));
+							splits.Add(new Triangle2(segment.GetVertex0(), h1, segment.GetVertex2()));
 						}
 					}
 					else if(leftRight){
-						var hitPoint = plane.IntersectSegment(segment.wnw(), segment.woa());
+						var hitPoint = plane.IntersectSegment(segment.GetVertex0(), segment.GetVertex2());
 						if(hitPoint != -1){
-							var h2 = segment.wnw() + ((segment.woa() - segment.wnw()) * hitPoint);
+							var h2 = segment.GetVertex0() + ((segment.GetVertex2() - segment.GetVertex0()) * hitPoint);
 
-							var ip = new CutEdge(PointConverter.njd(h2), PointConverter.njd(segment.wny()));
+							var ip = new CutEdge(PointConverter.njd(h2), PointConverter.njd(segment.GetVertex1()));
 							ip.xzr = i;
 							ip.xzu = 2;
 							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
 							ip.xzv = -1;
 							result.markers.Add(ip);
 
-							splits.Add(new Triangle2(segment.wnw(), segment.wny(), h2));
-							splits.Add(new Triangle2(segment.wny(), segment.woa(), h2));
+							splits.Add(new Triangle2(segment.GetVertex0(), segment.GetVertex1(), h2));
+							splits.Add(new Triangle2(segment.GetVertex1(), segment.GetVertex2(), h2));
 						}
 					}
 					else if(leftRight2){
-						var hitPoint = plane.IntersectSegment(segment.wnw(), segment.wny());
+						var hitPoint = plane.IntersectSegment(segment.GetVertex0(), segment.GetVertex1());
 						if(hitPoint != -1){
-							var h3 = segment.wnw() + (segment.wny() - segment.wnw()) * hitPoint;
+							var h3 = segment.GetVertex0() + (segment.GetVertex1() - segment.GetVertex0()) * hitPoint;
 
-							var ip = new CutEdge(PointConverter.njd(h3), PointConverter.njd(segment.woa()));
+							var ip = new CutEdge(PointConverter.njd(h3), PointConverter.njd(segment.GetVertex2()));
 							ip.xzr = i;
 							ip.xzu = 0;
 							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
 							ip.xzv = -1;
 							result.markers.Add(ip);
 
-							splits.Add(new Triangle2(segment.wnw(), h3, segment.woa()));
-							splits.Add(new Triangle2(segment.wny(), segment.woa(), h3));
+							splits.Add(new Triangle2(segment.GetVertex0(), h3, segment.GetVertex2()));
+							splits.Add(new Triangle2(segment.GetVertex1(), segment.GetVertex2(), h3));
 						}
 					}
 				}
@@ -238,34 +238,34 @@ internal sealed class TriangleSplitter{
 							first.xzw();
 
 						//new triangles
-						splits.Add(new Triangle2(PointConverter.njc(first.xzp), segment.wny(), PointConverter.njc(first.xzq)));
-						splits.Add(new Triangle2(segment.wnw(), PointConverter.njc(first.xzp), PointConverter.njc(first.xzq)));
-						splits.Add(new Triangle2(segment.wnw(), PointConverter.njc(first.xzq), segment.woa()));
+						splits.Add(new Triangle2(PointConverter.ToFloat(first.xzp), segment.GetVertex1(), PointConverter.ToFloat(first.xzq)));
+						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.xzp), PointConverter.ToFloat(first.xzq)));
+						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.xzq), segment.GetVertex2()));
 					}
 					else if(first.xzu + first.xzv == 3){
 						if(first.xzu == 2)
 							first.xzw();
 
 						//new triangles
-						splits.Add(new Triangle2(PointConverter.njc(first.xzp), segment.woa(), PointConverter.njc(first.xzq)));
-						splits.Add(new Triangle2(segment.wnw(), PointConverter.njc(first.xzp), PointConverter.njc(first.xzq)));
-						splits.Add(new Triangle2(segment.wnw(), segment.wny(), PointConverter.njc(first.xzp)));
+						splits.Add(new Triangle2(PointConverter.ToFloat(first.xzp), segment.GetVertex2(), PointConverter.ToFloat(first.xzq)));
+						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.xzp), PointConverter.ToFloat(first.xzq)));
+						splits.Add(new Triangle2(segment.GetVertex0(), segment.GetVertex1(), PointConverter.ToFloat(first.xzp)));
 					}
 					else{
 						if(first.xzu == 2)
 						{
 							first.xzw();
 						}
-						splits.Add(new Triangle2(segment.wnw(), PointConverter.njc(first.xzp), PointConverter.njc(first.xzq)));
-						splits.Add(new Triangle2(PointConverter.njc(first.xzp), segment.wny(), segment.woa()));
-						splits.Add(new Triangle2(PointConverter.njc(first.xzq), PointConverter.njc(first.xzp), segment.woa()));
+						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.xzp), PointConverter.ToFloat(first.xzq)));
+						splits.Add(new Triangle2(PointConverter.ToFloat(first.xzp), segment.GetVertex1(), segment.GetVertex2()));
+						splits.Add(new Triangle2(PointConverter.ToFloat(first.xzq), PointConverter.ToFloat(first.xzp), segment.GetVertex2()));
 					}
 				}
 			}
 
 			//put new ones to list
 			foreach(var seg in splits){
-				if(Vector33.abvb(seg.wot() - planePoint, planeNormal) > 0f){
+				if(Vector33.Dot(seg.wot() - planePoint, planeNormal) > 0f){
 					result.greenItems.Add(seg);
 				}
 				else{
@@ -274,13 +274,13 @@ internal sealed class TriangleSplitter{
 			}
 		}
 
-		// Both halves reuse the source mesh's wwx value.
-		var n0 = new SurfaceMesh(result.selectedRun.wwx(), result.greenItems);
-		var n1 = new SurfaceMesh(result.selectedRun.wwx(), result.redItems);
+		// Both halves reuse the source mesh's GetColor value.
+		var n0 = new SurfaceMesh(result.selectedRun.GetColor(), result.greenItems);
+		var n1 = new SurfaceMesh(result.selectedRun.GetColor(), result.redItems);
 		// The halves are moved apart along the normal by half a grid step each. For example, a
 		// grid of 10 mm moves them +5 and -5 mm, leaving a 10 mm gap.
-		n0.xae(Matrix4.qqe(planeNormal * Workspace.onv().GridSizeMm / 2f));
-		n1.xae(Matrix4.qqe(planeNormal * Workspace.onv().GridSizeMm / -2f));
+		n0.xae(Matrix4.CreateTranslation(planeNormal * Workspace.GetSettings().GridSizeMm / 2f));
+		n1.xae(Matrix4.CreateTranslation(planeNormal * Workspace.GetSettings().GridSizeMm / -2f));
 		result.runs.Add(n0);
 		result.runs.Add(n1);
 		return result;

@@ -7,8 +7,8 @@ public sealed partial class PreviewSettingsDialog : FormBase, IRenderSettings, I
     public PreviewSettingsDialog() : base(true, true, false)
     {
         this.InitializeComponent();
-        ControlHelper.uzs(this, null);
-        ControlHelper.vad(this);
+        ControlHelper.LocalizeForm(this, null);
+        ControlHelper.ConfigureDialogForm(this);
     }
 
     /// <summary>
@@ -22,7 +22,7 @@ public sealed partial class PreviewSettingsDialog : FormBase, IRenderSettings, I
 
     public void SetBlurRadius(int value)
     {
-        ControlHelper.vaa(this.blurRadiusUpDown, (decimal)value);
+        ControlHelper.SetNumericValue(this.blurRadiusUpDown, (decimal)value);
     }
 
     public int GetSamples()
@@ -32,7 +32,7 @@ public sealed partial class PreviewSettingsDialog : FormBase, IRenderSettings, I
 
     public void SetSamples(int value)
     {
-        ControlHelper.vaa(this.samplesUpDown, (decimal)value);
+        ControlHelper.SetNumericValue(this.samplesUpDown, (decimal)value);
     }
 
     /// <summary>
@@ -45,7 +45,7 @@ public sealed partial class PreviewSettingsDialog : FormBase, IRenderSettings, I
 
     public void SetGamma(float value)
     {
-        ControlHelper.vab(this.gammaUpDown, value);
+        ControlHelper.SetNumericValueFromDouble(this.gammaUpDown, value);
     }
 
     public float GetNoise()
@@ -55,7 +55,7 @@ public sealed partial class PreviewSettingsDialog : FormBase, IRenderSettings, I
 
     public void SetNoise(float value)
     {
-        ControlHelper.vab(this.noiseUpDown, value);
+        ControlHelper.SetNumericValueFromDouble(this.noiseUpDown, value);
     }
 
     public bool IsFlipped()
@@ -75,7 +75,7 @@ public sealed partial class PreviewSettingsDialog : FormBase, IRenderSettings, I
 
     public void SetContrast(float value)
     {
-        ControlHelper.vab(this.contrastUpDown, value);
+        ControlHelper.SetNumericValueFromDouble(this.contrastUpDown, value);
     }
 
     /// <summary>
@@ -92,7 +92,7 @@ public sealed partial class PreviewSettingsDialog : FormBase, IRenderSettings, I
                 this.previewPictureBox.Image = null;
             }
             previewPictureBox.SizeMode = PictureBoxSizeMode.Zoom;
-            previewPictureBox.Image = (Image)ControlHelper.vai(value);
+            previewPictureBox.Image = (Image)ControlHelper.ToBitmap2(value);
         }
     }
 
@@ -109,7 +109,7 @@ public sealed partial class PreviewSettingsDialog : FormBase, IRenderSettings, I
 
     public void SetBrightness(float value)
     {
-        ControlHelper.vab(this.brightnessUpDown, value);
+        ControlHelper.SetNumericValueFromDouble(this.brightnessUpDown, value);
     }
 
     /// <summary>

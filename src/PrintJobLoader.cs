@@ -286,28 +286,28 @@ internal sealed class PrintJobLoader : ObjectImporter
     {
         if (GetJob() == null)
             return;
-        Workspace.onk().SizeX = GetJob().printParameters.sizeX_mm;
-        Workspace.onk().SizeY = GetJob().printParameters.sizeY_mm;
-        Workspace.onk().SizeZ = GetJob().printParameters.sizeZ_mm;
+        Workspace.GetMachine().SizeX = GetJob().printParameters.sizeX_mm;
+        Workspace.GetMachine().SizeY = GetJob().printParameters.sizeY_mm;
+        Workspace.GetMachine().SizeZ = GetJob().printParameters.sizeZ_mm;
         // Size is in mm and resolution in µm, so mm*1000/µm gives the pixel count. For example,
         // 120 mm at 50 µm gives 2400 pixels. A resolution of zero makes float division give
         // infinity before the int cast.
-        Workspace.onk().PixelsX = (int)(Workspace.onk().SizeX * 1000 / GetJob().printParameters.resolutionX_um);
-        Workspace.onk().PixelsY = (int)(Workspace.onk().SizeY * 1000 / GetJob().printParameters.resolutionY_um);
+        Workspace.GetMachine().PixelsX = (int)(Workspace.GetMachine().SizeX * 1000 / GetJob().printParameters.resolutionX_um);
+        Workspace.GetMachine().PixelsY = (int)(Workspace.GetMachine().SizeY * 1000 / GetJob().printParameters.resolutionY_um);
         if (GetJob().materialParameters != null)
         {
-            Workspace.onp().PName = GetJob().materialParameters.name;
+            Workspace.GetPrintProfile().PName = GetJob().materialParameters.name;
             // The job gives cost and density per mm³. Both are multiplied by 1000 before they are
             // stored.
-            Workspace.onp().Cost = GetJob().materialParameters.cost_mm3 * 1000;
-            Workspace.onp().Density = GetJob().materialParameters.density_kg_mm3 * 1000;
-            Workspace.onp().CostCurrency = GetJob().materialParameters.costCurrency;
+            Workspace.GetPrintProfile().Cost = GetJob().materialParameters.cost_mm3 * 1000;
+            Workspace.GetPrintProfile().Density = GetJob().materialParameters.density_kg_mm3 * 1000;
+            Workspace.GetPrintProfile().CostCurrency = GetJob().materialParameters.costCurrency;
             // Only the first seven characters of the color are kept. A string shorter than seven
             // throws here.
-            Workspace.onp().Color = GetJob().materialParameters.color.Substring(0, 7);
-            Workspace.onp().ShrinkageScaleX = GetJob().materialParameters.shrinkRatioX;
-            Workspace.onp().ShrinkageScaleY = GetJob().materialParameters.shrinkRatioY;
-            Workspace.onp().ShrinkageScaleCorrection = true;
+            Workspace.GetPrintProfile().Color = GetJob().materialParameters.color.Substring(0, 7);
+            Workspace.GetPrintProfile().ShrinkageScaleX = GetJob().materialParameters.shrinkRatioX;
+            Workspace.GetPrintProfile().ShrinkageScaleY = GetJob().materialParameters.shrinkRatioY;
+            Workspace.GetPrintProfile().ShrinkageScaleCorrection = true;
         }
         if (GetJob().placementParameters != null)
         {
@@ -318,13 +318,13 @@ internal sealed class PrintJobLoader : ObjectImporter
             // throws.
             bool autoposition = placeparams.nestingMode.Equals("smart");
             bool repositionkeepzero = !autoposition;
-            Workspace.onv().UINesting = "repositionkeepzero:" + repositionkeepzero.ToString() + ";" + "autoposition:" + autoposition.ToString() + ";" + "spacing:" + placeparams.minPartDistance_mm.ToString("F3");
+            Workspace.GetSettings().UINesting = "repositionkeepzero:" + repositionkeepzero.ToString() + ";" + "autoposition:" + autoposition.ToString() + ";" + "spacing:" + placeparams.minPartDistance_mm.ToString("F3");
             Guid SupportGuid = Guid.Empty;
             // A support profile that is not a valid GUID, or one that no loaded profile matches,
             // leaves the current profile as it is.
             if (Guid.TryParse(placeparams.supportProfile, out SupportGuid))
             {
-                enp = Workspace.onk().supportprofiles.FirstOrDefault(a => a.ProfileId == SupportGuid);
+                enp = Workspace.GetMachine().supportprofiles.FirstOrDefault(a => a.ProfileId == SupportGuid);
                 if (enp != null)
                     Workspace.ont(enp);
             }
@@ -335,7 +335,7 @@ internal sealed class PrintJobLoader : ObjectImporter
             bool minzaxis = placeparams.optimizationMode.Equals("minError");
             // At most one of these three flags is true. An unknown optimizationMode leaves all
             // three false.
-            Workspace.onv().UIOrient = "minzaxis:" + minzaxis.ToString() + ";supportizationonly:" + supportorient.ToString() + ";autoorient:" + autoorient.ToString();
+            Workspace.GetSettings().UIOrient = "minzaxis:" + minzaxis.ToString() + ";supportizationonly:" + supportorient.ToString() + ";autoorient:" + autoorient.ToString();
         }
     }
 
@@ -362,7 +362,7 @@ internal sealed class PrintJobLoader : ObjectImporter
                 // from overflowing the sum.
                 if (facetcount < 0 || vertexcount < 0 || (long)facetcount * 24 + (long)vertexcount * 12 > remaining)
                     throw new InvalidDataException("Invalid mesh header in file: " + file);
-                SurfaceMesh mesh = new SurfaceMesh(Workspace.opb(vertexcount), Workspace.opg());
+                SurfaceMesh mesh = new SurfaceMesh(Workspace.NextId(vertexcount), Workspace.NextPartColor());
                 mesh.wxe(new Triangle3[vertexcount]);
                 mesh.wxc(new Vector33[facetcount]);
                 mesh.wyd();
@@ -372,8 +372,8 @@ internal sealed class PrintJobLoader : ObjectImporter
                 {
                     var v = new Vector33((float)r.ReadDouble(), (float)r.ReadDouble(), (float)r.ReadDouble());
                     mesh.wxb()[n] = v;
-                    max = Vector33.abux(v, max);
-                    min = Vector33.abuw(v, min);
+                    max = Vector33.Max(v, max);
+                    min = Vector33.Min(v, min);
                 }
                 // Each record in the second block is three Int32 indices into the point array read
                 // above. Neither loop checks that an index is in range.

@@ -60,11 +60,11 @@ internal sealed class PrintProfilePresenter
         view.Custom3Visible = !String.IsNullOrEmpty(settings.CustomSetting3Key);
         view.Custom4Visible = !String.IsNullOrEmpty(settings.CustomSetting4Key);
         view.Custom5Visible = !String.IsNullOrEmpty(settings.CustomSetting5Key);
-        view.Custom1Name = !String.IsNullOrEmpty(settings.CustomSetting1Key) ? FileTypeMapper.myq(settings.CustomSetting1Key) : StringTable.lkx(-1394820623);
-        view.Custom2Name = !String.IsNullOrEmpty(settings.CustomSetting2Key) ? FileTypeMapper.myq(settings.CustomSetting2Key) : StringTable.lkx(-1394820623);
-        view.Custom3Name = !String.IsNullOrEmpty(settings.CustomSetting3Key) ? FileTypeMapper.myq(settings.CustomSetting3Key) : StringTable.lkx(-1394820623);
-        view.Custom4Name = !String.IsNullOrEmpty(settings.CustomSetting4Key) ? FileTypeMapper.myq(settings.CustomSetting4Key) : StringTable.lkx(-1394820623);
-        view.Custom5Name = !String.IsNullOrEmpty(settings.CustomSetting5Key) ? FileTypeMapper.myq(settings.CustomSetting5Key) : StringTable.lkx(-1394820623);
+        view.Custom1Name = !String.IsNullOrEmpty(settings.CustomSetting1Key) ? FileTypeMapper.Localize(settings.CustomSetting1Key) : StringTable.lkx(-1394820623);
+        view.Custom2Name = !String.IsNullOrEmpty(settings.CustomSetting2Key) ? FileTypeMapper.Localize(settings.CustomSetting2Key) : StringTable.lkx(-1394820623);
+        view.Custom3Name = !String.IsNullOrEmpty(settings.CustomSetting3Key) ? FileTypeMapper.Localize(settings.CustomSetting3Key) : StringTable.lkx(-1394820623);
+        view.Custom4Name = !String.IsNullOrEmpty(settings.CustomSetting4Key) ? FileTypeMapper.Localize(settings.CustomSetting4Key) : StringTable.lkx(-1394820623);
+        view.Custom5Name = !String.IsNullOrEmpty(settings.CustomSetting5Key) ? FileTypeMapper.Localize(settings.CustomSetting5Key) : StringTable.lkx(-1394820623);
 
         // events
         view.ButtonCalculateExposureClick += (_, __) =>

@@ -10,9 +10,9 @@ public sealed class ProfileSelectionForm : FormBase, INanoDlpSettings, IInteract
     {
         InitializeComponent();
 
-        ControlHelper.uzs(this, null);
+        ControlHelper.LocalizeForm(this, null);
 
-        ControlHelper.vad(this);
+        ControlHelper.ConfigureDialogForm(this);
     }
 
     public void SetAddress(string value) => BTN_Runonce.Text = value;

@@ -29,8 +29,8 @@ public sealed class ProgressDialog2 : BaseForm, IValueControl, IDescribedSetting
 	public ProgressDialog2()
 	{
 		InitializeComponent();
-		ControlHelper.uzv(this, null);
-		ControlHelper.vae(this);
+		ControlHelper.LocalizeControlChildren(this, null);
+		ControlHelper.PrepareUserControl(this);
 	}
 
 	public override System.Windows.Forms.Button ActionButton

@@ -74,8 +74,8 @@ internal sealed class RayGrid
 	{
 		for (int i = 0; i < StartPoints.Count; i++)
 		{
-			StartPoints[i] = Vector33.abvj(StartPoints[i], matrix);
-			EndPoints[i] = Vector33.abvj(EndPoints[i], matrix);
+			StartPoints[i] = Vector33.Transform(StartPoints[i], matrix);
+			EndPoints[i] = Vector33.Transform(EndPoints[i], matrix);
 		}
 	}
 }

@@ -19,7 +19,7 @@ internal sealed class ResetConfigurationTool : CommandBase
 			PrintJob.pux(AppHost.GetTheme().Validate(ResourceStrings.ResetSettingsTitle(), ResourceStrings.ResetSettingsQuestion()));
 			// When no machines remain, a MachinePresenter is created so a machine view is still
 			// available.
-			if (Workspace.onv().Machines2.Count == 0)
+			if (Workspace.GetSettings().Machines2.Count == 0)
 			{
 				MachinePresenter printer = new MachinePresenter(AppHost.Host.GetMachineListView());
 				printer.ResetView();

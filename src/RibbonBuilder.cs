@@ -11,7 +11,7 @@ internal sealed class RibbonBuilder
             Vector33[] tri = trimesh.wze(i);
 
             //construct triangle moved forward along the normal
-            Vector33 trip = trimesh.wyr(i).abup();
+            Vector33 trip = trimesh.wyr(i).Normalized();
             // Each vertex is offset by half the width on each side, so the shell is as thick as
             // width; a width of 2 puts the faces 1 unit each way along trip.
             Vector33[] blowup = new Vector33[3];
@@ -59,7 +59,7 @@ internal sealed class RibbonBuilder
 
         // The vertex count is always a multiple of 3 because every triangle appends exactly three
         // vertices.
-        SurfaceMesh outmesh = new SurfaceMesh(Workspace.opb(verts.Count / 3), trimesh.wwx());
+        SurfaceMesh outmesh = new SurfaceMesh(Workspace.NextId(verts.Count / 3), trimesh.GetColor());
         outmesh.wxe(new Triangle3[verts.Count / 3]);
         outmesh.WeldVertices(verts.ToArray(), 30, 30, true, null);
         outmesh.wyo(null);

@@ -82,7 +82,7 @@ internal sealed class SaveFileDialogHelper : IDataSource, IDisposable
         if (!this.IsReady())
         {
             IMessageLogger logger = AppHost.GetTheme();
-            logger.Delete(FileTypeMapper.myq("情報 : 指定されたファイルは対応形式外です。") + "\r\n保存先 = " + GetDialog().FileName);
+            logger.Delete(FileTypeMapper.Localize("情報 : 指定されたファイルは対応形式外です。") + "\r\n保存先 = " + GetDialog().FileName);
             return false;
         }
         return true;

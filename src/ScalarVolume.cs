@@ -22,7 +22,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
     }
 
     public ScalarVolume(int _from)
-        : base(Workspace.opb(_from), SKColors.Black)
+        : base(Workspace.NextId(_from), SKColors.Black)
     {
         SetLowerCurves(new Dictionary<float, List<List<Edge2>>>());
         SetUpperCurves(new Dictionary<float, List<List<Edge2>>>());
@@ -106,19 +106,19 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         ScalarVolume copy = (ScalarVolume)base.CreateCopy();
         copy.upperBatch = null;
         copy.lowerBatch = null;
-        copy.wxp(Workspace.opb(GetPointCount()));
+        copy.wxp(Workspace.NextId(GetPointCount()));
         return copy;
     }
 
     public override bool IsWithinRange(uint index)
     {
-        if (index < wxo())
+        if (index < GetId())
         {
             return false;
         }
-        // Widened to long so that wxo() + count cannot wrap around uint. With wxo() = 10 and count
+        // Widened to long so that GetId() + count cannot wrap around uint. With GetId() = 10 and count
         // 5, the indices 10 to 14 are in range.
-        return (long)index < (long)wxo() + GetPointCount();
+        return (long)index < (long)GetId() + GetPointCount();
     }
 
     public override int GetTriangleCount()
@@ -145,7 +145,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         {
             var ff = GetLowerCurves().First();
             float _key = ff.Key;
-            var lt = Workspace.onp().LayerThickness / 1000f;
+            var lt = Workspace.GetPrintProfile().LayerThickness / 1000f;
             // Only a first key of 0, or one within 0.1% of a layer thickness, sets the line
             // thickness. For example, LayerThickness 50 gives lt 0.05, so a key of 0.05 gives
             // lineThickness 0.025. Otherwise the previous value stays, which is 0 until first set.
@@ -169,7 +169,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         }
         else if (Workspace.ActiveSession.IsDragging && wvn != Matrix4.qnm && !Workspace.isSliceVisible)
         {
-            ServiceRegistry.GetRenderer().Begin(xag(), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(wwx()) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(xag(), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
             upperBatch.Render();
             lowerBatch.Render();
             ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 1f, false, false);
@@ -178,9 +178,9 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         }
         else
         {
-            ServiceRegistry.GetRenderer().Begin(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(wwx()) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
             lowerBatch.Render();
-            ServiceRegistry.GetRenderer().Begin(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(SKColors.Red) : DrawingHelpers.ToNormalizedVector4(Workspace.onv().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(SKColors.Red) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
             upperBatch.Render();
         }
         ServiceRegistry.ResetNativeState();
@@ -190,7 +190,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
     {
         CanvasPainter painter = ServiceRegistry.GetPhysics();
         Matrix4 transform = xaf(false);
-        painter.BeginColored(transform, wxo(), false, 20f);
+        painter.BeginColored(transform, GetId(), false, 20f);
         upperBatch.Render();
         lowerBatch.Render();
         ServiceRegistry.GetPhysics().Unbind();
@@ -200,7 +200,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
     {
         LineRenderer lineRenderer = ServiceRegistry.GetUi();
         Matrix4 transform = xaf(false);
-        Vector44 color = DrawingHelpers.ToNormalizedVector4(wwx());
+        Vector44 color = DrawingHelpers.ToNormalizedVector4(GetColor());
         lineRenderer.Begin(transform, color, 1f, lineThickness);
         lowerBatch.Render();
         ServiceRegistry.GetUi().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(SKColors.Red), 1f, lineThickness);

@@ -20,7 +20,7 @@ internal sealed class ScalePanel : BaseTool
         sliders = mayFlyDlg;
         this.homethePad = homethePad;
         sliders.SetExtraControlsVisible(homethePad);
-        mayFlyDlg.SetTooltip(Workspace.onv().UIScale);
+        mayFlyDlg.SetTooltip(Workspace.GetSettings().UIScale);
         sliders.AddScaleToggledHandler(new EventHandler(OnReset));
         sliders.AddOpacityChangedHandler(new EventHandler(OnUniformScaleChanged));
         mayFlyDlg.AddScaleAChangedHandler(new EventHandler(OnScaleXChanged));
@@ -39,7 +39,7 @@ internal sealed class ScalePanel : BaseTool
 
     private void OnExtraApply(object sender, EventArgs e)
     {
-        StlModel model = Workspace.onh().FirstOrDefault();
+        StlModel model = Workspace.GetPartsForDisplay().FirstOrDefault();
 
         if (model == null)
             return;
@@ -48,7 +48,7 @@ internal sealed class ScalePanel : BaseTool
         // The count is never below 1.
         model.ScaleToFit(sliders.GetExtraScale(), true, Math.Max(1, sliders.GetExtraCount()), false);
         Workspace.isAutoRotate = false;
-        Workspace.ood();
+        Workspace.RebuildScene();
 
         SyncAll();
 
@@ -62,12 +62,12 @@ internal sealed class ScalePanel : BaseTool
 
         // First() throws when nothing is selected. SyncAll disables these sliders when the count
         // is 0.
-        StlModel model = Workspace.onh().First();
+        StlModel model = Workspace.GetPartsForDisplay().First();
         // While GetVisible() is true, one axis ratio scales all three axes.
         ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.Z;
-        // The slider was loaded from this same abma().xrb() component, so the quotient is a
+        // The slider was loaded from this same abma().GetSize() component, so the quotient is a
         // relative factor. For example, 30 / 20 = 1.5.
-        ApplyScale(sliders.GetScaleC() / model.abma().xrb().Z, false, mode);
+        ApplyScale(sliders.GetScaleC() / model.abma().GetSize().Z, false, mode);
     }
 
     private void OnScaleYChanged(object sender, EventArgs e)
@@ -75,9 +75,9 @@ internal sealed class ScalePanel : BaseTool
         if (isUpdating)
             return;
 
-        StlModel model = Workspace.onh().First();
+        StlModel model = Workspace.GetPartsForDisplay().First();
         ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.Y;
-        ApplyScale(sliders.GetScaleB() / model.abma().xrb().Y, false, mode);
+        ApplyScale(sliders.GetScaleB() / model.abma().GetSize().Y, false, mode);
     }
 
     private void OnScaleXChanged(object sender, EventArgs e)
@@ -85,9 +85,9 @@ internal sealed class ScalePanel : BaseTool
         if (isUpdating)
             return;
 
-        StlModel model = Workspace.onh().First();
+        StlModel model = Workspace.GetPartsForDisplay().First();
         ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.X;
-        ApplyScale(sliders.GetScaleA() / model.abma().xrb().X, false, mode);
+        ApplyScale(sliders.GetScaleA() / model.abma().GetSize().X, false, mode);
     }
 
     private void OnUniformScaleChanged(object sender, EventArgs e)
@@ -119,7 +119,7 @@ internal sealed class ScalePanel : BaseTool
         DrawHub.WriteDebug(StringTable.GetString(-1394790929));
 
         sliders.SetExtraEnabled(false);
-        int count = Workspace.ong();
+        int count = Workspace.CountPartsForDisplay();
         if (count == 0)
         {
             sliders.SetPrimaryEnabled(false);
@@ -134,16 +134,16 @@ internal sealed class ScalePanel : BaseTool
             sliders.SetPrimaryEnabled(true);
             sliders.SetScaleEnabled(true);
             sliders.SetExtraEnabled(true);
-            StlModel l = Workspace.onh().First();
+            StlModel l = Workspace.GetPartsForDisplay().First();
             Vector33 scale = l.wel().First().wym();
             sliders.SetPrimaryScale(scale.X); // x, 
-            sliders.SetScaleA(l.abma().xrb().X); // x, 
-            sliders.SetScaleB(l.abma().xrb().Y); // y
-            sliders.SetScaleC(l.abma().xrb().Z); // z
+            sliders.SetScaleA(l.abma().GetSize().X); // x, 
+            sliders.SetScaleB(l.abma().GetSize().Y); // y
+            sliders.SetScaleC(l.abma().GetSize().Z); // z
         }
         else
         {
-            List<StlModel> l = Workspace.onh();
+            List<StlModel> l = Workspace.GetPartsForDisplay();
             List<float> altitudeList = new List<float>();
 
             foreach (StlModel stl in l)
@@ -161,9 +161,9 @@ internal sealed class ScalePanel : BaseTool
                 sliders.SetPrimaryScale(1);
 
             BoundingBox2 selectionBound = new BoundingBox2(l, false);
-            sliders.SetScaleA(selectionBound.xrb().X);
-            sliders.SetScaleB(selectionBound.xrb().Y);
-            sliders.SetScaleC(selectionBound.xrb().Z);
+            sliders.SetScaleA(selectionBound.GetSize().X);
+            sliders.SetScaleB(selectionBound.GetSize().Y);
+            sliders.SetScaleC(selectionBound.GetSize().Z);
             sliders.SetPrimaryEnabled(true);
             // With several models selected, the axis sliders show the combined bounds and are
             // disabled.
@@ -187,9 +187,9 @@ internal sealed class ScalePanel : BaseTool
             return;
 
         // isAutoRotate stays true only for the duration of the transform loop. It must be reset
-        // before ood and SyncAll.
+        // before RebuildScene and SyncAll.
         Workspace.isAutoRotate = true;
-        foreach (StlModel stl in Workspace.onh())
+        foreach (StlModel stl in Workspace.GetPartsForDisplay())
         {
             ad = stl;
             fx = scale;
@@ -221,10 +221,10 @@ internal sealed class ScalePanel : BaseTool
             // The z level oldz stays fixed. The point (0,0,oldz) is mapped through the same
             // displacement, and every mesh is shifted back by the difference. For example, oldz 0
             // mapped to -5 gives a +5 shift.
-            float oldz = ad.abmc().xqy().Z;
-            Vector33 tajection = ad.abma().xra();
+            float oldz = ad.GetWorldBoundingBoxInclSupports().GetMin().Z;
+            Vector33 tajection = ad.abma().GetCenter();
             Matrix4 sd = Mate.Displacement(fx, fy, fz, tajection);
-            Vector33 zd = Vector33.abvj(new Vector33(0, 0, oldz), sd);
+            Vector33 zd = Vector33.Transform(new Vector33(0, 0, oldz), sd);
             ad.Scale(fx, fy, fz, tajection);
             foreach (Mesh2 ui in ad.wel())
             {
@@ -240,7 +240,7 @@ internal sealed class ScalePanel : BaseTool
             }
         }
         Workspace.isAutoRotate = false;
-        Workspace.ood();
+        Workspace.RebuildScene();
         SyncAll();
 
         SetIsOpen(false);
@@ -250,6 +250,6 @@ internal sealed class ScalePanel : BaseTool
     public override void Dispose()
     {
         MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(new Action<BatchChangedArgs>(OnBatchChanged));
-        Workspace.onv().UIScale = sliders.GetTooltip();
+        Workspace.GetSettings().UIScale = sliders.GetTooltip();
     }
 }

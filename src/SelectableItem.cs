@@ -37,7 +37,7 @@ public sealed class SelectableItem
     this.SetSelected(!this.IsSelected());
     annotation.PrepareLayer(this.GetId());
     Workspace.ActiveSession.ComputeSelectionCenter();
-    Workspace.oqe();
+    Workspace.RecomputeSlices();
     AppHost.GetStorage().ScheduleCleanup(false, false);
   }
 

@@ -34,14 +34,12 @@ public static class SerializationHelper
         return reader.ReadShort();
     }
 
-    public static void yce(ISettingSetter writer, short count) => WriteDepth(writer, count);
     public static void Write(ISettingSetter writer, short count) => WriteDepth(writer, count);
     public static void WriteHeader(ISettingSetter writer, short count) => WriteDepth(writer, count);
     public static void WriteInt16(ISettingSetter writer, short count) => WriteDepth(writer, count);
     public static void WriteProperties(ISettingSetter writer, short count) => WriteDepth(writer, count);
     public static void WritePropertyCount(ISettingSetter writer, short count) => WriteDepth(writer, count);
     public static void AddSupportProperties(ISettingSetter writer, short count) => WriteDepth(writer, count);
-    public static short ycd(ISettingsReader reader) => ReadDepth(reader);
     public static short Read(ISettingsReader reader) => ReadDepth(reader);
     public static short ReadHeader(ISettingsReader reader) => ReadDepth(reader);
     public static short ReadInt16(ISettingsReader reader) => ReadDepth(reader);

@@ -58,36 +58,36 @@ public sealed class SettingsPanel : BaseForm, IExposureTimes, IRefreshable, IUiD
     public SettingsPanel()
     {
         InitializeComponent();
-        ControlHelper.uzv(this, null);
-        ControlHelper.vae(this);
+        ControlHelper.LocalizeControlChildren(this, null);
+        ControlHelper.PrepareUserControl(this);
     }
 
     public float GetOffset() => (float)numThickness.Value;
 
-    public void SetOffset(float value) => ControlHelper.vab(numThickness, value);
+    public void SetOffset(float value) => ControlHelper.SetNumericValueFromDouble(numThickness, value);
 
     public float GetScaleX() => (float)numEvSpeed.Value;
 
-    public void SetScaleX(float value) => ControlHelper.vab(numEvSpeed, value);
+    public void SetScaleX(float value) => ControlHelper.SetNumericValueFromDouble(numEvSpeed, value);
 
     /// <summary>
     /// The int casts are exact only while numPeelSpeed and numLift keep zero decimal places.
     /// </summary>
     public int GetSteps() => (int)numPeelSpeed.Value;
 
-    public void SetSteps(int value) => ControlHelper.vaa(numPeelSpeed, (decimal)value);
+    public void SetSteps(int value) => ControlHelper.SetNumericValue(numPeelSpeed, (decimal)value);
 
     public int GetDelay() => (int)numLift.Value;
 
-    public void SetDelay(int value) => ControlHelper.vaa(numLift, (decimal)value);
+    public void SetDelay(int value) => ControlHelper.SetNumericValue(numLift, (decimal)value);
 
     public float GetOpacity() => (float)numDistance.Value;
 
-    public void SetOpacity(float value) => ControlHelper.vab(numDistance, value);
+    public void SetOpacity(float value) => ControlHelper.SetNumericValueFromDouble(numDistance, value);
 
     public float GetRotation() => (float)numArrrow.Value;
 
-    public void SetRotation(float value) => ControlHelper.vab(numArrrow, value);
+    public void SetRotation(float value) => ControlHelper.SetNumericValueFromDouble(numArrrow, value);
 
     /// <summary>
     /// This is an explicit implementation, so it can only be called through an IExposureTimes
@@ -95,7 +95,7 @@ public sealed class SettingsPanel : BaseForm, IExposureTimes, IRefreshable, IUiD
     /// </summary>
     float IExposureTimes.GetSpacing() => (float)numIntensity.Value;
 
-    void IExposureTimes.SetSpacing(float value) => ControlHelper.vab(numIntensity, value);
+    void IExposureTimes.SetSpacing(float value) => ControlHelper.SetNumericValueFromDouble(numIntensity, value);
 
     void IExposureTimes.AddChanged(EventHandler handler) => SettingsChanged += handler;
 

@@ -221,8 +221,8 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 	public SettingsPanel2()
 	{
 		InitializeComponent();
-		ControlHelper.uzv(this, null);
-		ControlHelper.vae(this);
+		ControlHelper.LocalizeControlChildren(this, null);
+		ControlHelper.PrepareUserControl(this);
 		ComboBinder.BindEnumItems<PointPlacement>(pointPlacementComboBox);
 		ComboBinder.BindEnumItems<PointSampling>(pointSamplingComboBox);
 		ComboBinder.BindEnumItems<SupportStructureType>(supportStructureComboBox);
@@ -280,7 +280,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetLightPower(float value)
 	{
-		ControlHelper.vab(lightPowerNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(lightPowerNumeric, value);
 	}
 
 	/// <summary>
@@ -325,7 +325,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 	/// </summary>
 	public void SetExposureTime(float value)
 	{
-		ControlHelper.vab(exposureNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(exposureNumeric, value);
 		exposureTrackBar.Value = (int)value;
 	}
 
@@ -336,7 +336,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetStirringDuration(float value)
 	{
-		ControlHelper.vab(stirringDurationNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(stirringDurationNumeric, value);
 	}
 
 	public float GetStirringSpeed()
@@ -346,7 +346,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetStirringSpeed(float value)
 	{
-		ControlHelper.vab(stirringSpeedNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(stirringSpeedNumeric, value);
 	}
 
 	public float GetLiftSpeed()
@@ -356,7 +356,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetLiftSpeed(float value)
 	{
-		ControlHelper.vab(liftSpeedNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(liftSpeedNumeric, value);
 	}
 
 	public float GetLiftDistance()
@@ -366,7 +366,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetLiftDistance(float value)
 	{
-		ControlHelper.vab(liftDistanceNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(liftDistanceNumeric, value);
 	}
 
 	public float GetRetractSpeed()
@@ -376,7 +376,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetRetractSpeed(float value)
 	{
-		ControlHelper.vab(retractSpeedNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(retractSpeedNumeric, value);
 	}
 
 	public bool IsVatHeatingEnabled()
@@ -396,7 +396,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetVatTemperature(float value)
 	{
-		ControlHelper.vab(vatTemperatureNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(vatTemperatureNumeric, value);
 	}
 
 	public bool IsRetractPauseEnabled()
@@ -416,7 +416,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetRetractPauseTime(float value)
 	{
-		ControlHelper.vab(retractPauseNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(retractPauseNumeric, value);
 	}
 
 	public bool IsAutoPaused()
@@ -438,12 +438,12 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 	}
 
 	/// <summary>
-	/// Values outside the box's Minimum..Maximum are passed straight to ControlHelper.vaa; how they
+	/// Values outside the box's Minimum..Maximum are passed straight to ControlHelper.SetNumericValue; how they
 	/// are handled depends on that helper.
 	/// </summary>
 	public void SetBottomLayers(int value)
 	{
-		ControlHelper.vaa(bottomLayersNumeric, (decimal)value);
+		ControlHelper.SetNumericValue(bottomLayersNumeric, (decimal)value);
 	}
 
 	public float GetTiltDelay()
@@ -453,7 +453,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetTiltDelay(float value)
 	{
-		ControlHelper.vab(tiltDelayNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(tiltDelayNumeric, value);
 	}
 
 	public bool IsPressureCompensated()
@@ -483,7 +483,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetTiltSpeed(float value)
 	{
-		ControlHelper.vab(tiltSpeedNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(tiltSpeedNumeric, value);
 	}
 
 	public float GetSupportDiameter()
@@ -493,7 +493,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetSupportDiameter(float value)
 	{
-		ControlHelper.vab(supportDiameterNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(supportDiameterNumeric, value);
 	}
 
 	public float GetWallThickness()
@@ -503,7 +503,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetWallThickness(float value)
 	{
-		ControlHelper.vab(wallThicknessNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(wallThicknessNumeric, value);
 	}
 
 	/// <summary>
@@ -540,7 +540,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetFirstLayerCount(int value)
 	{
-		ControlHelper.vaa(firstLayerCountNumeric, (decimal)value);
+		ControlHelper.SetNumericValue(firstLayerCountNumeric, (decimal)value);
 	}
 
 	/// <summary>
@@ -553,7 +553,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetFillDensity(int value)
 	{
-		ControlHelper.vaa(fillDensityNumeric, (decimal)value);
+		ControlHelper.SetNumericValue(fillDensityNumeric, (decimal)value);
 	}
 
 	public SupportStructureType GetSupportStructureType()
@@ -583,7 +583,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetLayerHeight(float value)
 	{
-		ControlHelper.vab(layerHeightNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(layerHeightNumeric, value);
 	}
 
 	public float GetLightDuration()
@@ -593,7 +593,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetLightDuration(float value)
 	{
-		ControlHelper.vab(lightDurationNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(lightDurationNumeric, value);
 	}
 
 	public bool IsStirringEnabled()
@@ -805,7 +805,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetBottomWaitTime(float value)
 	{
-		ControlHelper.vab(bottomWaitNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(bottomWaitNumeric, value);
 	}
 
 	public float GetNormalWaitTime()
@@ -815,7 +815,7 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 
 	public void SetNormalWaitTime(float value)
 	{
-		ControlHelper.vab(normalWaitNumeric, value);
+		ControlHelper.SetNumericValueFromDouble(normalWaitNumeric, value);
 	}
 
 	/// <summary>

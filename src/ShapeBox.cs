@@ -7,7 +7,7 @@ internal sealed class ShapeBox : Mesh2, IPropertyHost
     /// Builds an axis-aligned box from two centre points, widened by half the width and height on
     /// each side. Only the third coordinate of each point is taken as is.
     /// </summary>
-    public ShapeBox(SKColor color, Vector33 start, Vector33 end, float width, float height, bool flag1 = false, bool flag2 = false) : base(Workspace.opb(12), color)
+    public ShapeBox(SKColor color, Vector33 start, Vector33 end, float width, float height, bool flag1 = false, bool flag2 = false) : base(Workspace.NextId(12), color)
     {
         // With end (10, 4, 5), width 2 and height 6, max is (11, 7, 5). Nothing orders the
         // corners, so min exceeds max on an axis when start lies beyond end there.
@@ -54,7 +54,7 @@ internal sealed class ShapeBox : Mesh2, IPropertyHost
         {
             base.Attach(setter);
         }
-        SerializationHelper.yce(setter, PropertyCount);
+        SerializationHelper.WriteDepth(setter, PropertyCount);
     }
 
     public void Detach(ISettingsReader reader)
@@ -63,7 +63,7 @@ internal sealed class ShapeBox : Mesh2, IPropertyHost
         {
             base.Detach(reader);
         }
-        SerializationHelper.ycd(reader);
+        SerializationHelper.ReadDepth(reader);
     }
 
     public ShapeBox CloneTyped()

@@ -23,7 +23,7 @@ public sealed class ShapeBuffer : ManagedHandleBase
         points = new Vector33[size];
         items = new List<NodeInput>(size);
         // Ids are tied to this block; growing the buffer requests a new block.
-        baseId = Workspace.opb(size);
+        baseId = Workspace.NextId(size);
     }
 
     public int GetItemCount()
@@ -137,7 +137,7 @@ public sealed class ShapeBuffer : ManagedHandleBase
         // Upload sets SpareHandle to 0, so the count is saved here and restored after it.
         int count = SpareHandle;
         Vector33[] grown = new Vector33[capacity];
-        baseId = Workspace.opb(capacity);
+        baseId = Workspace.NextId(capacity);
         Array.Copy(points, grown, points.Length);
         points = grown;
         Upload();

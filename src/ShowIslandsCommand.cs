@@ -20,7 +20,7 @@ internal sealed class ShowIslandsCommand : CommandBase
     {
         base.OnExecute(e);
         // Flips the islands flag, and the icon is then refreshed to match the new state.
-        Workspace.onv().ShowIslands = !Workspace.onv().ShowIslands;
+        Workspace.GetSettings().ShowIslands = !Workspace.GetSettings().ShowIslands;
         RefreshState();
 
         // updatethe objects as well
@@ -35,7 +35,7 @@ internal sealed class ShowIslandsCommand : CommandBase
     public override void RefreshState()
     {
         // The icon and the checked state both follow the current islands flag.
-        SetImage(Workspace.onv().ShowIslands ? BitmapCache.GetCachedBitmap072() : BitmapCache.GetCachedBitmap073());
-        SetChecked(Workspace.onv().ShowIslands);
+        SetImage(Workspace.GetSettings().ShowIslands ? BitmapCache.GetCachedBitmap072() : BitmapCache.GetCachedBitmap073());
+        SetChecked(Workspace.GetSettings().ShowIslands);
     }
 }

@@ -16,7 +16,7 @@ internal sealed class SingleSprue : BaseSpruce, IPropertyHost
             base.Attach(atx);
         }
 
-        SerializationHelper.yce(atx, PropertyCount);
+        SerializationHelper.WriteDepth(atx, PropertyCount);
     }
 
     /// <summary>
@@ -30,7 +30,7 @@ internal sealed class SingleSprue : BaseSpruce, IPropertyHost
             base.Detach(attb);
         }
 
-        SerializationHelper.ycd(attb);
+        SerializationHelper.ReadDepth(attb);
     }
 
     public short PropertyCount => 0;
@@ -59,7 +59,7 @@ internal sealed class SingleSprue : BaseSpruce, IPropertyHost
     {
         ClearAll();
         FSprueSingleSettings fSprueSingleSettings = (FSprueSingleSettings)Settings();
-        Vector33 fPoint = a + d.abup() * fSprueSingleSettings.Length;
+        Vector33 fPoint = a + d.Normalized() * fSprueSingleSettings.Length;
         DiagramNode lHMerged_ = new DiagramNode(Model(), NodeKind.EndPointAbove, a, fSprueSingleSettings.DiameterBegin);
         DiagramNode rHMerged_ = new DiagramNode(Model(), NodeKind.EndPointBelow, fPoint, fSprueSingleSettings.DiameterEnd);
         Beam end = new Beam(BeamKind.TopToBottom, lHMerged_, rHMerged_, fSprueSingleSettings.DiameterMiddle, SupportLink.Sprue);

@@ -17,7 +17,7 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 		: base(string.Empty, addNode)
 	{
 		SetModel(model);
-		SetSettings(settings ?? (FSupportSingleSettings)Workspace.ons().SupportSingleSetting.CreateInstance());
+		SetSettings(settings ?? (FSupportSingleSettings)Workspace.GetSupportProfile().SupportSingleSetting.CreateInstance());
 		BuildSupport(contact, direction);
 	}
 
@@ -38,7 +38,7 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 		{
 			base.Attach(bqe);
 		}
-		SerializationHelper.yce(bqe, PropertyCount);
+		SerializationHelper.WriteDepth(bqe, PropertyCount);
 	}
 
 	public new void Detach(ISettingsReader bsx)
@@ -47,7 +47,7 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 		{
 			base.Detach(bsx);
 		}
-		SerializationHelper.ycd(bsx);
+		SerializationHelper.ReadDepth(bsx);
 	}
 
 	public SingleSupport Duplicate()
@@ -112,25 +112,25 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 			{
 				dir.X = 0.5f;
 			}
-			horizontal = dir.abvm();
-			float height = -horizontal.abxn() / (float)Math.Tan(m.CustomAngle * 0.017453292519943295);
+			horizontal = dir.Xy();
+			float height = -horizontal.Length() / (float)Math.Tan(m.CustomAngle * 0.017453292519943295);
 			dir.Z = height;
-			return dir.abup();
+			return dir.Normalized();
 		}
-		horizontal = dir.abvm();
-		double num2 = horizontal.abxn();
+		horizontal = dir.Xy();
+		double num2 = horizontal.Length();
 		// An elevation shallower than -60 degrees is forced down by fixing z at -0.88.
 		if (Math.Atan(dir.Z / num2) * 57.29577951308232 > -60.0)
 		{
 			dir.Z = -0.88f;
 		}
-		return dir.abup();
+		return dir.Normalized();
 	}
 
 	public static List<Vector33> BuildBeamPoints(StlModel v, Vector33 po, Vector33 pe)
 	{
 		List<Vector33> list = new List<Vector33>();
-		FSupportSingleSettings supportSingleSetting = Workspace.ons().SupportSingleSetting;
+		FSupportSingleSettings supportSingleSetting = Workspace.GetSupportProfile().SupportSingleSetting;
 		Vector33 dir = ComputeDirection(pe, supportSingleSetting);
 		// This preview scales the offset by DiameterTop * 2 as well as TopBeamLength, so its joint
 		// point can differ from BuildSupport's.

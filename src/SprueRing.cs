@@ -39,7 +39,7 @@ internal sealed class SprueRing : BaseSpruce, IPropertyHost
         : base(string.Empty, false)
     {
         SetModel(model);
-        SetSettings(settings ?? (FSprueRingSettings)Workspace.onv().SprueRingSettings.CreateInstance());
+        SetSettings(settings ?? (FSprueRingSettings)Workspace.GetSettings().SprueRingSettings.CreateInstance());
         BuildRing(positions);
     }
 

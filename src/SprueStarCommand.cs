@@ -26,7 +26,7 @@ sealed class SprueStarCommand : CommandBase
     {
         if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
         {
-            Workspace.onu();
+            Workspace.NotifyEditorSupportChanged();
             StlModel model = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First<NodeInput>().Model;
             StlModel objectx = model;
             SupportBuilder builder = new SupportBuilder(objectx, AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(delegate (NodeInput a)

@@ -30,18 +30,18 @@ internal static class StepLayout
         float num = float.MinValue;
         if (Workspace.Stls.Count == 0 && Workspace.oid.Count == 0)
         {
-            num = Workspace.onk().SizeZ;
+            num = Workspace.GetMachine().SizeZ;
         }
         else
         {
             foreach (StlModel item in models.Where((StlModel model) => model.wej()))
             {
                 // The bounds object is created on demand before its maximum is read.
-                if (item.abmc() == null)
+                if (item.GetWorldBoundingBoxInclSupports() == null)
                 {
                     item.ComputeBounds();
                 }
-                Vector33 bounds = item.abmc().xqw();
+                Vector33 bounds = item.GetWorldBoundingBoxInclSupports().GetMax();
                 if (bounds.Z > num)
                 {
                     num = bounds.Z;
@@ -50,7 +50,7 @@ internal static class StepLayout
         }
         if (num <= 0f)
         {
-            num = Workspace.onk().SizeZ;
+            num = Workspace.GetMachine().SizeZ;
         }
         return num;
     }
@@ -63,7 +63,7 @@ internal static class StepLayout
 
     public static List<LayerSlice> CreateDefaultSlices()
     {
-        return CreateSlices(Workspace.onk().SizeZ, Workspace.onp().GetLayerThicknessMm());
+        return CreateSlices(Workspace.GetMachine().SizeZ, Workspace.GetPrintProfile().GetLayerThicknessMm());
     }
 
     public static List<LayerSlice> CreateSlices(float height, float thickness)

@@ -14,7 +14,7 @@ internal sealed class StlLinkTool : CommandBase {
 
     protected override void OnExecute(EventArgs e) {
         base.OnExecute(e);
-        this.PrepareExport(Workspace.onk().StlLinkPath);
+        this.PrepareExport(Workspace.GetMachine().StlLinkPath);
     }
 
     /// <summary>
@@ -32,9 +32,9 @@ internal sealed class StlLinkTool : CommandBase {
 
                 // The chosen program is stored with Stl as its file type, so later runs skip the
                 // prompt.
-                Workspace.onk().StlLinkPath = picker.GetSelectedText();
-                Workspace.onk().StlLinkFileType = MiteZa.fsettings.StlLinkTyp.Stl;
-                PrintJob.puz(Workspace.onv(), string.Empty);
+                Workspace.GetMachine().StlLinkPath = picker.GetSelectedText();
+                Workspace.GetMachine().StlLinkFileType = MiteZa.fsettings.StlLinkTyp.Stl;
+                PrintJob.puz(Workspace.GetSettings(), string.Empty);
                 path = picker.GetSelectedText();
             } else {
                 return;
@@ -44,7 +44,7 @@ internal sealed class StlLinkTool : CommandBase {
         // Export only happens when the program file exists; otherwise the stored path is reported
         // in a message.
         if (System.IO.File.Exists(path)) {
-            MiteZa.fsettings.StlLinkTyp fileType = Workspace.onk().StlLinkFileType;
+            MiteZa.fsettings.StlLinkTyp fileType = Workspace.GetMachine().StlLinkFileType;
             string extension = fileType.ToString().ToLower();
             // The temp name gets a fresh GUID on every run, so repeated exports never overwrite
             // one another; the extension is the lower-cased file type name.
@@ -54,7 +54,7 @@ internal sealed class StlLinkTool : CommandBase {
             ExportPending = true;
             FileImportExport.ExportFile(TempFilePath, true, false);
         } else {
-            AppHost.GetTheme().Delete(Workspace.onk().StlLinkPath + StringTable.lkx(-1394820649) + ResourceStrings.NotFoundSuffix());
+            AppHost.GetTheme().Delete(Workspace.GetMachine().StlLinkPath + StringTable.lkx(-1394820649) + ResourceStrings.NotFoundSuffix());
         }
     }
 

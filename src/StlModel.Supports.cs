@@ -55,7 +55,6 @@ public partial class StlModel
     }
 
     internal OctreeNode GetSpatialIndex() => GetCollisionTree();
-    internal OctreeNode abmg() => GetCollisionTree();
 
     partial void ReleaseSupportData()
     {

@@ -176,10 +176,6 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     /// The box as last computed; null until ComputeBounds (ComputeBounds) ran.
     /// </summary>
     public BoundingBox2 abma() => bounds;
-    /// <summary>
-    /// The box the part takes up with its supports, which arranging lays out and sets down.
-    /// </summary>
-    public BoundingBox2 abmc() => GetWorldBoundingBoxInclSupports();
     public void abmb(BoundingBox2 value) => bounds = value;
     public void abmd(BoundingBox2 value) => bounds = value;
 
@@ -427,7 +423,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
         foreach (Mesh2 mesh in GetItems())
         {
             HitTestContext? hit = mesh.CastRay(ray);
-            if (hit.HasValue && (!best.HasValue || hit.Value.qmq() < best.Value.qmq()))
+            if (hit.HasValue && (!best.HasValue || hit.Value.GetDistance() < best.Value.GetDistance()))
             {
                 best = hit;
             }

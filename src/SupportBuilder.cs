@@ -34,7 +34,7 @@ internal sealed class SupportBuilder : BaseSpruce, IPropertyHost
         : base(string.Empty, false)
     {
         SetModel(model);
-        SetSettings(settings ?? (FSprueStarInternalSettings)Workspace.onv().SprueStarInternalSettings.CreateInstance());
+        SetSettings(settings ?? (FSprueStarInternalSettings)Workspace.GetSettings().SprueStarInternalSettings.CreateInstance());
         CreateSupportBeams(contacts);
     }
 

@@ -32,7 +32,7 @@ internal sealed class SupportFeetConnector : AttachableBase, IPropertyHost
         : base(string.Empty)
     {
         SetModel(model);
-        SetSettings(settings ?? (FSupportFeetConnectorSettings)Workspace.ons().SupportFeetConnectorSettings.CreateInstance());
+        SetSettings(settings ?? (FSupportFeetConnectorSettings)Workspace.GetSupportProfile().SupportFeetConnectorSettings.CreateInstance());
         RebuildFeet();
         ResetStyles();
     }

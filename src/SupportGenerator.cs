@@ -350,7 +350,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
 
     protected override void Run()
     {
-        Thread.CurrentThread.CurrentUICulture = Workspace.onv().aaoi();
+        Thread.CurrentThread.CurrentUICulture = Workspace.GetSettings().aaoi();
         if (Debugger.IsAttached)
         {
             DrawHub.ClearAll();
@@ -398,7 +398,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 Workspace.isAutoRotate = true;
                 fStl.abnk(GetSupportSettings().PlaceAboveBaseAmount);
                 Workspace.isAutoRotate = false;
-                Workspace.ood();
+                Workspace.RebuildScene();
             }
             if (fStl.ably().Count > 0)
             {
@@ -408,9 +408,9 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 SetSupportSet(new ActionBatch());
             }
-            Vector33 ebox2 = fStl.abma().xqy();
-            fStl.abma().xqw();
-            starter.tipPosition = fStl.abma().xrb();
+            Vector33 ebox2 = fStl.abma().GetMin();
+            fStl.abma().GetMax();
+            starter.tipPosition = fStl.abma().GetSize();
             // The flag is raised before the task starts, so GenerateSupports cannot read it as
             // false before the worker has been created.
             SetOptimizerRunning(true);
@@ -447,11 +447,11 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
             fStl.abmz();
             BaseArea = starter.tipPosition.X * starter.tipPosition.Y;
-            // The main pole distance is a sixth of abxn() of tipPosition.abvm(), clamped to 3 to
-            // 10 × Diameter. With Diameter 1 and abxn() 90, the value 15 is cut to 10.
+            // The main pole distance is a sixth of Length() of tipPosition.Xy(), clamped to 3 to
+            // 10 × Diameter. With Diameter 1 and Length() 90, the value 15 is cut to 10.
             float num4 = GetSupportSettings().Diameter * 3f;
             float val2 = GetSupportSettings().Diameter * 10f;
-            float num5 = starter.tipPosition.abvm().abxn() / 6f;
+            float num5 = starter.tipPosition.Xy().Length() / 6f;
             SetMainPoleDistance(Math.Min(val2, Math.Max(num5, num4)));
             // Spacing grows as Density falls. TipDiameter 0.4 at Density 50 gives 4 × 0.4 / 0.5 =
             // 3.2.
@@ -842,7 +842,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         {
             item5.UpdateWorldPositions(GetSupportModel());
             item5.ApplyProfile(GetSupportSettings());
-            item5.ValidateBounds(Workspace.onk());
+            item5.ValidateBounds(Workspace.GetMachine());
         }
         // This runs after every node has positions and the profile applied, and before the checks
         // below. Contacts it switches off therefore take no part in the spacing conflicts.
@@ -875,12 +875,12 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 continue;
             }
-            // num4 is the square of 0.9 × spacing and is compared with abuo() of the root
+            // num4 is the square of 0.9 × spacing and is compared with LengthSquared() of the root
             // difference. With spacing 3.2 it is 2.88², about 8.29.
             float num4 = 0.9f * GetSpacing() * (0.9f * GetSpacing());
             foreach (SupportNode2 item8 in GetCurrentStructure().abll.GetItems().Where<SupportNode2>(candidate.nearbyFilter ?? (candidate.nearbyFilter = candidate.IsNearbyBelow)))
             {
-                if (!((item8.WorldRoot - candidate.candidate.WorldRoot).abuo() < num4))
+                if (!((item8.WorldRoot - candidate.candidate.WorldRoot).LengthSquared() < num4))
                 {
                     continue;
                 }
@@ -935,18 +935,18 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
 
     /// <summary>
     /// Casts from 0.01 below WorldRoot toward TopPoint and tests only the hit with the smallest
-    /// qmq(). With no hit, the contact is not obstructed.
+    /// GetDistance(). With no hit, the contact is not obstructed.
     /// </summary>
     public bool IsObstructed(SupportNode2 node)
     {
         Vector33 origin = node.WorldRoot + new Vector33(0f, 0f, -0.01f);
         Vector33 direction = node.TopPoint - node.WorldRoot;
-        Frame ray = new Frame(origin, direction.abup());
-        List<HitTestContext> list = GetCurrentStructure().abmg().Raycast(ray, GetSupportModel());
+        Frame ray = new Frame(origin, direction.Normalized());
+        List<HitTestContext> list = GetCurrentStructure().GetCollisionTree().Raycast(ray, GetSupportModel());
         if (list.Count > 0)
         {
             HitTestContext first = list.OrderBy(PredicateCache.heightKeyA ?? (PredicateCache.heightKeyA = PredicateCache.Instance.HeightOf)).FirstOrDefault();
-            if (Vector33.abvb(GetVertexPositions()[first.qml], ray.GetSize()) > 0f)
+            if (Vector33.Dot(GetVertexPositions()[first.qml], ray.GetSize()) > 0f)
             {
                 return true;
             }
@@ -1033,7 +1033,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             if (GetSupportSettings().SupportStructureType == MiteZa.fsettings.SupportStructureType.SplitScaffolding)
             {
                 ReportProgress(ResourceStrings.GeneratingLatticeSupports());
-                MiteZa.objects.FSupportLatticeSplitSettings fSupportLatticeSplitSettings = (MiteZa.objects.FSupportLatticeSplitSettings)Workspace.ons().SupportLatticeSplitSetting.CreateInstance();
+                MiteZa.objects.FSupportLatticeSplitSettings fSupportLatticeSplitSettings = (MiteZa.objects.FSupportLatticeSplitSettings)Workspace.GetSupportProfile().SupportLatticeSplitSetting.CreateInstance();
                 fSupportLatticeSplitSettings.Diameter = GetSupportSettings().Diameter;
                 fSupportLatticeSplitSettings.DiameterScaleFactor = GetSupportSettings().DiameterWideningFactor;
                 fSupportLatticeSplitSettings.DiameterTop = GetSupportSettings().TipDiameter;
@@ -1071,7 +1071,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     // without them.
                     if (!item3.IsCollapsed)
                     {
-                        MiteZa.objects.FSupportSingleSettings fSupportSingleSettings = (MiteZa.objects.FSupportSingleSettings)Workspace.ons().SupportSingleSetting.CreateInstance();
+                        MiteZa.objects.FSupportSingleSettings fSupportSingleSettings = (MiteZa.objects.FSupportSingleSettings)Workspace.GetSupportProfile().SupportSingleSetting.CreateInstance();
                         fSupportSingleSettings.DiameterBottom = GetSupportSettings().Diameter;
                         fSupportSingleSettings.DiameterTop = GetSupportSettings().TipDiameter;
                         fSupportSingleSettings.DiameterMiddle = GetSupportSettings().Diameter;
@@ -1089,7 +1089,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     {
                         continue;
                     }
-                    MiteZa.objects.FSupportInternalSettings fSupportInternalSettings = (MiteZa.objects.FSupportInternalSettings)Workspace.ons().SupportInternalSetting.CreateInstance();
+                    MiteZa.objects.FSupportInternalSettings fSupportInternalSettings = (MiteZa.objects.FSupportInternalSettings)Workspace.GetSupportProfile().SupportInternalSetting.CreateInstance();
                     fSupportInternalSettings.DiameterBottom = GetSupportSettings().Diameter;
                     fSupportInternalSettings.DiameterTop = GetSupportSettings().TipDiameter;
                     fSupportInternalSettings.DiameterMiddle = GetSupportSettings().Diameter;
@@ -1113,7 +1113,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
             if (GetSupportSettings().SupportStructureType == MiteZa.fsettings.SupportStructureType.Lattice)
             {
-                MiteZa.objects.FSupportLatticeSettings fSupportLatticeSettings = (MiteZa.objects.FSupportLatticeSettings)Workspace.ons().SupportLatticeSetting.CreateInstance();
+                MiteZa.objects.FSupportLatticeSettings fSupportLatticeSettings = (MiteZa.objects.FSupportLatticeSettings)Workspace.GetSupportProfile().SupportLatticeSetting.CreateInstance();
                 fSupportLatticeSettings.Diameter = GetSupportSettings().Diameter;
                 fSupportLatticeSettings.DiameterTop = GetSupportSettings().TipDiameter;
                 fSupportLatticeSettings.FootHeight = GetSupportSettings().FootHeight;
@@ -1131,7 +1131,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         if (GetSupportSettings().FootAddBaseplate)
         {
             ReportProgress(ResourceStrings.CalculatingContactPoints());
-            MiteZa.objects.FSupportBasePlateSetting fSupportBasePlateSetting = (MiteZa.objects.FSupportBasePlateSetting)Workspace.ons().SupportBasePlateSetting.CreateInstance();
+            MiteZa.objects.FSupportBasePlateSetting fSupportBasePlateSetting = (MiteZa.objects.FSupportBasePlateSetting)Workspace.GetSupportProfile().SupportBasePlateSetting.CreateInstance();
             fSupportBasePlateSetting.Height = GetSupportSettings().FootHeight;
             BasePlateSupport obj2 = new BasePlateSupport(ResourceStrings.BasePlateName(), GetCurrentStructure(), fSupportBasePlateSetting);
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(GetCurrentStructure(), obj2), true);
@@ -1161,27 +1161,27 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         Vector33 direction = helper.contact.TopPoint - helper.contact.WorldRoot;
         // This ray starts 0.01 along its own direction from WorldRoot, whereas IsObstructed starts
         // 0.01 below it.
-        Frame ray = new Frame(helper.contact.WorldRoot + direction.abup() * 0.01f, direction.abup());
-        List<HitTestContext> list = GetCurrentStructure().abmg().Raycast(ray, GetSupportModel());
+        Frame ray = new Frame(helper.contact.WorldRoot + direction.Normalized() * 0.01f, direction.Normalized());
+        List<HitTestContext> list = GetCurrentStructure().GetCollisionTree().Raycast(ray, GetSupportModel());
         if (list.Count > 0)
         {
             HitTestContext firstHit = list.OrderBy(PredicateCache.heightKeyB ?? (PredicateCache.heightKeyB = PredicateCache.Instance.HeightOfAlt)).FirstOrDefault();
-            if (Vector33.abvb(GetVertexPositions()[firstHit.qml], ray.GetSize()) > 0f)
+            if (Vector33.Dot(GetVertexPositions()[firstHit.qml], ray.GetSize()) > 0f)
             {
                 helper.contact.SetCustomText("collision");
                 return;
             }
-            float num = (helper.contact.WorldRoot - firstHit.qmu()).abum();
+            float num = (helper.contact.WorldRoot - firstHit.qmu()).Length();
             // A first hit nearer to the root than TopPoint means model surface lies between the
             // contact and its pole top.
-            if (num < direction.abum())
+            if (num < direction.Length())
             {
                 helper.contact.SetCustomText("support too close below");
                 return;
             }
         }
         Vector33 offset = helper.contact.TopPoint - helper.contact.WorldRoot;
-        Vector33 unit = offset.abup();
+        Vector33 unit = offset.Normalized();
         Vector33 start = helper.contact.WorldRoot + unit * GetSupportSettings().TipDiameter * 2f;
         // The first 2 × TipDiameter from the contact is left out of the test, and the clearance
         // radius is 1.4 × TipDiameter. With TipDiameter 0.4 the segment starts 0.8 out and needs
@@ -1202,7 +1202,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             foreach (Vector33 item in list2)
             {
                 offset = item - helper.contact.WorldRoot;
-                unit = offset.abup();
+                unit = offset.Normalized();
                 start = helper.contact.WorldRoot + unit * GetSupportSettings().TipDiameter * 2f;
                 if (!GetSupportWorker().IntersectSegment(start, item, GetSupportSettings().TipDiameter * 1.4f))
                 {
@@ -1221,19 +1221,19 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         bool flag2 = false;
         // A hit below the pole top sets flag2, which skips the fallback at the end. With no hit,
         // BasePoint goes straight down to the ground level captured in Execute.
-        List<HitTestContext> list3 = GetCurrentStructure().abmg().Raycast(new Frame(helper.contact.TopPoint, -1f * Vector33.UnitZ), GetSupportModel());
+        List<HitTestContext> list3 = GetCurrentStructure().GetCollisionTree().Raycast(new Frame(helper.contact.TopPoint, -1f * Vector33.UnitZ), GetSupportModel());
         if (list3 != null && list3.Count > 0)
         {
             flag2 = true;
             HitTestContext baseHit = list3.OrderBy(PredicateCache.heightKeyC ?? (PredicateCache.heightKeyC = PredicateCache.Instance.HeightOfB)).FirstOrDefault();
-            if (Vector33.abvb(GetVertexPositions()[baseHit.qml], ray.GetSize()) > 0f)
+            if (Vector33.Dot(GetVertexPositions()[baseHit.qml], ray.GetSize()) > 0f)
             {
                 helper.contact.SetCustomText("supp obstructed by cubes");
                 return;
             }
             Vector33 basePoint = GetSupportModel().wzd(baseHit.qms());
             offset = basePoint - helper.contact.TopPoint;
-            float num2 = offset.abum();
+            float num2 = offset.Length();
             int num3 = 0;
             // A drop shorter than InternalSupportsLowerBorder, or a hit below z -1000, ends the
             // evaluation here. The contact either becomes a prop onto the surface below its root,
@@ -1246,7 +1246,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 if (num2 < GetSupportSettings().InternalSupportsLowerBorder && basePoint.Z > 0f && GetSupportSettings().InternalSupportsLowerBorderProps)
                 {
                     Frame ray2 = new Frame(helper.contact.WorldRoot + new Vector33(0f, 0f, -0.01f), -1f * Vector33.UnitZ);
-                    List<HitTestContext> list4 = GetCurrentStructure().abmg().Raycast(ray2, GetSupportModel());
+                    List<HitTestContext> list4 = GetCurrentStructure().GetCollisionTree().Raycast(ray2, GetSupportModel());
                     if (list4 != null && list4.Count > 0)
                     {
                         HitTestContext propHit = list4.OrderBy(PredicateCache.heightKeyD ?? (PredicateCache.heightKeyD = PredicateCache.Instance.HeightOfC)).FirstOrDefault();
@@ -1303,17 +1303,17 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             foreach (Vector33 item2 in list5)
             {
                 Frame ray3 = new Frame(helper.contact.BasePoint, item2 - helper.contact.BasePoint);
-                List<HitTestContext> list7 = GetCurrentStructure().abmg().Raycast(ray3, GetSupportModel());
+                List<HitTestContext> list7 = GetCurrentStructure().GetCollisionTree().Raycast(ray3, GetSupportModel());
                 if (list7.Count > 0)
                 {
                     HitTestContext footHit = list7.OrderBy(PredicateCache.heightKeyE ?? (PredicateCache.heightKeyE = PredicateCache.Instance.HeightOfD)).FirstOrDefault();
                     footPoint = GetSupportModel().wzd(footHit.qms());
                     offset = footPoint - helper.contact.BasePoint;
-                    float adld = offset.abum();
+                    float adld = offset.Length();
                     offset = item2 - helper.contact.BasePoint;
                     // A foot is kept when the hit is less than 1.2 times as far from BasePoint as
                     // the candidate it aimed at. A candidate 4 away accepts hits nearer than 4.8.
-                    if (adld / offset.abum() < 1.2f)
+                    if (adld / offset.Length() < 1.2f)
                     {
                         list6.Add(footPoint);
                     }
@@ -1341,7 +1341,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
 
         internal float DistanceFromBase(Vector33 point)
         {
-            return (point - contact.BasePoint).abum();
+            return (point - contact.BasePoint).Length();
         }
     }
 
@@ -1421,9 +1421,9 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     continue;
                 }
                 array[num] = true;
-                // Entries whose acos of z, in degrees, is at most 180 - onn() are skipped. With
-                // onn() at 30, z must be below about -0.866 to start a region.
-                if (MathHelper.SafeAcos(generator.GetVertexPositions()[num].Z) * 180f / (float)Math.PI <= 180f - Workspace.onn())
+                // Entries whose acos of z, in degrees, is at most 180 - GetCriticalAngle() are skipped. With
+                // GetCriticalAngle() at 30, z must be below about -0.866 to start a region.
+                if (MathHelper.SafeAcos(generator.GetVertexPositions()[num].Z) * 180f / (float)Math.PI <= 180f - Workspace.GetCriticalAngle())
                 {
                     continue;
                 }
@@ -1436,7 +1436,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 float num2 = 0f;
                 foreach (int current2 in region.xbp())
                 {
-                    num2 += generator.GetSupportModel().wxd()[current2].zkd(generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[0]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[1]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[2]], generator.GetVertexPositions()[current2]);
+                    num2 += generator.GetSupportModel().wxd()[current2].ComputeArea(generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[0]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[1]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[2]], generator.GetVertexPositions()[current2]);
                 }
                 generator.SurfaceArea += num2;
                 string text = ResourceStrings.SupportsName();
@@ -1516,7 +1516,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
 
         internal float HeightOf(HitTestContext hit)
         {
-            return hit.qmq();
+            return hit.GetDistance();
         }
 
         internal bool IsContactEnabled(SupportNode2 node)
@@ -1536,22 +1536,22 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
 
         internal float HeightOfAlt(HitTestContext hit)
         {
-            return hit.qmq();
+            return hit.GetDistance();
         }
 
         internal float HeightOfB(HitTestContext hit)
         {
-            return hit.qmq();
+            return hit.GetDistance();
         }
 
         internal float HeightOfC(HitTestContext hit)
         {
-            return hit.qmq();
+            return hit.GetDistance();
         }
 
         internal float HeightOfD(HitTestContext hit)
         {
-            return hit.qmq();
+            return hit.GetDistance();
         }
 
         internal bool IsContactEnabledMarked(SupportNode2 node)

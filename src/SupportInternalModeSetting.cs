@@ -15,7 +15,7 @@ internal sealed class SupportInternalModeSetting : BaseSpruce, IPropertyHost
 		: base(name, false)
 	{
 		SetModel(model);
-		SetSettings(settings ?? (FSupportInternalPropSettings)Workspace.ons().SupportInternalPropSettings.CreateInstance());
+		SetSettings(settings ?? (FSupportInternalPropSettings)Workspace.GetSupportProfile().SupportInternalPropSettings.CreateInstance());
 		BuildProp(start, end);
 	}
 

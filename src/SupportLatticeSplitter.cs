@@ -38,7 +38,7 @@ internal sealed class SupportLatticeSplitter : BaseSpruce, IPropertyHost {
 	public SupportLatticeSplitter(string name, StlModel model, FSupportLatticeSplitSettings settings)
 		: base(name, false) {
 		SetModel(model);
-		SetSettings(settings ?? (FSupportLatticeSplitSettings)Workspace.ons().SupportLatticeSplitSetting.CreateInstance());
+		SetSettings(settings ?? (FSupportLatticeSplitSettings)Workspace.GetSupportProfile().SupportLatticeSplitSetting.CreateInstance());
 	}
 
 	/// <summary>

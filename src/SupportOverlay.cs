@@ -117,9 +117,9 @@ public sealed class SupportOverlay : IDisposable
     {
         // At least one of the cup, z-minima or island toggles, ShowAllSupports, or exact collision
         // must be on. Even then, both toolbar checks below must also pass.
-        if (!Workspace.onv().ShowCups && !Workspace.onv().ShowZMinima && !Workspace.onv().ShowIslands)
+        if (!Workspace.GetSettings().ShowCups && !Workspace.GetSettings().ShowZMinima && !Workspace.GetSettings().ShowIslands)
         {
-            if (!ShowAllSupports && !Workspace.onv().CalculateExactPartSupportCollision)
+            if (!ShowAllSupports && !Workspace.GetSettings().CalculateExactPartSupportCollision)
             {
                 return false;
             }
@@ -178,7 +178,7 @@ public sealed class SupportOverlay : IDisposable
     public bool IsIslandsHidden()
     {
         if (this.IsDisabled) return false;
-        if (Workspace.onv().ShowIslands) return true;
+        if (Workspace.GetSettings().ShowIslands) return true;
         return this.ShowAllSupports;
     }
 
@@ -190,7 +190,7 @@ public sealed class SupportOverlay : IDisposable
     {
         // While building, the lists are null or being replaced, so nothing is drawn.
         if (this.IsBuilding) return;
-        if (Workspace.oor()) return;
+        if (Workspace.GetIsBusy()) return;
         if (!this.ShouldDisplay()) return;
         // One model matrix, taken from the first mesh of the given part, is used for every overlay
         // batch.
@@ -198,13 +198,13 @@ public sealed class SupportOverlay : IDisposable
 
         if (this.partZMinima != null)
         {
-            if (Workspace.onv().ShowZMinima)
+            if (Workspace.GetSettings().ShowZMinima)
             {
                 if (!this.drawRenderZMinima.HasPrimaryHandle())
                 {
                     this.drawRenderZMinima.UploadVertices(this.partZMinima.ToArray());
                 }
-                this.drawRenderZMinima.DrawBatch(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.onv().ZMinimaColor), 20);
+                this.drawRenderZMinima.DrawBatch(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().ZMinimaColor), 20);
             }
         }
         // This DepthTest call is paired with the one at the end of Draw. Every early return sits
@@ -212,7 +212,7 @@ public sealed class SupportOverlay : IDisposable
         AppHost.GetClock().Disable(Capability.DepthTest);
         if (this.partCups != null)
         {
-            if (Workspace.onv().ShowCups || ShowAllSupports)
+            if (Workspace.GetSettings().ShowCups || ShowAllSupports)
             {
                 if (!this.drawRenderCups.HasPrimaryHandle())
                 {
@@ -220,24 +220,24 @@ public sealed class SupportOverlay : IDisposable
                 }
                 // The xok setup, Render and the closing call form one unit per batch; keep the
                 // three together and in this order.
-                ServiceRegistry.GetRenderer().Begin(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.onv().CupColor), 1f, false, false);
+                ServiceRegistry.GetRenderer().Begin(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().CupColor), 1f, false, false);
                 this.drawRenderCups.Render();
                 ServiceRegistry.GetRenderer().Unbind();
             }
         }
         if (this.partCeiling != null)
         {
-            if (Workspace.onv().ShowIslands || this.ShowAllSupports)
+            if (Workspace.GetSettings().ShowIslands || this.ShowAllSupports)
             {
                 // First-layer mode draws one point per lowest contour instead of the full contour
                 // lines.
-                if (Workspace.onv().ShowIslandsOnlyFirstLayer)
+                if (Workspace.GetSettings().ShowIslandsOnlyFirstLayer)
                 {
                     if (!this.drawRenderIslands.HasPrimaryHandle())
                     {
                         this.drawRenderIslands.UploadVertices(this.partIslandsFirstLayer.ToArray());
                     }
-                    this.drawRenderIslands.DrawBatch(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.onv().IslandColor), 20);
+                    this.drawRenderIslands.DrawBatch(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().IslandColor), 20);
                 }
                 else
                 {
@@ -245,7 +245,7 @@ public sealed class SupportOverlay : IDisposable
                     {
                         this.drawRenderCeiling.UploadVertices(this.partCeiling);
                     }
-                    ServiceRegistry.GetRenderer().Begin(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.onv().IslandColor), 1f, false, false);
+                    ServiceRegistry.GetRenderer().Begin(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().IslandColor), 1f, false, false);
                     this.drawRenderCeiling.Render();
                     ServiceRegistry.GetRenderer().Unbind();
                 }
@@ -253,13 +253,13 @@ public sealed class SupportOverlay : IDisposable
         }
         if (this.partIntersections != null)
         {
-            if (Workspace.onv().CalculateExactPartSupportCollision || this.ShowAllSupports)
+            if (Workspace.GetSettings().CalculateExactPartSupportCollision || this.ShowAllSupports)
             {
                 if (!this.drawRenderIntersects.HasPrimaryHandle())
                 {
                     this.drawRenderIntersects.UploadVertices(this.partIntersections);
                 }
-                ServiceRegistry.GetRenderer().Begin(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.onv().IntersectingSupportColor), 1f, false, false);
+                ServiceRegistry.GetRenderer().Begin(overhangModel, DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().IntersectingSupportColor), 1f, false, false);
                 this.drawRenderIntersects.Render();
                 ServiceRegistry.GetRenderer().Unbind();
             }
@@ -273,13 +273,13 @@ public sealed class SupportOverlay : IDisposable
     /// <param name="usedEngine"></param>
     public void Refresh(StlModel usedEngine)
     {
-        if (Workspace.oor()) return;
+        if (Workspace.GetIsBusy()) return;
         if (!this.ShouldDisplay()) return;
         // Only parts whose ablw() is 0 are analysed.
         if (usedEngine.ablw() != 0) return;
         // ShowAllSupports alone, with neither cups nor islands toggled, does not start a new
         // calculation.
-        if (this.ShowAllSupports && !Workspace.onv().ShowCups && !Workspace.onv().ShowIslands) return;
+        if (this.ShowAllSupports && !Workspace.GetSettings().ShowCups && !Workspace.GetSettings().ShowIslands) return;
         if (!ToolBarRegistry.ShowIslandsCommand.IsVisible() || !ToolBarRegistry.CriticalMinimaToggle.IsVisible()) return;
         // A running build is not restarted directly. The builder is signalled and redo is flagged,
         // and OvChanged then starts a fresh run instead of applying the old result.
@@ -305,7 +305,7 @@ public sealed class SupportOverlay : IDisposable
         this.IsBuilding = true;
         // The builder takes the toggle values as they are now. Toggles changed later take effect
         // only on the next Refresh.
-        this.ovExtents = new IslandBuilder(null, new StatusCallback(this.OvChanged), this.fSTL, Workspace.onv().ShowCups, Workspace.onv().ShowIslands, false, Workspace.onv().CalculateExactPartSupportCollision);
+        this.ovExtents = new IslandBuilder(null, new StatusCallback(this.OvChanged), this.fSTL, Workspace.GetSettings().ShowCups, Workspace.GetSettings().ShowIslands, false, Workspace.GetSettings().CalculateExactPartSupportCollision);
         this.ovExtents.Start(false);
     }
 

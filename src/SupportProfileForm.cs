@@ -79,7 +79,7 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
 
     public void SetPortNumber(int value)
     {
-        ControlHelper.vaa(txMaxMethod, value);
+        ControlHelper.SetNumericValue(txMaxMethod, value);
     }
 
     public event EventHandler? RunClicked
@@ -162,19 +162,19 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
                 // The Type cell holds the localized display text, so the kind is recovered by
                 // comparing against the same lookups the constructor put in the column; text that
                 // matches none of them, including the INT_NONE entry, gives OptimizationGoal.None.
-                if (text.Equals(FileTypeMapper.myq("INT_INFILL")))
+                if (text.Equals(FileTypeMapper.Localize("INT_INFILL")))
                 {
                     entry.Kind = OptimizationGoal.MinimumCriticalSurface;
                 }
-                else if (text.Equals(FileTypeMapper.myq("INT_LINE")))
+                else if (text.Equals(FileTypeMapper.Localize("INT_LINE")))
                 {
                     entry.Kind = OptimizationGoal.MinimumBuildTime;
                 }
-                else if (text.Equals(FileTypeMapper.myq("INT_GRID")))
+                else if (text.Equals(FileTypeMapper.Localize("INT_GRID")))
                 {
                     entry.Kind = OptimizationGoal.MaximumAmountOfObjectsToPrint;
                 }
-                else if (text.Equals(FileTypeMapper.myq("INT_TRIANGULATION")))
+                else if (text.Equals(FileTypeMapper.Localize("INT_TRIANGULATION")))
                 {
                     entry.Kind = OptimizationGoal.LargestFlatSurface;
                 }
@@ -236,7 +236,7 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
 
     public void SetRetryCount(int value)
     {
-        ControlHelper.vaa(txModulo, value);
+        ControlHelper.SetNumericValue(txModulo, value);
     }
 
     public void SetBufferSize(int value)
@@ -293,32 +293,32 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
     {
         InitializeComponent();
         ComboBinder.BindEnumItems<Anchor>(cmbSplitChoice);
-        ControlHelper.uzs(this, null);
-        ControlHelper.vad(this);
+        ControlHelper.LocalizeForm(this, null);
+        ControlHelper.ConfigureDialogForm(this);
         // Combo columns only accept values that are in their Items, so the type texts and profile
         // names must be added before Entries is set, or rows holding other values raise DataError.
         DataGridViewComboBoxColumn dataGridViewComboBoxColumn = (DataGridViewComboBoxColumn)dgvInfo.Columns[4];
-        dataGridViewComboBoxColumn.Items.Add(FileTypeMapper.myq("INT_INFILL"));
-        dataGridViewComboBoxColumn.Items.Add(FileTypeMapper.myq("INT_LINE"));
-        dataGridViewComboBoxColumn.Items.Add(FileTypeMapper.myq("INT_GRID"));
-        dataGridViewComboBoxColumn.Items.Add(FileTypeMapper.myq("INT_NONE"));
-        dataGridViewComboBoxColumn.Items.Add(FileTypeMapper.myq("INT_TRIANGULATION"));
+        dataGridViewComboBoxColumn.Items.Add(FileTypeMapper.Localize("INT_INFILL"));
+        dataGridViewComboBoxColumn.Items.Add(FileTypeMapper.Localize("INT_LINE"));
+        dataGridViewComboBoxColumn.Items.Add(FileTypeMapper.Localize("INT_GRID"));
+        dataGridViewComboBoxColumn.Items.Add(FileTypeMapper.Localize("INT_NONE"));
+        dataGridViewComboBoxColumn.Items.Add(FileTypeMapper.Localize("INT_TRIANGULATION"));
         DataGridViewComboBoxColumn dataGridViewComboBoxColumn2 = (DataGridViewComboBoxColumn)dgvInfo.Columns[5];
-        foreach (SupportProfile supportprofile in Workspace.onk().supportprofiles)
+        foreach (SupportProfile supportprofile in Workspace.GetMachine().supportprofiles)
         {
             dataGridViewComboBoxColumn2.Items.Add(supportprofile.SName);
         }
 
         // INT_NONE is appended after the workspace profiles so that a row or selection can name no
         // profile.
-        dataGridViewComboBoxColumn2.Items.Add(FileTypeMapper.myq("INT_NONE"));
+        dataGridViewComboBoxColumn2.Items.Add(FileTypeMapper.Localize("INT_NONE"));
         ComboBinder.BindEnumItems<OptimizationGoal>(cmbAsyncGenerate);
-        foreach (SupportProfile supportprofile2 in Workspace.onk().supportprofiles)
+        foreach (SupportProfile supportprofile2 in Workspace.GetMachine().supportprofiles)
         {
             cmbProfile.Items.Add(supportprofile2.SName);
         }
 
-        cmbProfile.Items.Add(FileTypeMapper.myq("INT_NONE"));
+        cmbProfile.Items.Add(FileTypeMapper.Localize("INT_NONE"));
         // Index 0 is always valid because INT_NONE was added just above, even when the workspace
         // has no profiles.
         cmbProfile.SelectedIndex = 0;

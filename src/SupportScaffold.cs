@@ -183,7 +183,7 @@ internal sealed class SupportScaffold : AttachableBase, IPropertyHost
             }
         }
 
-        SurfaceMesh GFrame; GFrame = new SurfaceMesh(Workspace.onv().NodeLineColor, convs);
+        SurfaceMesh GFrame; GFrame = new SurfaceMesh(Workspace.GetSettings().NodeLineColor, convs);
         GetItems().Add(GFrame);
     }
 

@@ -31,7 +31,7 @@ internal sealed class SupportTool : CommandBase
 
   public void CreateSupports(StlModel model, Vector33 start, Vector33 end)
   {
-    Workspace.onu();
+    Workspace.NotifyEditorSupportChanged();
     FSupportSingleSettings settings = null;
     // Settings are passed as null here.
     SingleSupport support = new SingleSupport(model, start, end, true, settings);

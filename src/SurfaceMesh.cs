@@ -25,7 +25,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     /// is the triangle count.
     /// </summary>
     public SurfaceMesh(Skia.SKColor skcolor, List<Triangle2> lstTris)
-        : base(Workspace.opb(lstTris.Count), skcolor)
+        : base(Workspace.NextId(lstTris.Count), skcolor)
     {
         LoadFaces(lstTris);
     }
@@ -38,7 +38,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         {
             base.Attach(serLayout);
         }
-        SerializationHelper.yce(serLayout, PropertyCount);
+        SerializationHelper.WriteDepth(serLayout, PropertyCount);
     }
 
     public void Detach(ISettingsReader deLayout)
@@ -47,7 +47,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         {
             base.Detach(deLayout);
         }
-        SerializationHelper.ycd(deLayout);
+        SerializationHelper.ReadDepth(deLayout);
     }
 
     /// <summary>
@@ -64,9 +64,9 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             // this step.
             lstTris[i].wos();
             wxd()[i].Normal = lstTris[i].woc();
-            verts[i * 3] = lstTris[i].wnw();
-            verts[i * 3 + 1] = lstTris[i].wny();
-            verts[i * 3 + 2] = lstTris[i].woa();
+            verts[i * 3] = lstTris[i].GetVertex0();
+            verts[i * 3 + 1] = lstTris[i].GetVertex1();
+            verts[i * 3 + 2] = lstTris[i].GetVertex2();
         }
         // Corners closer than the comparer tolerance of 5E-4 merge into one vertex. Neighbour
         // links need that sharing, so welding must run first.
@@ -350,7 +350,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         List<SurfaceMesh> components = new List<SurfaceMesh>();
         while (visited < GetTriangleCount())
         {
-            SurfaceMesh mesh = new SurfaceMesh(0u, wwx());
+            SurfaceMesh mesh = new SurfaceMesh(0u, GetColor());
             if (visited == 0)
             {
                 // The first piece always starts at face 0. Later pieces start at the lowest face
@@ -391,7 +391,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 componentSize++;
             }
             mesh.wxe(new Triangle3[componentSize]);
-            mesh.wyi(Workspace.opb(componentSize));
+            mesh.wyi(Workspace.NextId(componentSize));
             mesh.wyd();
             for (int l = 0; l < faces.Count; l++)
             {
@@ -482,7 +482,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             skColor = Skia.SKColors.Gray;
         }
         int faceCount = lstBfd.Sum((Mesh2 m2) => m2.wxd().Length);
-        SurfaceMesh mesh = new SurfaceMesh(Workspace.opb(faceCount), skColor.Value);
+        SurfaceMesh mesh = new SurfaceMesh(Workspace.NextId(faceCount), skColor.Value);
         mesh.wxe(new Triangle3[faceCount]);
         mesh.wyd();
         Vector33[] points = new Vector33[faceCount * 3];
@@ -518,7 +518,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         {
             skColor = Skia.SKColors.Gray;
         }
-        SurfaceMesh mesh = new SurfaceMesh(Workspace.opb(lstBfd.Sum((Mesh2 m2) => m2.GetTriangleCount())), skColor.Value);
+        SurfaceMesh mesh = new SurfaceMesh(Workspace.NextId(lstBfd.Sum((Mesh2 m2) => m2.GetTriangleCount())), skColor.Value);
         mesh.wxc(new Vector33[lstBfd.Sum((Mesh2 m2) => m2.wxb().Length)]);
         mesh.wxe(new Triangle3[lstBfd.Sum((Mesh2 m2) => m2.wxd().Length)]);
         mesh.wyd();
@@ -626,10 +626,10 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 edge = item[1];
                 // The reference normal comes from the first two edge vectors. An edge is treated
                 // as out of plane when its dot product with that normal is above 0.01.
-                Vector33 normal = Vector33.abvc(fromVect, edge.ComputeDifference(wxb()));
+                Vector33 normal = Vector33.Cross(fromVect, edge.ComputeDifference(wxb()));
                 foreach (EdgeKey item2 in item)
                 {
-                    if (Vector33.abvb(item2.ComputeDifference(wxb()), normal) > 0.01f)
+                    if (Vector33.Dot(item2.ComputeDifference(wxb()), normal) > 0.01f)
                     {
                         planar = false;
                         break;
@@ -675,7 +675,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         wwq = new HashSet<int>();
         for (int i = 0; i < wxd().Length; i++)
         {
-            if (MathHelper.SafeAcos(Vector33.abvb(wxd()[i].GetNormal(wxb()), wxd()[i].Normal)) > Math.PI / 2)
+            if (MathHelper.SafeAcos(Vector33.Dot(wxd()[i].GetNormal(wxb()), wxd()[i].Normal)) > Math.PI / 2)
             {
                 wwq.Add(i);
             }
@@ -760,7 +760,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             }
             return;
         }
-        Vector33 size = wxl().xrb();
+        Vector33 size = wxl().GetSize();
         // A 200×200×200 grid means eight million lists, allocated no matter how small the mesh is.
         int nGridSize = 200;
         // A flat bounding box has a zero size on one axis, so that division is by zero; the cast
@@ -768,7 +768,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         float cellX = size.X / nGridSize;
         float cellY = size.Y / nGridSize;
         float cellZ = size.Z / nGridSize;
-        Vector33 origin = wxl().xqy();
+        Vector33 origin = wxl().GetMin();
         List<int>[,,] bins = new List<int>[nGridSize, nGridSize, nGridSize];
         for (int k = 0; k < nGridSize; k++)
         {

@@ -48,7 +48,7 @@ internal sealed class SvgExportJob : ExportJobBase
             return;
         }
         PrepareDirectory();
-        FExportSvgSettings exportSvgSettings = Workspace.onv().ExportSvgSettings;
+        FExportSvgSettings exportSvgSettings = Workspace.GetSettings().ExportSvgSettings;
         string text = FilePath;
         // When all layers share one file the path is built from the first layer's own name part;
         // otherwise the suffix is appended and the writer expands it per layer.

@@ -94,10 +94,10 @@ internal sealed class SvgImporter : ObjectImporter
                             float y2 = float.Parse(data[next].Split(',')[1], CultureInfo.InvariantCulture);
                             Vector33 start = new Vector33(x1, y1, layerValue);
                             Vector33 end = new Vector33(x2, y2, layerValue);
-                            max = Vector33.abux(end, max);
-                            min = Vector33.abuw(end, min);
-                            max = Vector33.abux(start, max);
-                            min = Vector33.abuw(start, min);
+                            max = Vector33.Max(end, max);
+                            min = Vector33.Min(end, min);
+                            max = Vector33.Max(start, max);
+                            min = Vector33.Min(start, min);
                             Edge2 edge = new Edge2(start, end);
                             // Counts edges across the whole file; the total sizes the volume built
                             // below.
@@ -147,10 +147,10 @@ internal sealed class SvgImporter : ObjectImporter
                             float y2 = float.Parse(parse[k].Split(',')[1], CultureInfo.InvariantCulture);
                             Vector33 start = new Vector33(x1, y1, layerValue);
                             Vector33 end = new Vector33(x2, y2, layerValue);
-                            max = Vector33.abux(end, max);
-                            min = Vector33.abuw(end, min);
-                            max = Vector33.abux(start, max);
-                            min = Vector33.abuw(start, min);
+                            max = Vector33.Max(end, max);
+                            min = Vector33.Min(end, min);
+                            max = Vector33.Max(start, max);
+                            min = Vector33.Min(start, min);
                             Edge2 edge = new Edge2(start, end);
                             svgChild++;
                             coll.Add(edge);

@@ -69,7 +69,7 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
         text += Environment.NewLine;
         namedItem.SetTitle(text);
         // The checkbox starts from the saved LogOpenGLErrors setting; IsSelected writes it back.
-        namedItem.SetPinned(Workspace.onv().LogOpenGLErrors);
+        namedItem.SetPinned(Workspace.GetSettings().LogOpenGLErrors);
         string text2;
         text2 = string.Empty;
         // Every logged line is joined with a newline after each, including the last.
@@ -92,7 +92,7 @@ internal sealed class SystemInfoPanel : PresenterBase2, IModelItem
     public override bool IsSelected()
     {
         // Selecting the panel stores the checkbox into the setting and always returns false.
-        Workspace.onv().LogOpenGLErrors = namedItem.IsPinned();
+        Workspace.GetSettings().LogOpenGLErrors = namedItem.IsPinned();
         return false;
     }
 }

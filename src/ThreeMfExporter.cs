@@ -148,7 +148,7 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
             // for a model with no items.
             material = new BaseMaterial {
                 Name = StringTable.GetString(-1394770612) + materialIndex.ToString(),
-                DisplayColor = DrawingHelpers.ToHexString(model.GetItems().First().wwx())
+                DisplayColor = DrawingHelpers.ToHexString(model.GetItems().First().GetColor())
             };
             document.Resources.BaseMaterials.Bases.Add(material);
 

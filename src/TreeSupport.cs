@@ -24,7 +24,7 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
         : base(name, false)
     {
         SetModel(model);
-        SetSettings(settings ?? (FSupportInternalSettings)Workspace.ons().SupportInternalSetting.CreateInstance());
+        SetSettings(settings ?? (FSupportInternalSettings)Workspace.GetSupportProfile().SupportInternalSetting.CreateInstance());
         BuildTipGeometry(middle, normal, contactpoints, normals);
     }
 
@@ -40,7 +40,7 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
         if (!SerializationHelper.yby)
             base.Attach(setter);
 
-        SerializationHelper.yce(setter, PropertyCount);
+        SerializationHelper.WriteDepth(setter, PropertyCount);
     }
 
     public void Detach(ISettingsReader reader)
@@ -48,7 +48,7 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
         if (!SerializationHelper.yby)
             base.Detach(reader);
 
-        SerializationHelper.ycd(reader);
+        SerializationHelper.ReadDepth(reader);
     }
 
     public TreeSupport Clone()
@@ -87,13 +87,13 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
             {
                 if (i < contactpoints.Count - 1)
                 {
-                    float d = (contactpoints[i] - contactpoints[i + 1]).abum();
+                    float d = (contactpoints[i] - contactpoints[i + 1]).Length();
                     if (d > maxheight)
                         maxheight = d;
                 }
                 else
                 {
-                    float d = (contactpoints[i] - contactpoints[0]).abum();
+                    float d = (contactpoints[i] - contactpoints[0]).Length();
                     if (d > maxheight)
                         maxheight = d;
                 }
@@ -135,7 +135,7 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
         // With fewer than two contacts this list is empty and Average below throws.
         var min_contacts = contacts.OrderByDescending(p => p.Z).Skip(1).ToList();
 
-        var s = Workspace.ons().SupportInternalSetting;
+        var s = Workspace.GetSupportProfile().SupportInternalSetting;
 
         var maxheight = float.MinValue;
 
@@ -145,13 +145,13 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
             {
                 if (i < min_contacts.Count - 1)
                 {
-                    float d = (min_contacts[i] - min_contacts[i + 1]).abum();
+                    float d = (min_contacts[i] - min_contacts[i + 1]).Length();
                     if (d > maxheight)
                         maxheight = d;
                 }
                 else
                 {
-                    float d = (min_contacts[i] - min_contacts[0]).abum();
+                    float d = (min_contacts[i] - min_contacts[0]).Length();
                     if (d > maxheight)
                         maxheight = d;
                 }

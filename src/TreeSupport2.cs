@@ -30,7 +30,7 @@ internal sealed class TreeSupport2 : BaseSpruce, IPropertyHost
 		: base(name, false)
 	{
 		SetModel(model);
-		SetSettings((MiteZa.objects.FSupportInternalTreeSettings)Workspace.ons().SupportInternalTreeSetting.CreateInstance());
+		SetSettings((MiteZa.objects.FSupportInternalTreeSettings)Workspace.GetSupportProfile().SupportInternalTreeSetting.CreateInstance());
 		BuildTreeSupport(blocker, normal, points, normals);
 	}
 
@@ -91,7 +91,7 @@ internal sealed class TreeSupport2 : BaseSpruce, IPropertyHost
 		// afterBottom empty, and Average then throws.
 		Vector33 main = points.OrderBy(v => v.Z).FirstOrDefault();
 		List<Vector33> afterBottom = points.OrderBy(v => v.Z).Skip(1).ToList();
-		MiteZa.objects.FSupportInternalTreeSettings settings = Workspace.ons().SupportInternalTreeSetting;
+		MiteZa.objects.FSupportInternalTreeSettings settings = Workspace.GetSupportProfile().SupportInternalTreeSetting;
 
 		Vector33 asisted = new Vector33(afterBottom.Average(v => v.X),
 			afterBottom.Average(v => v.Y),

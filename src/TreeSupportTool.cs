@@ -24,7 +24,7 @@ internal sealed class TreeSupportTool : SkinReset
 		if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
 		{
 			ItemCommands.EnterEditMode();
-			Workspace.onu();
+			Workspace.NotifyEditorSupportChanged();
 			// The new ConnectedLines belongs to the first entry's model. Its start and end lists
 			// keep the order of kyg().
 			StlModel firstt = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model;

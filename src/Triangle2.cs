@@ -3,7 +3,7 @@ using System.Threading;
 using SkiaSharp;
 
 /// <summary>
-/// One triangle of a mesh in world coordinates: its three corners (wnw/wny/woa, set by
+/// One triangle of a mesh in world coordinates: its three corners (GetVertex0/GetVertex1/GetVertex2, set by
 /// wnx/wnz/wob), the neighbouring triangles across its edges (wnp/wnq/wnr), which corners lie on a
 /// boundary (wns/wnt/wnu), its normal, colour, owner, shell and a unique id.
 /// </summary>
@@ -68,12 +68,6 @@ public sealed class Triangle2
 		Highlighted = highlighted;
 		this.shell = shell;
 	}
-
-	public Vector33 wnw() => vertex0;
-
-	public Vector33 wny() => vertex1;
-
-	public Vector33 woa() => vertex2;
 
 	public Vector33 GetVertex0() => vertex0;
 

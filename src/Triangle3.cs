@@ -536,10 +536,6 @@ public struct Triangle3 : IEquatable<Triangle3>
     // Other names the mesh code calls these by.
     public bool zjv() => IsSideDuplicated();
 
-    public float zkd(Vector33 v0, Vector33 v1, Vector33 v2, Vector33 normal) => ComputeArea(v0, v1, v2, normal);
-
-    public float zkd(Vector33[] v, Vector33 normal) => ComputeArea(v, normal);
-
     public float zke(Vector33[] v) => GetDoubleArea(v);
 
     public bool zkf(Vector33 v0, Vector33 v1, Vector33 v2, Vector33 p) => IsPointInside(v0, v1, v2, p);

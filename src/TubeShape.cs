@@ -8,7 +8,7 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
 
     public TubeShape(SKColor color, Vector33 p1, float radius, Vector33 p2, float height, int n,
         bool inverNorm = false, bool lifting = false, float negative = 0f) :
-        base(Workspace.opb(12 * n), color)
+        base(Workspace.NextId(12 * n), color)
     {
         // Inputs are halved before building; radius 10 and height 4 give segment widths 5 and 2.
         var num = radius / 2f;
@@ -16,14 +16,14 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         // The side count must be set before BuildGeometry, which sizes its arrays from it.
         SetSideCount(n);
 
-        var length = (p2 - p1).abum();
+        var length = (p2 - p1).Length();
         // The first argument becomes a fraction of the p1-p2 distance, so a length of zero divides
         // by zero.
         BuildGeometry(negative / length, num, num2);
 
         var fixedMate = Mate.CreateFixed(1f, 1f, length, default(Vector33), default(Guid?));
         var direction = p2 - p1;
-        direction.abup();
+        direction.Normalized();
         var revolute = Mate.CreateRevolute(Vector33.UnitZ, p2 - p1, default(Vector33), default(Guid?));
         var slider = Mate.CreateSlider(p1.X, p1.Y, p1.Z, default(Guid?));
 
@@ -51,7 +51,7 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         // The same rule picks whether base data is written here and read in Detach, so the two
         // stay in step.
         if (!SerializationHelper.yby) base.Attach(b);
-        SerializationHelper.yce(b, PropertyCount);
+        SerializationHelper.WriteDepth(b, PropertyCount);
         // Only the side count is stored, which matches PropertyCount of 1.
         b.Write(GetSideCount());
     }
@@ -59,7 +59,7 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
     public void Detach(ISettingsReader br)
     {
         if (!SerializationHelper.yby) base.Detach(br);
-        SerializationHelper.ycd(br);
+        SerializationHelper.ReadDepth(br);
         // Reads back in the same order Attach wrote.
         SetSideCount(br.ReadInt());
     }
@@ -105,17 +105,17 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
     {
         // Vertex 0 of segment 0 against its vertex 4, the same inner corner on the far face, so the
         // span is the segment's length along the axis, as the area and volume below take it.
-        return (wzd(wxb()[4]) - wzd(wxb()[0])).abum();
+        return (wzd(wxb()[4]) - wzd(wxb()[0])).Length();
     }
 
     public float MeasureEdgeA()
     {
-        return (wzd(wxb()[1]) - wzd(wxb()[0])).abum();
+        return (wzd(wxb()[1]) - wzd(wxb()[0])).Length();
     }
 
     public float MeasureEdgeB()
     {
-        return (wzd(wxb()[5]) - wzd(wxb()[4])).abum();
+        return (wzd(wxb()[5]) - wzd(wxb()[4])).Length();
     }
 
     public void BuildGeometry(float height, float radius, float topRadius)
@@ -177,13 +177,13 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
                 for (var k = 0; k < 3; k++)
                 {
                     wxd()[i * 12 + j].Vertices[k] = array[j, k] + 8 * i;
-                    wxd()[i * 12 + j].Normal = Vector33.abvj(u[j], p0);
+                    wxd()[i * 12 + j].Normal = Vector33.Transform(u[j], p0);
                 }
             }
 
             for (var l = 0; l < 8; l++)
             {
-                wxb()[i * 8 + l] = Vector33.abvj(array2[l], p0);
+                wxb()[i * 8 + l] = Vector33.Transform(array2[l], p0);
             }
         }
 

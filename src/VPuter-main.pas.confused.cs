@@ -111,13 +111,13 @@ internal sealed class LayerFileExporter : FileExporter
 		}
 		// Divided by 1000, so 50 becomes 0.05.
 		LayerThickness = profile.LayerThickness / 1000f;
-		minX = bounds.xrb().X;
-		minY = bounds.xrb().Y;
-		minZ = bounds.xrb().Z;
+		minX = bounds.GetSize().X;
+		minY = bounds.GetSize().Y;
+		minZ = bounds.GetSize().Z;
 		// Only X and Y are widened by the machine value; maxZ is the model's top as is.
-		maxX = bounds.xra().X + machine.GetBuildPlatePoint().X;
-		maxY = bounds.xra().Y + machine.GetBuildPlatePoint().Y;
-		maxZ = bounds.xra().Z;
+		maxX = bounds.GetCenter().X + machine.GetBuildPlatePoint().X;
+		maxY = bounds.GetCenter().Y + machine.GetBuildPlatePoint().Y;
+		maxZ = bounds.GetCenter().Z;
 		OffsetX = 0f;
 		OffsetY = 0f;
 		closeTimeout = 600000;

@@ -35,8 +35,6 @@ public struct Vector2 : IEquatable<Vector2>
 
 	public float Length() => (float)Math.Sqrt(X * X + Y * Y);
 
-	public float abxn() => Length();
-
 	public float Magnitude() => Length();
 
 	public float LengthSquared() => X * X + Y * Y;
@@ -60,8 +58,6 @@ public struct Vector2 : IEquatable<Vector2>
 	}
 
 	public static float Dot(Vector2 a, Vector2 b) => a.X * b.X + a.Y * b.Y;
-
-	public static float abye(Vector2 a, Vector2 b) => Dot(a, b);
 
 	public static Vector2 Min(Vector2 a, Vector2 b) => new Vector2(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y));
 

@@ -99,13 +99,9 @@ public struct Vector33 : IEquatable<Vector33>
 
 	public float Length() => (float)Math.Sqrt(X * X + Y * Y + Z * Z);
 
-	public float abum() => Length();
-
 	public float GetLength() => Length();
 
 	public float LengthSquared() => X * X + Y * Y + Z * Z;
-
-	public float abuo() => LengthSquared();
 
 	public float GetLengthSquared() => LengthSquared();
 
@@ -115,8 +111,6 @@ public struct Vector33 : IEquatable<Vector33>
 		v.Normalize();
 		return v;
 	}
-
-	public Vector33 abup() => Normalized();
 
 	public Vector33 GetUnitized() => Normalized();
 
@@ -133,8 +127,6 @@ public struct Vector33 : IEquatable<Vector33>
 	}
 
 	public Vector2 Xy() => new Vector2(X, Y);
-
-	public Vector2 abvm() => Xy();
 
 	public Vector33 ToVector3() => this;
 
@@ -160,22 +152,14 @@ public struct Vector33 : IEquatable<Vector33>
 
 	public static float Dot(Vector33 a, Vector33 b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
 
-	public static float abvb(Vector33 a, Vector33 b) => Dot(a, b);
-
 	/// <summary>The dot product summed in double precision.</summary>
 	public static float DotPosAccurate(Vector33 a, Vector33 b) => (float)((double)a.X * b.X + (double)a.Y * b.Y + (double)a.Z * b.Z);
 
 	public static Vector33 Cross(Vector33 a, Vector33 b) => new Vector33(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
 
-	public static Vector33 abvc(Vector33 a, Vector33 b) => Cross(a, b);
-
 	public static Vector33 Min(Vector33 a, Vector33 b) => new Vector33(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Min(a.Z, b.Z));
 
-	public static Vector33 abuw(Vector33 a, Vector33 b) => Min(a, b);
-
 	public static Vector33 Max(Vector33 a, Vector33 b) => new Vector33(Math.Max(a.X, b.X), Math.Max(a.Y, b.Y), Math.Max(a.Z, b.Z));
-
-	public static Vector33 abux(Vector33 a, Vector33 b) => Max(a, b);
 
 	public static Vector33 Midpoint(Vector33 a, Vector33 b) => (a + b) * 0.5f;
 
@@ -190,8 +174,6 @@ public struct Vector33 : IEquatable<Vector33>
 			v.X * m.Row0.Y + v.Y * m.Row1.Y + v.Z * m.Row2.Y + m.Row3.Y,
 			v.X * m.Row0.Z + v.Y * m.Row1.Z + v.Z * m.Row2.Z + m.Row3.Z);
 	}
-
-	public static Vector33 abvj(Vector33 v, Matrix4 m) => Transform(v, m);
 
 	/// <summary>Transforms a direction by the matrix, leaving out the translation.</summary>
 	public static Vector33 TransformVector(Vector33 v, Matrix4 m)

@@ -8,7 +8,7 @@ internal static class VectorMath
         Vector33 position2 = d;
 
         // The threshold is cos(π/6) ≈ 0.866; values above it return false.
-        if (Vector33.abvb(position1, position2) > Math.Cos(Math.PI / 6.0))
+        if (Vector33.Dot(position1, position2) > Math.Cos(Math.PI / 6.0))
             return false;
 
         return true;

@@ -25,7 +25,7 @@ public sealed class VertexBatch : ManagedHandleBase
         triangles = new System.Collections.Generic.List<Triangle2>(triangleCount);
         // A block of ids as large as the triangle count is reserved; GetById maps an id back to a
         // list index by subtracting firstId.
-        firstId = Workspace.opb(triangleCount);
+        firstId = Workspace.NextId(triangleCount);
     }
     public int GetCount()
     {
@@ -56,11 +56,11 @@ public sealed class VertexBatch : ManagedHandleBase
         // Capacity is checked before writing, since three slots are written from SpareHandle
         // onward.
         EnsureCapacity(1);
-        vertices[SpareHandle] = triangle.wnw();
+        vertices[SpareHandle] = triangle.GetVertex0();
         SpareHandle += 1;
-        vertices[SpareHandle] = triangle.wny();
+        vertices[SpareHandle] = triangle.GetVertex1();
         SpareHandle += 1;
-        vertices[SpareHandle] = triangle.woa();
+        vertices[SpareHandle] = triangle.GetVertex2();
         SpareHandle += 1;
         triangles.Add(triangle);
         // RefreshBuffers rewrites every slot from the list and resets SpareHandle, so the direct
@@ -93,11 +93,11 @@ public sealed class VertexBatch : ManagedHandleBase
         EnsureCapacity(items.Count);
         foreach (Triangle2 triangle in items)
         {
-            vertices[SpareHandle] = triangle.wnw();
+            vertices[SpareHandle] = triangle.GetVertex0();
             SpareHandle += 1;
-            vertices[SpareHandle] = triangle.wny();
+            vertices[SpareHandle] = triangle.GetVertex1();
             SpareHandle += 1;
-            vertices[SpareHandle] = triangle.woa();
+            vertices[SpareHandle] = triangle.GetVertex2();
             SpareHandle += 1;
         }
         triangles.AddRange(items);
@@ -161,9 +161,9 @@ public sealed class VertexBatch : ManagedHandleBase
     {
         for (int i = 0; i < triangles.Count; i++)
         {
-            vertices[i * 3] = triangles[i].wnw();
-            vertices[i * 3 + 1] = triangles[i].wny();
-            vertices[i * 3 + 2] = triangles[i].woa();
+            vertices[i * 3] = triangles[i].GetVertex0();
+            vertices[i * 3 + 1] = triangles[i].GetVertex1();
+            vertices[i * 3 + 2] = triangles[i].GetVertex2();
             normals[i] = triangles[i].woc();
         }
         // Vertex count is three per triangle still in the list; slots past it keep stale data but
@@ -193,7 +193,7 @@ public sealed class VertexBatch : ManagedHandleBase
         newNormals = new Vector33[capacity / 3];
         // Growing reserves a new id block sized to the new triangle capacity, so ids handed out
         // before this point no longer map through GetById.
-        firstId = Workspace.opb(capacity / 3);
+        firstId = Workspace.NextId(capacity / 3);
         System.Array.Copy(vertices, newVertices, vertices.Length);
         System.Array.Copy(normals, newNormals, normals.Length);
         normals = newNormals;

@@ -82,21 +82,12 @@ public static partial class Workspace
         set { SetIsBusy(value); }
     }
 
-    public static PageLayout omr() => GetCameraState();
-    public static void oms(PageLayout value) => SetCameraState(value);
     public static List<StlModel> ona() => GetVisibleParts();
-    public static List<StlModel> onb() => GetVisibleItems();
     public static List<FLinkedCopy> onc() => GetVisibleLinkedCopies();
-    public static int onf() => CountVisibleParts();
-    public static int ong() => CountPartsForDisplay();
-    public static List<StlModel> onh() => GetPartsForDisplay();
-    public static void onu() => NotifyEditorSupportChanged();
-    public static void ood() => RebuildScene();
     public static void ooh(ToolKind kind, bool undo) => ChangePrintStage(kind, undo);
     public static void ooi(bool enabled) => ApplyStageState(enabled);
     public static void oom() => ResetAllParts();
     public static void oon() => ResetSupports();
-    public static bool oor() => GetIsBusy();
     public static void oos(bool value) => SetIsBusy(value);
     public static uint opc() => GetCurrentId();
     public static uint PickIdLimit() => GetCurrentId();
@@ -105,13 +96,10 @@ public static partial class Workspace
     public static void opk(bool value) => SetIsMoving(value);
     public static void opm(bool value) => SetIsRendering(value);
     public static float opq(FUnit unit) => GetUnitScale(unit);
-    public static Tuple<float, float, float, float> ops() => ComputeTotals();
     public static float opt() => GetTotalVolume();
     public static float GetModelVolume() => GetTotalVolume();
     public static float GetModelWeight() => GetTotalWeight();
     public static BoundingBox2 oqb() => ComputeBoundingBox();
-    public static ISliceProcessor oqc() => GetLayerBuilder();
-    public static void oqe() => RecomputeSlices();
     public static void RecalculateBounds() => UpdateTransforms();
 
     public static CommandHistory UndoHistory => Scene;
@@ -190,7 +178,7 @@ public static partial class Workspace
 
     /// <summary>
     /// Before a support tool adds its support: the open support panel refreshes, as the other
-    /// support tools' onu() does at the same step.
+    /// support tools' NotifyEditorSupportChanged() does at the same step.
     /// </summary>
     public static void BeginEdit() => NotifyEditorSupportChanged();
     public static void BeginUpdate() => NotifyEditorSupportChanged();

@@ -313,7 +313,6 @@ public static partial class Workspace
     public static Machine GetPlatform() => GetMachine();
     public static Machine GetPrinterProfile() => GetMachine();
     public static Machine RenderingBedSys() => GetMachine();
-    public static Machine onk() => GetMachine();
     public static void SetSelectedMachine(Machine value) => SetMachine(value);
 
     public static PrintProfile GetActivePrintProfile() => GetPrintProfile();
@@ -322,7 +321,6 @@ public static partial class Workspace
     public static PrintProfile GetPrintSettings() => GetPrintProfile();
     public static PrintProfile GetCurrentMaterial() => GetPrintProfile();
     public static PrintProfile GetProfile() => GetPrintProfile();
-    public static PrintProfile onp() => GetPrintProfile();
     public static void SetSelectedPrintProfile(PrintProfile value) => SetPrintProfile(value);
     public static SupportProfile GetSupportSettings() => GetSupportProfile();
     public static void ont(SupportProfile value) => SetSupportProfile(value);
@@ -335,7 +333,6 @@ public static partial class Workspace
     public static FSettings GetViewSettings() => GetSettings();
     public static FSettings GetProcessSettings() => GetSettings();
     public static FSettings Settings() => GetSettings();
-    public static FSettings onv() => GetSettings();
 
     /// <summary>
     /// A block of pick ids for a new mesh or object, one per face; see NextId.
@@ -350,7 +347,6 @@ public static partial class Workspace
     public static uint GetMeshCapacity(int count) => NextId(count);
     public static uint NextIds(int count) => NextId(count);
     public static uint ReserveMemory(int count) => NextId(count);
-    public static uint opb(int count) => NextId(count);
 
     /// <summary>
     /// The colour a new part gets: the next one of the palette.
@@ -360,7 +356,6 @@ public static partial class Workspace
     public static SKColor GetDefaults() => NextPartColor();
     public static SKColor GetDefaultPalette() => NextPartColor();
     public static SKColor GetMeshOptions() => NextPartColor();
-    public static SKColor opg() => NextPartColor();
 
     /// <summary>
     /// Where long jobs report their progress (text, done, total, source).
@@ -388,5 +383,4 @@ public static partial class Workspace
     public static float GetLowerAngleLimit() => GetCriticalAngle();
     public static float GetUpperAngleLimit() => GetOverhangAngle();
     public static float GetDefaultCriticalAngle() => GetCriticalAngle();
-    public static float onn() => GetCriticalAngle();
 }

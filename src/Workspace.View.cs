@@ -264,7 +264,6 @@ public static partial class Workspace
     public static Machine GetBuildVolume() => GetMachine();
     public static Machine GetViewportSize() => GetMachine();
     public static PrintProfile GetGeometrySettings() => GetPrintProfile();
-    public static SupportProfile ons() => GetSupportProfile();
     public static FSettings ConfigSys() => GetSettings();
     public static FSettings getProjectSettings() => GetSettings();
     public static FSettings GetActiveSettings() => GetSettings();

@@ -36,10 +36,10 @@ internal sealed class ZBleedCorrectionAction : CommandBase
         string text = ResourceStrings.ZBleedCorrectionIn() + "MESHG190";
         // The dialog is prefilled with the current ZBleedCorrection value and the
         // ZBleedIgnoreBottom flag.
-        float num2 = Workspace.onp().ZBleedCorrection;
+        float num2 = Workspace.GetPrintProfile().ZBleedCorrection;
         num = num2;
 
-        Tuple<string, bool> tuple = fSharedDialogsService.SplitPair(text, num.ToString(StringTable.lkx(-1394850442)), true, Workspace.onp().ZBleedIgnoreBottom, ResourceStrings.IgnoreBottomLayers());
+        Tuple<string, bool> tuple = fSharedDialogsService.SplitPair(text, num.ToString(StringTable.lkx(-1394850442)), true, Workspace.GetPrintProfile().ZBleedIgnoreBottom, ResourceStrings.IgnoreBottomLayers());
         // An empty first item from the dialog ends the command with no change.
         if (!string.IsNullOrEmpty(tuple.Item1))
         {

@@ -25,9 +25,9 @@ internal sealed class avu : BaseTool
 
 	private void OnRun(object sender, EventArgs e)
 	{
-		Workspace.onv().IslandCalculationAccuracy = view.GetOrder();
-		Workspace.onv().IslandMinimumSize = view.GetHeight();
-		Workspace.onv().CupMinimumSize = view.GetWidth();
+		Workspace.GetSettings().IslandCalculationAccuracy = view.GetOrder();
+		Workspace.GetSettings().IslandMinimumSize = view.GetHeight();
+		Workspace.GetSettings().CupMinimumSize = view.GetWidth();
 		foreach (StlModel part in Workspace.Stls)
 		{
 			SupportOverlay overlay = part.ablt;
@@ -54,9 +54,9 @@ internal sealed class avu : BaseTool
 	protected override void RefreshState()
 	{
 		isUpdating = true;
-		view.SetOrder(Workspace.onv().IslandCalculationAccuracy);
-		view.SetHeight(Workspace.onv().IslandMinimumSize);
-		view.SetWidth(Workspace.onv().CupMinimumSize);
+		view.SetOrder(Workspace.GetSettings().IslandCalculationAccuracy);
+		view.SetHeight(Workspace.GetSettings().IslandMinimumSize);
+		view.SetWidth(Workspace.GetSettings().CupMinimumSize);
 		view.SetEnabled(Workspace.Stls.Count > 0);
 		isUpdating = false;
 	}

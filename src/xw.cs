@@ -37,8 +37,8 @@ internal sealed class xw : BaseTool
 		view.SetEnabled(false);
 		// The jobs place the parts on the plate area the workspace holds, which BatchPresenter sets
 		// the same way around its arranging: the build area less the dead zones.
-		BoundingBox2 plate = Workspace.onk().GetDeadZoneBounds();
-		Workspace.oms(new PageLayout(plate.GetMin().X, plate.GetMin().Y, plate.GetSize().X, plate.GetSize().Y));
+		BoundingBox2 plate = Workspace.GetMachine().GetDeadZoneBounds();
+		Workspace.SetCameraState(new PageLayout(plate.GetMin().X, plate.GetMin().Y, plate.GetSize().X, plate.GetSize().Y));
 		if (view.IsEnabled())
 		{
 			Workspace.SetSliceCache(new NestingPlanner(new LogMessageHandler(OnLogMessage), new StatusCallback(OnFinished), view.GetScale(), Math.Max(1, view.GetRepeatCount())));

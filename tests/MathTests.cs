@@ -51,7 +51,7 @@ public class MathTests
 	public void RotationSurvivesMatrixRoundTrip()
 	{
 		Matrix4 m = Matrix4.CreateFromAxisAngle(new Vector33(1f, 2f, 3f), 0.7f);
-		Matrix4 back = Matrix4.qqf(m.qpw());
+		Matrix4 back = Matrix4.CreateFromQuaternion(m.ExtractRotation());
 		Vector33 v = new Vector33(0.3f, -1f, 2f);
 		Near(Vector33.Transform(v, m), Vector33.Transform(v, back));
 	}

@@ -10,7 +10,7 @@ public class StubsTests
 		new List<Vector2> { new Vector2(x, y), new Vector2(x + size, y), new Vector2(x + size, y + size), new Vector2(x, y + size) };
 
 	private static double Area(Triangle2 t) =>
-		((t.wny().X - t.wnw().X) * (t.woa().Y - t.wnw().Y) - (t.wny().Y - t.wnw().Y) * (t.woa().X - t.wnw().X)) / 2.0;
+		((t.GetVertex1().X - t.GetVertex0().X) * (t.GetVertex2().Y - t.GetVertex0().Y) - (t.GetVertex1().Y - t.GetVertex0().Y) * (t.GetVertex2().X - t.GetVertex0().X)) / 2.0;
 
 	[Fact]
 	public void InflatePolygonGrowsShrinksAndKeepsTheLargestPiece()
@@ -43,7 +43,7 @@ public class StubsTests
 		var contours = new List<List<Vector2>> { Square(0, 0, 10), Enumerable.Reverse(Square(3, 3, 4)).ToList() };
 		List<Triangle2> up = MeshBuilder.TriangulateContours(contours, 2f, false, true);
 		Assert.Equal(84, up.Sum(Area), 3);
-		Assert.All(up, t => Assert.Equal(2f, t.wnw().Z));
+		Assert.All(up, t => Assert.Equal(2f, t.GetVertex0().Z));
 		Assert.Equal(-84, MeshBuilder.TriangulateContours(contours, 2f, true, false).Sum(Area), 3);
 	}
 

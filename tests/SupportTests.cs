@@ -95,7 +95,7 @@ public class SupportTests
 		var keys = new HashSet<EdgeKey>(creases.Where(k => k.IsSelected).Select(k => new EdgeKey(k.Column, k.Row)));
 		var surfaces = Enumerable.Range(0, normals.Length).Where(f => normals[f].Z < -0.866f).Select(f => mesh.wzo(f, keys).xbp().OrderBy(i => i).ToList()).GroupBy(r => string.Join(",", r)).Select(g => g.First()).ToList();
 		Assert.Equal(2, surfaces.Count);
-		float[] areas = surfaces.Select(r => r.Sum(f => mesh.wxd()[f].zkd(points[mesh.wxd()[f].Vertices[0]], points[mesh.wxd()[f].Vertices[1]], points[mesh.wxd()[f].Vertices[2]], normals[f]))).OrderBy(a => a).ToArray();
+		float[] areas = surfaces.Select(r => r.Sum(f => mesh.wxd()[f].ComputeArea(points[mesh.wxd()[f].Vertices[0]], points[mesh.wxd()[f].Vertices[1]], points[mesh.wxd()[f].Vertices[2]], normals[f]))).OrderBy(a => a).ToArray();
 		Assert.Equal(new[] { 16f, 24f }, areas);
 		Assert.All(surfaces.SelectMany(r => r), f => Assert.Equal(-1f, normals[f].Z, 4));
 	}
@@ -134,7 +134,7 @@ public class SupportTests
 	{
 		SurfaceMesh mesh = OverhangingPart();
 		var picked = Enumerable.Range(0, mesh.wxd().Length).Where(f => mesh.GetFaceNormal(f).Z < 0f && mesh.GetTriangle(f)[0].Z == 3f);
-		List<Vector2> corners = picked.SelectMany(mesh.GetTriangle).Select(p => p.abvm()).ToList();
+		List<Vector2> corners = picked.SelectMany(mesh.GetTriangle).Select(p => p.Xy()).ToList();
 		corners.Add(new Vector2(7f, 2f));
 		List<Vector2> outline = OutlineBuilder.ComputeHull(corners);
 		Assert.Equal(new[] { new Vector2(10f, 0f), new Vector2(10f, 4f), new Vector2(4f, 4f), new Vector2(4f, 0f) }, outline.Distinct());

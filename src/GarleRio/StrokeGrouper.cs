@@ -45,7 +45,7 @@ internal sealed class StrokeGrouper
 			List<Vector33> list2 = new List<Vector33>();
 			foreach (Vector33 item2 in list)
 			{
-				Vector33 item3 = Vector33.abvj(item2, matrix);
+				Vector33 item3 = Vector33.Transform(item2, matrix);
 				list2.Add(item3);
 			}
 			float num = list2.First().Z;
@@ -81,7 +81,7 @@ internal sealed class StrokeGrouper
 				List<Vector2> list5 = new List<Vector2>();
 				foreach (Vector33 item7 in item6)
 				{
-					list5.Add(item7.abvm());
+					list5.Add(item7.Xy());
 				}
 				list4.Add(list5);
 			}
@@ -101,9 +101,9 @@ internal sealed class StrokeGrouper
 			}
 			foreach (Triangle2 item8 in list6)
 			{
-				item8.wnx(Vector33.abvj(item8.wnw(), matrix2.qpq()));
-				item8.wnz(Vector33.abvj(item8.wny(), matrix2.qpq()));
-				item8.wob(Vector33.abvj(item8.woa(), matrix2.qpq()));
+				item8.wnx(Vector33.Transform(item8.GetVertex0(), matrix2.Inverted()));
+				item8.wnz(Vector33.Transform(item8.GetVertex1(), matrix2.Inverted()));
+				item8.wob(Vector33.Transform(item8.GetVertex2(), matrix2.Inverted()));
 			}
 			// Direction is checked only against the first edge of the first loop in this group. If any
 			// triangle runs First then Second, wox is called on every triangle of the group.
@@ -112,29 +112,29 @@ internal sealed class StrokeGrouper
 			bool flag2 = false;
 			foreach (Triangle2 item9 in list6)
 			{
-				if (!PointConverter.njf(item9.wnw(), firstPoint) && !PointConverter.njf(item9.wny(), firstPoint) && !PointConverter.njf(item9.woa(), firstPoint))
+				if (!PointConverter.njf(item9.GetVertex0(), firstPoint) && !PointConverter.njf(item9.GetVertex1(), firstPoint) && !PointConverter.njf(item9.GetVertex2(), firstPoint))
 				{
 					continue;
 				}
-				if (!PointConverter.njf(item9.wnw(), secondPoint) && !PointConverter.njf(item9.wny(), secondPoint) && !PointConverter.njf(item9.woa(), secondPoint))
+				if (!PointConverter.njf(item9.GetVertex0(), secondPoint) && !PointConverter.njf(item9.GetVertex1(), secondPoint) && !PointConverter.njf(item9.GetVertex2(), secondPoint))
 				{
 					continue;
 				}
-				if (PointConverter.njf(item9.wnw(), firstPoint))
+				if (PointConverter.njf(item9.GetVertex0(), firstPoint))
 				{
-					if (PointConverter.njf(item9.wny(), secondPoint))
+					if (PointConverter.njf(item9.GetVertex1(), secondPoint))
 					{
 						flag2 = true;
 					}
 				}
-				else if (PointConverter.njf(item9.wny(), firstPoint))
+				else if (PointConverter.njf(item9.GetVertex1(), firstPoint))
 				{
-					if (PointConverter.njf(item9.woa(), secondPoint))
+					if (PointConverter.njf(item9.GetVertex2(), secondPoint))
 					{
 						flag2 = true;
 					}
 				}
-				else if (PointConverter.njf(item9.woa(), firstPoint) && PointConverter.njf(item9.wnw(), secondPoint))
+				else if (PointConverter.njf(item9.GetVertex2(), firstPoint) && PointConverter.njf(item9.GetVertex0(), secondPoint))
 				{
 					flag2 = true;
 				}
@@ -146,7 +146,7 @@ internal sealed class StrokeGrouper
 					item10.wox();
 				}
 			}
-			// Corners flagged by wns, wnt or wnu move to this group's nearest loop vertex by abum,
+			// Corners flagged by wns, wnt or wnu move to this group's nearest loop vertex by Length,
 			// so they reuse exact positions from array.
 			foreach (Triangle2 item11 in list6)
 			{
@@ -164,14 +164,14 @@ internal sealed class StrokeGrouper
 						foreach (EdgeKey item13 in item12)
 						{
 							Vector33 offset = array2[i] - array[item13.First];
-							float num4 = offset.abum();
+							float num4 = offset.Length();
 							if (num4 < num2)
 							{
 								num2 = num4;
 								num3 = item13.First;
 							}
 							offset = array2[i] - array[item13.Second];
-							num4 = offset.abum();
+							num4 = offset.Length();
 							if (num4 < num2)
 							{
 								num2 = num4;
@@ -210,7 +210,7 @@ internal sealed class StrokeGrouper
 			triangle.wob(array[mesh.wxd()[j].Vertices[2]]);
 			state.Items.Add(triangle);
 		}
-		state.SecondaryItem = new SurfaceMesh(state.PrimaryItem.wwx(), state.Items);
+		state.SecondaryItem = new SurfaceMesh(state.PrimaryItem.GetColor(), state.Items);
 		return state;
 	}
 }

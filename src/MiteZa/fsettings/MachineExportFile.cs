@@ -213,7 +213,7 @@ public sealed class MachineExportFile
 
     public string GetTypeDisplayName()
     {
-        return FileTypeMapper.myq(FTypeId.ToString());
+        return FileTypeMapper.Localize(FTypeId.ToString());
     }
 
     /// <summary>
