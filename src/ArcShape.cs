@@ -48,9 +48,9 @@ public class ArcShape : SurfaceMesh, IPropertyHost
         SerializationHelper.ReadPropertyCount(reader);
     }
 
-    public Vector33 GetStartPoint() => wzd(_start);
+    public Vector33 GetStartPoint() => LocalToWorld(_start);
 
-    public Vector33 GetEndPoint() => wzd(_end);
+    public Vector33 GetEndPoint() => LocalToWorld(_end);
 
     public float GetStartRadius() => _startRadius;
 

@@ -183,7 +183,7 @@ public sealed partial class Beam : IPropertyHost {
   public void Render(Vector33 offset, bool noSlientMove) {
     this.SetIsHighlighted(true);
     // The element always moves by offset; the nodes follow only when noSlientMove is false.
-    this.GetElement().xab(offset);
+    this.GetElement().MoveBy(offset);
     if (noSlientMove)
       return;
     foreach(DiagramNode node in this.GetNodes())
@@ -210,9 +210,9 @@ public sealed partial class Beam : IPropertyHost {
     // both about end1. For example, an old length of 4 and a new one of 6 scale by 1.5 before the
     // rotation.
     Matrix4 plane3d = Mate.CombinedMotion(pt2.Length() / center.Length(), center, end1);
-    this.GetElement().xae(plane3d);
+    this.GetElement().AppendTransform(plane3d);
     Matrix4 plane3d2 = Mate.AxisRotation(center, pt2, end1);
-    this.GetElement().xae(plane3d2);
+    this.GetElement().AppendTransform(plane3d2);
   }
   public bool IsStartNode(DiagramNode sp) {
     if (this.GetNodes() == null)
@@ -387,8 +387,8 @@ public sealed partial class Beam : IPropertyHost {
     SKColor color;
     DiagramNode first = this.GetNodes().First<DiagramNode>();
     DiagramNode last = this.GetNodes().Last<DiagramNode>();
-    // The selection color is used while wxs() reports true.
-    color = !this.GetElement().wxs() ? Workspace.GetSettings().NodeColor : Workspace.GetSettings().SelectionColor;
+    // The selection color is used while IsMeshSelected() reports true.
+    color = !this.GetElement().IsMeshSelected() ? Workspace.GetSettings().NodeColor : Workspace.GetSettings().SelectionColor;
     Vector33 v1 = first.GetPosition();
     Vector33 v2 = last.GetPosition();
     var color1 = DrawingHelpers.ToNormalizedVector4(color);

@@ -549,7 +549,7 @@ public sealed class CanvasController
         }
         foreach (var mesh in previewMeshes)
         {
-            ServiceRegistry.GetResources().Apply(mesh.Item2.HasValue ? mesh.Item1.xaf(false) * mesh.Item2.Value : mesh.Item1.xaf(false), SKColors.Gray.ToNormalizedVector4());
+            ServiceRegistry.GetResources().Apply(mesh.Item2.HasValue ? mesh.Item1.GetWorldMatrix(false) * mesh.Item2.Value : mesh.Item1.GetWorldMatrix(false), SKColors.Gray.ToNormalizedVector4());
             mesh.Item1.Render();
             ServiceRegistry.GetResources().Unbind();
         }

@@ -141,7 +141,7 @@ public class ClonedObject : IPropertyHost {
     /// The size of the meshes' world box along X.
     /// </summary>
     public virtual float GetSourceWidth() {
-        List<BoundingBox2> boxes = GetParts().Select(m => m.wyq()).ToList();
+        List<BoundingBox2> boxes = GetParts().Select(m => m.GetWorldBounds()).ToList();
         return boxes.Count == 0 ? 0f : boxes.Max(b => b.GetMax().X) - boxes.Min(b => b.GetMin().X);
     }
 

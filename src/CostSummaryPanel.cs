@@ -96,7 +96,7 @@ internal sealed class CostSummaryPanel : BaseTool
         {
             // Each model contributes only the first entry of its wel() list.
             int count = Workspace.GetPartsForDisplay().Sum(model => model.wel().First().GetTriangleCount());
-            int length = Workspace.GetPartsForDisplay().Sum(model => model.wel().First().wxd().Length);
+            int length = Workspace.GetPartsForDisplay().Sum(model => model.wel().First().GetFaceArray().Length);
             float percent = Host.GetIndex();
             if (Host.IsActive())
             {

@@ -23,10 +23,10 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
     {
     }
 
-    public CriticalSurfaceItem(string identifier, float cellsize, Mesh2.bff facets, float wallsize, MiteZa.fsettings.PointSampling samplingType, StlModel atstlsurface)
+    public CriticalSurfaceItem(string identifier, float cellsize, Mesh2.FaceRegion facets, float wallsize, MiteZa.fsettings.PointSampling samplingType, StlModel atstlsurface)
     : base(Workspace.NextId(1), identifier, SKColors.Salmon, atstlsurface)
     {
-        SetFacets(facets.xbp());
+        SetFacets(facets.GetRegionFaces());
         SetCellSize(cellsize);
         SetWallSize(wallsize);
         SetSampling(samplingType);
@@ -223,7 +223,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                     steps++;
                     offset += this.GetCellSize();
                     Vector33 point = item.nss + offset * direction;
-                    Vector33 position = a.wzi(point);
+                    Vector33 position = a.WorldToLocal(point);
                     // b.Count is read before Add, so it equals the node's index in b.
                     SupportNode2 node = new SupportNode2(this.Source, position, item.nsv, PlacementKind.Hole, this.GetId(), b.Count);
                     node.UpdateWorldPositions(a);
@@ -249,13 +249,13 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         if (b.GetSampling() == MiteZa.fsettings.PointSampling.Random)
         {
             float density = b.GetWallSize();
-            // These are running totals of wza divided by wall size, so a facet is picked in
-            // proportion to its wza value.
+            // These are running totals of GetFaceArea divided by wall size, so a facet is picked in
+            // proportion to its GetFaceArea value.
             float[] cumulative = new float[e.Count];
             for (int x = 0; x < e.Count; x++)
             {
                 int index = e[x];
-                float weight = c.wza(index) / density;
+                float weight = c.GetFaceArea(index) / density;
                 if (x > 0)
                 {
                     cumulative[x] = cumulative[x - 1] + weight;
@@ -279,15 +279,15 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                         chosen = e[i];
                     }
                 }
-                Vector33[] corners = c.wze(chosen);
+                Vector33[] corners = c.GetWorldVertices(chosen);
                 float r1 = ArrayUtil.miq();
                 float r2 = ArrayUtil.miq();
                 // The weights 1−√r1, √r1(1−r2) and r2·√r1 always sum to 1. With r1 and r2 uniform
                 // in [0,1], the point is uniform over the triangle. For example, r1 = 0.25 and r2
                 // = 0.5 give 0.5, 0.25, 0.25.
                 Vector33 point = (float)(1.0 - Math.Sqrt((double)r1)) * corners[0] + ((float)(Math.Sqrt((double)r1) * (1.0 - (double)r2)) * corners[1] + (float)((double)r2 * Math.Sqrt((double)r1)) * corners[2]);
-                Vector33 position = c.wzi(point);
-                SupportNode2 node = new SupportNode2(a, position, c.wxd()[chosen].Normal, PlacementKind.ObjectHoles, b.GetId(), d.Count);
+                Vector33 position = c.WorldToLocal(point);
+                SupportNode2 node = new SupportNode2(a, position, c.GetFaceArray()[chosen].Normal, PlacementKind.ObjectHoles, b.GetId(), d.Count);
                 node.UpdateWorldPositions(c);
                 d.Add(node);
             }
@@ -308,10 +308,10 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                     Frame ray = new Frame(new Vector33(gridX, gridY, bounds.ngv().Z - 1f), Vector33.UnitZ);
                     foreach (int triangle in e)
                     {
-                        if (!c.wxd()[triangle].zjv())
+                        if (!c.GetFaceArray()[triangle].zjv())
                         {
-                            Vector33[] corners = c.wze(triangle);
-                            Vector33 normal = c.wyr(c.wxd()[triangle].Normal);
+                            Vector33[] corners = c.GetWorldVertices(triangle);
+                            Vector33 normal = c.GetWorldNormal(c.GetFaceArray()[triangle].Normal);
                             SlicePlane plane = new SlicePlane(normal, corners[0]);
                             float distance = plane.IntersectLine(ray);
                             // Only hits in front of the ray start count.
@@ -320,10 +320,10 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                                 Vector33 hit = ray.PointAt(distance);
                                 // seen drops exactly equal hit points, such as one ray meeting two
                                 // facets on their shared edge.
-                                if (c.wxd()[triangle].zkf(corners[0], corners[1], corners[2], hit) && seen.Add(hit))
+                                if (c.GetFaceArray()[triangle].zkf(corners[0], corners[1], corners[2], hit) && seen.Add(hit))
                                 {
-                                    Vector33 position = c.wzi(hit);
-                                    SupportNode2 node = new SupportNode2(a, position, c.wxd()[triangle].Normal, PlacementKind.ObjectHoles, b.GetId(), d.Count);
+                                    Vector33 position = c.WorldToLocal(hit);
+                                    SupportNode2 node = new SupportNode2(a, position, c.GetFaceArray()[triangle].Normal, PlacementKind.ObjectHoles, b.GetId(), d.Count);
                                     node.UpdateWorldPositions(c);
                                     d.Add(node);
                                 }
@@ -355,20 +355,20 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                     // Each corner is moved 0.01 along its facet normal so the overlay does not
                     // coincide with the model surface. Each of the three vertices carries the
                     // facet normal.
-                    array2[i * 3 + j] = a.wxd()[index].Normal;
-                    array[i * 3 + j] = a.wxb()[a.wxd()[index].Vertices[j]] + 0.01f * a.wxd()[index].Normal;
+                    array2[i * 3 + j] = a.GetFaceArray()[index].Normal;
+                    array[i * 3 + j] = a.GetVertexArray()[a.GetFaceArray()[index].Vertices[j]] + 0.01f * a.GetFaceArray()[index].Normal;
                 }
             }
             this.fillBatch.UploadBuffers(array, array2);
         }
         if (Workspace.isShowingTools)
         {
-            ServiceRegistry.GetFonts().Begin(a.xaf(false), this.GetFlags(), false);
+            ServiceRegistry.GetFonts().Begin(a.GetWorldMatrix(false), this.GetFlags(), false);
             this.fillBatch.Draw();
             ServiceRegistry.GetFonts().Unbind();
             return;
         }
-        ServiceRegistry.GetResources().Apply(a.xaf(false), DrawingHelpers.ToNormalizedVector4(this.GetColor()));
+        ServiceRegistry.GetResources().Apply(a.GetWorldMatrix(false), DrawingHelpers.ToNormalizedVector4(this.GetColor()));
         this.fillBatch.Draw();
         ServiceRegistry.GetResources().Unbind();
     }

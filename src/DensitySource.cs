@@ -148,7 +148,7 @@ public sealed class DensitySource {
     }
 
     private void AllocateGrids() {
-        BoundingBox2 bounds = mesh_.wyq();
+        BoundingBox2 bounds = mesh_.GetWorldBounds();
 
         SetBandWidth(1);
         // Example: maxDistance 2.5 with cellSize 1 gives bandWidth 3.
@@ -199,12 +199,12 @@ public sealed class DensitySource {
         // SpinLock for each 8-block of Distance Field
         var locks = new SpinLock[8];
 
-        Parallel.For(0, mesh_.wxd().Length, triangle => {
+        Parallel.For(0, mesh_.GetFaceArray().Length, triangle => {
             if (GetCancelRequested()) {
                 return;
             }
 
-            Vector33[] vertices = mesh_.wze(triangle);
+            Vector33[] vertices = mesh_.GetWorldVertices(triangle);
 
             var cornerA = new Vector34((double)vertices[0].X, (double)vertices[0].Y, (double)vertices[0].Z);
             var cornerB = new Vector34((double)vertices[1].X, (double)vertices[1].Y, (double)vertices[1].Z);
@@ -266,14 +266,14 @@ public sealed class DensitySource {
         int halfCountZ = countZ_ / 2;
         var locks = new SpinLock[8];
 
-        Parallel.For(0, mesh_.wxd().Length, triangle => {
+        Parallel.For(0, mesh_.GetFaceArray().Length, triangle => {
             // Checked only on every 100th triangle.
             if (triangle % 100 == 0 && GetCancelRequested()) {
                 return;
             }
 
-            Vector33[] vertices = mesh_.wze(triangle);
-            Vector33 normal = mesh_.wyr(triangle);
+            Vector33[] vertices = mesh_.GetWorldVertices(triangle);
+            Vector33 normal = mesh_.GetWorldNormal(triangle);
 
             // A ray along +X enters a mesh with outward normals through a face whose normal X is ≤
             // 0 (+1) and leaves through one with X > 0 (−1). Inside samples therefore total 1 and

@@ -76,7 +76,7 @@ internal sealed class FloorPlacer : BaseTool
 
         fStl.wel().Clear();
         fStl.wel().Add(mesh);
-        fStl.weo(mesh.wxl().GetSize());
+        fStl.weo(mesh.GetLocalBounds().GetSize());
         fStl.GetVolume();
         fStl.UpdateVerticesNormals();
         fStl.ablx(PartState.Floor);
@@ -276,7 +276,7 @@ internal sealed class FloorPlacer : BaseTool
         // Grows the bounds by 0.001 so vertices lying on the edge still count as inside.
         bounds.xrl(0.001f);
 
-        foreach (Vector33 vertex in mesh.wxb())
+        foreach (Vector33 vertex in mesh.GetVertexArray())
         {
             if (bounds.xrr(vertex))
                 continue;

@@ -347,7 +347,7 @@ internal sealed class GeometryToolController : BaseTool
 			if (context.HasValue)
 			{
 				Vector33 value = context.Value.qmu();
-				Vector33 value2 = model.wel().First().wyr(context.Value.qml);
+				Vector33 value2 = model.wel().First().GetWorldNormal(context.Value.qml);
 				tuple.Item1.Add(value);
 				tuple.Item2.Add(value2);
 			}

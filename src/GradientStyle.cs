@@ -104,8 +104,8 @@ internal sealed class GradientStyle : ObjectBase
 
     public override bool CanVisitStatement(HitTestContext context)
     {
-        // The first three vertices from wze are treated as one triangle.
-        Vector33[] triangle = context.qmm.wze(context.qml);
+        // The first three vertices from GetWorldVertices are treated as one triangle.
+        Vector33[] triangle = context.qmm.GetWorldVertices(context.qml);
         // This is inverted: a triangle that touches the box stops the visit, and only a miss lets
         // it continue.
         if (GeometryQueries.CheckTriangleAgainstBox(GetStartColor(), GetEndColor(), GetAngle(), GetOffset(), triangle[0], triangle[1], triangle[2]))

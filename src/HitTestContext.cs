@@ -36,8 +36,8 @@ public struct HitTestContext
     /// </summary>
     public bool qmy()
     {
-        FaceIndices v = qmm.wxd()[qml].Vertices;
-        Vector33[] p = qmm.wxb();
+        FaceIndices v = qmm.GetFaceArray()[qml].Vertices;
+        Vector33[] p = qmm.GetVertexArray();
         return Vector33.Cross(p[v[1]] - p[v[0]], p[v[2]] - p[v[0]]).Length() == 0f;
     }
 
@@ -47,8 +47,8 @@ public struct HitTestContext
     /// </summary>
     public float qmx(Frame ray)
     {
-        FaceIndices v = qmm.wxd()[qml].Vertices;
-        Vector33[] p = qmm.wxb();
+        FaceIndices v = qmm.GetFaceArray()[qml].Vertices;
+        Vector33[] p = qmm.GetVertexArray();
         Vector33 edge1 = p[v[1]] - p[v[0]];
         Vector33 edge2 = p[v[2]] - p[v[0]];
         Vector33 h = Vector33.Cross(ray.GetSize(), edge2);
@@ -86,5 +86,5 @@ public struct HitTestContext
     /// <summary>
     /// The first vertex of the face that was hit.
     /// </summary>
-    public int GetHitIndex() => qmm.wxd()[qml].Vertices[0];
+    public int GetHitIndex() => qmm.GetFaceArray()[qml].Vertices[0];
 }

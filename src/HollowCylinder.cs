@@ -45,10 +45,10 @@ sealed class HollowCylinder : SurfaceMesh, IPropertyHost
 		BuildRing(bottom, mid, top);
 		Mate meshBuilderTop = Mate.CreateFixed(1, 1, top, default(Vector33), null);
 		Mate meshBuilderbottom = Mate.CreateSlider(vec.X, vec.Y, vec.Z - top / 2, null);
-		xae(meshBuilderTop.GetTransform());
-		xae(meshBuilderbottom.GetTransform());
+		AppendTransform(meshBuilderTop.GetTransform());
+		AppendTransform(meshBuilderbottom.GetTransform());
 		// Bounds are the unit cylinder, not the placed size.
-		wxm(new BoundingBox2(new Vector33(-0.5f, -0.5f, 0), new Vector33(0.5f, 0.5f, 1)));
+		SetLocalBounds(new BoundingBox2(new Vector33(-0.5f, -0.5f, 0), new Vector33(0.5f, 0.5f, 1)));
 	}
 
 	public HollowCylinder Clone()
@@ -126,8 +126,8 @@ sealed class HollowCylinder : SurfaceMesh, IPropertyHost
 	/// </summary>
 	public float GetHeight()
 	{
-		Vector33 bbMin = wzd(Vector33.Empty2);
-		Vector33 bbMax = wzd(Vector33.UnitZ);
+		Vector33 bbMin = LocalToWorld(Vector33.Empty2);
+		Vector33 bbMax = LocalToWorld(Vector33.UnitZ);
 		return (bbMax - bbMin).Length();
 	}
 }

@@ -60,14 +60,14 @@ internal sealed class IslandBuilder : JobBase
         Mesh2 mesh = part.wel().Count > 0 ? part.wel()[0] : null;
         if (mesh != null)
         {
-            Vector33[] world = mesh.wze();
-            foreach (int vertex in mesh.xau(world))
+            Vector33[] world = mesh.GetWorldVertices();
+            foreach (int vertex in mesh.FindLowestVertices(world))
             {
                 if (mjs)
                 {
                     break;
                 }
-                minima.Add(new ZMinimum { zfv = world[vertex], zfw = mesh.wvd[vertex] });
+                minima.Add(new ZMinimum { zfv = world[vertex], zfw = mesh.vertexArray[vertex] });
             }
         }
         if (!mjs)

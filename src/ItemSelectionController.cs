@@ -344,10 +344,10 @@ internal sealed class GroupItem : AttachableBase, IPropertyHost
 
 	public override void ResetStyles()
 	{
-		GetItems().First().wvl.SetAllSupports(false);
-		GetItems().First().wvl.SetBaseSupports(true);
-		GetItems().First().wvl.SetInteriorSupports(true);
-		GetItems().First().wvl.ModelSupports = true;
+		GetItems().First().supportOptions.SetAllSupports(false);
+		GetItems().First().supportOptions.SetBaseSupports(true);
+		GetItems().First().supportOptions.SetInteriorSupports(true);
+		GetItems().First().supportOptions.ModelSupports = true;
 	}
 
 	public void ResetHole()

@@ -306,13 +306,13 @@ internal sealed class LightMaskPresenter : PresenterBase
             // scaled. This keeps it matched to the swapped 8/6 grid counts set in the constructor.
             if (SelectedMachine.SizeX > SelectedMachine.SizeY)
 
-                mesh.xae(Mate.AxisRotation(0f, 0f, 90f, Vector33.Empty2));
+                mesh.AppendTransform(Mate.AxisRotation(0f, 0f, 90f, Vector33.Empty2));
 
 
 
 
 
-            Vector33 bounds = mesh.wyq().GetSize();
+            Vector33 bounds = mesh.GetWorldBounds().GetSize();
 
 
 
@@ -352,9 +352,9 @@ internal sealed class LightMaskPresenter : PresenterBase
             float scale = Math.Min(scaleX, scaleY);
 
 
-            mesh.xae(Mate.Displacement(scale, scale, 1f, Vector33.Empty2));
+            mesh.AppendTransform(Mate.Displacement(scale, scale, 1f, Vector33.Empty2));
 
-            Vector33 scaledBounds = mesh.wyq().GetSize();
+            Vector33 scaledBounds = mesh.GetWorldBounds().GetSize();
 
 
 
@@ -414,7 +414,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
                     // The translation is negated, so copies land mirrored through the plate
                     // centre. The alignment boxes below use the unnegated coordinates.
-                    copy.xae(Mate.Translation(-xp, -yp, 0f));
+                    copy.AppendTransform(Mate.Translation(-xp, -yp, 0f));
 
 
 

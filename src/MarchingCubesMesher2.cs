@@ -620,26 +620,26 @@ internal sealed class MarchingCubesMesher2
                 maxIndex = pair.Value;
             }
         }
-        mesh.wxc(new Vector33[this.VertexIndices.Count]);
+        mesh.SetVertexArray(new Vector33[this.VertexIndices.Count]);
         foreach (KeyValuePair<Vector34, int> pair in this.VertexIndices)
         {
-            mesh.wxb()[pair.Value].X = (float)pair.Key.X;
-            mesh.wxb()[pair.Value].Y = (float)pair.Key.Y;
-            mesh.wxb()[pair.Value].Z = (float)pair.Key.Z;
+            mesh.GetVertexArray()[pair.Value].X = (float)pair.Key.X;
+            mesh.GetVertexArray()[pair.Value].Y = (float)pair.Key.Y;
+            mesh.GetVertexArray()[pair.Value].Z = (float)pair.Key.Z;
         }
-        mesh.wxe(new Triangle3[this.Triangles.Count]);
-        mesh.wyd();
+        mesh.SetFaceArray(new Triangle3[this.Triangles.Count]);
+        mesh.InvalidateCaches();
         int triangleIndex = 0;
         foreach (FaceIndices triangle in this.Triangles)
         {
-            mesh.wxd()[triangleIndex].Vertices[0] = triangle.A;
-            mesh.wxd()[triangleIndex].Vertices[1] = triangle.B;
-            mesh.wxd()[triangleIndex].Vertices[2] = triangle.C;
+            mesh.GetFaceArray()[triangleIndex].Vertices[0] = triangle.A;
+            mesh.GetFaceArray()[triangleIndex].Vertices[1] = triangle.B;
+            mesh.GetFaceArray()[triangleIndex].Vertices[2] = triangle.C;
             triangleIndex++;
         }
-        mesh.wyo(null);
+        mesh.RecomputeNormals(null);
         mesh.LinkNeighbours(60, 35, true);
-        mesh.wyp();
+        mesh.UpdateLocalBounds();
         return mesh;
     }
 

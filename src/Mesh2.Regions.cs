@@ -10,18 +10,18 @@ public partial class Mesh2
     /// <summary>
     /// A region of faces grown by wzo.
     /// </summary>
-    public sealed class bff
+    public sealed class FaceRegion
     {
         private readonly Mesh2 mesh;
         private readonly List<int> faces;
 
-        public bff(Mesh2 mesh, List<int> faces)
+        public FaceRegion(Mesh2 mesh, List<int> faces)
         {
             this.mesh = mesh;
             this.faces = faces;
         }
 
-        public List<int> xbp() => faces;
+        public List<int> GetRegionFaces() => faces;
 
         /// <summary>
         /// The region's border: each face edge whose neighbour lies outside the region, as a key
@@ -34,9 +34,9 @@ public partial class Mesh2
             {
                 for (int k = 0; k < 3; k++)
                 {
-                    if (!inside.Contains(mesh.wve[face].Neighbors[k]))
+                    if (!inside.Contains(mesh.faceArray[face].Neighbors[k]))
                     {
-                        yield return new GridKey(mesh.wve[face].Vertices[k], mesh.wve[face].Vertices[(k + 1) % 3]);
+                        yield return new GridKey(mesh.faceArray[face].Vertices[k], mesh.faceArray[face].Vertices[(k + 1) % 3]);
                     }
                 }
             }
@@ -45,9 +45,9 @@ public partial class Mesh2
 
     private void EnsureVertexFaces()
     {
-        if (wwf.Length != wvd.Length)
+        if (vertexFaces.Length != vertexArray.Length)
         {
-            xas();
+            BuildVertexFaces();
         }
     }
 
@@ -64,8 +64,8 @@ public partial class Mesh2
             GridKey key = new GridKey(q.First, q.Second);
             key.IsVisible = true;
             key.IsSelected = GetFaceNormal(q.Third).Z < 0f || GetFaceNormal(q.Fourth).Z < 0f;
-            key.SetPosition(wzd(wvd[q.First]));
-            key.SetExtent(wzd(wvd[q.Second]));
+            key.SetPosition(LocalToWorld(vertexArray[q.First]));
+            key.SetExtent(LocalToWorld(vertexArray[q.Second]));
             key.Level = q.Third;
             key.Index = q.Fourth;
             return key;
@@ -75,13 +75,13 @@ public partial class Mesh2
     /// <summary>
     /// The vertices no neighbour lies below (given positions), which need a support of their own.
     /// </summary>
-    public List<int> xau(Vector33[] positions)
+    public List<int> FindLowestVertices(Vector33[] positions)
     {
         EnsureVertexFaces();
         List<int> result = new List<int>();
-        for (int i = 0; i < positions.Length && i < wwf.Length; i++)
+        for (int i = 0; i < positions.Length && i < vertexFaces.Length; i++)
         {
-            if (wwf[i].Count > 0 && wwf[i].All(face => Enumerable.Range(0, 3).All(c => positions[wve[face].Vertices[c]].Z >= positions[i].Z)))
+            if (vertexFaces[i].Count > 0 && vertexFaces[i].All(face => Enumerable.Range(0, 3).All(c => positions[faceArray[face].Vertices[c]].Z >= positions[i].Z)))
             {
                 result.Add(i);
             }
@@ -89,7 +89,7 @@ public partial class Mesh2
         return result;
     }
 
-    public List<int> xav(Vector33[] vertices, Vector33[] normals) => xau(vertices);
+    public List<int> xav(Vector33[] vertices, Vector33[] normals) => FindLowestVertices(vertices);
 
     /// <summary>
     /// The normal at a vertex in world coordinates: the mean of its faces' normals.
@@ -98,7 +98,7 @@ public partial class Mesh2
     {
         EnsureVertexFaces();
         Vector33 sum = Vector33.Zero;
-        foreach (int face in wwf[vertex])
+        foreach (int face in vertexFaces[vertex])
         {
             sum += GetFaceNormal(face);
         }
@@ -109,7 +109,7 @@ public partial class Mesh2
     /// The faces reached from seed across shared edges that are not creases in keys, through faces
     /// that point down.
     /// </summary>
-    public bff wzo(int seed, HashSet<EdgeKey> keys)
+    public FaceRegion wzo(int seed, HashSet<EdgeKey> keys)
     {
         List<int> region = new List<int> { seed };
         HashSet<int> seen = new HashSet<int> { seed };
@@ -118,13 +118,13 @@ public partial class Mesh2
             int face = region[i];
             for (int k = 0; k < 3; k++)
             {
-                int neighbour = wve[face].Neighbors[k];
-                if (neighbour < 0 || neighbour >= wve.Length || seen.Contains(neighbour) || GetFaceNormal(neighbour).Z >= 0f)
+                int neighbour = faceArray[face].Neighbors[k];
+                if (neighbour < 0 || neighbour >= faceArray.Length || seen.Contains(neighbour) || GetFaceNormal(neighbour).Z >= 0f)
                 {
                     continue;
                 }
-                int a = wve[face].Vertices[k];
-                int b = wve[face].Vertices[(k + 1) % 3];
+                int a = faceArray[face].Vertices[k];
+                int b = faceArray[face].Vertices[(k + 1) % 3];
                 if (keys != null && (keys.Contains(new EdgeKey(a, b)) || keys.Contains(new EdgeKey(b, a))))
                 {
                     continue;
@@ -133,7 +133,7 @@ public partial class Mesh2
                 region.Add(neighbour);
             }
         }
-        return new bff(this, region);
+        return new FaceRegion(this, region);
     }
 
     /// <summary>
@@ -147,15 +147,15 @@ public partial class Mesh2
     /// <summary>
     /// The vertices in world coordinates, where a part can stand on supports.
     /// </summary>
-    public Vector33[] GetStandNodes() => wvd.Select(wzd).ToArray();
+    public Vector33[] GetStandNodes() => vertexArray.Select(LocalToWorld).ToArray();
 
     /// <summary>
     /// Each face normal's X and Y in world coordinates.
     /// </summary>
     public Vector2[] GetFaceNormals2D()
     {
-        Vector2[] result = new Vector2[wve.Length];
-        for (int i = 0; i < wve.Length; i++)
+        Vector2[] result = new Vector2[faceArray.Length];
+        for (int i = 0; i < faceArray.Length; i++)
         {
             Vector33 n = GetFaceNormal(i);
             result[i] = new Vector2(n.X, n.Y);
@@ -173,12 +173,12 @@ public partial class Mesh2
     /// </summary>
     public void wzh()
     {
-        wyo(null);
-        wyp();
+        RecomputeNormals(null);
+        UpdateLocalBounds();
     }
 
-    public void SetTexture(Vector33[] points) => wyo(points);
-    public ref GumballOptions Volume => ref wvl;
+    public void SetTexture(Vector33[] points) => RecomputeNormals(points);
+    public ref GumballOptions Volume => ref supportOptions;
 
     /// <summary>
     /// Overhangs found on the mesh and vertices or overhangs added by hand; null until detected.
@@ -196,7 +196,7 @@ public partial class Mesh2
     /// </summary>
     public int[] GetShells()
     {
-        int[] shells = Enumerable.Repeat(-1, wve.Length).ToArray();
+        int[] shells = Enumerable.Repeat(-1, faceArray.Length).ToArray();
         int count = 0;
         for (int seed = 0; seed < shells.Length; seed++)
         {
@@ -212,7 +212,7 @@ public partial class Mesh2
                 int face = open.Pop();
                 for (int k = 0; k < 3; k++)
                 {
-                    int neighbour = wve[face].Neighbors[k];
+                    int neighbour = faceArray[face].Neighbors[k];
                     if (neighbour >= 0 && neighbour < shells.Length && shells[neighbour] == -1)
                     {
                         shells[neighbour] = count;
@@ -236,14 +236,14 @@ public partial class Mesh2
         {
             if (shells[face] == shell)
             {
-                sum += wve[face].Normal;
+                sum += faceArray[face].Normal;
             }
         }
         return sum.Length() > 0f ? sum.Normalized() : sum;
     }
 
-    public Vector33 ToLocal(Vector33 world) => wzi(world);
-    public void Translate(Vector33 offset) => xab(offset);
+    public Vector33 ToLocal(Vector33 world) => WorldToLocal(world);
+    public void Translate(Vector33 offset) => MoveBy(offset);
 
     /// <summary>
     /// Where a world ray first meets the mesh; null when it misses.
@@ -257,7 +257,7 @@ public partial class Mesh2
     /// <summary>
     /// All vertices in world coordinates.
     /// </summary>
-    public Vector33[] wze() => wvd.Select(wzd).ToArray();
+    public Vector33[] GetWorldVertices() => vertexArray.Select(LocalToWorld).ToArray();
 }
 
 /// <summary>
@@ -268,8 +268,8 @@ internal static class ContourPlacement
 {
     public static void nsw(this ContourPoint point, Mesh2 mesh)
     {
-        point.nss = mesh.wzd(mesh.GetVertices()[point.Column]);
-        point.nst = mesh.wzd(mesh.GetVertices()[point.Row]);
+        point.nss = mesh.LocalToWorld(mesh.GetVertices()[point.Column]);
+        point.nst = mesh.LocalToWorld(mesh.GetVertices()[point.Row]);
         Vector33 normal = mesh.wys(point.Column) + mesh.wys(point.Row);
         point.nsv = normal.Length() > 0f ? normal.Normalized() : normal;
     }

@@ -14,17 +14,17 @@ public partial class Mesh2
     {
         batch?.ScheduleRelease();
         batch = new FillBatch();
-        Vector33[] positions = points ?? new Vector33[wve.Length * 3];
+        Vector33[] positions = points ?? new Vector33[faceArray.Length * 3];
         Vector33[] normals = new Vector33[positions.Length];
-        for (int i = 0; i < wve.Length && i * 3 + 2 < positions.Length; i++)
+        for (int i = 0; i < faceArray.Length && i * 3 + 2 < positions.Length; i++)
         {
             for (int j = 0; j < 3; j++)
             {
                 if (points == null)
                 {
-                    positions[i * 3 + j] = wvd[wve[i].Vertices[j]];
+                    positions[i * 3 + j] = vertexArray[faceArray[i].Vertices[j]];
                 }
-                normals[i * 3 + j] = wve[i].Normal;
+                normals[i * 3 + j] = faceArray[i].Normal;
             }
         }
         batch.UploadBuffers(positions, normals);
@@ -58,7 +58,7 @@ public partial class Mesh2
     /// </summary>
     public virtual void DrawHighlight()
     {
-        ServiceRegistry.GetPhysics().BeginColored(xaf(false), GetId(), false, 20f);
+        ServiceRegistry.GetPhysics().BeginColored(GetWorldMatrix(false), GetId(), false, 20f);
         Render();
         ServiceRegistry.GetPhysics().Unbind();
     }

@@ -6,14 +6,14 @@ using SkiaSharp;
 /// <summary>
 /// Base of every mesh of a part or a support: shared vertices and indexed faces in local
 /// coordinates, a model matrix that places them in the world, a colour and a pick id. The
-/// obfuscated names are the forms the callers use: wxb/wxc vertices, wxd/wxe faces, xaf the model
-/// matrix, wzd a local point in world coordinates.
+/// obfuscated names are the forms the callers use: GetVertexArray/SetVertexArray vertices, GetFaceArray/SetFaceArray faces, GetWorldMatrix the model
+/// matrix, LocalToWorld a local point in world coordinates.
 /// </summary>
 [ModelType(MiteZa.io.FTypes.FGeometry)]
 public partial class Mesh2 : IPropertyHost
 {
-    public Vector33[] wvd = new Vector33[0];
-    public Triangle3[] wve = new Triangle3[0];
+    public Vector33[] vertexArray = new Vector33[0];
+    public Triangle3[] faceArray = new Triangle3[0];
     public bool wvg;
     private SKColor color;
     private uint pickId;
@@ -28,14 +28,14 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// False once the vertices changed, so that the volume and the area are computed again.
     /// </summary>
-    public bool wvy;
-    public bool wvz;
+    public bool volumeValid;
+    public bool areaValid;
 
     /// <summary>
-    /// Which support kinds this mesh takes (the callers write it as wvl, Options or Gumball).
+    /// Which support kinds this mesh takes (the callers write it as supportOptions, Options or Gumball).
     /// </summary>
-    public GumballOptions wvl;
-    public ref GumballOptions Options => ref wvl;
+    public GumballOptions supportOptions;
+    public ref GumballOptions Options => ref supportOptions;
 
     /// <summary>
     /// A move being dragged that is not yet part of the model matrix; identity when none.
@@ -45,24 +45,24 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// Faces whose corners fell onto one vertex when welding; their vertex triples.
     /// </summary>
-    public List<int[]> wwp = new List<int[]>();
-    public HashSet<EdgeKey> wwi;
-    public HashSet<EdgeKey> wwj;
-    public List<int> wwo;
-    public List<List<EdgeKey>> wwk;
+    public List<int[]> degenerateFaces = new List<int[]>();
+    public HashSet<EdgeKey> nonManifoldEdges;
+    public HashSet<EdgeKey> nakedEdges;
+    public List<int> duplicateFaces;
+    public List<List<EdgeKey>> planarHoles;
     public List<List<EdgeKey>> wwl;
-    public HashSet<int> wwq;
-    public List<IndexPair2> wwm;
+    public HashSet<int> invertedNormals;
+    public List<IndexPair2> intersectingFaces;
     public List<LineSegment2> wwn;
 
-    public List<List<EdgeKey>> PlanarHoles => wwk;
+    public List<List<EdgeKey>> PlanarHoles => planarHoles;
     public List<List<EdgeKey>> NonPlanarHoles => wwl;
-    public HashSet<EdgeKey> NonManifoldEdges => wwi;
-    public HashSet<EdgeKey> NakedEdges => wwj;
-    public List<int> DuplicateFaces => wwo;
-    public HashSet<int> InvertedNormals => wwq;
-    public List<IndexPair2> IntersectingFaces => wwm;
-    public List<int[]> DegenerateFaces => wwp;
+    public HashSet<EdgeKey> NonManifoldEdges => nonManifoldEdges;
+    public HashSet<EdgeKey> NakedEdges => nakedEdges;
+    public List<int> DuplicateFaces => duplicateFaces;
+    public HashSet<int> InvertedNormals => invertedNormals;
+    public List<IndexPair2> IntersectingFaces => intersectingFaces;
+    public List<int[]> DegenerateFaces => degenerateFaces;
 
     /// <summary>
     /// How many separate shells the mesh check found; null until it ran.
@@ -70,9 +70,9 @@ public partial class Mesh2 : IPropertyHost
     public int? DisjointPartCount;
 
     /// <summary>
-    /// For each vertex, the faces that use it; built by xas.
+    /// For each vertex, the faces that use it; built by BuildVertexFaces.
     /// </summary>
-    public List<int>[] wwf = new List<int>[0];
+    public List<int>[] vertexFaces = new List<int>[0];
 
     protected Mesh2()
     {
@@ -84,7 +84,7 @@ public partial class Mesh2 : IPropertyHost
         this.color = color;
     }
 
-    public ref GumballOptions Gumball => ref wvl;
+    public ref GumballOptions Gumball => ref supportOptions;
 
     public short PropertyCount => 6;
 
@@ -98,8 +98,8 @@ public partial class Mesh2 : IPropertyHost
         writer.Write(name);
         writer.Write(color);
         writer.Write(transform);
-        writer.Write(wvd);
-        writer.Write(wve);
+        writer.Write(vertexArray);
+        writer.Write(faceArray);
     }
 
     public void Detach(ISettingsReader reader)
@@ -109,40 +109,40 @@ public partial class Mesh2 : IPropertyHost
         name = reader.ReadString();
         color = reader.ReadSkColor();
         transform = reader.ReadMatrix();
-        wvd = reader.ReadVector3Array();
-        wve = reader.ReadTriangles();
-        wyd();
-        wyp();
+        vertexArray = reader.ReadVector3Array();
+        faceArray = reader.ReadTriangles();
+        InvalidateCaches();
+        UpdateLocalBounds();
     }
 
-    public Vector33[] wxb() => wvd;
-    public void wxc(Vector33[] value) => wvd = value;
-    public Triangle3[] wxd() => wve;
-    public void wxe(Triangle3[] value) => wve = value;
-    public Vector33[] GetVertices() => wvd;
-    public void SetVertices(Vector33[] value) => wvd = value;
-    public Triangle3[] GetFaces() => wve;
-    public Triangle3[] GetTriangles() => wve;
-    public void SetFaces(Triangle3[] value) => wve = value;
-    public Vector33[] getPoints() => wvd;
-    public Triangle3[] getTriangles() => wve;
-    public Vector33[] GetPoints() => wvd;
-    public void SetPoints(Vector33[] value) => wvd = value;
-    public Triangle3[] Polys() => wve;
-    public Triangle3[] GetFaceNormals() => wve;
-    public void SetTriangles(Triangle3[] value) => wve = value;
-    public void AssignPolys(Triangle3[] value) => wve = value;
-    public void SetFaceNormals(Triangle3[] value) => wve = value;
-    public void AssignPartTypes(uint id) => wyi(id);
+    public Vector33[] GetVertexArray() => vertexArray;
+    public void SetVertexArray(Vector33[] value) => vertexArray = value;
+    public Triangle3[] GetFaceArray() => faceArray;
+    public void SetFaceArray(Triangle3[] value) => faceArray = value;
+    public Vector33[] GetVertices() => vertexArray;
+    public void SetVertices(Vector33[] value) => vertexArray = value;
+    public Triangle3[] GetFaces() => faceArray;
+    public Triangle3[] GetTriangles() => faceArray;
+    public void SetFaces(Triangle3[] value) => faceArray = value;
+    public Vector33[] getPoints() => vertexArray;
+    public Triangle3[] getTriangles() => faceArray;
+    public Vector33[] GetPoints() => vertexArray;
+    public void SetPoints(Vector33[] value) => vertexArray = value;
+    public Triangle3[] Polys() => faceArray;
+    public Triangle3[] GetFaceNormals() => faceArray;
+    public void SetTriangles(Triangle3[] value) => faceArray = value;
+    public void AssignPolys(Triangle3[] value) => faceArray = value;
+    public void SetFaceNormals(Triangle3[] value) => faceArray = value;
+    public void AssignPartTypes(uint id) => SetPickId(id);
 
     /// <summary>
     /// Every face of a newly sized face array starts as Triangle3.Default before its corners are set.
     /// </summary>
     public void InitializeTriangles()
     {
-        for (int i = 0; i < wve.Length; i++)
+        for (int i = 0; i < faceArray.Length; i++)
         {
-            wve[i] = Triangle3.Default;
+            faceArray[i] = Triangle3.Default;
         }
     }
 
@@ -151,40 +151,40 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// The number of faces.
     /// </summary>
-    public virtual int GetTriangleCount() => wve.Length;
+    public virtual int GetTriangleCount() => faceArray.Length;
     public int Triangles() => GetTriangleCount();
     /// <summary>
     /// The faces alone, as a file export writes them; a slice part's curves have none.
     /// </summary>
-    public int getFaceCount() => wve.Length;
-    public bool IsEmpty() => wve.Length == 0 || wvd.Length == 0;
-    public bool IsValid() => !IsEmpty() && wve.All(t => t.Vertices[0] < wvd.Length && t.Vertices[1] < wvd.Length && t.Vertices[2] < wvd.Length);
+    public int getFaceCount() => faceArray.Length;
+    public bool IsEmpty() => faceArray.Length == 0 || vertexArray.Length == 0;
+    public bool IsValid() => !IsEmpty() && faceArray.All(t => t.Vertices[0] < vertexArray.Length && t.Vertices[1] < vertexArray.Length && t.Vertices[2] < vertexArray.Length);
 
-    public Vector33 GetVertex(int index) => wzd(wvd[index]);
-    public Vector33 GetPoint(int index) => wzd(wvd[index]);
+    public Vector33 GetVertex(int index) => LocalToWorld(vertexArray[index]);
+    public Vector33 GetPoint(int index) => LocalToWorld(vertexArray[index]);
 
     /// <summary>
     /// The face's three corners in world coordinates.
     /// </summary>
     public Vector33[] GetTriangle(int face)
     {
-        FaceIndices v = wve[face].Vertices;
-        return new[] { wzd(wvd[v[0]]), wzd(wvd[v[1]]), wzd(wvd[v[2]]) };
+        FaceIndices v = faceArray[face].Vertices;
+        return new[] { LocalToWorld(vertexArray[v[0]]), LocalToWorld(vertexArray[v[1]]), LocalToWorld(vertexArray[v[2]]) };
     }
 
-    public Vector33[] wze(int face) => GetTriangle(face);
+    public Vector33[] GetWorldVertices(int face) => GetTriangle(face);
 
-    public Vector33 wyr(int face) => GetFaceNormal(face);
+    public Vector33 GetWorldNormal(int face) => GetFaceNormal(face);
 
     /// <summary>
     /// A corner of a face in local coordinates.
     /// </summary>
-    public Vector33 wyz(int face, int corner) => wvd[wve[face].Vertices[corner]];
+    public Vector33 GetLocalCorner(int face, int corner) => vertexArray[faceArray[face].Vertices[corner]];
 
-    public Vector33 GetFaceNormal(int face) => wyr(wve[face].Normal);
+    public Vector33 GetFaceNormal(int face) => GetWorldNormal(faceArray[face].Normal);
     public Vector33 GetNormal(int face) => GetFaceNormal(face);
     public int GetNormalIndex(int face) => face;
-    public int GetVertexIndex(int face, int corner) => wve[face].Vertices[corner];
+    public int GetVertexIndex(int face, int corner) => faceArray[face].Vertices[corner];
     public Triangle2 wyx(int face)
     {
         Vector33[] t = GetTriangle(face);
@@ -198,9 +198,9 @@ public partial class Mesh2 : IPropertyHost
     {
         Vector33 best = point;
         float bestDistance = float.MaxValue;
-        foreach (Vector33 v in wvd)
+        foreach (Vector33 v in vertexArray)
         {
-            Vector33 w = wzd(v);
+            Vector33 w = LocalToWorld(v);
             float d = (w - point).Length();
             if (d < bestDistance)
             {
@@ -213,7 +213,7 @@ public partial class Mesh2 : IPropertyHost
 
     public Vector33 ProjectToSurface(Vector33 point) => ClosestPoint(point);
 
-    public Vector33[] GetNormals() => wve.Select(t => t.Normal).ToArray();
+    public Vector33[] GetNormals() => faceArray.Select(t => t.Normal).ToArray();
 
     public SKColor GetColor() => color;
     public SKColor getColor() => color;
@@ -226,7 +226,7 @@ public partial class Mesh2 : IPropertyHost
 
     public void wxp(uint value) => pickId = value;
     public uint GetId() => pickId;
-    public void wyi(uint value) => pickId = value;
+    public void SetPickId(uint value) => pickId = value;
     public void SetLayer(uint value) => pickId = value;
     public Guid GetKey() => key;
     public Guid GetGuid() => key;
@@ -234,7 +234,7 @@ public partial class Mesh2 : IPropertyHost
     public string GetLabel() => name;
     public void SetName(string value) => name = value;
 
-    public bool wxs() => selected;
+    public bool IsMeshSelected() => selected;
     public bool Selected() => selected;
     public bool IsSelected() => selected;
     public void Select() => selected = true;
@@ -245,10 +245,10 @@ public partial class Mesh2 : IPropertyHost
     /// The model matrix (row vectors: world = local * matrix), with the move being dragged after it
     /// when asked for.
     /// </summary>
-    public Matrix4 xaf(bool withPending) => withPending ? transform * wvn : transform;
-    public Matrix4 xag() => xaf(true);
-    public Matrix4 GetTransform(bool withPending) => xaf(withPending);
-    public Matrix4 GetModelMatrix(bool withPending) => xaf(withPending);
+    public Matrix4 GetWorldMatrix(bool withPending) => withPending ? transform * wvn : transform;
+    public Matrix4 xag() => GetWorldMatrix(true);
+    public Matrix4 GetTransform(bool withPending) => GetWorldMatrix(withPending);
+    public Matrix4 GetModelMatrix(bool withPending) => GetWorldMatrix(withPending);
 
     /// <summary>
     /// The change of the model matrix since the last undo step, which Workspace.BuildItemSetFor
@@ -286,7 +286,7 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// Applies a matrix after the current one.
     /// </summary>
-    public void xae(Matrix4 matrix)
+    public void AppendTransform(Matrix4 matrix)
     {
         transform = transform * matrix;
         if (RecordsChanges)
@@ -294,9 +294,9 @@ public partial class Mesh2 : IPropertyHost
             RecordTransform(matrix);
         }
     }
-    public void Transform(Matrix4 matrix) => xae(matrix);
-    public void xab(Vector33 offset) => xae(Matrix4.CreateTranslation(offset));
-    public void Translate(float x, float y, float z) => xae(Matrix4.CreateTranslation(x, y, z));
+    public void Transform(Matrix4 matrix) => AppendTransform(matrix);
+    public void MoveBy(Vector33 offset) => AppendTransform(Matrix4.CreateTranslation(offset));
+    public void Translate(float x, float y, float z) => AppendTransform(Matrix4.CreateTranslation(x, y, z));
     public void TransformTranslate(float x, float y, float z) => Translate(x, y, z);
 
     /// <summary>
@@ -304,55 +304,55 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public void Rotate(float x, float y, float z, Vector33 center, bool local = false)
     {
-        xae(Matrix4.CreateTranslation(-center.X, -center.Y, -center.Z) * Matrix4.CreateRotationX(x * MathHelper.DegreesToRadians) * Matrix4.CreateRotationY(y * MathHelper.DegreesToRadians) * Matrix4.CreateRotationZ(z * MathHelper.DegreesToRadians) * Matrix4.CreateTranslation(center));
+        AppendTransform(Matrix4.CreateTranslation(-center.X, -center.Y, -center.Z) * Matrix4.CreateRotationX(x * MathHelper.DegreesToRadians) * Matrix4.CreateRotationY(y * MathHelper.DegreesToRadians) * Matrix4.CreateRotationZ(z * MathHelper.DegreesToRadians) * Matrix4.CreateTranslation(center));
     }
 
     public void TransformRotate(float x, float y, float z, Vector33 center, bool local) => Rotate(x, y, z, center, local);
 
     public void Scale(float x, float y, float z, Vector33 origin)
     {
-        xae(Matrix4.CreateTranslation(-origin.X, -origin.Y, -origin.Z) * Matrix4.CreateScale(x, y, z) * Matrix4.CreateTranslation(origin));
+        AppendTransform(Matrix4.CreateTranslation(-origin.X, -origin.Y, -origin.Z) * Matrix4.CreateScale(x, y, z) * Matrix4.CreateTranslation(origin));
     }
 
-    public Vector33 wzd(Vector33 local) => Vector33.Transform(local, transform);
+    public Vector33 LocalToWorld(Vector33 local) => Vector33.Transform(local, transform);
     /// <summary>
     /// A contact's tip is the surface direction there, so it turns with the mesh but does not move;
-    /// unlike a face normal (wyr) it keeps pointing out of the surface under a mirroring matrix.
+    /// unlike a face normal (GetWorldNormal) it keeps pointing out of the surface under a mirroring matrix.
     /// </summary>
     public Vector33 TransformTip(Vector33 local) => Vector33.TransformNormalInverse(local, transform.Inverted()).Normalized();
 
     /// <summary>
     /// A world point in the mesh's local coordinates, where its faces and octree lie.
     /// </summary>
-    public Vector33 wzi(Vector33 world) => Vector33.Transform(world, transform.Inverted());
+    public Vector33 WorldToLocal(Vector33 world) => Vector33.Transform(world, transform.Inverted());
 
     /// <summary>
     /// The scale the model matrix applies along each axis.
     /// </summary>
     public Vector33 wym() => new Vector33(transform.Row0.Xyz().Length(), transform.Row1.Xyz().Length(), transform.Row2.Xyz().Length());
-    public Vector33 ToWorld(Vector33 local) => wzd(local);
-    public Vector33 TransformPoint(Vector33 local) => wzd(local);
-    public Vector33 getPoint(Vector33 local) => wzd(local);
+    public Vector33 ToWorld(Vector33 local) => LocalToWorld(local);
+    public Vector33 TransformPoint(Vector33 local) => LocalToWorld(local);
+    public Vector33 getPoint(Vector33 local) => LocalToWorld(local);
 
     /// <summary>
     /// A local normal turned into the world: rotated by the matrix and made unit length again. A
     /// mirroring matrix (GetScaleX negative) turns the winding around, so the normal turns with it.
     /// </summary>
-    public Vector33 wyr(Vector33 normal) => (transform.GetScaleX() < 0f ? -1f : 1f) * TransformTip(normal);
+    public Vector33 GetWorldNormal(Vector33 normal) => (transform.GetScaleX() < 0f ? -1f : 1f) * TransformTip(normal);
 
     /// <summary>
     /// Reverses the winding of every face, which turns its normal around.
     /// </summary>
     public void FlipNormals()
     {
-        for (int i = 0; i < wve.Length; i++)
+        for (int i = 0; i < faceArray.Length; i++)
         {
-            int first = wve[i].Vertices[1];
-            wve[i].Vertices[1] = wve[i].Vertices[2];
-            wve[i].Vertices[2] = first;
-            wve[i].Normal = new Vector33(-wve[i].Normal.X, -wve[i].Normal.Y, -wve[i].Normal.Z);
+            int first = faceArray[i].Vertices[1];
+            faceArray[i].Vertices[1] = faceArray[i].Vertices[2];
+            faceArray[i].Vertices[2] = first;
+            faceArray[i].Normal = new Vector33(-faceArray[i].Normal.X, -faceArray[i].Normal.Y, -faceArray[i].Normal.Z);
         }
-        wyd();
+        InvalidateCaches();
     }
 
     public void FlipFaces() => FlipNormals();
@@ -360,58 +360,58 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// The box around the local vertices.
     /// </summary>
-    public BoundingBox2 wxl()
+    public BoundingBox2 GetLocalBounds()
     {
         if (bounds == null)
         {
-            wyp();
+            UpdateLocalBounds();
         }
         return bounds;
     }
 
-    public void wxm(BoundingBox2 value) => bounds = value;
-    public void SetBounds(BoundingBox2 value) => wxm(value);
+    public void SetLocalBounds(BoundingBox2 value) => bounds = value;
+    public void SetBounds(BoundingBox2 value) => SetLocalBounds(value);
 
     /// <summary>
     /// The box around the vertices in world coordinates; without vertices, the local box moved
     /// into the world.
     /// </summary>
-    public BoundingBox2 wyq()
+    public BoundingBox2 GetWorldBounds()
     {
-        if (wvd.Length == 0)
+        if (vertexArray.Length == 0)
         {
-            return new BoundingBox2((bounds ?? new BoundingBox2(Vector33.Zero, Vector33.Zero)).xrh().Select(wzd).ToList());
+            return new BoundingBox2((bounds ?? new BoundingBox2(Vector33.Zero, Vector33.Zero)).xrh().Select(LocalToWorld).ToList());
         }
         Vector33 min = new Vector33(float.MaxValue);
         Vector33 max = new Vector33(float.MinValue);
-        foreach (Vector33 v in wvd)
+        foreach (Vector33 v in vertexArray)
         {
-            Vector33 w = wzd(v);
+            Vector33 w = LocalToWorld(v);
             min = Vector33.Min(min, w);
             max = Vector33.Max(max, w);
         }
         return new BoundingBox2(min, max);
     }
 
-    public BoundingBox2 GetBounds() => wyq();
-    public Vector33 GetSize() => wyq().GetSize();
+    public BoundingBox2 GetBounds() => GetWorldBounds();
+    public Vector33 GetSize() => GetWorldBounds().GetSize();
 
-    public Vector33 GetCenter() => wyq().GetCenter();
+    public Vector33 GetCenter() => GetWorldBounds().GetCenter();
 
     /// <summary>
     /// Recomputes the local box after the vertices changed. A mesh without vertices, as a slice
     /// part's curves (ScalarVolume), keeps the box its importer gave it.
     /// </summary>
-    public void wyp()
+    public void UpdateLocalBounds()
     {
-        if (wvd.Length == 0)
+        if (vertexArray.Length == 0)
         {
             bounds = bounds ?? new BoundingBox2(Vector33.Zero, Vector33.Zero);
             return;
         }
         Vector33 min = new Vector33(float.MaxValue);
         Vector33 max = new Vector33(float.MinValue);
-        foreach (Vector33 v in wvd)
+        foreach (Vector33 v in vertexArray)
         {
             min = Vector33.Min(min, v);
             max = Vector33.Max(max, v);
@@ -423,47 +423,47 @@ public partial class Mesh2 : IPropertyHost
     /// Forgets everything computed from the geometry: box (one given to a mesh without vertices
     /// stays), volume, area and the vertex-to-face map.
     /// </summary>
-    public void wyd()
+    public void InvalidateCaches()
     {
-        bounds = wvd.Length == 0 ? bounds : null;
-        wvy = false;
-        wvz = false;
-        wwf = new List<int>[0];
+        bounds = vertexArray.Length == 0 ? bounds : null;
+        volumeValid = false;
+        areaValid = false;
+        vertexFaces = new List<int>[0];
     }
 
-    public void ResetCaches() => wyd();
-    public void wyk() => wyd();
-    public void xai() => wyp();
+    public void ResetCaches() => InvalidateCaches();
+    public void wyk() => InvalidateCaches();
+    public void xai() => UpdateLocalBounds();
 
     /// <summary>
     /// Builds the map from each vertex to the faces that use it.
     /// </summary>
-    public void xas()
+    public void BuildVertexFaces()
     {
-        wwf = new List<int>[wvd.Length];
-        for (int i = 0; i < wwf.Length; i++)
+        vertexFaces = new List<int>[vertexArray.Length];
+        for (int i = 0; i < vertexFaces.Length; i++)
         {
-            wwf[i] = new List<int>();
+            vertexFaces[i] = new List<int>();
         }
-        for (int face = 0; face < wve.Length; face++)
+        for (int face = 0; face < faceArray.Length; face++)
         {
             for (int j = 0; j < 3; j++)
             {
-                wwf[wve[face].Vertices[j]].Add(face);
+                vertexFaces[faceArray[face].Vertices[j]].Add(face);
             }
         }
     }
 
-    public void wxk(float value)
+    public void StoreVolume(float value)
     {
         volume = value;
-        wvy = true;
+        volumeValid = true;
     }
 
-    public void wxi(float value)
+    public void StoreSurfaceArea(float value)
     {
         area = value;
-        wvz = true;
+        areaValid = true;
     }
 
     /// <summary>
@@ -472,29 +472,29 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public virtual float GetVolume()
     {
-        if (!wvy)
+        if (!volumeValid)
         {
             double sum = 0;
-            for (int i = 0; i < wve.Length; i++)
+            for (int i = 0; i < faceArray.Length; i++)
             {
                 Vector33[] t = GetTriangle(i);
                 sum += Vector33.Dot(t[0], Vector33.Cross(t[1], t[2])) / 6.0;
             }
-            wxk((float)sum);
+            StoreVolume((float)sum);
         }
         return volume;
     }
 
     public virtual float GetSurfaceArea()
     {
-        if (!wvz)
+        if (!areaValid)
         {
             double sum = 0;
-            for (int i = 0; i < wve.Length; i++)
+            for (int i = 0; i < faceArray.Length; i++)
             {
                 sum += wzb(i);
             }
-            wxi((float)sum);
+            StoreSurfaceArea((float)sum);
         }
         return area;
     }
@@ -502,7 +502,7 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// The area of one face in world units.
     /// </summary>
-    public float wza(int face) => wzb(face);
+    public float GetFaceArea(int face) => wzb(face);
 
     public float wzb(int face)
     {
@@ -525,24 +525,24 @@ public partial class Mesh2 : IPropertyHost
     public bool isHoldingSupport() => holdingSupport;
     public void SetHoldingSupport(bool value) => holdingSupport = value;
 
-    public void UpdateNormals(Vector33[] points) => wyo(points);
+    public void UpdateNormals(Vector33[] points) => RecomputeNormals(points);
 
     /// <summary>
     /// Takes the given vertices (none keeps the current ones) and computes every face normal from
     /// its corners, counter-clockwise seen from outside.
     /// </summary>
-    public void wyo(Vector33[] points)
+    public void RecomputeNormals(Vector33[] points)
     {
         if (points != null)
         {
-            wvd = points;
+            vertexArray = points;
         }
-        for (int i = 0; i < wve.Length; i++)
+        for (int i = 0; i < faceArray.Length; i++)
         {
-            FaceIndices v = wve[i].Vertices;
-            wve[i].Normal = Vector33.Cross(wvd[v[1]] - wvd[v[0]], wvd[v[2]] - wvd[v[0]]).Normalized();
+            FaceIndices v = faceArray[i].Vertices;
+            faceArray[i].Normal = Vector33.Cross(vertexArray[v[1]] - vertexArray[v[0]], vertexArray[v[2]] - vertexArray[v[0]]).Normalized();
         }
-        wyd();
+        InvalidateCaches();
     }
 
     public virtual float GetCachedArea() => GetSurfaceArea();
@@ -552,14 +552,14 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public virtual float GetCachedLength()
     {
-        BoundingBox2 box = wyq();
+        BoundingBox2 box = GetWorldBounds();
         return box.GetMax().Z - box.GetMin().Z;
     }
 
     /// <summary>
     /// The bytes the mesh takes in a project file: 12 per vertex, 36 per face.
     /// </summary>
-    public long GetByteSize() => 12L * wvd.Length + 36L * wve.Length;
+    public long GetByteSize() => 12L * vertexArray.Length + 36L * faceArray.Length;
 
     /// <summary>
     /// A mesh owns one pick id per face, from its id on: the id of face i is id + i.
@@ -567,26 +567,26 @@ public partial class Mesh2 : IPropertyHost
     public virtual bool IsWithinRange(uint index) => index >= pickId && index < pickId + (uint)GetTriangleCount();
     public bool ContainsFlag(uint index) => IsWithinRange(index);
     public int GetSpanIndex(uint index) => (int)(index - pickId);
-    public Triangle3[] GetSpans() => wve;
-    public Vector33[] GetSpanGroups() => wvd;
+    public Triangle3[] GetSpans() => faceArray;
+    public Vector33[] GetSpanGroups() => vertexArray;
 
     /// <summary>
     /// The lowest and highest corner of a face, in local coordinates.
     /// </summary>
     public Vector33 GetMinPoint(int face)
     {
-        FaceIndices v = wve[face].Vertices;
-        return Vector33.Min(wvd[v[0]], Vector33.Min(wvd[v[1]], wvd[v[2]]));
+        FaceIndices v = faceArray[face].Vertices;
+        return Vector33.Min(vertexArray[v[0]], Vector33.Min(vertexArray[v[1]], vertexArray[v[2]]));
     }
 
     public Vector33 GetMaxPoint(int face)
     {
-        FaceIndices v = wve[face].Vertices;
-        return Vector33.Max(wvd[v[0]], Vector33.Max(wvd[v[1]], wvd[v[2]]));
+        FaceIndices v = faceArray[face].Vertices;
+        return Vector33.Max(vertexArray[v[0]], Vector33.Max(vertexArray[v[1]], vertexArray[v[2]]));
     }
 
-    public Vector33 TransformMinPoint(Vector33 local) => wzd(local);
-    public Vector33 TransformMaxPoint(Vector33 local) => wzd(local);
+    public Vector33 TransformMinPoint(Vector33 local) => LocalToWorld(local);
+    public Vector33 TransformMaxPoint(Vector33 local) => LocalToWorld(local);
 
     public void TransformRotateBy(float x, float y, float z, Vector33 center) => Rotate(x, y, z, center);
 
@@ -596,7 +596,7 @@ public partial class Mesh2 : IPropertyHost
     public void TransformRotate(Vector33 angles, Vector33 pivot, Vector33 offset, bool local)
     {
         Rotate(angles.X, angles.Y, angles.Z, pivot, local);
-        xab(offset);
+        MoveBy(offset);
     }
 
     /// <summary>
@@ -604,8 +604,8 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public Triangle5[] CollectPrimitives()
     {
-        Triangle5[] result = new Triangle5[wve.Length];
-        for (int i = 0; i < wve.Length; i++)
+        Triangle5[] result = new Triangle5[faceArray.Length];
+        for (int i = 0; i < faceArray.Length; i++)
         {
             Vector33[] t = GetTriangle(i);
             Vector33 centroid = (t[0] + t[1] + t[2]) / 3f;
@@ -616,8 +616,8 @@ public partial class Mesh2 : IPropertyHost
 
     public HitTestContext[] CollectMaterials()
     {
-        HitTestContext[] result = new HitTestContext[wve.Length];
-        for (int i = 0; i < wve.Length; i++)
+        HitTestContext[] result = new HitTestContext[faceArray.Length];
+        for (int i = 0; i < faceArray.Length; i++)
         {
             result[i] = new HitTestContext(this, i);
         }
@@ -634,7 +634,7 @@ public partial class Mesh2 : IPropertyHost
         Frame local = new Frame(Vector33.Transform(ray.GetStart(), inverse), Vector33.TransformVector(ray.GetSize(), inverse));
         HitTestContext? best = null;
         float bestDistance = float.MaxValue;
-        for (int i = 0; i < wve.Length; i++)
+        for (int i = 0; i < faceArray.Length; i++)
         {
             HitTestContext context = wzs(i);
             float t = context.qmx(local);
@@ -643,7 +643,7 @@ public partial class Mesh2 : IPropertyHost
                 continue;
             }
             context.qmt(local.PointAt(t));
-            context.qmv(wzd(context.qms()));
+            context.qmv(LocalToWorld(context.qms()));
             float distance = (context.qmu() - ray.GetStart()).Length();
             if (distance < bestDistance)
             {
@@ -660,8 +660,8 @@ public partial class Mesh2 : IPropertyHost
 
     public List<Triangle2> RenderAsModel(int layer, SKColor color)
     {
-        List<Triangle2> result = new List<Triangle2>(wve.Length);
-        for (int i = 0; i < wve.Length; i++)
+        List<Triangle2> result = new List<Triangle2>(faceArray.Length);
+        for (int i = 0; i < faceArray.Length; i++)
         {
             Vector33[] t = GetTriangle(i);
             result.Add(new Triangle2(t[0], t[1], t[2]));
@@ -689,8 +689,8 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public void Refresh()
     {
-        wyd();
-        wyp();
+        InvalidateCaches();
+        UpdateLocalBounds();
     }
 
     /// <summary>
@@ -700,7 +700,7 @@ public partial class Mesh2 : IPropertyHost
     public virtual void ReleaseResources()
     {
         ReleaseBatch();
-        wyd();
+        InvalidateCaches();
     }
 
     /// <summary>
@@ -727,12 +727,12 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public void RefreshAll(ViewStyle style)
     {
-        SKColor shade = wxs() ? Workspace.GetSettings().SelectionColor : GetColor();
+        SKColor shade = IsMeshSelected() ? Workspace.GetSettings().SelectionColor : GetColor();
         if (style == ViewStyle.Transparent)
         {
             AppHost.GetClock().Enable(Capability.Blend);
             AppHost.GetClock().DepthMask(false);
-            ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(shade.WithAlpha((byte)(shade.Alpha / 2))), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), DrawingHelpers.ToNormalizedVector4(shade.WithAlpha((byte)(shade.Alpha / 2))), 1f, false, false);
             Render();
             AppHost.GetClock().DepthMask(true);
             AppHost.GetClock().Disable(Capability.Blend);
@@ -740,7 +740,7 @@ public partial class Mesh2 : IPropertyHost
         }
         if (style != ViewStyle.Wireframe)
         {
-            ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(shade), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), DrawingHelpers.ToNormalizedVector4(shade), 1f, false, false);
             Render();
         }
         if (style == ViewStyle.Wireframe || style == ViewStyle.Filled)
@@ -749,15 +749,15 @@ public partial class Mesh2 : IPropertyHost
             AppHost.GetClock().PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Line);
             AppHost.GetClock().Enable(Capability.PolygonOffsetLine);
             AppHost.GetClock().PolygonOffset(-1f, -1f);
-            ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(style == ViewStyle.Filled ? DrawingHelpers.OffsetColor(shade, -60) : shade), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), DrawingHelpers.ToNormalizedVector4(style == ViewStyle.Filled ? DrawingHelpers.OffsetColor(shade, -60) : shade), 1f, false, false);
             Render();
             AppHost.GetClock().Disable(Capability.PolygonOffsetLine);
             AppHost.GetClock().PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
         }
     }
 
-    public void PrepareAll() => xas();
-    public void UpdateAll() => wyp();
+    public void PrepareAll() => BuildVertexFaces();
+    public void UpdateAll() => UpdateLocalBounds();
     public void ResetAllMaterials() => mark = null;
 
     /// <summary>
@@ -768,7 +768,7 @@ public partial class Mesh2 : IPropertyHost
     public float GetWeight() => weight;
     public void CalculateHeight()
     {
-        BoundingBox2 box = wyq();
+        BoundingBox2 box = GetWorldBounds();
         height = box.GetMax().Z - box.GetMin().Z;
     }
 
@@ -789,9 +789,9 @@ public partial class Mesh2 : IPropertyHost
     {
         Mesh2 copy = (Mesh2)MemberwiseClone();
         copy.key = Guid.NewGuid();
-        copy.wvd = (Vector33[])wvd.Clone();
-        copy.wve = wve.Select(t => new Triangle3(t.Vertices[0], t.Vertices[1], t.Vertices[2], t.Normal, t.Neighbors[0], t.Neighbors[1], t.Neighbors[2])).ToArray();
-        copy.wyd();
+        copy.vertexArray = (Vector33[])vertexArray.Clone();
+        copy.faceArray = faceArray.Select(t => new Triangle3(t.Vertices[0], t.Vertices[1], t.Vertices[2], t.Normal, t.Neighbors[0], t.Neighbors[1], t.Neighbors[2])).ToArray();
+        copy.InvalidateCaches();
         copy.ForgetBatch();
         return copy;
     }

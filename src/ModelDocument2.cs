@@ -30,7 +30,7 @@ internal sealed class ModelDocument2 : ObjectImporter
 		{
 			foreach (Mesh2 mesh in model.GetItems().Concat(model.GetAttachments().SelectMany(a => a.GetItems())))
 			{
-				mesh.wyi(Workspace.NextId(mesh.GetTriangleCount()));
+				mesh.SetPickId(Workspace.NextId(mesh.GetTriangleCount()));
 			}
 		}
 		ImportedObjects.AddRange(file.GetStls());

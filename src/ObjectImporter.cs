@@ -262,15 +262,15 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 					continue;
 				}
 				Mesh2 mesh = ImportedObjects[i].wel().First();
-				mesh.wvy = false;
-				mesh.wvz = false;
+				mesh.volumeValid = false;
+				mesh.areaValid = false;
 				// Bounds start inverted so the first vertex replaces both corners; a buffer with
 				// no triangles leaves min above max.
 				Vector33 min = new Vector33(float.MaxValue);
 				Vector33 max = new Vector33(float.MinValue);
 				Stopwatch stopwatch = new Stopwatch();
 				stopwatch.Start();
-				Triangle3[] triangles = ImportedObjects[i].wel().First().wve;
+				Triangle3[] triangles = ImportedObjects[i].wel().First().faceArray;
 				// Each triangle takes three consecutive vertices, so the buffer is assumed to be
 				// aligned with the mesh's triangle array; leftover vertices beyond a multiple of
 				// three are ignored.
@@ -315,10 +315,10 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 				// volume (divergence theorem), so dividing by 6 yields the enclosed volume; its
 				// sign follows the winding of the normals.
 				volume /= 6f;
-				mesh.wxk(volume);
-				mesh.wxi(area / 2f);
+				mesh.StoreVolume(volume);
+				mesh.StoreSurfaceArea(area / 2f);
 				ImportedObjects[i].weo(max - min);
-				mesh.wxm(new BoundingBox2(min, max));
+				mesh.SetLocalBounds(new BoundingBox2(min, max));
 				ImportedObjects[i].abmb(new BoundingBox2(min, max));
 				ImportedObjects[i].abmd(new BoundingBox2(min, max));
 				stopwatch.Stop();
@@ -345,9 +345,9 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			}
 			foreach (Mesh2 mesh in model.wel())
 			{
-				if (mesh.wxl() == null)
+				if (mesh.GetLocalBounds() == null)
 				{
-					mesh.wyp();
+					mesh.UpdateLocalBounds();
 				}
 			}
 			// Merged models skip the scale check and the copy command; the merge command is queued
@@ -426,7 +426,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		if (shouldCheckScale && !skipScaleCheck)
 		{
 			Vector33 plateSize = Workspace.GetMachine().GetBuildVolume();
-			Vector33 modelSize = model.wel().First().wxl().GetSize();
+			Vector33 modelSize = model.wel().First().GetLocalBounds().GetSize();
 			// Only a model too large on any single axis of the plate triggers the prompt; a fit on
 			// two axes is not enough.
 			if (model.ablw() == default(PartState) && (modelSize.X > plateSize.X || modelSize.Y > plateSize.Y || modelSize.Z > plateSize.Z))
@@ -473,11 +473,11 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		{
 			return;
 		}
-		if (model.wel().First().wxl() == null)
+		if (model.wel().First().GetLocalBounds() == null)
 		{
 			return;
 		}
-		BoundingBox2 meshBounds = model.wel().First().wxl();
+		BoundingBox2 meshBounds = model.wel().First().GetLocalBounds();
 		Vector33 minCorner = meshBounds.GetMin();
 		Vector2 minPoint = minCorner.Xy();
 		Vector33 maxCorner = meshBounds.GetMax();
@@ -514,7 +514,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		{
 			foreach (Mesh2 mesh in model.wel())
 			{
-				mesh.xab(offset);
+				mesh.MoveBy(offset);
 			}
 			model.FollowMeshMatrix(Matrix4.CreateTranslation(offset));
 		}
@@ -545,7 +545,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			// The existing transform is carried over only when both sides have exactly one mesh.
 			if (existing.wel().Count == 1 && stl.wel().Count == 1)
 			{
-				stl.wel()[0].xae(existing.wel()[0].xaf(false));
+				stl.wel()[0].AppendTransform(existing.wel()[0].GetWorldMatrix(false));
 			}
 			TrackController item = new TrackController(existing, stl.wel());
 			CommandBatch.Add(item);

@@ -30,8 +30,8 @@ private int[] triangleCells;
 				stopwatch.Start();
 				// Pads the mesh bounds so vertices on the hull never sit exactly on the outer grid
 				// face, where truncation would give an index of 2^level.
-				this.boundsMin = mesh.wxl().GetMin() - new Vector33(0.11f);
-				this.boundsMax = mesh.wxl().GetMax() + new Vector33(0.15f);
+				this.boundsMin = mesh.GetLocalBounds().GetMin() - new Vector33(0.11f);
+				this.boundsMax = mesh.GetLocalBounds().GetMax() + new Vector33(0.15f);
 				this.extent = this.boundsMax - this.boundsMin;
 				this.cellSizes = new Vector33[this.MaxDepth];
 				this.inverseCellSizes = new Vector33[this.MaxDepth];
@@ -53,15 +53,15 @@ private int[] triangleCells;
 
 				// triangleCells and triangleLevels are only build scratch and are set to null once
 				// the SpatialIndex has been filled.
-				this.triangleCells = new int[mesh.wxd().Length];
-				this.triangleLevels = new byte[mesh.wxd().Length];
+				this.triangleCells = new int[mesh.GetFaceArray().Length];
+				this.triangleLevels = new byte[mesh.GetFaceArray().Length];
 				for (int j = 0; j < this.triangleCells.Length; j++)
 				{
 					Vector33 min = new Vector33(3.40282347E+38f);
 					Vector33 max = new Vector33(-3.40282347E+38f);
-					Vector33 v0 = mesh.wxb()[mesh.wxd()[j].Vertices[0]];
-					Vector33 v1 = mesh.wxb()[mesh.wxd()[j].Vertices[1]];
-					Vector33 v2 = mesh.wxb()[mesh.wxd()[j].Vertices[2]];
+					Vector33 v0 = mesh.GetVertexArray()[mesh.GetFaceArray()[j].Vertices[0]];
+					Vector33 v1 = mesh.GetVertexArray()[mesh.GetFaceArray()[j].Vertices[1]];
+					Vector33 v2 = mesh.GetVertexArray()[mesh.GetFaceArray()[j].Vertices[2]];
 					// Triangles with a repeated vertex, or whose box has zero size, are not
 					// assigned here. Their entries stay at cell 0, level 0, so the second pass
 					// puts them in the single root cell.
@@ -69,8 +69,8 @@ private int[] triangleCells;
 					{
 						for (int k = 0; k < 3; k++)
 						{
-							min = Vector33.Min(min, mesh.wxb()[mesh.wxd()[j].Vertices[k]]);
-							max = Vector33.Max(max, mesh.wxb()[mesh.wxd()[j].Vertices[k]]);
+							min = Vector33.Min(min, mesh.GetVertexArray()[mesh.GetFaceArray()[j].Vertices[k]]);
+							max = Vector33.Max(max, mesh.GetVertexArray()[mesh.GetFaceArray()[j].Vertices[k]]);
 						}
 
 						if (!min.Equals(max))
@@ -379,25 +379,25 @@ private int[] triangleCells;
 
 		public List<HitTestContext> Query(ObjectBase shape, Mesh2 mesh)
 			{
-				// The shape is moved into mesh space with wzi before the tree is searched. A box
+				// The shape is moved into mesh space with WorldToLocal before the tree is searched. A box
 				// is changed in place.
 				ObjectBase target = new ObjectBase();
 				if (shape is BoxTriangleOverlap)
 				{
 					BoxTriangleOverlap box = (BoxTriangleOverlap)shape;
-					box.SetMaxCorner(mesh.wzi(box.GetMaxCorner()));
-					box.SetMinCorner(mesh.wzi(box.GetMinCorner()));
+					box.SetMaxCorner(mesh.WorldToLocal(box.GetMaxCorner()));
+					box.SetMinCorner(mesh.WorldToLocal(box.GetMinCorner()));
 					target = box;
 					DrawHub.WriteDebug("OctreeCollisionBox");
 				}
 				else if (shape is Circle)
 				{
 					Circle circle = (Circle)shape;
-					Vector33 center = mesh.wzi(circle.uec());
+					Vector33 center = mesh.WorldToLocal(circle.uec());
 					// A radius cannot be mapped directly. Both the origin and the point (r, 0, 0)
 					// are mapped, and their distance becomes the mesh-space radius.
-					Vector33 origin = mesh.wzi(Vector33.Empty2);
-					Vector33 edge = mesh.wzi(new Vector33(circle.uea(), 0f, 0f));
+					Vector33 origin = mesh.WorldToLocal(Vector33.Empty2);
+					Vector33 edge = mesh.WorldToLocal(new Vector33(circle.uea(), 0f, 0f));
 					float num = (origin - edge).Length();
 					target = new Circle(center, num);
 				}
@@ -409,8 +409,8 @@ private int[] triangleCells;
 				else if (shape is LineSegment)
 				{
 					LineSegment line = (LineSegment)shape;
-					Vector33 start = mesh.wzi(line.pha());
-					Vector33 end = mesh.wzi(line.phc());
+					Vector33 start = mesh.WorldToLocal(line.pha());
+					Vector33 end = mesh.WorldToLocal(line.phc());
 					target = new LineSegment(start, end);
 				}
 
@@ -446,7 +446,7 @@ private int[] triangleCells;
 						{
 							item.qmr(num);
 							item.qmt(ray.PointAt(num));
-							item.qmv(item.qmm.wzd(item.qms()));
+							item.qmv(item.qmm.LocalToWorld(item.qms()));
 							list.Add(item);
 						}
 					}
@@ -476,8 +476,8 @@ private int[] triangleCells;
 			{
 				// The ray is rebuilt in mesh space from its mapped start and end points. The
 				// result is never null.
-				Vector33 start = mesh.wzi(ray.GetStart());
-				Vector33 end = mesh.wzi(ray.GetStart() + ray.GetSize());
+				Vector33 start = mesh.WorldToLocal(ray.GetStart());
+				Vector33 end = mesh.WorldToLocal(ray.GetStart() + ray.GetSize());
 				Vector33 p1 = start;
 				Vector33 p2 = end - start;
 				Frame a2 = new Frame(p1, p2.Normalized());

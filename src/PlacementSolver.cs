@@ -40,10 +40,10 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         foreach (StlModel part in meshes)
         {
             Mesh2 mesh = part.wel().First();
-            float[] faceAreas = new float[mesh.wxd().Length];
+            float[] faceAreas = new float[mesh.GetFaceArray().Length];
             if (goal == OptimizationGoal.MinimumCriticalSurface)
             {
-                for (int i = 0; i < mesh.wxd().Length; i++)
+                for (int i = 0; i < mesh.GetFaceArray().Length; i++)
                 {
                     faceAreas[i] = mesh.wzb(i);
                 }
@@ -83,7 +83,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 int total = orientations.Count;
                 // Tilts are applied after the mesh's existing rotation, so bounds are measured in
                 // the final pose.
-                Matrix4 rotation = Matrix4.CreateFromQuaternion(mesh.xaf(false).ExtractRotation());
+                Matrix4 rotation = Matrix4.CreateFromQuaternion(mesh.GetWorldMatrix(false).ExtractRotation());
                 ParallelRunner.nhu(true, 0, total, (index, loopState) =>
                 {
                     // A cleared mjt stops the loop and breaks out of the remaining iterations.
@@ -105,10 +105,10 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     candidate.transform = tilt;
                     candidate.radius = orientation.X;
                     candidate.depth = orientation.Y;
-                    Vector33[] rotated = new Vector33[mesh.wxb().Length];
-                    for (int i = 0; i < mesh.wxb().Length; i++)
+                    Vector33[] rotated = new Vector33[mesh.GetVertexArray().Length];
+                    for (int i = 0; i < mesh.GetVertexArray().Length; i++)
                     {
-                        rotated[i] = Vector33.Transform(mesh.wxb()[i], rotation * tilt);
+                        rotated[i] = Vector33.Transform(mesh.GetVertexArray()[i], rotation * tilt);
                         candidate.MinBounds = Vector33.Min(rotated[i], candidate.MinBounds);
                         candidate.MaxBounds = Vector33.Max(rotated[i], candidate.MaxBounds);
                     }
@@ -128,12 +128,12 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     //Calc worked support area
                     if (goal == OptimizationGoal.MinimumCriticalSurface)
                     {
-                        for (int i = 0; i < mesh.wxd().Length; i++)
+                        for (int i = 0; i < mesh.GetFaceArray().Length; i++)
                         {
                             // acos(-nz) in degrees: a face pointing straight down gives 0°, a
                             // vertical face gives 90°. Faces at or below the overhang angle add
                             // their area.
-                            if (MathHelper.SafeAcos(-Vector33.abvh(mesh.wxd()[i].Normal, inverse).Z) * degreesPerRadian <= overhangAngle)
+                            if (MathHelper.SafeAcos(-Vector33.abvh(mesh.GetFaceArray()[i].Normal, inverse).Z) * degreesPerRadian <= overhangAngle)
                                 candidate.width += faceAreas[i];
                         }
                     }
@@ -145,7 +145,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                         {
                             // Normals are transformed with the inverse tilt, the same way as in
                             // the support test above.
-                            normals[i] = Vector33.abvh(mesh.wxd()[i].Normal, inverse);
+                            normals[i] = Vector33.abvh(mesh.GetFaceArray()[i].Normal, inverse);
                         }
                         FindValleys(mesh, rotated, normals, candidate);
                     }
@@ -203,8 +203,8 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 
                 Workspace.oiq = true;
                 Vector33 center = part.abma().GetCenter();
-                Matrix4 baseTransform = mesh.xaf(false).Inverted();
-                Matrix4 transform = baseTransform * Matrix4.CreateFromQuaternion(mesh.xaf(false).ExtractRotation()) * best.transform;
+                Matrix4 baseTransform = mesh.GetWorldMatrix(false).Inverted();
+                Matrix4 transform = baseTransform * Matrix4.CreateFromQuaternion(mesh.GetWorldMatrix(false).ExtractRotation()) * best.transform;
                 Vector33 boundsCenter = (best.MaxBounds + best.MinBounds) / 2f;
                 // Moves the bounds centre onto the part's current centre in XY.
                 Vector2 offset = center.Xy() - boundsCenter.Xy();
@@ -239,7 +239,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 
     public MeshSettings PlaceByGraph(Mesh2 mesh, StlModel part)
     {
-        Matrix4 rotation = Matrix4.CreateFromQuaternion(mesh.xaf(false).ExtractRotation());
+        Matrix4 rotation = Matrix4.CreateFromQuaternion(mesh.GetWorldMatrix(false).ExtractRotation());
         int faceCount = mesh.GetTriangleCount();
         bool[] visited = new bool[faceCount];
         int visitedCount = 0;
@@ -252,7 +252,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         float[] faceAreas = new float[faceCount];
         for (int i = 0; i < faceCount; i++)
         {
-            faceAreas[i] = mesh.wxd()[i].zke(mesh.wxb());
+            faceAreas[i] = mesh.GetFaceArray()[i].zke(mesh.GetVertexArray());
         }
         watch.Stop();
         DrawHub.WriteDebug(StringTable.lkx(-1394830051) + watch.Elapsed.ToString());
@@ -273,7 +273,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
             queue.Enqueue(seed);
             visitedCount++;
             visited[seed] = true;
-            Vector33 normal = mesh.wxd()[seed].Normal;
+            Vector33 normal = mesh.GetFaceArray()[seed].Normal;
             float area = faceAreas[seed];
             if (progress * progressStep < visitedCount)
             {
@@ -286,10 +286,10 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 int face = queue.Dequeue();
                 for (int k = 0; k < 3; k++)
                 {
-                    int neighbour = mesh.wxd()[face].Neighbors[k];
+                    int neighbour = mesh.GetFaceArray()[face].Neighbors[k];
                     if (neighbour != -1 && !visited[neighbour])
                     {
-                        Vector33 diff = mesh.wxd()[neighbour].Normal - normal;
+                        Vector33 diff = mesh.GetFaceArray()[neighbour].Normal - normal;
                         // A neighbour joins the region only if its normal matches the seed's
                         // within 0.001 on each axis; neighbour -1 means an open edge.
                         if (Math.Abs(diff.X) < 0.001f && Math.Abs(diff.Y) < 0.001f && Math.Abs(diff.Z) < 0.001f)
@@ -322,9 +322,9 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         // Rotates the largest coplanar region's normal to face -Z, which puts that face on the
         // plate.
         placement.transform = Mate.AxisRotation(best.Normal, new Vector33(0f, 0f, -1f), part.abma().GetCenter());
-        for (int i = 0; i < mesh.wxb().Length; i++)
+        for (int i = 0; i < mesh.GetVertexArray().Length; i++)
         {
-            Vector33 v = Vector33.Transform(mesh.wxb()[i], rotation * placement.transform);
+            Vector33 v = Vector33.Transform(mesh.GetVertexArray()[i], rotation * placement.transform);
             placement.MinBounds = Vector33.Min(v, placement.MinBounds);
             placement.MaxBounds = Vector33.Max(v, placement.MaxBounds);
         }
@@ -333,14 +333,14 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 
     public MeshSettings PlaceByGrid(Mesh2 mesh, StlModel part)
     {
-        Matrix4 rotation = Matrix4.CreateFromQuaternion(mesh.xaf(false).ExtractRotation());
+        Matrix4 rotation = Matrix4.CreateFromQuaternion(mesh.GetWorldMatrix(false).ExtractRotation());
         int faceCount = mesh.GetTriangleCount();
         int progressStep = faceCount / 100;
         int progress = 0;
         float[] faceAreas = new float[faceCount];
         for (int i = 0; i < faceCount; i++)
         {
-            faceAreas[i] = mesh.wxd()[i].zke(mesh.wxb());
+            faceAreas[i] = mesh.GetFaceArray()[i].zke(mesh.GetVertexArray());
         }
 
         int cells = 10;
@@ -363,7 +363,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 
         for (int i = 0; i < faceCount; i++)
         {
-            Vector33 normal = mesh.wxd()[i].Normal;
+            Vector33 normal = mesh.GetFaceArray()[i].Normal;
             // Faces with a NaN normal component are left out of every cell.
             if (!float.IsNaN(normal.Z) && !float.IsNaN(normal.X) && !float.IsNaN(normal.Y))
             {
@@ -403,7 +403,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         foreach (int face in bestFaces)
         {
             bool found = false;
-            Vector33 normal = mesh.wxd()[face].Normal;
+            Vector33 normal = mesh.GetFaceArray()[face].Normal;
             foreach (Cluster cluster in clusters)
             {
                 Vector33 diff = cluster.Normal - normal;
@@ -430,9 +430,9 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         Cluster largest = clusters.OrderByDescending(c => c.Area).FirstOrDefault();
         placement.isEnabled = true;
         placement.transform = Mate.AxisRotation(largest.Normal, new Vector33(0f, 0f, -1f), part.abma().GetCenter());
-        for (int i = 0; i < mesh.wxb().Length; i++)
+        for (int i = 0; i < mesh.GetVertexArray().Length; i++)
         {
-            Vector33 v = Vector33.Transform(mesh.wxb()[i], rotation * placement.transform);
+            Vector33 v = Vector33.Transform(mesh.GetVertexArray()[i], rotation * placement.transform);
             placement.MinBounds = Vector33.Min(v, placement.MinBounds);
             placement.MaxBounds = Vector33.Max(v, placement.MaxBounds);
         }
@@ -452,7 +452,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
             var queue = new Queue<int>();
             float area = 0f;
             int touched = 0;
-            foreach (int face in mesh.wwf[valley])
+            foreach (int face in mesh.vertexFaces[valley])
             {
                 bool supported = MathHelper.SafeAcos(-normals[face].Z) * MathHelper.RadiansToDegrees <= overhangAngle;
                 if (state[face] == 0)
@@ -460,7 +460,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     if (supported)
                     {
                         state[face] = 1;
-                        area += mesh.wza(face);
+                        area += mesh.GetFaceArea(face);
                         queue.Enqueue(face);
                     }
                     else
@@ -480,13 +480,13 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 int current = queue.Dequeue();
                 for (int k = 0; k < 3; k++)
                 {
-                    int neighbour = mesh.wxd()[current].Neighbors[k];
+                    int neighbour = mesh.GetFaceArray()[current].Neighbors[k];
                     if (neighbour != -1 && state[neighbour] == 0)
                     {
                         if (MathHelper.SafeAcos(-normals[neighbour].Z) * MathHelper.RadiansToDegrees <= overhangAngle)
                         {
                             state[neighbour] = 1;
-                            area += mesh.wza(neighbour);
+                            area += mesh.GetFaceArea(neighbour);
                             queue.Enqueue(neighbour);
                         }
                         else
@@ -514,14 +514,14 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
             {
                 var queue = new Queue<int>();
                 float area = 0f;
-                foreach (int face in mesh.wwf[valley])
+                foreach (int face in mesh.vertexFaces[valley])
                 {
                     if (state[face] == 0)
                     {
                         if (normals[face].Z < 0f)
                         {
                             state[face] = 1;
-                            area += mesh.wza(face);
+                            area += mesh.GetFaceArea(face);
                             queue.Enqueue(face);
                         }
                         else
@@ -535,13 +535,13 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     int current = queue.Dequeue();
                     for (int k = 0; k < 3; k++)
                     {
-                        int neighbour = mesh.wxd()[current].Neighbors[k];
+                        int neighbour = mesh.GetFaceArray()[current].Neighbors[k];
                         if (neighbour != -1 && state[neighbour] == 0)
                         {
                             if (normals[neighbour].Z < 0f)
                             {
                                 state[neighbour] = 1;
-                                area += mesh.wza(neighbour);
+                                area += mesh.GetFaceArea(neighbour);
                                 queue.Enqueue(neighbour);
                             }
                             else

@@ -334,14 +334,14 @@ internal sealed class PlyImporter
             }
         }
 
-        GetMesh().wxe(new Triangle3[normals.Count]);
-        for (var i = 0; i < GetMesh().wxd().Length; i++)
+        GetMesh().SetFaceArray(new Triangle3[normals.Count]);
+        for (var i = 0; i < GetMesh().GetFaceArray().Length; i++)
         {
-            GetMesh().wxd()[i].Normal = normals[i];
+            GetMesh().GetFaceArray()[i].Normal = normals[i];
         }
 
         VertexBuffers.Add(triangles.ToArray());
-        GetMesh().wyi(Workspace.NextId(GetMesh().wxd().Length));
+        GetMesh().SetPickId(Workspace.NextId(GetMesh().GetFaceArray().Length));
         var model = new StlModel(FileName, GetMesh());
         ImportedObjects.Add(model);
     }
@@ -440,10 +440,10 @@ internal sealed class PlyImporter
             }
         }
 
-        GetMesh().wxe(new Triangle3[normals.Count]);
-        for (var i = 0; i < GetMesh().wxd().Length; i++)
+        GetMesh().SetFaceArray(new Triangle3[normals.Count]);
+        for (var i = 0; i < GetMesh().GetFaceArray().Length; i++)
         {
-            GetMesh().wxd()[i].Normal = normals[i];
+            GetMesh().GetFaceArray()[i].Normal = normals[i];
         }
 
         VertexBuffers.Add(triangles.ToArray());

@@ -117,9 +117,9 @@ internal sealed class TriangleSplitter{
 		// The three vertex positions are copied into the segment before it is classified.
 		for(var i = 0; i < mesh.GetTriangleCount(); i++){
 			var segment = mesh.wyx(i);
-			segment.wnx(mesh.wze()[mesh.wxd()[i].Vertices[0]]);
-			segment.wnz(mesh.wze()[mesh.wxd()[i].Vertices[1]]);
-			segment.wob(mesh.wze()[mesh.wxd()[i].Vertices[2]]);
+			segment.wnx(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[0]]);
+			segment.wnz(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[1]]);
+			segment.wob(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[2]]);
 
 			var frontClass = GeometryQueries.ClassifyTriangleAgainstPlane(segment, plane);
 			//the plane does not cut the triangle
@@ -159,7 +159,7 @@ internal sealed class TriangleSplitter{
 							var ip = new CutEdge(PointConverter.njd(h1), PointConverter.njd(segment.GetVertex0()));
 							ip.xzr = i;
 							ip.xzu = 1;
-							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
+							ip.xzs = mesh.GetFaceArray()[i].Neighbors[ip.xzu];
 							ip.xzv = -1;
 							result.markers.Add(ip);
 							splits.Add(new Triangle2(segment.GetVertex0(), segment.GetVertex1(), h1));
@@ -174,7 +174,7 @@ internal sealed class TriangleSplitter{
 							var ip = new CutEdge(PointConverter.njd(h2), PointConverter.njd(segment.GetVertex1()));
 							ip.xzr = i;
 							ip.xzu = 2;
-							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
+							ip.xzs = mesh.GetFaceArray()[i].Neighbors[ip.xzu];
 							ip.xzv = -1;
 							result.markers.Add(ip);
 
@@ -190,7 +190,7 @@ internal sealed class TriangleSplitter{
 							var ip = new CutEdge(PointConverter.njd(h3), PointConverter.njd(segment.GetVertex2()));
 							ip.xzr = i;
 							ip.xzu = 0;
-							ip.xzs = mesh.wxd()[i].Neighbors[ip.xzu];
+							ip.xzs = mesh.GetFaceArray()[i].Neighbors[ip.xzu];
 							ip.xzv = -1;
 							result.markers.Add(ip);
 
@@ -208,8 +208,8 @@ internal sealed class TriangleSplitter{
 					for(var j = 0; j < 3; j++){
 						var k = (j == 2) ? 0 : j+1;
 
-						var p0 = mesh.wze()[mesh.wxd()[i].Vertices[j]];
-						var p1 = mesh.wze()[mesh.wxd()[i].Vertices[k]];
+						var p0 = mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[j]];
+						var p1 = mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[k]];
 						var hitPoint = plane.IntersectSegment(p0, p1);
 
 						if(hitPoint != -1){
@@ -217,12 +217,12 @@ internal sealed class TriangleSplitter{
 
 							if(first.xzs == -1){
 								first.xzr = i;
-								first.xzs = mesh.wxd()[i].Neighbors[j];
+								first.xzs = mesh.GetFaceArray()[i].Neighbors[j];
 								first.xzp = new Vector34(h.X, h.Y, h.Z);
 								first.xzu = j; //number of involved point
 							}
 							else{
-								first.xzt = mesh.wxd()[i].Neighbors[j];
+								first.xzt = mesh.GetFaceArray()[i].Neighbors[j];
 								first.xzq = new Vector34(h.X, h.Y, h.Z);
 								first.xzv = j; //number of involved point
 								result.markers.Add(first);
@@ -279,8 +279,8 @@ internal sealed class TriangleSplitter{
 		var n1 = new SurfaceMesh(result.selectedRun.GetColor(), result.redItems);
 		// The halves are moved apart along the normal by half a grid step each. For example, a
 		// grid of 10 mm moves them +5 and -5 mm, leaving a 10 mm gap.
-		n0.xae(Matrix4.CreateTranslation(planeNormal * Workspace.GetSettings().GridSizeMm / 2f));
-		n1.xae(Matrix4.CreateTranslation(planeNormal * Workspace.GetSettings().GridSizeMm / -2f));
+		n0.AppendTransform(Matrix4.CreateTranslation(planeNormal * Workspace.GetSettings().GridSizeMm / 2f));
+		n1.AppendTransform(Matrix4.CreateTranslation(planeNormal * Workspace.GetSettings().GridSizeMm / -2f));
 		result.runs.Add(n0);
 		result.runs.Add(n1);
 		return result;

@@ -363,15 +363,15 @@ internal sealed class PrintJobLoader : ObjectImporter
                 if (facetcount < 0 || vertexcount < 0 || (long)facetcount * 24 + (long)vertexcount * 12 > remaining)
                     throw new InvalidDataException("Invalid mesh header in file: " + file);
                 SurfaceMesh mesh = new SurfaceMesh(Workspace.NextId(vertexcount), Workspace.NextPartColor());
-                mesh.wxe(new Triangle3[vertexcount]);
-                mesh.wxc(new Vector33[facetcount]);
-                mesh.wyd();
+                mesh.SetFaceArray(new Triangle3[vertexcount]);
+                mesh.SetVertexArray(new Vector33[facetcount]);
+                mesh.InvalidateCaches();
                 // Each record in this first block is a point stored as doubles and narrowed to
                 // float. The running min and max give the bounding box set after the loop.
                 for (int n = 0; n < facetcount; n++)
                 {
                     var v = new Vector33((float)r.ReadDouble(), (float)r.ReadDouble(), (float)r.ReadDouble());
-                    mesh.wxb()[n] = v;
+                    mesh.GetVertexArray()[n] = v;
                     max = Vector33.Max(v, max);
                     min = Vector33.Min(v, min);
                 }
@@ -379,12 +379,12 @@ internal sealed class PrintJobLoader : ObjectImporter
                 // above. Neither loop checks that an index is in range.
                 for (int n = 0; n < vertexcount; n++)
                 {
-                    mesh.wxd()[n].Vertices[0] = r.ReadInt32();
-                    mesh.wxd()[n].Vertices[1] = r.ReadInt32();
-                    mesh.wxd()[n].Vertices[2] = r.ReadInt32();
+                    mesh.GetFaceArray()[n].Vertices[0] = r.ReadInt32();
+                    mesh.GetFaceArray()[n].Vertices[1] = r.ReadInt32();
+                    mesh.GetFaceArray()[n].Vertices[2] = r.ReadInt32();
                 }
-                mesh.wxm(new BoundingBox2(min, max));
-                mesh.wyo(null);
+                mesh.SetLocalBounds(new BoundingBox2(min, max));
+                mesh.RecomputeNormals(null);
                 mesh.LinkNeighbours(60, 40, true);
                 return (new StlModel(name, mesh));
             }

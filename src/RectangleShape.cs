@@ -32,13 +32,13 @@ public sealed partial class RectangleShape : Mesh2, IPropertyHost
 		OnRefresh();
 		sharedTriangles.CopyTo(GetTriangles(), 0);
 		sharedVertices.CopyTo(GetVertices(), 0);
-		wyp();
+		UpdateLocalBounds();
 		Mate scale = Mate.CreateFixed(radius, radius, radius, default(Vector33), null);
 		Mate translation = Mate.CreateSlider(center.X, center.Y, center.Z, null);
 		// Scale is applied before translation so the offset is not scaled.
-		xae(scale.GetTransform());
-		xae(translation.GetTransform());
-		wxm(new BoundingBox2(-radius * Vector33.One, radius * Vector33.One));
+		AppendTransform(scale.GetTransform());
+		AppendTransform(translation.GetTransform());
+		SetLocalBounds(new BoundingBox2(-radius * Vector33.One, radius * Vector33.One));
 	}
 
 	public short PropertyCount => 0;
@@ -104,22 +104,22 @@ public sealed partial class RectangleShape : Mesh2, IPropertyHost
 
 	public override float GetSurfaceArea()
 	{
-		if (!wvz)
+		if (!areaValid)
 		{
 			float radius = ComputeRadius();
 			// 12.566371 is 4π, from area = 4πr².
-			wxi(12.566371f * radius * radius);
+			StoreSurfaceArea(12.566371f * radius * radius);
 		}
 		return base.GetSurfaceArea();
 	}
 
 	public override float GetVolume()
 	{
-		if (!wvy)
+		if (!volumeValid)
 		{
 			float radius = ComputeRadius();
 			// 4.1887903 is 4π/3, from volume = 4πr³/3.
-			wxk(4.1887903f * radius * radius * radius);
+			StoreVolume(4.1887903f * radius * radius * radius);
 		}
 		return base.GetVolume();
 	}

@@ -6,12 +6,12 @@ internal sealed class RibbonBuilder
     public static Mesh2 BuildRibbonMesh(Mesh2 trimesh, float width)
     {
         List<Vector33> verts = new List<Vector33>();
-        for (int i = 0; i < trimesh.wxd().Length; i++)
+        for (int i = 0; i < trimesh.GetFaceArray().Length; i++)
         {
-            Vector33[] tri = trimesh.wze(i);
+            Vector33[] tri = trimesh.GetWorldVertices(i);
 
             //construct triangle moved forward along the normal
-            Vector33 trip = trimesh.wyr(i).Normalized();
+            Vector33 trip = trimesh.GetWorldNormal(i).Normalized();
             // Each vertex is offset by half the width on each side, so the shell is as thick as
             // width; a width of 2 puts the faces 1 unit each way along trip.
             Vector33[] blowup = new Vector33[3];
@@ -60,9 +60,9 @@ internal sealed class RibbonBuilder
         // The vertex count is always a multiple of 3 because every triangle appends exactly three
         // vertices.
         SurfaceMesh outmesh = new SurfaceMesh(Workspace.NextId(verts.Count / 3), trimesh.GetColor());
-        outmesh.wxe(new Triangle3[verts.Count / 3]);
+        outmesh.SetFaceArray(new Triangle3[verts.Count / 3]);
         outmesh.WeldVertices(verts.ToArray(), 30, 30, true, null);
-        outmesh.wyo(null);
+        outmesh.RecomputeNormals(null);
         outmesh.LinkNeighbours(60, 35, true);
 
         return outmesh;

@@ -26,11 +26,11 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
     {
         SetLowerCurves(new Dictionary<float, List<List<Edge2>>>());
         SetUpperCurves(new Dictionary<float, List<List<Edge2>>>());
-        wxc(new Vector33[0]);
-        wxe(new Triangle3[0]);
-        wvl = new GumballOptions(true, false, false, false);
-        wvl.RaftSupports = true;
-        wvl.SupportZigzag = false;
+        SetVertexArray(new Vector33[0]);
+        SetFaceArray(new Triangle3[0]);
+        supportOptions = new GumballOptions(true, false, false, false);
+        supportOptions.RaftSupports = true;
+        supportOptions.SupportZigzag = false;
         SetPointCount(_from);
     }
 
@@ -169,18 +169,18 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         }
         else if (Workspace.ActiveSession.IsDragging && wvn != Matrix4.qnm && !Workspace.isSliceVisible)
         {
-            ServiceRegistry.GetRenderer().Begin(xag(), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(xag(), (!IsMeshSelected()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
             upperBatch.Render();
             lowerBatch.Render();
-            ServiceRegistry.GetRenderer().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 1f, false, false);
             upperBatch.Render();
             lowerBatch.Render();
         }
         else
         {
-            ServiceRegistry.GetRenderer().Begin(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), (!IsMeshSelected()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
             lowerBatch.Render();
-            ServiceRegistry.GetRenderer().Begin(xaf(false), (!wxs()) ? DrawingHelpers.ToNormalizedVector4(SKColors.Red) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), (!IsMeshSelected()) ? DrawingHelpers.ToNormalizedVector4(SKColors.Red) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
             upperBatch.Render();
         }
         ServiceRegistry.ResetNativeState();
@@ -189,7 +189,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
     public override void DrawHighlight()
     {
         CanvasPainter painter = ServiceRegistry.GetPhysics();
-        Matrix4 transform = xaf(false);
+        Matrix4 transform = GetWorldMatrix(false);
         painter.BeginColored(transform, GetId(), false, 20f);
         upperBatch.Render();
         lowerBatch.Render();
@@ -199,11 +199,11 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
     public void DrawFilled()
     {
         LineRenderer lineRenderer = ServiceRegistry.GetUi();
-        Matrix4 transform = xaf(false);
+        Matrix4 transform = GetWorldMatrix(false);
         Vector44 color = DrawingHelpers.ToNormalizedVector4(GetColor());
         lineRenderer.Begin(transform, color, 1f, lineThickness);
         lowerBatch.Render();
-        ServiceRegistry.GetUi().Begin(xaf(false), DrawingHelpers.ToNormalizedVector4(SKColors.Red), 1f, lineThickness);
+        ServiceRegistry.GetUi().Begin(GetWorldMatrix(false), DrawingHelpers.ToNormalizedVector4(SKColors.Red), 1f, lineThickness);
         upperBatch.Render();
         ServiceRegistry.GetUi().Unbind();
     }

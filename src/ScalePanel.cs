@@ -228,14 +228,14 @@ internal sealed class ScalePanel : BaseTool
             ad.Scale(fx, fy, fz, tajection);
             foreach (Mesh2 ui in ad.wel())
             {
-                ui.xab(new Vector33(0, 0, oldz - zd.Z));
+                ui.MoveBy(new Vector33(0, 0, oldz - zd.Z));
             }
             // Attached objects get the same z shift so they stay aligned with the model.
             foreach (AttachableBase sh in ad.ably())
             {
                 foreach (Mesh2 ui in sh.wel())
                 {
-                    ui.xab(new Vector33(0, 0, oldz - zd.Z));
+                    ui.MoveBy(new Vector33(0, 0, oldz - zd.Z));
                 }
             }
         }

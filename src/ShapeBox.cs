@@ -14,7 +14,7 @@ internal sealed class ShapeBox : Mesh2, IPropertyHost
         Vector33 max = new Vector33(end.X + width / 2f, end.Y + height / 2f, end.Z);
         Vector33 min = new Vector33(start.X - width / 2f, start.Y - height / 2f, start.Z);
         InitializeGeometry(min, max);
-        wxm(new BoundingBox2(min, max));
+        SetLocalBounds(new BoundingBox2(min, max));
     }
 
     /// <summary>

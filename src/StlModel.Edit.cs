@@ -27,7 +27,7 @@ public partial class StlModel
     {
         foreach (Mesh2 mesh in GetItems())
         {
-            mesh.wyi(Workspace.NextId(mesh.GetTriangleCount()));
+            mesh.SetPickId(Workspace.NextId(mesh.GetTriangleCount()));
         }
     }
 
@@ -297,7 +297,7 @@ public partial class StlModel
         {
             return WorldFace(mesh, face, -1);
         }
-        return new Triangle2(mesh.wyz(face, 0), mesh.wyz(face, 1), mesh.wyz(face, 2));
+        return new Triangle2(mesh.GetLocalCorner(face, 0), mesh.GetLocalCorner(face, 1), mesh.GetLocalCorner(face, 2));
     }
 
     public List<Mesh2> Meshes() => GetItems();
@@ -370,7 +370,7 @@ public partial class StlModel
         foreach (Mesh2 mesh in attachments.SelectMany(a => a.GetItems()).Where(m => !m.IsEmpty()))
         {
             int offset = vertices.Count;
-            vertices.AddRange(mesh.GetVertices().Select(v => mesh.wzd(v)));
+            vertices.AddRange(mesh.GetVertices().Select(v => mesh.LocalToWorld(v)));
             for (int face = 0; face < mesh.GetTriangleCount(); face++)
             {
                 FaceIndices v = mesh.GetFaces()[face].Vertices;
@@ -406,14 +406,14 @@ public partial class StlModel
             Vector33[] vertices = mesh.GetVertices();
             foreach (int index in moved)
             {
-                Vector33 world = mesh.wzd(vertices[index]);
+                Vector33 world = mesh.LocalToWorld(vertices[index]);
                 if (ignoreBottom && world.Z <= minZ + 1e-4f)
                 {
                     continue;
                 }
-                vertices[index] = mesh.wzi(world + new Vector33(0f, 0f, distance));
+                vertices[index] = mesh.WorldToLocal(world + new Vector33(0f, 0f, distance));
             }
-            mesh.wyd();
+            mesh.InvalidateCaches();
         }
         ComputeBounds();
     }
@@ -433,7 +433,7 @@ public partial class StlModel
         {
             foreach (Vector33 v in mesh.GetVertices())
             {
-                Vector33 w = mesh.wzd(v);
+                Vector33 w = mesh.LocalToWorld(v);
                 points.Add(cell > 0f ? new Vector2((float)Math.Round(w.X / cell) * cell, (float)Math.Round(w.Y / cell) * cell) : new Vector2(w.X, w.Y));
             }
         }

@@ -152,7 +152,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public void ComputeBounds()
     {
         // A slice part's curves (ScalarVolume) have no vertices but the box their importer set.
-        List<BoundingBox2> boxes = GetItems().Where(m => !m.IsEmpty() || m is ScalarVolume).Select(m => m.wyq()).ToList();
+        List<BoundingBox2> boxes = GetItems().Where(m => !m.IsEmpty() || m is ScalarVolume).Select(m => m.GetWorldBounds()).ToList();
         if (boxes.Count == 0)
         {
             bounds = new BoundingBox2(Vector33.Zero, Vector33.Zero);
@@ -199,7 +199,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
         Vector33 max = box.GetMax();
         foreach (Mesh2 mesh in attachments.SelectMany(a => a.GetItems()).Where(m => !m.IsEmpty()))
         {
-            BoundingBox2 b = mesh.wyq();
+            BoundingBox2 b = mesh.GetWorldBounds();
             min = Vector33.Min(min, b.GetMin());
             max = Vector33.Max(max, b.GetMax());
         }
@@ -288,7 +288,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     {
         foreach (Mesh2 mesh in GetItems())
         {
-            mesh.xae(matrix);
+            mesh.AppendTransform(matrix);
         }
         ApplyChildMatrix(matrix);
         ComputeBounds();
@@ -298,7 +298,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     {
         foreach (Mesh2 mesh in attachments.SelectMany(a => a.GetItems()))
         {
-            mesh.xae(matrix);
+            mesh.AppendTransform(matrix);
         }
     }
 
@@ -477,7 +477,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     {
         foreach (Mesh2 mesh in GetItems())
         {
-            mesh.wyo(null);
+            mesh.RecomputeNormals(null);
         }
         ComputeBounds();
     }

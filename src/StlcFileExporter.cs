@@ -66,22 +66,22 @@ internal sealed class StlcFileExporter : ProjectFileBase
             bw = x;
             using (bw)
             {
-                // c counts wxd() entries and b counts wxb() entries across all meshes. b is
-                // written first, so a reader takes the wxb total, then the wxd total.
-                var c = GetMeshes().Sum(q => q.wxd().Length);
-                var b = GetMeshes().Sum(q => q.wxb().Length);
+                // c counts GetFaceArray() entries and b counts GetVertexArray() entries across all meshes. b is
+                // written first, so a reader takes the GetVertexArray total, then the GetFaceArray total.
+                var c = GetMeshes().Sum(q => q.GetFaceArray().Length);
+                var b = GetMeshes().Sum(q => q.GetVertexArray().Length);
                 
                 bw.Write(b);
                 bw.Write(c);
 
-                // Every mesh's wxb() records (three values each) come first, then every mesh's
-                // wxd() records, whose indices are moved past the points of the meshes before
+                // Every mesh's GetVertexArray() records (three values each) come first, then every mesh's
+                // GetFaceArray() records, whose indices are moved past the points of the meshes before
                 // it, as the reader (ImportReader) takes one point list and one face list.
                 foreach (var obj in GetMeshes())
                 {
-                    foreach (var tri in obj.wxb())
+                    foreach (var tri in obj.GetVertexArray())
                     {
-                        var tr = obj.wzd(tri);
+                        var tr = obj.LocalToWorld(tri);
                         
                         bw.Write(tr.X); 
                         bw.Write(tr.Y); 
@@ -91,13 +91,13 @@ internal sealed class StlcFileExporter : ProjectFileBase
                 var offset = 0;
                 foreach (var obj in GetMeshes())
                 {
-                    foreach (var vt in obj.wxd())
+                    foreach (var vt in obj.GetFaceArray())
                     {
                         bw.Write(offset + vt.Vertices[0]);
                         bw.Write(offset + vt.Vertices[1]);
                         bw.Write(offset + vt.Vertices[2]);
                     }
-                    offset += obj.wxb().Length;
+                    offset += obj.GetVertexArray().Length;
                 }
 
                 msx.Seek(0, SeekOrigin.Begin);

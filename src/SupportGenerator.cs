@@ -391,7 +391,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     break;
                 }
             }
-            GetSupportModel().wyo(null);
+            GetSupportModel().RecomputeNormals(null);
             ReportProgress(ResourceStrings.PlacingTips());
             if (GetSupportSettings().PlaceAboveBase)
             {
@@ -426,15 +426,15 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             SetGroundLevel(GetCurrentStructure().ablu());
             // Both arrays are read by the surface task, IsObstructed and EvaluateContact. They are
             // set to null only after all steps for this structure have finished.
-            SetVertexPositions(new Vector33[GetSupportModel().wxd().Length]);
-            for (int num2 = 0; num2 < GetSupportModel().wxd().Length; num2++)
+            SetVertexPositions(new Vector33[GetSupportModel().GetFaceArray().Length]);
+            for (int num2 = 0; num2 < GetSupportModel().GetFaceArray().Length; num2++)
             {
-                GetVertexPositions()[num2] = GetSupportModel().wyr(GetSupportModel().wxd()[num2].Normal);
+                GetVertexPositions()[num2] = GetSupportModel().GetWorldNormal(GetSupportModel().GetFaceArray()[num2].Normal);
             }
-            SetTopVertexPositions(new Vector33[GetSupportModel().wxb().Length]);
-            for (int num3 = 0; num3 < GetSupportModel().wxb().Length; num3++)
+            SetTopVertexPositions(new Vector33[GetSupportModel().GetVertexArray().Length]);
+            for (int num3 = 0; num3 < GetSupportModel().GetVertexArray().Length; num3++)
             {
-                GetTopVertexPositions()[num3] = GetSupportModel().wzd(GetSupportModel().wxb()[num3]);
+                GetTopVertexPositions()[num3] = GetSupportModel().LocalToWorld(GetSupportModel().GetVertexArray()[num3]);
             }
             while (fStl.abmi() || fStl.abmk())
             {
@@ -649,7 +649,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         // Only grid points that are both visible and selected take part.
         SetGridPoints(GetSupportModel().xal().Where<GridKey>(PredicateCache.pointFilterA ?? (PredicateCache.pointFilterA = PredicateCache.Instance.IsPointFlagged)).ToArray());
         ReportProgress(ResourceStrings.CalculatingIslands());
-        GetCurrentStructure().abll.SetIndexes(GetSupportModel().xau(GetTopVertexPositions()));
+        GetCurrentStructure().abll.SetIndexes(GetSupportModel().FindLowestVertices(GetTopVertexPositions()));
         HashSet<GridKey> hashSet;
         PointIndexFilter indexFilter;
         // hashSet collects grid points already used by a crease chain, and the open-crease pass
@@ -759,7 +759,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
     public void CalculateContactPoints()
     {
         GetCurrentStructure().abll.GetItems().Clear();
-        BoolBuffer buffer = new BoolBuffer(GetSupportModel().wxd().Length);
+        BoolBuffer buffer = new BoolBuffer(GetSupportModel().GetFaceArray().Length);
         foreach (ItemLink2 item in GetCurrentStructure().abll.GetGroups())
         {
             if (mjs)
@@ -834,7 +834,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 return;
             }
             // The last argument is the list count before the add, which is the new node's index.
-            SupportNode2 node = new SupportNode2(GetCurrentStructure(), GetSupportModel().wxb()[item4], GetSupportModel().wys(item4), PlacementKind.Point, Guid.Empty, GetCurrentStructure().abll.GetItems().Count);
+            SupportNode2 node = new SupportNode2(GetCurrentStructure(), GetSupportModel().GetVertexArray()[item4], GetSupportModel().wys(item4), PlacementKind.Point, Guid.Empty, GetCurrentStructure().abll.GetItems().Count);
             GetCurrentStructure().abll.GetItems().Add(node);
         }
 
@@ -1231,7 +1231,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 helper.contact.SetCustomText("supp obstructed by cubes");
                 return;
             }
-            Vector33 basePoint = GetSupportModel().wzd(baseHit.qms());
+            Vector33 basePoint = GetSupportModel().LocalToWorld(baseHit.qms());
             offset = basePoint - helper.contact.TopPoint;
             float num2 = offset.Length();
             int num3 = 0;
@@ -1307,7 +1307,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 if (list7.Count > 0)
                 {
                     HitTestContext footHit = list7.OrderBy(PredicateCache.heightKeyE ?? (PredicateCache.heightKeyE = PredicateCache.Instance.HeightOfD)).FirstOrDefault();
-                    footPoint = GetSupportModel().wzd(footHit.qms());
+                    footPoint = GetSupportModel().LocalToWorld(footHit.qms());
                     offset = footPoint - helper.contact.BasePoint;
                     float adld = offset.Length();
                     offset = item2 - helper.contact.BasePoint;
@@ -1399,15 +1399,15 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         public List<ItemLink2> surfaceStructures;
 
         /// <summary>
-        /// Walks the entries of wxd(), growing a region from each unvisited entry that passes the
+        /// Walks the entries of GetFaceArray(), growing a region from each unvisited entry that passes the
         /// angle test and marking all of its members visited, so each entry belongs to at most one
         /// region. This runs on a worker task, and every exit clears SurfaceTaskRunning, which
         /// Execute and PlacePoints poll.
         /// </summary>
         internal void BuildSurfaceSupports()
         {
-            bool[] array = new bool[generator.GetSupportModel().wxd().Length];
-            for (int num = 0; num < generator.GetSupportModel().wxd().Length; num++)
+            bool[] array = new bool[generator.GetSupportModel().GetFaceArray().Length];
+            for (int num = 0; num < generator.GetSupportModel().GetFaceArray().Length; num++)
             {
                 if (generator.mjs)
                 {
@@ -1427,16 +1427,16 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 {
                     continue;
                 }
-                Mesh2.bff region = generator.GetSupportModel().wzo(num, surfaceKeys);
-                foreach (int face in region.xbp())
+                Mesh2.FaceRegion region = generator.GetSupportModel().wzo(num, surfaceKeys);
+                foreach (int face in region.GetRegionFaces())
                 {
                     array[face] = true;
                 }
                 generator.SurfaceSupportCount++;
                 float num2 = 0f;
-                foreach (int current2 in region.xbp())
+                foreach (int current2 in region.GetRegionFaces())
                 {
-                    num2 += generator.GetSupportModel().wxd()[current2].ComputeArea(generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[0]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[1]], generator.GetTopVertexPositions()[generator.GetSupportModel().wxd()[current2].Vertices[2]], generator.GetVertexPositions()[current2]);
+                    num2 += generator.GetSupportModel().GetFaceArray()[current2].ComputeArea(generator.GetTopVertexPositions()[generator.GetSupportModel().GetFaceArray()[current2].Vertices[0]], generator.GetTopVertexPositions()[generator.GetSupportModel().GetFaceArray()[current2].Vertices[1]], generator.GetTopVertexPositions()[generator.GetSupportModel().GetFaceArray()[current2].Vertices[2]], generator.GetVertexPositions()[current2]);
                 }
                 generator.SurfaceArea += num2;
                 string text = ResourceStrings.SupportsName();

@@ -194,7 +194,7 @@ public sealed class SupportOverlay : IDisposable
         if (!this.ShouldDisplay()) return;
         // One model matrix, taken from the first mesh of the given part, is used for every overlay
         // batch.
-        Matrix4 overhangModel = usedEngine.wel().First<Mesh2>().xaf(false);
+        Matrix4 overhangModel = usedEngine.wel().First<Mesh2>().GetWorldMatrix(false);
 
         if (this.partZMinima != null)
         {
@@ -395,8 +395,8 @@ public sealed class SupportOverlay : IDisposable
                         foreach (var p in result.Points)
                         {
                             // The contour's 2D point gets its Z from the contour Height and is
-                            // then mapped through the mesh's wzi.
-                            cuPoints.Add(overhangModel.wzi(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
+                            // then mapped through the mesh's WorldToLocal.
+                            cuPoints.Add(overhangModel.WorldToLocal(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
                         }
                         partCups.Add(cuPoints);
                     }
@@ -426,12 +426,12 @@ public sealed class SupportOverlay : IDisposable
                         if (result.Height == firstZ && result.Points.Count > 0)
                         {
                             var p = result.Points[0];
-                            this.partIslandsFirstLayer.Add(overhangModel.wzi(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
+                            this.partIslandsFirstLayer.Add(overhangModel.WorldToLocal(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
                         }
                         var cuPoints = new List<Vector33>(result.Points.Count);
                         foreach (var p in result.Points)
                         {
-                            cuPoints.Add(overhangModel.wzi(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
+                            cuPoints.Add(overhangModel.WorldToLocal(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
                         }
                         this.partCeiling.Add(cuPoints);
                     }
@@ -451,7 +451,7 @@ public sealed class SupportOverlay : IDisposable
                         var cuPoints = new List<Vector33>(result.Points.Count);
                         foreach (var p in result.Points)
                         {
-                            cuPoints.Add(overhangModel.wzi(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
+                            cuPoints.Add(overhangModel.WorldToLocal(new Vector33((float)p.X, (float)p.Y, (float)result.Height)));
                         }
                         partIntersections.Add(cuPoints);
                     }

@@ -57,13 +57,13 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     public void LoadFaces(List<Triangle2> lstTris)
     {
         Vector33[] verts = new Vector33[lstTris.Count * 3];
-        wxe(new Triangle3[lstTris.Count]);
+        SetFaceArray(new Triangle3[lstTris.Count]);
         for (int i = 0; i < lstTris.Count; i++)
         {
             // Called before the normal and corners are read, so they come from the triangle after
             // this step.
             lstTris[i].wos();
-            wxd()[i].Normal = lstTris[i].woc();
+            GetFaceArray()[i].Normal = lstTris[i].woc();
             verts[i * 3] = lstTris[i].GetVertex0();
             verts[i * 3 + 1] = lstTris[i].GetVertex1();
             verts[i * 3 + 2] = lstTris[i].GetVertex2();
@@ -72,7 +72,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         // links need that sharing, so welding must run first.
         WeldVertices(verts, 30, 30, false, new WeldComparer(5E-4f));
         LinkNeighbours(60, 40, false);
-        wyp();
+        UpdateLocalBounds();
     }
 
     /// <summary>
@@ -89,10 +89,10 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         }
         // Integer division: with fewer faces than nProgressRange this is zero, and the progress
         // test passes on every face after the first.
-        int step = wve.Length / nProgressRange;
+        int step = faceArray.Length / nProgressRange;
         progress = nProgressStart;
-        wyd();
-        for (int i = 0; i < wve.Length; i++)
+        InvalidateCaches();
+        for (int i = 0; i < faceArray.Length; i++)
         {
             int vertexIndex = 0;
             for (int j = 0; j < 3; j++)
@@ -106,29 +106,29 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                     dictionary.Add(verts[source], dictionary.Count);
                     vertexIndex = dictionary.Count - 1;
                 }
-                wve[i].Vertices[j] = vertexIndex;
+                faceArray[i].Vertices[j] = vertexIndex;
             }
             if (bProgress && (progress - nProgressStart) * step < i)
             {
-                ProgressReporter.ReportPercent(progress++, ResourceStrings.CheckingTriangles() + StringTable.lkx(-1394820649) + i + StringTable.lkx(-1394826796) + wxd().Length);
+                ProgressReporter.ReportPercent(progress++, ResourceStrings.CheckingTriangles() + StringTable.lkx(-1394820649) + i + StringTable.lkx(-1394826796) + GetFaceArray().Length);
             }
         }
         // Dictionary values are 0..Count-1 with no gaps, so each slot of the array is filled
         // exactly once.
-        wvd = new Vector33[dictionary.Count];
+        vertexArray = new Vector33[dictionary.Count];
         foreach (KeyValuePair<Vector33, int> item in dictionary)
         {
-            wvd[item.Value].X = item.Key.X;
-            wvd[item.Value].Y = item.Key.Y;
-            wvd[item.Value].Z = item.Key.Z;
+            vertexArray[item.Value].X = item.Key.X;
+            vertexArray[item.Value].Y = item.Key.Y;
+            vertexArray[item.Value].Z = item.Key.Z;
         }
-        wwp = new List<int[]>();
+        degenerateFaces = new List<int[]>();
         // Faces whose corners collapsed onto a repeated vertex after welding are removed. Their
-        // vertex triples are kept in wwp.
+        // vertex triples are kept in degenerateFaces.
         HashSet<int> degenerate = new HashSet<int>();
-        for (int k = 0; k < wve.Length; k++)
+        for (int k = 0; k < faceArray.Length; k++)
         {
-            if (wve[k].IsSideDuplicated())
+            if (faceArray[k].IsSideDuplicated())
             {
                 degenerate.Add(k);
             }
@@ -137,23 +137,23 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         {
             // Surviving faces keep their relative order but are renumbered, so any face index
             // taken before this point is stale.
-            Triangle3[] kept = new Triangle3[wve.Length - degenerate.Count];
+            Triangle3[] kept = new Triangle3[faceArray.Length - degenerate.Count];
             int keptCount = 0;
-            for (int l = 0; l < wve.Length; l++)
+            for (int l = 0; l < faceArray.Length; l++)
             {
                 if (!degenerate.Contains(l))
                 {
-                    kept[keptCount] = wve[l];
+                    kept[keptCount] = faceArray[l];
                     keptCount++;
                     continue;
                 }
                 List<int> list = new List<int>();
-                list.Add(wve[l].Vertices[0]);
-                list.Add(wve[l].Vertices[1]);
-                list.Add(wve[l].Vertices[2]);
-                wwp.Add(list.ToArray());
+                list.Add(faceArray[l].Vertices[0]);
+                list.Add(faceArray[l].Vertices[1]);
+                list.Add(faceArray[l].Vertices[2]);
+                degenerateFaces.Add(list.ToArray());
             }
-            wve = kept;
+            faceArray = kept;
             wyk();
             xai();
         }
@@ -165,14 +165,14 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     /// </summary>
     public void LinkNeighbours(int nProgressStart, int nProgressRange, bool bProgress)
     {
-        xas();
+        BuildVertexFaces();
         // Guards the division below against zero. A range larger than the face count still gives a
         // step of 0.
         if (nProgressRange == 0)
         {
             nProgressRange = 1;
         }
-        int step = wve.Length / nProgressRange;
+        int step = faceArray.Length / nProgressRange;
         int progress = nProgressStart;
         int vertexA = 0;
         int vertexB = 0;
@@ -181,30 +181,30 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         // Fixed room for 1000 faces sharing one edge; a busier edge would run past the array.
         int[] candidates = new int[1000];
         int candidateCount = 0;
-        wwi = new HashSet<EdgeKey>();
-        wwj = new HashSet<EdgeKey>();
-        wwo = new List<int>();
+        nonManifoldEdges = new HashSet<EdgeKey>();
+        nakedEdges = new HashSet<EdgeKey>();
+        duplicateFaces = new List<int>();
         List<Quad2> list = new List<Quad2>();
-        for (int i = 0; i < wve.Length; i++)
+        for (int i = 0; i < faceArray.Length; i++)
         {
             for (int j = 0; j < 3; j++)
             {
                 // All links are reset first because the loop below skips sides already set when
                 // they were filled from the other face.
-                wve[i].Neighbors[j] = -1;
+                faceArray[i].Neighbors[j] = -1;
             }
         }
-        for (int k = 0; k < wve.Length; k++)
+        for (int k = 0; k < faceArray.Length; k++)
         {
             for (int l = 0; l < 3; l++)
             {
-                if (wve[k].Neighbors[l] != -1)
+                if (faceArray[k].Neighbors[l] != -1)
                 {
                     continue;
                 }
                 // Side l runs from corner l to the next corner. vertexC is the corner opposite
                 // that side.
-                FaceIndices vertices = wve[k].Vertices;
+                FaceIndices vertices = faceArray[k].Vertices;
                 if (l == 0)
                 {
                     vertexA = vertices.A;
@@ -228,13 +228,13 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 // A face is a candidate if it appears in the face lists of both endpoints. The
                 // nested loops compare every pair, so the cost grows with the product of the two
                 // list lengths.
-                foreach (int item in wwf[vertexA])
+                foreach (int item in vertexFaces[vertexA])
                 {
                     if (item == k)
                     {
                         continue;
                     }
-                    foreach (int item2 in wwf[vertexB])
+                    foreach (int item2 in vertexFaces[vertexB])
                     {
                         if (item2 == k || item != item2)
                         {
@@ -261,16 +261,16 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                             candidateCount++;
                             // Each edge shared by more than two faces is recorded once, whichever
                             // direction it was found in.
-                            if (!wwi.Contains(new EdgeKey(vertexA, vertexB)) && !wwi.Contains(new EdgeKey(vertexB, vertexA)))
+                            if (!nonManifoldEdges.Contains(new EdgeKey(vertexA, vertexB)) && !nonManifoldEdges.Contains(new EdgeKey(vertexB, vertexA)))
                             {
-                                wwi.Add(new EdgeKey(vertexA, vertexB));
+                                nonManifoldEdges.Add(new EdgeKey(vertexA, vertexB));
                             }
                         }
                         // Another face that also has the same third corner duplicates this face's
-                        // vertices. Its index goes to wwo.
-                        if (wve[item].GetOtherVertex(vertexA, vertexB) == vertexC)
+                        // vertices. Its index goes to duplicateFaces.
+                        if (faceArray[item].GetOtherVertex(vertexA, vertexB) == vertexC)
                         {
-                            wwo.Add(item);
+                            duplicateFaces.Add(item);
                         }
                     }
                 }
@@ -284,11 +284,11 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                     for (int n = 0; n < candidateCount; n++)
                     {
                         int candidate = candidates[n];
-                        if (!wve[candidate].HasEdgeFrom(vertexA, vertexB))
+                        if (!faceArray[candidate].HasEdgeFrom(vertexA, vertexB))
                         {
                             continue;
                         }
-                        float score = MathHelper.yhc(wve[k].Normal, wve[candidate].Normal);
+                        float score = MathHelper.yhc(faceArray[k].Normal, faceArray[candidate].Normal);
                         if (score > best)
                         {
                             best = score;
@@ -298,34 +298,34 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 }
                 if (neighbour != -1)
                 {
-                    wve[k].Neighbors[l] = neighbour;
+                    faceArray[k].Neighbors[l] = neighbour;
                     // The link is written on both faces, so the neighbour's matching side is
                     // skipped later.
-                    int edgeIndex = wve[neighbour].FindEdgeIndex(vertexA, vertexB);
-                    wve[neighbour].Neighbors[edgeIndex] = k;
+                    int edgeIndex = faceArray[neighbour].FindEdgeIndex(vertexA, vertexB);
+                    faceArray[neighbour].Neighbors[edgeIndex] = k;
                     // Both faces stay linked either way; only pairs within the angle limit become
                     // Quad2 entries.
-                    if (!VectorMath.IsWithinAngleLimit(wve[k].Normal, wve[neighbour].Normal))
+                    if (!VectorMath.IsWithinAngleLimit(faceArray[k].Normal, faceArray[neighbour].Normal))
                     {
                         continue;
                     }
                     Quad2 item3 = new Quad2(vertexA, vertexB, k, neighbour);
                     list.Add(item3);
                 }
-                else if (!wwj.Contains(new EdgeKey(vertexA, vertexB)) && !wwj.Contains(new EdgeKey(vertexB, vertexA)))
+                else if (!nakedEdges.Contains(new EdgeKey(vertexA, vertexB)) && !nakedEdges.Contains(new EdgeKey(vertexB, vertexA)))
                 {
-                    wwj.Add(new EdgeKey(vertexA, vertexB));
+                    nakedEdges.Add(new EdgeKey(vertexA, vertexB));
                 }
             }
             if (bProgress && (progress - nProgressStart) * step < k)
             {
-                ProgressReporter.ReportPercent(progress++, ResourceStrings.CalculatingNormals() + StringTable.lkx(-1394820649) + k + StringTable.lkx(-1394826796) + wve.Length);
+                ProgressReporter.ReportPercent(progress++, ResourceStrings.CalculatingNormals() + StringTable.lkx(-1394820649) + k + StringTable.lkx(-1394826796) + faceArray.Length);
             }
         }
-        if (wwo.Count > 0)
+        if (duplicateFaces.Count > 0)
         {
             // A face can be found as a duplicate from several sides, so repeats are removed.
-            wwo = wwo.Distinct().ToList();
+            duplicateFaces = duplicateFaces.Distinct().ToList();
         }
         wxg(list.ToArray());
     }
@@ -374,9 +374,9 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 int face = queue.Dequeue();
                 for (int k = 0; k < 3; k++)
                 {
-                    if (wxd()[face].Neighbors[k] != -1)
+                    if (GetFaceArray()[face].Neighbors[k] != -1)
                     {
-                        int neighbour = wxd()[face].Neighbors[k];
+                        int neighbour = GetFaceArray()[face].Neighbors[k];
                         // Checking the queue prevents a face from being queued twice.
                         // Queue.Contains is a linear scan, so large pieces get slow.
                         if (state[neighbour] == -2 && !queue.Contains(neighbour))
@@ -390,28 +390,28 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 visited++;
                 componentSize++;
             }
-            mesh.wxe(new Triangle3[componentSize]);
-            mesh.wyi(Workspace.NextId(componentSize));
-            mesh.wyd();
+            mesh.SetFaceArray(new Triangle3[componentSize]);
+            mesh.SetPickId(Workspace.NextId(componentSize));
+            mesh.InvalidateCaches();
             for (int l = 0; l < faces.Count; l++)
             {
                 // Face l of the piece takes the normal of the l-th face collected, keeping the
                 // same order as the corners below.
-                mesh.wxd()[l].Normal = wyr(wxd()[faces[l]].Normal);
+                mesh.GetFaceArray()[l].Normal = GetWorldNormal(GetFaceArray()[faces[l]].Normal);
             }
             Vector33[] points = new Vector33[faces.Count * 3];
             for (int m = 0; m < faces.Count; m++)
             {
                 for (int n = 0; n < 3; n++)
                 {
-                    points[m * 3 + n] = wzd(wxb()[wxd()[faces[m]].Vertices[n]]);
+                    points[m * 3 + n] = LocalToWorld(GetVertexArray()[GetFaceArray()[faces[m]].Vertices[n]]);
                 }
             }
             // Welding uses exact equality here, so corners that were already shared are merged
             // back together and nearby ones stay separate.
             mesh.WeldVertices(points, 30, 30, false, null);
             mesh.LinkNeighbours(30, 30, false);
-            mesh.wyp();
+            mesh.UpdateLocalBounds();
             components.Add(mesh);
             componentSize = 0;
             faces.Clear();
@@ -425,7 +425,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     /// </summary>
     public Tuple<int[], int> LabelComponents(Func<bool> fpfnHasAttach)
     {
-        int[] labels = new int[wxd().Length];
+        int[] labels = new int[GetFaceArray().Length];
         Queue<int> queue = new Queue<int>();
         int label = 0;
         for (int i = 0; i < labels.Length; i++)
@@ -458,7 +458,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 labels[face] = label;
                 for (int k = 0; k < 3; k++)
                 {
-                    int neighbour = wxd()[face].Neighbors[k];
+                    int neighbour = GetFaceArray()[face].Neighbors[k];
                     if (neighbour >= 0 && labels[neighbour] == -1)
                     {
                         queue.Enqueue(neighbour);
@@ -481,30 +481,30 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             // Gray is used when no colour is given.
             skColor = Skia.SKColors.Gray;
         }
-        int faceCount = lstBfd.Sum((Mesh2 m2) => m2.wxd().Length);
+        int faceCount = lstBfd.Sum((Mesh2 m2) => m2.GetFaceArray().Length);
         SurfaceMesh mesh = new SurfaceMesh(Workspace.NextId(faceCount), skColor.Value);
-        mesh.wxe(new Triangle3[faceCount]);
-        mesh.wyd();
+        mesh.SetFaceArray(new Triangle3[faceCount]);
+        mesh.InvalidateCaches();
         Vector33[] points = new Vector33[faceCount * 3];
         int face = 0;
         foreach (Mesh2 item in lstBfd)
         {
-            for (int i = 0; i < item.wxd().Length; i++)
+            for (int i = 0; i < item.GetFaceArray().Length; i++)
             {
-                mesh.wxd()[face].Normal = item.wyr(i);
+                mesh.GetFaceArray()[face].Normal = item.GetWorldNormal(i);
                 for (int j = 0; j < 3; j++)
                 {
                     int nIndex = j;
                     // Corners are laid out three per face in output order, the layout WeldVertices
                     // expects.
-                    points[face * 3 + j] = item.wzd(item.wyz(i, nIndex));
+                    points[face * 3 + j] = item.LocalToWorld(item.GetLocalCorner(i, nIndex));
                 }
                 face++;
             }
         }
         mesh.WeldVertices(points, 30, 30, true, null);
         mesh.LinkNeighbours(60, 35, bProgress: true);
-        mesh.wyp();
+        mesh.UpdateLocalBounds();
         return mesh;
     }
 
@@ -519,35 +519,35 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             skColor = Skia.SKColors.Gray;
         }
         SurfaceMesh mesh = new SurfaceMesh(Workspace.NextId(lstBfd.Sum((Mesh2 m2) => m2.GetTriangleCount())), skColor.Value);
-        mesh.wxc(new Vector33[lstBfd.Sum((Mesh2 m2) => m2.wxb().Length)]);
-        mesh.wxe(new Triangle3[lstBfd.Sum((Mesh2 m2) => m2.wxd().Length)]);
-        mesh.wyd();
+        mesh.SetVertexArray(new Vector33[lstBfd.Sum((Mesh2 m2) => m2.GetVertexArray().Length)]);
+        mesh.SetFaceArray(new Triangle3[lstBfd.Sum((Mesh2 m2) => m2.GetFaceArray().Length)]);
+        mesh.InvalidateCaches();
         int faceOffset = 0;
         int vertexOffset = 0;
         foreach (Mesh2 item in lstBfd)
         {
-            for (int i = 0; i < item.wxd().Length; i++)
+            for (int i = 0; i < item.GetFaceArray().Length; i++)
             {
                 for (int j = 0; j < 3; j++)
                 {
                     int nIndex = j;
                     // Example: if the first mesh has 8 vertices and 12 faces, the second mesh's
                     // vertex 0 becomes 8 and its face 0 becomes 12.
-                    mesh.wxd()[faceOffset + i].Vertices[j] = vertexOffset + item.wxd()[i].Vertices[nIndex];
+                    mesh.GetFaceArray()[faceOffset + i].Vertices[j] = vertexOffset + item.GetFaceArray()[i].Vertices[nIndex];
                     // A -1 (open side) plus a non-zero offset gives a valid-looking index, so open
                     // sides in every mesh after the first end up pointing at real faces.
-                    mesh.wxd()[faceOffset + i].Neighbors[j] = faceOffset + item.wxd()[i].Neighbors[j];
+                    mesh.GetFaceArray()[faceOffset + i].Neighbors[j] = faceOffset + item.GetFaceArray()[i].Neighbors[j];
                 }
             }
-            for (int k = 0; k < item.wxb().Length; k++)
+            for (int k = 0; k < item.GetVertexArray().Length; k++)
             {
-                mesh.wxb()[vertexOffset + k] = item.wzd(item.wxb()[k]);
+                mesh.GetVertexArray()[vertexOffset + k] = item.LocalToWorld(item.GetVertexArray()[k]);
             }
-            vertexOffset += item.wxb().Length;
-            faceOffset += item.wxd().Length;
+            vertexOffset += item.GetVertexArray().Length;
+            faceOffset += item.GetFaceArray().Length;
         }
-        mesh.wyo(null);
-        mesh.wyp();
+        mesh.RecomputeNormals(null);
+        mesh.UpdateLocalBounds();
         return mesh;
     }
 
@@ -557,20 +557,20 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     /// </summary>
     public void FindBoundaryLoops()
     {
-        wwk = new List<List<EdgeKey>>();
+        planarHoles = new List<List<EdgeKey>>();
         wwl = new List<List<EdgeKey>>();
         List<List<EdgeKey>> loops = new List<List<EdgeKey>>();
-        if (wwj == null)
+        if (nakedEdges == null)
         {
             return;
         }
         // A closed loop needs at least two edges, so fewer open edges yield no loops.
-        if (wwj.Count < 2)
+        if (nakedEdges.Count < 2)
         {
             return;
         }
         List<EdgeKey> loop = new List<EdgeKey>();
-        List<EdgeKey> remaining = wwj.ToList();
+        List<EdgeKey> remaining = nakedEdges.ToList();
         while (remaining.Count > 1)
         {
             EdgeKey first = remaining[0];
@@ -622,21 +622,21 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             if (item.Count >= 3)
             {
                 EdgeKey edge = item[0];
-                Vector33 fromVect = edge.ComputeDifference(wxb());
+                Vector33 fromVect = edge.ComputeDifference(GetVertexArray());
                 edge = item[1];
                 // The reference normal comes from the first two edge vectors. An edge is treated
                 // as out of plane when its dot product with that normal is above 0.01.
-                Vector33 normal = Vector33.Cross(fromVect, edge.ComputeDifference(wxb()));
+                Vector33 normal = Vector33.Cross(fromVect, edge.ComputeDifference(GetVertexArray()));
                 foreach (EdgeKey item2 in item)
                 {
-                    if (Vector33.Dot(item2.ComputeDifference(wxb()), normal) > 0.01f)
+                    if (Vector33.Dot(item2.ComputeDifference(GetVertexArray()), normal) > 0.01f)
                     {
                         planar = false;
                         break;
                     }
                 }
                 EdgeKey start = item[0];
-                Triangle3[] faces = wxd();
+                Triangle3[] faces = GetFaceArray();
                 // This scans the faces for the first one touching the start edge. If one holds the
                 // edge in the same direction, ylg is called on each edge of the loop.
                 foreach (Triangle3 face in faces)
@@ -656,7 +656,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 }
                 if (planar)
                 {
-                    wwk.Add(item);
+                    planarHoles.Add(item);
                 }
                 else
                 {
@@ -672,42 +672,42 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     /// </summary>
     public void MarkSharpEdges()
     {
-        wwq = new HashSet<int>();
-        for (int i = 0; i < wxd().Length; i++)
+        invertedNormals = new HashSet<int>();
+        for (int i = 0; i < GetFaceArray().Length; i++)
         {
-            if (MathHelper.SafeAcos(Vector33.Dot(wxd()[i].GetNormal(wxb()), wxd()[i].Normal)) > Math.PI / 2)
+            if (MathHelper.SafeAcos(Vector33.Dot(GetFaceArray()[i].GetNormal(GetVertexArray()), GetFaceArray()[i].Normal)) > Math.PI / 2)
             {
-                wwq.Add(i);
+                invertedNormals.Add(i);
             }
         }
         int vertexFrom = 0;
         int vertexTo = 0;
-        for (int j = 0; j < wxd().Length; j++)
+        for (int j = 0; j < GetFaceArray().Length; j++)
         {
             for (int k = 0; k < 3; k++)
             {
-                if (wxd()[j].Neighbors[k] != -1)
+                if (GetFaceArray()[j].Neighbors[k] != -1)
                 {
-                    int neighbour = wxd()[j].Neighbors[k];
+                    int neighbour = GetFaceArray()[j].Neighbors[k];
                     // Side k runs from corner k to corner k+1, and side 2 wraps back to corner 0.
-                    vertexFrom = wxd()[j].Vertices[k];
+                    vertexFrom = GetFaceArray()[j].Vertices[k];
                     if (k == 2)
                     {
-                        vertexTo = wxd()[j].Vertices[0];
+                        vertexTo = GetFaceArray()[j].Vertices[0];
                     }
                     else
                     {
-                        vertexTo = wxd()[j].Vertices[k + 1];
+                        vertexTo = GetFaceArray()[j].Vertices[k + 1];
                     }
                     int toIndex = -1;
                     int fromIndex = -1;
                     for (int l = 0; l < 3; l++)
                     {
-                        if (wxd()[neighbour].Vertices[l] == vertexTo)
+                        if (GetFaceArray()[neighbour].Vertices[l] == vertexTo)
                         {
                             toIndex = l;
                         }
-                        if (wxd()[neighbour].Vertices[l] == vertexFrom)
+                        if (GetFaceArray()[neighbour].Vertices[l] == vertexFrom)
                         {
                             fromIndex = l;
                         }
@@ -720,7 +720,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                         {
                             if (toIndex != 2 || fromIndex != 0)
                             {
-                                wwq.Add(neighbour);
+                                invertedNormals.Add(neighbour);
                             }
                         }
                     }
@@ -735,21 +735,21 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     /// </summary>
     public void FindIntersectingPairs()
     {
-        wwm = new List<IndexPair2>();
+        intersectingFaces = new List<IndexPair2>();
         wwn = new List<LineSegment2>();
-        if (wxd().Length < 1500)
+        if (GetFaceArray().Length < 1500)
         {
-            for (int i = 0; i < wxd().Length; i++)
+            for (int i = 0; i < GetFaceArray().Length; i++)
             {
                 // Starting at i with i != j tests each unordered pair once.
-                for (int j = i; j < wxd().Length; j++)
+                for (int j = i; j < GetFaceArray().Length; j++)
                 {
                     if (i != j)
                     {
-                        Tuple<bool, LineSegment2?> tuple = GeometryQueries.GetTriangleIntersection(wxb(), wxd()[i], wxd()[j], i, j);
+                        Tuple<bool, LineSegment2?> tuple = GeometryQueries.GetTriangleIntersection(GetVertexArray(), GetFaceArray()[i], GetFaceArray()[j], i, j);
                         if (tuple != null && tuple.Item1)
                         {
-                            wwm.Add(new IndexPair2(i, j));
+                            intersectingFaces.Add(new IndexPair2(i, j));
                             if (tuple.Item2.HasValue)
                             {
                                 wwn.Add(tuple.Item2.Value);
@@ -760,7 +760,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             }
             return;
         }
-        Vector33 size = wxl().GetSize();
+        Vector33 size = GetLocalBounds().GetSize();
         // A 200×200×200 grid means eight million lists, allocated no matter how small the mesh is.
         int nGridSize = 200;
         // A flat bounding box has a zero size on one axis, so that division is by zero; the cast
@@ -768,7 +768,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         float cellX = size.X / nGridSize;
         float cellY = size.Y / nGridSize;
         float cellZ = size.Z / nGridSize;
-        Vector33 origin = wxl().GetMin();
+        Vector33 origin = GetLocalBounds().GetMin();
         List<int>[,,] bins = new List<int>[nGridSize, nGridSize, nGridSize];
         for (int k = 0; k < nGridSize; k++)
         {
@@ -780,11 +780,11 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 }
             }
         }
-        for (int n = 0; n < wxd().Length; n++)
+        for (int n = 0; n < GetFaceArray().Length; n++)
         {
             for (int corner = 0; corner < 3; corner++)
             {
-                Vector33 point = wxb()[wxd()[n].Vertices[corner]];
+                Vector33 point = GetVertexArray()[GetFaceArray()[n].Vertices[corner]];
                 // Example: a size of 100 gives cells of 0.5, so x = origin + 37.3 lands in bin 74.
                 // The far face of the box clamps from 200 to 199.
                 int binX = (int)((point.X - origin.X) / cellX);
@@ -847,7 +847,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                             {
                                 int first = bin[a];
                                 int second = bin[b];
-                                Tuple<bool, LineSegment2?> tuple2 = GeometryQueries.GetTriangleIntersection(wxb(), wxd()[first], wxd()[second], first, second);
+                                Tuple<bool, LineSegment2?> tuple2 = GeometryQueries.GetTriangleIntersection(GetVertexArray(), GetFaceArray()[first], GetFaceArray()[second], first, second);
                                 if (tuple2 != null && tuple2.Item1)
                                 {
                                     localPairs[i].Add(new IndexPair2(first, second));
@@ -866,7 +866,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         // more than once.
         for (int t = 0; t < nGridSize; t++)
         {
-            wwm.AddRange(localPairs[t]);
+            intersectingFaces.AddRange(localPairs[t]);
             wwn.AddRange(localHits[t]);
         }
     }

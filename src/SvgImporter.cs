@@ -179,7 +179,7 @@ internal sealed class SvgImporter : ObjectImporter
         ScalarVolume volume = new ScalarVolume(svgChild);
         volume.SetLowerCurves(svgresult);
         volume.SetUpperCurves(svgresult2);
-        volume.wxm(new BoundingBox2(min, max));
+        volume.SetLocalBounds(new BoundingBox2(min, max));
         GetShape().wel().Add(volume);
         // In mesh mode the shape is added only when keepShape is set. Otherwise the shape is
         // always added.

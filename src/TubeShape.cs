@@ -28,10 +28,10 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         var slider = Mate.CreateSlider(p1.X, p1.Y, p1.Z, default(Guid?));
 
         // Transforms are applied in this order; reordering the calls changes the result.
-        xae(fixedMate.GetTransform());
-        xae(revolute.GetTransform());
-        xae(slider.GetTransform());
-        wxm(new BoundingBox2(new Vector33(-0.5f, -0.5f, 0f), new Vector33(0.5f, 0.5f, 1f)));
+        AppendTransform(fixedMate.GetTransform());
+        AppendTransform(revolute.GetTransform());
+        AppendTransform(slider.GetTransform());
+        SetLocalBounds(new BoundingBox2(new Vector33(-0.5f, -0.5f, 0f), new Vector33(0.5f, 0.5f, 1f)));
     }
 
     public int GetSideCount()
@@ -83,8 +83,8 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         {
             // Moves vertices 1 and 2 along their edges from fixed vertices 0 and 3; ratio 2
             // doubles edge 0-1.
-            wxb()[i * 8 + 1] = wxb()[i * 8 + 0] + ratioZ * (wxb()[i * 8 + 1] - wxb()[i * 8 + 0]);
-            wxb()[i * 8 + 2] = wxb()[i * 8 + 3] + ratioZ * (wxb()[i * 8 + 2] - wxb()[i * 8 + 3]);
+            GetVertexArray()[i * 8 + 1] = GetVertexArray()[i * 8 + 0] + ratioZ * (GetVertexArray()[i * 8 + 1] - GetVertexArray()[i * 8 + 0]);
+            GetVertexArray()[i * 8 + 2] = GetVertexArray()[i * 8 + 3] + ratioZ * (GetVertexArray()[i * 8 + 2] - GetVertexArray()[i * 8 + 3]);
         }
         UploadFaces(null);
     }
@@ -95,8 +95,8 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         for (int i = 0; i < GetSideCount(); i++)
         {
             // Same as StretchWidth for the far face: vertices 5 and 6 move, 4 and 7 stay.
-            wxb()[i * 8 + 5] = wxb()[i * 8 + 4] + ratioY * (wxb()[i * 8 + 5] - wxb()[i * 8 + 4]);
-            wxb()[i * 8 + 6] = wxb()[i * 8 + 7] + ratioY * (wxb()[i * 8 + 6] - wxb()[i * 8 + 7]);
+            GetVertexArray()[i * 8 + 5] = GetVertexArray()[i * 8 + 4] + ratioY * (GetVertexArray()[i * 8 + 5] - GetVertexArray()[i * 8 + 4]);
+            GetVertexArray()[i * 8 + 6] = GetVertexArray()[i * 8 + 7] + ratioY * (GetVertexArray()[i * 8 + 6] - GetVertexArray()[i * 8 + 7]);
         }
         UploadFaces(null);
     }
@@ -105,17 +105,17 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
     {
         // Vertex 0 of segment 0 against its vertex 4, the same inner corner on the far face, so the
         // span is the segment's length along the axis, as the area and volume below take it.
-        return (wzd(wxb()[4]) - wzd(wxb()[0])).Length();
+        return (LocalToWorld(GetVertexArray()[4]) - LocalToWorld(GetVertexArray()[0])).Length();
     }
 
     public float MeasureEdgeA()
     {
-        return (wzd(wxb()[1]) - wzd(wxb()[0])).Length();
+        return (LocalToWorld(GetVertexArray()[1]) - LocalToWorld(GetVertexArray()[0])).Length();
     }
 
     public float MeasureEdgeB()
     {
-        return (wzd(wxb()[5]) - wzd(wxb()[4])).Length();
+        return (LocalToWorld(GetVertexArray()[5]) - LocalToWorld(GetVertexArray()[4])).Length();
     }
 
     public void BuildGeometry(float height, float radius, float topRadius)
@@ -124,9 +124,9 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         // The segment is 0.4 * radius thick across, running from -0.2r to +0.2r.
         var half = 0.2f * radius;
 
-        wxc(new Vector33[8 * n]);
-        wxe(new Triangle3[12 * n]);
-        wyd();
+        SetVertexArray(new Vector33[8 * n]);
+        SetFaceArray(new Triangle3[12 * n]);
+        InvalidateCaches();
 
         // Vertices 0-3 form the near face at 'height' and 4-7 form the far face at 1 - height; the
         // inset is a fraction of the unit axis length.
@@ -176,41 +176,41 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
             {
                 for (var k = 0; k < 3; k++)
                 {
-                    wxd()[i * 12 + j].Vertices[k] = array[j, k] + 8 * i;
-                    wxd()[i * 12 + j].Normal = Vector33.Transform(u[j], p0);
+                    GetFaceArray()[i * 12 + j].Vertices[k] = array[j, k] + 8 * i;
+                    GetFaceArray()[i * 12 + j].Normal = Vector33.Transform(u[j], p0);
                 }
             }
 
             for (var l = 0; l < 8; l++)
             {
-                wxb()[i * 8 + l] = Vector33.Transform(array2[l], p0);
+                GetVertexArray()[i * 8 + l] = Vector33.Transform(array2[l], p0);
             }
         }
 
         // Called after the vertices and triangles are filled in.
-        wyd();
+        InvalidateCaches();
     }
 
     public override float GetCachedLength()
     {
         // The flag is cleared when the geometry changes; storing the value sets it again.
-        if (!wvz)
+        if (!areaValid)
         {
             // Width is the mean of the two edges measured in StretchWidth and StretchHeight.
             float width = 0.5f * MeasureEdgeB() + 0.5f * MeasureEdgeA();
-            wxi(2f * width * MeasureSpan() * GetSideCount());
+            StoreSurfaceArea(2f * width * MeasureSpan() * GetSideCount());
         }
         return GetSurfaceArea();
     }
 
     public override float GetCachedArea()
     {
-        if (!wvy)
+        if (!volumeValid)
         {
             float width = 0.5f * MeasureEdgeB() + 0.5f * MeasureEdgeA();
             // 0.4 times the width matches the 0.4 * radius thickness set in BuildGeometry.
             float depth = 0.4f * width;
-            wxk(width * depth * GetSideCount() * MeasureSpan());
+            StoreVolume(width * depth * GetSideCount() * MeasureSpan());
         }
         return GetVolume();
     }

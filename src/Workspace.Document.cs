@@ -153,7 +153,7 @@ public static partial class Workspace
         {
             foreach (Mesh2 mesh in model.GetItems())
             {
-                mesh.wyi(NextId(mesh.GetTriangleCount()));
+                mesh.SetPickId(NextId(mesh.GetTriangleCount()));
             }
             batch.Add(new CopyItem(model));
         }

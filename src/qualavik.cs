@@ -343,7 +343,7 @@ internal sealed class ExocadRequestImporter : ImporterBase
         // The orientation matrix from the request is transposed before it is applied to
         // the model's first element.
         m.qpr();
-        model.wel().First().xae(m);
+        model.wel().First().AppendTransform(m);
         CommandBatch.Add(new CopyItem(model));
     }
 }

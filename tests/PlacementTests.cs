@@ -27,7 +27,7 @@ public class PlacementTests
 	private static Vector33 Corner(StlModel part, Vector33 loaded)
 	{
 		Mesh2 mesh = part.wel().First();
-		return mesh.wzd(mesh.GetVertices().First(v => (v - loaded).Length() < 1e-4f));
+		return mesh.LocalToWorld(mesh.GetVertices().First(v => (v - loaded).Length() < 1e-4f));
 	}
 
 	private static void Near(Vector33 expected, Vector33 actual)
@@ -164,10 +164,10 @@ public class PlacementTests
 	{
 		StlModel part = Part(BoxTriangles(Vector33.Zero, new Vector33(10, 10, 10)), BoxTriangles(new Vector33(20, 0, 0), new Vector33(30, 10, 20)));
 		Mesh2 mesh = part.wel().First();
-		int[] groups = Enumerable.Range(0, mesh.wxd().Length).Select(i => i < 12 ? 0 : 1).ToArray();
+		int[] groups = Enumerable.Range(0, mesh.GetFaceArray().Length).Select(i => i < 12 ? 0 : 1).ToArray();
 		List<BeamGridSampler> found = null;
 		var search = new OrientationSearch((m, v, max, s) => { }, (cancelled, result, message) => found = (List<BeamGridSampler>)result,
-			SearchAccuracy.Fast, part, mesh.wxb(), 1f, 0, groups, 2);
+			SearchAccuracy.Fast, part, mesh.GetVertexArray(), 1f, 0, groups, 2);
 		search.Start(true);
 
 		BeamGridSampler reference = Assert.Single(found);

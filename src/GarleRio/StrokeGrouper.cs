@@ -17,10 +17,10 @@ internal sealed class StrokeGrouper
 	{
 		ChangeState state = new ChangeState();
 		state.PrimaryItem = mesh;
-		Vector33[] array = mesh.wze();
+		Vector33[] array = mesh.GetWorldVertices();
 		mesh.FindBoundaryLoops();
-		// An empty wwk returns a labelled state with no items.
-		if (mesh.wwk.Count == 0)
+		// An empty planarHoles returns a labelled state with no items.
+		if (mesh.planarHoles.Count == 0)
 		{
 			state.SetLabel(ResourceStrings.GroupingStrokes());
 			return state;
@@ -28,7 +28,7 @@ internal sealed class StrokeGrouper
 		Dictionary<float, List<List<Vector33>>> dictionary = new Dictionary<float, List<List<Vector33>>>();
 		Dictionary<float, Matrix4> dictionary2 = new Dictionary<float, Matrix4>();
 		Dictionary<float, List<List<EdgeKey>>> dictionary3 = new Dictionary<float, List<List<EdgeKey>>>();
-		foreach (List<EdgeKey> item in mesh.wwk)
+		foreach (List<EdgeKey> item in mesh.planarHoles)
 		{
 			List<Vector33> list = new List<Vector33>();
 			foreach (EdgeKey edge in item)
@@ -205,9 +205,9 @@ internal sealed class StrokeGrouper
 		for (int j = 0; j < mesh.GetTriangleCount(); j++)
 		{
 			Triangle2 triangle = mesh.wyx(j);
-			triangle.wnx(array[mesh.wxd()[j].Vertices[0]]);
-			triangle.wnz(array[mesh.wxd()[j].Vertices[1]]);
-			triangle.wob(array[mesh.wxd()[j].Vertices[2]]);
+			triangle.wnx(array[mesh.GetFaceArray()[j].Vertices[0]]);
+			triangle.wnz(array[mesh.GetFaceArray()[j].Vertices[1]]);
+			triangle.wob(array[mesh.GetFaceArray()[j].Vertices[2]]);
 			state.Items.Add(triangle);
 		}
 		state.SecondaryItem = new SurfaceMesh(state.PrimaryItem.GetColor(), state.Items);

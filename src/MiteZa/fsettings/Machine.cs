@@ -426,7 +426,7 @@ namespace MiteZa.fsettings
                     faces[i] = face;
                 }
                 mesh.SetFaces(faces.ToArray());
-                mesh.wyd();
+                mesh.InvalidateCaches();
             }
         }
 
