@@ -48,8 +48,8 @@ internal sealed class Candidate {
     public Candidate( Edge startEdge,  Edge endEdge,  ExposureSchedule hit,  int startIndex,  int endIndex) {
         SetStart(startEdge);
         SetEnd(endEdge);
-        StartId = startEdge.wil;
-        EndId = endEdge.wil;
+        StartId = startEdge.Index;
+        EndId = endEdge.Index;
         SetAnchor(hit.Schedule);
         SetIntersection(hit);
         HasLeftHit = hit.Inverted;
@@ -102,7 +102,7 @@ internal sealed class Candidate {
             if (HasLeftHit && HasTopHit) {
                 IsBlocked = true;
                 Offset = GetStart().Direction();
-                Target = GetStart().wig;
+                Target = GetStart().StartPoint;
                 TargetIndex = StartIndex;
                 Mode = 8;
             }
@@ -112,26 +112,26 @@ internal sealed class Candidate {
             }
         }
         else if (HasLeftHit && HasTopHit) {
-            Crossed = Geometry2.IsLeftOf(GetStart().wig, GetStart().wih, GetEnd().wih);
+            Crossed = Geometry2.IsLeftOf(GetStart().StartPoint, GetStart().EndPoint, GetEnd().EndPoint);
             if (Crossed) {
                 IsBlocked = true;
                 // End-based modes negate the end edge's Direction() and record SourceIndex. Start-based
                 // modes use Direction() as is and record TargetIndex.
                 Offset = -GetEnd().Direction();
-                Target = GetEnd().wih;
+                Target = GetEnd().EndPoint;
                 SourceIndex = EndIndex;
                 Mode = 1;
             }
             else {
                 IsBlocked = true;
                 Offset = GetStart().Direction();
-                Target = GetStart().wig;
+                Target = GetStart().StartPoint;
                 TargetIndex = StartIndex;
                 Mode = 2;
             }
         }
         else if (HasLeftHit && HasBottomHit) {
-            Crossed = Geometry2.IsLeftOf(GetStart().wig, GetStart().wih, GetEnd().wig);
+            Crossed = Geometry2.IsLeftOf(GetStart().StartPoint, GetStart().EndPoint, GetEnd().StartPoint);
             if (Crossed) {
                 IsBlocked = false;
                 Mode = 3;
@@ -139,13 +139,13 @@ internal sealed class Candidate {
             else {
                 IsBlocked = true;
                 Offset = GetStart().Direction();
-                Target = GetStart().wig;
+                Target = GetStart().StartPoint;
                 TargetIndex = StartIndex;
                 Mode = 4;
             }
         }
         else if (HasRightHit && HasTopHit) {
-            Crossed = Geometry2.IsLeftOf(GetStart().wig, GetStart().wih, GetEnd().wih);
+            Crossed = Geometry2.IsLeftOf(GetStart().StartPoint, GetStart().EndPoint, GetEnd().EndPoint);
             if (Crossed) {
                 IsBlocked = false;
                 Mode = 5;
@@ -153,7 +153,7 @@ internal sealed class Candidate {
             else {
                 IsBlocked = true;
                 Offset = -GetEnd().Direction();
-                Target = GetEnd().wih;
+                Target = GetEnd().EndPoint;
                 SourceIndex = EndIndex;
                 Mode = 6;
             }
@@ -164,14 +164,14 @@ internal sealed class Candidate {
         }
         else if (HasLeftHit || HasRightHit) {
             IsBlocked = true;
-            Offset = -(GetEnd().wih - GetAnchor());
-            Target = GetEnd().wih;
+            Offset = -(GetEnd().EndPoint - GetAnchor());
+            Target = GetEnd().EndPoint;
             SourceIndex = EndIndex;
             Mode = 8;
         }
         else if (HasTopHit || HasBottomHit) {
             IsBlocked = true;
-            Offset = GetStart().wih - GetAnchor();
+            Offset = GetStart().EndPoint - GetAnchor();
             Target = GetAnchor();
             TargetIndex = StartIndex;
             Mode = 9;
@@ -250,7 +250,7 @@ internal sealed class Candidate {
             {
                 Edge edge = first.GetEdges()[i];
                 // Edges that share the probe's start vertex, by exact equality, are skipped.
-                if (edge.wig == point || edge.wih == point) {
+                if (edge.StartPoint == point || edge.EndPoint == point) {
                     continue;
                 }
                 hit = Geometry2.IntersectEdges(edge, probe, level);
@@ -273,7 +273,7 @@ internal sealed class Candidate {
                 }
                 // A Flipped-only hit with the probe end left of the edge unblocks and stops all
                 // checking.
-                if (hit.Flipped && !hit.Inverted && !hit.Smooth && Geometry2.IsLeftOf(edge.wig, edge.wih, probe.wih)) {
+                if (hit.Flipped && !hit.Inverted && !hit.Smooth && Geometry2.IsLeftOf(edge.StartPoint, edge.EndPoint, probe.EndPoint)) {
                     IsBlocked = false;
                     return;
                 }
@@ -286,7 +286,7 @@ internal sealed class Candidate {
             for (int j = 0; j < second.GetEdges().Count; j++)
             {
                 Edge edge = second.GetEdges()[j];
-                if (edge.wig == point || edge.wih == point) {
+                if (edge.StartPoint == point || edge.EndPoint == point) {
                     continue;
                 }
                 hit = Geometry2.IntersectEdges(edge, probe, level);
@@ -306,7 +306,7 @@ internal sealed class Candidate {
                     }
                     continue;
                 }
-                if (hit.Flipped && !hit.Inverted && !hit.Smooth && Geometry2.IsLeftOf(edge.wig, edge.wih, probe.wih)) {
+                if (hit.Flipped && !hit.Inverted && !hit.Smooth && Geometry2.IsLeftOf(edge.StartPoint, edge.EndPoint, probe.EndPoint)) {
                     IsBlocked = false;
                     return;
                 }
@@ -330,16 +330,16 @@ internal sealed class Candidate {
         if (!Debugger.IsAttached) {
             return;
         }
-        Vector33 from = new Vector33((float)GetStart().wig.X, (float)GetStart().wig.Y, 0.6f);
-        Vector33 to = new Vector33((float)GetStart().wih.X, (float)GetStart().wih.Y, 0.6f);
+        Vector33 from = new Vector33((float)GetStart().StartPoint.X, (float)GetStart().StartPoint.Y, 0.6f);
+        Vector33 to = new Vector33((float)GetStart().EndPoint.X, (float)GetStart().EndPoint.Y, 0.6f);
         SKColor lightPink = SKColors.LightPink;
         Edge startEdge = GetStart();
-        LineSegment2 startSegment = new LineSegment2(from, to, lightPink, startEdge.wil + StringTable.GetString(-1394795283) + Mode);
-        from = new Vector33((float)GetEnd().wig.X, (float)GetEnd().wig.Y, 0.6f);
-        to = new Vector33((float)GetEnd().wih.X, (float)GetEnd().wih.Y, 0.6f);
+        LineSegment2 startSegment = new LineSegment2(from, to, lightPink, startEdge.Index + StringTable.GetString(-1394795283) + Mode);
+        from = new Vector33((float)GetEnd().StartPoint.X, (float)GetEnd().StartPoint.Y, 0.6f);
+        to = new Vector33((float)GetEnd().EndPoint.X, (float)GetEnd().EndPoint.Y, 0.6f);
         SKColor hotPink = SKColors.HotPink;
         Edge endEdge = GetEnd();
-        LineSegment2 endSegment = new LineSegment2(from, to, hotPink, endEdge.wil + StringTable.GetString(-1394795283) + Mode);
+        LineSegment2 endSegment = new LineSegment2(from, to, hotPink, endEdge.Index + StringTable.GetString(-1394795283) + Mode);
         DrawHub.AddLine(startSegment);
         DrawHub.AddLine(endSegment);
         DrawHub.AddPoint(new Vector33((float)GetAnchor().X, (float)GetAnchor().Y, 0.6f), false, new SKColor?(SKColors.Red), 4f, null);

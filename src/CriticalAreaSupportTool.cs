@@ -37,7 +37,7 @@ internal sealed class CriticalAreaSupportTool : SkinReset
 
         // The model is taken from the first selected triangle only; triangles from other models
         // are still added to the outline.
-        var model = Workspace.Stls.FirstOrDefault(x => x.GetId().Equals(AppHost.GetStorage().Canvas.SelectedTriangles.GetItems().First().woi()));
+        var model = Workspace.Stls.FirstOrDefault(x => x.GetId().Equals(AppHost.GetStorage().Canvas.SelectedTriangles.GetItems().First().GetParentId()));
 
         if (model == null)
             return;

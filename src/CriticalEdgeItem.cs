@@ -16,7 +16,7 @@ enum bqh
 /// along it. The crease counterpart of CriticalSurfaceItem.
 /// </summary>
 [ModelType(MiteZa.io.FTypes.FCriticalEdge)]
-sealed class ame : ItemLink2, IPropertyHost
+sealed class CriticalEdgeItem : ItemLink2, IPropertyHost
 {
     private SupportTree tree;
 
@@ -26,11 +26,11 @@ sealed class ame : ItemLink2, IPropertyHost
 
     private float spacing;
 
-    public ame()
+    public CriticalEdgeItem()
     {
     }
 
-    public ame(string identifier, SupportTree edges, bqh chainKind, float totalLength, float cellsize, StlModel model)
+    public CriticalEdgeItem(string identifier, SupportTree edges, bqh chainKind, float totalLength, float cellsize, StlModel model)
     : base(Workspace.NextId(1), identifier, SKColors.Salmon, model)
     {
         tree = edges;
@@ -76,7 +76,7 @@ sealed class ame : ItemLink2, IPropertyHost
 
     public override ItemLink2 CloneWithSource(StlModel a)
     {
-        ame clone = (ame)MemberwiseClone();
+        CriticalEdgeItem clone = (CriticalEdgeItem)MemberwiseClone();
         clone.SetFlags(Workspace.NextId(1));
         clone.Source = a;
         clone.tree = tree.CloneFor(a);

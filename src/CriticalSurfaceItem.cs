@@ -209,7 +209,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
             foreach (ContourPoint item in list)
             {
                 item.nsw(a);
-                Vector33 start = item.nss;
+                Vector33 start = item.Start;
                 Vector33 end = item.nst;
                 Vector33 delta = end - start;
                 Vector33 direction = delta.Normalized();
@@ -222,7 +222,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                 {
                     steps++;
                     offset += this.GetCellSize();
-                    Vector33 point = item.nss + offset * direction;
+                    Vector33 point = item.Start + offset * direction;
                     Vector33 position = a.WorldToLocal(point);
                     // b.Count is read before Add, so it equals the node's index in b.
                     SupportNode2 node = new SupportNode2(this.Source, position, item.nsv, PlacementKind.Hole, this.GetId(), b.Count);

@@ -1,44 +1,44 @@
 /// <summary>
-/// Where a plane cuts one mesh triangle: the cut runs from xzp to xzq (Start, End). xzr is the
-/// triangle, xzu and xzv the triangle edges cut first and second, xzs and xzt the neighbouring
+/// Where a plane cuts one mesh triangle: the cut runs from StartPoint to EndPoint (Start, End). TriangleIndex is the
+/// triangle, FirstEdgeIndex and SecondEdgeIndex the triangle edges cut first and second, FirstNeighbor and SecondNeighbor the neighbouring
 /// triangles across those edges (-1 while unset).
 /// </summary>
 public struct CutEdge
 {
-	public Vector34 xzp;
+	public Vector34 StartPoint;
 
-	public Vector34 xzq;
+	public Vector34 EndPoint;
 
-	public int xzr;
+	public int TriangleIndex;
 
-	public int xzs;
+	public int FirstNeighbor;
 
-	public int xzt;
+	public int SecondNeighbor;
 
-	public int xzu;
+	public int FirstEdgeIndex;
 
-	public int xzv;
+	public int SecondEdgeIndex;
 
 	public CutEdge(Vector34 start, Vector34 end)
 	{
-		xzp = start;
-		xzq = end;
-		xzr = -1;
-		xzs = -1;
-		xzt = -1;
-		xzu = -1;
-		xzv = -1;
+		StartPoint = start;
+		EndPoint = end;
+		TriangleIndex = -1;
+		FirstNeighbor = -1;
+		SecondNeighbor = -1;
+		FirstEdgeIndex = -1;
+		SecondEdgeIndex = -1;
 	}
 
-	public Vector34 Start => xzp;
+	public Vector34 Start => StartPoint;
 
-	public Vector34 End => xzq;
+	public Vector34 End => EndPoint;
 
 	/// <summary>Swaps the first and second cut: ends, neighbours and edges.</summary>
-	public void xzw()
+	public void Reverse()
 	{
-		(xzp, xzq) = (xzq, xzp);
-		(xzs, xzt) = (xzt, xzs);
-		(xzu, xzv) = (xzv, xzu);
+		(StartPoint, EndPoint) = (EndPoint, StartPoint);
+		(FirstNeighbor, SecondNeighbor) = (SecondNeighbor, FirstNeighbor);
+		(FirstEdgeIndex, SecondEdgeIndex) = (SecondEdgeIndex, FirstEdgeIndex);
 	}
 }

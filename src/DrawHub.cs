@@ -28,12 +28,12 @@ internal static class DrawHub
 
 	public static void AddLine(LineSegment2 p)
 	{
-		PrimaryBatch.phn(p);
+		PrimaryBatch.AddLine(p);
 	}
 
 	public static void AddLine(Vector33 p1, Vector33 p2)
 	{
-		PrimaryBatch.phn(p1, p2);
+		PrimaryBatch.AddLine(p1, p2);
 	}
 
 	public static void AddLines(List<LineSegment2> lines)

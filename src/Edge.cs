@@ -22,11 +22,11 @@ public sealed class Edge
 		Id = id;
 	}
 
-	public Point2D wig => Start;
+	public Point2D StartPoint => Start;
 
-	public Point2D wih => End;
+	public Point2D EndPoint => End;
 
-	public int wil => Id;
+	public int Index => Id;
 
 	/// <summary>The edge as a vector, End - Start.</summary>
 	public Point2D Direction() => End - Start;

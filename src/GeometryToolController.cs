@@ -346,8 +346,8 @@ internal sealed class GeometryToolController : BaseTool
 			HitTestContext? context = model.abmv(ray);
 			if (context.HasValue)
 			{
-				Vector33 value = context.Value.qmu();
-				Vector33 value2 = model.wel().First().GetWorldNormal(context.Value.qml);
+				Vector33 value = context.Value.GetWorldPoint();
+				Vector33 value2 = model.wel().First().GetWorldNormal(context.Value.FaceIndex);
 				tuple.Item1.Add(value);
 				tuple.Item2.Add(value2);
 			}

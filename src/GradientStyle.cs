@@ -105,7 +105,7 @@ internal sealed class GradientStyle : ObjectBase
     public override bool CanVisitStatement(HitTestContext context)
     {
         // The first three vertices from GetWorldVertices are treated as one triangle.
-        Vector33[] triangle = context.qmm.GetWorldVertices(context.qml);
+        Vector33[] triangle = context.Mesh.GetWorldVertices(context.FaceIndex);
         // This is inverted: a triangle that touches the box stops the visit, and only a miss lets
         // it continue.
         if (GeometryQueries.CheckTriangleAgainstBox(GetStartColor(), GetEndColor(), GetAngle(), GetOffset(), triangle[0], triangle[1], triangle[2]))

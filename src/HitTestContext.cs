@@ -1,9 +1,9 @@
 using System;
 
 /// <summary>
-/// One face of a mesh as the octree and the ray casts see it: the mesh (qmm), the face index
-/// (qml), the face's local box corners (qmj, qmk), and after a ray cast the distance (GetDistance), the
-/// local hit point (qms) and the hit point in world coordinates (qmu).
+/// One face of a mesh as the octree and the ray casts see it: the mesh (Mesh), the face index
+/// (FaceIndex), the face's local box corners (MinPoint, MaxPoint), and after a ray cast the distance (GetDistance), the
+/// local hit point (GetLocalPoint) and the hit point in world coordinates (GetWorldPoint).
 /// </summary>
 public struct HitTestContext
 {
@@ -12,20 +12,20 @@ public struct HitTestContext
     /// </summary>
     public const float NoHit = float.MaxValue;
 
-    public Mesh2 qmm;
-    public int qml;
-    public Vector33 qmj;
-    public Vector33 qmk;
+    public Mesh2 Mesh;
+    public int FaceIndex;
+    public Vector33 MinPoint;
+    public Vector33 MaxPoint;
     private float distance;
     private Vector33 localPoint;
     private Vector33 worldPoint;
 
     public HitTestContext(Mesh2 mesh, int face)
     {
-        qmm = mesh;
-        qml = face;
-        qmj = mesh.GetMinPoint(face);
-        qmk = mesh.GetMaxPoint(face);
+        Mesh = mesh;
+        FaceIndex = face;
+        MinPoint = mesh.GetMinPoint(face);
+        MaxPoint = mesh.GetMaxPoint(face);
         distance = NoHit;
         localPoint = default(Vector33);
         worldPoint = default(Vector33);
@@ -36,8 +36,8 @@ public struct HitTestContext
     /// </summary>
     public bool qmy()
     {
-        FaceIndices v = qmm.GetFaceArray()[qml].Vertices;
-        Vector33[] p = qmm.GetVertexArray();
+        FaceIndices v = Mesh.GetFaceArray()[FaceIndex].Vertices;
+        Vector33[] p = Mesh.GetVertexArray();
         return Vector33.Cross(p[v[1]] - p[v[0]], p[v[2]] - p[v[0]]).Length() == 0f;
     }
 
@@ -47,8 +47,8 @@ public struct HitTestContext
     /// </summary>
     public float qmx(Frame ray)
     {
-        FaceIndices v = qmm.GetFaceArray()[qml].Vertices;
-        Vector33[] p = qmm.GetVertexArray();
+        FaceIndices v = Mesh.GetFaceArray()[FaceIndex].Vertices;
+        Vector33[] p = Mesh.GetVertexArray();
         Vector33 edge1 = p[v[1]] - p[v[0]];
         Vector33 edge2 = p[v[2]] - p[v[0]];
         Vector33 h = Vector33.Cross(ray.GetSize(), edge2);
@@ -77,14 +77,14 @@ public struct HitTestContext
     public void qmr(float value) => distance = value;
     public float GetDistance() => distance;
     public void qmt(Vector33 value) => localPoint = value;
-    public Vector33 qms() => localPoint;
+    public Vector33 GetLocalPoint() => localPoint;
     public void qmv(Vector33 value) => worldPoint = value;
-    public Vector33 qmu() => worldPoint;
+    public Vector33 GetWorldPoint() => worldPoint;
     public Vector33 GetHitPoint() => worldPoint;
     public Vector33 GetSurfacePoint() => worldPoint;
 
     /// <summary>
     /// The first vertex of the face that was hit.
     /// </summary>
-    public int GetHitIndex() => qmm.GetFaceArray()[qml].Vertices[0];
+    public int GetHitIndex() => Mesh.GetFaceArray()[FaceIndex].Vertices[0];
 }

@@ -11,12 +11,12 @@ using ClipperLib;
 /// </summary>
 internal sealed class IslandBuilder : JobBase
 {
-    /// <summary>One Z minimum: zfv its world position, zfw its position in the mesh, zfx set when it needs no marker.</summary>
+    /// <summary>One Z minimum: worldPosition its world position, zfw its position in the mesh, zfx set when it needs no marker.</summary>
     public sealed class ZMinimum
     {
         public bool zfx;
 
-        public Vector33 zfv;
+        public Vector33 worldPosition;
 
         public Vector33 zfw;
     }
@@ -67,7 +67,7 @@ internal sealed class IslandBuilder : JobBase
                 {
                     break;
                 }
-                minima.Add(new ZMinimum { zfv = world[vertex], zfw = mesh.vertexArray[vertex] });
+                minima.Add(new ZMinimum { worldPosition = world[vertex], zfw = mesh.vertexArray[vertex] });
             }
         }
         if (!mjs)

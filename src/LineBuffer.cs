@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using SkiaSharp;
 
 /// <summary>
-/// DrawHub's debug lines: segments are collected (phn), sent to the GPU in one LineBatch (php) and
+/// DrawHub's debug lines: segments are collected (AddLine), sent to the GPU in one LineBatch (php) and
 /// drawn over the scene (phq); phm forgets them.
 /// </summary>
 internal sealed class LineBuffer
@@ -16,12 +16,12 @@ internal sealed class LineBuffer
 		segments = new List<LineSegment2>(capacity);
 	}
 
-	public void phn(LineSegment2 segment)
+	public void AddLine(LineSegment2 segment)
 	{
 		segments.Add(segment);
 	}
 
-	public void phn(Vector33 start, Vector33 end)
+	public void AddLine(Vector33 start, Vector33 end)
 	{
 		segments.Add(new LineSegment2(start, end, SKColors.Blue));
 	}

@@ -568,11 +568,11 @@ internal sealed class MarchingCubesMesher2
             int index = 0;
             foreach (KeyValuePair<float, List<List<Edge2>>> entry in group)
             {
-                slab.wql().Add(entry.Key);
-                slab.wqj().Add(entry.Value);
+                slab.GetHeights().Add(entry.Key);
+                slab.GetContours().Add(entry.Value);
                 if (this.GetVolume().GetUpperCurves().ContainsKey(entry.Key))
                 {
-                    slab.wqj()[index].AddRange(this.GetVolume().GetUpperCurves()[entry.Key]);
+                    slab.GetContours()[index].AddRange(this.GetVolume().GetUpperCurves()[entry.Key]);
                 }
                 index++;
             }
@@ -594,13 +594,13 @@ internal sealed class MarchingCubesMesher2
         // copied.
         for (int i = 0; i < slabs.Count - 1; i++)
         {
-            slabs[i].wqj().Add(slabs[i + 1].wqj().First<List<List<Edge2>>>());
-            slabs[i].wql().Add(slabs[i + 1].wql().First<float>());
+            slabs[i].GetContours().Add(slabs[i + 1].GetContours().First<List<List<Edge2>>>());
+            slabs[i].GetHeights().Add(slabs[i + 1].GetHeights().First<float>());
         }
         for (int i = 1; i < slabs.Count; i++)
         {
-            slabs[i].wqj().Insert(0, slabs[i - 1].wqj().Last<List<List<Edge2>>>());
-            slabs[i].wql().Insert(0, slabs[i - 1].wql().Last<float>());
+            slabs[i].GetContours().Insert(0, slabs[i - 1].GetContours().Last<List<List<Edge2>>>());
+            slabs[i].GetHeights().Insert(0, slabs[i - 1].GetHeights().Last<float>());
         }
         Parallel.ForEach<Slab>(slabs, new Action<Slab>(worker.BuildChunk));
     }
@@ -960,9 +960,9 @@ internal sealed class MarchingCubesMesher2
             int layerIndex = 0;
             int lastLayer = -1;
             int slabIndex = 0;
-            foreach (List<List<Edge2>> contours in slab.wqj())
+            foreach (List<List<Edge2>> contours in slab.GetContours())
             {
-                layer = (int)Math.Round(((double)slab.wql()[slabIndex] - this.OriginZ) / this.StepZ);
+                layer = (int)Math.Round(((double)slab.GetHeights()[slabIndex] - this.OriginZ) / this.StepZ);
                 lastLayer = layer;
                 DrawHub.WriteDebug(StringTable.lkx(-1394791822) + layer.ToString());
                 foreach (List<Edge2> contour in contours)
@@ -998,9 +998,9 @@ internal sealed class MarchingCubesMesher2
                                     t = 1f;
                                 }
                                 distance = (edge.A.Xy() + direction * t - point).Length();
-                                if (distance < slab.wqz()[col][row])
+                                if (distance < slab.GetCurrentDistances()[col][row])
                                 {
-                                    slab.wqz()[col][row] = distance;
+                                    slab.GetCurrentDistances()[col][row] = distance;
                                 }
                             }
                         }
@@ -1025,11 +1025,11 @@ internal sealed class MarchingCubesMesher2
                                     {
                                         if ((double)row >= startY && (double)row < endY)
                                         {
-                                            slab.wqt()[crossingX][row]--;
+                                            slab.GetWindingCounts()[crossingX][row]--;
                                         }
                                         else
                                         {
-                                            slab.wqt()[crossingX][row]++;
+                                            slab.GetWindingCounts()[crossingX][row]++;
                                         }
                                     }
                                 }
@@ -1042,23 +1042,23 @@ internal sealed class MarchingCubesMesher2
                     int winding = 0;
                     for (int col = 0; col < this.Owner.GetCountX(); col++)
                     {
-                        winding += slab.wqt()[col][row];
+                        winding += slab.GetWindingCounts()[col][row];
                         if (winding > 0)
                         {
-                            slab.wqz()[col][row] = -slab.wqz()[col][row];
+                            slab.GetCurrentDistances()[col][row] = -slab.GetCurrentDistances()[col][row];
                         }
                     }
-                    if (slab.wqz()[this.Owner.GetCountX() - 1][row] < 0f && row > 0 && row < this.Owner.GetCountY() - 1)
+                    if (slab.GetCurrentDistances()[this.Owner.GetCountX() - 1][row] < 0f && row > 0 && row < this.Owner.GetCountY() - 1)
                     {
                         bool found = false;
                         for (int col = this.Owner.GetCountX() - 1; !found && col > 0; col--)
                         {
-                            if (slab.wqz()[col][row + 1] < 0f || slab.wqz()[col][row - 1] < 0f)
+                            if (slab.GetCurrentDistances()[col][row + 1] < 0f || slab.GetCurrentDistances()[col][row - 1] < 0f)
                             {
                                 found = true;
                                 for (int k = col; k < this.Owner.GetCountX(); k++)
                                 {
-                                    slab.wqz()[k][row] = -slab.wqz()[k][row];
+                                    slab.GetCurrentDistances()[k][row] = -slab.GetCurrentDistances()[k][row];
                                 }
                             }
                         }
@@ -1068,36 +1068,36 @@ internal sealed class MarchingCubesMesher2
                 {
                     for (int col = 0; col < this.Owner.GetCountX(); col++)
                     {
-                        float low = slab.wqv()[col][row];
-                        float high = slab.wqx()[col][row];
-                        float min = slab.wqz()[col][row];
+                        float low = slab.GetLowerDistances()[col][row];
+                        float high = slab.GetUpperDistances()[col][row];
+                        float min = slab.GetCurrentDistances()[col][row];
                         if (layerIndex < 2 && slab.wqn())
                         {
                             if (low == this.Owner.GetFarValue() && high == -this.Owner.GetFarValue())
                             {
-                                slab.wqx()[col][row] = -0.001f;
+                                slab.GetUpperDistances()[col][row] = -0.001f;
                             }
                         }
-                        else if (layerIndex == slab.wqj().Count - 1 && slab.wqp())
+                        else if (layerIndex == slab.GetContours().Count - 1 && slab.wqp())
                         {
                             if (min == -this.Owner.GetFarValue() && high == -this.Owner.GetFarValue())
                             {
-                                slab.wqz()[col][row] = 0.001f;
+                                slab.GetCurrentDistances()[col][row] = 0.001f;
                             }
-                            if (slab.wqz()[col][row] < 0f)
+                            if (slab.GetCurrentDistances()[col][row] < 0f)
                             {
-                                slab.wqz()[col][row] = 0.001f;
+                                slab.GetCurrentDistances()[col][row] = 0.001f;
                             }
                         }
                         else
                         {
                             if (low == -this.Owner.GetFarValue() && high == this.Owner.GetFarValue() && min == this.Owner.GetFarValue())
                             {
-                                slab.wqx()[col][row] = 0.001f;
+                                slab.GetUpperDistances()[col][row] = 0.001f;
                             }
                             if (low == this.Owner.GetFarValue() && high == -this.Owner.GetFarValue() && min == -this.Owner.GetFarValue())
                             {
-                                slab.wqv()[col][row] = 0.001f;
+                                slab.GetLowerDistances()[col][row] = 0.001f;
                             }
                         }
                     }
@@ -1109,11 +1109,11 @@ internal sealed class MarchingCubesMesher2
                 {
                     for (int row = 0; row < this.Owner.GetCountY() - 1; row++)
                     {
-                        this.Owner.LoadCell(scratch, 0, row, layer - 2, slab.wqv(), slab.wqx());
+                        this.Owner.LoadCell(scratch, 0, row, layer - 2, slab.GetLowerDistances(), slab.GetUpperDistances());
                         this.Owner.Polygonise(scratch, edgeVertices);
                         for (int col = 1; col < this.Owner.GetCountX() - 1; col++)
                         {
-                            this.Owner.AdvanceCell(scratch, col, row, layer - 2, slab.wqv(), slab.wqx());
+                            this.Owner.AdvanceCell(scratch, col, row, layer - 2, slab.GetLowerDistances(), slab.GetUpperDistances());
                             this.Owner.Polygonise(scratch, edgeVertices);
                         }
                     }
@@ -1121,20 +1121,20 @@ internal sealed class MarchingCubesMesher2
                     int done = Interlocked.Increment(ref this.Owner.processedLayers);
                     ProgressReporter.ReportPercent(done * 100 / this.Owner.GetVolume().GetLowerCurves().Count, ResourceStrings.MeshingLayer() + StringTable.lkx(-1394820649) + done.ToString() + StringTable.lkx(-1394826796) + this.Owner.GetVolume().GetLowerCurves().Count.ToString());
                 }
-                ArrayUtil.mjc(slab.wqx(), slab.wqv());
-                ArrayUtil.mjc(slab.wqz(), slab.wqx());
-                ArrayUtil.mjb(slab.wqz(), this.Owner.GetFarValue());
-                ArrayUtil.mjb(slab.wqt(), (short)0);
+                ArrayUtil.mjc(slab.GetUpperDistances(), slab.GetLowerDistances());
+                ArrayUtil.mjc(slab.GetCurrentDistances(), slab.GetUpperDistances());
+                ArrayUtil.mjb(slab.GetCurrentDistances(), this.Owner.GetFarValue());
+                ArrayUtil.mjb(slab.GetWindingCounts(), (short)0);
                 layerIndex++;
                 slabIndex++;
             }
             for (int row = 0; row < this.Owner.GetCountY() - 1; row++)
             {
-                this.Owner.LoadCell(scratch, 0, row, lastLayer - 1, slab.wqv(), slab.wqx());
+                this.Owner.LoadCell(scratch, 0, row, lastLayer - 1, slab.GetLowerDistances(), slab.GetUpperDistances());
                 this.Owner.Polygonise(scratch, edgeVertices);
                 for (int col = 1; col < this.Owner.GetCountX() - 1; col++)
                 {
-                    this.Owner.AdvanceCell(scratch, col, row, lastLayer - 1, slab.wqv(), slab.wqx());
+                    this.Owner.AdvanceCell(scratch, col, row, lastLayer - 1, slab.GetLowerDistances(), slab.GetUpperDistances());
                     this.Owner.Polygonise(scratch, edgeVertices);
                 }
             }

@@ -251,7 +251,7 @@ public partial class Mesh2
     public Vector33? Intersect(Frame ray)
     {
         HitTestContext? hit = CastRay(ray);
-        return hit.HasValue ? hit.Value.qmu() : (Vector33?)null;
+        return hit.HasValue ? hit.Value.GetWorldPoint() : (Vector33?)null;
     }
 
     /// <summary>
@@ -268,7 +268,7 @@ internal static class ContourPlacement
 {
     public static void nsw(this ContourPoint point, Mesh2 mesh)
     {
-        point.nss = mesh.LocalToWorld(mesh.GetVertices()[point.Column]);
+        point.Start = mesh.LocalToWorld(mesh.GetVertices()[point.Column]);
         point.nst = mesh.LocalToWorld(mesh.GetVertices()[point.Row]);
         Vector33 normal = mesh.wys(point.Column) + mesh.wys(point.Row);
         point.nsv = normal.Length() > 0f ? normal.Normalized() : normal;

@@ -643,8 +643,8 @@ public partial class Mesh2 : IPropertyHost
                 continue;
             }
             context.qmt(local.PointAt(t));
-            context.qmv(LocalToWorld(context.qms()));
-            float distance = (context.qmu() - ray.GetStart()).Length();
+            context.qmv(LocalToWorld(context.GetLocalPoint()));
+            float distance = (context.GetWorldPoint() - ray.GetStart()).Length();
             if (distance < bestDistance)
             {
                 bestDistance = distance;

@@ -120,36 +120,36 @@ internal sealed class MeshBuilder
                 value
             );
 
-            surface.wnx(p0);
-            surface.wnz(p1);
-            surface.wob(p2);
+            surface.SetVertex0(p0);
+            surface.SetVertex1(p1);
+            surface.SetVertex2(p2);
 
             // Set neighbor information
-            surface.wnp = triangle.N2;
+            surface.Neighbor01 = triangle.N2;
             surface.wnq = triangle.N0;
-            surface.wnr = triangle.N1;
+            surface.Neighbor20 = triangle.N1;
 
             // Handle boundary points when lifting
             if (lifting)
             {
-                if (boundaryVertices.Contains(triangle.P0)) surface.wns = true;
-                if (boundaryVertices.Contains(triangle.P1)) surface.wnt = true;
-                if (boundaryVertices.Contains(triangle.P2)) surface.wnu = true;
+                if (boundaryVertices.Contains(triangle.P0)) surface.Vertex0OnBoundary = true;
+                if (boundaryVertices.Contains(triangle.P1)) surface.Vertex1OnBoundary = true;
+                if (boundaryVertices.Contains(triangle.P2)) surface.Vertex2OnBoundary = true;
             }
 
             // Reverse orientation if required
             if (reserved)
             {
-                surface.wob(p1);
-                surface.wnz(p2);
+                surface.SetVertex2(p1);
+                surface.SetVertex1(p2);
 
-                var tempIndex = surface.wnr;
-                surface.wnr = surface.wnp;
-                surface.wnp = tempIndex;
+                var tempIndex = surface.Neighbor20;
+                surface.Neighbor20 = surface.Neighbor01;
+                surface.Neighbor01 = tempIndex;
 
-                var tempBool = surface.wnt;
-                surface.wnt = surface.wnu;
-                surface.wnu = tempBool;
+                var tempBool = surface.Vertex1OnBoundary;
+                surface.Vertex1OnBoundary = surface.Vertex2OnBoundary;
+                surface.Vertex2OnBoundary = tempBool;
             }
 
             surfaces.Add(surface);
@@ -195,34 +195,34 @@ internal sealed class MeshBuilder
         {
             var surface = new Triangle2();
 
-            surface.wnx(new Vector33((float)((Point)triangle.GetVertex(0)).X, (float)((Point)triangle.GetVertex(0)).Y, value));
+            surface.SetVertex0(new Vector33((float)((Point)triangle.GetVertex(0)).X, (float)((Point)triangle.GetVertex(0)).Y, value));
             var vertex = surface.GetVertex0();
             // Outer-ring vertices get outerValue, which slants the band between the rings into a
             // raised border.
             if (outerPoints.Contains(vertex.Xy()))
             {
-                surface.wnx(new Vector33(surface.GetVertex0().X, surface.GetVertex0().Y, outerValue));
+                surface.SetVertex0(new Vector33(surface.GetVertex0().X, surface.GetVertex0().Y, outerValue));
             }
 
-            surface.wnz(new Vector33((float)((Point)triangle.GetVertex(1)).X, (float)((Point)triangle.GetVertex(1)).Y, value));
+            surface.SetVertex1(new Vector33((float)((Point)triangle.GetVertex(1)).X, (float)((Point)triangle.GetVertex(1)).Y, value));
             vertex = surface.GetVertex1();
             if (outerPoints.Contains(vertex.Xy()))
             {
-                surface.wnz(new Vector33(surface.GetVertex1().X, surface.GetVertex1().Y, outerValue));
+                surface.SetVertex1(new Vector33(surface.GetVertex1().X, surface.GetVertex1().Y, outerValue));
             }
 
-            surface.wob(new Vector33((float)((Point)triangle.GetVertex(2)).X, (float)((Point)triangle.GetVertex(2)).Y, value));
+            surface.SetVertex2(new Vector33((float)((Point)triangle.GetVertex(2)).X, (float)((Point)triangle.GetVertex(2)).Y, value));
             vertex = surface.GetVertex2();
             if (outerPoints.Contains(vertex.Xy()))
             {
-                surface.wob(new Vector33(surface.GetVertex2().X, surface.GetVertex2().Y, outerValue));
+                surface.SetVertex2(new Vector33(surface.GetVertex2().X, surface.GetVertex2().Y, outerValue));
             }
 
             if (reserved)
             {
                 var third = surface.GetVertex2();
-                surface.wob(surface.GetVertex1());
-                surface.wnz(third);
+                surface.SetVertex2(surface.GetVertex1());
+                surface.SetVertex1(third);
             }
 
             surface.wof(SKColors.Gray);

@@ -274,15 +274,15 @@ private int[] triangleCells;
 							{
 								int num = enumerator.Current;
 								HitTestContext item = contexts[num];
-								// A triangle goes to the first child that accepts both qmk and
-								// qmj. If no child does, it stays in this node, so straddling
+								// A triangle goes to the first child that accepts both MaxPoint and
+								// MinPoint. If no child does, it stays in this node, so straddling
 								// triangles live in parent nodes.
-								if (!item.qmy() && !item.qmk.Equals(item.qmj))
+								if (!item.qmy() && !item.MaxPoint.Equals(item.MinPoint))
 								{
 									bool flag = false;
 									for (int j = 0; j < 8; j++)
 									{
-										if (array[j].CanAcceptSource(item.qmk) && array[j].CanAcceptSource(item.qmj))
+										if (array[j].CanAcceptSource(item.MaxPoint) && array[j].CanAcceptSource(item.MinPoint))
 										{
 											array2[j].Add(num);
 											flag = true;
@@ -441,12 +441,12 @@ private int[] triangleCells;
 						HitTestContext item = mesh.wzs(index);
 						float num = item.qmx(ray);
 						// Only hits in front of the origin (t > 0) are kept. The distance, the
-						// point and a value derived through qmm are stored on the context.
+						// point and a value derived through Mesh are stored on the context.
 						if (num > 0f)
 						{
 							item.qmr(num);
 							item.qmt(ray.PointAt(num));
-							item.qmv(item.qmm.LocalToWorld(item.qms()));
+							item.qmv(item.Mesh.LocalToWorld(item.GetLocalPoint()));
 							list.Add(item);
 						}
 					}

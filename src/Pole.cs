@@ -117,9 +117,9 @@ internal sealed class TriangleSplitter{
 		// The three vertex positions are copied into the segment before it is classified.
 		for(var i = 0; i < mesh.GetTriangleCount(); i++){
 			var segment = mesh.wyx(i);
-			segment.wnx(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[0]]);
-			segment.wnz(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[1]]);
-			segment.wob(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[2]]);
+			segment.SetVertex0(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[0]]);
+			segment.SetVertex1(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[1]]);
+			segment.SetVertex2(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[2]]);
 
 			var frontClass = GeometryQueries.ClassifyTriangleAgainstPlane(segment, plane);
 			//the plane does not cut the triangle
@@ -157,10 +157,10 @@ internal sealed class TriangleSplitter{
 						if(hitPoint != -1){
 							var h1 = segment.GetVertex1() + ((segment.GetVertex2() - segment.GetVertex1()) * hitPoint);
 							var ip = new CutEdge(PointConverter.njd(h1), PointConverter.njd(segment.GetVertex0()));
-							ip.xzr = i;
-							ip.xzu = 1;
-							ip.xzs = mesh.GetFaceArray()[i].Neighbors[ip.xzu];
-							ip.xzv = -1;
+							ip.TriangleIndex = i;
+							ip.FirstEdgeIndex = 1;
+							ip.FirstNeighbor = mesh.GetFaceArray()[i].Neighbors[ip.FirstEdgeIndex];
+							ip.SecondEdgeIndex = -1;
 							result.markers.Add(ip);
 							splits.Add(new Triangle2(segment.GetVertex0(), segment.GetVertex1(), h1));
 							splits.Add(new Triangle2(segment.GetVertex0(), h1, segment.GetVertex2()));
@@ -172,10 +172,10 @@ internal sealed class TriangleSplitter{
 							var h2 = segment.GetVertex0() + ((segment.GetVertex2() - segment.GetVertex0()) * hitPoint);
 
 							var ip = new CutEdge(PointConverter.njd(h2), PointConverter.njd(segment.GetVertex1()));
-							ip.xzr = i;
-							ip.xzu = 2;
-							ip.xzs = mesh.GetFaceArray()[i].Neighbors[ip.xzu];
-							ip.xzv = -1;
+							ip.TriangleIndex = i;
+							ip.FirstEdgeIndex = 2;
+							ip.FirstNeighbor = mesh.GetFaceArray()[i].Neighbors[ip.FirstEdgeIndex];
+							ip.SecondEdgeIndex = -1;
 							result.markers.Add(ip);
 
 							splits.Add(new Triangle2(segment.GetVertex0(), segment.GetVertex1(), h2));
@@ -188,10 +188,10 @@ internal sealed class TriangleSplitter{
 							var h3 = segment.GetVertex0() + (segment.GetVertex1() - segment.GetVertex0()) * hitPoint;
 
 							var ip = new CutEdge(PointConverter.njd(h3), PointConverter.njd(segment.GetVertex2()));
-							ip.xzr = i;
-							ip.xzu = 0;
-							ip.xzs = mesh.GetFaceArray()[i].Neighbors[ip.xzu];
-							ip.xzv = -1;
+							ip.TriangleIndex = i;
+							ip.FirstEdgeIndex = 0;
+							ip.FirstNeighbor = mesh.GetFaceArray()[i].Neighbors[ip.FirstEdgeIndex];
+							ip.SecondEdgeIndex = -1;
 							result.markers.Add(ip);
 
 							splits.Add(new Triangle2(segment.GetVertex0(), h3, segment.GetVertex2()));
@@ -202,7 +202,7 @@ internal sealed class TriangleSplitter{
 				else{
 					// General case: two edges are cut. Edge j runs from vertex j to vertex
 					// (j+1)%3, so j=0 is 0→1, j=1 is 1→2 and j=2 is 2→0. The first hit fills
-					// xzp/xzu and the second fills xzq/xzv.
+					// StartPoint/FirstEdgeIndex and the second fills EndPoint/SecondEdgeIndex.
 					var first = new CutEdge(Vector34.Zero, Vector34.Zero);
 					result.startIndex++;
 					for(var j = 0; j < 3; j++){
@@ -215,50 +215,50 @@ internal sealed class TriangleSplitter{
 						if(hitPoint != -1){
 							var h = p0 + ((p1 - p0) * hitPoint);
 
-							if(first.xzs == -1){
-								first.xzr = i;
-								first.xzs = mesh.GetFaceArray()[i].Neighbors[j];
-								first.xzp = new Vector34(h.X, h.Y, h.Z);
-								first.xzu = j; //number of involved point
+							if(first.FirstNeighbor == -1){
+								first.TriangleIndex = i;
+								first.FirstNeighbor = mesh.GetFaceArray()[i].Neighbors[j];
+								first.StartPoint = new Vector34(h.X, h.Y, h.Z);
+								first.FirstEdgeIndex = j; //number of involved point
 							}
 							else{
-								first.xzt = mesh.GetFaceArray()[i].Neighbors[j];
-								first.xzq = new Vector34(h.X, h.Y, h.Z);
-								first.xzv = j; //number of involved point
+								first.SecondNeighbor = mesh.GetFaceArray()[i].Neighbors[j];
+								first.EndPoint = new Vector34(h.X, h.Y, h.Z);
+								first.SecondEdgeIndex = j; //number of involved point
 								result.markers.Add(first);
 							}
 						}
 					}
 					// An index sum of 1 means edges 0 and 1 are cut, isolating vertex 1. A sum of
 					// 3 means edges 1 and 2, isolating vertex 2, and otherwise the sum is 2 (edges
-					// 0 and 2, isolating vertex 0). xzw is applied so that the triangles below are
+					// 0 and 2, isolating vertex 0). Reverse is applied so that the triangles below are
 					// built from a fixed point order.
-					if(first.xzu + first.xzv == 1){
-						if(first.xzu == 1)
-							first.xzw();
+					if(first.FirstEdgeIndex + first.SecondEdgeIndex == 1){
+						if(first.FirstEdgeIndex == 1)
+							first.Reverse();
 
 						//new triangles
-						splits.Add(new Triangle2(PointConverter.ToFloat(first.xzp), segment.GetVertex1(), PointConverter.ToFloat(first.xzq)));
-						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.xzp), PointConverter.ToFloat(first.xzq)));
-						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.xzq), segment.GetVertex2()));
+						splits.Add(new Triangle2(PointConverter.ToFloat(first.StartPoint), segment.GetVertex1(), PointConverter.ToFloat(first.EndPoint)));
+						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.StartPoint), PointConverter.ToFloat(first.EndPoint)));
+						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.EndPoint), segment.GetVertex2()));
 					}
-					else if(first.xzu + first.xzv == 3){
-						if(first.xzu == 2)
-							first.xzw();
+					else if(first.FirstEdgeIndex + first.SecondEdgeIndex == 3){
+						if(first.FirstEdgeIndex == 2)
+							first.Reverse();
 
 						//new triangles
-						splits.Add(new Triangle2(PointConverter.ToFloat(first.xzp), segment.GetVertex2(), PointConverter.ToFloat(first.xzq)));
-						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.xzp), PointConverter.ToFloat(first.xzq)));
-						splits.Add(new Triangle2(segment.GetVertex0(), segment.GetVertex1(), PointConverter.ToFloat(first.xzp)));
+						splits.Add(new Triangle2(PointConverter.ToFloat(first.StartPoint), segment.GetVertex2(), PointConverter.ToFloat(first.EndPoint)));
+						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.StartPoint), PointConverter.ToFloat(first.EndPoint)));
+						splits.Add(new Triangle2(segment.GetVertex0(), segment.GetVertex1(), PointConverter.ToFloat(first.StartPoint)));
 					}
 					else{
-						if(first.xzu == 2)
+						if(first.FirstEdgeIndex == 2)
 						{
-							first.xzw();
+							first.Reverse();
 						}
-						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.xzp), PointConverter.ToFloat(first.xzq)));
-						splits.Add(new Triangle2(PointConverter.ToFloat(first.xzp), segment.GetVertex1(), segment.GetVertex2()));
-						splits.Add(new Triangle2(PointConverter.ToFloat(first.xzq), PointConverter.ToFloat(first.xzp), segment.GetVertex2()));
+						splits.Add(new Triangle2(segment.GetVertex0(), PointConverter.ToFloat(first.StartPoint), PointConverter.ToFloat(first.EndPoint)));
+						splits.Add(new Triangle2(PointConverter.ToFloat(first.StartPoint), segment.GetVertex1(), segment.GetVertex2()));
+						splits.Add(new Triangle2(PointConverter.ToFloat(first.EndPoint), PointConverter.ToFloat(first.StartPoint), segment.GetVertex2()));
 					}
 				}
 			}

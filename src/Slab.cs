@@ -41,9 +41,9 @@ internal sealed class Slab
         ArrayUtil.mjb(current, farValue);
     }
 
-    public List<List<List<Edge2>>> wqj() => contours;
+    public List<List<List<Edge2>>> GetContours() => contours;
 
-    public List<float> wql() => heights;
+    public List<float> GetHeights() => heights;
 
     public bool wqn() => bottom;
 
@@ -55,11 +55,11 @@ internal sealed class Slab
 
     public void wqs(bool value) => middle = value;
 
-    public short[][] wqt() => winding;
+    public short[][] GetWindingCounts() => winding;
 
-    public float[][] wqv() => lower;
+    public float[][] GetLowerDistances() => lower;
 
-    public float[][] wqx() => upper;
+    public float[][] GetUpperDistances() => upper;
 
-    public float[][] wqz() => current;
+    public float[][] GetCurrentDistances() => current;
 }

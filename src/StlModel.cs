@@ -434,7 +434,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public Vector33? abmu(Frame ray)
     {
         HitTestContext? hit = abmv(ray);
-        return hit.HasValue ? hit.Value.qmu() : (Vector33?)null;
+        return hit.HasValue ? hit.Value.GetWorldPoint() : (Vector33?)null;
     }
 
     public Vector33? RayCast(Frame ray) => abmu(ray);

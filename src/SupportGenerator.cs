@@ -594,9 +594,9 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     continue;
                 }
             }
-            if (matcher.element is ame && GetSupportSettings().IgnoreSmallCreases)
+            if (matcher.element is CriticalEdgeItem && GetSupportSettings().IgnoreSmallCreases)
             {
-                ame crease = (ame)matcher.element;
+                CriticalEdgeItem crease = (CriticalEdgeItem)matcher.element;
                 foreach (SupportNode2 item3 in GetCurrentStructure().abll.GetItems().Where<SupportNode2>(matcher.creaseFilter ?? (matcher.creaseFilter = matcher.MatchesCreaseElement)))
                 {
                     if (crease.qmc() < GetSupportSettings().IgnoreSmallCreasesAmount)
@@ -691,7 +691,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     hashSet = tree.ChainEdges(hashSet2, list, hashSet, true, indexFilter.pointIndex);
                     float length = tree.TotalLength(GetSupportModel());
                     CreaseSupportCount++;
-                    ItemLink2 crease = new ame(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree, bqh.Closed, length, GetSpacing(), GetCurrentStructure());
+                    ItemLink2 crease = new CriticalEdgeItem(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree, bqh.Closed, length, GetSpacing(), GetCurrentStructure());
                     GetCurrentStructure().abll.GetGroups().Add(crease);
                 }
                 // hashSet2 holds the same points as GetGridPoints(), so this holds exactly when
@@ -730,7 +730,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     hashSet = tree2.ChainEdges(hashSet3, list2, hashSet, false, idFilter.pointId);
                     float length2 = tree2.TotalLength(GetSupportModel());
                     CreaseSupportCount++;
-                    ItemLink2 item3 = new ame(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree2, bqh.Open, length2, GetSpacing(), GetCurrentStructure());
+                    ItemLink2 item3 = new CriticalEdgeItem(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree2, bqh.Open, length2, GetSpacing(), GetCurrentStructure());
                     GetCurrentStructure().abll.GetGroups().Add(item3);
                 }
             }
@@ -766,9 +766,9 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 return;
             }
-            if (item is ame)
+            if (item is CriticalEdgeItem)
             {
-                ame crease = (ame)item;
+                CriticalEdgeItem crease = (CriticalEdgeItem)item;
                 CreaseLength += crease.qmg().ComputeBendEnergy(GetSupportModel(), buffer);
                 TotalCreaseAngle += crease.qmc();
             }
@@ -783,7 +783,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 return;
             }
-            if (!(item2 is ame))
+            if (!(item2 is CriticalEdgeItem))
             {
                 continue;
             }
@@ -946,7 +946,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         if (list.Count > 0)
         {
             HitTestContext first = list.OrderBy(PredicateCache.heightKeyA ?? (PredicateCache.heightKeyA = PredicateCache.Instance.HeightOf)).FirstOrDefault();
-            if (Vector33.Dot(GetVertexPositions()[first.qml], ray.GetSize()) > 0f)
+            if (Vector33.Dot(GetVertexPositions()[first.FaceIndex], ray.GetSize()) > 0f)
             {
                 return true;
             }
@@ -1166,12 +1166,12 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         if (list.Count > 0)
         {
             HitTestContext firstHit = list.OrderBy(PredicateCache.heightKeyB ?? (PredicateCache.heightKeyB = PredicateCache.Instance.HeightOfAlt)).FirstOrDefault();
-            if (Vector33.Dot(GetVertexPositions()[firstHit.qml], ray.GetSize()) > 0f)
+            if (Vector33.Dot(GetVertexPositions()[firstHit.FaceIndex], ray.GetSize()) > 0f)
             {
                 helper.contact.SetCustomText("collision");
                 return;
             }
-            float num = (helper.contact.WorldRoot - firstHit.qmu()).Length();
+            float num = (helper.contact.WorldRoot - firstHit.GetWorldPoint()).Length();
             // A first hit nearer to the root than TopPoint means model surface lies between the
             // contact and its pole top.
             if (num < direction.Length())
@@ -1226,12 +1226,12 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         {
             flag2 = true;
             HitTestContext baseHit = list3.OrderBy(PredicateCache.heightKeyC ?? (PredicateCache.heightKeyC = PredicateCache.Instance.HeightOfB)).FirstOrDefault();
-            if (Vector33.Dot(GetVertexPositions()[baseHit.qml], ray.GetSize()) > 0f)
+            if (Vector33.Dot(GetVertexPositions()[baseHit.FaceIndex], ray.GetSize()) > 0f)
             {
                 helper.contact.SetCustomText("supp obstructed by cubes");
                 return;
             }
-            Vector33 basePoint = GetSupportModel().LocalToWorld(baseHit.qms());
+            Vector33 basePoint = GetSupportModel().LocalToWorld(baseHit.GetLocalPoint());
             offset = basePoint - helper.contact.TopPoint;
             float num2 = offset.Length();
             int num3 = 0;
@@ -1251,13 +1251,13 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     {
                         HitTestContext propHit = list4.OrderBy(PredicateCache.heightKeyD ?? (PredicateCache.heightKeyD = PredicateCache.Instance.HeightOfC)).FirstOrDefault();
                         Vector33 propStart = helper.contact.WorldRoot + new Vector33(0f, 0f, -2f * GetSupportSettings().TipDiameter);
-                        Vector33 propEnd = propHit.qmu() + new Vector33(0f, 0f, 2f * GetSupportSettings().TipDiameter);
+                        Vector33 propEnd = propHit.GetWorldPoint() + new Vector33(0f, 0f, 2f * GetSupportSettings().TipDiameter);
                         // The prop segment is trimmed by 2 × TipDiameter at each end and tested
                         // with radius 0.6 × TipDiameter. With TipDiameter 0.4 that is 0.8 off each
                         // end and a 0.24 radius.
                         if (!GetSupportWorker().IntersectSegment(propStart, propEnd, 1.2f * GetSupportSettings().TipDiameter / 2f) && (GetSupportSettings().InternalSupports || helper.contact.Kind == PlacementKind.Internal))
                         {
-                            Bridges.Add(new PoleSegment(helper.contact.WorldRoot, propHit.qmu()));
+                            Bridges.Add(new PoleSegment(helper.contact.WorldRoot, propHit.GetWorldPoint()));
                             helper.contact.IsHidden = true;
                             flag3 = true;
                         }
@@ -1307,7 +1307,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 if (list7.Count > 0)
                 {
                     HitTestContext footHit = list7.OrderBy(PredicateCache.heightKeyE ?? (PredicateCache.heightKeyE = PredicateCache.Instance.HeightOfD)).FirstOrDefault();
-                    footPoint = GetSupportModel().LocalToWorld(footHit.qms());
+                    footPoint = GetSupportModel().LocalToWorld(footHit.GetLocalPoint());
                     offset = footPoint - helper.contact.BasePoint;
                     float adld = offset.Length();
                     offset = item2 - helper.contact.BasePoint;

@@ -372,9 +372,9 @@ public sealed class SupportOverlay : IDisposable
         {
             if (task.islandsByPart.ContainsKey(fSTL.GetId()))
             {
-                // Only entries whose zfx is false and whose zfv component exceeds 0.001 become
+                // Only entries whose zfx is false and whose worldPosition component exceeds 0.001 become
                 // markers.
-                this.partZMinima = task.islandsByPart[fSTL.GetId()].Where(support => !support.zfx && support.zfv.Z > 0.001f).Select(support => support.zfw).ToList();
+                this.partZMinima = task.islandsByPart[fSTL.GetId()].Where(support => !support.zfx && support.worldPosition.Z > 0.001f).Select(support => support.zfw).ToList();
             }
         }
         Mesh2 overhangModel = this.fSTL.wel().First();

@@ -62,7 +62,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         {
             // Called before the normal and corners are read, so they come from the triangle after
             // this step.
-            lstTris[i].wos();
+            lstTris[i].UpdateNormal();
             GetFaceArray()[i].Normal = lstTris[i].woc();
             verts[i * 3] = lstTris[i].GetVertex0();
             verts[i * 3 + 1] = lstTris[i].GetVertex1();

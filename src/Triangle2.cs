@@ -4,8 +4,8 @@ using SkiaSharp;
 
 /// <summary>
 /// One triangle of a mesh in world coordinates: its three corners (GetVertex0/GetVertex1/GetVertex2, set by
-/// wnx/wnz/wob), the neighbouring triangles across its edges (wnp/wnq/wnr), which corners lie on a
-/// boundary (wns/wnt/wnu), its normal, colour, owner, shell and a unique id.
+/// SetVertex0/SetVertex1/SetVertex2), the neighbouring triangles across its edges (Neighbor01/wnq/Neighbor20), which corners lie on a
+/// boundary (Vertex0OnBoundary/Vertex1OnBoundary/Vertex2OnBoundary), its normal, colour, owner, shell and a unique id.
 /// </summary>
 public sealed class Triangle2
 {
@@ -27,17 +27,17 @@ public sealed class Triangle2
 
 	private int shell = -1;
 
-	public int wnp;
+	public int Neighbor01;
 
 	public int wnq;
 
-	public int wnr;
+	public int Neighbor20;
 
-	public bool wns;
+	public bool Vertex0OnBoundary;
 
-	public bool wnt;
+	public bool Vertex1OnBoundary;
 
-	public bool wnu;
+	public bool Vertex2OnBoundary;
 
 	public bool Highlighted;
 
@@ -52,7 +52,7 @@ public sealed class Triangle2
 		vertex0 = v0;
 		vertex1 = v1;
 		vertex2 = v2;
-		wos();
+		UpdateNormal();
 	}
 
 	public Triangle2(Vector2 v0, Vector2 v1, Vector2 v2, float z)
@@ -75,11 +75,11 @@ public sealed class Triangle2
 
 	public Vector33 GetVertex2() => vertex2;
 
-	public void wnx(Vector33 value) => vertex0 = value;
+	public void SetVertex0(Vector33 value) => vertex0 = value;
 
-	public void wnz(Vector33 value) => vertex1 = value;
+	public void SetVertex1(Vector33 value) => vertex1 = value;
 
-	public void wob(Vector33 value) => vertex2 = value;
+	public void SetVertex2(Vector33 value) => vertex2 = value;
 
 	public Vector33[] wor() => new Vector33[] { vertex0, vertex1, vertex2 };
 
@@ -87,7 +87,7 @@ public sealed class Triangle2
 	public Vector33 wot() => (vertex0 + vertex1 + vertex2) / 3f;
 
 	/// <summary>Computes the unit normal from the corners, counter-clockwise winding facing out.</summary>
-	public void wos() => normal = Vector33.Cross(vertex1 - vertex0, vertex2 - vertex0).Normalized();
+	public void UpdateNormal() => normal = Vector33.Cross(vertex1 - vertex0, vertex2 - vertex0).Normalized();
 
 	public Vector33 woc() => normal;
 
@@ -95,7 +95,7 @@ public sealed class Triangle2
 
 	public Vector33 GetNormal()
 	{
-		wos();
+		UpdateNormal();
 		return normal;
 	}
 
@@ -103,8 +103,8 @@ public sealed class Triangle2
 	public void wox()
 	{
 		(vertex1, vertex2) = (vertex2, vertex1);
-		(wnt, wnu) = (wnu, wnt);
-		wos();
+		(Vertex1OnBoundary, Vertex2OnBoundary) = (Vertex2OnBoundary, Vertex1OnBoundary);
+		UpdateNormal();
 	}
 
 	public void SetColor(SKColor value) => color = value;
@@ -115,7 +115,7 @@ public sealed class Triangle2
 
 	public uint wog() => id;
 
-	public Guid woi() => parentId;
+	public Guid GetParentId() => parentId;
 
 	public void SetParentId(Guid value) => parentId = value;
 
@@ -147,6 +147,6 @@ public sealed class Triangle2
 		vertex0 = new Vector33(PointConverter.Rotate(vertex0.Xy(), angle), vertex0.Z);
 		vertex1 = new Vector33(PointConverter.Rotate(vertex1.Xy(), angle), vertex1.Z);
 		vertex2 = new Vector33(PointConverter.Rotate(vertex2.Xy(), angle), vertex2.Z);
-		wos();
+		UpdateNormal();
 	}
 }

@@ -70,10 +70,10 @@ public sealed class VertexBatch : ManagedHandleBase
     public void Add(Vector33 first, Vector33 second, Vector33 third)
     {
         Triangle2 triangle = new Triangle2();
-        triangle.wnx(first);
-        triangle.wnz(second);
-        triangle.wob(third);
-        triangle.wos();
+        triangle.SetVertex0(first);
+        triangle.SetVertex1(second);
+        triangle.SetVertex2(third);
+        triangle.UpdateNormal();
         Add(triangle);
     }
     public void AddIfAbsent(Triangle2 triangle)
@@ -140,7 +140,7 @@ public sealed class VertexBatch : ManagedHandleBase
         foreach (Triangle2 triangle in System.Linq.Enumerable.ToList(triangles))
         {
             System.Guid id;
-            id = triangle.woi();
+            id = triangle.GetParentId();
             if (id.Equals(targetId))
             {
                 continue;
@@ -154,7 +154,7 @@ public sealed class VertexBatch : ManagedHandleBase
         VertexBatch.IdExclusionFilter filter;
         filter = new VertexBatch.IdExclusionFilter();
         filter.Id = id;
-        // True when any triangle has a woi id different from the given one.
+        // True when any triangle has a GetParentId id different from the given one.
         return System.Linq.Enumerable.Count(System.Linq.Enumerable.Where(triangles, filter.IsNotId)) > 0;
     }
     private void RefreshBuffers()
@@ -282,7 +282,7 @@ public sealed class VertexBatch : ManagedHandleBase
             triangle = item;
             VertexBatch.IdExclusionFilter filter;
             filter = this;
-            System.Guid id = triangle.woi();
+            System.Guid id = triangle.GetParentId();
             return id != filter.Id;
         }
     }

@@ -119,7 +119,7 @@ public class MeshToolTests
 		job.Start(true);
 		Assert.True(finished);
 		List<IslandBuilder.ZMinimum> minima = Assert.Single(job.islandsByPart.Values);
-		Assert.Equal(new[] { 0f, 0f, 0f, 0f, 5f, 5f, 5f, 5f }, minima.Select(m => m.zfv.Z).OrderBy(z => z));
+		Assert.Equal(new[] { 0f, 0f, 0f, 0f, 5f, 5f, 5f, 5f }, minima.Select(m => m.worldPosition.Z).OrderBy(z => z));
 	}
 
 	// The island job's islands and cups, on the part's slices 0.5 mm apart, each linked to those it

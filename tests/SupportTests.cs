@@ -149,8 +149,8 @@ public class SupportTests
 	{
 		var part = new StlModel("L", OverhangingPart());
 		Assert.True(part.IsInLayer(3u));
-		Assert.Equal(part.GetId(), part.GetTriangle(3u, true).woi());
-		Assert.All(part.TrianglesOfShell(0), t => Assert.Equal(part.GetId(), t.woi()));
+		Assert.Equal(part.GetId(), part.GetTriangle(3u, true).GetParentId());
+		Assert.All(part.TrianglesOfShell(0), t => Assert.Equal(part.GetId(), t.GetParentId()));
 	}
 
 	// A lattice cross bar (TubeShape, four fins round the bar's axis) counts into the support

@@ -101,9 +101,9 @@ internal sealed class StrokeGrouper
 			}
 			foreach (Triangle2 item8 in list6)
 			{
-				item8.wnx(Vector33.Transform(item8.GetVertex0(), matrix2.Inverted()));
-				item8.wnz(Vector33.Transform(item8.GetVertex1(), matrix2.Inverted()));
-				item8.wob(Vector33.Transform(item8.GetVertex2(), matrix2.Inverted()));
+				item8.SetVertex0(Vector33.Transform(item8.GetVertex0(), matrix2.Inverted()));
+				item8.SetVertex1(Vector33.Transform(item8.GetVertex1(), matrix2.Inverted()));
+				item8.SetVertex2(Vector33.Transform(item8.GetVertex2(), matrix2.Inverted()));
 			}
 			// Direction is checked only against the first edge of the first loop in this group. If any
 			// triangle runs First then Second, wox is called on every triangle of the group.
@@ -146,11 +146,11 @@ internal sealed class StrokeGrouper
 					item10.wox();
 				}
 			}
-			// Corners flagged by wns, wnt or wnu move to this group's nearest loop vertex by Length,
+			// Corners flagged by Vertex0OnBoundary, Vertex1OnBoundary or Vertex2OnBoundary move to this group's nearest loop vertex by Length,
 			// so they reuse exact positions from array.
 			foreach (Triangle2 item11 in list6)
 			{
-				if (!item11.wns && !item11.wnt && !item11.wnu)
+				if (!item11.Vertex0OnBoundary && !item11.Vertex1OnBoundary && !item11.Vertex2OnBoundary)
 				{
 					continue;
 				}
@@ -181,17 +181,17 @@ internal sealed class StrokeGrouper
 					}
 					array2[i] = array[num3];
 				}
-				if (item11.wns)
+				if (item11.Vertex0OnBoundary)
 				{
-					item11.wnx(array2[0]);
+					item11.SetVertex0(array2[0]);
 				}
-				if (item11.wnt)
+				if (item11.Vertex1OnBoundary)
 				{
-					item11.wnz(array2[1]);
+					item11.SetVertex1(array2[1]);
 				}
-				if (item11.wnu)
+				if (item11.Vertex2OnBoundary)
 				{
-					item11.wob(array2[2]);
+					item11.SetVertex2(array2[2]);
 				}
 			}
 			state.Items.AddRange(list6);
@@ -205,9 +205,9 @@ internal sealed class StrokeGrouper
 		for (int j = 0; j < mesh.GetTriangleCount(); j++)
 		{
 			Triangle2 triangle = mesh.wyx(j);
-			triangle.wnx(array[mesh.GetFaceArray()[j].Vertices[0]]);
-			triangle.wnz(array[mesh.GetFaceArray()[j].Vertices[1]]);
-			triangle.wob(array[mesh.GetFaceArray()[j].Vertices[2]]);
+			triangle.SetVertex0(array[mesh.GetFaceArray()[j].Vertices[0]]);
+			triangle.SetVertex1(array[mesh.GetFaceArray()[j].Vertices[1]]);
+			triangle.SetVertex2(array[mesh.GetFaceArray()[j].Vertices[2]]);
 			state.Items.Add(triangle);
 		}
 		state.SecondaryItem = new SurfaceMesh(state.PrimaryItem.GetColor(), state.Items);
