@@ -4,7 +4,7 @@ using SkiaSharp;
 
 /// <summary>
 /// A round pillar between two points (a capped cone frustum): the shape of a support beam and of a
-/// drainage hole. The constructor takes the two end diameters; aaab and aaac set the end radii.
+/// drainage hole. The constructor takes the two end diameters; SetStartRadius and SetEndRadius set the end radii.
 /// SetRadiusX/SetRadiusY stretch the cross-section into an ellipse (the shell node's footprint).
 /// </summary>
 [ModelType(MiteZa.io.FTypes.FCylinder)]
@@ -62,13 +62,13 @@ public class ArcShape : SurfaceMesh, IPropertyHost
     /// <summary>The start value as given to the constructor (the shell's low height).</summary>
     public float GetLowHeight() => _startRadius * 2f;
 
-    public void aaab(float radius)
+    public void SetStartRadius(float radius)
     {
         _startRadius = radius;
         Rebuild();
     }
 
-    public void aaac(float radius)
+    public void SetEndRadius(float radius)
     {
         _endRadius = radius;
         Rebuild();

@@ -23,7 +23,7 @@ internal static class ArrayUtil
 	public static int mis(int min, int max) => GetRandom(min, max);
 
 	/// <summary>A random number from 0 up to, not including, 1.</summary>
-	public static float miq()
+	public static float GetRandomFloat()
 	{
 		lock (random)
 		{
@@ -32,7 +32,7 @@ internal static class ArrayUtil
 	}
 
 	/// <summary>A random number between -amplitude and amplitude.</summary>
-	public static float Random(float amplitude) => (miq() * 2f - 1f) * amplitude;
+	public static float Random(float amplitude) => (GetRandomFloat() * 2f - 1f) * amplitude;
 
 	/// <summary>The bytes of first followed by the bytes of second.</summary>
 	public static byte[] mit(byte[] first, byte[] second)

@@ -236,9 +236,9 @@ public sealed partial class Beam : IPropertyHost {
       ArcShape pillar = (ArcShape)this.GetElement();
       // The first node resizes one end of the shape and any other node resizes the opposite end.
       if (first.GetId().Equals(sp.GetId()))
-        pillar.aaab(half_height);
+        pillar.SetStartRadius(half_height);
       else
-        pillar.aaac(half_height);
+        pillar.SetEndRadius(half_height);
     } else if (this.GetElement() is DimensionElement) {
       DimensionElement sphereRod = (DimensionElement)this.GetElement();
       if (first.GetId().Equals(sp.GetId()))
@@ -264,9 +264,9 @@ public sealed partial class Beam : IPropertyHost {
       DrawHub.WriteDebug("__SetHeight" + height.ToString());
       ArcShape pillar = (ArcShape)this.GetElement();
       if (isFirstNode)
-        pillar.aaab(half_height);
+        pillar.SetStartRadius(half_height);
       else
-        pillar.aaac(half_height);
+        pillar.SetEndRadius(half_height);
     } else if (this.GetElement() is DimensionElement) {
       DimensionElement sphereRod = (DimensionElement)this.GetElement();
       if (isFirstNode)

@@ -24,7 +24,7 @@ internal sealed class BeamGridSampler
 
 	public float[,,] Grid;
 
-	public Matrix4 SampleMode = Matrix4.qnm;
+	public Matrix4 SampleMode = Matrix4.IdentityMatrix;
 
 	public float SearchLimit = 3.4028235E+38f;
 

@@ -40,7 +40,7 @@ public sealed partial class BoundingBox2
 	}
 
 	/// <summary>The eight corners in world coordinates, the lower four first, counter-clockwise from min.</summary>
-	public Vector33[] xrh()
+	public Vector33[] GetCorners()
 	{
 		Vector33[] corners = new Vector33[8];
 		for (int i = 0; i < 8; i++)
@@ -52,9 +52,9 @@ public sealed partial class BoundingBox2
 		return corners;
 	}
 
-	public Vector33 GetMin() => transform == Matrix4.Identity ? min : xrh().Aggregate(Vector33.Min);
+	public Vector33 GetMin() => transform == Matrix4.Identity ? min : GetCorners().Aggregate(Vector33.Min);
 
-	public Vector33 GetMax() => transform == Matrix4.Identity ? max : xrh().Aggregate(Vector33.Max);
+	public Vector33 GetMax() => transform == Matrix4.Identity ? max : GetCorners().Aggregate(Vector33.Max);
 
 	public Vector33 ngv() => GetMin();
 
@@ -82,13 +82,13 @@ public sealed partial class BoundingBox2
 	/// <summary>How far the box is turned about Z, in degrees.</summary>
 	public float GetRotation() => (float)(Math.Atan2(transform.Row0.Y, transform.Row0.X) * 180.0 / Math.PI);
 
-	public Vector33 GetCorner0() => xrh()[0];
+	public Vector33 GetCorner0() => GetCorners()[0];
 
-	public Vector33 GetCorner1() => xrh()[1];
+	public Vector33 GetCorner1() => GetCorners()[1];
 
-	public Vector33 GetCorner2() => xrh()[2];
+	public Vector33 GetCorner2() => GetCorners()[2];
 
-	public Vector33 GetCorner3() => xrh()[3];
+	public Vector33 GetCorner3() => GetCorners()[3];
 
 	/// <summary>The outline of the box on the XY plane, counter-clockwise from min.</summary>
 	public List<Point2D> ToPolygon()

@@ -1,39 +1,39 @@
 /// <summary>
-/// An integer clipping rectangle: evd/eve the left and lower edges, evf/evg the right and upper
+/// An integer clipping rectangle: minX/minY the left and lower edges, maxX/maxY the right and upper
 /// edges (LineClipper's Cohen-Sutherland codes).
 /// </summary>
 public struct Bounds
 {
-	public int evd;
+	public int minX;
 
-	public int eve;
+	public int minY;
 
-	public int evf;
+	public int maxX;
 
-	public int evg;
+	public int maxY;
 
 	public Bounds(int x1, int y1, int x2, int y2)
 	{
-		evd = x1;
-		eve = y1;
-		evf = x2;
-		evg = y2;
+		minX = x1;
+		minY = y1;
+		maxX = x2;
+		maxY = y2;
 	}
 
-	/// <summary>Orders the corners so that evd &lt;= evf and eve &lt;= evg.</summary>
+	/// <summary>Orders the corners so that minX &lt;= maxX and minY &lt;= maxY.</summary>
 	public void evh()
 	{
-		if (evd > evf)
+		if (minX > maxX)
 		{
-			int t = evd;
-			evd = evf;
-			evf = t;
+			int t = minX;
+			minX = maxX;
+			maxX = t;
 		}
-		if (eve > evg)
+		if (minY > maxY)
 		{
-			int t = eve;
-			eve = evg;
-			evg = t;
+			int t = minY;
+			minY = maxY;
+			maxY = t;
 		}
 	}
 }

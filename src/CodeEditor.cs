@@ -612,11 +612,11 @@ internal sealed class SelectionBuffer : IDisposable
     {
         if (AppHost.GetStorage().Canvas.SelectedTriangles.GetCount() > 0 && (Workspace.PrintStageCurrent == Workspace.ToolKind.Supports || Workspace.PrintStageCurrent == Workspace.ToolKind.TriangleSelection))
         {
-            AppHost.GetStorage().Canvas.SelectedTriangles.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray));
+            AppHost.GetStorage().Canvas.SelectedTriangles.Draw(Matrix4.IdentityMatrix, DrawingHelpers.ToNormalizedVector4(SKColors.Gray));
         }
         if (AppHost.GetStorage().Canvas.PickedPoints.GetItemCount() > 0)
         {
-            AppHost.GetStorage().Canvas.PickedPoints.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 20f);
+            AppHost.GetStorage().Canvas.PickedPoints.Draw(Matrix4.IdentityMatrix, DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 20f);
         }
     }
     /// <summary>

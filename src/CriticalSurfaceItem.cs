@@ -267,7 +267,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
             }
             for (int y = 0; y < sampleCount; y++)
             {
-                float pick = ArrayUtil.miq();
+                float pick = ArrayUtil.GetRandomFloat();
                 int chosen = e.Last<int>();
                 // Scanning downward and overwriting leaves chosen at the lowest index whose total
                 // exceeds pick. If none does, the last facet stays. e must not be empty here,
@@ -280,8 +280,8 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                     }
                 }
                 Vector33[] corners = c.GetWorldVertices(chosen);
-                float r1 = ArrayUtil.miq();
-                float r2 = ArrayUtil.miq();
+                float r1 = ArrayUtil.GetRandomFloat();
+                float r2 = ArrayUtil.GetRandomFloat();
                 // The weights 1−√r1, √r1(1−r2) and r2·√r1 always sum to 1. With r1 and r2 uniform
                 // in [0,1], the point is uniform over the triangle. For example, r1 = 0.25 and r2
                 // = 0.5 give 0.5, 0.25, 0.25.

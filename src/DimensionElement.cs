@@ -12,13 +12,13 @@ public sealed class DimensionElement : ArcShape, IPropertyHost
     {
     }
 
-    public void nqs(float radius) => aaab(radius);
+    public void nqs(float radius) => SetStartRadius(radius);
 
-    public void nqt(float radius) => aaac(radius);
+    public void nqt(float radius) => SetEndRadius(radius);
 
     public void nqu(float radius)
     {
-        aaab(radius);
-        aaac(radius);
+        SetStartRadius(radius);
+        SetEndRadius(radius);
     }
 }

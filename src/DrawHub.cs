@@ -150,9 +150,9 @@ internal static class DrawHub
 	{
 		if (!Workspace.GetIsBusy())
 		{
-			PrimaryBatch.phq(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Blue), 1f);
-			ShapeBatch.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Red), 3f);
-			SecondaryBatch.Draw(Matrix4.qnm, DrawingHelpers.ToNormalizedVector4(SKColors.Green));
+			PrimaryBatch.phq(Matrix4.IdentityMatrix, DrawingHelpers.ToNormalizedVector4(SKColors.Blue), 1f);
+			ShapeBatch.Draw(Matrix4.IdentityMatrix, DrawingHelpers.ToNormalizedVector4(SKColors.Red), 3f);
+			SecondaryBatch.Draw(Matrix4.IdentityMatrix, DrawingHelpers.ToNormalizedVector4(SKColors.Green));
 		}
 	}
 

@@ -56,13 +56,13 @@ public sealed class CurveContext
 
     public static float ScaleY = 1f;
 
-    public static Matrix4 PrimaryStyle = Matrix4.qnm;
+    public static Matrix4 PrimaryStyle = Matrix4.IdentityMatrix;
 
-    public static Matrix4 SecondaryStyle = Matrix4.qnm;
+    public static Matrix4 SecondaryStyle = Matrix4.IdentityMatrix;
 
-    private static Matrix4 savedPrimaryStyle = Matrix4.qnm;
+    private static Matrix4 savedPrimaryStyle = Matrix4.IdentityMatrix;
 
-    private static Matrix4 savedSecondaryStyle = Matrix4.qnm;
+    private static Matrix4 savedSecondaryStyle = Matrix4.IdentityMatrix;
 
     public static void ComputeDelta()
     {
@@ -78,8 +78,8 @@ public sealed class CurveContext
     {
         savedPrimaryStyle = PrimaryStyle;
         savedSecondaryStyle = SecondaryStyle;
-        PrimaryStyle = Matrix4.qnm;
-        SecondaryStyle = Matrix4.qnm;
+        PrimaryStyle = Matrix4.IdentityMatrix;
+        SecondaryStyle = Matrix4.IdentityMatrix;
     }
 
     public static void RestoreStyles()

@@ -251,7 +251,7 @@ internal sealed class LayerStackBuilder : ItemCollection, ISliceProcessor
 		// Keeps the current stack, and posts no LayersChangedMessage, when the count matches and
 		// the first slice's SizeZ is within 1E-05 of the thickness. An empty stack is always
 		// rebuilt.
-		if (GetItems() != null && GetItems().Count == count && GetItems().Count > 0 && PointConverter.njf(GetItems()[0].SizeZ, layerThickness, 1E-05f))
+		if (GetItems() != null && GetItems().Count == count && GetItems().Count > 0 && PointConverter.AlmostEqual(GetItems()[0].SizeZ, layerThickness, 1E-05f))
 		{
 			return;
 		}
@@ -364,8 +364,8 @@ internal sealed class GroupItem : AttachableBase, IPropertyHost
 		SetSettings(holeSettings);
 		ArcShape shape = (ArcShape)GetItems().First();
 		// Diameters become radii: an inside diameter of 3 gives 1.5.
-		shape.aaab(holeSettings.DiameterInside / 2f);
-		shape.aaac(holeSettings.DiameterOutside / 2f);
+		shape.SetStartRadius(holeSettings.DiameterInside / 2f);
+		shape.SetEndRadius(holeSettings.DiameterOutside / 2f);
 	}
 }
 

@@ -308,7 +308,7 @@ internal sealed class LayoutEngine {
         {
             foreach (ContourBuilder current in this.builders.Where((ContourBuilder b) => b.Id == copy.GetObjectId()))
             {
-                Point2D offset = PointConverter.njd(copy.GetRelativePosition().Xy());
+                Point2D offset = PointConverter.ToDoubleVector(copy.GetRelativePosition().Xy());
                 if (!offset.Equals(Point2D.Origin))
                 {
                     list.Add(current.CloneWithOffset(copy.GetId(), offset));

@@ -1,10 +1,10 @@
 internal static class LineClipper {
     public static int ComputeOutCode(int x, int y, Bounds bounds) {
-        return (x > bounds.evf ? 1 : 0) | (y > bounds.evg ? 2 : 0) | (x < bounds.evd ? 4 : 0) | (y < bounds.eve ? 8 : 0);
+        return (x > bounds.maxX ? 1 : 0) | (y > bounds.maxY ? 2 : 0) | (x < bounds.minX ? 4 : 0) | (y < bounds.minY ? 8 : 0);
     }
 
     public static int ComputeAxisCode(int y, Bounds bounds) {
-        return (y > bounds.evg ? 2 : 0) | (y < bounds.eve ? 8 : 0);
+        return (y > bounds.maxY ? 2 : 0) | (y < bounds.minY ? 8 : 0);
     }
 
     /// <summary>
@@ -22,28 +22,28 @@ internal static class LineClipper {
         // A zero delta becomes a tiny signed value so the parametric divisions below never divide
         // by zero and the entry and leave edges are still chosen.
         if (dx == 0d) {
-            dx = x0 > bounds.evd ? -epsilon : epsilon;
+            dx = x0 > bounds.minX ? -epsilon : epsilon;
         }
         if (dy == 0d) {
-            dy = y0 > bounds.eve ? -epsilon : epsilon;
+            dy = y0 > bounds.minY ? -epsilon : epsilon;
         }
 
         double xEnter, xLeave;
         if (dx > 0d) {
-            xEnter = bounds.evd;
-            xLeave = bounds.evf;
+            xEnter = bounds.minX;
+            xLeave = bounds.maxX;
         } else {
-            xEnter = bounds.evf;
-            xLeave = bounds.evd;
+            xEnter = bounds.maxX;
+            xLeave = bounds.minX;
         }
 
         double yEnter, yLeave;
         if (dy > 0d) {
-            yEnter = bounds.eve;
-            yLeave = bounds.evg;
+            yEnter = bounds.minY;
+            yLeave = bounds.maxY;
         } else {
-            yEnter = bounds.evg;
-            yLeave = bounds.eve;
+            yEnter = bounds.maxY;
+            yLeave = bounds.minY;
         }
 
         // t is the segment parameter: 0 at the start point, 1 at the end point. For x0=0, x1=10
@@ -141,7 +141,7 @@ internal static class LineClipper {
             if (x0 == x1) {
                 return false;
             }
-            edge = (outCode & 4) != 0 ? bounds.evd : bounds.evf;
+            edge = (outCode & 4) != 0 ? bounds.minX : bounds.maxX;
             // The arithmetic is done in double so the product of two int deltas cannot overflow.
             y = (int)((double)(edge - x0) * (double)(y1 - y0) / (x1 - x0) + y0);
             x = edge;
@@ -154,7 +154,7 @@ internal static class LineClipper {
             if (y0 == y1) {
                 return false;
             }
-            edge = (outCode & 8) != 0 ? bounds.eve : bounds.evg;
+            edge = (outCode & 8) != 0 ? bounds.minY : bounds.maxY;
             x = (int)((double)(edge - y0) * (double)(x1 - x0) / (y1 - y0) + x0);
             y = edge;
         }

@@ -78,7 +78,7 @@ internal sealed class LineClipper2
 	}
 
 	/// <summary>
-	/// Only bits 8 and 2 count here, the limits at eve and evg. A segment with both ends past the
+	/// Only bits 8 and 2 count here, the limits at minY and maxY. A segment with both ends past the
 	/// same one is skipped; otherwise each end past a limit is moved to where the line crosses it.
 	/// </summary>
 	private void DrawClipped(ILineCanvas canvas, int x1, int y1, int x2, int y2, int code1, int code2)
@@ -100,23 +100,23 @@ internal sealed class LineClipper2
 		int endY = y2;
 		if ((code1 & 8) != 0)
 		{
-			startX = x1 + MulDiv(Bounds.eve - y1, x2 - x1, y2 - y1);
-			startY = Bounds.eve;
+			startX = x1 + MulDiv(Bounds.minY - y1, x2 - x1, y2 - y1);
+			startY = Bounds.minY;
 		}
 		if ((code1 & 2) != 0)
 		{
-			startX = x1 + MulDiv(Bounds.evg - y1, x2 - x1, y2 - y1);
-			startY = Bounds.evg;
+			startX = x1 + MulDiv(Bounds.maxY - y1, x2 - x1, y2 - y1);
+			startY = Bounds.maxY;
 		}
 		if ((code2 & 8) != 0)
 		{
-			endX = x1 + MulDiv(Bounds.eve - y1, x2 - x1, y2 - y1);
-			endY = Bounds.eve;
+			endX = x1 + MulDiv(Bounds.minY - y1, x2 - x1, y2 - y1);
+			endY = Bounds.minY;
 		}
 		if ((code2 & 2) != 0)
 		{
-			endX = x1 + MulDiv(Bounds.evg - y1, x2 - x1, y2 - y1);
-			endY = Bounds.evg;
+			endX = x1 + MulDiv(Bounds.maxY - y1, x2 - x1, y2 - y1);
+			endY = Bounds.maxY;
 		}
 		canvas.Line(startX, startY, endX, endY);
 	}
@@ -128,7 +128,7 @@ internal sealed class LineClipper2
 			int startX = lastX;
 			int startY = lastY;
 			int code = LineClipper.ComputeOutCode(x, y, Bounds);
-			// Both points lie past the same eve or evg limit, so nothing is drawn, but the
+			// Both points lie past the same minY or maxY limit, so nothing is drawn, but the
 			// position still advances so the next segment starts here.
 			if ((lastCode & 0xA) == (code & 0xA) && (lastCode & 0xA) != 0)
 			{
@@ -138,7 +138,7 @@ internal sealed class LineClipper2
 				return;
 			}
 			// Bit 1 and bit 4 of each outcode are shifted into one index, so each case is one
-			// pairing of where the start and end lie beyond the evf and evd limits. Parts beyond
+			// pairing of where the start and end lie beyond the maxX and minX limits. Parts beyond
 			// those limits are not dropped but drawn along that limit's x.
 			switch (((lastCode & 5) << 1) | (code & 5))
 			{
@@ -147,63 +147,63 @@ internal sealed class LineClipper2
 				break;
 			case 1:
 			{
-				int crossY = startY + MulDiv(Bounds.evf - startX, y - startY, x - startX);
+				int crossY = startY + MulDiv(Bounds.maxX - startX, y - startY, x - startX);
 				int crossCode = LineClipper.ComputeAxisCode(crossY, Bounds);
-				DrawClipped(canvas, startX, startY, Bounds.evf, crossY, lastCode, crossCode);
-				DrawClipped(canvas, Bounds.evf, crossY, Bounds.evf, y, crossCode, code);
+				DrawClipped(canvas, startX, startY, Bounds.maxX, crossY, lastCode, crossCode);
+				DrawClipped(canvas, Bounds.maxX, crossY, Bounds.maxX, y, crossCode, code);
 				break;
 			}
 			case 2:
 			{
-				int crossY = startY + MulDiv(Bounds.evf - startX, y - startY, x - startX);
+				int crossY = startY + MulDiv(Bounds.maxX - startX, y - startY, x - startX);
 				int crossCode = LineClipper.ComputeAxisCode(crossY, Bounds);
-				DrawClipped(canvas, Bounds.evf, startY, Bounds.evf, crossY, lastCode, crossCode);
-				DrawClipped(canvas, Bounds.evf, crossY, x, y, crossCode, code);
+				DrawClipped(canvas, Bounds.maxX, startY, Bounds.maxX, crossY, lastCode, crossCode);
+				DrawClipped(canvas, Bounds.maxX, crossY, x, y, crossCode, code);
 				break;
 			}
 			case 3:
-				DrawClipped(canvas, Bounds.evf, startY, Bounds.evf, y, lastCode, code);
+				DrawClipped(canvas, Bounds.maxX, startY, Bounds.maxX, y, lastCode, code);
 				break;
 			case 4:
 			{
-				int crossY = startY + MulDiv(Bounds.evd - startX, y - startY, x - startX);
+				int crossY = startY + MulDiv(Bounds.minX - startX, y - startY, x - startX);
 				int crossCode = LineClipper.ComputeAxisCode(crossY, Bounds);
-				DrawClipped(canvas, startX, startY, Bounds.evd, crossY, lastCode, crossCode);
-				DrawClipped(canvas, Bounds.evd, crossY, Bounds.evd, y, crossCode, code);
+				DrawClipped(canvas, startX, startY, Bounds.minX, crossY, lastCode, crossCode);
+				DrawClipped(canvas, Bounds.minX, crossY, Bounds.minX, y, crossCode, code);
 				break;
 			}
 			case 6:
 			{
-				int firstY = startY + MulDiv(Bounds.evf - startX, y - startY, x - startX);
-				int secondY = startY + MulDiv(Bounds.evd - startX, y - startY, x - startX);
+				int firstY = startY + MulDiv(Bounds.maxX - startX, y - startY, x - startX);
+				int secondY = startY + MulDiv(Bounds.minX - startX, y - startY, x - startX);
 				int firstCode = LineClipper.ComputeAxisCode(firstY, Bounds);
 				int secondCode = LineClipper.ComputeAxisCode(secondY, Bounds);
-				DrawClipped(canvas, Bounds.evf, startY, Bounds.evf, firstY, lastCode, firstCode);
-				DrawClipped(canvas, Bounds.evf, firstY, Bounds.evd, secondY, firstCode, secondCode);
-				DrawClipped(canvas, Bounds.evd, secondY, Bounds.evd, y, secondCode, code);
+				DrawClipped(canvas, Bounds.maxX, startY, Bounds.maxX, firstY, lastCode, firstCode);
+				DrawClipped(canvas, Bounds.maxX, firstY, Bounds.minX, secondY, firstCode, secondCode);
+				DrawClipped(canvas, Bounds.minX, secondY, Bounds.minX, y, secondCode, code);
 				break;
 			}
 			case 8:
 			{
-				int crossY = startY + MulDiv(Bounds.evd - startX, y - startY, x - startX);
+				int crossY = startY + MulDiv(Bounds.minX - startX, y - startY, x - startX);
 				int crossCode = LineClipper.ComputeAxisCode(crossY, Bounds);
-				DrawClipped(canvas, Bounds.evd, startY, Bounds.evd, crossY, lastCode, crossCode);
-				DrawClipped(canvas, Bounds.evd, crossY, x, y, crossCode, code);
+				DrawClipped(canvas, Bounds.minX, startY, Bounds.minX, crossY, lastCode, crossCode);
+				DrawClipped(canvas, Bounds.minX, crossY, x, y, crossCode, code);
 				break;
 			}
 			case 9:
 			{
-				int firstY = startY + MulDiv(Bounds.evd - startX, y - startY, x - startX);
-				int secondY = startY + MulDiv(Bounds.evf - startX, y - startY, x - startX);
+				int firstY = startY + MulDiv(Bounds.minX - startX, y - startY, x - startX);
+				int secondY = startY + MulDiv(Bounds.maxX - startX, y - startY, x - startX);
 				int firstCode = LineClipper.ComputeAxisCode(firstY, Bounds);
 				int secondCode = LineClipper.ComputeAxisCode(secondY, Bounds);
-				DrawClipped(canvas, Bounds.evd, startY, Bounds.evd, firstY, lastCode, firstCode);
-				DrawClipped(canvas, Bounds.evd, firstY, Bounds.evf, secondY, firstCode, secondCode);
-				DrawClipped(canvas, Bounds.evf, secondY, Bounds.evf, y, secondCode, code);
+				DrawClipped(canvas, Bounds.minX, startY, Bounds.minX, firstY, lastCode, firstCode);
+				DrawClipped(canvas, Bounds.minX, firstY, Bounds.maxX, secondY, firstCode, secondCode);
+				DrawClipped(canvas, Bounds.maxX, secondY, Bounds.maxX, y, secondCode, code);
 				break;
 			}
 			case 12:
-				DrawClipped(canvas, Bounds.evd, startY, Bounds.evd, y, lastCode, code);
+				DrawClipped(canvas, Bounds.minX, startY, Bounds.minX, y, lastCode, code);
 				break;
 			// These cases draw nothing and still update lastCode below.
 			case 5:

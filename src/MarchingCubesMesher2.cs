@@ -247,10 +247,10 @@ internal sealed class MarchingCubesMesher2
             {
                 foreach (Edge2 edge in contour)
                 {
-                    this.minBounds.abvn(Vector2.abxz(edge.A.Xy(), this.minBounds.Xy()));
-                    this.minBounds.abvn(Vector2.abxz(edge.B.Xy(), this.minBounds.Xy()));
-                    this.maxBounds.abvn(Vector2.abya(edge.A.Xy(), this.maxBounds.Xy()));
-                    this.maxBounds.abvn(Vector2.abya(edge.B.Xy(), this.maxBounds.Xy()));
+                    this.minBounds.SetXy(Vector2.abxz(edge.A.Xy(), this.minBounds.Xy()));
+                    this.minBounds.SetXy(Vector2.abxz(edge.B.Xy(), this.minBounds.Xy()));
+                    this.maxBounds.SetXy(Vector2.abya(edge.A.Xy(), this.maxBounds.Xy()));
+                    this.maxBounds.SetXy(Vector2.abya(edge.B.Xy(), this.maxBounds.Xy()));
                 }
             }
         }

@@ -23,7 +23,7 @@ public struct Matrix4 : IEquatable<Matrix4>
 
 	public static Matrix4 Empty => Zero;
 
-	public static Matrix4 qnm => Identity;
+	public static Matrix4 IdentityMatrix => Identity;
 
 	public Matrix4(Vector44 row0, Vector44 row1, Vector44 row2, Vector44 row3)
 	{

@@ -380,7 +380,7 @@ public partial class Mesh2 : IPropertyHost
     {
         if (vertexArray.Length == 0)
         {
-            return new BoundingBox2((bounds ?? new BoundingBox2(Vector33.Zero, Vector33.Zero)).xrh().Select(LocalToWorld).ToList());
+            return new BoundingBox2((bounds ?? new BoundingBox2(Vector33.Zero, Vector33.Zero)).GetCorners().Select(LocalToWorld).ToList());
         }
         Vector33 min = new Vector33(float.MaxValue);
         Vector33 max = new Vector33(float.MinValue);

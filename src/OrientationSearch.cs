@@ -192,7 +192,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                         Matrix4 axisZ = Matrix4.CreateTranslation(cell.GridSetup.GetCenter());
                         Matrix4 combinedRotation = axisX * axisY * axisZ;
                         for (int k = 0; k < 8; ++k)
-                            cell.Corners[k] = Vector33.Transform(baseCell.GridSetup.xrh()[k], combinedRotation);
+                            cell.Corners[k] = Vector33.Transform(baseCell.GridSetup.GetCorners()[k], combinedRotation);
                         cell.SampleMode = combinedRotation;
                         cell.IsSampled = true;
                         results.Add(cell);

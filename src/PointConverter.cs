@@ -13,7 +13,7 @@ internal static class PointConverter
 
 	public static Vector34 ToDouble(Vector33 v) => new Vector34(v.X, v.Y, v.Z);
 
-	public static Vector34 njd(Vector33 v) => ToDouble(v);
+	public static Vector34 ToDoubleVector(Vector33 v) => ToDouble(v);
 
 	public static Vector33 ToFloat(Vector34 v) => new Vector33((float)v.X, (float)v.Y, (float)v.Z);
 
@@ -23,7 +23,7 @@ internal static class PointConverter
 
 	public static Vector2 ToVector(Point2D v) => new Vector2((float)v.X, (float)v.Y);
 
-	public static Point2D njd(Vector2 v) => new Point2D(v.X, v.Y);
+	public static Point2D ToDoubleVector(Vector2 v) => new Point2D(v.X, v.Y);
 
 	/// <summary>Turns a point about the origin by angle degrees, counter-clockwise.</summary>
 	public static Point2D Rotate(Point2D p, double angle)
@@ -60,10 +60,10 @@ internal static class PointConverter
 
 	public static bool NearlyEqual(float a, float b, float tolerance) => Math.Abs(a - b) < tolerance;
 
-	public static bool njf(float a, float b, float tolerance) => NearlyEqual(a, b, tolerance);
+	public static bool AlmostEqual(float a, float b, float tolerance) => NearlyEqual(a, b, tolerance);
 
 	/// <summary>True when the two points differ by less than Tolerance on every axis.</summary>
-	public static bool njf(Vector33 a, Vector33 b) => NearlyEqual(a.X, b.X, Tolerance) && NearlyEqual(a.Y, b.Y, Tolerance) && NearlyEqual(a.Z, b.Z, Tolerance);
+	public static bool AlmostEqual(Vector33 a, Vector33 b) => NearlyEqual(a.X, b.X, Tolerance) && NearlyEqual(a.Y, b.Y, Tolerance) && NearlyEqual(a.Z, b.Z, Tolerance);
 
 	/// <summary>Adds item unless the list holds it already.</summary>
 	public static void AddUnique<T>(List<T> list, T item)

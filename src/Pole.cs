@@ -156,7 +156,7 @@ internal sealed class TriangleSplitter{
 						var hitPoint = plane.IntersectSegment(segment.GetVertex1(), segment.GetVertex2());
 						if(hitPoint != -1){
 							var h1 = segment.GetVertex1() + ((segment.GetVertex2() - segment.GetVertex1()) * hitPoint);
-							var ip = new CutEdge(PointConverter.njd(h1), PointConverter.njd(segment.GetVertex0()));
+							var ip = new CutEdge(PointConverter.ToDoubleVector(h1), PointConverter.ToDoubleVector(segment.GetVertex0()));
 							ip.TriangleIndex = i;
 							ip.FirstEdgeIndex = 1;
 							ip.FirstNeighbor = mesh.GetFaceArray()[i].Neighbors[ip.FirstEdgeIndex];
@@ -171,7 +171,7 @@ internal sealed class TriangleSplitter{
 						if(hitPoint != -1){
 							var h2 = segment.GetVertex0() + ((segment.GetVertex2() - segment.GetVertex0()) * hitPoint);
 
-							var ip = new CutEdge(PointConverter.njd(h2), PointConverter.njd(segment.GetVertex1()));
+							var ip = new CutEdge(PointConverter.ToDoubleVector(h2), PointConverter.ToDoubleVector(segment.GetVertex1()));
 							ip.TriangleIndex = i;
 							ip.FirstEdgeIndex = 2;
 							ip.FirstNeighbor = mesh.GetFaceArray()[i].Neighbors[ip.FirstEdgeIndex];
@@ -187,7 +187,7 @@ internal sealed class TriangleSplitter{
 						if(hitPoint != -1){
 							var h3 = segment.GetVertex0() + (segment.GetVertex1() - segment.GetVertex0()) * hitPoint;
 
-							var ip = new CutEdge(PointConverter.njd(h3), PointConverter.njd(segment.GetVertex2()));
+							var ip = new CutEdge(PointConverter.ToDoubleVector(h3), PointConverter.ToDoubleVector(segment.GetVertex2()));
 							ip.TriangleIndex = i;
 							ip.FirstEdgeIndex = 0;
 							ip.FirstNeighbor = mesh.GetFaceArray()[i].Neighbors[ip.FirstEdgeIndex];

@@ -28,16 +28,16 @@ internal sealed class awq : PlainEffect
 	public awq() : base(nameof(awq)) { }
 }
 
-internal sealed class bgw : PlainEffect
+internal sealed class FlatColorEffect : PlainEffect
 {
-	public bgw() : base(nameof(bgw)) { }
+	public FlatColorEffect() : base(nameof(FlatColorEffect)) { }
 
 	public void Begin(Matrix4 transform, Vector44 color, float width, bool stippled, bool inverted) => Begin();
 }
 
-internal sealed class bjd : PlainEffect
+internal sealed class MinMaxEffect : PlainEffect
 {
-	public bjd() : base(nameof(bjd)) { }
+	public MinMaxEffect() : base(nameof(MinMaxEffect)) { }
 }
 
 internal sealed class ft : PlainEffect

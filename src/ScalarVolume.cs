@@ -167,7 +167,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         {
             DrawFilled();
         }
-        else if (Workspace.ActiveSession.IsDragging && wvn != Matrix4.qnm && !Workspace.isSliceVisible)
+        else if (Workspace.ActiveSession.IsDragging && wvn != Matrix4.IdentityMatrix && !Workspace.isSliceVisible)
         {
             ServiceRegistry.GetRenderer().Begin(xag(), (!IsMeshSelected()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
             upperBatch.Render();

@@ -10,10 +10,10 @@ internal static class ServiceRegistry
     private static GameScene input;
     private static ShaderProgram camera;
     private static awq audio;
-    private static bgw renderer;
+    private static FlatColorEffect renderer;
     private static CanvasPainter physics;
     private static FloatParamEffect network;
-    private static bjd timers;
+    private static MinMaxEffect timers;
     private static ft fonts;
     private static ShaderProgram3 resources;
     private static SetParametersEffect animation;
@@ -58,11 +58,11 @@ internal static class ServiceRegistry
     {
         audio = value;
     }
-    public static bgw GetRenderer()
+    public static FlatColorEffect GetRenderer()
     {
         return renderer;
     }
-    public static void SetRenderer(bgw value)
+    public static void SetRenderer(FlatColorEffect value)
     {
         renderer = value;
     }
@@ -82,11 +82,11 @@ internal static class ServiceRegistry
     {
         network = value;
     }
-    public static bjd GetTimers()
+    public static MinMaxEffect GetTimers()
     {
         return timers;
     }
-    public static void SetTimers(bjd value)
+    public static void SetTimers(MinMaxEffect value)
     {
         timers = value;
     }
@@ -191,13 +191,13 @@ internal static class ServiceRegistry
         Components.Add(GetAudio());
         SetInput(new GameScene());
         Components.Add(GetInput());
-        SetTimers(new bjd());
+        SetTimers(new MinMaxEffect());
         Components.Add(GetTimers());
         SetFonts(new ft());
         Components.Add(GetFonts());
         SetResources(new ShaderProgram3());
         Components.Add(GetResources());
-        SetRenderer(new bgw());
+        SetRenderer(new FlatColorEffect());
         Components.Add(GetRenderer());
         SetPhysics(new CanvasPainter());
         Components.Add(GetPhysics());

@@ -67,7 +67,7 @@ internal class ShaderProgram2
     {
       ShaderSource2 shader = part;
       shader.wkg();
-      AppHost.GetClock().AttachShader(this.programId, shader.wkd());
+      AppHost.GetClock().AttachShader(this.programId, shader.GetShaderId());
       if (shader.wke() != null)
       {
         // Each name is passed with its array position, so the order of coordNames decides which
@@ -81,8 +81,8 @@ internal class ShaderProgram2
     // time.
     foreach (ShaderSource2 shader in this.shaders)
     {
-      AppHost.GetClock().DetachShader(this.programId, shader.wkd());
-      AppHost.GetClock().DeleteShader(shader.wkd());
+      AppHost.GetClock().DetachShader(this.programId, shader.GetShaderId());
+      AppHost.GetClock().DeleteShader(shader.GetShaderId());
     }
     this.infoLog = AppHost.GetClock().GetString(this.programId);
     // The prefix and newline rewrite apply only to a non-empty log, so an empty log stays empty
@@ -102,7 +102,7 @@ internal class ShaderProgram2
       return true;
     foreach (ShaderSource2 shader in this.shaders)
     {
-      if (!string.IsNullOrEmpty(shader.wka))
+      if (!string.IsNullOrEmpty(shader.infoLog))
         return true;
     }
     return false;
@@ -115,8 +115,8 @@ internal class ShaderProgram2
       allErrors.Add(this.infoLog);
     foreach (ShaderSource2 shader in this.shaders)
     {
-      if (!string.IsNullOrEmpty(shader.wka))
-        allErrors.Add(shader.wka);
+      if (!string.IsNullOrEmpty(shader.infoLog))
+        allErrors.Add(shader.infoLog);
     }
     // Name heads the list only when there is at least one message, so a clean program yields an
     // empty list.

@@ -1,6 +1,6 @@
 /// <summary>
 /// One stage of a ShaderProgram2: its GLSL source and, for a vertex stage, the attribute names
-/// bound to locations 0, 1, ... in their order. wkg compiles it, wkd is the GL shader id and wka
+/// bound to locations 0, 1, ... in their order. wkg compiles it, GetShaderId is the GL shader id and infoLog
 /// the compiler's log (empty when it compiled cleanly).
 /// </summary>
 internal sealed class ShaderSource2
@@ -9,7 +9,7 @@ internal sealed class ShaderSource2
 	private readonly string source;
 	private readonly string[] coordNames;
 	private int shaderId;
-	public string wka = string.Empty;
+	public string infoLog = string.Empty;
 
 	public ShaderSource2(ShaderStage stage, string source, string[] coordNames)
 	{
@@ -23,10 +23,10 @@ internal sealed class ShaderSource2
 		shaderId = AppHost.GetClock().CreateShader(stage);
 		AppHost.GetClock().ShaderSource(shaderId, source);
 		AppHost.GetClock().CompileShader(shaderId);
-		wka = AppHost.GetClock().GetShaderInfoLog(shaderId);
+		infoLog = AppHost.GetClock().GetShaderInfoLog(shaderId);
 	}
 
-	public int wkd() => shaderId;
+	public int GetShaderId() => shaderId;
 
 	public string[] wke() => coordNames;
 }

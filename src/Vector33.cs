@@ -140,7 +140,7 @@ public struct Vector33 : IEquatable<Vector33>
 
 	public Vector2 ToYz() => new Vector2(Y, Z);
 
-	public void abvn(Vector2 v)
+	public void SetXy(Vector2 v)
 	{
 		X = v.X;
 		Y = v.Y;

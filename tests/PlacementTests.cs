@@ -173,7 +173,7 @@ public class PlacementTests
 		BeamGridSampler reference = Assert.Single(found);
 		Assert.Equal(0, reference.GroupId);
 		Assert.Equal(600f, reference.SampleRadius, 2);
-		Assert.Equal(Matrix4.qnm, reference.SampleMode);
+		Assert.Equal(Matrix4.IdentityMatrix, reference.SampleMode);
 		Near(new Vector33(10, 10, 10), reference.GridSetup.GetMax());
 		Assert.Equal(600f, reference.Grid.Cast<float>().Sum(), 2);
 	}

@@ -112,29 +112,29 @@ internal sealed class StrokeGrouper
 			bool flag2 = false;
 			foreach (Triangle2 item9 in list6)
 			{
-				if (!PointConverter.njf(item9.GetVertex0(), firstPoint) && !PointConverter.njf(item9.GetVertex1(), firstPoint) && !PointConverter.njf(item9.GetVertex2(), firstPoint))
+				if (!PointConverter.AlmostEqual(item9.GetVertex0(), firstPoint) && !PointConverter.AlmostEqual(item9.GetVertex1(), firstPoint) && !PointConverter.AlmostEqual(item9.GetVertex2(), firstPoint))
 				{
 					continue;
 				}
-				if (!PointConverter.njf(item9.GetVertex0(), secondPoint) && !PointConverter.njf(item9.GetVertex1(), secondPoint) && !PointConverter.njf(item9.GetVertex2(), secondPoint))
+				if (!PointConverter.AlmostEqual(item9.GetVertex0(), secondPoint) && !PointConverter.AlmostEqual(item9.GetVertex1(), secondPoint) && !PointConverter.AlmostEqual(item9.GetVertex2(), secondPoint))
 				{
 					continue;
 				}
-				if (PointConverter.njf(item9.GetVertex0(), firstPoint))
+				if (PointConverter.AlmostEqual(item9.GetVertex0(), firstPoint))
 				{
-					if (PointConverter.njf(item9.GetVertex1(), secondPoint))
+					if (PointConverter.AlmostEqual(item9.GetVertex1(), secondPoint))
 					{
 						flag2 = true;
 					}
 				}
-				else if (PointConverter.njf(item9.GetVertex1(), firstPoint))
+				else if (PointConverter.AlmostEqual(item9.GetVertex1(), firstPoint))
 				{
-					if (PointConverter.njf(item9.GetVertex2(), secondPoint))
+					if (PointConverter.AlmostEqual(item9.GetVertex2(), secondPoint))
 					{
 						flag2 = true;
 					}
 				}
-				else if (PointConverter.njf(item9.GetVertex2(), firstPoint) && PointConverter.njf(item9.GetVertex0(), secondPoint))
+				else if (PointConverter.AlmostEqual(item9.GetVertex2(), firstPoint) && PointConverter.AlmostEqual(item9.GetVertex0(), secondPoint))
 				{
 					flag2 = true;
 				}
