@@ -372,9 +372,9 @@ public abstract class Annotation : IDisposable
 		BoundingBox2 bounds = new BoundingBox2(Workspace.GetVisibleItems(), true);
 		SliceJob sliceJob = new SliceJob(Workspace.GetVisibleItems());
 		sliceJob.Description = Workspace.GetMachine().SliceJobName;
-		// Sums the volumes of the parts that pass wej and divides by 1000, turning mm³ into mL to
+		// Sums the volumes of the parts that pass IsInSelection and divides by 1000, turning mm³ into mL to
 		// match the units below. For example, 25000 mm³ gives 25 mL.
-		sliceJob.Volume = Workspace.Parts.Where((StlModel stl) => stl.wej()).Sum((StlModel stl) => stl.GetVolume()) / 1000f;
+		sliceJob.Volume = Workspace.Parts.Where((StlModel stl) => stl.IsInSelection()).Sum((StlModel stl) => stl.GetVolume()) / 1000f;
 		sliceJob.VolumeUnit = "mL";
 		sliceJob.DimensionUnit = "mm";
 		sliceJob.DimensionX = bounds.GetSize().X;
@@ -783,7 +783,7 @@ public abstract class Annotation : IDisposable
 			bool hasParts = Enumerable.Count<StlModel>(Workspace.GetVisibleItems()) > 0;
 			if (hasParts)
 			{
-				text = text.Replace("%%partName1%%", Enumerable.First<StlModel>(Workspace.GetVisibleItems()).weh().Replace(".stl", string.Empty));
+				text = text.Replace("%%partName1%%", Enumerable.First<StlModel>(Workspace.GetVisibleItems()).GetObjectName().Replace(".stl", string.Empty));
 			}
 			result = text;
 		}

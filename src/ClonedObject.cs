@@ -87,18 +87,18 @@ public class ClonedObject : IPropertyHost {
     public Guid getUUID() { return _uniqueId; }
     public Guid getID() { return _uniqueId; }
     public string GetName() { return _label; }
-    public string weh() { return _label; }
+    public string GetObjectName() { return _label; }
     public void setvisible(bool value) { SetVisible(value); }
     public List<Mesh2> GetMeshes() { return _items; }
-    public List<Mesh2> wel() { return _items; }
+    public List<Mesh2> GetMeshItems() { return _items; }
     public List<Mesh2> getGroups() { return _items; }
 
     /// <summary>
     /// A selected object is a locked one: SelectByFlags locks it and DeselectByFlags(0) frees it.
     /// </summary>
     public bool IsSelected() { return IsLocked(); }
-    public bool wej() { return IsLocked(); }
-    public bool wer() { return IsLocked(); }
+    public bool IsInSelection() { return IsLocked(); }
+    public bool IsChosen() { return IsLocked(); }
     /// <summary>
     /// The export filters' flag (ProjectFileBase): with selectedOnly, the selected objects are exported.
     /// </summary>

@@ -92,7 +92,7 @@ internal sealed class ConnectedLines : BaseSpruce, IPropertyHost
 	{
 		List<Vector33> joints = points.Select(p => p - Vector33.UnitZ * settings.DistanceObject).ToList();
 		Vector33 centre = new Vector33(joints.Average(p => p.X), joints.Average(p => p.Y), joints.Min(p => p.Z));
-		Vector33 foot = new Vector33(centre.X, centre.Y, settings.FootHeight / 2f + model.ablu());
+		Vector33 foot = new Vector33(centre.X, centre.Y, settings.FootHeight / 2f + model.GetStandingLevel());
 		Vector33 hub = new Vector33(centre.X, centre.Y, Math.Max(centre.Z - settings.DistanceJunction, foot.Z + settings.FootHeight));
 		return Tuple.Create(foot, hub, joints, points.ToList());
 	}

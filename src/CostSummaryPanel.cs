@@ -94,9 +94,9 @@ internal sealed class CostSummaryPanel : BaseTool
         Host.SetTitle2(Host.GetIndex().ToString() + StringTable.GetString(-1394825146));
         if (Workspace.CountPartsForDisplay() > 0)
         {
-            // Each model contributes only the first entry of its wel() list.
-            int count = Workspace.GetPartsForDisplay().Sum(model => model.wel().First().GetTriangleCount());
-            int length = Workspace.GetPartsForDisplay().Sum(model => model.wel().First().GetFaceArray().Length);
+            // Each model contributes only the first entry of its GetMeshItems() list.
+            int count = Workspace.GetPartsForDisplay().Sum(model => model.GetMeshItems().First().GetTriangleCount());
+            int length = Workspace.GetPartsForDisplay().Sum(model => model.GetMeshItems().First().GetFaceArray().Length);
             float percent = Host.GetIndex();
             if (Host.IsActive())
             {

@@ -32,16 +32,16 @@ internal sealed class DeselectAllCommand : CommandBase
 	/// </summary>
 	public void DeselectAll(bool notify)
 	{
-		if (Workspace.ojd == Workspace.ToolKind.EditSupports)
+		if (Workspace.CurrentPrintStage == Workspace.ToolKind.EditSupports)
 		{
 			foreach (StlModel item in Workspace.Stls)
 			{
 				// A model without support data is skipped.
-				if (item.abll == null)
+				if (item.CriticalFeatures == null)
 				{
 					continue;
 				}
-				foreach (ItemLink2 item2 in item.abll.uis())
+				foreach (ItemLink2 item2 in item.CriticalFeatures.uis())
 				{
 					item2.SetLocked(false);
 				}
@@ -52,7 +52,7 @@ internal sealed class DeselectAllCommand : CommandBase
 			foreach (StlModel item3 in Workspace.Stls)
 			{
 				item3.OnDeactivate(0u);
-				foreach (AttachableBase item4 in item3.ably())
+				foreach (AttachableBase item4 in item3.GetAttachmentList())
 				{
 					item4.OnDeactivate(0u);
 				}
@@ -65,7 +65,7 @@ internal sealed class DeselectAllCommand : CommandBase
 			{
 				item6.OnDeactivate(0u);
 			}
-			Workspace.oip.HideHandles();
+			Workspace.ActiveGumball.HideHandles();
 			MessageBus.GetInstance().Publish(new BatchChangedArgs());
 		}
 		// Pass false to clear state without refreshing the views, for example when batching

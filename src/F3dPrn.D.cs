@@ -27,11 +27,11 @@ internal sealed class PrintProfileWriter
 		streamWriter.WriteLine("XYCompensation = " + Workspace.GetPrintProfile().XYCompensation.ToString("F6"));
 		streamWriter.WriteLine("ObjectList = " + Workspace.VersionText);
 		string text = string.Empty;
-		// Only Normal or Selected parts are listed; each weh() gets a trailing ";", so two parts
+		// Only Normal or Selected parts are listed; each GetObjectName() gets a trailing ";", so two parts
 		// give "a;b;" and none gives an empty value.
-		foreach (StlModel item in Workspace.Parts.Where((StlModel model) => model.ablw() == PartState.Normal || model.ablw() == PartState.Selected).ToList())
+		foreach (StlModel item in Workspace.Parts.Where((StlModel model) => model.GetPartKind() == PartState.Normal || model.GetPartKind() == PartState.Selected).ToList())
 		{
-			text = text + item.weh() + ";";
+			text = text + item.GetObjectName() + ";";
 		}
 		streamWriter.WriteLine("MachineXYZ = " + text);
 		// Stays before the opt() read below.

@@ -74,8 +74,8 @@ internal sealed class FloorPlacer : BaseTool
         // The committed part includes the recursive octave walls; the preview does not.
         SurfaceMesh mesh = GenerateHomePart(true);
 
-        fStl.wel().Clear();
-        fStl.wel().Add(mesh);
+        fStl.GetMeshItems().Clear();
+        fStl.GetMeshItems().Add(mesh);
         fStl.weo(mesh.GetLocalBounds().GetSize());
         fStl.GetVolume();
         fStl.UpdateVerticesNormals();
@@ -90,10 +90,10 @@ internal sealed class FloorPlacer : BaseTool
 
         // Earlier floors are removed only if at least one exists and the user confirms. Removals
         // go into the same batch as the new part and are submitted together.
-        if (Workspace.Stls.Where(x => x.ablw() == PartState.Floor).Count() > 0 &&
+        if (Workspace.Stls.Where(x => x.GetPartKind() == PartState.Floor).Count() > 0 &&
             AppHost.GetTheme().Validate(ResourceStrings.FloorQuestionTitle(), ResourceStrings.PlaceFloorQuestion()))
         {
-            foreach (StlModel c in Workspace.Stls.Where(x => x.ablw() == PartState.Floor))
+            foreach (StlModel c in Workspace.Stls.Where(x => x.GetPartKind() == PartState.Floor))
             {
                 addObjectAction.Add(new GroupOperation(c));
             }

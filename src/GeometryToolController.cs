@@ -347,7 +347,7 @@ internal sealed class GeometryToolController : BaseTool
 			if (context.HasValue)
 			{
 				Vector33 value = context.Value.GetWorldPoint();
-				Vector33 value2 = model.wel().First().GetWorldNormal(context.Value.FaceIndex);
+				Vector33 value2 = model.GetMeshItems().First().GetWorldNormal(context.Value.FaceIndex);
 				tuple.Item1.Add(value);
 				tuple.Item2.Add(value2);
 			}
@@ -445,7 +445,7 @@ internal sealed class GeometryToolController : BaseTool
 						batch.Add(new AddSupportCommand(model, copy));
 						continue;
 					}
-					foreach (Mesh2 mesh in item3.wel())
+					foreach (Mesh2 mesh in item3.GetMeshItems())
 					{
 						AppHost.GetStorage().Canvas.AddPreviewMesh(mesh, matrix);
 					}
@@ -519,7 +519,7 @@ internal sealed class GeometryToolController : BaseTool
 		}
 		else
 		{
-			settings.SetModel(model.weh());
+			settings.SetModel(model.GetObjectName());
 		}
 		settings.SetDisplayed(true);
 		settings.SetEnabled(settings.GetBackend() == CaptureMode.Connected);

@@ -65,46 +65,46 @@ sealed class HollowJob : JobBase, ISessionScope, IDisposable
             while (enumerator.MoveNext())
             {
                 StlModel x = enumerator.Current;
-                // mjs is checked between every stage. Once it is set, the whole loop stops, and
+                // CancelRequested is checked between every stage. Once it is set, the whole loop stops, and
                 // the results gathered so far are still dispatched below.
-                if (this.mjs)
+                if (this.CancelRequested)
                 {
                     break;
                 }
-                Mesh2 mesh = x.wel().FirstOrDefault<Mesh2>();
+                Mesh2 mesh = x.GetMeshItems().FirstOrDefault<Mesh2>();
                 if (mesh == null)
                 {
                     // A model with no mesh also ends the loop, so later models are not processed.
                     break;
                 }
                 // A limit of 300000 gives a target of 99967.
-                float scale = MarchingCubesMesher.ComputeVoxelScale(x.abma().GetSize(), this.triangleLimit / 3 - 33);
-                if (this.mjs)
+                float scale = MarchingCubesMesher.ComputeVoxelScale(x.GetCachedBounds().GetSize(), this.triangleLimit / 3 - 33);
+                if (this.CancelRequested)
                 {
                     break;
                 }
-                Progress.Invoke(ResourceStrings.BuildingDensityField(), 20, 100, x.weh());
+                Progress.Invoke(ResourceStrings.BuildingDensityField(), 20, 100, x.GetObjectName());
                 this.densitySource = new DensitySource(mesh, scale, true, -this.wallSize);
                 this.densitySource.Build();
-                if (this.mjs)
+                if (this.CancelRequested)
                 {
                     break;
                 }
-                Progress.Invoke(ResourceStrings.BuildingInnerShell(), 40, 100, x.weh());
+                Progress.Invoke(ResourceStrings.BuildingInnerShell(), 40, 100, x.GetObjectName());
                 // This uses the same -wallSize as the density source.
                 this.mesher = new MarchingCubesMesher(this.densitySource, -this.wallSize, true);
                 this.mesher.Generate();
-                if (this.mjs)
+                if (this.CancelRequested)
                 {
                     break;
                 }
-                Progress.Invoke(ResourceStrings.CalculatingNormals(), 60, 100, x.weh());
+                Progress.Invoke(ResourceStrings.CalculatingNormals(), 60, 100, x.GetObjectName());
                 Mesh2 inner = this.mesher.BuildMesh(false);
                 // The mesher faces higher values, into the wall here. Layers fill by non-zero
                 // winding, so the shell is turned to face the cavity, or the cavity would print.
                 inner.FlipNormals();
                 inner.wzh();
-                if (this.mjs)
+                if (this.CancelRequested)
                 {
                     break;
                 }
@@ -112,7 +112,7 @@ sealed class HollowJob : JobBase, ISessionScope, IDisposable
                 {
                     inner = Simplifier.Reduce(inner, this.openingSize, true);
                 }
-                if (this.mjs)
+                if (this.CancelRequested)
                 {
                     break;
                 }
@@ -132,8 +132,8 @@ sealed class HollowJob : JobBase, ISessionScope, IDisposable
         }
         stopwatch.Stop();
         DrawHub.WriteDebug(StringTable.GetString(-1394823332) + stopwatch.ElapsedMilliseconds.ToString());
-        // mjt is cleared before the results are dispatched, with mjs passed along.
-        this.mjt = false;
-        Dispatcher.Invoke(this.mjs, this.results, null);
+        // KeepRunning is cleared before the results are dispatched, with CancelRequested passed along.
+        this.KeepRunning = false;
+        Dispatcher.Invoke(this.CancelRequested, this.results, null);
     }
 }

@@ -57,29 +57,29 @@ internal sealed class IslandBuilder : JobBase
     protected override void Run()
     {
         var minima = new List<ZMinimum>();
-        Mesh2 mesh = part.wel().Count > 0 ? part.wel()[0] : null;
+        Mesh2 mesh = part.GetMeshItems().Count > 0 ? part.GetMeshItems()[0] : null;
         if (mesh != null)
         {
             Vector33[] world = mesh.GetWorldVertices();
             foreach (int vertex in mesh.FindLowestVertices(world))
             {
-                if (mjs)
+                if (CancelRequested)
                 {
                     break;
                 }
                 minima.Add(new ZMinimum { worldPosition = world[vertex], zfw = mesh.vertexArray[vertex] });
             }
         }
-        if (!mjs)
+        if (!CancelRequested)
         {
             islandsByPart = new Dictionary<Guid, List<ZMinimum>> { { part.GetId(), minima } };
         }
-        if (!mjs && mesh != null && (showCups || showIslands || exactCollision))
+        if (!CancelRequested && mesh != null && (showCups || showIslands || exactCollision))
         {
             FindChecks(mesh);
         }
-        mjt = false;
-        Finished?.Invoke(mjs, null);
+        KeepRunning = false;
+        Finished?.Invoke(CancelRequested, null);
     }
 
     /// <summary>

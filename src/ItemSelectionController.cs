@@ -184,7 +184,7 @@ internal sealed class ItemSelectionController : PresenterBase
 		{
 			PrintItem printItem = (PrintItem)item;
 			// Selection is refused and nothing, including the current selection, changes.
-			if (printItem.zsd && !printItem.zsi())
+			if (printItem.machineEdited && !printItem.zsi())
 			{
 				return;
 			}

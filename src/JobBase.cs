@@ -6,16 +6,16 @@ using System.Threading;
 /// <summary>
 /// Base of the background jobs (import, export, slicing, hollowing, repair, placement, supports).
 /// Start runs OnRunStart, Run and OnRunEnd on a worker thread, or on the caller's thread when asked.
-/// Run polls the cancel flag mjs and ends by calling Dispatcher (CompletionCallback) or Finished
+/// Run polls the cancel flag CancelRequested and ends by calling Dispatcher (CompletionCallback) or Finished
 /// (StatusCallback); Progress reports (message, value, maximum, detail).
 /// </summary>
 internal abstract class JobBase : IDisposable
 {
 	/// <summary>Cancel requested.</summary>
-	public volatile bool mjs;
+	public volatile bool CancelRequested;
 
 	/// <summary>Running; clearing it stops the job's loops.</summary>
-	public volatile bool mjt;
+	public volatile bool KeepRunning;
 
 	public bool HasError;
 
@@ -46,8 +46,8 @@ internal abstract class JobBase : IDisposable
 
 	public void Start(bool synchronous)
 	{
-		mjs = false;
-		mjt = true;
+		CancelRequested = false;
+		KeepRunning = true;
 		if (synchronous)
 		{
 			RunAll();
@@ -91,22 +91,22 @@ internal abstract class JobBase : IDisposable
 
 	public bool IsCancelled()
 	{
-		return mjs;
+		return CancelRequested;
 	}
 
 	public bool IsCompleted()
 	{
-		return !mjt;
+		return !KeepRunning;
 	}
 
 	public void Cancel()
 	{
-		mjs = true;
+		CancelRequested = true;
 	}
 
 	public void Stop()
 	{
-		mjt = false;
+		KeepRunning = false;
 	}
 
 	/// <summary>
@@ -116,7 +116,7 @@ internal abstract class JobBase : IDisposable
 	public void SetMessage(string message)
 	{
 		this.message = message;
-		mjt = false;
+		KeepRunning = false;
 		AppHost.GetTheme().Delete(string.Join(Environment.NewLine, new[] { this.message }.Concat(ResultMessages).Where(text => !string.IsNullOrEmpty(text))));
 	}
 
@@ -127,7 +127,7 @@ internal abstract class JobBase : IDisposable
 
 	public virtual void Dispose()
 	{
-		mjs = true;
-		mjt = false;
+		CancelRequested = true;
+		KeepRunning = false;
 	}
 }

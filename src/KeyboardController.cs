@@ -80,12 +80,12 @@ internal sealed class KeyboardController
                 Workspace.oiq = true;
                 foreach (StlModel stl2 in Workspace.Stls)
                 {
-                    // The loop only acts on models for which wer() is true; with no such models,
+                    // The loop only acts on models for which IsChosen() is true; with no such models,
                     // the flag is still set and cleared and RebuildScene() still runs.
                     stl = stl2;
-                    if (stl.wer())
+                    if (stl.IsChosen())
                     {
-                        stl.Move(0f, 0f, num, Workspace.oip.GetPosition());
+                        stl.Move(0f, 0f, num, Workspace.ActiveGumball.GetPosition());
                     }
                 }
                 Workspace.oiq = false;
@@ -121,7 +121,7 @@ internal sealed class KeyboardController
                 Workspace.oiq = true;
                 foreach (StlModel stl3 in Workspace.Stls)
                 {
-                    if (stl3.wer())
+                    if (stl3.IsChosen())
                     {
                         stl3.Transform(value);
                     }
@@ -169,88 +169,88 @@ internal sealed class KeyboardController
         }
         else if (fKey == FKey.Enter)
         {
-            if (Workspace.ojd == Workspace.ToolKind.Arrange)
+            if (Workspace.CurrentPrintStage == Workspace.ToolKind.Arrange)
             {
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Edge)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Edge)
             {
                 ToolBarRegistry.OrientToPlaneCommand.Execute();
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Move || Workspace.ojd == Workspace.ToolKind.Duplicate)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Move || Workspace.CurrentPrintStage == Workspace.ToolKind.Duplicate)
             {
                 Workspace.ooh(Workspace.ToolKind.None, false);
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Scale)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Scale)
             {
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Mirror)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Mirror)
             {
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Rotate)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Rotate)
             {
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Measure)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Measure)
             {
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Label)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Label)
             {
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Supports)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Supports)
             {
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Cut)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Cut)
             {
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Hollow)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Hollow)
             {
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Holes)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Holes)
             {
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Repair)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Repair)
             {
             }
-            else if (Workspace.ojd == Workspace.ToolKind.Select || Workspace.ojd == Workspace.ToolKind.Lasso)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Select || Workspace.CurrentPrintStage == Workspace.ToolKind.Lasso)
             {
                 Workspace.ooh(Workspace.ToolKind.None, false);
             }
-            else if (Workspace.ojd == Workspace.ToolKind.SupportGenerator)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.SupportGenerator)
             {
                 ToolBarRegistry.LatticeSupportTool.GenerateSupports();
             }
-            else if (Workspace.ojd == Workspace.ToolKind.MultiPointPick)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.MultiPointPick)
             {
                 ToolBarRegistry.InternalSupportTool.CreateInternalSupport();
             }
-            else if (Workspace.ojd == Workspace.ToolKind.enUtility)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.enUtility)
             {
                 ToolBarRegistry.InternalPropsTool.AddInternalProp();
             }
-            else if (Workspace.ojd == Workspace.ToolKind.PostViewProcess)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.PostViewProcess)
             {
                 ToolBarRegistry.TreeSupportTool.AddSupportTree();
             }
-            else if (Workspace.ojd == Workspace.ToolKind.InternalTreeSupport)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.InternalTreeSupport)
             {
                 ToolBarRegistry.InternalTreeSupportTool.ExecuteSupportTool();
             }
-            else if (Workspace.ojd == Workspace.ToolKind.TriangleSelection)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.TriangleSelection)
             {
                 ToolBarRegistry.CriticalAreaSupportTool.GenerateSupports();
             }
-            else if (Workspace.ojd == Workspace.ToolKind.MultiSprue)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.MultiSprue)
             {
                 ToolBarRegistry.ItemSelectionView.SubmitSelectedItems();
             }
-            else if (Workspace.ojd == Workspace.ToolKind.OrientSupports)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.OrientSupports)
             {
                 ToolBarRegistry.SupportOrientCommand.ApplyOrientation();
             }
-            else if (Workspace.ojd == Workspace.ToolKind.SprueStar)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.SprueStar)
             {
                 ToolBarRegistry.SprueStarCommand.Apply();
             }
-            else if (Workspace.ojd == Workspace.ToolKind.SprueRing)
+            else if (Workspace.CurrentPrintStage == Workspace.ToolKind.SprueRing)
             {
                 ToolBarRegistry.CreateSupportCommand.CreateFromSelection();
             }
@@ -270,7 +270,7 @@ internal sealed class KeyboardController
                 Workspace.GetSliceCache().Cancel();
                 MessageBus.GetInstance().Publish(new ClosedMessage());
             }
-            else if (Workspace.ojd != Workspace.ToolKind.None)
+            else if (Workspace.CurrentPrintStage != Workspace.ToolKind.None)
             {
                 Workspace.ooh(Workspace.ToolKind.None, true);
             }
@@ -284,7 +284,7 @@ internal sealed class KeyboardController
         // return only skips the part list when no ToolPanel exists.
         if (fKey != FKey.Shift && fKey != FKey.Control)
         {
-            Workspace.oip.ComputeSelectionCenter();
+            Workspace.ActiveGumball.ComputeSelectionCenter();
             this.Canvas.Redraw(true);
             ToolPanel toolPanel = AppHost.GetProfiles();
             if (toolPanel == null)
@@ -585,7 +585,7 @@ internal sealed class KeyboardController
         {
             if (this.Canvas != null)
             {
-                Workspace.oip.ComputeSelectionCenter();
+                Workspace.ActiveGumball.ComputeSelectionCenter();
                 this.Canvas.Redraw(status);
                 Workspace.RecomputeSlices();
                 return;

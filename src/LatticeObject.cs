@@ -60,7 +60,7 @@ internal sealed class LatticeObject : BaseSpruce, IPropertyHost
 		ClearAll();
 		FSupportLatticeSettings settings = (FSupportLatticeSettings)Settings();
 		SupportLink link = ToSupportType(settings.Type);
-		float footZ = settings.FootHeight / 2f + Model().ablu();
+		float footZ = settings.FootHeight / 2f + Model().GetStandingLevel();
 		var poles = new List<List<DiagramNode>>();
 		for (int i = 0; i < points.Count; i++)
 		{
@@ -105,7 +105,7 @@ internal sealed class LatticeObject : BaseSpruce, IPropertyHost
 	/// </summary>
 	public static List<Vector33> dvr(StlModel model, List<Vector33> points)
 	{
-		float footZ = Workspace.GetSupportProfile().SupportLatticeSetting.FootHeight / 2f + model.ablu();
+		float footZ = Workspace.GetSupportProfile().SupportLatticeSetting.FootHeight / 2f + model.GetStandingLevel();
 		var outline = points.ToList();
 		outline.AddRange(points.AsEnumerable().Reverse().Select(p => new Vector33(p.X, p.Y, footZ)));
 		return outline;

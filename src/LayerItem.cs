@@ -189,7 +189,7 @@ public abstract class LayerItem : IDisposable
         // the output.
         if (Workspace.GetVisibleItems().Count > 0)
         {
-            result = result.Replace(StringTable.GetString(-1394810560), Workspace.GetVisibleItems().First().weh().Replace(StringTable.GetString(-1394830614), string.Empty).Replace(StringTable.GetString(-1394820649), string.Empty));
+            result = result.Replace(StringTable.GetString(-1394810560), Workspace.GetVisibleItems().First().GetObjectName().Replace(StringTable.GetString(-1394830614), string.Empty).Replace(StringTable.GetString(-1394820649), string.Empty));
         }
         return (result);
     }

@@ -81,7 +81,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			}
 			// Only the first mesh of a model is considered. Models without one are skipped in both
 			// passes.
-			var fCylinders = fStl.wel().FirstOrDefault();
+			var fCylinders = fStl.GetMeshItems().FirstOrDefault();
 			if (fCylinders == null)
 			{
 				continue;
@@ -89,9 +89,9 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			if (!useLocalService && fCylinders.GetTriangleCount() > 1000_000)
 			{
 				var TotalMeshVertices = fCylinders.GetTriangleCount();
-				errorMessage = $"Mesh {fStl.weh()} has {TotalMeshVertices} vertices.\nCheck Online Repair Service";
-				mjs = true;
-				Dispatcher.Invoke(mjs, report, errorMessage);
+				errorMessage = $"Mesh {fStl.GetObjectName()} has {TotalMeshVertices} vertices.\nCheck Online Repair Service";
+				CancelRequested = true;
+				Dispatcher.Invoke(CancelRequested, report, errorMessage);
 				return;
 			}
 		}
@@ -100,8 +100,8 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			{
 				fStl = item;
 			}
-			// Once mjs is set, every remaining model is skipped.
-			if (mjs) continue;
+			// Once CancelRequested is set, every remaining model is skipped.
+			if (CancelRequested) continue;
 			this.currentModel = fStl;
 			// Per-model state is reset here. A new jobId makes the status and download URLs refer
 			// only to this model's job.
@@ -110,7 +110,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			uploadFailed = false;
 			downloadFailed = false;
 			jobId = Guid.NewGuid();
-			fVertex3D = fStl.wel().FirstOrDefault();
+			fVertex3D = fStl.GetMeshItems().FirstOrDefault();
 			if (fVertex3D == null)
 			{
 				continue;
@@ -119,8 +119,8 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			{
 				if (!PrepareLocalJob(fVertex3D))
 				{
-					mjs = true;
-					Dispatcher.Invoke(mjs, report, errorMessage);
+					CancelRequested = true;
+					Dispatcher.Invoke(CancelRequested, report, errorMessage);
 					return;
 				}
 			}
@@ -128,12 +128,12 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			{
 				if (!UploadMesh(fVertex3D))
 				{
-					mjs = true;
-					Dispatcher.Invoke(mjs, report, errorMessage);
+					CancelRequested = true;
+					Dispatcher.Invoke(CancelRequested, report, errorMessage);
 					return;
 				}
 			}
-			if (!mjs)
+			if (!CancelRequested)
 			{
 				if (useLocalService)
 				{
@@ -143,9 +143,9 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 					sw.Start();
 					if (!WaitForLocalJob())
 					{
-						mjs = true;
+						CancelRequested = true;
 						StopLocalJob();
-						Dispatcher.Invoke(mjs, report, errorMessage);
+						Dispatcher.Invoke(CancelRequested, report, errorMessage);
 						sw.Stop();
 						return;
 					}
@@ -159,34 +159,34 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 				{
 					if (!WaitForRemoteJob())
 					{
-						mjs = true;
-						Dispatcher.Invoke(mjs, report, errorMessage);
+						CancelRequested = true;
+						Dispatcher.Invoke(CancelRequested, report, errorMessage);
 						return;
 					}
 				}
-				if (!mjs)
+				if (!CancelRequested)
 				{
 					// Null here means no status was ever read for any model.
 					if (checkResponse == null)
 					{
-						mjs = true;
-						Dispatcher.Invoke(mjs, report, "Online file has not been completed yet");
+						CancelRequested = true;
+						Dispatcher.Invoke(CancelRequested, report, "Online file has not been completed yet");
 						return;
 					}
-					if (!mjs)
+					if (!CancelRequested)
 					{
 						if (checkResponse.JobStatus == RepairStatus.Error)
 						{
-							mjs = true;
+							CancelRequested = true;
 							StopLocalJob();
-							Dispatcher.Invoke(mjs, report, checkResponse.Error);
+							Dispatcher.Invoke(CancelRequested, report, checkResponse.Error);
 							return;
 						}
 						if (checkResponse.JobStatus == RepairStatus.Repair_Failed)
 						{
-							mjs = true;
+							CancelRequested = true;
 							StopLocalJob();
-							Dispatcher.Invoke(mjs, report, StringTable.GetString(-1394824608));
+							Dispatcher.Invoke(CancelRequested, report, StringTable.GetString(-1394824608));
 							return;
 						}
 						// Only Repair_Success leads to reading the result. Any other final status
@@ -201,9 +201,9 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 								}
 								else
 								{
-									mjs = true;
+									CancelRequested = true;
 									StopLocalJob();
-									Dispatcher.Invoke(mjs, report, errorMessage);
+									Dispatcher.Invoke(CancelRequested, report, errorMessage);
 									return;
 								}
 							}
@@ -215,22 +215,22 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 								}
 								else
 								{
-									mjs = true;
-									Dispatcher.Invoke(mjs, report, errorMessage);
+									CancelRequested = true;
+									Dispatcher.Invoke(CancelRequested, report, errorMessage);
 									return;
 								}
 							}
 						}
-						mjs = true;
-						Dispatcher.Invoke(mjs, report, "expected " + nameof(CheckResponse.JobStatus) + ":" + checkResponse.JobStatus);
+						CancelRequested = true;
+						Dispatcher.Invoke(CancelRequested, report, "expected " + nameof(CheckResponse.JobStatus) + ":" + checkResponse.JobStatus);
 						return;
 					}
 				}
 			}
 		}
 		// On success the report is dispatched with a null error message.
-		mjt = false;
-		Dispatcher.Invoke(mjs, report, null);
+		KeepRunning = false;
+		Dispatcher.Invoke(CancelRequested, report, null);
 	}
 	private bool UploadMesh(Mesh2 fVertex3D)
 	{
@@ -253,11 +253,11 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			var s = serviceUrl + StringTable.GetString(-1394824689) + jobId.ToString() + "&wl=" + RenderDefaults.GetBrand().ToString();
 			var uri = new Uri(s);
 			startupClient.UploadDataAsync(uri, "POST", ms.ToArray());
-			// Polls every 20 ms, and returns early if mjs is set while waiting.
+			// Polls every 20 ms, and returns early if CancelRequested is set while waiting.
 			while (!uploadDone)
 			{
 				Thread.Sleep(20);
-				if (mjs)
+				if (CancelRequested)
 				{
 					return false;
 				}
@@ -322,7 +322,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			// wait, and the caller then inspects it.
 			while ((int)counter <= 3)
 			{
-				if (mjs)
+				if (CancelRequested)
 				{
 					return false;
 				}
@@ -375,7 +375,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			// Same status rule as the remote wait: values above 3 end the loop.
 			while ((int)counter <= 3)
 			{
-				if (mjs)
+				if (CancelRequested)
 				{
 					return false;
 				}
@@ -474,7 +474,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			// sets downloadFailed.
 			while (!downloadDone)
 			{
-				if (mjs)
+				if (CancelRequested)
 				{
 					return false;
 				}
@@ -489,13 +489,13 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			{
 				var t_ReadSTL = new ImportReader(null, null);
 				result = t_ReadSTL.ReadCompressedMesh(stream);
-				var Old = currentModel.wel().FirstOrDefault();
+				var Old = currentModel.GetMeshItems().FirstOrDefault();
 				var track = new TrackController(currentModel, new List<Mesh2>
 				{
 					result
 				});
 				report.GetCommand().Add(track);
-				report.GetMessages().Add("Mesh Name            : " + currentModel.weh());
+				report.GetMessages().Add("Mesh Name            : " + currentModel.GetObjectName());
 				// Differences are signed with "+#;-#;0": 1200 -> 1180 = -20, and no change prints
 				// 0.
 				report.GetMessages().Add($"Total Vertices       : {Old.GetTriangleCount()} -> {result.GetTriangleCount()} = {(result.GetTriangleCount() - Old.GetTriangleCount()).ToString("+#;-#;0")}");
@@ -525,13 +525,13 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			using var ms = new MemoryStream(messageData);
 			var t_ReadSTL = new ImportReader(null, null);
 			Mesh2 result = t_ReadSTL.ReadCompressedMesh(ms);
-			var Old = currentModel.wel().FirstOrDefault();
+			var Old = currentModel.GetMeshItems().FirstOrDefault();
 			var track = new TrackController(currentModel, new List<Mesh2>
 				{
 					result
 				});
 			report.GetCommand().Add(track);
-			report.GetMessages().Add("Mesh Name            : " + currentModel.weh());
+			report.GetMessages().Add("Mesh Name            : " + currentModel.GetObjectName());
 			report.GetMessages().Add($"Total Vertices       : {Old.GetTriangleCount()} -> {result.GetTriangleCount()} = {(result.GetTriangleCount() - Old.GetTriangleCount()).ToString("+#;-#;0")}");
 			report.GetMessages().Add($"Total Facets         : {Old.GetTriangleCount()} -> {result.GetTriangleCount()} = {(result.GetTriangleCount() - Old.GetTriangleCount()).ToString("+#;-#;0")}");
 			report.GetMessages().Add("Mesh Repaired in     : " + checkResponse.TimeFix + " ms");

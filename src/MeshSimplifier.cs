@@ -26,18 +26,18 @@ sealed class MeshSimplifier : JobBase, ISessionScope, IDisposable
 
     protected override void Run()
     {
-        for (int i = 0; i < selectedStls.Count && !mjs; i++)
+        for (int i = 0; i < selectedStls.Count && !CancelRequested; i++)
         {
             StlModel x = selectedStls[i];
-            Mesh2 mesh = x.wel().FirstOrDefault();
+            Mesh2 mesh = x.GetMeshItems().FirstOrDefault();
             if (mesh == null)
             {
                 continue;
             }
-            Progress.Invoke(ResourceStrings.ReduceTitle(), i, selectedStls.Count, x.weh());
+            Progress.Invoke(ResourceStrings.ReduceTitle(), i, selectedStls.Count, x.GetObjectName());
             results.Add(new TrackController(x, new List<Mesh2> { Simplifier.Reduce(mesh.Copy(), percent, keepBorders) }));
         }
-        mjt = false;
-        Dispatcher.Invoke(mjs, results, null);
+        KeepRunning = false;
+        Dispatcher.Invoke(CancelRequested, results, null);
     }
 }

@@ -24,7 +24,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
         draw3DBlock = bl;
         mouldRing = damo;
         lastXYAngle = bc;
-        SetAngleLayers(Workspace.Stls.Count(x => x.wej() && x.ablw() == default(PartState)));
+        SetAngleLayers(Workspace.Stls.Count(x => x.IsInSelection() && x.GetPartKind() == default(PartState)));
         Workspace.SetCameraState(new PageLayout(Workspace.GetCameraState().Left, Workspace.GetCameraState().Top, Workspace.GetCameraState().Width, Workspace.GetCameraState().Height));
         specialId = specialIds;
         this.fLinkedCopies = fLinkedCopies;
@@ -79,7 +79,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
 
     protected override void Run()
     {
-        List<float> heights = Workspace.Stls.Where(x => x.ablw() == default(PartState) && x.wej()).Select(x => x.ablu()).Distinct().ToList();
+        List<float> heights = Workspace.Stls.Where(x => x.GetPartKind() == default(PartState) && x.IsInSelection()).Select(x => x.GetStandingLevel()).Distinct().ToList();
         Workspace.oiq = true;
         foreach (float height in heights)
         {
@@ -108,9 +108,9 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             {
                 DrawHub.WriteDebug(string.Concat(StringTable.lkx(-1394798242), index.ToString(), StringTable.lkx(-1394798283)));
                 bool placed = PlaceShape(shapes[index], index);
-                // mjt is the keep-running flag. Checking it right after PlaceShape stops the run
+                // KeepRunning is the keep-running flag. Checking it right after PlaceShape stops the run
                 // without parking or reporting the current shape.
-                if (!mjt) break;
+                if (!KeepRunning) break;
                 if (!placed)
                 {
                     SetSkippedCount(GetSkippedCount() + 1);
@@ -130,12 +130,12 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                 }
                 Progress.Invoke(ResourceStrings.NestingParts(), index, shapes.Count, shapes[index].GetLabel());
             }
-            if (!mjt) break;
+            if (!KeepRunning) break;
         }
         // Flags are reset and completion is reported whether the run finished or was stopped.
         Workspace.oiq = false;
         Workspace.RebuildScene();
-        mjt = false;
+        KeepRunning = false;
         Finished.Invoke(false, null);
     }
 
@@ -180,7 +180,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
 
         // Only parts whose height equals this group's height exactly are taken. This matches the
         // Distinct() float values in RunNesting.
-        foreach (StlModel stl in Workspace.Stls.Where(x => x.wej() && x.ablu() == height).Where(x => x.ablw() == default(PartState)))
+        foreach (StlModel stl in Workspace.Stls.Where(x => x.IsInSelection() && x.GetStandingLevel() == height).Where(x => x.GetPartKind() == default(PartState)))
         {
             // A non-null specialId limits nesting to the listed parts. Null means every part.
             if (specialId != null && !specialId.Contains(stl.GetId()))
@@ -200,7 +200,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             // correct Z after moving.
             shape.SetTolerance(box.GetMin().Z);
             shape.SetOffset(shape.GetHeight() * shape.GetWidth());
-            shape.SetLabel(stl.weh());
+            shape.SetLabel(stl.GetObjectName());
             shapes.Add(shape);
 
             bool isOpen = false;
@@ -209,7 +209,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             {
                 Workspace.ojg = true;
             }
-            List<Vector2> outline = stl.abno(out isOpen, false, 100);
+            List<Vector2> outline = stl.GetFootprintOutline(out isOpen, false, 100);
             // A closed outline repeats its first point at the end. The duplicate is removed before
             // the outline is expanded.
             if (outline[0] == outline[outline.Count - 1])
@@ -244,7 +244,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
         // Linked copies are collected once and reused for every height group.
         if (fLinkedCopies == null)
         {
-            fLinkedCopies = Workspace.LinkedCopies.Where(x => x.wej()).ToList();
+            fLinkedCopies = Workspace.LinkedCopies.Where(x => x.IsInSelection()).ToList();
         }
         // Linked copies are grouped by GetScale(), compared with the height value.
         foreach (FLinkedCopy link in fLinkedCopies.Where(x => x.GetScale() == height))
@@ -258,7 +258,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             shape.SetShapeId(link.GetId());
             shape.SetTolerance(pBox.GetMin().Z);
             shape.SetOffset(shape.GetHeight() * shape.GetWidth());
-            shape.SetLabel(link.weh());
+            shape.SetLabel(link.GetObjectName());
             // IsClosed marks this shape as a linked copy. PlaceShape uses it to choose between
             // moving the link and moving an StlModel.
             shape.IsClosed = true;
@@ -272,7 +272,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             StlModel source = Workspace.Stls.FirstOrDefault(x => x.GetId().Equals(link.GetObjectId()));
             if (source != null)
             {
-                List<Vector2> outline = source.abno(out isOpen, false, 100);
+                List<Vector2> outline = source.GetFootprintOutline(out isOpen, false, 100);
                 // The source outline is in the source part's position, so it is shifted by the
                 // offset from the source box to the link position.
                 Vector2 shift = link.GetPosition().Xy() - source.GetWorldBoundingBoxInclSupports().GetCenter().Xy();
@@ -327,7 +327,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
 
         for (int step = 0; step < lastXYAngle; step++)
         {
-            if (!mjt) return false;
+            if (!KeepRunning) return false;
             int regionIndex = 0;
             // Every free region is tried at every angle. A region with no bridge for this outline
             // is skipped.
@@ -431,9 +431,9 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                 Point2D center = shape.GetCenter();
                 Vector33 target = new Vector33((float)center.X, (float)center.Y, 0f);
                 stl.Transform(target - origin);
-                if (stl.ablu() != shape.GetTolerance())
+                if (stl.GetStandingLevel() != shape.GetTolerance())
                 {
-                    stl.Transform(new Vector33(0f, 0f, stl.ablu() - shape.GetTolerance()));
+                    stl.Transform(new Vector33(0f, 0f, stl.GetStandingLevel() - shape.GetTolerance()));
                 }
             }
         }

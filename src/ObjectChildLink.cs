@@ -41,9 +41,9 @@ internal sealed class ObjectChildLink : ActionBase2, Component
     /// </summary>
     public void Redo()
     {
-      if (this.GetItem().abll == null)
+      if (this.GetItem().CriticalFeatures == null)
         return;
-      List<ItemLink2> children = this.GetItem().abll.uis();
+      List<ItemLink2> children = this.GetItem().CriticalFeatures.uis();
       children.Remove(this.GetLink());
     }
 
@@ -52,9 +52,9 @@ internal sealed class ObjectChildLink : ActionBase2, Component
     /// </summary>
     public void Undo()
     {
-      if (this.GetItem().abll == null)
+      if (this.GetItem().CriticalFeatures == null)
         return;
-      List<ItemLink2> children = this.GetItem().abll.uis();
+      List<ItemLink2> children = this.GetItem().CriticalFeatures.uis();
       children.Add(this.GetLink());
     }
 
@@ -65,6 +65,6 @@ internal sealed class ObjectChildLink : ActionBase2, Component
 
     public string GetDescription()
     {
-      return StringTable.lkx(-1394803689) + this.GetItem().weh();
+      return StringTable.lkx(-1394803689) + this.GetItem().GetObjectName();
     }
 }

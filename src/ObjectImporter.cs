@@ -257,11 +257,11 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			// same models in the same order.
 			for (int i = 0; i < VertexBuffers.Count; i++)
 			{
-				if (ImportedObjects[i].wel().Count <= 0)
+				if (ImportedObjects[i].GetMeshItems().Count <= 0)
 				{
 					continue;
 				}
-				Mesh2 mesh = ImportedObjects[i].wel().First();
+				Mesh2 mesh = ImportedObjects[i].GetMeshItems().First();
 				mesh.volumeValid = false;
 				mesh.areaValid = false;
 				// Bounds start inverted so the first vertex replaces both corners; a buffer with
@@ -270,7 +270,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 				Vector33 max = new Vector33(float.MinValue);
 				Stopwatch stopwatch = new Stopwatch();
 				stopwatch.Start();
-				Triangle3[] triangles = ImportedObjects[i].wel().First().faceArray;
+				Triangle3[] triangles = ImportedObjects[i].GetMeshItems().First().faceArray;
 				// Each triangle takes three consecutive vertices, so the buffer is assumed to be
 				// aligned with the mesh's triangle array; leftover vertices beyond a multiple of
 				// three are ignored.
@@ -334,16 +334,16 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		{
 			StlModel model = ImportedObjects[i];
 			model.wek(true);
-			foreach (AttachableBase item in model.ably())
+			foreach (AttachableBase item in model.GetAttachmentList())
 			{
 				item.wek(true);
 			}
 			PrepareObject(i);
-			if (model.abma() == null)
+			if (model.GetCachedBounds() == null)
 			{
 				model.ComputeBounds();
 			}
-			foreach (Mesh2 mesh in model.wel())
+			foreach (Mesh2 mesh in model.GetMeshItems())
 			{
 				if (mesh.GetLocalBounds() == null)
 				{
@@ -402,7 +402,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		{
 			Stopwatch stopwatch = new Stopwatch();
 			stopwatch.Start();
-			ImportedObjects[index].wel().First().UploadFaces(VertexBuffers[index]);
+			ImportedObjects[index].GetMeshItems().First().UploadFaces(VertexBuffers[index]);
 			stopwatch.Stop();
 			DrawHub.WriteDebug(StringTable.lkx(-1394798837) + stopwatch.ElapsedMilliseconds.ToString());
 			DrawHub.WriteDebug(StringTable.lkx(-1394799390));
@@ -415,7 +415,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		model.AssignPickIds();
 		copyStopwatch.Stop();
 		DrawHub.WriteDebug(StringTable.lkx(-1394799410) + copyStopwatch.ElapsedMilliseconds.ToString());
-		if (model.ablw() == default(PartState))
+		if (model.GetPartKind() == default(PartState))
 		{
 			model.abna();
 		}
@@ -426,17 +426,17 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		if (shouldCheckScale && !skipScaleCheck)
 		{
 			Vector33 plateSize = Workspace.GetMachine().GetBuildVolume();
-			Vector33 modelSize = model.wel().First().GetLocalBounds().GetSize();
+			Vector33 modelSize = model.GetMeshItems().First().GetLocalBounds().GetSize();
 			// Only a model too large on any single axis of the plate triggers the prompt; a fit on
 			// two axes is not enough.
-			if (model.ablw() == default(PartState) && (modelSize.X > plateSize.X || modelSize.Y > plateSize.Y || modelSize.Z > plateSize.Z))
+			if (model.GetPartKind() == default(PartState) && (modelSize.X > plateSize.X || modelSize.Y > plateSize.Y || modelSize.Z > plateSize.Z))
 			{
 				if (Workspace.GetSettings().AutoScaleOnImport || autoScaleAll)
 				{
 					model.ScaleToFit(1f, true, 1, false);
 					return true;
 				}
-				ChoiceResult choice = AppHost.GetTheme().Lookup(ResourceStrings.ScaleCaption(), ResourceStrings.PartSizeUnusual() + StringTable.lkx(-1394820640) + model.weh() + StringTable.lkx(-1394822918));
+				ChoiceResult choice = AppHost.GetTheme().Lookup(ResourceStrings.ScaleCaption(), ResourceStrings.PartSizeUnusual() + StringTable.lkx(-1394820640) + model.GetObjectName() + StringTable.lkx(-1394822918));
 				// Dismissing the dialog counts the same as No; No-to-all also stops the check for
 				// the rest of this import.
 				if (choice == ChoiceResult.None || choice == ChoiceResult.No || choice == ChoiceResult.NoToAll)
@@ -465,19 +465,19 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 	public void AutoPlaceObject(StlModel model)
 	{
 		Vector33 offset = Vector33.Empty2;
-		if (model.wel() == null)
+		if (model.GetMeshItems() == null)
 		{
 			return;
 		}
-		if (model.wel().Count < 1)
+		if (model.GetMeshItems().Count < 1)
 		{
 			return;
 		}
-		if (model.wel().First().GetLocalBounds() == null)
+		if (model.GetMeshItems().First().GetLocalBounds() == null)
 		{
 			return;
 		}
-		BoundingBox2 meshBounds = model.wel().First().GetLocalBounds();
+		BoundingBox2 meshBounds = model.GetMeshItems().First().GetLocalBounds();
 		Vector33 minCorner = meshBounds.GetMin();
 		Vector2 minPoint = minCorner.Xy();
 		Vector33 maxCorner = meshBounds.GetMax();
@@ -494,7 +494,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			List<BoundingBox> occupied = new List<BoundingBox>();
 			// Only other models that pass the same state and visibility test as the placed model
 			// count as occupied space.
-			foreach (StlModel other in Workspace.Stls.Where((StlModel fstl) => fstl.wej() && fstl.ablw() == default(PartState)))
+			foreach (StlModel other in Workspace.Stls.Where((StlModel fstl) => fstl.IsInSelection() && fstl.GetPartKind() == default(PartState)))
 			{
 				Vector33 otherMin = other.GetWorldBoundingBoxInclSupports().GetMin();
 				Vector2 otherMinPoint = otherMin.Xy();
@@ -512,7 +512,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		// A zero offset means no move, so meshes and the transform are left untouched.
 		if (offset.Length() > 0f)
 		{
-			foreach (Mesh2 mesh in model.wel())
+			foreach (Mesh2 mesh in model.GetMeshItems())
 			{
 				mesh.MoveBy(offset);
 			}
@@ -531,7 +531,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		StlModel existing = null;
 		// A single selected target is matched by id; otherwise the first model with the same name
 		// is replaced.
-		existing = ((targetIds.Count != 1) ? Workspace.Stls.FirstOrDefault((StlModel fstl) => fstl.weh().Equals(stl.weh())) : Workspace.Stls.FirstOrDefault((StlModel fstl) => fstl.GetId() == targetIds[0]));
+		existing = ((targetIds.Count != 1) ? Workspace.Stls.FirstOrDefault((StlModel fstl) => fstl.GetObjectName().Equals(stl.GetObjectName())) : Workspace.Stls.FirstOrDefault((StlModel fstl) => fstl.GetId() == targetIds[0]));
 		if (existing != null)
 		{
 			// Waits until the incoming model finishes its background work before its meshes are
@@ -543,16 +543,16 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 				ProgressReporter.ReportPercent(100, ResourceStrings.CalculatingNormals());
 			}
 			// The existing transform is carried over only when both sides have exactly one mesh.
-			if (existing.wel().Count == 1 && stl.wel().Count == 1)
+			if (existing.GetMeshItems().Count == 1 && stl.GetMeshItems().Count == 1)
 			{
-				stl.wel()[0].AppendTransform(existing.wel()[0].GetWorldMatrix(false));
+				stl.GetMeshItems()[0].AppendTransform(existing.GetMeshItems()[0].GetWorldMatrix(false));
 			}
-			TrackController item = new TrackController(existing, stl.wel());
+			TrackController item = new TrackController(existing, stl.GetMeshItems());
 			CommandBatch.Add(item);
 		}
 		else
 		{
-			AppHost.GetTheme().ShowWarning(ResourceStrings.PartImportFailed() + StringTable.lkx(-1394820640) + stl.weh() + StringTable.lkx(-1394822918));
+			AppHost.GetTheme().ShowWarning(ResourceStrings.PartImportFailed() + StringTable.lkx(-1394820640) + stl.GetObjectName() + StringTable.lkx(-1394822918));
 		}
 	}
 }

@@ -80,6 +80,6 @@ internal sealed class ObjectPlacement : ActionBase2, Component
 	/// </summary>
 	public string GetDescription()
 	{
-		return StringTable.GetString(-1394803359) + GetObject().weh() + StringTable.GetString(-1394803372) + GetOffsetY();
+		return StringTable.GetString(-1394803359) + GetObject().GetObjectName() + StringTable.GetString(-1394803372) + GetOffsetY();
 	}
 }

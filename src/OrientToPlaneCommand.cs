@@ -46,7 +46,7 @@ sealed class OrientToPlaneCommand : CommandBase
             }
             // The part comes from the first pick only; points from every pick go into the fit.
             var part = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model;
-            if (part.ablw() != 0)
+            if (part.GetPartKind() != 0)
             {
                 SetActiveTool(Workspace.ToolKind.None);
                 return;
@@ -73,7 +73,7 @@ sealed class OrientToPlaneCommand : CommandBase
                 // Keep the two steps in this order.
                 Workspace.isAutoRotate = true;
                 // Rotates the fitted normal onto (0,0,-1), so the picked face ends up facing down.
-                part.ApplyMatrix(Mate.AxisRotation(normal, new Vector33(0f, 0f, -1f), part.abma().GetCenter()));
+                part.ApplyMatrix(Mate.AxisRotation(normal, new Vector33(0f, 0f, -1f), part.GetCachedBounds().GetCenter()));
                 Workspace.isAutoRotate = false;
                 Workspace.RebuildScene();
 

@@ -38,7 +38,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
     {
         Progress.Invoke(ResourceStrings.SearchingOrientations(), 0, 10, string.Empty);
         // Only the first mesh of the model is examined.
-        Mesh2 shape = this.model.wel().First();
+        Mesh2 shape = this.model.GetMeshItems().First();
         Vector33[] offsets = shape.wyu();
         Vector33[] vertices = this.points;
         float[] scores = new float[shape.GetTriangleCount()];
@@ -199,8 +199,8 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                     }
                 }));
                 // Clear the flag before the completion callback runs.
-                this.mjt = false;
-                this.Dispatcher.Invoke(this.mjs, results.ToList(), null);
+                this.KeepRunning = false;
+                this.Dispatcher.Invoke(this.CancelRequested, results.ToList(), null);
             }
         }
     }

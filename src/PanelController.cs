@@ -120,7 +120,7 @@ internal sealed class PanelController : BaseTool
 		// The flag is set around the updates so that control changes made here can be told apart
 		// from user edits.
 		isUpdating = true;
-		if (Workspace.ojd == Workspace.ToolKind.AutoPlace)
+		if (Workspace.CurrentPrintStage == Workspace.ToolKind.AutoPlace)
 		{
 			Presenter.SetGoalDescription(ResourceStrings.PlacementStartLabel());
 			Presenter.SetEnabled(false);

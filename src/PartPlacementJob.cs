@@ -87,7 +87,7 @@ internal sealed class PartPlacementJob : JobBase, ISessionScope
                 );
             }
         }
-        mjt = false;
-        Dispatcher(mjs, batch, null);
+        KeepRunning = false;
+        Dispatcher(CancelRequested, batch, null);
     }
 }

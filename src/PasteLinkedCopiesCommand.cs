@@ -33,7 +33,7 @@ internal sealed class PasteLinkedCopiesCommand : CommandBase
       ItemCommands.EnterEditMode();
       // The bounding box covers only the selected models, so the step depends on the selection's
       // footprint, not the whole plate.
-      modelSize = new BoundingBox2(Workspace.Stls.Where(z => z.wer()).ToList(), true);
+      modelSize = new BoundingBox2(Workspace.Stls.Where(z => z.IsChosen()).ToList(), true);
       float incx = 0.0f, incy = 0.0f;
 
       // The copies shift along the shorter of the two compared extents, with a 10% gap; e.g. a 40
@@ -47,7 +47,7 @@ internal sealed class PasteLinkedCopiesCommand : CommandBase
         incx = modelSize.GetSize().X * 1.10f;
       }
 
-      foreach (StlModel temp_stl in Workspace.Stls.Where(z => z.wer()))
+      foreach (StlModel temp_stl in Workspace.Stls.Where(z => z.IsChosen()))
       {
         FLinkedCopy new_linked_copy = new FLinkedCopy(temp_stl, new Vector33(Multiplier * incx,  Multiplier * incy, 0f));
         oc_cmd.Add(new LinkedCopyItem(new_linked_copy));

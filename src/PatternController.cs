@@ -100,7 +100,7 @@ internal sealed class PatternController : BaseTool
                         // fZb drives the X offset, fYb Y and fXb Z, matching the loop nesting in
                         // ApplyPattern.
                         var fDisplacementVector = new Vector33(fDeviationX * fZb, fDeviationY * fYb, fDeviationZ * fXb);
-                        var first = fStlObject.wel().First();
+                        var first = fStlObject.GetMeshItems().First();
 
                         if (index > 10)
                         {

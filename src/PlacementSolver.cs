@@ -39,7 +39,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         double degreesPerRadian = 57.29577951308232;
         foreach (StlModel part in meshes)
         {
-            Mesh2 mesh = part.wel().First();
+            Mesh2 mesh = part.GetMeshItems().First();
             float[] faceAreas = new float[mesh.GetFaceArray().Length];
             if (goal == OptimizationGoal.MinimumCriticalSurface)
             {
@@ -86,8 +86,8 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 Matrix4 rotation = Matrix4.CreateFromQuaternion(mesh.GetWorldMatrix(false).ExtractRotation());
                 ParallelRunner.nhu(true, 0, total, (index, loopState) =>
                 {
-                    // A cleared mjt stops the loop and breaks out of the remaining iterations.
-                    if (!mjt)
+                    // A cleared KeepRunning stops the loop and breaks out of the remaining iterations.
+                    if (!KeepRunning)
                     {
                         loopState?.Break();
                         return;
@@ -156,11 +156,11 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     }
 
                     Interlocked.Add(ref completed, 1);
-                    Progress.Invoke(ResourceStrings.PlacingParts(), completed, total, part.weh());
+                    Progress.Invoke(ResourceStrings.PlacingParts(), completed, total, part.GetObjectName());
                 });
             }
-            // Results are applied only when mjs is false and mjt is still true.
-            if (!mjs && mjt)
+            // Results are applied only when CancelRequested is false and KeepRunning is still true.
+            if (!CancelRequested && KeepRunning)
             {
                 List<MeshSettings> valid = placements.Where(p => p.isEnabled).ToList();
                 if (valid.Count > 0)
@@ -171,7 +171,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 }
                 else
                 {
-                    ResultMessages.Add(ResourceStrings.CouldNotBePlaced() + StringTable.lkx(-1394825670) + part.weh());
+                    ResultMessages.Add(ResourceStrings.CouldNotBePlaced() + StringTable.lkx(-1394825670) + part.GetObjectName());
                 }
 
                 MeshSettings best = null;
@@ -202,7 +202,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 }
 
                 Workspace.oiq = true;
-                Vector33 center = part.abma().GetCenter();
+                Vector33 center = part.GetCachedBounds().GetCenter();
                 Matrix4 baseTransform = mesh.GetWorldMatrix(false).Inverted();
                 Matrix4 transform = baseTransform * Matrix4.CreateFromQuaternion(mesh.GetWorldMatrix(false).ExtractRotation()) * best.transform;
                 Vector33 boundsCenter = (best.MaxBounds + best.MinBounds) / 2f;
@@ -233,7 +233,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 Workspace.RebuildScene();
             }
         }
-        mjt = false;
+        KeepRunning = false;
         Finished.Invoke(false, null);
     }
 
@@ -278,7 +278,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
             if (progress * progressStep < visitedCount)
             {
                 progress++;
-                Progress.Invoke(ResourceStrings.PlacingParts(), progress, 100, part.weh());
+                Progress.Invoke(ResourceStrings.PlacingParts(), progress, 100, part.GetObjectName());
             }
 
             while (queue.Count > 0)
@@ -313,7 +313,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 best.Area = area;
                 best.Normal = normal;
             }
-            if (mjs)
+            if (CancelRequested)
                 break;
         }
 
@@ -321,7 +321,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         placement.isEnabled = true;
         // Rotates the largest coplanar region's normal to face -Z, which puts that face on the
         // plate.
-        placement.transform = Mate.AxisRotation(best.Normal, new Vector33(0f, 0f, -1f), part.abma().GetCenter());
+        placement.transform = Mate.AxisRotation(best.Normal, new Vector33(0f, 0f, -1f), part.GetCachedBounds().GetCenter());
         for (int i = 0; i < mesh.GetVertexArray().Length; i++)
         {
             Vector33 v = Vector33.Transform(mesh.GetVertexArray()[i], rotation * placement.transform);
@@ -375,7 +375,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 if (progress * progressStep < i)
                 {
                     progress++;
-                    Progress.Invoke(ResourceStrings.PlacingParts(), progress, 100, part.weh());
+                    Progress.Invoke(ResourceStrings.PlacingParts(), progress, 100, part.GetObjectName());
                 }
             }
         }
@@ -429,7 +429,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         var placement = new MeshSettings();
         Cluster largest = clusters.OrderByDescending(c => c.Area).FirstOrDefault();
         placement.isEnabled = true;
-        placement.transform = Mate.AxisRotation(largest.Normal, new Vector33(0f, 0f, -1f), part.abma().GetCenter());
+        placement.transform = Mate.AxisRotation(largest.Normal, new Vector33(0f, 0f, -1f), part.GetCachedBounds().GetCenter());
         for (int i = 0; i < mesh.GetVertexArray().Length; i++)
         {
             Vector33 v = Vector33.Transform(mesh.GetVertexArray()[i], rotation * placement.transform);

@@ -20,7 +20,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
     /// Set when the machine's name or platform values are edited; the dialog then asks zsi before
     /// it leaves the page.
     /// </summary>
-    public bool zsd;
+    public bool machineEdited;
 
     public PrintItem(IMachineView view, Machine machine)
         : base(StringTable.GetString(-1394792975) + machine.Id.ToString(), machine.Name, null, null)
@@ -45,8 +45,8 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
         view.InitializeLayout();
         BindingHelper.CopyToView(machine, typeof(IMachineView), view);
         view.MachineImage = machine.CreateThumbnail(150, false, false);
-        view.NameChanged += (sender, e) => zsd = true;
-        view.PlatformValueChanged += (sender, e) => zsd = true;
+        view.NameChanged += (sender, e) => machineEdited = true;
+        view.PlatformValueChanged += (sender, e) => machineEdited = true;
         view.ButtonAddPrintProfileClick += (sender, e) => { machine.printprofiles.Add(new PrintProfile(machine.Id)); ShowProfiles(); };
         view.ButtonCopyPrintProfileClick += (sender, e) => { machine.printprofiles.AddRange(view.SelectedPrintProfiles.Select(p => p.CloneFor(machine.Id, " (2)"))); ShowProfiles(); };
         view.ButtonDeletePrintProfileClick += (sender, e) => Delete(machine.printprofiles, view.SelectedPrintProfiles);
@@ -327,7 +327,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
     public override bool IsSelected()
     {
         BindingHelper.CopyFromView(machine, typeof(IMachineView), view);
-        zsd = false;
+        machineEdited = false;
         return false;
     }
 }

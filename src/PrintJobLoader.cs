@@ -272,9 +272,9 @@ internal sealed class PrintJobLoader : ObjectImporter
                 if (File.Exists(stlPath) && modelParams != null)
                 {
                     StlModel stl = ReadStlModel(stlPath, modelParams.name);
-                    // A mesh whose weh() value matches one already in the list, including one
+                    // A mesh whose GetObjectName() value matches one already in the list, including one
                     // restored from the saved document, is not added a second time.
-                    if (ImportedObjects.Count(a => a.weh() == stl.weh()) == 0)
+                    if (ImportedObjects.Count(a => a.GetObjectName() == stl.GetObjectName()) == 0)
                         ImportedObjects.Add(stl);
                 }
             }

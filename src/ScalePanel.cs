@@ -65,9 +65,9 @@ internal sealed class ScalePanel : BaseTool
         StlModel model = Workspace.GetPartsForDisplay().First();
         // While GetVisible() is true, one axis ratio scales all three axes.
         ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.Z;
-        // The slider was loaded from this same abma().GetSize() component, so the quotient is a
+        // The slider was loaded from this same GetCachedBounds().GetSize() component, so the quotient is a
         // relative factor. For example, 30 / 20 = 1.5.
-        ApplyScale(sliders.GetScaleC() / model.abma().GetSize().Z, false, mode);
+        ApplyScale(sliders.GetScaleC() / model.GetCachedBounds().GetSize().Z, false, mode);
     }
 
     private void OnScaleYChanged(object sender, EventArgs e)
@@ -77,7 +77,7 @@ internal sealed class ScalePanel : BaseTool
 
         StlModel model = Workspace.GetPartsForDisplay().First();
         ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.Y;
-        ApplyScale(sliders.GetScaleB() / model.abma().GetSize().Y, false, mode);
+        ApplyScale(sliders.GetScaleB() / model.GetCachedBounds().GetSize().Y, false, mode);
     }
 
     private void OnScaleXChanged(object sender, EventArgs e)
@@ -87,7 +87,7 @@ internal sealed class ScalePanel : BaseTool
 
         StlModel model = Workspace.GetPartsForDisplay().First();
         ScaleMode mode = sliders.GetVisible() ? ScaleMode.All : ScaleMode.X;
-        ApplyScale(sliders.GetScaleA() / model.abma().GetSize().X, false, mode);
+        ApplyScale(sliders.GetScaleA() / model.GetCachedBounds().GetSize().X, false, mode);
     }
 
     private void OnUniformScaleChanged(object sender, EventArgs e)
@@ -135,11 +135,11 @@ internal sealed class ScalePanel : BaseTool
             sliders.SetScaleEnabled(true);
             sliders.SetExtraEnabled(true);
             StlModel l = Workspace.GetPartsForDisplay().First();
-            Vector33 scale = l.wel().First().wym();
+            Vector33 scale = l.GetMeshItems().First().wym();
             sliders.SetPrimaryScale(scale.X); // x, 
-            sliders.SetScaleA(l.abma().GetSize().X); // x, 
-            sliders.SetScaleB(l.abma().GetSize().Y); // y
-            sliders.SetScaleC(l.abma().GetSize().Z); // z
+            sliders.SetScaleA(l.GetCachedBounds().GetSize().X); // x, 
+            sliders.SetScaleB(l.GetCachedBounds().GetSize().Y); // y
+            sliders.SetScaleC(l.GetCachedBounds().GetSize().Z); // z
         }
         else
         {
@@ -150,7 +150,7 @@ internal sealed class ScalePanel : BaseTool
             {
                 // Rounding to 4 decimals makes near-equal scales count as one. For example,
                 // 1.00001 and 1.0 both become 1.0.
-                float altitude = (float)Math.Round((decimal)stl.wel().First().wym().X, 4);
+                float altitude = (float)Math.Round((decimal)stl.GetMeshItems().First().wym().X, 4);
                 if (!altitudeList.Contains(altitude))
                     altitudeList.Add(altitude);
             }
@@ -197,7 +197,7 @@ internal sealed class ScalePanel : BaseTool
             fz = scale;
             if (uniform)
             {
-                Vector33 l = ad.wel().FirstOrDefault().wym();
+                Vector33 l = ad.GetMeshItems().FirstOrDefault().wym();
                 fx = scale / l.X;
                 fy = scale / l.Y;
                 fz = scale / l.Z;
@@ -222,18 +222,18 @@ internal sealed class ScalePanel : BaseTool
             // displacement, and every mesh is shifted back by the difference. For example, oldz 0
             // mapped to -5 gives a +5 shift.
             float oldz = ad.GetWorldBoundingBoxInclSupports().GetMin().Z;
-            Vector33 tajection = ad.abma().GetCenter();
+            Vector33 tajection = ad.GetCachedBounds().GetCenter();
             Matrix4 sd = Mate.Displacement(fx, fy, fz, tajection);
             Vector33 zd = Vector33.Transform(new Vector33(0, 0, oldz), sd);
             ad.Scale(fx, fy, fz, tajection);
-            foreach (Mesh2 ui in ad.wel())
+            foreach (Mesh2 ui in ad.GetMeshItems())
             {
                 ui.MoveBy(new Vector33(0, 0, oldz - zd.Z));
             }
             // Attached objects get the same z shift so they stay aligned with the model.
-            foreach (AttachableBase sh in ad.ably())
+            foreach (AttachableBase sh in ad.GetAttachmentList())
             {
-                foreach (Mesh2 ui in sh.wel())
+                foreach (Mesh2 ui in sh.GetMeshItems())
                 {
                     ui.MoveBy(new Vector33(0, 0, oldz - zd.Z));
                 }

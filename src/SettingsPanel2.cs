@@ -229,18 +229,18 @@ public sealed class SettingsPanel2 : BaseForm, IPrintSettingsPanel, IRefreshable
 	}
 
 	/// <summary>
-	/// Hollowing maps to topButton, SupportEditing to middleButton, and every other Workspace.ojd
+	/// Hollowing maps to topButton, SupportEditing to middleButton, and every other Workspace.CurrentPrintStage
 	/// value to leftButton.
 	/// </summary>
 	public override Button ActionButton
 	{
 		get
 		{
-			if (Workspace.ojd == Workspace.ToolKind.Hollowing)
+			if (Workspace.CurrentPrintStage == Workspace.ToolKind.Hollowing)
 			{
 				return topButton;
 			}
-			if (Workspace.ojd == Workspace.ToolKind.SupportEditing)
+			if (Workspace.CurrentPrintStage == Workspace.ToolKind.SupportEditing)
 			{
 				return middleButton;
 			}

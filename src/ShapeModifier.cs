@@ -1,7 +1,7 @@
 using MiteZa.objects;
 
 /// <summary>
-/// Calls Mesh.abns with -distance on import and +distance on export. A distance of zero or less
+/// Calls Mesh.ApplyZBleedCorrection with -distance on import and +distance on export. A distance of zero or less
 /// leaves the mesh unchanged both ways.
 /// </summary>
 internal sealed class ShapeModifier : StlExporterBase
@@ -20,7 +20,7 @@ internal sealed class ShapeModifier : StlExporterBase
 	{
 		if (!(distance <= 0f))
 		{
-			Mesh.abns(0f - distance, option);
+			Mesh.ApplyZBleedCorrection(0f - distance, option);
 		}
 	}
 
@@ -28,7 +28,7 @@ internal sealed class ShapeModifier : StlExporterBase
 	{
 		if (!(distance <= 0f))
 		{
-			Mesh.abns(distance, option);
+			Mesh.ApplyZBleedCorrection(distance, option);
 		}
 	}
 }

@@ -42,32 +42,32 @@ sealed class ShrinkWrapJob : JobBase, ISessionScope, IDisposable
     {
         foreach (StlModel x in selectedStls)
         {
-            Mesh2 mesh = x.wel().FirstOrDefault();
-            if (mjs || mesh == null)
+            Mesh2 mesh = x.GetMeshItems().FirstOrDefault();
+            if (CancelRequested || mesh == null)
             {
                 break;
             }
             float scale = MarchingCubesMesher.ComputeVoxelScale(x.GetWorldBounds().GetSize(), resolution / 3 - 33);
-            Progress.Invoke(ResourceStrings.BuildingDensityField(), 20, 100, x.weh());
+            Progress.Invoke(ResourceStrings.BuildingDensityField(), 20, 100, x.GetObjectName());
             densitySource = new DensitySource(mesh, scale, true, offset);
             densitySource.Build();
-            if (mjs)
+            if (CancelRequested)
             {
                 break;
             }
             mesher = new MarchingCubesMesher(densitySource, offset, true);
             mesher.Generate();
-            if (mjs)
+            if (CancelRequested)
             {
                 break;
             }
-            Progress.Invoke(ResourceStrings.CalculatingNormals(), 60, 100, x.weh());
+            Progress.Invoke(ResourceStrings.CalculatingNormals(), 60, 100, x.GetObjectName());
             SurfaceMesh wrapped = mesher.BuildMesh(false);
             wrapped.wzh();
             wrapped.LinkNeighbours(60, 100, true);
             results.Add(new TrackController(x, new List<Mesh2> { wrapped }));
         }
-        mjt = false;
-        Dispatcher.Invoke(mjs, results, null);
+        KeepRunning = false;
+        Dispatcher.Invoke(CancelRequested, results, null);
     }
 }

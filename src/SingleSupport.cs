@@ -75,7 +75,7 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 		FSupportSingleSettings val = (FSupportSingleSettings)(object)Settings();
 		Vector33 a = ComputeDirection(end, val);
 		Vector33 pound2 = pound + a * val.TopBeamLength;
-		Vector33 foot = new Vector33(pound2.X, pound2.Y, val.FootHeight / 2f + Model().ablu());
+		Vector33 foot = new Vector33(pound2.X, pound2.Y, val.FootHeight / 2f + Model().GetStandingLevel());
 		// A joint too close to the foot is lifted. With FootHeight 1 and DiameterMiddle 2, any z
 		// below 2 becomes 2.2.
 		if (pound2.Z < val.FootHeight + 0.5f * val.DiameterMiddle)
@@ -136,7 +136,7 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 		// point can differ from BuildSupport's.
 		Vector33 offset = dir * supportSingleSetting.DiameterTop * 2f;
 		Vector33 pound = po + offset * supportSingleSetting.TopBeamLength;
-		Vector33 foot = new Vector33(pound.X, pound.Y, supportSingleSetting.FootHeight / 2f + v.ablu());
+		Vector33 foot = new Vector33(pound.X, pound.Y, supportSingleSetting.FootHeight / 2f + v.GetStandingLevel());
 		list.Add(po);
 		list.Add(pound);
 		list.Add(foot);

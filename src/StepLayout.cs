@@ -34,7 +34,7 @@ internal static class StepLayout
         }
         else
         {
-            foreach (StlModel item in models.Where((StlModel model) => model.wej()))
+            foreach (StlModel item in models.Where((StlModel model) => model.IsInSelection()))
             {
                 // The bounds object is created on demand before its maximum is read.
                 if (item.GetWorldBoundingBoxInclSupports() == null)

@@ -12,12 +12,12 @@ public partial class StlModel
     /// The part's attached objects' meshes joined in world coordinates while the part is sliced
     /// (JoinAttachedMeshes); let go by StlReleaseHandler after slicing.
     /// </summary>
-    public Mesh2 ablm;
+    public Mesh2 JoinedAttachmentMesh;
 
     public Mesh2 SupportModel
     {
-        get { return ablm; }
-        set { ablm = value; }
+        get { return JoinedAttachmentMesh; }
+        set { JoinedAttachmentMesh = value; }
     }
 
     /// <summary>
@@ -78,7 +78,7 @@ public partial class StlModel
     }
 
     public void ablv(float z) => groundLevel = z;
-    public float AbsHigh() => ablu();
+    public float AbsHigh() => GetStandingLevel();
     public void SetTranslation(float x, float y, float z) => Transform(x, y, z);
     public Guid GetTransformId() => GetId();
     public void abmz() => ComputeBounds();
@@ -108,12 +108,12 @@ public partial class StlModel
 
     /// <summary>
     /// What the slicer cuts (ITreeModel): the part's meshes, each attached object's mesh, or
-    /// (after Rebuild) all of them joined into ablm.
+    /// (after Rebuild) all of them joined into JoinedAttachmentMesh.
     /// </summary>
     IEnumerable<Mesh2> ITreeModel.GetChildren() => GetItems();
     IEnumerable<Mesh2> ITreeModel.GetRoots() => attachments.SelectMany(a => a.GetItems());
     void ITreeModel.Rebuild() => JoinAttachedMeshes();
-    Mesh2 ITreeModel.GetSelectedNode() => ablm;
+    Mesh2 ITreeModel.GetSelectedNode() => JoinedAttachmentMesh;
     IEnumerable<Mesh2> ITreeModel.GetLeaves() => new List<Mesh2>();
     Guid ITreeModel.GetTreeId() => GetId();
     void ITreeModel.SetTreeId(Guid id) => SetUniqueId(id);
@@ -166,9 +166,9 @@ public partial class StlModel
 
     /// <summary>
     /// The Z-bleed correction step (StyleApplier, from ZBleedCorrectionAction) on the triangles:
-    /// abns by step, the part's lowest corners kept with the ignore-bottom flag.
+    /// ApplyZBleedCorrection by step, the part's lowest corners kept with the ignore-bottom flag.
     /// </summary>
-    public void AddModifyTrl(float step, bool ignoreBottom) => abns(step, ignoreBottom);
+    public void AddModifyTrl(float step, bool ignoreBottom) => ApplyZBleedCorrection(step, ignoreBottom);
 
     public void AddModifyStl(bool full)
     {
@@ -277,7 +277,7 @@ public partial class StlModel
     /// A pick on one of the part's critical feature nodes counts as a pick on the part; the node's
     /// id is the one the attached objects answer to.
     /// </summary>
-    public bool IsMappedPick(uint pid) => abll != null && abll.GetItems().Any(n => n.IsInLayer(pid));
+    public bool IsMappedPick(uint pid) => CriticalFeatures != null && CriticalFeatures.GetItems().Any(n => n.IsInLayer(pid));
     public uint MapPick(uint pid) => pid;
 
     /// <summary>
@@ -361,7 +361,7 @@ public partial class StlModel
     public ActionBatch abnh(bool apply, bool record) => BuildRemoval(apply, record);
 
     /// <summary>
-    /// Before slicing: the attached objects' meshes are joined in world coordinates into ablm.
+    /// Before slicing: the attached objects' meshes are joined in world coordinates into JoinedAttachmentMesh.
     /// </summary>
     public void JoinAttachedMeshes()
     {
@@ -377,9 +377,9 @@ public partial class StlModel
                 faces.Add(new Triangle3(v[0] + offset, v[1] + offset, v[2] + offset, mesh.GetFaceNormal(face)));
             }
         }
-        ablm = new Mesh2(0u, GetItems().Count > 0 ? GetItems()[0].GetColor() : default(SkiaSharp.SKColor));
-        ablm.SetVertices(vertices.ToArray());
-        ablm.SetFaces(faces.ToArray());
+        JoinedAttachmentMesh = new Mesh2(0u, GetItems().Count > 0 ? GetItems()[0].GetColor() : default(SkiaSharp.SKColor));
+        JoinedAttachmentMesh.SetVertices(vertices.ToArray());
+        JoinedAttachmentMesh.SetFaces(faces.ToArray());
     }
 
     /// <summary>
@@ -387,7 +387,7 @@ public partial class StlModel
     /// negative distance), as resin cured through from above thickens them. With ignoreBottom the
     /// corners on the part's lowest level stay.
     /// </summary>
-    public void abns(float distance, bool ignoreBottom)
+    public void ApplyZBleedCorrection(float distance, bool ignoreBottom)
     {
         float minZ = GetMinZ();
         foreach (Mesh2 mesh in GetItems())
@@ -423,7 +423,7 @@ public partial class StlModel
     /// of its attached objects) laid on a grid of resolution cells per side, closed by repeating
     /// its first point. found is false when there is nothing to outline.
     /// </summary>
-    public List<Vector2> abno(out bool found, bool supports, int resolution)
+    public List<Vector2> GetFootprintOutline(out bool found, bool supports, int resolution)
     {
         IEnumerable<Mesh2> meshes = supports ? GetItems().Concat(attachments.SelectMany(a => a.GetItems())) : GetItems();
         BoundingBox2 box = GetBounds();
@@ -447,7 +447,7 @@ public partial class StlModel
         return outline;
     }
 
-    public List<Vector2> CreateModelSlice(out bool found, bool supports, int resolution) => abno(out found, supports, resolution);
+    public List<Vector2> CreateModelSlice(out bool found, bool supports, int resolution) => GetFootprintOutline(out found, supports, resolution);
 
     /// <summary>
     /// The part's mesh report, once its meshes were checked for errors; null before.
@@ -469,7 +469,7 @@ public partial class StlModel
         public bool IsComplete() => part.GetItems().All(m => m.PlanarHoles != null && m.NonPlanarHoles != null);
         public bool IsOutdated => part.GetItems().Any(m => m.IsEmpty());
         public int CountHoles() => part.GetItems().Sum(m => (m.PlanarHoles?.Count ?? 0) + (m.NonPlanarHoles?.Count ?? 0));
-        public int CountSmallIslands() => part.ablt?.GetIslandCount() ?? 0;
+        public int CountSmallIslands() => part.OverhangOverlay?.GetIslandCount() ?? 0;
         public bool HasFragileParts() => part.GetItems().Any(m => m.NonManifoldEdges != null && m.NonManifoldEdges.Count > 0);
     }
 }

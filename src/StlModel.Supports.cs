@@ -9,28 +9,28 @@ public partial class StlModel
     /// <summary>
     /// The critical features (creases, surfaces, points) found for support generation.
     /// </summary>
-    public SceneBundle abll;
+    public SceneBundle CriticalFeatures;
 
     /// <summary>
     /// The overhang and island overlay shown while supporting; each part has one from its making
     /// (a copy has a copy of it), and the parts' draw loop draws it after the part.
     /// </summary>
-    public SupportOverlay ablt;
+    public SupportOverlay OverhangOverlay;
 
     public SceneBundle SupportBundle
     {
-        get { return abll; }
-        set { abll = value; }
+        get { return CriticalFeatures; }
+        set { CriticalFeatures = value; }
     }
 
-    public SceneBundle Supports => abll;
-    public SceneBundle Support => abll;
+    public SceneBundle Supports => CriticalFeatures;
+    public SceneBundle Support => CriticalFeatures;
 
     /// <summary>
     /// The overhang overlay is calculated again, as after a change of the settings it reads
     /// (exact support collision, z minima).
     /// </summary>
-    public void InvalidateSupports() => ablt?.Refresh(this);
+    public void InvalidateSupports() => OverhangOverlay?.Refresh(this);
     public void UpdateMinimaDisplay() => InvalidateSupports();
 
     /// <summary>
@@ -38,8 +38,8 @@ public partial class StlModel
     /// </summary>
     public void Hide2DCrossSection()
     {
-        ablt?.Dispose();
-        ablt = null;
+        OverhangOverlay?.Dispose();
+        OverhangOverlay = null;
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ using MiteZa.io;
 /// A part on the build platform: its meshes (the items of ClonedObject), the objects attached to
 /// it (supports, drain holes, modifiers) and its kind; StlModel.Supports.cs adds what only the
 /// support tools use. The callers
-/// use several names for one member (GetAttachments, ably, getModifiers ...); they stand side by
+/// use several names for one member (GetAttachments, GetAttachmentList, getModifiers ...); they stand side by
 /// side here.
 /// </summary>
 [ModelType(FTypes.FStl)]
@@ -32,13 +32,13 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
 
     public StlModel()
     {
-        ablt = new SupportOverlay(this);
+        OverhangOverlay = new SupportOverlay(this);
     }
 
     public StlModel(string name) : base(name)
     {
         fileName = name;
-        ablt = new SupportOverlay(this);
+        OverhangOverlay = new SupportOverlay(this);
     }
 
     public StlModel(string name, Mesh2 mesh) : this(name)
@@ -110,14 +110,14 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public List<AttachableBase> GetSupports() => attachments;
     public List<AttachableBase> getSupports() => attachments;
     public List<AttachableBase> getModifiers() => attachments;
-    public List<AttachableBase> ably() => attachments;
+    public List<AttachableBase> GetAttachmentList() => attachments;
     public List<AttachableBase> GetSupportObjects() => attachments;
     public bool HasSupports() => attachments.Count > 0;
 
     /// <summary>
     /// The kind of part: an ordinary part (None), a floor, a model ...
     /// </summary>
-    public PartState ablw() => kind;
+    public PartState GetPartKind() => kind;
     public PartState GetPartState() => kind;
     public PartState getMaterial() => kind;
     public void ablx(PartState value) => kind = value;
@@ -175,7 +175,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     /// <summary>
     /// The box as last computed; null until ComputeBounds (ComputeBounds) ran.
     /// </summary>
-    public BoundingBox2 abma() => bounds;
+    public BoundingBox2 GetCachedBounds() => bounds;
     public void abmb(BoundingBox2 value) => bounds = value;
     public void abmd(BoundingBox2 value) => bounds = value;
 
@@ -211,14 +211,14 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public string GetModelTitle() => GetLabel();
 
     public float GetMinZ() => GetBounds().GetMin().Z;
-    public float GetBottomZ() => ablu();
-    public float GetPlateZ() => ablu();
-    public float GetSliceZStart() => ablu();
+    public float GetBottomZ() => GetStandingLevel();
+    public float GetPlateZ() => GetStandingLevel();
+    public float GetSliceZStart() => GetStandingLevel();
     /// <summary>
     /// The level the part stands on: 0, the platform, or the top of the floor it was set on
     /// (ablv, by the floor list); supports end there and arranging groups parts by it.
     /// </summary>
-    public float ablu() => groundLevel;
+    public float GetStandingLevel() => groundLevel;
     public Vector33 GetCenterPosition() => GetBounds().GetCenter();
     public Vector33 GetPosition() => GetCenterPosition();
 
@@ -363,7 +363,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     {
         StlModel copy = (StlModel)CloneCore();
         copy.attachments = attachments.Select(a => a.Clone()).ToList();
-        copy.ablt = ablt?.Clone(copy);
+        copy.OverhangOverlay = OverhangOverlay?.Clone(copy);
         copy.PointAttachments();
         copy.SetSelected(false);
         copy.bounds = null;

@@ -14,10 +14,10 @@ internal sealed class StlReleaseHandler : StlExporterBase
 		// keeps a second run from releasing the same object again.
 		ItemCommands.QueueAction(delegate
 		{
-			if (model.ablm != null)
+			if (model.JoinedAttachmentMesh != null)
 			{
-				model.ablm.ReleaseResources();
-				model.ablm = null;
+				model.JoinedAttachmentMesh.ReleaseResources();
+				model.JoinedAttachmentMesh = null;
 			}
 		});
 	}

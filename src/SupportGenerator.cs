@@ -324,7 +324,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
     {
         NameFilter filter = new NameFilter();
         filter.targetName = name;
-        return GetCurrentStructure().abll.GetGroups().Where<ItemLink2>(new Func<ItemLink2, bool>(filter.MatchesName)).FirstOrDefault<ItemLink2>();
+        return GetCurrentStructure().CriticalFeatures.GetGroups().Where<ItemLink2>(new Func<ItemLink2, bool>(filter.MatchesName)).FirstOrDefault<ItemLink2>();
     }
 
     /// <summary>
@@ -363,22 +363,22 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             SupportWorkerStarter starter = new SupportWorkerStarter();
             starter.owner = this;
             bool flag = fStl.abme();
-            string text = "- forcing supports (" + flag + "/" + mjs;
+            string text = "- forcing supports (" + flag + "/" + CancelRequested;
             DrawHub.WriteDebug(text);
-            // Once mjs is set, every remaining structure is skipped, while the loops after this
+            // Once CancelRequested is set, every remaining structure is skipped, while the loops after this
             // one still run over all structures.
-            if (mjs)
+            if (CancelRequested)
             {
                 continue;
             }
             SetCurrentStructure(fStl);
-            if (GetCurrentStructure().abll == null)
+            if (GetCurrentStructure().CriticalFeatures == null)
             {
-                GetCurrentStructure().abll = new SceneBundle();
+                GetCurrentStructure().CriticalFeatures = new SceneBundle();
             }
             else
             {
-                GetCurrentStructure().abll.Dispose();
+                GetCurrentStructure().CriticalFeatures.Dispose();
             }
             // First() throws if the structure holds no items.
             SetSupportModel(fStl.GetItems().First());
@@ -386,7 +386,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 DrawHub.WriteDebug("Polling print area...");
                 Thread.Sleep(50);
-                if (mjs)
+                if (CancelRequested)
                 {
                     break;
                 }
@@ -400,7 +400,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 Workspace.isAutoRotate = false;
                 Workspace.RebuildScene();
             }
-            if (fStl.ably().Count > 0)
+            if (fStl.GetAttachmentList().Count > 0)
             {
                 SetSupportSet(fStl.abnh(true, true));
             }
@@ -408,9 +408,9 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 SetSupportSet(new ActionBatch());
             }
-            Vector33 ebox2 = fStl.abma().GetMin();
-            fStl.abma().GetMax();
-            starter.tipPosition = fStl.abma().GetSize();
+            Vector33 ebox2 = fStl.GetCachedBounds().GetMin();
+            fStl.GetCachedBounds().GetMax();
+            starter.tipPosition = fStl.GetCachedBounds().GetSize();
             // The flag is raised before the task starts, so GenerateSupports cannot read it as
             // false before the worker has been created.
             SetOptimizerRunning(true);
@@ -423,7 +423,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             AverageSurfaceArea = 0f;
             AverageCreaseAngle = 0f;
             BaseArea = 0f;
-            SetGroundLevel(GetCurrentStructure().ablu());
+            SetGroundLevel(GetCurrentStructure().GetStandingLevel());
             // Both arrays are read by the surface task, IsObstructed and EvaluateContact. They are
             // set to null only after all steps for this structure have finished.
             SetVertexPositions(new Vector33[GetSupportModel().GetFaceArray().Length]);
@@ -440,7 +440,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 DrawHub.WriteDebug("Waiting for rendering and optimizer to finish...");
                 Thread.Sleep(50);
-                if (mjs)
+                if (CancelRequested)
                 {
                     break;
                 }
@@ -496,23 +496,23 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 }
             }
             UpdateTimers();
-            if (GetGeneratePoints() && !mjs)
+            if (GetGeneratePoints() && !CancelRequested)
             {
                 ResetResults();
                 PlacePoints();
             }
-            if (GetCalculateContacts() && !mjs)
+            if (GetCalculateContacts() && !CancelRequested)
             {
                 CalculateContactPoints();
             }
-            if (GetGenerateSupports() && !mjs)
+            if (GetGenerateSupports() && !CancelRequested)
             {
                 GenerateSupports();
             }
-            mjt = false;
+            KeepRunning = false;
             // Both background tasks have to end before the results are reset, since they still use
             // this structure's data.
-            if (mjs)
+            if (CancelRequested)
             {
                 while (IsSurfaceTaskRunning())
                 {
@@ -532,14 +532,14 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 DrawHub.WriteDebug("Waiting for optimizer to finish before releasing grids...");
                 Thread.Sleep(50);
             }
-            if (GetSupportWorker() != null && !mjs)
+            if (GetSupportWorker() != null && !CancelRequested)
             {
                 GetSupportWorker().ReleaseGrids();
             }
             SetVertexPositions(null);
             SetTopVertexPositions(null);
         }
-        if (mjs)
+        if (CancelRequested)
         {
             foreach (StlModel item4 in GetStructures())
             {
@@ -551,15 +551,15 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         {
             item5.InvalidateSupports();
         }
-        Finished(mjs, null);
+        Finished(CancelRequested, null);
     }
 
     public void ResetResults()
     {
-        GetCurrentStructure().abll.GetSecondaryIndexes().Clear();
-        GetCurrentStructure().abll.GetIndexes().Clear();
-        GetCurrentStructure().abll.GetGroups().Clear();
-        GetCurrentStructure().abll.GetItems().Clear();
+        GetCurrentStructure().CriticalFeatures.GetSecondaryIndexes().Clear();
+        GetCurrentStructure().CriticalFeatures.GetIndexes().Clear();
+        GetCurrentStructure().CriticalFeatures.GetGroups().Clear();
+        GetCurrentStructure().CriticalFeatures.GetItems().Clear();
         CreaseSupportCount = 0;
         SurfaceSupportCount = 0;
     }
@@ -571,7 +571,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
     /// </summary>
     public void IgnoreSmallFeatures()
     {
-        foreach (ItemLink2 item in GetCurrentStructure().abll.GetGroups())
+        foreach (ItemLink2 item in GetCurrentStructure().CriticalFeatures.GetGroups())
         {
             ElementMatcher matcher = new ElementMatcher();
             matcher.element = item;
@@ -580,7 +580,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 CriticalSurfaceItem surface = (CriticalSurfaceItem)matcher.element;
                 if (GetSupportSettings().IgnoreSmallSurfaces)
                 {
-                    foreach (SupportNode2 item2 in GetCurrentStructure().abll.GetItems().Where<SupportNode2>(matcher.surfaceFilter ?? (matcher.surfaceFilter = matcher.MatchesSurfaceElement)))
+                    foreach (SupportNode2 item2 in GetCurrentStructure().CriticalFeatures.GetItems().Where<SupportNode2>(matcher.surfaceFilter ?? (matcher.surfaceFilter = matcher.MatchesSurfaceElement)))
                     {
                         if (surface.jjt() < GetSupportSettings().IgnoreSmallSurfacesAmount)
                         {
@@ -597,7 +597,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             if (matcher.element is CriticalEdgeItem && GetSupportSettings().IgnoreSmallCreases)
             {
                 CriticalEdgeItem crease = (CriticalEdgeItem)matcher.element;
-                foreach (SupportNode2 item3 in GetCurrentStructure().abll.GetItems().Where<SupportNode2>(matcher.creaseFilter ?? (matcher.creaseFilter = matcher.MatchesCreaseElement)))
+                foreach (SupportNode2 item3 in GetCurrentStructure().CriticalFeatures.GetItems().Where<SupportNode2>(matcher.creaseFilter ?? (matcher.creaseFilter = matcher.MatchesCreaseElement)))
                 {
                     if (crease.qmc() < GetSupportSettings().IgnoreSmallCreasesAmount)
                     {
@@ -649,7 +649,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         // Only grid points that are both visible and selected take part.
         SetGridPoints(GetSupportModel().xal().Where<GridKey>(PredicateCache.pointFilterA ?? (PredicateCache.pointFilterA = PredicateCache.Instance.IsPointFlagged)).ToArray());
         ReportProgress(ResourceStrings.CalculatingIslands());
-        GetCurrentStructure().abll.SetIndexes(GetSupportModel().FindLowestVertices(GetTopVertexPositions()));
+        GetCurrentStructure().CriticalFeatures.SetIndexes(GetSupportModel().FindLowestVertices(GetTopVertexPositions()));
         HashSet<GridKey> hashSet;
         PointIndexFilter indexFilter;
         // hashSet collects grid points already used by a crease chain, and the open-crease pass
@@ -674,14 +674,14 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         if (GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesAndSurfaces || GetSupportSettings().PointPlacement == MiteZa.fsettings.PointPlacement.CreasesOnly)
         {
             ReportProgress(ResourceStrings.GeneratingSupports());
-            foreach (int item2 in GetCurrentStructure().abll.GetIndexes())
+            foreach (int item2 in GetCurrentStructure().CriticalFeatures.GetIndexes())
             {
                 indexFilter = new PointIndexFilter();
                 indexFilter.pointIndex = item2;
-                if (mjs)
+                if (CancelRequested)
                 {
                     // Returning while the surface task may still run is covered by Execute, which
-                    // waits on IsSurfaceTaskRunning when mjs is set.
+                    // waits on IsSurfaceTaskRunning when CancelRequested is set.
                     return;
                 }
                 List<GridKey> list = hashSet2.Where(indexFilter.MatchesPointIndex).ToList();
@@ -692,14 +692,14 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     float length = tree.TotalLength(GetSupportModel());
                     CreaseSupportCount++;
                     ItemLink2 crease = new CriticalEdgeItem(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree, bqh.Closed, length, GetSpacing(), GetCurrentStructure());
-                    GetCurrentStructure().abll.GetGroups().Add(crease);
+                    GetCurrentStructure().CriticalFeatures.GetGroups().Add(crease);
                 }
                 // hashSet2 holds the same points as GetGridPoints(), so this holds exactly when
                 // list above was empty. Such an index becomes a single point contact in
                 // CalculateContactPoints.
                 if (GetGridPoints().Where(indexFilter.MatchesPointIndexOrPair).Count() == 0)
                 {
-                    GetCurrentStructure().abll.GetSecondaryIndexes().Add(indexFilter.pointIndex);
+                    GetCurrentStructure().CriticalFeatures.GetSecondaryIndexes().Add(indexFilter.pointIndex);
                 }
             }
             UpdateTimers();
@@ -718,7 +718,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             while (hashSet3.Count > 0)
             {
                 PointIdFilter idFilter = new PointIdFilter();
-                if (mjs)
+                if (CancelRequested)
                 {
                     return;
                 }
@@ -731,7 +731,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     float length2 = tree2.TotalLength(GetSupportModel());
                     CreaseSupportCount++;
                     ItemLink2 item3 = new CriticalEdgeItem(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree2, bqh.Open, length2, GetSpacing(), GetCurrentStructure());
-                    GetCurrentStructure().abll.GetGroups().Add(item3);
+                    GetCurrentStructure().CriticalFeatures.GetGroups().Add(item3);
                 }
             }
             UpdateTimers();
@@ -742,13 +742,13 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 Thread.Sleep(100);
                 DrawHub.WriteDebug("Check if cancelled when waiting for optimizer to finish..");
-                if (mjs)
+                if (CancelRequested)
                 {
                     break;
                 }
             }
         }
-        GetCurrentStructure().abll.GetGroups().AddRange(builder.surfaceStructures);
+        GetCurrentStructure().CriticalFeatures.GetGroups().AddRange(builder.surfaceStructures);
     }
 
     /// <summary>
@@ -758,11 +758,11 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
     /// </summary>
     public void CalculateContactPoints()
     {
-        GetCurrentStructure().abll.GetItems().Clear();
+        GetCurrentStructure().CriticalFeatures.GetItems().Clear();
         BoolBuffer buffer = new BoolBuffer(GetSupportModel().GetFaceArray().Length);
-        foreach (ItemLink2 item in GetCurrentStructure().abll.GetGroups())
+        foreach (ItemLink2 item in GetCurrentStructure().CriticalFeatures.GetGroups())
         {
-            if (mjs)
+            if (CancelRequested)
             {
                 return;
             }
@@ -777,9 +777,9 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         AverageSurfaceArea = SurfaceArea / SurfaceSupportCount;
         ReportProgress(ResourceStrings.OptimizingSupports());
         int count;
-        foreach (ItemLink2 item2 in GetCurrentStructure().abll.GetGroups())
+        foreach (ItemLink2 item2 in GetCurrentStructure().CriticalFeatures.GetGroups())
         {
-            if (mjs)
+            if (CancelRequested)
             {
                 return;
             }
@@ -789,23 +789,23 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
             if (item2.IsEnabled())
             {
-                count = GetCurrentStructure().abll.GetItems().Count;
-                item2.CheckSupport(GetSupportModel(), GetCurrentStructure().abll.GetItems(), GetSupportSettings());
+                count = GetCurrentStructure().CriticalFeatures.GetItems().Count;
+                item2.CheckSupport(GetSupportModel(), GetCurrentStructure().CriticalFeatures.GetItems(), GetSupportSettings());
                 // The number of contacts this group added is appended to its name.
-                int num = GetCurrentStructure().abll.GetItems().Count - count;
+                int num = GetCurrentStructure().CriticalFeatures.GetItems().Count - count;
                 ItemLink2 obj = item2;
                 obj.SetName(obj.GetName() + " " + num + " " + ResourceStrings.PointsText() + StringTable.GetString(-1394822918));
             }
             else
             {
-                item2.RemoveOwnNodes(GetCurrentStructure().abll.GetItems());
+                item2.RemoveOwnNodes(GetCurrentStructure().CriticalFeatures.GetItems());
             }
         }
         UpdateTimers();
         ReportProgress(ResourceStrings.ConnectingSupports());
-        foreach (ItemLink2 item3 in GetCurrentStructure().abll.GetGroups())
+        foreach (ItemLink2 item3 in GetCurrentStructure().CriticalFeatures.GetGroups())
         {
-            if (mjs)
+            if (CancelRequested)
             {
                 return;
             }
@@ -815,30 +815,30 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
             if (item3.IsEnabled())
             {
-                count = GetCurrentStructure().abll.GetItems().Count;
-                item3.CheckSupport(GetSupportModel(), GetCurrentStructure().abll.GetItems(), GetSupportSettings());
-                int num2 = GetCurrentStructure().abll.GetItems().Count - count;
+                count = GetCurrentStructure().CriticalFeatures.GetItems().Count;
+                item3.CheckSupport(GetSupportModel(), GetCurrentStructure().CriticalFeatures.GetItems(), GetSupportSettings());
+                int num2 = GetCurrentStructure().CriticalFeatures.GetItems().Count - count;
                 ItemLink2 obj2 = item3;
                 obj2.SetName(obj2.GetName() + " " + num2 + " " + ResourceStrings.PointsText() + StringTable.GetString(-1394822918));
             }
             else
             {
-                item3.RemoveOwnNodes(GetCurrentStructure().abll.GetItems());
+                item3.RemoveOwnNodes(GetCurrentStructure().CriticalFeatures.GetItems());
             }
         }
         UpdateTimers();
-        foreach (int item4 in GetCurrentStructure().abll.GetSecondaryIndexes())
+        foreach (int item4 in GetCurrentStructure().CriticalFeatures.GetSecondaryIndexes())
         {
-            if (mjs)
+            if (CancelRequested)
             {
                 return;
             }
             // The last argument is the list count before the add, which is the new node's index.
-            SupportNode2 node = new SupportNode2(GetCurrentStructure(), GetSupportModel().GetVertexArray()[item4], GetSupportModel().wys(item4), PlacementKind.Point, Guid.Empty, GetCurrentStructure().abll.GetItems().Count);
-            GetCurrentStructure().abll.GetItems().Add(node);
+            SupportNode2 node = new SupportNode2(GetCurrentStructure(), GetSupportModel().GetVertexArray()[item4], GetSupportModel().wys(item4), PlacementKind.Point, Guid.Empty, GetCurrentStructure().CriticalFeatures.GetItems().Count);
+            GetCurrentStructure().CriticalFeatures.GetItems().Add(node);
         }
 
-        foreach (SupportNode2 item5 in GetCurrentStructure().abll.GetItems())
+        foreach (SupportNode2 item5 in GetCurrentStructure().CriticalFeatures.GetItems())
         {
             item5.UpdateWorldPositions(GetSupportModel());
             item5.ApplyProfile(GetSupportSettings());
@@ -849,7 +849,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         IgnoreSmallFeatures();
         ReportProgress(ResourceStrings.CalculatingOverhangs());
         // Only critical kinds are tested for obstruction.
-        foreach (SupportNode2 item6 in GetCurrentStructure().abll.GetItems().Where<SupportNode2>(PredicateCache.contactFilterA ?? (PredicateCache.contactFilterA = PredicateCache.Instance.IsContactActive)))
+        foreach (SupportNode2 item6 in GetCurrentStructure().CriticalFeatures.GetItems().Where<SupportNode2>(PredicateCache.contactFilterA ?? (PredicateCache.contactFilterA = PredicateCache.Instance.IsContactActive)))
         {
             if (IsObstructed(item6))
             {
@@ -861,11 +861,11 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         // Contacts are visited in ascending WorldRoot z, and IsNearbyBelow offers only neighbours
         // no higher than the candidate. So each close pair is judged when its higher member is the
         // candidate. Internal contacts take no part.
-        foreach (SupportNode2 item7 in GetCurrentStructure().abll.GetItems().Where<SupportNode2>(PredicateCache.contactFilterB ?? (PredicateCache.contactFilterB = PredicateCache.Instance.IsNotSingleFoot)).OrderBy(PredicateCache.contactKeyA ?? (PredicateCache.contactKeyA = PredicateCache.Instance.ContactHeight)))
+        foreach (SupportNode2 item7 in GetCurrentStructure().CriticalFeatures.GetItems().Where<SupportNode2>(PredicateCache.contactFilterB ?? (PredicateCache.contactFilterB = PredicateCache.Instance.IsNotSingleFoot)).OrderBy(PredicateCache.contactKeyA ?? (PredicateCache.contactKeyA = PredicateCache.Instance.ContactHeight)))
         {
             CreaseCandidate candidate = new CreaseCandidate();
             candidate.candidate = item7;
-            if (mjs)
+            if (CancelRequested)
             {
                 return;
             }
@@ -878,7 +878,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             // num4 is the square of 0.9 × spacing and is compared with LengthSquared() of the root
             // difference. With spacing 3.2 it is 2.88², about 8.29.
             float num4 = 0.9f * GetSpacing() * (0.9f * GetSpacing());
-            foreach (SupportNode2 item8 in GetCurrentStructure().abll.GetItems().Where<SupportNode2>(candidate.nearbyFilter ?? (candidate.nearbyFilter = candidate.IsNearbyBelow)))
+            foreach (SupportNode2 item8 in GetCurrentStructure().CriticalFeatures.GetItems().Where<SupportNode2>(candidate.nearbyFilter ?? (candidate.nearbyFilter = candidate.IsNearbyBelow)))
             {
                 if (!((item8.WorldRoot - candidate.candidate.WorldRoot).LengthSquared() < num4))
                 {
@@ -970,7 +970,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 DrawHub.WriteDebug("waiting for optimizer to finish...4");
                 Thread.Sleep(100);
-                if (mjs)
+                if (CancelRequested)
                 {
                     break;
                 }
@@ -985,9 +985,9 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         // Bridges is refilled on each run. EvaluateContact adds to it from several threads, which
         // ConcurrentBag allows.
         Bridges = new ConcurrentBag<PoleSegment>();
-        foreach (SupportNode2 node in GetCurrentStructure().abll.GetItems().Where(PredicateCache.contactFilterD ?? (PredicateCache.contactFilterD = PredicateCache.Instance.IsContactEnabledAlt)))
+        foreach (SupportNode2 node in GetCurrentStructure().CriticalFeatures.GetItems().Where(PredicateCache.contactFilterD ?? (PredicateCache.contactFilterD = PredicateCache.Instance.IsContactEnabledAlt)))
         {
-            if (mjs)
+            if (CancelRequested)
             {
                 return;
             }
@@ -996,10 +996,10 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         }
         ReportProgress(ResourceStrings.CalculatingSupportPoints());
         // ToList takes a snapshot, so the parallel calls do not enumerate the live item list.
-        Parallel.ForEach(GetCurrentStructure().abll.GetItems().Where(PredicateCache.contactFilterE ?? (PredicateCache.contactFilterE = PredicateCache.Instance.IsContactEnabledFlag)).ToList(), new Action<SupportNode2>(EvaluateContact));
+        Parallel.ForEach(GetCurrentStructure().CriticalFeatures.GetItems().Where(PredicateCache.contactFilterE ?? (PredicateCache.contactFilterE = PredicateCache.Instance.IsContactEnabledFlag)).ToList(), new Action<SupportNode2>(EvaluateContact));
         if (!GetSupportSettings().InternalSupports)
         {
-            foreach (SupportNode2 item in GetCurrentStructure().abll.GetItems())
+            foreach (SupportNode2 item in GetCurrentStructure().CriticalFeatures.GetItems())
             {
                 if (item.IsCollapsed && item.Kind != PlacementKind.Internal)
                 {
@@ -1013,13 +1013,13 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         {
             SegmentBoundsFilter boundsFilter = new SegmentBoundsFilter();
             boundsFilter.bounds = item2;
-            if (mjs)
+            if (CancelRequested)
             {
                 return;
             }
             // Hidden contacts were turned into bridges by EvaluateContact and get no structure of
             // their own.
-            List<SupportNode2> list = GetCurrentStructure().abll.GetItems().Where(new Func<SupportNode2, bool>(PredicateCache.Instance.IsFreeContact)).ToList();
+            List<SupportNode2> list = GetCurrentStructure().CriticalFeatures.GetItems().Where(new Func<SupportNode2, bool>(PredicateCache.Instance.IsFreeContact)).ToList();
             // The footprint rectangle filters only when StructureSegments is set, so the single
             // padded rectangle is not consulted.
             if (GetSupportSettings().StructureSegments)
@@ -1062,7 +1062,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 foreach (SupportNode2 item3 in list)
                 {
-                    if (mjs)
+                    if (CancelRequested)
                     {
                         return;
                     }
@@ -1145,17 +1145,17 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
     {
         ContactDistanceHelper helper = new ContactDistanceHelper();
         helper.contact = node;
-        if (mjs)
+        if (CancelRequested)
         {
             return;
         }
-        // Contacts less than TopBeamLength above ablu() get no structure of their own. They are
-        // hidden, and a vertical pole down to z = ablu() goes into Bridges. A root at z 3 with
-        // TopBeamLength 5 and ablu() 0 gives a bridge from 3 down to 0.
-        if (helper.contact.WorldRoot.Z - GetCurrentStructure().ablu() < GetSupportSettings().TopBeamLength)
+        // Contacts less than TopBeamLength above GetStandingLevel() get no structure of their own. They are
+        // hidden, and a vertical pole down to z = GetStandingLevel() goes into Bridges. A root at z 3 with
+        // TopBeamLength 5 and GetStandingLevel() 0 gives a bridge from 3 down to 0.
+        if (helper.contact.WorldRoot.Z - GetCurrentStructure().GetStandingLevel() < GetSupportSettings().TopBeamLength)
         {
             helper.contact.IsHidden = true;
-            Bridges.Add(new PoleSegment(helper.contact.WorldRoot, new Vector33(helper.contact.WorldRoot.X, helper.contact.WorldRoot.Y, GetCurrentStructure().ablu())));
+            Bridges.Add(new PoleSegment(helper.contact.WorldRoot, new Vector33(helper.contact.WorldRoot.X, helper.contact.WorldRoot.Y, GetCurrentStructure().GetStandingLevel())));
             return;
         }
         Vector33 direction = helper.contact.TopPoint - helper.contact.WorldRoot;
@@ -1409,7 +1409,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             bool[] array = new bool[generator.GetSupportModel().GetFaceArray().Length];
             for (int num = 0; num < generator.GetSupportModel().GetFaceArray().Length; num++)
             {
-                if (generator.mjs)
+                if (generator.CancelRequested)
                 {
                     // Clearing the flag before leaving lets the waits in Execute and PlacePoints
                     // end.

@@ -194,7 +194,7 @@ public sealed class SupportOverlay : IDisposable
         if (!this.ShouldDisplay()) return;
         // One model matrix, taken from the first mesh of the given part, is used for every overlay
         // batch.
-        Matrix4 overhangModel = usedEngine.wel().First<Mesh2>().GetWorldMatrix(false);
+        Matrix4 overhangModel = usedEngine.GetMeshItems().First<Mesh2>().GetWorldMatrix(false);
 
         if (this.partZMinima != null)
         {
@@ -275,8 +275,8 @@ public sealed class SupportOverlay : IDisposable
     {
         if (Workspace.GetIsBusy()) return;
         if (!this.ShouldDisplay()) return;
-        // Only parts whose ablw() is 0 are analysed.
-        if (usedEngine.ablw() != 0) return;
+        // Only parts whose GetPartKind() is 0 are analysed.
+        if (usedEngine.GetPartKind() != 0) return;
         // ShowAllSupports alone, with neither cups nor islands toggled, does not start a new
         // calculation.
         if (this.ShowAllSupports && !Workspace.GetSettings().ShowCups && !Workspace.GetSettings().ShowIslands) return;
@@ -335,9 +335,9 @@ public sealed class SupportOverlay : IDisposable
         // once per batch of parts.
         foreach (StlModel part in Workspace.Parts)
         {
-            if (part.ablt != null)
+            if (part.OverhangOverlay != null)
             {
-                if (part.ablt.IsBuilding)
+                if (part.OverhangOverlay.IsBuilding)
                 {
                     isVert2 = true;
                 }
@@ -377,7 +377,7 @@ public sealed class SupportOverlay : IDisposable
                 this.partZMinima = task.islandsByPart[fSTL.GetId()].Where(support => !support.zfx && support.worldPosition.Z > 0.001f).Select(support => support.zfw).ToList();
             }
         }
-        Mesh2 overhangModel = this.fSTL.wel().First();
+        Mesh2 overhangModel = this.fSTL.GetMeshItems().First();
         if (task.bodiesByPart != null)
         {
             if (task.bodiesByPart.ContainsKey(fSTL.GetId()))

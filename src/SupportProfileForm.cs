@@ -198,7 +198,7 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
             {
                 // Cell order must follow the column order: hidden Time, Export, Information,
                 // State, Type, Profile. The getter reads cells 1, 3, 4 and 5 by position.
-                dgvInfo.Rows.Add(entry.Id, entry.IsActive, entry.Store.weh(), entry.Count, EnumExtensions.GetDescription(entry.Kind), entry.ProfileName);
+                dgvInfo.Rows.Add(entry.Id, entry.IsActive, entry.Store.GetObjectName(), entry.Count, EnumExtensions.GetDescription(entry.Kind), entry.ProfileName);
             }
         }
     }

@@ -67,7 +67,7 @@ internal sealed class SupportScaffold : AttachableBase, IPropertyHost
     {
         int minxSet, minySet, i, j;
         FSupportScaffoldingSettings settings; settings = (FSupportScaffoldingSettings)Settings();
-        Model().ablu();
+        Model().GetStandingLevel();
         int ui = items.Min((a) => a.PixelX);
         int @add = items.Min((a) => a.PixelY);
         int uif = items.Max((a) => a.PixelY);

@@ -180,7 +180,7 @@ internal sealed class SvgImporter : ObjectImporter
         volume.SetLowerCurves(svgresult);
         volume.SetUpperCurves(svgresult2);
         volume.SetLocalBounds(new BoundingBox2(min, max));
-        GetShape().wel().Add(volume);
+        GetShape().GetMeshItems().Add(volume);
         // In mesh mode the shape is added only when keepShape is set. Otherwise the shape is
         // always added.
         if (image)
@@ -193,8 +193,8 @@ internal sealed class SvgImporter : ObjectImporter
                 // Reduces the mesh with the configured target, which defaults to 80.
                 mesh = Simplifier.Reduce(mesh, simplifyLevel, true);
             }
-            StlModel model = new StlModel(GetShape().weh() + StringTable.GetString(-1394773396));
-            model.wel().Add(mesh);
+            StlModel model = new StlModel(GetShape().GetObjectName() + StringTable.GetString(-1394773396));
+            model.GetMeshItems().Add(mesh);
             ImportedObjects.Add(model);
             if (keepShape)
             {

@@ -176,7 +176,7 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
                 AddMesh(meshObject, mesh);
             }
 
-            foreach (AttachableBase attachment in model.ably()) {
+            foreach (AttachableBase attachment in model.GetAttachmentList()) {
 
                 foreach (Mesh2 mesh in attachment.GetParts()) {
                     AddMesh(meshObject, mesh);

@@ -47,7 +47,7 @@ public static partial class Workspace
     // (oid, oie ... for the fields, omk, oml ... for the methods), so each points at its member.
     public static List<Annotation> oid => Supports;
     public static List<Annotation> Annotations => Supports;
-    public static GumballManipulator oip => ActiveSession;
+    public static GumballManipulator ActiveGumball => ActiveSession;
     public static object olk => lockObject;
     public static string oln => VersionText;
     public static bool oiv => isShowingTools;

@@ -290,7 +290,7 @@ public static partial class Workspace
     }
 
     public static ToolKind ActiveTool => PrintStageCurrent;
-    public static ToolKind ojd => PrintStageCurrent;
+    public static ToolKind CurrentPrintStage => PrintStageCurrent;
 
     public static CommandHistory History => Scene;
     public static CommandHistory ActionController => Scene;

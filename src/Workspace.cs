@@ -786,7 +786,7 @@ public static partial class Workspace
         {
             part.RefreshAll();
             // The part's islands, cups and Z minima overlay, when shown (SupportOverlay).
-            part.ablt?.Draw(part);
+            part.OverhangOverlay?.Draw(part);
         }
         foreach (FLinkedCopy flinkedCopy in LinkedCopies2)
         {

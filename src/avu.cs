@@ -30,7 +30,7 @@ internal sealed class avu : BaseTool
 		Workspace.GetSettings().CupMinimumSize = view.GetWidth();
 		foreach (StlModel part in Workspace.Stls)
 		{
-			SupportOverlay overlay = part.ablt;
+			SupportOverlay overlay = part.OverhangOverlay;
 			IslandBuilder checks = null;
 			checks = new IslandBuilder(null, (failed, message) =>
 			{

@@ -144,7 +144,7 @@ public sealed class ItemCollector : ActionBase2, Component
     public string GetDescription()
     {
         string prefix = StringTable.lkx(-1394803247);
-        string description = prefix + GetSpruce().weh();
+        string description = prefix + GetSpruce().GetObjectName();
         return description;
     }
 }
@@ -343,7 +343,7 @@ internal sealed class ExocadRequestImporter : ImporterBase
         // The orientation matrix from the request is transposed before it is applied to
         // the model's first element.
         m.qpr();
-        model.wel().First().AppendTransform(m);
+        model.GetMeshItems().First().AppendTransform(m);
         CommandBatch.Add(new CopyItem(model));
     }
 }

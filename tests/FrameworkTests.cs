@@ -78,13 +78,13 @@ public class FrameworkTests
 
 		protected override void Run()
 		{
-			while (mjt && !mjs && Done < 1000)
+			while (KeepRunning && !CancelRequested && Done < 1000)
 			{
 				Done++;
 				Thread.Sleep(1);
 			}
 			Steps.Add("run");
-			Dispatcher(!mjs, Done, null);
+			Dispatcher(!CancelRequested, Done, null);
 		}
 
 		public override void OnRunEnd() => Steps.Add("end");

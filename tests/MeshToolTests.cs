@@ -186,7 +186,7 @@ public class MeshToolTests
 		ActionBatch steps = null;
 		new MeshSimplifier((m, c, l, s) => { }, (cancelled, result, message) => steps = (ActionBatch)result, new List<StlModel> { part }, 50, false).Start(true);
 		Mesh2 box = ((TrackController)Assert.Single(steps.Children)).GetSelectedItems()[0];
-		Assert.Equal(192, part.wel()[0].GetFaceArray().Length);
+		Assert.Equal(192, part.GetMeshItems()[0].GetFaceArray().Length);
 		Assert.InRange(box.GetFaceArray().Length, 80, 96);
 		Assert.Empty(box.NakedEdges);
 		Assert.Equal(Vector33.Zero, box.GetBounds().GetMin());

@@ -26,7 +26,7 @@ public class PlacementTests
 	// Where a corner the part was loaded with lies now.
 	private static Vector33 Corner(StlModel part, Vector33 loaded)
 	{
-		Mesh2 mesh = part.wel().First();
+		Mesh2 mesh = part.GetMeshItems().First();
 		return mesh.LocalToWorld(mesh.GetVertices().First(v => (v - loaded).Length() < 1e-4f));
 	}
 
@@ -45,7 +45,7 @@ public class PlacementTests
 		StlModel part = Box(2, 10, 10);
 		var solver = new PlacementSolver((m, v, max, s) => { }, (ok, m) => { }, new MiteZa.fsettings.Machine { SizeX = 100, SizeY = 100, SizeZ = 100 },
 			new List<StlModel> { part }, 8, OptimizationGoal.LargestFlatSurface, 45f, 0f);
-		MeshSettings best = solver.PlaceByGrid(part.wel().First(), part);
+		MeshSettings best = solver.PlaceByGrid(part.GetMeshItems().First(), part);
 		Near(new Vector33(10, 10, 2), best.MaxBounds - best.MinBounds);
 	}
 
@@ -144,7 +144,7 @@ public class PlacementTests
 		foreach (bool ignoreBottom in new[] { false, true })
 		{
 			StlModel part = Part(BoxTriangles(Vector33.Zero, new Vector33(10, 10, 10)), BoxTriangles(new Vector33(20, 0, 5), new Vector33(30, 10, 10)));
-			Mesh2 mesh = part.wel().First();
+			Mesh2 mesh = part.GetMeshItems().First();
 			int[] corners = new[] { Vector33.Zero, new Vector33(20, 0, 5), new Vector33(30, 10, 10) }
 				.Select(c => Array.FindIndex(mesh.GetVertices(), v => (v - c).Length() < 1e-4f)).ToArray();
 			var step = new ShapeModifier(0.5f, ignoreBottom);
@@ -163,7 +163,7 @@ public class PlacementTests
 	public void ShapeSearchLeavesOutShellsOfAnotherArea()
 	{
 		StlModel part = Part(BoxTriangles(Vector33.Zero, new Vector33(10, 10, 10)), BoxTriangles(new Vector33(20, 0, 0), new Vector33(30, 10, 20)));
-		Mesh2 mesh = part.wel().First();
+		Mesh2 mesh = part.GetMeshItems().First();
 		int[] groups = Enumerable.Range(0, mesh.GetFaceArray().Length).Select(i => i < 12 ? 0 : 1).ToArray();
 		List<BeamGridSampler> found = null;
 		var search = new OrientationSearch((m, v, max, s) => { }, (cancelled, result, message) => found = (List<BeamGridSampler>)result,
@@ -186,7 +186,7 @@ public class PlacementTests
 	public void NestingShapeKeepsTheMarginAndIsCutFromThePlate()
 	{
 		StlModel part = Box(10, 20, 5);
-		List<Vector2> outline = part.abno(out bool isOpen, false, 100);
+		List<Vector2> outline = part.GetFootprintOutline(out bool isOpen, false, 100);
 		if (outline[0] == outline[outline.Count - 1])
 		{
 			outline.RemoveAt(0);
