@@ -1018,7 +1018,7 @@ public abstract class Annotation : IDisposable
 					using (BinaryReader binaryReader = new BinaryReader(fileStream))
 					{
 						// The first 32-bit value is skipped. The second (little-endian, as
-						// BinaryReader reads) decides the type: above 2 gives ajr, otherwise
+						// BinaryReader reads) decides the type: above 2 gives CtbSdkFile, otherwise
 						// PrintJobFile.
 						binaryReader.ReadInt32();
 						version = binaryReader.ReadInt32();
@@ -1027,7 +1027,7 @@ public abstract class Annotation : IDisposable
 				bool isSdkVersion = version > 2;
 				if (isSdkVersion)
 				{
-					return new ajr(path);
+					return new CtbSdkFile(path);
 				}
 				return new PrintJobFile(path);
 			}
@@ -1121,7 +1121,7 @@ public abstract class Annotation : IDisposable
 				bool isCtbSdk = machine.SliceFormatId == SliceFormat.CTBSdk;
 				if (isCtbSdk)
 				{
-					result = new ajr(path, machine, profile, preview, layerCount, layerHeight);
+					result = new CtbSdkFile(path, machine, profile, preview, layerCount, layerHeight);
 				}
 				else
 				{

@@ -15,7 +15,7 @@ internal sealed class EmptyMesh : AttachableBase, IPropertyHost
     /// </summary>
     public void Attach(ISettingSetter serLayout)
     {
-        if (!SerializationHelper.yby)
+        if (!SerializationHelper.SkipBaseState)
         {
             base.Attach(serLayout);
         }
@@ -24,7 +24,7 @@ internal sealed class EmptyMesh : AttachableBase, IPropertyHost
 
     public void Detach(ISettingsReader deLayout)
     {
-        if (!SerializationHelper.yby)
+        if (!SerializationHelper.SkipBaseState)
         {
             base.Detach(deLayout);
         }

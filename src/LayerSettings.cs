@@ -38,7 +38,7 @@ internal sealed class LayerSettings : ExportWriterBase
 	/// </summary>
 	public override void WriteHeader(Stream stream, ExporterBase exporter)
 	{
-		var t_CtbReader = ((ajr)exporter).pnt();
+		var t_CtbReader = ((CtbSdkFile)exporter).pnt();
 		using var ctb = new FCtbLayerData((uint)GetIndex());
 		var SliceLayer = t_CtbReader.SliceLayer(ctb);
 		LayerZ = ctb.currZ;
@@ -61,35 +61,35 @@ internal sealed class LayerSettings : ExportWriterBase
 	}
 	public override void WriteBody(Stream stream, ExporterBase exporter)
 	{
-		var t_CtbWriter = ((ajr)exporter).pns();
+		var t_CtbWriter = ((CtbSdkFile)exporter).pns();
 		using var ctb = new FCtbLayerData((uint)GetIndex());
 		ctb.currZ = LayerZ;
 		ctb.exposureTime = ExposureTime;
 		ctb.lightOffTime = LightOffTime;
-		ctb.liftHeight = ((ajr)exporter).acwg;
-		ctb.liftHeight2 = ((ajr)exporter).acws;
-		ctb.dropHeight2 = ((ajr)exporter).acwu;
-		ctb.liftSpeed = ((ajr)exporter).acwh;
-		ctb.liftSpeed2 = ((ajr)exporter).acwt;
-		ctb.dropSpeed = ((ajr)exporter).acwi;
-		ctb.dropSpeed2 = ((ajr)exporter).acwv;
-		ctb.restTimeBeforeLift = ((ajr)exporter).acwz;
-		ctb.restTimeAfterLift = ((ajr)exporter).acxb;
-		ctb.restTimeAfterRetract = ((ajr)exporter).acxa;
-		// Layers whose index is below acxd take the second set of lift, drop and rest values
+		ctb.liftHeight = ((CtbSdkFile)exporter).acwg;
+		ctb.liftHeight2 = ((CtbSdkFile)exporter).acws;
+		ctb.dropHeight2 = ((CtbSdkFile)exporter).acwu;
+		ctb.liftSpeed = ((CtbSdkFile)exporter).acwh;
+		ctb.liftSpeed2 = ((CtbSdkFile)exporter).acwt;
+		ctb.dropSpeed = ((CtbSdkFile)exporter).acwi;
+		ctb.dropSpeed2 = ((CtbSdkFile)exporter).acwv;
+		ctb.restTimeBeforeLift = ((CtbSdkFile)exporter).acwz;
+		ctb.restTimeAfterLift = ((CtbSdkFile)exporter).acxb;
+		ctb.restTimeAfterRetract = ((CtbSdkFile)exporter).acxa;
+		// Layers whose index is below bottomLayerCount take the second set of lift, drop and rest values
 		// instead of the first.
-		if (GetIndex() < ((ajr)exporter).acxd)
+		if (GetIndex() < ((CtbSdkFile)exporter).bottomLayerCount)
 		{
-			ctb.liftHeight = ((ajr)exporter).acwe;
-			ctb.liftHeight2 = ((ajr)exporter).acwq;
-			ctb.dropHeight2 = ((ajr)exporter).acwy;
-			ctb.liftSpeed = ((ajr)exporter).acwf;
-			ctb.liftSpeed2 = ((ajr)exporter).acwr;
-			ctb.dropSpeed = ((ajr)exporter).acww;
-			ctb.dropSpeed2 = ((ajr)exporter).acwx;
-			ctb.restTimeBeforeLift = ((ajr)exporter).pks;
-			ctb.restTimeAfterLift = ((ajr)exporter).pkt;
-			ctb.restTimeAfterRetract = ((ajr)exporter).pkr;
+			ctb.liftHeight = ((CtbSdkFile)exporter).acwe;
+			ctb.liftHeight2 = ((CtbSdkFile)exporter).acwq;
+			ctb.dropHeight2 = ((CtbSdkFile)exporter).acwy;
+			ctb.liftSpeed = ((CtbSdkFile)exporter).acwf;
+			ctb.liftSpeed2 = ((CtbSdkFile)exporter).acwr;
+			ctb.dropSpeed = ((CtbSdkFile)exporter).acww;
+			ctb.dropSpeed2 = ((CtbSdkFile)exporter).acwx;
+			ctb.restTimeBeforeLift = ((CtbSdkFile)exporter).pks;
+			ctb.restTimeAfterLift = ((CtbSdkFile)exporter).pkt;
+			ctb.restTimeAfterRetract = ((CtbSdkFile)exporter).pkr;
 		}
 		// Exposure, Z, pwm and pixel runs come from this layer. The motion settings come from the
 		// exporter.
@@ -99,16 +99,16 @@ internal sealed class LayerSettings : ExportWriterBase
 		var SliceLayer = t_CtbWriter.SliceLayer(ctb);
 	}
     /// <summary>
-    /// Expands the parallel run lists into an image of acxe by acxf.
+    /// Expands the parallel run lists into an image of acxe by resolutionY.
     /// </summary>
     public override byte[] GetSliceImage(ExporterBase exporter)
     {
-        var v = (ajr)exporter;
-        return PixelConverter.ExpandRunsWithCounts((int)v.acxe, (int)v.acxf, ImageLengths, ImageColors);
+        var v = (CtbSdkFile)exporter;
+        return PixelConverter.ExpandRunsWithCounts((int)v.acxe, (int)v.resolutionY, ImageLengths, ImageColors);
     }
     public override void StoreImage(byte[] data, ExporterBase exporter)
     {
-        _ = (ajr)exporter;
+        _ = (CtbSdkFile)exporter;
         // GroupRuns returns run lengths in Item1 and colors in Item2. The two lists stay parallel.
         var temp = PixelConverter.GroupRuns(data);
         ImageColors = temp.Item2;

@@ -14,13 +14,13 @@ sealed class NestingCommand : CommandBase
     protected override void OnExecute(EventArgs e)
     {
         base.OnExecute(e);
-        // The settings view opens only when nui<xw>() returns true. The advanced flag passed to xw
+        // The settings view opens only when nui<NestingPresenter>() returns true. The advanced flag passed to NestingPresenter
         // follows the current UIStyle.
-        if (AppHost.GetStorage().IsActiveTool<xw>())
+        if (AppHost.GetStorage().IsActiveTool<NestingPresenter>())
         {
             IPrintSettingsView2 x = AppHost.Host.GetProfileService();
-            xw xw = new xw(x, Workspace.GetSettings().UIStyle == MiteZa.code.UIStyle.Advanced);
-            this.ShowTool(xw, x);
+            NestingPresenter presenter = new NestingPresenter(x, Workspace.GetSettings().UIStyle == MiteZa.code.UIStyle.Advanced);
+            this.ShowTool(presenter, x);
         }
     }
 }

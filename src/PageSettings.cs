@@ -29,7 +29,7 @@ internal sealed class PageSettings : SerializableBase, IPropertyHost {
 		propertyCount = a;
 	}
 	public void Attach(ISettingSetter a) {
-		if (!SerializationHelper.yby) {
+		if (!SerializationHelper.SkipBaseState) {
 			base.Attach(a);
 		}
 		// The count is written before the six values, so it must match how many follow; a reader

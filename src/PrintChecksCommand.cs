@@ -15,16 +15,16 @@ internal sealed class PrintChecksCommand : CommandBase
     }
 
     /// <summary>
-    /// On activation, an avu is built around the host's dimensional control only when
-    /// nui&lt;avu&gt;() is true, and both are passed to ShowTool.
+    /// On activation, an PrintChecksPresenter is built around the host's dimensional control only when
+    /// nui&lt;PrintChecksPresenter&gt;() is true, and both are passed to ShowTool.
     /// </summary>
     protected override void OnExecute(EventArgs e)
     {
         base.OnExecute(e);
-        if (AppHost.GetStorage().IsActiveTool<avu>())
+        if (AppHost.GetStorage().IsActiveTool<PrintChecksPresenter>())
         {
             IDimensionalControl item = AppHost.Host.GetBuildPlateService();
-            avu item2 = new avu(item);
+            PrintChecksPresenter item2 = new PrintChecksPresenter(item);
             ShowTool(item2, item);
         }
     }

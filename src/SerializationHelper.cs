@@ -11,7 +11,7 @@ public static class SerializationHelper
     /// </summary>
     public static bool IsScanning;
 
-    public static bool yby => IsScanning;
+    public static bool SkipBaseState => IsScanning;
     public static bool BinaryConversion => IsScanning;
     public static bool ExportProject => IsScanning;
     public static bool IsApiXml => IsScanning;

@@ -50,7 +50,7 @@ internal sealed class ShapeBox : Mesh2, IPropertyHost
     {
         // The base state is written only when the flag is clear; the property count is written
         // either way.
-        if (!SerializationHelper.yby)
+        if (!SerializationHelper.SkipBaseState)
         {
             base.Attach(setter);
         }
@@ -59,7 +59,7 @@ internal sealed class ShapeBox : Mesh2, IPropertyHost
 
     public void Detach(ISettingsReader reader)
     {
-        if (!SerializationHelper.yby)
+        if (!SerializationHelper.SkipBaseState)
         {
             base.Detach(reader);
         }

@@ -6,12 +6,12 @@ using MiteZa.objects;
 internal sealed class SingleSprue : BaseSpruce, IPropertyHost
 {
     /// <summary>
-    /// The base state is written only when SerializationHelper.yby is false; PropertyCount is
+    /// The base state is written only when SerializationHelper.SkipBaseState is false; PropertyCount is
     /// written in every case.
     /// </summary>
     public void Attach(ISettingSetter atx)
     {
-        if (!SerializationHelper.yby)
+        if (!SerializationHelper.SkipBaseState)
         {
             base.Attach(atx);
         }
@@ -20,12 +20,12 @@ internal sealed class SingleSprue : BaseSpruce, IPropertyHost
     }
 
     /// <summary>
-    /// Mirrors Attach: the base state is read only when yby is false, so both must use the same
+    /// Mirrors Attach: the base state is read only when SkipBaseState is false, so both must use the same
     /// condition.
     /// </summary>
     public void Detach(ISettingsReader attb)
     {
-        if (!SerializationHelper.yby)
+        if (!SerializationHelper.SkipBaseState)
         {
             base.Detach(attb);
         }

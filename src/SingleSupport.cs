@@ -34,7 +34,7 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 	/// </summary>
 	public new void Attach(ISettingSetter bqe)
 	{
-		if (!SerializationHelper.yby)
+		if (!SerializationHelper.SkipBaseState)
 		{
 			base.Attach(bqe);
 		}
@@ -43,7 +43,7 @@ internal sealed class SingleSupport : BaseSpruce, IPropertyHost
 
 	public new void Detach(ISettingsReader bsx)
 	{
-		if (!SerializationHelper.yby)
+		if (!SerializationHelper.SkipBaseState)
 		{
 			base.Detach(bsx);
 		}

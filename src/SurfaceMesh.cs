@@ -34,7 +34,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
 
     public void Attach(ISettingSetter serLayout)
     {
-        if (!SerializationHelper.yby)
+        if (!SerializationHelper.SkipBaseState)
         {
             base.Attach(serLayout);
         }
@@ -43,7 +43,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
 
     public void Detach(ISettingsReader deLayout)
     {
-        if (!SerializationHelper.yby)
+        if (!SerializationHelper.SkipBaseState)
         {
             base.Detach(deLayout);
         }

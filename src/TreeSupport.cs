@@ -37,7 +37,7 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
 
     public void Attach(ISettingSetter setter)
     {
-        if (!SerializationHelper.yby)
+        if (!SerializationHelper.SkipBaseState)
             base.Attach(setter);
 
         SerializationHelper.WriteDepth(setter, PropertyCount);
@@ -45,7 +45,7 @@ internal sealed class TreeSupport : BaseSpruce, IPropertyHost
 
     public void Detach(ISettingsReader reader)
     {
-        if (!SerializationHelper.yby)
+        if (!SerializationHelper.SkipBaseState)
             base.Detach(reader);
 
         SerializationHelper.ReadDepth(reader);

@@ -50,7 +50,7 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
     {
         // The same rule picks whether base data is written here and read in Detach, so the two
         // stay in step.
-        if (!SerializationHelper.yby) base.Attach(b);
+        if (!SerializationHelper.SkipBaseState) base.Attach(b);
         SerializationHelper.WriteDepth(b, PropertyCount);
         // Only the side count is stored, which matches PropertyCount of 1.
         b.Write(GetSideCount());
@@ -58,7 +58,7 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
     
     public void Detach(ISettingsReader br)
     {
-        if (!SerializationHelper.yby) base.Detach(br);
+        if (!SerializationHelper.SkipBaseState) base.Detach(br);
         SerializationHelper.ReadDepth(br);
         // Reads back in the same order Attach wrote.
         SetSideCount(br.ReadInt());

@@ -2,7 +2,7 @@ using System;
 using MiteZa.objects;
 
 /// <summary>
-/// The print checks tool's presenter. PrintChecksCommand names it avu and the first commit does not
+/// The print checks tool's presenter. PrintChecksCommand names it PrintChecksPresenter and the first commit does not
 /// hold it, so it is written from that caller, its view (OperationPanel) and the print-check settings:
 /// the order track bar (0 to 4, starting at 2) is the island calculation accuracy, the height the
 /// minimum island size and the width the minimum cup size. Run writes them back and runs every part's
@@ -10,11 +10,11 @@ using MiteZa.objects;
 /// takes (ApplyResult) and shows whatever the live toggles are (ShowAllSupports), so checks that are
 /// not calculated live while editing are brought up to date on demand.
 /// </summary>
-internal sealed class avu : BaseTool
+internal sealed class PrintChecksPresenter : BaseTool
 {
 	private readonly IDimensionalControl view;
 
-	public avu(IDimensionalControl view)
+	public PrintChecksPresenter(IDimensionalControl view)
 		: base(view, StringTable.GetString(-1394865402))
 	{
 		this.view = view;

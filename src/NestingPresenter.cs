@@ -1,18 +1,18 @@
 using System;
 
 /// <summary>
-/// The nesting tool's presenter. NestingCommand names it xw and the first commit does not hold it, so
+/// The nesting tool's presenter. NestingCommand names it NestingPresenter and the first commit does not hold it, so
 /// it is written from that caller, its view (NestingSettingsView) and the other BaseTool presenters:
 /// Start runs a nesting job on the visible parts, Stop cancels it. The view's scale is the margin kept
 /// around each part, its repeat count the rotations tried per part; its enabled option picks the
 /// irregular-shape algorithm (NestingPlanner), otherwise the rectangular one (ImportPlacementJob)
 /// places the parts by bounding box at the view's anchor.
 /// </summary>
-internal sealed class xw : BaseTool
+internal sealed class NestingPresenter : BaseTool
 {
 	private readonly IPrintSettingsView2 view;
 
-	public xw(IPrintSettingsView2 view, bool advanced)
+	public NestingPresenter(IPrintSettingsView2 view, bool advanced)
 		: base(view, ResourceStrings.NestingParts())
 	{
 		this.view = view;

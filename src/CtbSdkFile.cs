@@ -6,17 +6,17 @@ using SkiaSharp;
 /// <summary>
 /// CTB print file written and read through the CTB SDK (CtbSdkInterop): the SDK writer takes the
 /// header and then each layer's settings and pixel runs (LayerSettings), the reader gives them
-/// back. Bottom layers (below acxd) take the bottom lift, drop and rest values.
+/// back. Bottom layers (below bottomLayerCount) take the bottom lift, drop and rest values.
 /// </summary>
-internal sealed class ajr : FileExporter
+internal sealed class CtbSdkFile : FileExporter
 {
     public float acwg, acwh, acwi, acws, acwt, acwu, acwv, acwz, acxa, acxb;
 
     public float acwe, acwf, acwq, acwr, acww, acwx, acwy, pks, pkt, pkr;
 
-    public int acxd;
+    public int bottomLayerCount;
 
-    public uint acxe, acxf;
+    public uint acxe, resolutionY;
 
     private float layerHeight;
 
@@ -24,19 +24,19 @@ internal sealed class ajr : FileExporter
 
     private CtbWriter writer;
 
-    public ajr(string path) : base(path)
+    public CtbSdkFile(string path) : base(path)
     {
         SetIsReady(false);
     }
 
-    public ajr(string path, Machine machine, PrintProfile profile, SKBitmap preview, int layerCount, float layerHeight) : base(machine, profile, path)
+    public CtbSdkFile(string path, Machine machine, PrintProfile profile, SKBitmap preview, int layerCount, float layerHeight) : base(machine, profile, path)
     {
         SetIsReady(false);
         LayerCount = layerCount;
         this.layerHeight = profile.LayerThickness / 1000f;
-        acxd = profile.ExposureNrOfBottomLayers;
+        bottomLayerCount = profile.ExposureNrOfBottomLayers;
         acxe = (uint)machine.PixelsX;
-        acxf = (uint)machine.PixelsY;
+        resolutionY = (uint)machine.PixelsY;
         acwg = profile.ZLiftDistance;
         acws = profile.ZLiftDistanceFast;
         acwu = profile.ZLiftDistanceRetractFast;
@@ -79,7 +79,7 @@ internal sealed class ajr : FileExporter
         foreach (LayerItem item in layerItems)
         {
             int index = GetLayers().Count;
-            LayerSettings layer = new LayerSettings(index, item.GetOrigin(), item.GetExtent(), item.GetScaleUnits(), index < acxd ? pkr : acxa);
+            LayerSettings layer = new LayerSettings(index, item.GetOrigin(), item.GetExtent(), item.GetScaleUnits(), index < bottomLayerCount ? pkr : acxa);
             layer.ReplaceLayers(item.GetLayers());
             GetLayers().Add(layer);
         }
@@ -87,7 +87,7 @@ internal sealed class ajr : FileExporter
 
     public override void PrepareDirectory()
     {
-        writer = new CtbWriter(FilePath, acxe, acxf, GetDimensions().X, GetDimensions().Y, layerHeight, (uint)LayerCount, (uint)acxd);
+        writer = new CtbWriter(FilePath, acxe, resolutionY, GetDimensions().X, GetDimensions().Y, layerHeight, (uint)LayerCount, (uint)bottomLayerCount);
     }
 
     protected override void ReportLayer(int layerIndex)
@@ -119,9 +119,9 @@ internal sealed class ajr : FileExporter
         using (reader = new CtbReader(FilePath))
         {
             acxe = reader.ResolutionX;
-            acxf = reader.ResolutionY;
+            resolutionY = reader.ResolutionY;
             layerHeight = reader.LayerHeight;
-            InitializeCanvas(reader.SizeX, reader.SizeY, (int)acxe, (int)acxf, (int)reader.LayerCount);
+            InitializeCanvas(reader.SizeX, reader.SizeY, (int)acxe, (int)resolutionY, (int)reader.LayerCount);
             for (int i = 0; i < LayerCount && !isCancelled(); i++)
             {
                 LayerSettings layer = new LayerSettings(i, (i + 0.5f) * layerHeight, layerHeight, 0f, 0f);
