@@ -25,7 +25,7 @@ internal sealed class BatchPresenter : PresenterBase
 	{
 		client = form;
 		List<SupportEntry> listOfObjectView = new List<SupportEntry>();
-		foreach (StlModel item in Workspace.Stls.Where(stl => stl.GetPartKind() == PartState.Normal))
+		foreach (StlModel item in Workspace.Stls.Where(stl => stl.GetPartState() == PartState.Normal))
 		{
 			listOfObjectView.Add(new SupportEntry(item));
 		}

@@ -387,8 +387,8 @@ public sealed partial class Beam : IPropertyHost {
     SKColor color;
     DiagramNode first = this.GetNodes().First<DiagramNode>();
     DiagramNode last = this.GetNodes().Last<DiagramNode>();
-    // The selection color is used while IsMeshSelected() reports true.
-    color = !this.GetElement().IsMeshSelected() ? Workspace.GetSettings().NodeColor : Workspace.GetSettings().SelectionColor;
+    // The selection color is used while IsSelected() reports true.
+    color = !this.GetElement().IsSelected() ? Workspace.GetSettings().NodeColor : Workspace.GetSettings().SelectionColor;
     Vector33 v1 = first.GetPosition();
     Vector33 v2 = last.GetPosition();
     var color1 = DrawingHelpers.ToNormalizedVector4(color);

@@ -96,7 +96,7 @@ internal sealed class CostSummaryPanel : BaseTool
         {
             // Each model contributes only the first entry of its GetMeshItems() list.
             int count = Workspace.GetPartsForDisplay().Sum(model => model.GetMeshItems().First().GetTriangleCount());
-            int length = Workspace.GetPartsForDisplay().Sum(model => model.GetMeshItems().First().GetFaceArray().Length);
+            int length = Workspace.GetPartsForDisplay().Sum(model => model.GetMeshItems().First().GetFaces().Length);
             float percent = Host.GetIndex();
             if (Host.IsActive())
             {

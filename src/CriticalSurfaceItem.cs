@@ -287,7 +287,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                 // = 0.5 give 0.5, 0.25, 0.25.
                 Vector33 point = (float)(1.0 - Math.Sqrt((double)r1)) * corners[0] + ((float)(Math.Sqrt((double)r1) * (1.0 - (double)r2)) * corners[1] + (float)((double)r2 * Math.Sqrt((double)r1)) * corners[2]);
                 Vector33 position = c.WorldToLocal(point);
-                SupportNode2 node = new SupportNode2(a, position, c.GetFaceArray()[chosen].Normal, PlacementKind.ObjectHoles, b.GetId(), d.Count);
+                SupportNode2 node = new SupportNode2(a, position, c.GetFaces()[chosen].Normal, PlacementKind.ObjectHoles, b.GetId(), d.Count);
                 node.UpdateWorldPositions(c);
                 d.Add(node);
             }
@@ -308,10 +308,10 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                     Frame ray = new Frame(new Vector33(gridX, gridY, bounds.ngv().Z - 1f), Vector33.UnitZ);
                     foreach (int triangle in e)
                     {
-                        if (!c.GetFaceArray()[triangle].zjv())
+                        if (!c.GetFaces()[triangle].zjv())
                         {
                             Vector33[] corners = c.GetWorldVertices(triangle);
-                            Vector33 normal = c.GetWorldNormal(c.GetFaceArray()[triangle].Normal);
+                            Vector33 normal = c.GetWorldNormal(c.GetFaces()[triangle].Normal);
                             SlicePlane plane = new SlicePlane(normal, corners[0]);
                             float distance = plane.IntersectLine(ray);
                             // Only hits in front of the ray start count.
@@ -320,10 +320,10 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                                 Vector33 hit = ray.PointAt(distance);
                                 // seen drops exactly equal hit points, such as one ray meeting two
                                 // facets on their shared edge.
-                                if (c.GetFaceArray()[triangle].zkf(corners[0], corners[1], corners[2], hit) && seen.Add(hit))
+                                if (c.GetFaces()[triangle].zkf(corners[0], corners[1], corners[2], hit) && seen.Add(hit))
                                 {
                                     Vector33 position = c.WorldToLocal(hit);
-                                    SupportNode2 node = new SupportNode2(a, position, c.GetFaceArray()[triangle].Normal, PlacementKind.ObjectHoles, b.GetId(), d.Count);
+                                    SupportNode2 node = new SupportNode2(a, position, c.GetFaces()[triangle].Normal, PlacementKind.ObjectHoles, b.GetId(), d.Count);
                                     node.UpdateWorldPositions(c);
                                     d.Add(node);
                                 }
@@ -355,8 +355,8 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                     // Each corner is moved 0.01 along its facet normal so the overlay does not
                     // coincide with the model surface. Each of the three vertices carries the
                     // facet normal.
-                    array2[i * 3 + j] = a.GetFaceArray()[index].Normal;
-                    array[i * 3 + j] = a.GetVertexArray()[a.GetFaceArray()[index].Vertices[j]] + 0.01f * a.GetFaceArray()[index].Normal;
+                    array2[i * 3 + j] = a.GetFaces()[index].Normal;
+                    array[i * 3 + j] = a.GetVertices()[a.GetFaces()[index].Vertices[j]] + 0.01f * a.GetFaces()[index].Normal;
                 }
             }
             this.fillBatch.UploadBuffers(array, array2);

@@ -199,7 +199,7 @@ public sealed class DensitySource {
         // SpinLock for each 8-block of Distance Field
         var locks = new SpinLock[8];
 
-        Parallel.For(0, mesh_.GetFaceArray().Length, triangle => {
+        Parallel.For(0, mesh_.GetFaces().Length, triangle => {
             if (GetCancelRequested()) {
                 return;
             }
@@ -266,7 +266,7 @@ public sealed class DensitySource {
         int halfCountZ = countZ_ / 2;
         var locks = new SpinLock[8];
 
-        Parallel.For(0, mesh_.GetFaceArray().Length, triangle => {
+        Parallel.For(0, mesh_.GetFaces().Length, triangle => {
             // Checked only on every 100th triangle.
             if (triangle % 100 == 0 && GetCancelRequested()) {
                 return;

@@ -52,7 +52,7 @@ internal sealed class DeselectAllCommand : CommandBase
 			foreach (StlModel item3 in Workspace.Stls)
 			{
 				item3.OnDeactivate(0u);
-				foreach (AttachableBase item4 in item3.GetAttachmentList())
+				foreach (AttachableBase item4 in item3.GetAttachments())
 				{
 					item4.OnDeactivate(0u);
 				}

@@ -29,7 +29,7 @@ internal sealed class PrintProfileWriter
 		string text = string.Empty;
 		// Only Normal or Selected parts are listed; each GetObjectName() gets a trailing ";", so two parts
 		// give "a;b;" and none gives an empty value.
-		foreach (StlModel item in Workspace.Parts.Where((StlModel model) => model.GetPartKind() == PartState.Normal || model.GetPartKind() == PartState.Selected).ToList())
+		foreach (StlModel item in Workspace.Parts.Where((StlModel model) => model.GetPartState() == PartState.Normal || model.GetPartState() == PartState.Selected).ToList())
 		{
 			text = text + item.GetObjectName() + ";";
 		}

@@ -90,10 +90,10 @@ internal sealed class FloorPlacer : BaseTool
 
         // Earlier floors are removed only if at least one exists and the user confirms. Removals
         // go into the same batch as the new part and are submitted together.
-        if (Workspace.Stls.Where(x => x.GetPartKind() == PartState.Floor).Count() > 0 &&
+        if (Workspace.Stls.Where(x => x.GetPartState() == PartState.Floor).Count() > 0 &&
             AppHost.GetTheme().Validate(ResourceStrings.FloorQuestionTitle(), ResourceStrings.PlaceFloorQuestion()))
         {
-            foreach (StlModel c in Workspace.Stls.Where(x => x.GetPartKind() == PartState.Floor))
+            foreach (StlModel c in Workspace.Stls.Where(x => x.GetPartState() == PartState.Floor))
             {
                 addObjectAction.Add(new GroupOperation(c));
             }
@@ -276,7 +276,7 @@ internal sealed class FloorPlacer : BaseTool
         // Grows the bounds by 0.001 so vertices lying on the edge still count as inside.
         bounds.xrl(0.001f);
 
-        foreach (Vector33 vertex in mesh.GetVertexArray())
+        foreach (Vector33 vertex in mesh.GetVertices())
         {
             if (bounds.xrr(vertex))
                 continue;

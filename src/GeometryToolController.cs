@@ -346,7 +346,7 @@ internal sealed class GeometryToolController : BaseTool
 			HitTestContext? context = model.abmv(ray);
 			if (context.HasValue)
 			{
-				Vector33 value = context.Value.GetWorldPoint();
+				Vector33 value = context.Value.GetHitPoint();
 				Vector33 value2 = model.GetMeshItems().First().GetWorldNormal(context.Value.FaceIndex);
 				tuple.Item1.Add(value);
 				tuple.Item2.Add(value2);

@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// One face of a mesh as the octree and the ray casts see it: the mesh (Mesh), the face index
 /// (FaceIndex), the face's local box corners (MinPoint, MaxPoint), and after a ray cast the distance (GetDistance), the
-/// local hit point (GetLocalPoint) and the hit point in world coordinates (GetWorldPoint).
+/// local hit point (GetLocalPoint) and the hit point in world coordinates (GetHitPoint).
 /// </summary>
 public struct HitTestContext
 {
@@ -36,8 +36,8 @@ public struct HitTestContext
     /// </summary>
     public bool qmy()
     {
-        FaceIndices v = Mesh.GetFaceArray()[FaceIndex].Vertices;
-        Vector33[] p = Mesh.GetVertexArray();
+        FaceIndices v = Mesh.GetFaces()[FaceIndex].Vertices;
+        Vector33[] p = Mesh.GetVertices();
         return Vector33.Cross(p[v[1]] - p[v[0]], p[v[2]] - p[v[0]]).Length() == 0f;
     }
 
@@ -47,8 +47,8 @@ public struct HitTestContext
     /// </summary>
     public float qmx(Frame ray)
     {
-        FaceIndices v = Mesh.GetFaceArray()[FaceIndex].Vertices;
-        Vector33[] p = Mesh.GetVertexArray();
+        FaceIndices v = Mesh.GetFaces()[FaceIndex].Vertices;
+        Vector33[] p = Mesh.GetVertices();
         Vector33 edge1 = p[v[1]] - p[v[0]];
         Vector33 edge2 = p[v[2]] - p[v[0]];
         Vector33 h = Vector33.Cross(ray.GetSize(), edge2);
@@ -79,12 +79,11 @@ public struct HitTestContext
     public void qmt(Vector33 value) => localPoint = value;
     public Vector33 GetLocalPoint() => localPoint;
     public void qmv(Vector33 value) => worldPoint = value;
-    public Vector33 GetWorldPoint() => worldPoint;
     public Vector33 GetHitPoint() => worldPoint;
     public Vector33 GetSurfacePoint() => worldPoint;
 
     /// <summary>
     /// The first vertex of the face that was hit.
     /// </summary>
-    public int GetHitIndex() => Mesh.GetFaceArray()[FaceIndex].Vertices[0];
+    public int GetHitIndex() => Mesh.GetFaces()[FaceIndex].Vertices[0];
 }

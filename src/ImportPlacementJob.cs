@@ -32,7 +32,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
         linkedCopies = fLinkedCopy;
         scale = scaleModel;
         // Counts visible default-state parts when the job is created, not when it runs.
-        SetDefaultPartCount(Workspace.Stls.Where((StlModel part) => part.IsInSelection() && part.GetPartKind() == PartState.Default).Count());
+        SetDefaultPartCount(Workspace.Stls.Where((StlModel part) => part.IsInSelection() && part.GetPartState() == PartState.Default).Count());
         // Replaces the workspace page layout with a fresh one built from the current plate origin
         // and size.
         Workspace.SetCameraState(new PageLayout(Workspace.GetCameraState().Left, Workspace.GetCameraState().Top, Workspace.GetCameraState().Width, Workspace.GetCameraState().Height));
@@ -75,7 +75,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
         BoundingBox plateBox = default;
         // Heights are rounded to 3 decimals so that, for example, 10.0004 and 10.0001 fall into
         // the same group as 10.000.
-        List<float> heights = Workspace.Stls.Where((StlModel part) => part.GetPartKind() == PartState.Default && part.IsInSelection()).Select((StlModel part) => (float)Math.Round(part.GetStandingLevel(), 3)).Distinct()
+        List<float> heights = Workspace.Stls.Where((StlModel part) => part.GetPartState() == PartState.Default && part.IsInSelection()).Select((StlModel part) => (float)Math.Round(part.GetStandingLevel(), 3)).Distinct()
             .ToList();
         Workspace.oiq = true;
         List<BoundingBox> placedBoxes = new List<BoundingBox>();
@@ -85,7 +85,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
             // groups stay as obstacles.
             plateBox = new BoundingBox(new Vector2(Workspace.GetCameraState().Left, Workspace.GetCameraState().Top), new Vector2(Workspace.GetCameraState().Left + Workspace.GetCameraState().Width, Workspace.GetCameraState().Top + Workspace.GetCameraState().Height));
             List<BoundingBox> boxes = new List<BoundingBox>();
-            List<StlModel> parts = Workspace.Stls.Where((StlModel part) => part.GetPartKind() == PartState.Default && part.IsInSelection() && (float)Math.Round(part.GetStandingLevel(), 3) == rowHeight).ToList();
+            List<StlModel> parts = Workspace.Stls.Where((StlModel part) => part.GetPartState() == PartState.Default && part.IsInSelection() && (float)Math.Round(part.GetStandingLevel(), 3) == rowHeight).ToList();
             // When ids are given, only those parts are arranged; other parts of the same height
             // are left where they are.
             if (partIds != null)

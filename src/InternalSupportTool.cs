@@ -49,7 +49,7 @@ internal sealed class InternalSupportTool : SkinReset
             }
 
             // The name is numbered from the existing support count, e.g. 2 supports give suffix 3.
-            var settings = new TreeSupport((ResourceStrings.InternalSupportName() + StringTable.lkx(-1394820649)) + (clickNumberDownLeftPointFStl.GetAttachmentList().OfType<BaseSpruce>().Count() + 1).ToString(), clickNumberDownLeftPointFStl, clickNumberDownLeftPoint.Start,
+            var settings = new TreeSupport((ResourceStrings.InternalSupportName() + StringTable.lkx(-1394820649)) + (clickNumberDownLeftPointFStl.GetAttachments().OfType<BaseSpruce>().Count() + 1).ToString(), clickNumberDownLeftPointFStl, clickNumberDownLeftPoint.Start,
                 clickNumberDownLeftPoint.End, val1, val2, null);
 
             Workspace.Scene.ExecuteCommand(new AddSupportCommand(clickNumberDownLeftPointFStl, settings), false);

@@ -40,7 +40,7 @@ internal sealed class LatticeSupportTool : CommandBase
         {
             // The number follows the model's existing lattices. With two already present, the new
             // name ends in "_Support_3".
-            var fla = ResourceStrings.LatticeName() + "_Support_" + (obj.Key.GetAttachmentList().OfType<LatticeObject>().Count() + 1);
+            var fla = ResourceStrings.LatticeName() + "_Support_" + (obj.Key.GetAttachments().OfType<LatticeObject>().Count() + 1);
 
             var sl = new AddSupportCommand(obj.Key, new LatticeObject(fla, obj.Select(q => q.Start).ToList(), obj.Select(q => q.End).ToList(), obj.Key, null));
 

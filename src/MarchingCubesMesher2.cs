@@ -620,21 +620,21 @@ internal sealed class MarchingCubesMesher2
                 maxIndex = pair.Value;
             }
         }
-        mesh.SetVertexArray(new Vector33[this.VertexIndices.Count]);
+        mesh.SetVertices(new Vector33[this.VertexIndices.Count]);
         foreach (KeyValuePair<Vector34, int> pair in this.VertexIndices)
         {
-            mesh.GetVertexArray()[pair.Value].X = (float)pair.Key.X;
-            mesh.GetVertexArray()[pair.Value].Y = (float)pair.Key.Y;
-            mesh.GetVertexArray()[pair.Value].Z = (float)pair.Key.Z;
+            mesh.GetVertices()[pair.Value].X = (float)pair.Key.X;
+            mesh.GetVertices()[pair.Value].Y = (float)pair.Key.Y;
+            mesh.GetVertices()[pair.Value].Z = (float)pair.Key.Z;
         }
-        mesh.SetFaceArray(new Triangle3[this.Triangles.Count]);
+        mesh.SetFaces(new Triangle3[this.Triangles.Count]);
         mesh.InvalidateCaches();
         int triangleIndex = 0;
         foreach (FaceIndices triangle in this.Triangles)
         {
-            mesh.GetFaceArray()[triangleIndex].Vertices[0] = triangle.A;
-            mesh.GetFaceArray()[triangleIndex].Vertices[1] = triangle.B;
-            mesh.GetFaceArray()[triangleIndex].Vertices[2] = triangle.C;
+            mesh.GetFaces()[triangleIndex].Vertices[0] = triangle.A;
+            mesh.GetFaces()[triangleIndex].Vertices[1] = triangle.B;
+            mesh.GetFaces()[triangleIndex].Vertices[2] = triangle.C;
             triangleIndex++;
         }
         mesh.RecomputeNormals(null);

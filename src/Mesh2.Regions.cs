@@ -251,7 +251,7 @@ public partial class Mesh2
     public Vector33? Intersect(Frame ray)
     {
         HitTestContext? hit = CastRay(ray);
-        return hit.HasValue ? hit.Value.GetWorldPoint() : (Vector33?)null;
+        return hit.HasValue ? hit.Value.GetHitPoint() : (Vector33?)null;
     }
 
     /// <summary>

@@ -5,9 +5,8 @@ using SkiaSharp;
 
 /// <summary>
 /// Base of every mesh of a part or a support: shared vertices and indexed faces in local
-/// coordinates, a model matrix that places them in the world, a colour and a pick id. The
-/// obfuscated names are the forms the callers use: GetVertexArray/SetVertexArray vertices, GetFaceArray/SetFaceArray faces, GetWorldMatrix the model
-/// matrix, LocalToWorld a local point in world coordinates.
+/// coordinates, a model matrix that places them in the world (GetWorldMatrix; LocalToWorld maps
+/// a local point into the world), a colour and a pick id.
 /// </summary>
 [ModelType(MiteZa.io.FTypes.FGeometry)]
 public partial class Mesh2 : IPropertyHost
@@ -115,10 +114,6 @@ public partial class Mesh2 : IPropertyHost
         UpdateLocalBounds();
     }
 
-    public Vector33[] GetVertexArray() => vertexArray;
-    public void SetVertexArray(Vector33[] value) => vertexArray = value;
-    public Triangle3[] GetFaceArray() => faceArray;
-    public void SetFaceArray(Triangle3[] value) => faceArray = value;
     public Vector33[] GetVertices() => vertexArray;
     public void SetVertices(Vector33[] value) => vertexArray = value;
     public Triangle3[] GetFaces() => faceArray;
@@ -224,7 +219,6 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public void SetOpacity(float opacity) => color = color.WithAlpha((byte)(255f * opacity));
 
-    public void wxp(uint value) => pickId = value;
     public uint GetId() => pickId;
     public void SetPickId(uint value) => pickId = value;
     public void SetLayer(uint value) => pickId = value;
@@ -234,7 +228,6 @@ public partial class Mesh2 : IPropertyHost
     public string GetLabel() => name;
     public void SetName(string value) => name = value;
 
-    public bool IsMeshSelected() => selected;
     public bool Selected() => selected;
     public bool IsSelected() => selected;
     public void Select() => selected = true;
@@ -644,7 +637,7 @@ public partial class Mesh2 : IPropertyHost
             }
             context.qmt(local.PointAt(t));
             context.qmv(LocalToWorld(context.GetLocalPoint()));
-            float distance = (context.GetWorldPoint() - ray.GetStart()).Length();
+            float distance = (context.GetHitPoint() - ray.GetStart()).Length();
             if (distance < bestDistance)
             {
                 bestDistance = distance;
@@ -727,7 +720,7 @@ public partial class Mesh2 : IPropertyHost
     /// </summary>
     public void RefreshAll(ViewStyle style)
     {
-        SKColor shade = IsMeshSelected() ? Workspace.GetSettings().SelectionColor : GetColor();
+        SKColor shade = IsSelected() ? Workspace.GetSettings().SelectionColor : GetColor();
         if (style == ViewStyle.Transparent)
         {
             AppHost.GetClock().Enable(Capability.Blend);

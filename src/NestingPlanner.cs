@@ -24,7 +24,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
         draw3DBlock = bl;
         mouldRing = damo;
         lastXYAngle = bc;
-        SetAngleLayers(Workspace.Stls.Count(x => x.IsInSelection() && x.GetPartKind() == default(PartState)));
+        SetAngleLayers(Workspace.Stls.Count(x => x.IsInSelection() && x.GetPartState() == default(PartState)));
         Workspace.SetCameraState(new PageLayout(Workspace.GetCameraState().Left, Workspace.GetCameraState().Top, Workspace.GetCameraState().Width, Workspace.GetCameraState().Height));
         specialId = specialIds;
         this.fLinkedCopies = fLinkedCopies;
@@ -79,7 +79,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
 
     protected override void Run()
     {
-        List<float> heights = Workspace.Stls.Where(x => x.GetPartKind() == default(PartState) && x.IsInSelection()).Select(x => x.GetStandingLevel()).Distinct().ToList();
+        List<float> heights = Workspace.Stls.Where(x => x.GetPartState() == default(PartState) && x.IsInSelection()).Select(x => x.GetStandingLevel()).Distinct().ToList();
         Workspace.oiq = true;
         foreach (float height in heights)
         {
@@ -180,7 +180,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
 
         // Only parts whose height equals this group's height exactly are taken. This matches the
         // Distinct() float values in RunNesting.
-        foreach (StlModel stl in Workspace.Stls.Where(x => x.IsInSelection() && x.GetStandingLevel() == height).Where(x => x.GetPartKind() == default(PartState)))
+        foreach (StlModel stl in Workspace.Stls.Where(x => x.IsInSelection() && x.GetStandingLevel() == height).Where(x => x.GetPartState() == default(PartState)))
         {
             // A non-null specialId limits nesting to the listed parts. Null means every part.
             if (specialId != null && !specialId.Contains(stl.GetId()))

@@ -93,7 +93,7 @@ public sealed class SelectionTracker
             {
                 return;
             }
-            var glup = obj.GetAttachmentList().FirstOrDefault(q => q.GetId() == GetParentId());
+            var glup = obj.GetAttachments().FirstOrDefault(q => q.GetId() == GetParentId());
             if (glup != null)
             {
                 glup.SelectByFlags(0);

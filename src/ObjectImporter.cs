@@ -334,7 +334,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		{
 			StlModel model = ImportedObjects[i];
 			model.wek(true);
-			foreach (AttachableBase item in model.GetAttachmentList())
+			foreach (AttachableBase item in model.GetAttachments())
 			{
 				item.wek(true);
 			}
@@ -415,7 +415,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		model.AssignPickIds();
 		copyStopwatch.Stop();
 		DrawHub.WriteDebug(StringTable.lkx(-1394799410) + copyStopwatch.ElapsedMilliseconds.ToString());
-		if (model.GetPartKind() == default(PartState))
+		if (model.GetPartState() == default(PartState))
 		{
 			model.abna();
 		}
@@ -429,7 +429,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			Vector33 modelSize = model.GetMeshItems().First().GetLocalBounds().GetSize();
 			// Only a model too large on any single axis of the plate triggers the prompt; a fit on
 			// two axes is not enough.
-			if (model.GetPartKind() == default(PartState) && (modelSize.X > plateSize.X || modelSize.Y > plateSize.Y || modelSize.Z > plateSize.Z))
+			if (model.GetPartState() == default(PartState) && (modelSize.X > plateSize.X || modelSize.Y > plateSize.Y || modelSize.Z > plateSize.Z))
 			{
 				if (Workspace.GetSettings().AutoScaleOnImport || autoScaleAll)
 				{
@@ -494,7 +494,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			List<BoundingBox> occupied = new List<BoundingBox>();
 			// Only other models that pass the same state and visibility test as the placed model
 			// count as occupied space.
-			foreach (StlModel other in Workspace.Stls.Where((StlModel fstl) => fstl.IsInSelection() && fstl.GetPartKind() == default(PartState)))
+			foreach (StlModel other in Workspace.Stls.Where((StlModel fstl) => fstl.IsInSelection() && fstl.GetPartState() == default(PartState)))
 			{
 				Vector33 otherMin = other.GetWorldBoundingBoxInclSupports().GetMin();
 				Vector2 otherMinPoint = otherMin.Xy();

@@ -53,15 +53,15 @@ private int[] triangleCells;
 
 				// triangleCells and triangleLevels are only build scratch and are set to null once
 				// the SpatialIndex has been filled.
-				this.triangleCells = new int[mesh.GetFaceArray().Length];
-				this.triangleLevels = new byte[mesh.GetFaceArray().Length];
+				this.triangleCells = new int[mesh.GetFaces().Length];
+				this.triangleLevels = new byte[mesh.GetFaces().Length];
 				for (int j = 0; j < this.triangleCells.Length; j++)
 				{
 					Vector33 min = new Vector33(3.40282347E+38f);
 					Vector33 max = new Vector33(-3.40282347E+38f);
-					Vector33 v0 = mesh.GetVertexArray()[mesh.GetFaceArray()[j].Vertices[0]];
-					Vector33 v1 = mesh.GetVertexArray()[mesh.GetFaceArray()[j].Vertices[1]];
-					Vector33 v2 = mesh.GetVertexArray()[mesh.GetFaceArray()[j].Vertices[2]];
+					Vector33 v0 = mesh.GetVertices()[mesh.GetFaces()[j].Vertices[0]];
+					Vector33 v1 = mesh.GetVertices()[mesh.GetFaces()[j].Vertices[1]];
+					Vector33 v2 = mesh.GetVertices()[mesh.GetFaces()[j].Vertices[2]];
 					// Triangles with a repeated vertex, or whose box has zero size, are not
 					// assigned here. Their entries stay at cell 0, level 0, so the second pass
 					// puts them in the single root cell.
@@ -69,8 +69,8 @@ private int[] triangleCells;
 					{
 						for (int k = 0; k < 3; k++)
 						{
-							min = Vector33.Min(min, mesh.GetVertexArray()[mesh.GetFaceArray()[j].Vertices[k]]);
-							max = Vector33.Max(max, mesh.GetVertexArray()[mesh.GetFaceArray()[j].Vertices[k]]);
+							min = Vector33.Min(min, mesh.GetVertices()[mesh.GetFaces()[j].Vertices[k]]);
+							max = Vector33.Max(max, mesh.GetVertices()[mesh.GetFaces()[j].Vertices[k]]);
 						}
 
 						if (!min.Equals(max))

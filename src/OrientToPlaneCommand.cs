@@ -46,7 +46,7 @@ sealed class OrientToPlaneCommand : CommandBase
             }
             // The part comes from the first pick only; points from every pick go into the fit.
             var part = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model;
-            if (part.GetPartKind() != 0)
+            if (part.GetPartState() != 0)
             {
                 SetActiveTool(Workspace.ToolKind.None);
                 return;

@@ -44,7 +44,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
         float[] scores = new float[shape.GetTriangleCount()];
         // One score per face, indexed in step with faceGroups.
         for (int i = 0; i < shape.GetTriangleCount(); ++i)
-            scores[i] = shape.GetFaceArray()[i].ComputeArea(vertices, offsets[i]);
+            scores[i] = shape.GetFaces()[i].ComputeArea(vertices, offsets[i]);
         // Cancellation is checked before and after the setup phases; a cancelled run reports
         // completion with no results.
         if (this.IsCancelled())
@@ -112,7 +112,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                 {
                     for (int k = 0; k < 3; ++k)
                     {
-                        Vector33 point = vertices[shape.GetFaceArray()[i].Vertices[k]];
+                        Vector33 point = vertices[shape.GetFaces()[i].Vertices[k]];
                         cells[group].MinBounds = Vector33.Min(cells[group].MinBounds, point);
                         cells[group].MaxBounds = Vector33.Max(cells[group].MaxBounds, point);
                     }

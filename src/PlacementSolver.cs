@@ -40,10 +40,10 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         foreach (StlModel part in meshes)
         {
             Mesh2 mesh = part.GetMeshItems().First();
-            float[] faceAreas = new float[mesh.GetFaceArray().Length];
+            float[] faceAreas = new float[mesh.GetFaces().Length];
             if (goal == OptimizationGoal.MinimumCriticalSurface)
             {
-                for (int i = 0; i < mesh.GetFaceArray().Length; i++)
+                for (int i = 0; i < mesh.GetFaces().Length; i++)
                 {
                     faceAreas[i] = mesh.wzb(i);
                 }
@@ -105,10 +105,10 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     candidate.transform = tilt;
                     candidate.radius = orientation.X;
                     candidate.depth = orientation.Y;
-                    Vector33[] rotated = new Vector33[mesh.GetVertexArray().Length];
-                    for (int i = 0; i < mesh.GetVertexArray().Length; i++)
+                    Vector33[] rotated = new Vector33[mesh.GetVertices().Length];
+                    for (int i = 0; i < mesh.GetVertices().Length; i++)
                     {
-                        rotated[i] = Vector33.Transform(mesh.GetVertexArray()[i], rotation * tilt);
+                        rotated[i] = Vector33.Transform(mesh.GetVertices()[i], rotation * tilt);
                         candidate.MinBounds = Vector33.Min(rotated[i], candidate.MinBounds);
                         candidate.MaxBounds = Vector33.Max(rotated[i], candidate.MaxBounds);
                     }
@@ -128,12 +128,12 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     //Calc worked support area
                     if (goal == OptimizationGoal.MinimumCriticalSurface)
                     {
-                        for (int i = 0; i < mesh.GetFaceArray().Length; i++)
+                        for (int i = 0; i < mesh.GetFaces().Length; i++)
                         {
                             // acos(-nz) in degrees: a face pointing straight down gives 0°, a
                             // vertical face gives 90°. Faces at or below the overhang angle add
                             // their area.
-                            if (MathHelper.SafeAcos(-Vector33.abvh(mesh.GetFaceArray()[i].Normal, inverse).Z) * degreesPerRadian <= overhangAngle)
+                            if (MathHelper.SafeAcos(-Vector33.abvh(mesh.GetFaces()[i].Normal, inverse).Z) * degreesPerRadian <= overhangAngle)
                                 candidate.width += faceAreas[i];
                         }
                     }
@@ -145,7 +145,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                         {
                             // Normals are transformed with the inverse tilt, the same way as in
                             // the support test above.
-                            normals[i] = Vector33.abvh(mesh.GetFaceArray()[i].Normal, inverse);
+                            normals[i] = Vector33.abvh(mesh.GetFaces()[i].Normal, inverse);
                         }
                         FindValleys(mesh, rotated, normals, candidate);
                     }
@@ -252,7 +252,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         float[] faceAreas = new float[faceCount];
         for (int i = 0; i < faceCount; i++)
         {
-            faceAreas[i] = mesh.GetFaceArray()[i].zke(mesh.GetVertexArray());
+            faceAreas[i] = mesh.GetFaces()[i].zke(mesh.GetVertices());
         }
         watch.Stop();
         DrawHub.WriteDebug(StringTable.lkx(-1394830051) + watch.Elapsed.ToString());
@@ -273,7 +273,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
             queue.Enqueue(seed);
             visitedCount++;
             visited[seed] = true;
-            Vector33 normal = mesh.GetFaceArray()[seed].Normal;
+            Vector33 normal = mesh.GetFaces()[seed].Normal;
             float area = faceAreas[seed];
             if (progress * progressStep < visitedCount)
             {
@@ -286,10 +286,10 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 int face = queue.Dequeue();
                 for (int k = 0; k < 3; k++)
                 {
-                    int neighbour = mesh.GetFaceArray()[face].Neighbors[k];
+                    int neighbour = mesh.GetFaces()[face].Neighbors[k];
                     if (neighbour != -1 && !visited[neighbour])
                     {
-                        Vector33 diff = mesh.GetFaceArray()[neighbour].Normal - normal;
+                        Vector33 diff = mesh.GetFaces()[neighbour].Normal - normal;
                         // A neighbour joins the region only if its normal matches the seed's
                         // within 0.001 on each axis; neighbour -1 means an open edge.
                         if (Math.Abs(diff.X) < 0.001f && Math.Abs(diff.Y) < 0.001f && Math.Abs(diff.Z) < 0.001f)
@@ -322,9 +322,9 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         // Rotates the largest coplanar region's normal to face -Z, which puts that face on the
         // plate.
         placement.transform = Mate.AxisRotation(best.Normal, new Vector33(0f, 0f, -1f), part.GetCachedBounds().GetCenter());
-        for (int i = 0; i < mesh.GetVertexArray().Length; i++)
+        for (int i = 0; i < mesh.GetVertices().Length; i++)
         {
-            Vector33 v = Vector33.Transform(mesh.GetVertexArray()[i], rotation * placement.transform);
+            Vector33 v = Vector33.Transform(mesh.GetVertices()[i], rotation * placement.transform);
             placement.MinBounds = Vector33.Min(v, placement.MinBounds);
             placement.MaxBounds = Vector33.Max(v, placement.MaxBounds);
         }
@@ -340,7 +340,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         float[] faceAreas = new float[faceCount];
         for (int i = 0; i < faceCount; i++)
         {
-            faceAreas[i] = mesh.GetFaceArray()[i].zke(mesh.GetVertexArray());
+            faceAreas[i] = mesh.GetFaces()[i].zke(mesh.GetVertices());
         }
 
         int cells = 10;
@@ -363,7 +363,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 
         for (int i = 0; i < faceCount; i++)
         {
-            Vector33 normal = mesh.GetFaceArray()[i].Normal;
+            Vector33 normal = mesh.GetFaces()[i].Normal;
             // Faces with a NaN normal component are left out of every cell.
             if (!float.IsNaN(normal.Z) && !float.IsNaN(normal.X) && !float.IsNaN(normal.Y))
             {
@@ -403,7 +403,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         foreach (int face in bestFaces)
         {
             bool found = false;
-            Vector33 normal = mesh.GetFaceArray()[face].Normal;
+            Vector33 normal = mesh.GetFaces()[face].Normal;
             foreach (Cluster cluster in clusters)
             {
                 Vector33 diff = cluster.Normal - normal;
@@ -430,9 +430,9 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         Cluster largest = clusters.OrderByDescending(c => c.Area).FirstOrDefault();
         placement.isEnabled = true;
         placement.transform = Mate.AxisRotation(largest.Normal, new Vector33(0f, 0f, -1f), part.GetCachedBounds().GetCenter());
-        for (int i = 0; i < mesh.GetVertexArray().Length; i++)
+        for (int i = 0; i < mesh.GetVertices().Length; i++)
         {
-            Vector33 v = Vector33.Transform(mesh.GetVertexArray()[i], rotation * placement.transform);
+            Vector33 v = Vector33.Transform(mesh.GetVertices()[i], rotation * placement.transform);
             placement.MinBounds = Vector33.Min(v, placement.MinBounds);
             placement.MaxBounds = Vector33.Max(v, placement.MaxBounds);
         }
@@ -480,7 +480,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 int current = queue.Dequeue();
                 for (int k = 0; k < 3; k++)
                 {
-                    int neighbour = mesh.GetFaceArray()[current].Neighbors[k];
+                    int neighbour = mesh.GetFaces()[current].Neighbors[k];
                     if (neighbour != -1 && state[neighbour] == 0)
                     {
                         if (MathHelper.SafeAcos(-normals[neighbour].Z) * MathHelper.RadiansToDegrees <= overhangAngle)
@@ -535,7 +535,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     int current = queue.Dequeue();
                     for (int k = 0; k < 3; k++)
                     {
-                        int neighbour = mesh.GetFaceArray()[current].Neighbors[k];
+                        int neighbour = mesh.GetFaces()[current].Neighbors[k];
                         if (neighbour != -1 && state[neighbour] == 0)
                         {
                             if (normals[neighbour].Z < 0f)

@@ -334,14 +334,14 @@ internal sealed class PlyImporter
             }
         }
 
-        GetMesh().SetFaceArray(new Triangle3[normals.Count]);
-        for (var i = 0; i < GetMesh().GetFaceArray().Length; i++)
+        GetMesh().SetFaces(new Triangle3[normals.Count]);
+        for (var i = 0; i < GetMesh().GetFaces().Length; i++)
         {
-            GetMesh().GetFaceArray()[i].Normal = normals[i];
+            GetMesh().GetFaces()[i].Normal = normals[i];
         }
 
         VertexBuffers.Add(triangles.ToArray());
-        GetMesh().SetPickId(Workspace.NextId(GetMesh().GetFaceArray().Length));
+        GetMesh().SetPickId(Workspace.NextId(GetMesh().GetFaces().Length));
         var model = new StlModel(FileName, GetMesh());
         ImportedObjects.Add(model);
     }
@@ -440,10 +440,10 @@ internal sealed class PlyImporter
             }
         }
 
-        GetMesh().SetFaceArray(new Triangle3[normals.Count]);
-        for (var i = 0; i < GetMesh().GetFaceArray().Length; i++)
+        GetMesh().SetFaces(new Triangle3[normals.Count]);
+        for (var i = 0; i < GetMesh().GetFaces().Length; i++)
         {
-            GetMesh().GetFaceArray()[i].Normal = normals[i];
+            GetMesh().GetFaces()[i].Normal = normals[i];
         }
 
         VertexBuffers.Add(triangles.ToArray());

@@ -117,9 +117,9 @@ internal sealed class TriangleSplitter{
 		// The three vertex positions are copied into the segment before it is classified.
 		for(var i = 0; i < mesh.GetTriangleCount(); i++){
 			var segment = mesh.wyx(i);
-			segment.SetVertex0(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[0]]);
-			segment.SetVertex1(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[1]]);
-			segment.SetVertex2(mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[2]]);
+			segment.SetVertex0(mesh.GetWorldVertices()[mesh.GetFaces()[i].Vertices[0]]);
+			segment.SetVertex1(mesh.GetWorldVertices()[mesh.GetFaces()[i].Vertices[1]]);
+			segment.SetVertex2(mesh.GetWorldVertices()[mesh.GetFaces()[i].Vertices[2]]);
 
 			var frontClass = GeometryQueries.ClassifyTriangleAgainstPlane(segment, plane);
 			//the plane does not cut the triangle
@@ -159,7 +159,7 @@ internal sealed class TriangleSplitter{
 							var ip = new CutEdge(PointConverter.ToDoubleVector(h1), PointConverter.ToDoubleVector(segment.GetVertex0()));
 							ip.TriangleIndex = i;
 							ip.FirstEdgeIndex = 1;
-							ip.FirstNeighbor = mesh.GetFaceArray()[i].Neighbors[ip.FirstEdgeIndex];
+							ip.FirstNeighbor = mesh.GetFaces()[i].Neighbors[ip.FirstEdgeIndex];
 							ip.SecondEdgeIndex = -1;
 							result.markers.Add(ip);
 							splits.Add(new Triangle2(segment.GetVertex0(), segment.GetVertex1(), h1));
@@ -174,7 +174,7 @@ internal sealed class TriangleSplitter{
 							var ip = new CutEdge(PointConverter.ToDoubleVector(h2), PointConverter.ToDoubleVector(segment.GetVertex1()));
 							ip.TriangleIndex = i;
 							ip.FirstEdgeIndex = 2;
-							ip.FirstNeighbor = mesh.GetFaceArray()[i].Neighbors[ip.FirstEdgeIndex];
+							ip.FirstNeighbor = mesh.GetFaces()[i].Neighbors[ip.FirstEdgeIndex];
 							ip.SecondEdgeIndex = -1;
 							result.markers.Add(ip);
 
@@ -190,7 +190,7 @@ internal sealed class TriangleSplitter{
 							var ip = new CutEdge(PointConverter.ToDoubleVector(h3), PointConverter.ToDoubleVector(segment.GetVertex2()));
 							ip.TriangleIndex = i;
 							ip.FirstEdgeIndex = 0;
-							ip.FirstNeighbor = mesh.GetFaceArray()[i].Neighbors[ip.FirstEdgeIndex];
+							ip.FirstNeighbor = mesh.GetFaces()[i].Neighbors[ip.FirstEdgeIndex];
 							ip.SecondEdgeIndex = -1;
 							result.markers.Add(ip);
 
@@ -208,8 +208,8 @@ internal sealed class TriangleSplitter{
 					for(var j = 0; j < 3; j++){
 						var k = (j == 2) ? 0 : j+1;
 
-						var p0 = mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[j]];
-						var p1 = mesh.GetWorldVertices()[mesh.GetFaceArray()[i].Vertices[k]];
+						var p0 = mesh.GetWorldVertices()[mesh.GetFaces()[i].Vertices[j]];
+						var p1 = mesh.GetWorldVertices()[mesh.GetFaces()[i].Vertices[k]];
 						var hitPoint = plane.IntersectSegment(p0, p1);
 
 						if(hitPoint != -1){
@@ -217,12 +217,12 @@ internal sealed class TriangleSplitter{
 
 							if(first.FirstNeighbor == -1){
 								first.TriangleIndex = i;
-								first.FirstNeighbor = mesh.GetFaceArray()[i].Neighbors[j];
+								first.FirstNeighbor = mesh.GetFaces()[i].Neighbors[j];
 								first.StartPoint = new Vector34(h.X, h.Y, h.Z);
 								first.FirstEdgeIndex = j; //number of involved point
 							}
 							else{
-								first.SecondNeighbor = mesh.GetFaceArray()[i].Neighbors[j];
+								first.SecondNeighbor = mesh.GetFaces()[i].Neighbors[j];
 								first.EndPoint = new Vector34(h.X, h.Y, h.Z);
 								first.SecondEdgeIndex = j; //number of involved point
 								result.markers.Add(first);

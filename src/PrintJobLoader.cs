@@ -363,15 +363,15 @@ internal sealed class PrintJobLoader : ObjectImporter
                 if (facetcount < 0 || vertexcount < 0 || (long)facetcount * 24 + (long)vertexcount * 12 > remaining)
                     throw new InvalidDataException("Invalid mesh header in file: " + file);
                 SurfaceMesh mesh = new SurfaceMesh(Workspace.NextId(vertexcount), Workspace.NextPartColor());
-                mesh.SetFaceArray(new Triangle3[vertexcount]);
-                mesh.SetVertexArray(new Vector33[facetcount]);
+                mesh.SetFaces(new Triangle3[vertexcount]);
+                mesh.SetVertices(new Vector33[facetcount]);
                 mesh.InvalidateCaches();
                 // Each record in this first block is a point stored as doubles and narrowed to
                 // float. The running min and max give the bounding box set after the loop.
                 for (int n = 0; n < facetcount; n++)
                 {
                     var v = new Vector33((float)r.ReadDouble(), (float)r.ReadDouble(), (float)r.ReadDouble());
-                    mesh.GetVertexArray()[n] = v;
+                    mesh.GetVertices()[n] = v;
                     max = Vector33.Max(v, max);
                     min = Vector33.Min(v, min);
                 }
@@ -379,9 +379,9 @@ internal sealed class PrintJobLoader : ObjectImporter
                 // above. Neither loop checks that an index is in range.
                 for (int n = 0; n < vertexcount; n++)
                 {
-                    mesh.GetFaceArray()[n].Vertices[0] = r.ReadInt32();
-                    mesh.GetFaceArray()[n].Vertices[1] = r.ReadInt32();
-                    mesh.GetFaceArray()[n].Vertices[2] = r.ReadInt32();
+                    mesh.GetFaces()[n].Vertices[0] = r.ReadInt32();
+                    mesh.GetFaces()[n].Vertices[1] = r.ReadInt32();
+                    mesh.GetFaces()[n].Vertices[2] = r.ReadInt32();
                 }
                 mesh.SetLocalBounds(new BoundingBox2(min, max));
                 mesh.RecomputeNormals(null);

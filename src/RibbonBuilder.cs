@@ -6,7 +6,7 @@ internal sealed class RibbonBuilder
     public static Mesh2 BuildRibbonMesh(Mesh2 trimesh, float width)
     {
         List<Vector33> verts = new List<Vector33>();
-        for (int i = 0; i < trimesh.GetFaceArray().Length; i++)
+        for (int i = 0; i < trimesh.GetFaces().Length; i++)
         {
             Vector33[] tri = trimesh.GetWorldVertices(i);
 
@@ -60,7 +60,7 @@ internal sealed class RibbonBuilder
         // The vertex count is always a multiple of 3 because every triangle appends exactly three
         // vertices.
         SurfaceMesh outmesh = new SurfaceMesh(Workspace.NextId(verts.Count / 3), trimesh.GetColor());
-        outmesh.SetFaceArray(new Triangle3[verts.Count / 3]);
+        outmesh.SetFaces(new Triangle3[verts.Count / 3]);
         outmesh.WeldVertices(verts.ToArray(), 30, 30, true, null);
         outmesh.RecomputeNormals(null);
         outmesh.LinkNeighbours(60, 35, true);

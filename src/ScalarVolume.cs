@@ -26,8 +26,8 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
     {
         SetLowerCurves(new Dictionary<float, List<List<Edge2>>>());
         SetUpperCurves(new Dictionary<float, List<List<Edge2>>>());
-        SetVertexArray(new Vector33[0]);
-        SetFaceArray(new Triangle3[0]);
+        SetVertices(new Vector33[0]);
+        SetFaces(new Triangle3[0]);
         supportOptions = new GumballOptions(true, false, false, false);
         supportOptions.RaftSupports = true;
         supportOptions.SupportZigzag = false;
@@ -106,7 +106,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         ScalarVolume copy = (ScalarVolume)base.CreateCopy();
         copy.upperBatch = null;
         copy.lowerBatch = null;
-        copy.wxp(Workspace.NextId(GetPointCount()));
+        copy.SetPickId(Workspace.NextId(GetPointCount()));
         return copy;
     }
 
@@ -169,7 +169,7 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         }
         else if (Workspace.ActiveSession.IsDragging && wvn != Matrix4.IdentityMatrix && !Workspace.isSliceVisible)
         {
-            ServiceRegistry.GetRenderer().Begin(xag(), (!IsMeshSelected()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(xag(), (!IsSelected()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
             upperBatch.Render();
             lowerBatch.Render();
             ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 1f, false, false);
@@ -178,9 +178,9 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         }
         else
         {
-            ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), (!IsMeshSelected()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), (!IsSelected()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
             lowerBatch.Render();
-            ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), (!IsMeshSelected()) ? DrawingHelpers.ToNormalizedVector4(SKColors.Red) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), (!IsSelected()) ? DrawingHelpers.ToNormalizedVector4(SKColors.Red) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
             upperBatch.Render();
         }
         ServiceRegistry.ResetNativeState();

@@ -231,7 +231,7 @@ internal sealed class ScalePanel : BaseTool
                 ui.MoveBy(new Vector33(0, 0, oldz - zd.Z));
             }
             // Attached objects get the same z shift so they stay aligned with the model.
-            foreach (AttachableBase sh in ad.GetAttachmentList())
+            foreach (AttachableBase sh in ad.GetAttachments())
             {
                 foreach (Mesh2 ui in sh.GetMeshItems())
                 {

@@ -16,8 +16,8 @@ internal static class Simplifier
     /// </summary>
     public static Mesh2 Reduce(Mesh2 mesh, int percent, bool keepBorders)
     {
-        Vector34[] points = mesh.GetVertexArray().Select(p => new Vector34(p.X, p.Y, p.Z)).ToArray();
-        List<int[]> faces = mesh.GetFaceArray().Select(t => new int[] { t.Vertices[0], t.Vertices[1], t.Vertices[2] }).ToList();
+        Vector34[] points = mesh.GetVertices().Select(p => new Vector34(p.X, p.Y, p.Z)).ToArray();
+        List<int[]> faces = mesh.GetFaces().Select(t => new int[] { t.Vertices[0], t.Vertices[1], t.Vertices[2] }).ToList();
         int target = (int)(faces.Count * (100 - Math.Max(0, Math.Min(100, percent))) / 100L);
         bool[] deadFace = new bool[faces.Count];
         List<int>[] facesOf = Enumerable.Range(0, points.Length).Select(i => new List<int>()).ToArray();
@@ -117,7 +117,7 @@ internal static class Simplifier
             triangle.Vertices = new FaceIndices(newIndex[faces[f][0]], newIndex[faces[f][1]], newIndex[faces[f][2]]);
             triangles.Add(triangle);
         }
-        mesh.SetFaceArray(triangles.ToArray());
+        mesh.SetFaces(triangles.ToArray());
         mesh.RecomputeNormals(vertices.ToArray());
         if (mesh is SurfaceMesh surface)
         {

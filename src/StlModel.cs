@@ -7,7 +7,7 @@ using MiteZa.io;
 /// A part on the build platform: its meshes (the items of ClonedObject), the objects attached to
 /// it (supports, drain holes, modifiers) and its kind; StlModel.Supports.cs adds what only the
 /// support tools use. The callers
-/// use several names for one member (GetAttachments, GetAttachmentList, getModifiers ...); they stand side by
+/// use several names for one member (GetAttachments, GetAttachments, getModifiers ...); they stand side by
 /// side here.
 /// </summary>
 [ModelType(FTypes.FStl)]
@@ -110,14 +110,12 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public List<AttachableBase> GetSupports() => attachments;
     public List<AttachableBase> getSupports() => attachments;
     public List<AttachableBase> getModifiers() => attachments;
-    public List<AttachableBase> GetAttachmentList() => attachments;
     public List<AttachableBase> GetSupportObjects() => attachments;
     public bool HasSupports() => attachments.Count > 0;
 
     /// <summary>
     /// The kind of part: an ordinary part (None), a floor, a model ...
     /// </summary>
-    public PartState GetPartKind() => kind;
     public PartState GetPartState() => kind;
     public PartState getMaterial() => kind;
     public void ablx(PartState value) => kind = value;
@@ -434,7 +432,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public Vector33? abmu(Frame ray)
     {
         HitTestContext? hit = abmv(ray);
-        return hit.HasValue ? hit.Value.GetWorldPoint() : (Vector33?)null;
+        return hit.HasValue ? hit.Value.GetHitPoint() : (Vector33?)null;
     }
 
     public Vector33? RayCast(Frame ray) => abmu(ray);

@@ -66,20 +66,20 @@ internal sealed class StlcFileExporter : ProjectFileBase
             bw = x;
             using (bw)
             {
-                // c counts GetFaceArray() entries and b counts GetVertexArray() entries across all meshes. b is
-                // written first, so a reader takes the GetVertexArray total, then the GetFaceArray total.
-                var c = GetMeshes().Sum(q => q.GetFaceArray().Length);
-                var b = GetMeshes().Sum(q => q.GetVertexArray().Length);
+                // c counts GetFaces() entries and b counts GetVertices() entries across all meshes. b is
+                // written first, so a reader takes the GetVertices total, then the GetFaces total.
+                var c = GetMeshes().Sum(q => q.GetFaces().Length);
+                var b = GetMeshes().Sum(q => q.GetVertices().Length);
                 
                 bw.Write(b);
                 bw.Write(c);
 
-                // Every mesh's GetVertexArray() records (three values each) come first, then every mesh's
-                // GetFaceArray() records, whose indices are moved past the points of the meshes before
+                // Every mesh's GetVertices() records (three values each) come first, then every mesh's
+                // GetFaces() records, whose indices are moved past the points of the meshes before
                 // it, as the reader (ImportReader) takes one point list and one face list.
                 foreach (var obj in GetMeshes())
                 {
-                    foreach (var tri in obj.GetVertexArray())
+                    foreach (var tri in obj.GetVertices())
                     {
                         var tr = obj.LocalToWorld(tri);
                         
@@ -91,13 +91,13 @@ internal sealed class StlcFileExporter : ProjectFileBase
                 var offset = 0;
                 foreach (var obj in GetMeshes())
                 {
-                    foreach (var vt in obj.GetFaceArray())
+                    foreach (var vt in obj.GetFaces())
                     {
                         bw.Write(offset + vt.Vertices[0]);
                         bw.Write(offset + vt.Vertices[1]);
                         bw.Write(offset + vt.Vertices[2]);
                     }
-                    offset += obj.GetVertexArray().Length;
+                    offset += obj.GetVertices().Length;
                 }
 
                 msx.Seek(0, SeekOrigin.Begin);

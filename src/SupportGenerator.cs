@@ -400,7 +400,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 Workspace.isAutoRotate = false;
                 Workspace.RebuildScene();
             }
-            if (fStl.GetAttachmentList().Count > 0)
+            if (fStl.GetAttachments().Count > 0)
             {
                 SetSupportSet(fStl.abnh(true, true));
             }
@@ -426,15 +426,15 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             SetGroundLevel(GetCurrentStructure().GetStandingLevel());
             // Both arrays are read by the surface task, IsObstructed and EvaluateContact. They are
             // set to null only after all steps for this structure have finished.
-            SetVertexPositions(new Vector33[GetSupportModel().GetFaceArray().Length]);
-            for (int num2 = 0; num2 < GetSupportModel().GetFaceArray().Length; num2++)
+            SetVertexPositions(new Vector33[GetSupportModel().GetFaces().Length]);
+            for (int num2 = 0; num2 < GetSupportModel().GetFaces().Length; num2++)
             {
-                GetVertexPositions()[num2] = GetSupportModel().GetWorldNormal(GetSupportModel().GetFaceArray()[num2].Normal);
+                GetVertexPositions()[num2] = GetSupportModel().GetWorldNormal(GetSupportModel().GetFaces()[num2].Normal);
             }
-            SetTopVertexPositions(new Vector33[GetSupportModel().GetVertexArray().Length]);
-            for (int num3 = 0; num3 < GetSupportModel().GetVertexArray().Length; num3++)
+            SetTopVertexPositions(new Vector33[GetSupportModel().GetVertices().Length]);
+            for (int num3 = 0; num3 < GetSupportModel().GetVertices().Length; num3++)
             {
-                GetTopVertexPositions()[num3] = GetSupportModel().LocalToWorld(GetSupportModel().GetVertexArray()[num3]);
+                GetTopVertexPositions()[num3] = GetSupportModel().LocalToWorld(GetSupportModel().GetVertices()[num3]);
             }
             while (fStl.abmi() || fStl.abmk())
             {
@@ -759,7 +759,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
     public void CalculateContactPoints()
     {
         GetCurrentStructure().CriticalFeatures.GetItems().Clear();
-        BoolBuffer buffer = new BoolBuffer(GetSupportModel().GetFaceArray().Length);
+        BoolBuffer buffer = new BoolBuffer(GetSupportModel().GetFaces().Length);
         foreach (ItemLink2 item in GetCurrentStructure().CriticalFeatures.GetGroups())
         {
             if (CancelRequested)
@@ -834,7 +834,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 return;
             }
             // The last argument is the list count before the add, which is the new node's index.
-            SupportNode2 node = new SupportNode2(GetCurrentStructure(), GetSupportModel().GetVertexArray()[item4], GetSupportModel().wys(item4), PlacementKind.Point, Guid.Empty, GetCurrentStructure().CriticalFeatures.GetItems().Count);
+            SupportNode2 node = new SupportNode2(GetCurrentStructure(), GetSupportModel().GetVertices()[item4], GetSupportModel().wys(item4), PlacementKind.Point, Guid.Empty, GetCurrentStructure().CriticalFeatures.GetItems().Count);
             GetCurrentStructure().CriticalFeatures.GetItems().Add(node);
         }
 
@@ -1171,7 +1171,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 helper.contact.SetCustomText("collision");
                 return;
             }
-            float num = (helper.contact.WorldRoot - firstHit.GetWorldPoint()).Length();
+            float num = (helper.contact.WorldRoot - firstHit.GetHitPoint()).Length();
             // A first hit nearer to the root than TopPoint means model surface lies between the
             // contact and its pole top.
             if (num < direction.Length())
@@ -1251,13 +1251,13 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     {
                         HitTestContext propHit = list4.OrderBy(PredicateCache.heightKeyD ?? (PredicateCache.heightKeyD = PredicateCache.Instance.HeightOfC)).FirstOrDefault();
                         Vector33 propStart = helper.contact.WorldRoot + new Vector33(0f, 0f, -2f * GetSupportSettings().TipDiameter);
-                        Vector33 propEnd = propHit.GetWorldPoint() + new Vector33(0f, 0f, 2f * GetSupportSettings().TipDiameter);
+                        Vector33 propEnd = propHit.GetHitPoint() + new Vector33(0f, 0f, 2f * GetSupportSettings().TipDiameter);
                         // The prop segment is trimmed by 2 × TipDiameter at each end and tested
                         // with radius 0.6 × TipDiameter. With TipDiameter 0.4 that is 0.8 off each
                         // end and a 0.24 radius.
                         if (!GetSupportWorker().IntersectSegment(propStart, propEnd, 1.2f * GetSupportSettings().TipDiameter / 2f) && (GetSupportSettings().InternalSupports || helper.contact.Kind == PlacementKind.Internal))
                         {
-                            Bridges.Add(new PoleSegment(helper.contact.WorldRoot, propHit.GetWorldPoint()));
+                            Bridges.Add(new PoleSegment(helper.contact.WorldRoot, propHit.GetHitPoint()));
                             helper.contact.IsHidden = true;
                             flag3 = true;
                         }
@@ -1399,15 +1399,15 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         public List<ItemLink2> surfaceStructures;
 
         /// <summary>
-        /// Walks the entries of GetFaceArray(), growing a region from each unvisited entry that passes the
+        /// Walks the entries of GetFaces(), growing a region from each unvisited entry that passes the
         /// angle test and marking all of its members visited, so each entry belongs to at most one
         /// region. This runs on a worker task, and every exit clears SurfaceTaskRunning, which
         /// Execute and PlacePoints poll.
         /// </summary>
         internal void BuildSurfaceSupports()
         {
-            bool[] array = new bool[generator.GetSupportModel().GetFaceArray().Length];
-            for (int num = 0; num < generator.GetSupportModel().GetFaceArray().Length; num++)
+            bool[] array = new bool[generator.GetSupportModel().GetFaces().Length];
+            for (int num = 0; num < generator.GetSupportModel().GetFaces().Length; num++)
             {
                 if (generator.CancelRequested)
                 {
@@ -1436,7 +1436,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 float num2 = 0f;
                 foreach (int current2 in region.GetRegionFaces())
                 {
-                    num2 += generator.GetSupportModel().GetFaceArray()[current2].ComputeArea(generator.GetTopVertexPositions()[generator.GetSupportModel().GetFaceArray()[current2].Vertices[0]], generator.GetTopVertexPositions()[generator.GetSupportModel().GetFaceArray()[current2].Vertices[1]], generator.GetTopVertexPositions()[generator.GetSupportModel().GetFaceArray()[current2].Vertices[2]], generator.GetVertexPositions()[current2]);
+                    num2 += generator.GetSupportModel().GetFaces()[current2].ComputeArea(generator.GetTopVertexPositions()[generator.GetSupportModel().GetFaces()[current2].Vertices[0]], generator.GetTopVertexPositions()[generator.GetSupportModel().GetFaces()[current2].Vertices[1]], generator.GetTopVertexPositions()[generator.GetSupportModel().GetFaces()[current2].Vertices[2]], generator.GetVertexPositions()[current2]);
                 }
                 generator.SurfaceArea += num2;
                 string text = ResourceStrings.SupportsName();

@@ -275,8 +275,8 @@ public sealed class SupportOverlay : IDisposable
     {
         if (Workspace.GetIsBusy()) return;
         if (!this.ShouldDisplay()) return;
-        // Only parts whose GetPartKind() is 0 are analysed.
-        if (usedEngine.GetPartKind() != 0) return;
+        // Only parts whose GetPartState() is 0 are analysed.
+        if (usedEngine.GetPartState() != 0) return;
         // ShowAllSupports alone, with neither cups nor islands toggled, does not start a new
         // calculation.
         if (this.ShowAllSupports && !Workspace.GetSettings().ShowCups && !Workspace.GetSettings().ShowIslands) return;

@@ -57,13 +57,13 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     public void LoadFaces(List<Triangle2> lstTris)
     {
         Vector33[] verts = new Vector33[lstTris.Count * 3];
-        SetFaceArray(new Triangle3[lstTris.Count]);
+        SetFaces(new Triangle3[lstTris.Count]);
         for (int i = 0; i < lstTris.Count; i++)
         {
             // Called before the normal and corners are read, so they come from the triangle after
             // this step.
             lstTris[i].UpdateNormal();
-            GetFaceArray()[i].Normal = lstTris[i].woc();
+            GetFaces()[i].Normal = lstTris[i].woc();
             verts[i * 3] = lstTris[i].GetVertex0();
             verts[i * 3 + 1] = lstTris[i].GetVertex1();
             verts[i * 3 + 2] = lstTris[i].GetVertex2();
@@ -110,7 +110,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             }
             if (bProgress && (progress - nProgressStart) * step < i)
             {
-                ProgressReporter.ReportPercent(progress++, ResourceStrings.CheckingTriangles() + StringTable.lkx(-1394820649) + i + StringTable.lkx(-1394826796) + GetFaceArray().Length);
+                ProgressReporter.ReportPercent(progress++, ResourceStrings.CheckingTriangles() + StringTable.lkx(-1394820649) + i + StringTable.lkx(-1394826796) + GetFaces().Length);
             }
         }
         // Dictionary values are 0..Count-1 with no gaps, so each slot of the array is filled
@@ -374,9 +374,9 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 int face = queue.Dequeue();
                 for (int k = 0; k < 3; k++)
                 {
-                    if (GetFaceArray()[face].Neighbors[k] != -1)
+                    if (GetFaces()[face].Neighbors[k] != -1)
                     {
-                        int neighbour = GetFaceArray()[face].Neighbors[k];
+                        int neighbour = GetFaces()[face].Neighbors[k];
                         // Checking the queue prevents a face from being queued twice.
                         // Queue.Contains is a linear scan, so large pieces get slow.
                         if (state[neighbour] == -2 && !queue.Contains(neighbour))
@@ -390,21 +390,21 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 visited++;
                 componentSize++;
             }
-            mesh.SetFaceArray(new Triangle3[componentSize]);
+            mesh.SetFaces(new Triangle3[componentSize]);
             mesh.SetPickId(Workspace.NextId(componentSize));
             mesh.InvalidateCaches();
             for (int l = 0; l < faces.Count; l++)
             {
                 // Face l of the piece takes the normal of the l-th face collected, keeping the
                 // same order as the corners below.
-                mesh.GetFaceArray()[l].Normal = GetWorldNormal(GetFaceArray()[faces[l]].Normal);
+                mesh.GetFaces()[l].Normal = GetWorldNormal(GetFaces()[faces[l]].Normal);
             }
             Vector33[] points = new Vector33[faces.Count * 3];
             for (int m = 0; m < faces.Count; m++)
             {
                 for (int n = 0; n < 3; n++)
                 {
-                    points[m * 3 + n] = LocalToWorld(GetVertexArray()[GetFaceArray()[faces[m]].Vertices[n]]);
+                    points[m * 3 + n] = LocalToWorld(GetVertices()[GetFaces()[faces[m]].Vertices[n]]);
                 }
             }
             // Welding uses exact equality here, so corners that were already shared are merged
@@ -425,7 +425,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     /// </summary>
     public Tuple<int[], int> LabelComponents(Func<bool> fpfnHasAttach)
     {
-        int[] labels = new int[GetFaceArray().Length];
+        int[] labels = new int[GetFaces().Length];
         Queue<int> queue = new Queue<int>();
         int label = 0;
         for (int i = 0; i < labels.Length; i++)
@@ -458,7 +458,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 labels[face] = label;
                 for (int k = 0; k < 3; k++)
                 {
-                    int neighbour = GetFaceArray()[face].Neighbors[k];
+                    int neighbour = GetFaces()[face].Neighbors[k];
                     if (neighbour >= 0 && labels[neighbour] == -1)
                     {
                         queue.Enqueue(neighbour);
@@ -481,17 +481,17 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             // Gray is used when no colour is given.
             skColor = Skia.SKColors.Gray;
         }
-        int faceCount = lstBfd.Sum((Mesh2 m2) => m2.GetFaceArray().Length);
+        int faceCount = lstBfd.Sum((Mesh2 m2) => m2.GetFaces().Length);
         SurfaceMesh mesh = new SurfaceMesh(Workspace.NextId(faceCount), skColor.Value);
-        mesh.SetFaceArray(new Triangle3[faceCount]);
+        mesh.SetFaces(new Triangle3[faceCount]);
         mesh.InvalidateCaches();
         Vector33[] points = new Vector33[faceCount * 3];
         int face = 0;
         foreach (Mesh2 item in lstBfd)
         {
-            for (int i = 0; i < item.GetFaceArray().Length; i++)
+            for (int i = 0; i < item.GetFaces().Length; i++)
             {
-                mesh.GetFaceArray()[face].Normal = item.GetWorldNormal(i);
+                mesh.GetFaces()[face].Normal = item.GetWorldNormal(i);
                 for (int j = 0; j < 3; j++)
                 {
                     int nIndex = j;
@@ -519,32 +519,32 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             skColor = Skia.SKColors.Gray;
         }
         SurfaceMesh mesh = new SurfaceMesh(Workspace.NextId(lstBfd.Sum((Mesh2 m2) => m2.GetTriangleCount())), skColor.Value);
-        mesh.SetVertexArray(new Vector33[lstBfd.Sum((Mesh2 m2) => m2.GetVertexArray().Length)]);
-        mesh.SetFaceArray(new Triangle3[lstBfd.Sum((Mesh2 m2) => m2.GetFaceArray().Length)]);
+        mesh.SetVertices(new Vector33[lstBfd.Sum((Mesh2 m2) => m2.GetVertices().Length)]);
+        mesh.SetFaces(new Triangle3[lstBfd.Sum((Mesh2 m2) => m2.GetFaces().Length)]);
         mesh.InvalidateCaches();
         int faceOffset = 0;
         int vertexOffset = 0;
         foreach (Mesh2 item in lstBfd)
         {
-            for (int i = 0; i < item.GetFaceArray().Length; i++)
+            for (int i = 0; i < item.GetFaces().Length; i++)
             {
                 for (int j = 0; j < 3; j++)
                 {
                     int nIndex = j;
                     // Example: if the first mesh has 8 vertices and 12 faces, the second mesh's
                     // vertex 0 becomes 8 and its face 0 becomes 12.
-                    mesh.GetFaceArray()[faceOffset + i].Vertices[j] = vertexOffset + item.GetFaceArray()[i].Vertices[nIndex];
+                    mesh.GetFaces()[faceOffset + i].Vertices[j] = vertexOffset + item.GetFaces()[i].Vertices[nIndex];
                     // A -1 (open side) plus a non-zero offset gives a valid-looking index, so open
                     // sides in every mesh after the first end up pointing at real faces.
-                    mesh.GetFaceArray()[faceOffset + i].Neighbors[j] = faceOffset + item.GetFaceArray()[i].Neighbors[j];
+                    mesh.GetFaces()[faceOffset + i].Neighbors[j] = faceOffset + item.GetFaces()[i].Neighbors[j];
                 }
             }
-            for (int k = 0; k < item.GetVertexArray().Length; k++)
+            for (int k = 0; k < item.GetVertices().Length; k++)
             {
-                mesh.GetVertexArray()[vertexOffset + k] = item.LocalToWorld(item.GetVertexArray()[k]);
+                mesh.GetVertices()[vertexOffset + k] = item.LocalToWorld(item.GetVertices()[k]);
             }
-            vertexOffset += item.GetVertexArray().Length;
-            faceOffset += item.GetFaceArray().Length;
+            vertexOffset += item.GetVertices().Length;
+            faceOffset += item.GetFaces().Length;
         }
         mesh.RecomputeNormals(null);
         mesh.UpdateLocalBounds();
@@ -622,21 +622,21 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             if (item.Count >= 3)
             {
                 EdgeKey edge = item[0];
-                Vector33 fromVect = edge.ComputeDifference(GetVertexArray());
+                Vector33 fromVect = edge.ComputeDifference(GetVertices());
                 edge = item[1];
                 // The reference normal comes from the first two edge vectors. An edge is treated
                 // as out of plane when its dot product with that normal is above 0.01.
-                Vector33 normal = Vector33.Cross(fromVect, edge.ComputeDifference(GetVertexArray()));
+                Vector33 normal = Vector33.Cross(fromVect, edge.ComputeDifference(GetVertices()));
                 foreach (EdgeKey item2 in item)
                 {
-                    if (Vector33.Dot(item2.ComputeDifference(GetVertexArray()), normal) > 0.01f)
+                    if (Vector33.Dot(item2.ComputeDifference(GetVertices()), normal) > 0.01f)
                     {
                         planar = false;
                         break;
                     }
                 }
                 EdgeKey start = item[0];
-                Triangle3[] faces = GetFaceArray();
+                Triangle3[] faces = GetFaces();
                 // This scans the faces for the first one touching the start edge. If one holds the
                 // edge in the same direction, ylg is called on each edge of the loop.
                 foreach (Triangle3 face in faces)
@@ -673,41 +673,41 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     public void MarkSharpEdges()
     {
         invertedNormals = new HashSet<int>();
-        for (int i = 0; i < GetFaceArray().Length; i++)
+        for (int i = 0; i < GetFaces().Length; i++)
         {
-            if (MathHelper.SafeAcos(Vector33.Dot(GetFaceArray()[i].GetNormal(GetVertexArray()), GetFaceArray()[i].Normal)) > Math.PI / 2)
+            if (MathHelper.SafeAcos(Vector33.Dot(GetFaces()[i].GetNormal(GetVertices()), GetFaces()[i].Normal)) > Math.PI / 2)
             {
                 invertedNormals.Add(i);
             }
         }
         int vertexFrom = 0;
         int vertexTo = 0;
-        for (int j = 0; j < GetFaceArray().Length; j++)
+        for (int j = 0; j < GetFaces().Length; j++)
         {
             for (int k = 0; k < 3; k++)
             {
-                if (GetFaceArray()[j].Neighbors[k] != -1)
+                if (GetFaces()[j].Neighbors[k] != -1)
                 {
-                    int neighbour = GetFaceArray()[j].Neighbors[k];
+                    int neighbour = GetFaces()[j].Neighbors[k];
                     // Side k runs from corner k to corner k+1, and side 2 wraps back to corner 0.
-                    vertexFrom = GetFaceArray()[j].Vertices[k];
+                    vertexFrom = GetFaces()[j].Vertices[k];
                     if (k == 2)
                     {
-                        vertexTo = GetFaceArray()[j].Vertices[0];
+                        vertexTo = GetFaces()[j].Vertices[0];
                     }
                     else
                     {
-                        vertexTo = GetFaceArray()[j].Vertices[k + 1];
+                        vertexTo = GetFaces()[j].Vertices[k + 1];
                     }
                     int toIndex = -1;
                     int fromIndex = -1;
                     for (int l = 0; l < 3; l++)
                     {
-                        if (GetFaceArray()[neighbour].Vertices[l] == vertexTo)
+                        if (GetFaces()[neighbour].Vertices[l] == vertexTo)
                         {
                             toIndex = l;
                         }
-                        if (GetFaceArray()[neighbour].Vertices[l] == vertexFrom)
+                        if (GetFaces()[neighbour].Vertices[l] == vertexFrom)
                         {
                             fromIndex = l;
                         }
@@ -737,16 +737,16 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     {
         intersectingFaces = new List<IndexPair2>();
         wwn = new List<LineSegment2>();
-        if (GetFaceArray().Length < 1500)
+        if (GetFaces().Length < 1500)
         {
-            for (int i = 0; i < GetFaceArray().Length; i++)
+            for (int i = 0; i < GetFaces().Length; i++)
             {
                 // Starting at i with i != j tests each unordered pair once.
-                for (int j = i; j < GetFaceArray().Length; j++)
+                for (int j = i; j < GetFaces().Length; j++)
                 {
                     if (i != j)
                     {
-                        Tuple<bool, LineSegment2?> tuple = GeometryQueries.GetTriangleIntersection(GetVertexArray(), GetFaceArray()[i], GetFaceArray()[j], i, j);
+                        Tuple<bool, LineSegment2?> tuple = GeometryQueries.GetTriangleIntersection(GetVertices(), GetFaces()[i], GetFaces()[j], i, j);
                         if (tuple != null && tuple.Item1)
                         {
                             intersectingFaces.Add(new IndexPair2(i, j));
@@ -780,11 +780,11 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 }
             }
         }
-        for (int n = 0; n < GetFaceArray().Length; n++)
+        for (int n = 0; n < GetFaces().Length; n++)
         {
             for (int corner = 0; corner < 3; corner++)
             {
-                Vector33 point = GetVertexArray()[GetFaceArray()[n].Vertices[corner]];
+                Vector33 point = GetVertices()[GetFaces()[n].Vertices[corner]];
                 // Example: a size of 100 gives cells of 0.5, so x = origin + 37.3 lands in bin 74.
                 // The far face of the box clamps from 200 to 199.
                 int binX = (int)((point.X - origin.X) / cellX);
@@ -847,7 +847,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                             {
                                 int first = bin[a];
                                 int second = bin[b];
-                                Tuple<bool, LineSegment2?> tuple2 = GeometryQueries.GetTriangleIntersection(GetVertexArray(), GetFaceArray()[first], GetFaceArray()[second], first, second);
+                                Tuple<bool, LineSegment2?> tuple2 = GeometryQueries.GetTriangleIntersection(GetVertices(), GetFaces()[first], GetFaces()[second], first, second);
                                 if (tuple2 != null && tuple2.Item1)
                                 {
                                     localPairs[i].Add(new IndexPair2(first, second));

@@ -176,7 +176,7 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
                 AddMesh(meshObject, mesh);
             }
 
-            foreach (AttachableBase attachment in model.GetAttachmentList()) {
+            foreach (AttachableBase attachment in model.GetAttachments()) {
 
                 foreach (Mesh2 mesh in attachment.GetParts()) {
                     AddMesh(meshObject, mesh);
@@ -207,9 +207,9 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
         VertexRecord vertexRecord;
         ObjectTriangle triangle;
 
-        for (int i = 0; i < mesh.GetVertexArray().Length; i++) {
+        for (int i = 0; i < mesh.GetVertices().Length; i++) {
 
-            Vector33 vertex = mesh.LocalToWorld(mesh.GetVertexArray()[i]);
+            Vector33 vertex = mesh.LocalToWorld(mesh.GetVertices()[i]);
 
             vertexRecord = new VertexRecord() {
                 X = vertex.X,
@@ -220,18 +220,18 @@ internal sealed class ThreeMfExporter : ProjectFileBase {
 
         }
 
-        for (int i = 0; i < mesh.GetFaceArray().Length; i++) {
+        for (int i = 0; i < mesh.GetFaces().Length; i++) {
 
             triangle = new ObjectTriangle {
-                Vertex1 = mesh.GetFaceArray()[i].Vertices[0] + GetVertexOffset(),
-                Vertex2 = mesh.GetFaceArray()[i].Vertices[1] + GetVertexOffset(),
-                Vertex3 = mesh.GetFaceArray()[i].Vertices[2] + GetVertexOffset()
+                Vertex1 = mesh.GetFaces()[i].Vertices[0] + GetVertexOffset(),
+                Vertex2 = mesh.GetFaces()[i].Vertices[1] + GetVertexOffset(),
+                Vertex3 = mesh.GetFaces()[i].Vertices[2] + GetVertexOffset()
             };
             target.Triangles.Triangles.Add(triangle);
         }
 
         // The offset is advanced only after the triangles, so this mesh's triangles use the offset
         // from before its own vertices.
-        SetVertexOffset(GetVertexOffset() + mesh.GetVertexArray().Length);
+        SetVertexOffset(GetVertexOffset() + mesh.GetVertices().Length);
     }
 }

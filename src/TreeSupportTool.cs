@@ -30,7 +30,7 @@ internal sealed class TreeSupportTool : SkinReset
 			StlModel firstt = AppHost.GetStorage().Canvas.PickedPoints.GetItems().First().Model;
 			// The suffix is one more than the existing count, so two existing ConnectedLines give
 			// 3.
-			var name = ResourceStrings.ConnectedLinesName() + StringTable.GetString(-1394820649) + (firstt.GetAttachmentList().OfType<ConnectedLines>().Count() + 1);
+			var name = ResourceStrings.ConnectedLinesName() + StringTable.GetString(-1394820649) + (firstt.GetAttachments().OfType<ConnectedLines>().Count() + 1);
 			ConnectedLines mssh = new ConnectedLines(name, firstt, AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(a => a.Start).ToList(), AppHost.GetStorage().Canvas.PickedPoints.GetItems().Select(a => a.End).ToList());
 			Workspace.Scene.ExecuteCommand(new AddSupportCommand(firstt, mssh), false);
 			// uca() runs only after the add command has been issued.

@@ -83,8 +83,8 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         {
             // Moves vertices 1 and 2 along their edges from fixed vertices 0 and 3; ratio 2
             // doubles edge 0-1.
-            GetVertexArray()[i * 8 + 1] = GetVertexArray()[i * 8 + 0] + ratioZ * (GetVertexArray()[i * 8 + 1] - GetVertexArray()[i * 8 + 0]);
-            GetVertexArray()[i * 8 + 2] = GetVertexArray()[i * 8 + 3] + ratioZ * (GetVertexArray()[i * 8 + 2] - GetVertexArray()[i * 8 + 3]);
+            GetVertices()[i * 8 + 1] = GetVertices()[i * 8 + 0] + ratioZ * (GetVertices()[i * 8 + 1] - GetVertices()[i * 8 + 0]);
+            GetVertices()[i * 8 + 2] = GetVertices()[i * 8 + 3] + ratioZ * (GetVertices()[i * 8 + 2] - GetVertices()[i * 8 + 3]);
         }
         UploadFaces(null);
     }
@@ -95,8 +95,8 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         for (int i = 0; i < GetSideCount(); i++)
         {
             // Same as StretchWidth for the far face: vertices 5 and 6 move, 4 and 7 stay.
-            GetVertexArray()[i * 8 + 5] = GetVertexArray()[i * 8 + 4] + ratioY * (GetVertexArray()[i * 8 + 5] - GetVertexArray()[i * 8 + 4]);
-            GetVertexArray()[i * 8 + 6] = GetVertexArray()[i * 8 + 7] + ratioY * (GetVertexArray()[i * 8 + 6] - GetVertexArray()[i * 8 + 7]);
+            GetVertices()[i * 8 + 5] = GetVertices()[i * 8 + 4] + ratioY * (GetVertices()[i * 8 + 5] - GetVertices()[i * 8 + 4]);
+            GetVertices()[i * 8 + 6] = GetVertices()[i * 8 + 7] + ratioY * (GetVertices()[i * 8 + 6] - GetVertices()[i * 8 + 7]);
         }
         UploadFaces(null);
     }
@@ -105,17 +105,17 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
     {
         // Vertex 0 of segment 0 against its vertex 4, the same inner corner on the far face, so the
         // span is the segment's length along the axis, as the area and volume below take it.
-        return (LocalToWorld(GetVertexArray()[4]) - LocalToWorld(GetVertexArray()[0])).Length();
+        return (LocalToWorld(GetVertices()[4]) - LocalToWorld(GetVertices()[0])).Length();
     }
 
     public float MeasureEdgeA()
     {
-        return (LocalToWorld(GetVertexArray()[1]) - LocalToWorld(GetVertexArray()[0])).Length();
+        return (LocalToWorld(GetVertices()[1]) - LocalToWorld(GetVertices()[0])).Length();
     }
 
     public float MeasureEdgeB()
     {
-        return (LocalToWorld(GetVertexArray()[5]) - LocalToWorld(GetVertexArray()[4])).Length();
+        return (LocalToWorld(GetVertices()[5]) - LocalToWorld(GetVertices()[4])).Length();
     }
 
     public void BuildGeometry(float height, float radius, float topRadius)
@@ -124,8 +124,8 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         // The segment is 0.4 * radius thick across, running from -0.2r to +0.2r.
         var half = 0.2f * radius;
 
-        SetVertexArray(new Vector33[8 * n]);
-        SetFaceArray(new Triangle3[12 * n]);
+        SetVertices(new Vector33[8 * n]);
+        SetFaces(new Triangle3[12 * n]);
         InvalidateCaches();
 
         // Vertices 0-3 form the near face at 'height' and 4-7 form the far face at 1 - height; the
@@ -176,14 +176,14 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
             {
                 for (var k = 0; k < 3; k++)
                 {
-                    GetFaceArray()[i * 12 + j].Vertices[k] = array[j, k] + 8 * i;
-                    GetFaceArray()[i * 12 + j].Normal = Vector33.Transform(u[j], p0);
+                    GetFaces()[i * 12 + j].Vertices[k] = array[j, k] + 8 * i;
+                    GetFaces()[i * 12 + j].Normal = Vector33.Transform(u[j], p0);
                 }
             }
 
             for (var l = 0; l < 8; l++)
             {
-                GetVertexArray()[i * 8 + l] = Vector33.Transform(array2[l], p0);
+                GetVertices()[i * 8 + l] = Vector33.Transform(array2[l], p0);
             }
         }
 

@@ -186,17 +186,17 @@ public class MeshToolTests
 		ActionBatch steps = null;
 		new MeshSimplifier((m, c, l, s) => { }, (cancelled, result, message) => steps = (ActionBatch)result, new List<StlModel> { part }, 50, false).Start(true);
 		Mesh2 box = ((TrackController)Assert.Single(steps.Children)).GetSelectedItems()[0];
-		Assert.Equal(192, part.GetMeshItems()[0].GetFaceArray().Length);
-		Assert.InRange(box.GetFaceArray().Length, 80, 96);
+		Assert.Equal(192, part.GetMeshItems()[0].GetFaces().Length);
+		Assert.InRange(box.GetFaces().Length, 80, 96);
 		Assert.Empty(box.NakedEdges);
 		Assert.Equal(Vector33.Zero, box.GetBounds().GetMin());
 		Assert.Equal(new Vector33(10, 10, 10), box.GetBounds().GetMax());
 
 		SurfaceMesh square = Surface(Grid(Vector33.Zero, new Vector33(10, 0, 0), new Vector33(0, 10, 0), 4).ToList());
-		Vector33[] border = square.GetVertexArray().Where(p => p.X % 10 == 0 || p.Y % 10 == 0).ToArray();
+		Vector33[] border = square.GetVertices().Where(p => p.X % 10 == 0 || p.Y % 10 == 0).ToArray();
 		Simplifier.Reduce(square, 50, true);
-		Assert.True(square.GetFaceArray().Length < 32);
-		Assert.All(border, p => Assert.Contains(p, square.GetVertexArray()));
+		Assert.True(square.GetFaces().Length < 32);
+		Assert.All(border, p => Assert.Contains(p, square.GetVertices()));
 		Assert.Equal(16, square.NakedEdges.Count);
 	}
 }

@@ -164,10 +164,10 @@ public class PlacementTests
 	{
 		StlModel part = Part(BoxTriangles(Vector33.Zero, new Vector33(10, 10, 10)), BoxTriangles(new Vector33(20, 0, 0), new Vector33(30, 10, 20)));
 		Mesh2 mesh = part.GetMeshItems().First();
-		int[] groups = Enumerable.Range(0, mesh.GetFaceArray().Length).Select(i => i < 12 ? 0 : 1).ToArray();
+		int[] groups = Enumerable.Range(0, mesh.GetFaces().Length).Select(i => i < 12 ? 0 : 1).ToArray();
 		List<BeamGridSampler> found = null;
 		var search = new OrientationSearch((m, v, max, s) => { }, (cancelled, result, message) => found = (List<BeamGridSampler>)result,
-			SearchAccuracy.Fast, part, mesh.GetVertexArray(), 1f, 0, groups, 2);
+			SearchAccuracy.Fast, part, mesh.GetVertices(), 1f, 0, groups, 2);
 		search.Start(true);
 
 		BeamGridSampler reference = Assert.Single(found);

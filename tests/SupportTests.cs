@@ -69,8 +69,8 @@ public class SupportTests
 	{
 		SurfaceMesh mesh = OverhangingPart();
 		var part = new StlModel("L", mesh);
-		Vector33[] normals = mesh.GetFaceArray().Select(f => mesh.GetWorldNormal(f.Normal)).ToArray();
-		Vector33[] points = mesh.GetVertexArray().Select(mesh.LocalToWorld).ToArray();
+		Vector33[] normals = mesh.GetFaces().Select(f => mesh.GetWorldNormal(f.Normal)).ToArray();
+		Vector33[] points = mesh.GetVertices().Select(mesh.LocalToWorld).ToArray();
 
 		List<int> lowest = mesh.FindLowestVertices(points);
 		var expected = new[] { new Vector33(10, 0, 3), new Vector33(10, 4, 3), new Vector33(0, 0, 0), new Vector33(0, 4, 0), new Vector33(4, 0, 0), new Vector33(4, 4, 0) };
@@ -95,7 +95,7 @@ public class SupportTests
 		var keys = new HashSet<EdgeKey>(creases.Where(k => k.IsSelected).Select(k => new EdgeKey(k.Column, k.Row)));
 		var surfaces = Enumerable.Range(0, normals.Length).Where(f => normals[f].Z < -0.866f).Select(f => mesh.wzo(f, keys).GetRegionFaces().OrderBy(i => i).ToList()).GroupBy(r => string.Join(",", r)).Select(g => g.First()).ToList();
 		Assert.Equal(2, surfaces.Count);
-		float[] areas = surfaces.Select(r => r.Sum(f => mesh.GetFaceArray()[f].ComputeArea(points[mesh.GetFaceArray()[f].Vertices[0]], points[mesh.GetFaceArray()[f].Vertices[1]], points[mesh.GetFaceArray()[f].Vertices[2]], normals[f]))).OrderBy(a => a).ToArray();
+		float[] areas = surfaces.Select(r => r.Sum(f => mesh.GetFaces()[f].ComputeArea(points[mesh.GetFaces()[f].Vertices[0]], points[mesh.GetFaces()[f].Vertices[1]], points[mesh.GetFaces()[f].Vertices[2]], normals[f]))).OrderBy(a => a).ToArray();
 		Assert.Equal(new[] { 16f, 24f }, areas);
 		Assert.All(surfaces.SelectMany(r => r), f => Assert.Equal(-1f, normals[f].Z, 4));
 	}
@@ -133,7 +133,7 @@ public class SupportTests
 	public void CriticalAreaOutlineIsTheHullOfThePickedFaces()
 	{
 		SurfaceMesh mesh = OverhangingPart();
-		var picked = Enumerable.Range(0, mesh.GetFaceArray().Length).Where(f => mesh.GetFaceNormal(f).Z < 0f && mesh.GetTriangle(f)[0].Z == 3f);
+		var picked = Enumerable.Range(0, mesh.GetFaces().Length).Where(f => mesh.GetFaceNormal(f).Z < 0f && mesh.GetTriangle(f)[0].Z == 3f);
 		List<Vector2> corners = picked.SelectMany(mesh.GetTriangle).Select(p => p.Xy()).ToList();
 		corners.Add(new Vector2(7f, 2f));
 		List<Vector2> outline = OutlineBuilder.ComputeHull(corners);

@@ -205,9 +205,9 @@ internal sealed class StrokeGrouper
 		for (int j = 0; j < mesh.GetTriangleCount(); j++)
 		{
 			Triangle2 triangle = mesh.wyx(j);
-			triangle.SetVertex0(array[mesh.GetFaceArray()[j].Vertices[0]]);
-			triangle.SetVertex1(array[mesh.GetFaceArray()[j].Vertices[1]]);
-			triangle.SetVertex2(array[mesh.GetFaceArray()[j].Vertices[2]]);
+			triangle.SetVertex0(array[mesh.GetFaces()[j].Vertices[0]]);
+			triangle.SetVertex1(array[mesh.GetFaces()[j].Vertices[1]]);
+			triangle.SetVertex2(array[mesh.GetFaces()[j].Vertices[2]]);
 			state.Items.Add(triangle);
 		}
 		state.SecondaryItem = new SurfaceMesh(state.PrimaryItem.GetColor(), state.Items);
