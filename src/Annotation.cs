@@ -522,7 +522,7 @@ public abstract class Annotation : IDisposable
 										bool isPartStls = exportFile.FTypeId == MachineExportFileType.PartStls;
 										if (isPartStls)
 										{
-											new StlExporter(null, null, this.FilePath, Workspace.GetSettings().ExportStlSettings, false, Workspace.GetVisibleItems(), Workspace.onc()).Start(true);
+											new StlExporter(null, null, this.FilePath, Workspace.GetSettings().ExportStlSettings, false, Workspace.GetVisibleItems(), Workspace.GetVisibleLinkedCopies()).Start(true);
 										}
 									}
 								}

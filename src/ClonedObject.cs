@@ -108,7 +108,7 @@ public class ClonedObject : IPropertyHost {
     /// </summary>
     public bool isVisible() { return IsLocked(); }
     public virtual void SetSelected(bool value) { if (value) { SelectByFlags(0); } else { DeselectByFlags(0); } }
-    public void wek(bool value) { SetSelected(value); }
+    public void SetChosen(bool value) { SetSelected(value); }
     public bool GetRequiresPick() { return _requiresPick; }
     public void SetRequiresPick(bool value) { _requiresPick = value; }
 

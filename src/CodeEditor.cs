@@ -535,9 +535,9 @@ internal sealed class SelectionBuffer : IDisposable
             for (int j = y; j < y + h; j++)
             {
                 int num = j * backupW + i;
-                // Ids below Workspace.opc() are always kept. The second, higher bound applies only
+                // Ids below Workspace.GetCurrentId() are always kept. The second, higher bound applies only
                 // in the Supports stage.
-                if (mSelection[num] < Workspace.opc() || (Workspace.PrintStageCurrent == Workspace.ToolKind.Supports && mSelection[num] < 4228250625u))
+                if (mSelection[num] < Workspace.GetCurrentId() || (Workspace.PrintStageCurrent == Workspace.ToolKind.Supports && mSelection[num] < 4228250625u))
                 {
                     hashSet.Add(mSelection[num]);
                 }
@@ -577,10 +577,10 @@ internal sealed class SelectionBuffer : IDisposable
         // AntiAliasingInterface is non-zero. Blended edge pixels would pack into ids that match no
         // object.
         AppHost.GetClock().Disable(Capability.Multisample);
-        Workspace.oqs();
-        Workspace.oom();
-        Workspace.oqr();
-        Workspace.oon();
+        Workspace.DrawPartsForPicking();
+        Workspace.ResetAllParts();
+        Workspace.DrawAttachmentsForPicking();
+        Workspace.ResetSupports();
         if (Workspace.ActiveSession.GetSelectionCount() > 0)
         {
             Workspace.ActiveSession.DrawGumball(true);

@@ -33,9 +33,9 @@ public sealed class DocumentItem
         }
     }
 
-    public string eut() => address;
+    public string GetAddress() => address;
 
-    public int evb() => port;
+    public int GetPort() => port;
 
     public override string ToString() => name + " (" + address + ")";
 }

@@ -20,14 +20,10 @@ public sealed class ExportOption
     /// </summary>
     public string GetNormalizedName() => extension.Trim().TrimStart('.').ToLowerInvariant();
 
-    public string zyk() => GetNormalizedName();
-
     /// <summary>
     /// One filter entry, for example "Stereolithography (*.stl)|*.stl".
     /// </summary>
     public string BuildQualifiedName() => description + " (*." + GetNormalizedName() + ")|*." + GetNormalizedName();
-
-    public string zyo() => BuildQualifiedName();
 
     /// <summary>
     /// The entry that takes every listed type at once, for example "*.stl;*.3mf|*.stl;*.3mf".
@@ -38,5 +34,4 @@ public sealed class ExportOption
         return patterns + "|" + patterns;
     }
 
-    public static string zyp(List<ExportOption> options) => JoinNames(options);
 }

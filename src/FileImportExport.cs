@@ -87,11 +87,11 @@ internal static class FileImportExport
         {
             item2.Dispose();
         }
-        Workspace.oig = new CommandHistory();
+        Workspace.UndoRedoHistory = new CommandHistory();
         Workspace.Stls.Clear();
         Workspace.LinkedCopies2.Clear();
         Workspace.oid.Clear();
-        Workspace.opd();
+        Workspace.ResetId();
         ClearCurrentFile();
         Workspace.Scene.InitializeStacks();
         Workspace.Scene.ResetTransactionCount();
@@ -121,7 +121,7 @@ internal static class FileImportExport
         // The extension is lowercased and the separator stripped so it can be compared with the
         // entries of the supported-format list.
         string text = fileInfo.Extension.ToLower().Replace(StringTable.lkx(-1394822569), string.Empty);
-        if (!AppHost.GetPrintLinks().Select((ExportOption exportOption) => exportOption.zyk()).Contains(text))
+        if (!AppHost.GetPrintLinks().Select((ExportOption exportOption) => exportOption.GetNormalizedName()).Contains(text))
         {
             AppHost.GetTheme().Delete(ResourceStrings.ExportSaveFailed() + StringTable.lkx(-1394826772) + Environment.NewLine + text);
             return;

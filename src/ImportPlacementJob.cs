@@ -77,7 +77,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
         // the same group as 10.000.
         List<float> heights = Workspace.Stls.Where((StlModel part) => part.GetPartState() == PartState.Default && part.IsInSelection()).Select((StlModel part) => (float)Math.Round(part.GetStandingLevel(), 3)).Distinct()
             .ToList();
-        Workspace.oiq = true;
+        Workspace.RecordsTransformChanges = true;
         List<BoundingBox> placedBoxes = new List<BoundingBox>();
         foreach (float rowHeight in heights)
         {
@@ -143,7 +143,7 @@ internal sealed class ImportPlacementJob : JobBase, ISessionScope
             }
         }
         // Flag cleared only after all groups are placed.
-        Workspace.oiq = false;
+        Workspace.RecordsTransformChanges = false;
         Workspace.RebuildScene();
         arranging = false;
         Finished(false, null);

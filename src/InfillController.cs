@@ -104,7 +104,7 @@ internal sealed class InfillController : BaseTool
 				if (Workspace.GetSettings().FinishInfillShowTip && AppHost.GetTheme().MatchImage(ResourceStrings.InfillFinished() + StringTable.GetString(-1394825670) + ResourceStrings.InfillAddedText(), ResourceStrings.InfillTipTitle(), BitmapCache.GetCachedBitmap022()))
 				{
 					Workspace.GetSettings().FinishInfillShowTip = false;
-					PrintJob.puz(Workspace.GetSettings(), string.Empty);
+					PrintJob.SaveSettings(Workspace.GetSettings(), string.Empty);
 				}
 			}
 			else

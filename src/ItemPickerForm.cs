@@ -22,7 +22,7 @@ public sealed class ItemPickerForm : FormBase, IConfigListView, IInteractive, IF
         ControlHelper.ConfigureDialogForm(this);
 
 
-        Text += StringTable.lkx(-1394820640) + FileTypeMapper.Localize(StringTable.lkx(-1394845065)) + StringTable.lkx(-1394820649) + Workspace.oln + StringTable.lkx(-1394822918);
+        Text += StringTable.lkx(-1394820640) + FileTypeMapper.Localize(StringTable.lkx(-1394845065)) + StringTable.lkx(-1394820649) + Workspace.VersionText + StringTable.lkx(-1394822918);
         panel.AutoScroll = true;
 
 

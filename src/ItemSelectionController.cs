@@ -160,7 +160,7 @@ internal sealed class ItemSelectionController : PresenterBase
 		{
 			AppHost.GetTheme().ShowInfo(ResourceStrings.MachineUpdatedTitle(), ResourceStrings.MachineWasUpdated());
 		}
-		PrintJob.puz(Workspace.GetSettings(), string.Empty);
+		PrintJob.SaveSettings(Workspace.GetSettings(), string.Empty);
 		AppHost.GetStorage().ResetState();
 		MessageBus.GetInstance().Publish(new ProfileUpdatedMessage());
 	}
@@ -184,7 +184,7 @@ internal sealed class ItemSelectionController : PresenterBase
 		{
 			PrintItem printItem = (PrintItem)item;
 			// Selection is refused and nothing, including the current selection, changes.
-			if (printItem.machineEdited && !printItem.zsi())
+			if (printItem.machineEdited && !printItem.CanLeavePage())
 			{
 				return;
 			}
@@ -456,7 +456,7 @@ internal sealed class PerspectiveViewCommand : SkinReset
 		if (Workspace.CountVisibleParts() > 0 && zoom > 101f)
 		{
 			Vector33 sum = Vector33.Empty2;
-			foreach (StlModel model in Workspace.ona())
+			foreach (StlModel model in Workspace.GetVisibleParts())
 			{
 				sum += model.GetWorldBoundingBoxInclSupports().GetCenter();
 			}

@@ -74,10 +74,10 @@ internal sealed class KeyboardController
                 {
                     num = -1f;
                 }
-                // Workspace.oiq stays true only while the selected models are stepped, and is
+                // Workspace.RecordsTransformChanges stays true only while the selected models are stepped, and is
                 // cleared right after the loop. Workspace.RebuildScene() is then called once for the whole
                 // batch rather than once per model.
-                Workspace.oiq = true;
+                Workspace.RecordsTransformChanges = true;
                 foreach (StlModel stl2 in Workspace.Stls)
                 {
                     // The loop only acts on models for which IsChosen() is true; with no such models,
@@ -88,7 +88,7 @@ internal sealed class KeyboardController
                         stl.Move(0f, 0f, num, Workspace.ActiveGumball.GetPosition());
                     }
                 }
-                Workspace.oiq = false;
+                Workspace.RecordsTransformChanges = false;
                 Workspace.RebuildScene();
             }
         }
@@ -116,9 +116,9 @@ internal sealed class KeyboardController
                 {
                     value = 1f * Vector33.UnitY;
                 }
-                // Same bracket as the step above: oiq is set true around the per-model update and
+                // Same bracket as the step above: RecordsTransformChanges is set true around the per-model update and
                 // reset before the single RebuildScene() call.
-                Workspace.oiq = true;
+                Workspace.RecordsTransformChanges = true;
                 foreach (StlModel stl3 in Workspace.Stls)
                 {
                     if (stl3.IsChosen())
@@ -126,7 +126,7 @@ internal sealed class KeyboardController
                         stl3.Transform(value);
                     }
                 }
-                Workspace.oiq = false;
+                Workspace.RecordsTransformChanges = false;
                 Workspace.RebuildScene();
             }
         }
@@ -178,7 +178,7 @@ internal sealed class KeyboardController
             }
             else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Move || Workspace.CurrentPrintStage == Workspace.ToolKind.Duplicate)
             {
-                Workspace.ooh(Workspace.ToolKind.None, false);
+                Workspace.ChangePrintStage(Workspace.ToolKind.None, false);
             }
             else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Scale)
             {
@@ -212,7 +212,7 @@ internal sealed class KeyboardController
             }
             else if (Workspace.CurrentPrintStage == Workspace.ToolKind.Select || Workspace.CurrentPrintStage == Workspace.ToolKind.Lasso)
             {
-                Workspace.ooh(Workspace.ToolKind.None, false);
+                Workspace.ChangePrintStage(Workspace.ToolKind.None, false);
             }
             else if (Workspace.CurrentPrintStage == Workspace.ToolKind.SupportGenerator)
             {
@@ -272,7 +272,7 @@ internal sealed class KeyboardController
             }
             else if (Workspace.CurrentPrintStage != Workspace.ToolKind.None)
             {
-                Workspace.ooh(Workspace.ToolKind.None, true);
+                Workspace.ChangePrintStage(Workspace.ToolKind.None, true);
             }
             else if (AppHost.GetPrinters() != null)
             {
@@ -457,8 +457,8 @@ internal sealed class KeyboardController
         IPrintSettingsHost printSettingsHost = AppHost.Host.GetTimerService();
         AppHost.SetJournal(new PrinterSettingsPresenter(printSettingsHost));
         this.mainWindow.SetObjectView(WindowPanel.PrintSettings, printSettingsHost);
-        MiteZa.fsettings.v2.ProductMediaDto productMediaDto = MiteZa.fsettings.v2.ProductMediaDto.abid();
-        // The bitmap tool session starts only when ProductMediaDto.abid() returns data. The
+        MiteZa.fsettings.v2.ProductMediaDto productMediaDto = MiteZa.fsettings.v2.ProductMediaDto.LoadWelcomeMedia();
+        // The bitmap tool session starts only when ProductMediaDto.LoadWelcomeMedia() returns data. The
         // Supports panel is then hidden, because ActivateTool may have shown it.
         if (productMediaDto != null)
         {
@@ -561,19 +561,19 @@ internal sealed class KeyboardController
     {
         // The warning object is first built with 0. When the setting is on, it is rebuilt from
         // Workspace.GetMachine().GetBuildPlatePoint() with 1.
-        Workspace.omc = new Vector44(0f);
+        Workspace.PlateWarningBounds = new Vector44(0f);
         if (Workspace.GetSettings().DrawOutsideBuildTableWarning)
         {
-            Workspace.omc = new Vector44(Workspace.GetMachine().GetBuildPlatePoint(), 1f);
+            Workspace.PlateWarningBounds = new Vector44(Workspace.GetMachine().GetBuildPlatePoint(), 1f);
         }
         foreach (CommandBase command in ToolBarRegistry.FlattenCommands())
         {
             command.RefreshState();
         }
         RectangleShape.ForceRebuild = false;
-        Workspace.opm(false);
-        Workspace.opk(false);
-        Workspace.opi(false);
+        Workspace.SetIsRendering(false);
+        Workspace.SetIsMoving(false);
+        Workspace.SetIsSelecting(false);
         BuildPlateScene.ReleaseResources();
         // The redraw is queued rather than run inline. The queued action reads the Canvas field
         // when it runs, and only logs if that field is null.
@@ -600,12 +600,12 @@ internal sealed class KeyboardController
     public void ReturnToHome()
     {
         // Home and edit modes are switched through the queue. The two methods set opposite values
-        // on Workspace.ooi and Canvas.uco.
+        // on Workspace.ApplyStageState and Canvas.uco.
         ItemCommands.QueueAction(new Action(() =>
         {
             this.SetViewMode(InputMode.Home);
             AppHost.GetStorage().Canvas.SetBusy(true);
-            Workspace.ooi(false);
+            Workspace.ApplyStageState(false);
         }));
     }
     public void ShowEditModeDeferred()
@@ -613,7 +613,7 @@ internal sealed class KeyboardController
         ItemCommands.QueueAction(new Action(() =>
         {
             this.SetViewMode(InputMode.Edit);
-            Workspace.ooi(true);
+            Workspace.ApplyStageState(true);
             AppHost.GetStorage().Canvas.SetBusy(false);
         }));
     }

@@ -246,7 +246,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
             PrintJob job = new PrintJob();
 
-            job.pvl(
+            job.RequestLightMask(
 
                 201,
 
@@ -536,9 +536,9 @@ internal sealed class LightMaskPresenter : PresenterBase
 
 
 
-            Workspace.onm(printProfile.PMachineId);
+            Workspace.SelectMachine(printProfile.PMachineId);
 
-            Workspace.onr(printProfile.PId);
+            Workspace.SelectPrintProfile(printProfile.PId);
 
 
 
@@ -582,7 +582,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
         View.SetDescription(ResourceStrings.LightMaskFor() + StringTable.lkx(-1394820649) + ResourceStrings.ActiveMachineText());
 
-        new PrintJob().pvh(201, new LogMessageHandler(OnRequestProgress), new CompletionCallback(OnRequestCompleted), true);
+        new PrintJob().RequestMaterialList(201, new LogMessageHandler(OnRequestProgress), new CompletionCallback(OnRequestCompleted), true);
 
     }
 

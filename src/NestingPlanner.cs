@@ -80,7 +80,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
     protected override void Run()
     {
         List<float> heights = Workspace.Stls.Where(x => x.GetPartState() == default(PartState) && x.IsInSelection()).Select(x => x.GetStandingLevel()).Distinct().ToList();
-        Workspace.oiq = true;
+        Workspace.RecordsTransformChanges = true;
         foreach (float height in heights)
         {
             List<Polygon> shapes = BuildShapes(height);
@@ -133,7 +133,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             if (!KeepRunning) break;
         }
         // Flags are reset and completion is reported whether the run finished or was stopped.
-        Workspace.oiq = false;
+        Workspace.RecordsTransformChanges = false;
         Workspace.RebuildScene();
         KeepRunning = false;
         Finished.Invoke(false, null);

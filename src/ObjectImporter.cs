@@ -333,10 +333,10 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		for (int i = 0; i < ImportedObjects.Count; i++)
 		{
 			StlModel model = ImportedObjects[i];
-			model.wek(true);
+			model.SetChosen(true);
 			foreach (AttachableBase item in model.GetAttachments())
 			{
-				item.wek(true);
+				item.SetChosen(true);
 			}
 			PrepareObject(i);
 			if (model.GetCachedBounds() == null)
@@ -372,7 +372,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		// the same batch, so the whole import undoes as one step.
 		foreach (FLinkedCopy copy in LinkedCopies)
 		{
-			copy.wek(true);
+			copy.SetChosen(true);
 			copy.AssignNewId();
 			CommandBatch.Add(new LinkedCopyItem(copy));
 		}

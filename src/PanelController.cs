@@ -51,7 +51,7 @@ internal sealed class PanelController : BaseTool
 			List<StlModel> items = Workspace.GetPartsForDisplay();
 			if (items.Count == 0)
 			{
-				items = Workspace.ona();
+				items = Workspace.GetVisibleParts();
 			}
 			// Nothing to arrange on an empty plate, so no solver is created and the controls stay
 			// as they are.
@@ -98,13 +98,13 @@ internal sealed class PanelController : BaseTool
 		// own refresh call.
 		foreach (StlModel model in Workspace.GetPartsForDisplay())
 		{
-			Workspace.oiq = true;
+			Workspace.RecordsTransformChanges = true;
 			model.abnl();
-			Workspace.oiq = false;
+			Workspace.RecordsTransformChanges = false;
 			Workspace.RebuildScene();
-			Workspace.oiq = true;
+			Workspace.RecordsTransformChanges = true;
 			model.abnk(0f);
-			Workspace.oiq = false;
+			Workspace.RecordsTransformChanges = false;
 			Workspace.RebuildScene();
 		}
 	}

@@ -32,7 +32,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         // Culture is fixed for this worker thread only, so number formatting does not depend on
         // the caller's thread.
         Thread.CurrentThread.CurrentCulture = new CultureInfo(StringTable.lkx(-1394819962));
-        Thread.CurrentThread.CurrentUICulture = Workspace.GetSettings().aaoi();
+        Thread.CurrentThread.CurrentUICulture = Workspace.GetSettings().GetCultureInfo();
         // Float division: 360 / 7 gives 51.43, so the grid spans a full turn.
         // An angleSteps of zero gives an infinite step, so only angle 0 is taken from the grid.
         float stepAngle = 360f / angleSteps;
@@ -150,7 +150,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                         FindValleys(mesh, rotated, normals, candidate);
                     }
 
-                    lock (Workspace.olk)
+                    lock (Workspace.lockObject)
                     {
                         placements.Add(candidate);
                     }
@@ -201,7 +201,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     best = placements.OrderBy(p => p.width).First();
                 }
 
-                Workspace.oiq = true;
+                Workspace.RecordsTransformChanges = true;
                 Vector33 center = part.GetCachedBounds().GetCenter();
                 Matrix4 baseTransform = mesh.GetWorldMatrix(false).Inverted();
                 Matrix4 transform = baseTransform * Matrix4.CreateFromQuaternion(mesh.GetWorldMatrix(false).ExtractRotation()) * best.transform;
@@ -229,7 +229,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 part.ApplyMatrix(transform);
                 // The Z shift puts the lowest point exactly at zOffset above the plate.
                 part.Transform(offset.X + shiftX, offset.Y + shiftY, -best.MinBounds.Z + zOffset);
-                Workspace.oiq = false;
+                Workspace.RecordsTransformChanges = false;
                 Workspace.RebuildScene();
             }
         }

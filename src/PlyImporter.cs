@@ -29,7 +29,7 @@ internal sealed class PlyImporter
             : base(callback, logger, path)
     {
         SetElements(new List<ParsedRecord>());
-        scale = Workspace.opq(unit);
+        scale = Workspace.GetUnitScale(unit);
         hasPrecomputedData = true;
     }
 

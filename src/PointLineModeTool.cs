@@ -23,14 +23,14 @@ internal sealed class PointLineModeTool : ModeTool
         if (IsChecked())
         {
             ResetModes();
-            Workspace.ojf = ToolMode2.Normal;
+            Workspace.CurrentToolMode = ToolMode2.Normal;
         }
         else
         {
             // ResetModes runs on both branches before the mode changes.
             ResetModes();
             SetChecked(true);
-            Workspace.ojf = ToolMode2.PointLine;
+            Workspace.CurrentToolMode = ToolMode2.PointLine;
         }
 
         // Runs after either branch so the view reflects the new mode.

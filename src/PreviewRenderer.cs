@@ -110,7 +110,7 @@ internal sealed class PreviewRenderer : PresenterBase
         float brightness = this.settings.GetBrightness();
         // Sends the grid settings to the machine. A non-empty returned message is passed on to
         // AppHost.
-        string message = this.machine.aazs(enabled, brightness, columns, rows, diameter, spacingX, spacingY);
+        string message = this.machine.CreateLightMaskGrid(enabled, brightness, columns, rows, diameter, spacingX, spacingY);
         if (!string.IsNullOrEmpty(message))
         {
             AppHost.GetTheme().Delete(message);

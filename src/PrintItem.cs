@@ -17,7 +17,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
     private readonly Machine machine;
 
     /// <summary>
-    /// Set when the machine's name or platform values are edited; the dialog then asks zsi before
+    /// Set when the machine's name or platform values are edited; the dialog then asks CanLeavePage before
     /// it leaves the page.
     /// </summary>
     public bool machineEdited;
@@ -34,7 +34,7 @@ internal sealed class PrintItem : PresenterBase2, IModelItem
     /// <summary>
     /// Writes the edited values into the machine so that the page can be left; always allows it.
     /// </summary>
-    public bool zsi()
+    public bool CanLeavePage()
     {
         IsSelected();
         return true;

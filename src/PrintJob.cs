@@ -66,13 +66,11 @@ internal sealed class PrintJob
         }
     }
 
-    public static void puz(FSettings settings, string path) => SaveSettings(settings, path);
-
     /// <summary>
     /// Replaces the settings with new default ones and saves them; the machines are kept when
     /// keepMachines is set.
     /// </summary>
-    public static void pux(bool keepMachines)
+    public static void ResetToDefaultSettings(bool keepMachines)
     {
         FSettings settings = new FSettings();
         settings.ApplyWhiteLabelDefaults();
@@ -96,7 +94,7 @@ internal sealed class PrintJob
 
     public void StartLoading(LogMessageHandler progress, CompletionCallback completed, int timeoutSeconds) => completed(true, null, CatalogUnavailable);
 
-    public void pvh(int requestId, LogMessageHandler progress, CompletionCallback completed, bool includeDefaults) => completed(true, null, CatalogUnavailable);
+    public void RequestMaterialList(int requestId, LogMessageHandler progress, CompletionCallback completed, bool includeDefaults) => completed(true, null, CatalogUnavailable);
 
-    public void pvl(int requestId, Guid materialId, Guid machineTypeId, SkiaSharp.SKBitmap photo, int pixelsX, int pixelsY, MiteZa.fui.uvmask.LightEngineLayout layout, bool active, bool compressed, string materialName, LogMessageHandler progress, CompletionCallback completed) => completed(true, null, CatalogUnavailable);
+    public void RequestLightMask(int requestId, Guid materialId, Guid machineTypeId, SkiaSharp.SKBitmap photo, int pixelsX, int pixelsY, MiteZa.fui.uvmask.LightEngineLayout layout, bool active, bool compressed, string materialName, LogMessageHandler progress, CompletionCallback completed) => completed(true, null, CatalogUnavailable);
 }

@@ -312,7 +312,7 @@ internal sealed class PrintJobLoader : ObjectImporter
         if (GetJob().placementParameters != null)
         {
             PlacementParameters placeparams = GetJob().placementParameters;
-            SupportProfile enp;
+            SupportProfile supportProfile;
             // Only the exact value "smart" turns on auto positioning, and every other value keeps
             // the zero reposition. The comparison is case-sensitive, and a null nestingMode
             // throws.
@@ -324,9 +324,9 @@ internal sealed class PrintJobLoader : ObjectImporter
             // leaves the current profile as it is.
             if (Guid.TryParse(placeparams.supportProfile, out SupportGuid))
             {
-                enp = Workspace.GetMachine().supportprofiles.FirstOrDefault(a => a.ProfileId == SupportGuid);
-                if (enp != null)
-                    Workspace.ont(enp);
+                supportProfile = Workspace.GetMachine().supportprofiles.FirstOrDefault(a => a.ProfileId == SupportGuid);
+                if (supportProfile != null)
+                    Workspace.SetSupportProfile(supportProfile);
             }
             if (Workspace.GetSupportProfile() != null)
                 Workspace.GetSupportProfile().CriticalAngle = placeparams.criticalOverhangAngle_degree;

@@ -16,7 +16,7 @@ internal sealed class ResetConfigurationTool : CommandBase
 		// Nothing is reset unless the first Validate call returns true.
 		if (AppHost.GetTheme().Validate(ResourceStrings.ResetConfigurationQuestion(), ResourceStrings.ResetTitle()))
 		{
-			PrintJob.pux(AppHost.GetTheme().Validate(ResourceStrings.ResetSettingsTitle(), ResourceStrings.ResetSettingsQuestion()));
+			PrintJob.ResetToDefaultSettings(AppHost.GetTheme().Validate(ResourceStrings.ResetSettingsTitle(), ResourceStrings.ResetSettingsQuestion()));
 			// When no machines remain, a MachinePresenter is created so a machine view is still
 			// available.
 			if (Workspace.GetSettings().Machines2.Count == 0)

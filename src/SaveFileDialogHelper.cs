@@ -103,11 +103,11 @@ internal sealed class SaveFileDialogHelper : IDataSource, IDisposable
             SaveFileDialog combinedDialog = GetDialog();
             // The combined entry goes first, so when addCombined is true it is the first filter
             // shown.
-            combinedDialog.Filter += ExportOption.zyp(exportOptions);
+            combinedDialog.Filter += ExportOption.JoinNames(exportOptions);
         }
         for (int i = 0; i < exportOptions.Count; i++)
         {
-            string text = exportOptions[i].zyo();
+            string text = exportOptions[i].BuildQualifiedName();
             // Filter entries are joined with "|"; the first entry gets no leading separator.
             if (GetDialog().Filter.Length > 0)
             {
@@ -132,9 +132,9 @@ internal sealed class SaveFileDialogHelper : IDataSource, IDisposable
             return false;
         }
         string targetExtension = this.GetStatus();
-        // Compares against zyk() exactly, while the extension from GetStatus is lowercase with
+        // Compares against GetNormalizedName() exactly, while the extension from GetStatus is lowercase with
         // dots removed.
-        return Enumerable.Count<ExportOption>(GetOptions(), option => option.zyk().Equals(targetExtension)) > 0;
+        return Enumerable.Count<ExportOption>(GetOptions(), option => option.GetNormalizedName().Equals(targetExtension)) > 0;
     }
 
     public string GetStatus()

@@ -35,7 +35,7 @@ class SliceViewport : CommandBase
     {
         System.GC.Collect();
         // Layer thickness is divided by 1000 to get the layer step; 50 gives 0.05.
-        float zcl = Workspace.GetPrintSettings().LayerThickness / 1000.0f;
+        float layerStep = Workspace.GetPrintSettings().LayerThickness / 1000.0f;
         Stopwatch sw = new Stopwatch();
         List<PrintStepBase> steps = new List<PrintStepBase> { new DefaultLayerProcessor() };
         List<StlModel> stls = Workspace.GetStlList();
@@ -45,7 +45,7 @@ class SliceViewport : CommandBase
         }
         // The cancel callback always returns false, so the support build runs to completion; the
         // stopwatch is handed in to time it.
-        LayoutEngine layout = SliceService.CreateSliceData(stls, null, steps, () => false, zcl, sw);
+        LayoutEngine layout = SliceService.CreateSliceData(stls, null, steps, () => false, layerStep, sw);
         foreach (var stl in stls)
         {
             // Disposal of each model's old support mesh is queued instead of run here, and a null

@@ -25,7 +25,7 @@ internal sealed class SplitDisjointCommand : CommandBase
             return;
         }
         var batch = new ActionBatch();
-        var models = Workspace.omy();
+        var models = Workspace.GetSelectedParts();
         if (!ItemCommands.TryCombineGroup(models))
         {
             return;

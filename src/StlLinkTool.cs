@@ -34,7 +34,7 @@ internal sealed class StlLinkTool : CommandBase {
                 // prompt.
                 Workspace.GetMachine().StlLinkPath = picker.GetSelectedText();
                 Workspace.GetMachine().StlLinkFileType = MiteZa.fsettings.StlLinkTyp.Stl;
-                PrintJob.puz(Workspace.GetSettings(), string.Empty);
+                PrintJob.SaveSettings(Workspace.GetSettings(), string.Empty);
                 path = picker.GetSelectedText();
             } else {
                 return;

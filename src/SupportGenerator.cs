@@ -335,7 +335,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         SetGeneratePoints(points);
         SetCalculateContacts(contacts);
         SetGenerateSupports(supports);
-        Workspace.oos(true);
+        Workspace.SetIsBusy(true);
         Start(false);
     }
 
@@ -344,13 +344,13 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         SetGeneratePoints(points);
         SetCalculateContacts(contacts);
         SetGenerateSupports(supports);
-        Workspace.oos(true);
+        Workspace.SetIsBusy(true);
         Start(true);
     }
 
     protected override void Run()
     {
-        Thread.CurrentThread.CurrentUICulture = Workspace.GetSettings().aaoi();
+        Thread.CurrentThread.CurrentUICulture = Workspace.GetSettings().GetCultureInfo();
         if (Debugger.IsAttached)
         {
             DrawHub.ClearAll();
@@ -546,7 +546,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 item4.ComputeBounds();
             }
         }
-        Workspace.oos(false);
+        Workspace.SetIsBusy(false);
         foreach (StlModel item5 in GetStructures())
         {
             item5.InvalidateSupports();

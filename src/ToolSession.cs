@@ -3,7 +3,7 @@ using SkiaSharp;
 
 /// <summary>
 /// The welcome box: the tool panel the start opens when the update check has stored a product
-/// medium (ProductMediaDto.abid), showing its title, text, link and image.
+/// medium (ProductMediaDto.LoadWelcomeMedia), showing its title, text, link and image.
 /// </summary>
 internal sealed class ToolSession : BaseTool
 {

@@ -482,10 +482,10 @@ public sealed class ToolbarSettingsPanel : UserControl, IToolbarView, ILifecycle
         bool _ModifIsControl = (_DataCode & (int)Keys.Control) > 0;
         bool _ModifIsShift = (_DataCode & (int)Keys.Shift) > 0;
 
-        MiteZa.fservices.KeyService.FKey vxf = AppHost.GetSchedule().CreateKey((int)_Key, _ModifIsControl, _ModifIsAlt, _ModifIsShift, false);
+        MiteZa.fservices.KeyService.FKey _ShortcutKey = AppHost.GetSchedule().CreateKey((int)_Key, _ModifIsControl, _ModifIsAlt, _ModifIsShift, false);
         // The sender is the new key object, not the text box. A handler must have been added
         // through SubscribeShortcutChanged first, because the field is invoked without a null check.
-        shortcutKeyPressed.Invoke(vxf, EventArgs.Empty);
+        shortcutKeyPressed.Invoke(_ShortcutKey, EventArgs.Empty);
     }
 
     /// <summary>

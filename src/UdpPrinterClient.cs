@@ -327,7 +327,7 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
             }
             else
             {
-                endPoint = new IPEndPoint(IPAddress.Parse(this.targetItem.eut()), this.targetItem.evb());
+                endPoint = new IPEndPoint(IPAddress.Parse(this.targetItem.GetAddress()), this.targetItem.GetPort());
             }
             this.sendTime = DateTime.Now;
             this.sendTicks = this.sendTime.Ticks;

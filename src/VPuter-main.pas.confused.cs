@@ -94,7 +94,7 @@ internal sealed class LayerFileExporter : FileExporter
 		SetIsReady(false);
 		SetOutputPath(path, StringTable.GetString(-1394802110));
 		fileHandle = default(int);
-		BoundingBox2 bounds = Workspace.oqb();
+		BoundingBox2 bounds = Workspace.ComputeBoundingBox();
 		LayerCount = layerCount;
 		profileName = StringTable.GetString(-1394802069);
 		DisplayName = StringTable.GetString(-1394802094);
@@ -234,7 +234,7 @@ internal sealed class LayerFileExporter : FileExporter
 	public override void Save()
 	{
 		// Progress is reported as LayerCount of LayerCount before the encoder finishes.
-		Workspace.onx()?.Invoke(ResourceStrings.WritingText() + StringTable.GetString(-1394823181) + ResourceStrings.LayersWritten(), LayerCount, LayerCount, string.Empty);
+		Workspace.GetEditorState()?.Invoke(ResourceStrings.WritingText() + StringTable.GetString(-1394823181) + ResourceStrings.LayersWritten(), LayerCount, LayerCount, string.Empty);
 		int finishResult = encoder.WaitForCompletion(closeTimeout);
 		DrawHub.WriteDebug(StringTable.GetString(-1394801785) + finishResult.ToString());
 		int closeResult = encoder.GeneratePrintJob();

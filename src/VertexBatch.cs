@@ -251,9 +251,9 @@ public sealed class VertexBatch : ManagedHandleBase
             AppHost.GetClock().BindBuffer(BufferTarget.ArrayBuffer, 0);
             dirty = false;
         }
-        // Workspace.oiv picks the fonts shader with the id base; otherwise resources draws with
+        // Workspace.isShowingTools picks the fonts shader with the id base; otherwise resources draws with
         // the given color. The matching call after the draw must use the same branch.
-        if (Workspace.oiv)
+        if (Workspace.isShowingTools)
         {
             ServiceRegistry.GetFonts().Begin(matrix, firstId, true);
         }
@@ -264,7 +264,7 @@ public sealed class VertexBatch : ManagedHandleBase
         AppHost.GetClock().SetMode(PrimaryHandle);
         AppHost.GetClock().DrawArrays(DrawMode.Triangles, 0, SpareHandle);
         AppHost.GetClock().SetMode(0);
-        if (Workspace.oiv)
+        if (Workspace.isShowingTools)
         {
             ServiceRegistry.GetFonts().Unbind();
         }

@@ -48,17 +48,14 @@ public static partial class Workspace
     public static List<Annotation> oid => Supports;
     public static List<Annotation> Annotations => Supports;
     public static GumballManipulator ActiveGumball => ActiveSession;
-    public static object olk => lockObject;
-    public static string oln => VersionText;
-    public static bool oiv => isShowingTools;
 
-    public static bool oiq
+    public static bool RecordsTransformChanges
     {
         get { return isAutoRotate; }
         set { isAutoRotate = value; }
     }
 
-    public static ToolMode2 ojf
+    public static ToolMode2 CurrentToolMode
     {
         get { return InputModeCurrent; }
         set { InputModeCurrent = value; }
@@ -70,7 +67,7 @@ public static partial class Workspace
         set { isGridSnap = value; }
     }
 
-    public static Plane omc
+    public static Plane PlateWarningBounds
     {
         get { return BuildPlateBounds; }
         set { BuildPlateBounds = value; }
@@ -82,36 +79,20 @@ public static partial class Workspace
         set { SetIsBusy(value); }
     }
 
-    public static List<StlModel> ona() => GetVisibleParts();
-    public static List<FLinkedCopy> onc() => GetVisibleLinkedCopies();
-    public static void ooh(ToolKind kind, bool undo) => ChangePrintStage(kind, undo);
-    public static void ooi(bool enabled) => ApplyStageState(enabled);
-    public static void oom() => ResetAllParts();
-    public static void oon() => ResetSupports();
-    public static void oos(bool value) => SetIsBusy(value);
-    public static uint opc() => GetCurrentId();
     public static uint PickIdLimit() => GetCurrentId();
-    public static void opd() => ResetId();
-    public static void opi(bool value) => SetIsSelecting(value);
-    public static void opk(bool value) => SetIsMoving(value);
-    public static void opm(bool value) => SetIsRendering(value);
-    public static float opq(FUnit unit) => GetUnitScale(unit);
     public static float opt() => GetTotalVolume();
     public static float GetModelVolume() => GetTotalVolume();
     public static float GetModelWeight() => GetTotalWeight();
-    public static BoundingBox2 oqb() => ComputeBoundingBox();
     public static void RecalculateBounds() => UpdateTransforms();
 
     public static CommandHistory UndoHistory => Scene;
 
     public static void SetActiveMachine(Guid machineId) => SelectMachine(machineId);
     public static void SetCurrentMachine(Guid machineId) => SelectMachine(machineId);
-    public static void onm(Guid machineId) => SelectMachine(machineId);
 
     public static void SetActivePrintProfile(Guid profileId) => SelectPrintProfile(profileId);
     public static void SetCurrentProfile(Guid profileId) => SelectPrintProfile(profileId);
     public static void SelectProfile(Guid profileId) => SelectPrintProfile(profileId);
-    public static void onr(Guid profileId) => SelectPrintProfile(profileId);
 
     /// <summary>
     /// New project: no parts, no linked copies, no supports, an empty undo history.
@@ -226,10 +207,10 @@ public static partial class Workspace
     }
 
     /// <summary>
-    /// The pick pass: the parts' meshes, then (oqr) their attached objects', each in its pick colour.
+    /// The pick pass: the parts' meshes, then (DrawAttachmentsForPicking) their attached objects', each in its pick colour.
     /// In the transparent display mode only the attached objects can be picked, as its command says.
     /// </summary>
-    public static void oqs()
+    public static void DrawPartsForPicking()
     {
         if (DefaultViewStyle == ViewStyle.Transparent)
         {
@@ -241,7 +222,7 @@ public static partial class Workspace
         }
     }
 
-    public static void oqr()
+    public static void DrawAttachmentsForPicking()
     {
         foreach (Mesh2 mesh in GetVisibleParts().SelectMany(p => p.GetAttachments()).SelectMany(a => a.GetItems()))
         {

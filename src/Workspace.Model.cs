@@ -272,7 +272,6 @@ public static partial class Workspace
     public static List<StlModel> GetSelectedModels() => GetSelectedParts();
     public static List<StlModel> GetActiveObjects() => GetSelectedParts();
     public static List<StlModel> GetEditedStls() => GetSelectedParts();
-    public static List<StlModel> omy() => GetSelectedParts();
     public static List<FLinkedCopy> GetSelectedCopies() => GetLinkedCopies();
     public static int GetSelectedCount() => CountSelectedParts();
     public static int GetSelectedStlCount() => CountSelectedParts();
@@ -298,7 +297,7 @@ public static partial class Workspace
     public static CommandHistory UndoManager => Scene;
     public static CommandHistory PropOperations => Scene;
     public static CommandHistory Current => Scene;
-    public static CommandHistory oig
+    public static CommandHistory UndoRedoHistory
     {
         get { return Scene; }
         set { Scene = value; }
@@ -323,7 +322,6 @@ public static partial class Workspace
     public static PrintProfile GetProfile() => GetPrintProfile();
     public static void SetSelectedPrintProfile(PrintProfile value) => SetPrintProfile(value);
     public static SupportProfile GetSupportSettings() => GetSupportProfile();
-    public static void ont(SupportProfile value) => SetSupportProfile(value);
 
     public static FSettings Default() => GetSettings();
     public static FSettings GetConfiguration() => GetSettings();
@@ -363,7 +361,6 @@ public static partial class Workspace
     public static LogMessageHandler GetProgressCallback() => GetEditorState();
     public static LogMessageHandler GetProgress() => GetEditorState();
     public static LogMessageHandler GetProgressReporter() => GetEditorState();
-    public static LogMessageHandler onx() => GetEditorState();
 
     /// <summary>
     /// After an undo step: every part's box is computed again from its meshes.

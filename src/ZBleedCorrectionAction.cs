@@ -27,7 +27,7 @@ internal sealed class ZBleedCorrectionAction : CommandBase
         {
             return;
         }
-        List<StlModel> allTypesOf = Workspace.omy();
+        List<StlModel> allTypesOf = Workspace.GetSelectedParts();
         if (!ItemCommands.TryCombineGroup(allTypesOf))
         {
             return;

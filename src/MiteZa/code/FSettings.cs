@@ -1250,7 +1250,6 @@ namespace MiteZa.code
 
         public System.Globalization.CultureInfo GetCulture() => GetCultureInfo();
         public System.Globalization.CultureInfo GetUICulture() => GetCultureInfo();
-        public System.Globalization.CultureInfo aaoi() => GetCultureInfo();
         public void SetLanguage(string value) => SetCultureFromName(value);
         public int GetSampleCount() => GetAntiAliasingSamples();
 

@@ -354,7 +354,7 @@ namespace MiteZa.fsettings
         /// given grey (1 to 255) on black, saved as a PNG beside the settings and made the
         /// machine's mask while enabled. Returns an error text, or null.
         /// </summary>
-        public string aazs(bool enabled, float brightness, int columns, int rows, float diameter, float spacingX, float spacingY)
+        public string CreateLightMaskGrid(bool enabled, float brightness, int columns, int rows, float diameter, float spacingX, float spacingY)
         {
             try
             {

@@ -704,7 +704,7 @@ namespace MiteZa.fsettings
             // Only public read/write properties are written, so everything in the serialized
             // region must keep a public getter and setter. The parameterless constructor is the
             // one XmlSerializer uses.
-            XmlSerializer xsl = new XmlSerializer(typeof(PrintProfile));
+            XmlSerializer serializer = new XmlSerializer(typeof(PrintProfile));
             XmlWriterSettings xmlWriterSettings = new XmlWriterSettings();
             // Entitize writes newlines inside values as character references, so multi-line text
             // keeps its exact line breaks when read back.
@@ -712,7 +712,7 @@ namespace MiteZa.fsettings
             xmlWriterSettings.Indent = true;
             using (XmlWriter writer = XmlWriter.Create(filePath, xmlWriterSettings))
             {
-                xsl.Serialize(writer, this);
+                serializer.Serialize(writer, this);
             }
             return filePath;
         }

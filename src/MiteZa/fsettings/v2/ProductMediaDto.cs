@@ -51,7 +51,7 @@ namespace MiteZa.fsettings.v2
         /// <summary>
         /// The stored welcome box medium, image first, then text; null when none is stored.
         /// </summary>
-        public static ProductMediaDto abid()
+        public static ProductMediaDto LoadWelcomeMedia()
         {
             return Load(ProductMediaType.WelcomeBoxImage_300x400_px) ?? Load(ProductMediaType.WelcomeBoxText);
         }
