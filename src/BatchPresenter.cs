@@ -167,7 +167,7 @@ internal sealed class BatchPresenter : PresenterBase
 		// the batch.
 		foreach (SupportEntry item4 in entries.Where(entry => entry.IsActive && entry.ProfileName == ResourceStrings.NoneProfileName() && entry.Kind != OptimizationGoal.None))
 		{
-			ActionBatch result = item4.Store.abnh(true, true);
+			ActionBatch result = item4.Store.BuildRemoval(true, true);
 			if (result.HasChildren())
 			{
 				batch.AddRange(result.Children);
@@ -202,7 +202,7 @@ internal sealed class BatchPresenter : PresenterBase
 					list2.Add(fLinkedCopy);
 					continue;
 				}
-				StlModel obj = item5.Store.abmo();
+				StlModel obj = item5.Store.duplicate();
 				obj.OnActivate(0u);
 				obj.AssignPickIds();
 				batch.Add(new CopyItem(obj));

@@ -1,6 +1,6 @@
 /// <summary>
 /// One step of an edge loop of a critical surface: the grid key's two ends and its level and index;
-/// placed on a mesh (Mesh2.nsw) it holds its ends Start and nst and its normal nsv in world coordinates.
+/// placed on a mesh (Mesh2.PlaceOn) it holds its ends Start and nst and its normal nsv in world coordinates.
 /// </summary>
 public sealed class ContourPoint
 {

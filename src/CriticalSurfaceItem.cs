@@ -33,7 +33,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         SetEdgeLoops(new List<List<ContourPoint>>());
         // This chains the boundary keys into loops. Each key has two ends, Column and Row. A loop
         // grows from its first key by taking a remaining key that shares the current open end.
-        List<GridKey> list = facets.xbr().ToList();
+        List<GridKey> list = facets.GetBorderKeys().ToList();
         int count = list.Count;
         int x = 0;
         // x counts removed keys, so the list is never empty when First() runs.
@@ -87,11 +87,6 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
     {
         this.cellSize = a;
     }
-
-    /// <summary>
-    /// The surface's area (handed in as wallsize), which IgnoreSmallSurfaces compares.
-    /// </summary>
-    public float jjt() => GetWallSize();
 
     public float GetWallSize()
     {
@@ -208,7 +203,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
             float offset = 0f;
             foreach (ContourPoint item in list)
             {
-                item.nsw(a);
+                item.PlaceOn(a);
                 Vector33 start = item.Start;
                 Vector33 end = item.nst;
                 Vector33 delta = end - start;
@@ -242,7 +237,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
     /// </summary>
     public static void AddSurfacePoints(StlModel a, CriticalSurfaceItem b, Mesh2 c, List<SupportNode2> d, List<int> e, float f)
     {
-        BoundingBox3 bounds = c.wzf(e);
+        BoundingBox3 bounds = c.GetFacesBounds(e);
         int columns = (int)((bounds.GetMax().X - bounds.ngv().X) / f);
         int rows = (int)((bounds.GetMax().Y - bounds.ngv().Y) / f);
         int sampleCount = columns * rows;

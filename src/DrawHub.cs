@@ -106,7 +106,7 @@ internal static class DrawHub
 
 	public static void AddIndexedItem(Mesh2 face, int i)
 	{
-		Triangle2 p3 = face.wyx(i);
+		Triangle2 p3 = face.GetWorldTriangle(i);
 		SecondaryBatch.Add(p3);
 	}
 

@@ -76,12 +76,12 @@ internal sealed class FloorPlacer : BaseTool
 
         fStl.GetMeshItems().Clear();
         fStl.GetMeshItems().Add(mesh);
-        fStl.weo(mesh.GetLocalBounds().GetSize());
+        fStl.SetOriginalSize(mesh.GetLocalBounds().GetSize());
         fStl.GetVolume();
         fStl.UpdateVerticesNormals();
-        fStl.ablx(PartState.Floor);
+        fStl.SetPartState(PartState.Floor);
         fStl.AssignPickIds();
-        fStl.abna();
+        fStl.PlaceNewPart();
 
         ActionBatch addObjectAction =
             new ActionBatch();
@@ -288,7 +288,7 @@ internal sealed class FloorPlacer : BaseTool
             break;
         }
 
-        mesh.wvg = true;
+        mesh.isFloorMesh = true;
 
         return mesh;
     }

@@ -336,14 +336,14 @@ internal sealed class GeometryToolController : BaseTool
 			// model's lower surface still gets a hit; samples with no hit are dropped, so the two
 			// output lists can be shorter than the input.
 			Frame ray = new Frame(new Vector33(item.X, item.Y, item.Z - 10f), Vector33.UnitZ);
-			Vector33? hit = model.abmu(ray);
+			Vector33? hit = model.Intersect(ray);
 			if (!hit.HasValue)
 			{
 				continue;
 			}
 			// Item1 and Item2 are filled in the same step, so index i in both lists always refers
 			// to the same hit point.
-			HitTestContext? context = model.abmv(ray);
+			HitTestContext? context = model.CastRay(ray);
 			if (context.HasValue)
 			{
 				Vector33 value = context.Value.GetHitPoint();
@@ -385,7 +385,7 @@ internal sealed class GeometryToolController : BaseTool
 			}
 			else
 			{
-				DrawPolyline(LatticeObject.dvr(model, item));
+				DrawPolyline(LatticeObject.GetPreviewOutline(model, item));
 				previewCount++;
 			}
 		}

@@ -103,7 +103,7 @@ sealed class HollowJob : JobBase, ISessionScope, IDisposable
                 // The mesher faces higher values, into the wall here. Layers fill by non-zero
                 // winding, so the shell is turned to face the cavity, or the cavity would print.
                 inner.FlipNormals();
-                inner.wzh();
+                inner.RebuildNormalsAndBounds();
                 if (this.CancelRequested)
                 {
                     break;

@@ -353,7 +353,7 @@ internal sealed class GroupItem : AttachableBase, IPropertyHost
 	public void ResetHole()
 	{
 		GetItems().First().ReleaseResources();
-		GetItems().First().wzh();
+		GetItems().First().RebuildNormalsAndBounds();
 		GetItems().First().UploadFaces(null);
 	}
 

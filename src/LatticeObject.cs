@@ -103,7 +103,7 @@ internal sealed class LatticeObject : BaseSpruce, IPropertyHost
 	/// The preview outline: the picked points in order, then the feet under them back to the
 	/// first.
 	/// </summary>
-	public static List<Vector33> dvr(StlModel model, List<Vector33> points)
+	public static List<Vector33> GetPreviewOutline(StlModel model, List<Vector33> points)
 	{
 		float footZ = Workspace.GetSupportProfile().SupportLatticeSetting.FootHeight / 2f + model.GetStandingLevel();
 		var outline = points.ToList();

@@ -410,7 +410,7 @@ internal sealed class LightMaskPresenter : PresenterBase
 
 
                    
-                    Mesh2 copy = mesh.wyc();
+                    Mesh2 copy = mesh.Copy();
 
                     // The translation is negated, so copies land mirrored through the plate
                     // centre. The alignment boxes below use the unnegated coordinates.

@@ -8,7 +8,7 @@ using System.Linq;
 public partial class Mesh2
 {
     /// <summary>
-    /// A region of faces grown by wzo.
+    /// A region of faces grown by GrowFaceRegion.
     /// </summary>
     public sealed class FaceRegion
     {
@@ -27,7 +27,7 @@ public partial class Mesh2
         /// The region's border: each face edge whose neighbour lies outside the region, as a key
         /// from one vertex (Column) to the next (Row).
         /// </summary>
-        public IEnumerable<GridKey> xbr()
+        public IEnumerable<GridKey> GetBorderKeys()
         {
             HashSet<int> inside = new HashSet<int>(faces);
             foreach (int face in faces)
@@ -57,7 +57,7 @@ public partial class Mesh2
     /// as EdgeLink takes them), all shown. Only a crease with a face turned down takes part: one
     /// whose faces both face sideways or up (a top edge) needs no support.
     /// </summary>
-    public GridKey[] xal()
+    public GridKey[] GetCreaseKeys()
     {
         return GetCreases().Select(q =>
         {
@@ -89,12 +89,12 @@ public partial class Mesh2
         return result;
     }
 
-    public List<int> xav(Vector33[] vertices, Vector33[] normals) => FindLowestVertices(vertices);
+    public List<int> FindLowestVertices(Vector33[] vertices, Vector33[] normals) => FindLowestVertices(vertices);
 
     /// <summary>
     /// The normal at a vertex in world coordinates: the mean of its faces' normals.
     /// </summary>
-    public Vector33 wys(int vertex)
+    public Vector33 GetVertexNormal(int vertex)
     {
         EnsureVertexFaces();
         Vector33 sum = Vector33.Zero;
@@ -109,7 +109,7 @@ public partial class Mesh2
     /// The faces reached from seed across shared edges that are not creases in keys, through faces
     /// that point down.
     /// </summary>
-    public FaceRegion wzo(int seed, HashSet<EdgeKey> keys)
+    public FaceRegion GrowFaceRegion(int seed, HashSet<EdgeKey> keys)
     {
         List<int> region = new List<int> { seed };
         HashSet<int> seen = new HashSet<int> { seed };
@@ -139,7 +139,7 @@ public partial class Mesh2
     /// <summary>
     /// The world box around the given faces.
     /// </summary>
-    public BoundingBox2 wzf(List<int> faces)
+    public BoundingBox2 GetFacesBounds(List<int> faces)
     {
         return new BoundingBox2(faces.SelectMany(GetTriangle).ToList());
     }
@@ -164,14 +164,9 @@ public partial class Mesh2
     }
 
     /// <summary>
-    /// The face normals in local coordinates, one per face.
-    /// </summary>
-    public Vector33[] wyu() => GetNormals();
-
-    /// <summary>
     /// After the faces were built: normals and box from the vertices.
     /// </summary>
-    public void wzh()
+    public void RebuildNormalsAndBounds()
     {
         RecomputeNormals(null);
         UpdateLocalBounds();
@@ -266,11 +261,11 @@ public partial class Mesh2
 /// </summary>
 internal static class ContourPlacement
 {
-    public static void nsw(this ContourPoint point, Mesh2 mesh)
+    public static void PlaceOn(this ContourPoint point, Mesh2 mesh)
     {
         point.Start = mesh.LocalToWorld(mesh.GetVertices()[point.Column]);
         point.nst = mesh.LocalToWorld(mesh.GetVertices()[point.Row]);
-        Vector33 normal = mesh.wys(point.Column) + mesh.wys(point.Row);
+        Vector33 normal = mesh.GetVertexNormal(point.Column) + mesh.GetVertexNormal(point.Row);
         point.nsv = normal.Length() > 0f ? normal.Normalized() : normal;
     }
 }

@@ -13,7 +13,7 @@ public partial class Mesh2 : IPropertyHost
 {
     public Vector33[] vertexArray = new Vector33[0];
     public Triangle3[] faceArray = new Triangle3[0];
-    public bool wvg;
+    public bool isFloorMesh;
     private SKColor color;
     private uint pickId;
     private Guid key = Guid.NewGuid();
@@ -39,7 +39,7 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// A move being dragged that is not yet part of the model matrix; identity when none.
     /// </summary>
-    public Matrix4 wvn = Matrix4.Identity;
+    public Matrix4 dragMatrix = Matrix4.Identity;
 
     /// <summary>
     /// Faces whose corners fell onto one vertex when welding; their vertex triples.
@@ -49,13 +49,13 @@ public partial class Mesh2 : IPropertyHost
     public HashSet<EdgeKey> nakedEdges;
     public List<int> duplicateFaces;
     public List<List<EdgeKey>> planarHoles;
-    public List<List<EdgeKey>> wwl;
+    public List<List<EdgeKey>> nonPlanarHoles;
     public HashSet<int> invertedNormals;
     public List<IndexPair2> intersectingFaces;
-    public List<LineSegment2> wwn;
+    public List<LineSegment2> intersectionSegments;
 
     public List<List<EdgeKey>> PlanarHoles => planarHoles;
-    public List<List<EdgeKey>> NonPlanarHoles => wwl;
+    public List<List<EdgeKey>> NonPlanarHoles => nonPlanarHoles;
     public HashSet<EdgeKey> NonManifoldEdges => nonManifoldEdges;
     public HashSet<EdgeKey> NakedEdges => nakedEdges;
     public List<int> DuplicateFaces => duplicateFaces;
@@ -180,7 +180,7 @@ public partial class Mesh2 : IPropertyHost
     public Vector33 GetNormal(int face) => GetFaceNormal(face);
     public int GetNormalIndex(int face) => face;
     public int GetVertexIndex(int face, int corner) => faceArray[face].Vertices[corner];
-    public Triangle2 wyx(int face)
+    public Triangle2 GetWorldTriangle(int face)
     {
         Vector33[] t = GetTriangle(face);
         return new Triangle2(t[0], t[1], t[2]);
@@ -238,8 +238,8 @@ public partial class Mesh2 : IPropertyHost
     /// The model matrix (row vectors: world = local * matrix), with the move being dragged after it
     /// when asked for.
     /// </summary>
-    public Matrix4 GetWorldMatrix(bool withPending) => withPending ? transform * wvn : transform;
-    public Matrix4 xag() => GetWorldMatrix(true);
+    public Matrix4 GetWorldMatrix(bool withPending) => withPending ? transform * dragMatrix : transform;
+    public Matrix4 GetWorldMatrixWithDrag() => GetWorldMatrix(true);
     public Matrix4 GetTransform(bool withPending) => GetWorldMatrix(withPending);
     public Matrix4 GetModelMatrix(bool withPending) => GetWorldMatrix(withPending);
 
@@ -322,7 +322,7 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// The scale the model matrix applies along each axis.
     /// </summary>
-    public Vector33 wym() => new Vector33(transform.Row0.Xyz().Length(), transform.Row1.Xyz().Length(), transform.Row2.Xyz().Length());
+    public Vector33 GetScale() => new Vector33(transform.Row0.Xyz().Length(), transform.Row1.Xyz().Length(), transform.Row2.Xyz().Length());
     public Vector33 ToWorld(Vector33 local) => LocalToWorld(local);
     public Vector33 TransformPoint(Vector33 local) => LocalToWorld(local);
     public Vector33 getPoint(Vector33 local) => LocalToWorld(local);
@@ -425,8 +425,6 @@ public partial class Mesh2 : IPropertyHost
     }
 
     public void ResetCaches() => InvalidateCaches();
-    public void wyk() => InvalidateCaches();
-    public void xai() => UpdateLocalBounds();
 
     /// <summary>
     /// Builds the map from each vertex to the faces that use it.
@@ -485,7 +483,7 @@ public partial class Mesh2 : IPropertyHost
             double sum = 0;
             for (int i = 0; i < faceArray.Length; i++)
             {
-                sum += wzb(i);
+                sum += ComputeFaceArea(i);
             }
             StoreSurfaceArea((float)sum);
         }
@@ -495,9 +493,9 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// The area of one face in world units.
     /// </summary>
-    public float GetFaceArea(int face) => wzb(face);
+    public float GetFaceArea(int face) => ComputeFaceArea(face);
 
-    public float wzb(int face)
+    public float ComputeFaceArea(int face)
     {
         Vector33[] t = GetTriangle(face);
         return Vector33.Cross(t[1] - t[0], t[2] - t[0]).Length() / 2f;
@@ -509,7 +507,7 @@ public partial class Mesh2 : IPropertyHost
     /// <summary>
     /// The sharp edges found by LinkNeighbours: two vertices and the two faces beside them.
     /// </summary>
-    public void wxg(Quad2[] value) => creases = value;
+    public void SetCreases(Quad2[] value) => creases = value;
     public Quad2[] GetCreases() => creases;
 
     /// <summary>
@@ -629,7 +627,7 @@ public partial class Mesh2 : IPropertyHost
         float bestDistance = float.MaxValue;
         for (int i = 0; i < faceArray.Length; i++)
         {
-            HitTestContext context = wzs(i);
+            HitTestContext context = GetHitContext(i);
             float t = context.qmx(local);
             if (t == HitTestContext.NoHit)
             {
@@ -648,8 +646,7 @@ public partial class Mesh2 : IPropertyHost
         return best;
     }
 
-    public HitTestContext wzs(int face) => new HitTestContext(this, face);
-    public HitTestContext[] wzr() => CollectMaterials();
+    public HitTestContext GetHitContext(int face) => new HitTestContext(this, face);
 
     public List<Triangle2> RenderAsModel(int layer, SKColor color)
     {
@@ -772,7 +769,6 @@ public partial class Mesh2 : IPropertyHost
     /// as it is.
     /// </summary>
     public Mesh2 Copy() => CloneCore();
-    public Mesh2 wyc() => Copy();
 
     protected virtual Mesh2 CloneCore() => CloneShape();
     protected virtual Mesh2 CloneShape() => CreateCopy();

@@ -41,5 +41,5 @@ internal sealed class ModelDocument2 : ObjectImporter
 	/// A saved part opens where it was saved, with the pick ids Run gave it: only its meshes are
 	/// prepared, and it is not set down on the platform as a new part is.
 	/// </summary>
-	protected override void PrepareObject(int index) => ImportedObjects[index].abng(LinkedCopies);
+	protected override void PrepareObject(int index) => ImportedObjects[index].PrepareImported(LinkedCopies);
 }

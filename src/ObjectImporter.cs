@@ -317,9 +317,9 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 				volume /= 6f;
 				mesh.StoreVolume(volume);
 				mesh.StoreSurfaceArea(area / 2f);
-				ImportedObjects[i].weo(max - min);
+				ImportedObjects[i].SetOriginalSize(max - min);
 				mesh.SetLocalBounds(new BoundingBox2(min, max));
-				ImportedObjects[i].abmb(new BoundingBox2(min, max));
+				ImportedObjects[i].SetCachedBounds(new BoundingBox2(min, max));
 				ImportedObjects[i].abmd(new BoundingBox2(min, max));
 				stopwatch.Stop();
 				DrawHub.WriteDebugTimed(StringTable.lkx(-1394798802), stopwatch);
@@ -406,18 +406,18 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 			stopwatch.Stop();
 			DrawHub.WriteDebug(StringTable.lkx(-1394798837) + stopwatch.ElapsedMilliseconds.ToString());
 			DrawHub.WriteDebug(StringTable.lkx(-1394799390));
-			model.abnb(VertexBuffers[index]);
+			model.WeldImportedCorners(VertexBuffers[index]);
 			return;
 		}
 		Stopwatch copyStopwatch = new Stopwatch();
 		copyStopwatch.Start();
-		ImportedObjects[index].abng(LinkedCopies);
+		ImportedObjects[index].PrepareImported(LinkedCopies);
 		model.AssignPickIds();
 		copyStopwatch.Stop();
 		DrawHub.WriteDebug(StringTable.lkx(-1394799410) + copyStopwatch.ElapsedMilliseconds.ToString());
 		if (model.GetPartState() == default(PartState))
 		{
-			model.abna();
+			model.PlaceNewPart();
 		}
 	}
 
@@ -536,7 +536,7 @@ internal abstract class ObjectImporter : JobBase, ISessionScope
 		{
 			// Waits until the incoming model finishes its background work before its meshes are
 			// handed over.
-			while (stl.abmk() || stl.abmi())
+			while (stl.IsBusy() || stl.abmi())
 			{
 				Thread.Sleep(100);
 				DrawHub.WriteDebug(StringTable.lkx(-1394799450));

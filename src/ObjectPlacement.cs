@@ -49,7 +49,7 @@ internal sealed class ObjectPlacement : ActionBase2, Component
 	/// </summary>
 	public void Redo()
 	{
-		GetObject().ablv(GetOffsetY());
+		GetObject().SetStandingLevel(GetOffsetY());
 		Workspace.Scene.AddPendingUpdate(GetObject());
 		Workspace.Scene.AddPendingRefresh(GetObject());
 		Workspace.Scene.AddPendingRebuild(GetObject());
@@ -59,7 +59,7 @@ internal sealed class ObjectPlacement : ActionBase2, Component
 
 	public void Undo()
 	{
-		GetObject().ablv(GetOffsetX());
+		GetObject().SetStandingLevel(GetOffsetX());
 		Workspace.Scene.AddPendingUpdate(GetObject());
 		Workspace.Scene.AddPendingRefresh(GetObject());
 		Workspace.Scene.AddPendingRebuild(GetObject());

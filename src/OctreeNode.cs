@@ -264,7 +264,7 @@ private int[] triangleCells;
 						// do not fetch them again.
 						if (contexts == null)
 						{
-							contexts = mesh.wzr();
+							contexts = mesh.CollectMaterials();
 						}
 
 						List<int> list = new List<int>();
@@ -344,7 +344,7 @@ private int[] triangleCells;
 					while (enumerator.MoveNext())
 					{
 						int index = enumerator.Current;
-						HitTestContext item = mesh.wzs(index);
+						HitTestContext item = mesh.GetHitContext(index);
 						// An item is kept when CanVisitStatement returns false.
 						if (!shape.CanVisitStatement(item))
 						{
@@ -438,7 +438,7 @@ private int[] triangleCells;
 					while (enumerator.MoveNext())
 					{
 						int index = enumerator.Current;
-						HitTestContext item = mesh.wzs(index);
+						HitTestContext item = mesh.GetHitContext(index);
 						float num = item.qmx(ray);
 						// Only hits in front of the origin (t > 0) are kept. The distance, the
 						// point and a value derived through Mesh are stored on the context.

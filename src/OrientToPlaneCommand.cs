@@ -78,7 +78,7 @@ sealed class OrientToPlaneCommand : CommandBase
                 Workspace.RebuildScene();
 
                 Workspace.isAutoRotate = true;
-                part.abnk(0f);
+                part.PlaceOnPlatform(0f);
                 Workspace.isAutoRotate = false;
                 Workspace.RebuildScene();
             }

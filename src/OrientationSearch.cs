@@ -39,7 +39,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
         Progress.Invoke(ResourceStrings.SearchingOrientations(), 0, 10, string.Empty);
         // Only the first mesh of the model is examined.
         Mesh2 shape = this.model.GetMeshItems().First();
-        Vector33[] offsets = shape.wyu();
+        Vector33[] offsets = shape.GetNormals();
         Vector33[] vertices = this.points;
         float[] scores = new float[shape.GetTriangleCount()];
         // One score per face, indexed in step with faceGroups.

@@ -99,11 +99,11 @@ internal sealed class PanelController : BaseTool
 		foreach (StlModel model in Workspace.GetPartsForDisplay())
 		{
 			Workspace.RecordsTransformChanges = true;
-			model.abnl();
+			model.ResetPlacement();
 			Workspace.RecordsTransformChanges = false;
 			Workspace.RebuildScene();
 			Workspace.RecordsTransformChanges = true;
-			model.abnk(0f);
+			model.PlaceOnPlatform(0f);
 			Workspace.RecordsTransformChanges = false;
 			Workspace.RebuildScene();
 		}

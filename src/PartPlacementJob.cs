@@ -69,7 +69,7 @@ internal sealed class PartPlacementJob : JobBase, ISessionScope
                                   other.GetPosition() + .5f * direction;
                                 var point =
                                   model
-                                  .abmu(new Frame(origin, direction));
+                                  .Intersect(new Frame(origin, direction));
                                 if (point != null)
                                 {
                                     var offset =

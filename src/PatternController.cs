@@ -131,8 +131,8 @@ internal sealed class PatternController : BaseTool
             return;
         }
         // Stacking more than one layer along the fXb axis is refused while any selected object
-        // reports abnj.
-        if (model.GetTopLayers() > 1 && Workspace.GetPartsForDisplay().Count(fe => fe.abnj()) > 0)
+        // reports HasSupports.
+        if (model.GetTopLayers() > 1 && Workspace.GetPartsForDisplay().Count(fe => fe.HasSupports()) > 0)
         {
             AppHost.GetTheme().Delete(ResourceStrings.PickTwoPoints());
             return;
@@ -173,7 +173,7 @@ internal sealed class PatternController : BaseTool
                         }
                         else
                         {
-                            var fStlCopy = fStlObject.abmo();
+                            var fStlCopy = fStlObject.duplicate();
                             fStlCopy.AssignPickIds();
                             fStlCopy.Transform(fDeviationX * fZb, fDeviationY * fYb,
                                 fDeviationZ * fXb);

@@ -45,7 +45,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
             {
                 for (int i = 0; i < mesh.GetFaces().Length; i++)
                 {
-                    faceAreas[i] = mesh.wzb(i);
+                    faceAreas[i] = mesh.ComputeFaceArea(i);
                 }
             }
 
@@ -441,7 +441,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
 
     private void FindValleys(Mesh2 mesh, Vector33[] vertices, Vector33[] normals, MeshSettings placement)
     {
-        List<int> valleys = mesh.xav(vertices, normals);
+        List<int> valleys = mesh.FindLowestVertices(vertices, normals);
         var supportAreas = new List<float>();
         var openValleys = new List<int>();
         // State values: 0 unseen, 1 flooded as supported, 2 rejected. Because the array is shared

@@ -448,7 +448,7 @@ internal sealed class PlyImporter
 
         VertexBuffers.Add(triangles.ToArray());
         var model = new StlModel(FileName, GetMesh());
-        model.abng(null);
+        model.PrepareImported(null);
         ImportedObjects.Add(model);
     }
 }

@@ -116,7 +116,7 @@ internal sealed class TriangleSplitter{
 		var plane = new SlicePlane(planeNormal, planePoint);
 		// The three vertex positions are copied into the segment before it is classified.
 		for(var i = 0; i < mesh.GetTriangleCount(); i++){
-			var segment = mesh.wyx(i);
+			var segment = mesh.GetWorldTriangle(i);
 			segment.SetVertex0(mesh.GetWorldVertices()[mesh.GetFaces()[i].Vertices[0]]);
 			segment.SetVertex1(mesh.GetWorldVertices()[mesh.GetFaces()[i].Vertices[1]]);
 			segment.SetVertex2(mesh.GetWorldVertices()[mesh.GetFaces()[i].Vertices[2]]);

@@ -167,9 +167,9 @@ internal sealed class ScalarVolume : Mesh2, IPropertyHost
         {
             DrawFilled();
         }
-        else if (Workspace.ActiveSession.IsDragging && wvn != Matrix4.IdentityMatrix && !Workspace.isSliceVisible)
+        else if (Workspace.ActiveSession.IsDragging && dragMatrix != Matrix4.IdentityMatrix && !Workspace.isSliceVisible)
         {
-            ServiceRegistry.GetRenderer().Begin(xag(), (!IsSelected()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
+            ServiceRegistry.GetRenderer().Begin(GetWorldMatrixWithDrag(), (!IsSelected()) ? DrawingHelpers.ToNormalizedVector4(GetColor()) : DrawingHelpers.ToNormalizedVector4(Workspace.GetSettings().SelectionColor), 1f, false, false);
             upperBatch.Render();
             lowerBatch.Render();
             ServiceRegistry.GetRenderer().Begin(GetWorldMatrix(false), DrawingHelpers.ToNormalizedVector4(SKColors.Gray), 1f, false, false);

@@ -135,7 +135,7 @@ internal sealed class ScalePanel : BaseTool
             sliders.SetScaleEnabled(true);
             sliders.SetExtraEnabled(true);
             StlModel l = Workspace.GetPartsForDisplay().First();
-            Vector33 scale = l.GetMeshItems().First().wym();
+            Vector33 scale = l.GetMeshItems().First().GetScale();
             sliders.SetPrimaryScale(scale.X); // x, 
             sliders.SetScaleA(l.GetCachedBounds().GetSize().X); // x, 
             sliders.SetScaleB(l.GetCachedBounds().GetSize().Y); // y
@@ -150,7 +150,7 @@ internal sealed class ScalePanel : BaseTool
             {
                 // Rounding to 4 decimals makes near-equal scales count as one. For example,
                 // 1.00001 and 1.0 both become 1.0.
-                float altitude = (float)Math.Round((decimal)stl.GetMeshItems().First().wym().X, 4);
+                float altitude = (float)Math.Round((decimal)stl.GetMeshItems().First().GetScale().X, 4);
                 if (!altitudeList.Contains(altitude))
                     altitudeList.Add(altitude);
             }
@@ -197,7 +197,7 @@ internal sealed class ScalePanel : BaseTool
             fz = scale;
             if (uniform)
             {
-                Vector33 l = ad.GetMeshItems().FirstOrDefault().wym();
+                Vector33 l = ad.GetMeshItems().FirstOrDefault().GetScale();
                 fx = scale / l.X;
                 fy = scale / l.Y;
                 fz = scale / l.Z;

@@ -63,7 +63,7 @@ sealed class ShrinkWrapJob : JobBase, ISessionScope, IDisposable
             }
             Progress.Invoke(ResourceStrings.CalculatingNormals(), 60, 100, x.GetObjectName());
             SurfaceMesh wrapped = mesher.BuildMesh(false);
-            wrapped.wzh();
+            wrapped.RebuildNormalsAndBounds();
             wrapped.LinkNeighbours(60, 100, true);
             results.Add(new TrackController(x, new List<Mesh2> { wrapped }));
         }

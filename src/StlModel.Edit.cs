@@ -36,7 +36,7 @@ public partial class StlModel
     /// the order of the first mesh's faces): that mesh's vertices are welded from them and its
     /// faces linked, the part busy meanwhile; then pick ids and box.
     /// </summary>
-    public void abnb(Vector33[] points)
+    public void WeldImportedCorners(Vector33[] points)
     {
         SetBusy(true);
         SurfaceMesh mesh = (SurfaceMesh)GetItems().First();
@@ -50,9 +50,9 @@ public partial class StlModel
     /// <summary>
     /// Prepares a new part's meshes: face normals, box and the vertex-to-face maps. Linked copies
     /// of this part keep pointing at it by its id. A part whose corners are still in an importer's
-    /// buffer (the PLY reader's) has no vertices yet: abnb builds them.
+    /// buffer (the PLY reader's) has no vertices yet: WeldImportedCorners builds them.
     /// </summary>
-    public void abng(List<MiteZa.fobject.FLinkedCopy> linkedCopies)
+    public void PrepareImported(List<MiteZa.fobject.FLinkedCopy> linkedCopies)
     {
         if (GetItems().All(mesh => mesh.GetVertices().Length > 0))
         {
@@ -71,19 +71,17 @@ public partial class StlModel
     /// <summary>
     /// A new part starts on the platform at the size it was made with.
     /// </summary>
-    public void abna()
+    public void PlaceNewPart()
     {
         PlaceOnPlatform(0f);
-        weo(GetBounds().GetSize());
+        SetOriginalSize(GetBounds().GetSize());
     }
 
-    public void ablv(float z) => groundLevel = z;
+    public void SetStandingLevel(float z) => groundLevel = z;
     public float AbsHigh() => GetStandingLevel();
     public void SetTranslation(float x, float y, float z) => Transform(x, y, z);
     public Guid GetTransformId() => GetId();
-    public void abmz() => ComputeBounds();
-    public bool abme() => bounds != null;
-    public bool abnj() => HasSupports();
+    public bool HasCachedBounds() => bounds != null;
     public List<Mesh2> GetAttachedMeshes() => attachments.SelectMany(a => a.GetItems()).ToList();
     public List<AttachableBase> GetProps() => attachments;
 
@@ -137,7 +135,7 @@ public partial class StlModel
     /// <summary>
     /// Puts the part back as it was loaded: every mesh's placement is cleared.
     /// </summary>
-    public void abnl()
+    public void ResetPlacement()
     {
         foreach (Mesh2 mesh in GetItems())
         {
@@ -357,8 +355,6 @@ public partial class StlModel
         }
         return batch;
     }
-
-    public ActionBatch abnh(bool apply, bool record) => BuildRemoval(apply, record);
 
     /// <summary>
     /// Before slicing: the attached objects' meshes are joined in world coordinates into JoinedAttachmentMesh.

@@ -118,7 +118,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     /// </summary>
     public PartState GetPartState() => kind;
     public PartState getMaterial() => kind;
-    public void ablx(PartState value) => kind = value;
+    public void SetPartState(PartState value) => kind = value;
 
     /// <summary>
     /// The display state; Normal for a part that is shown and can be worked on.
@@ -127,7 +127,6 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public void SetState(PartState value) => state = value;
 
     public bool IsBusy() => busy;
-    public bool abmk() => busy;
     public bool abmi() => busy;
     public void SetBusy(bool value) => busy = value;
     public bool IsHollow() => hollow;
@@ -174,7 +173,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     /// The box as last computed; null until ComputeBounds (ComputeBounds) ran.
     /// </summary>
     public BoundingBox2 GetCachedBounds() => bounds;
-    public void abmb(BoundingBox2 value) => bounds = value;
+    public void SetCachedBounds(BoundingBox2 value) => bounds = value;
     public void abmd(BoundingBox2 value) => bounds = value;
 
     /// <summary>
@@ -214,7 +213,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     public float GetSliceZStart() => GetStandingLevel();
     /// <summary>
     /// The level the part stands on: 0, the platform, or the top of the floor it was set on
-    /// (ablv, by the floor list); supports end there and arranging groups parts by it.
+    /// (SetStandingLevel, by the floor list); supports end there and arranging groups parts by it.
     /// </summary>
     public float GetStandingLevel() => groundLevel;
     public Vector33 GetCenterPosition() => GetBounds().GetCenter();
@@ -320,8 +319,6 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
         Transform(0f, 0f, z - GetMinZ());
     }
 
-    public void abnk(float z) => PlaceOnPlatform(z);
-
     /// <summary>
     /// Mirrors over the planes through the part's centre whose flags are set. An odd number of
     /// mirrors turns the faces inside out, so their winding is reversed.
@@ -368,8 +365,6 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
         return copy;
     }
 
-    public StlModel abmo() => duplicate();
-
     /// <summary>
     /// Readies a pasted copy as the pattern and batch tools ready theirs: its meshes get new pick
     /// ids, and every attached object points at it.
@@ -415,7 +410,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     /// <summary>
     /// The nearest hit of a world ray on the part's meshes; null when it misses them all.
     /// </summary>
-    public HitTestContext? abmv(Frame ray)
+    public HitTestContext? CastRay(Frame ray)
     {
         HitTestContext? best = null;
         foreach (Mesh2 mesh in GetItems())
@@ -429,13 +424,13 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
         return best;
     }
 
-    public Vector33? abmu(Frame ray)
+    public Vector33? Intersect(Frame ray)
     {
-        HitTestContext? hit = abmv(ray);
+        HitTestContext? hit = CastRay(ray);
         return hit.HasValue ? hit.Value.GetHitPoint() : (Vector33?)null;
     }
 
-    public Vector33? RayCast(Frame ray) => abmu(ray);
+    public Vector33? RayCast(Frame ray) => Intersect(ray);
 
     /// <summary>
     /// True when the pick id belongs to one of the attached objects.
@@ -446,7 +441,7 @@ public partial class StlModel : ClonedObject, IPropertyHost, ITreeModel
     /// <summary>
     /// The size the part had when it was made, shown beside its current size.
     /// </summary>
-    public void weo(Vector33 size) => originalSize = size;
+    public void SetOriginalSize(Vector33 size) => originalSize = size;
     public Vector33 GetOriginalSize() => originalSize;
 
     public uint GetSlot() => slot;

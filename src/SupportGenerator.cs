@@ -362,7 +362,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         {
             SupportWorkerStarter starter = new SupportWorkerStarter();
             starter.owner = this;
-            bool flag = fStl.abme();
+            bool flag = fStl.HasCachedBounds();
             string text = "- forcing supports (" + flag + "/" + CancelRequested;
             DrawHub.WriteDebug(text);
             // Once CancelRequested is set, every remaining structure is skipped, while the loops after this
@@ -382,7 +382,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             }
             // First() throws if the structure holds no items.
             SetSupportModel(fStl.GetItems().First());
-            while (fStl.abmk())
+            while (fStl.IsBusy())
             {
                 DrawHub.WriteDebug("Polling print area...");
                 Thread.Sleep(50);
@@ -396,13 +396,13 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             if (GetSupportSettings().PlaceAboveBase)
             {
                 Workspace.isAutoRotate = true;
-                fStl.abnk(GetSupportSettings().PlaceAboveBaseAmount);
+                fStl.PlaceOnPlatform(GetSupportSettings().PlaceAboveBaseAmount);
                 Workspace.isAutoRotate = false;
                 Workspace.RebuildScene();
             }
             if (fStl.GetAttachments().Count > 0)
             {
-                SetSupportSet(fStl.abnh(true, true));
+                SetSupportSet(fStl.BuildRemoval(true, true));
             }
             else
             {
@@ -436,7 +436,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             {
                 GetTopVertexPositions()[num3] = GetSupportModel().LocalToWorld(GetSupportModel().GetVertices()[num3]);
             }
-            while (fStl.abmi() || fStl.abmk())
+            while (fStl.abmi() || fStl.IsBusy())
             {
                 DrawHub.WriteDebug("Waiting for rendering and optimizer to finish...");
                 Thread.Sleep(50);
@@ -445,7 +445,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     break;
                 }
             }
-            fStl.abmz();
+            fStl.ComputeBounds();
             BaseArea = starter.tipPosition.X * starter.tipPosition.Y;
             // The main pole distance is a sixth of Length() of tipPosition.Xy(), clamped to 3 to
             // 10 × Diameter. With Diameter 1 and Length() 90, the value 15 is cut to 10.
@@ -525,7 +525,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     Thread.Sleep(100);
                 }
                 ResetResults();
-                fStl.abnh(false, false);
+                fStl.BuildRemoval(false, false);
             }
             while (IsOptimizerRunning())
             {
@@ -582,7 +582,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 {
                     foreach (SupportNode2 item2 in GetCurrentStructure().CriticalFeatures.GetItems().Where<SupportNode2>(matcher.surfaceFilter ?? (matcher.surfaceFilter = matcher.MatchesSurfaceElement)))
                     {
-                        if (surface.jjt() < GetSupportSettings().IgnoreSmallSurfacesAmount)
+                        if (surface.GetWallSize() < GetSupportSettings().IgnoreSmallSurfacesAmount)
                         {
                             item2.IsLabelDefault = false;
                         }
@@ -647,7 +647,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
         SurfaceSupportBuilder builder = new SurfaceSupportBuilder();
         builder.generator = this;
         // Only grid points that are both visible and selected take part.
-        SetGridPoints(GetSupportModel().xal().Where<GridKey>(PredicateCache.pointFilterA ?? (PredicateCache.pointFilterA = PredicateCache.Instance.IsPointFlagged)).ToArray());
+        SetGridPoints(GetSupportModel().GetCreaseKeys().Where<GridKey>(PredicateCache.pointFilterA ?? (PredicateCache.pointFilterA = PredicateCache.Instance.IsPointFlagged)).ToArray());
         ReportProgress(ResourceStrings.CalculatingIslands());
         GetCurrentStructure().CriticalFeatures.SetIndexes(GetSupportModel().FindLowestVertices(GetTopVertexPositions()));
         HashSet<GridKey> hashSet;
@@ -834,7 +834,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 return;
             }
             // The last argument is the list count before the add, which is the new node's index.
-            SupportNode2 node = new SupportNode2(GetCurrentStructure(), GetSupportModel().GetVertices()[item4], GetSupportModel().wys(item4), PlacementKind.Point, Guid.Empty, GetCurrentStructure().CriticalFeatures.GetItems().Count);
+            SupportNode2 node = new SupportNode2(GetCurrentStructure(), GetSupportModel().GetVertices()[item4], GetSupportModel().GetVertexNormal(item4), PlacementKind.Point, Guid.Empty, GetCurrentStructure().CriticalFeatures.GetItems().Count);
             GetCurrentStructure().CriticalFeatures.GetItems().Add(node);
         }
 
@@ -1427,7 +1427,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 {
                     continue;
                 }
-                Mesh2.FaceRegion region = generator.GetSupportModel().wzo(num, surfaceKeys);
+                Mesh2.FaceRegion region = generator.GetSupportModel().GrowFaceRegion(num, surfaceKeys);
                 foreach (int face in region.GetRegionFaces())
                 {
                     array[face] = true;

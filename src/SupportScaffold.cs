@@ -70,11 +70,11 @@ internal sealed class SupportScaffold : AttachableBase, IPropertyHost
         Model().GetStandingLevel();
         int ui = items.Min((a) => a.PixelX);
         int @add = items.Min((a) => a.PixelY);
-        int uif = items.Max((a) => a.PixelY);
+        int maxPixelY = items.Max((a) => a.PixelY);
         int off = items.Max((a) => a.PixelX);
         // Sized from the pixel extent, e.g. PixelX spanning 3..5 gives 3 columns, with cell index
         // = PixelX - 3.
-        List<AxisRange>[,] Grid; Grid = new List<AxisRange>[off - ui + 1, uif - @add + 1];
+        List<AxisRange>[,] Grid; Grid = new List<AxisRange>[off - ui + 1, maxPixelY - @add + 1];
         for (minxSet = 0; minxSet < Grid.GetLength(0); minxSet++) for (minySet = 0; minySet < Grid.GetLength(1); minySet++) Grid[minxSet, minySet] = new List<AxisRange>();
         foreach (AxisRange item in items) Grid[item.PixelX - ui, item.PixelY - @add].Add(item);
         Stopwatch watch; watch = new Stopwatch();
@@ -88,8 +88,8 @@ internal sealed class SupportScaffold : AttachableBase, IPropertyHost
                     bool flag; flag = true;
                     while (flag)
                     {
-                        int ike; ike = -1;
-                        int ijn; ijn = -1;
+                        int keepIndex; keepIndex = -1;
+                        int dropIndex; dropIndex = -1;
                         // Each pass merges at most one overlapping pair and removes one range, so
                         // the loop always ends once no two ranges in the cell overlap.
                         flag = false;
@@ -100,15 +100,15 @@ internal sealed class SupportScaffold : AttachableBase, IPropertyHost
                                     flag = true;
                                     // Only the last overlapping pair found in the scan is kept for
                                     // this pass.
-                                    ike = i; ijn = j;
+                                    keepIndex = i; dropIndex = j;
                                 }
 
                         if (flag)
                         {
                             // The range at j is merged into the range at i and then dropped from
                             // the cell, so merged ranges absorb later overlaps on the next pass.
-                            AxisRange rem; rem = group[ijn];
-                            group[ike].Merge(rem);
+                            AxisRange rem; rem = group[dropIndex];
+                            group[keepIndex].Merge(rem);
                             group.Remove(rem);
                         }
                     }

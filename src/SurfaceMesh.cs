@@ -154,8 +154,8 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 degenerateFaces.Add(list.ToArray());
             }
             faceArray = kept;
-            wyk();
-            xai();
+            InvalidateCaches();
+            UpdateLocalBounds();
         }
     }
 
@@ -327,7 +327,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             // A face can be found as a duplicate from several sides, so repeats are removed.
             duplicateFaces = duplicateFaces.Distinct().ToList();
         }
-        wxg(list.ToArray());
+        SetCreases(list.ToArray());
     }
 
     /// <summary>
@@ -558,7 +558,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     public void FindBoundaryLoops()
     {
         planarHoles = new List<List<EdgeKey>>();
-        wwl = new List<List<EdgeKey>>();
+        nonPlanarHoles = new List<List<EdgeKey>>();
         List<List<EdgeKey>> loops = new List<List<EdgeKey>>();
         if (nakedEdges == null)
         {
@@ -660,7 +660,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 }
                 else
                 {
-                    wwl.Add(item);
+                    nonPlanarHoles.Add(item);
                 }
             }
         }
@@ -736,7 +736,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
     public void FindIntersectingPairs()
     {
         intersectingFaces = new List<IndexPair2>();
-        wwn = new List<LineSegment2>();
+        intersectionSegments = new List<LineSegment2>();
         if (GetFaces().Length < 1500)
         {
             for (int i = 0; i < GetFaces().Length; i++)
@@ -752,7 +752,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                             intersectingFaces.Add(new IndexPair2(i, j));
                             if (tuple.Item2.HasValue)
                             {
-                                wwn.Add(tuple.Item2.Value);
+                                intersectionSegments.Add(tuple.Item2.Value);
                             }
                         }
                     }
@@ -867,7 +867,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
         for (int t = 0; t < nGridSize; t++)
         {
             intersectingFaces.AddRange(localPairs[t]);
-            wwn.AddRange(localHits[t]);
+            intersectionSegments.AddRange(localHits[t]);
         }
     }
 }

@@ -102,9 +102,9 @@ internal sealed class TreeSupport2 : BaseSpruce, IPropertyHost
 
 	public override void ApplySettings(MiteZa.objects.FAttachedObjectSettings settings)
 	{
-		MiteZa.objects.FSupportInternalTreeSettings swa = (MiteZa.objects.FSupportInternalTreeSettings)settings;
-		SetSettings(swa);
-		ApplyGeometryOffsets(swa.DiameterTop, swa.TipBeamDiameter, -1, -1, -1, (float)swa.DiameterBottom, (float)swa.DiameterMiddle, -1, (float)swa.DiameterBottom, (float)swa.TipFootBeamDiameter);
+		MiteZa.objects.FSupportInternalTreeSettings treeSettings = (MiteZa.objects.FSupportInternalTreeSettings)settings;
+		SetSettings(treeSettings);
+		ApplyGeometryOffsets(treeSettings.DiameterTop, treeSettings.TipBeamDiameter, -1, -1, -1, (float)treeSettings.DiameterBottom, (float)treeSettings.DiameterMiddle, -1, (float)treeSettings.DiameterBottom, (float)treeSettings.TipFootBeamDiameter);
 	}
 
 }

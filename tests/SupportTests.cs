@@ -76,7 +76,7 @@ public class SupportTests
 		var expected = new[] { new Vector33(10, 0, 3), new Vector33(10, 4, 3), new Vector33(0, 0, 0), new Vector33(0, 4, 0), new Vector33(4, 0, 0), new Vector33(4, 4, 0) };
 		Assert.True(new HashSet<Vector33>(lowest.Select(i => points[i])).SetEquals(expected));
 
-		GridKey[] creases = mesh.xal();
+		GridKey[] creases = mesh.GetCreaseKeys();
 		Assert.Equal(18, creases.Length);
 		var open = new HashSet<GridKey>(creases.Where(k => k.IsVisible && k.IsSelected));
 		Assert.Equal(8, open.Count);
@@ -93,7 +93,7 @@ public class SupportTests
 		Assert.Equal(36f, length, 3);
 
 		var keys = new HashSet<EdgeKey>(creases.Where(k => k.IsSelected).Select(k => new EdgeKey(k.Column, k.Row)));
-		var surfaces = Enumerable.Range(0, normals.Length).Where(f => normals[f].Z < -0.866f).Select(f => mesh.wzo(f, keys).GetRegionFaces().OrderBy(i => i).ToList()).GroupBy(r => string.Join(",", r)).Select(g => g.First()).ToList();
+		var surfaces = Enumerable.Range(0, normals.Length).Where(f => normals[f].Z < -0.866f).Select(f => mesh.GrowFaceRegion(f, keys).GetRegionFaces().OrderBy(i => i).ToList()).GroupBy(r => string.Join(",", r)).Select(g => g.First()).ToList();
 		Assert.Equal(2, surfaces.Count);
 		float[] areas = surfaces.Select(r => r.Sum(f => mesh.GetFaces()[f].ComputeArea(points[mesh.GetFaces()[f].Vertices[0]], points[mesh.GetFaces()[f].Vertices[1]], points[mesh.GetFaces()[f].Vertices[2]], normals[f]))).OrderBy(a => a).ToArray();
 		Assert.Equal(new[] { 16f, 24f }, areas);

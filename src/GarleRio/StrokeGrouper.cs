@@ -204,7 +204,7 @@ internal sealed class StrokeGrouper
 		// The mesh's own triangles follow the fill, with their corners reset from array.
 		for (int j = 0; j < mesh.GetTriangleCount(); j++)
 		{
-			Triangle2 triangle = mesh.wyx(j);
+			Triangle2 triangle = mesh.GetWorldTriangle(j);
 			triangle.SetVertex0(array[mesh.GetFaces()[j].Vertices[0]]);
 			triangle.SetVertex1(array[mesh.GetFaces()[j].Vertices[1]]);
 			triangle.SetVertex2(array[mesh.GetFaces()[j].Vertices[2]]);

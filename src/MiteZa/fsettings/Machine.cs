@@ -338,7 +338,7 @@ namespace MiteZa.fsettings
                     Vector33 middle = new Vector33((points.Min(p => p.X) + points.Max(p => p.X)) / 2f, (points.Min(p => p.Y) + points.Max(p => p.Y)) / 2f, 0f);
                     points = points.Select(p => p - middle).ToArray();
                 }
-                importer.ImportedObjects[0].abnb(points);
+                importer.ImportedObjects[0].WeldImportedCorners(points);
                 Workspace.PlatformMeshes[file] = importer.ImportedObjects[0].GetItems().First();
             }), null, file).Start(false);
         }
