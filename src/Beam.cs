@@ -242,9 +242,9 @@ public sealed partial class Beam : IPropertyHost {
     } else if (this.GetElement() is DimensionElement) {
       DimensionElement sphereRod = (DimensionElement)this.GetElement();
       if (first.GetId().Equals(sp.GetId()))
-        sphereRod.nqs(half_height);
+        sphereRod.SetStartRadius(half_height);
       else
-        sphereRod.nqt(half_height);
+        sphereRod.SetEndRadius(half_height);
     } else if (this.GetElement() is TubeShape) {
       TubeShape sphere_cone = (TubeShape)this.GetElement();
       if (first.GetId().Equals(sp.GetId()))
@@ -270,9 +270,9 @@ public sealed partial class Beam : IPropertyHost {
     } else if (this.GetElement() is DimensionElement) {
       DimensionElement sphereRod = (DimensionElement)this.GetElement();
       if (isFirstNode)
-        sphereRod.nqs(half_height);
+        sphereRod.SetStartRadius(half_height);
       else
-        sphereRod.nqt(half_height);
+        sphereRod.SetEndRadius(half_height);
     } else if (this.GetElement() is TubeShape) {
       TubeShape sphere_cone = (TubeShape)this.GetElement();
       if (isFirstNode)
@@ -284,7 +284,7 @@ public sealed partial class Beam : IPropertyHost {
   public void SetWidth(float radius) {
     if (!(this.GetElement() is DimensionElement))
       return;
-    ((DimensionElement)this.GetElement()).nqu(radius);
+    ((DimensionElement)this.GetElement()).SetBothRadii(radius);
   }
   public bool IsAligned() {
     DiagramNode first = this.GetNodes().First<DiagramNode>();

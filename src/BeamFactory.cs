@@ -63,7 +63,7 @@ public static class BeamFactory
         {
             if (color.HasValue)
             {
-                t.wof(color.Value);
+                t.SetColor(color.Value);
             }
             faces.Add(t);
         }

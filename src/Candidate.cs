@@ -188,9 +188,9 @@ internal sealed class Candidate {
         foreach (Candidate item in others) {
             Edge itemStart = item.GetStart();
             Edge itemEnd = item.GetEnd();
-            // Skips a candidate whose start and end edges both match this one's by wir.
-            if (itemStart.wir(GetStart())) {
-                if (itemEnd.wir(GetEnd())) {
+            // Skips a candidate whose start and end edges both match this one's by HasSameEnds.
+            if (itemStart.HasSameEnds(GetStart())) {
+                if (itemEnd.HasSameEnds(GetEnd())) {
                     continue;
                 }
             }

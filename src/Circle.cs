@@ -1,5 +1,5 @@
 /// <summary>
-/// A ball, given by its centre (uec) and radius (uea), used as a collision shape against mesh
+/// A ball, given by its centre (GetCenter) and radius (GetRadius), used as a collision shape against mesh
 /// triangles: a support's beam is sampled into such balls and the octree gathers the triangles
 /// they touch.
 /// </summary>
@@ -15,9 +15,9 @@ public sealed class Circle : ObjectBase
 		this.radius = radius;
 	}
 
-	public Vector33 uec() => center;
+	public Vector33 GetCenter() => center;
 
-	public float uea() => radius;
+	public float GetRadius() => radius;
 
 	/// <summary>As for the box shape: true when the triangle stays clear of the ball, false when they touch.</summary>
 	public override bool CanVisit(Triangle5 triangle) => (triangle.ClosestPoint(center) - center).Length() > radius;

@@ -1,12 +1,12 @@
 /// <summary>
 /// One step of an edge loop of a critical surface: the grid key's two ends and its level and index;
-/// placed on a mesh (Mesh2.PlaceOn) it holds its ends Start and nst and its normal nsv in world coordinates.
+/// placed on a mesh (Mesh2.PlaceOn) it holds its ends Start and End and its normal Normal in world coordinates.
 /// </summary>
 public sealed class ContourPoint
 {
     public Vector33 Start;
-    public Vector33 nst;
-    public Vector33 nsv;
+    public Vector33 End;
+    public Vector33 Normal;
 
     public int Column;
     public int Row;

@@ -5,7 +5,7 @@ using SkiaSharp;
 /// How a crease chain was found: Closed chains grow upward from a point index (the first pass of
 /// SupportGenerator.PlacePoints), Open chains from the remaining marked edges (the second pass).
 /// </summary>
-enum bqh
+enum CreaseChainKind
 {
     Open,
     Closed
@@ -20,7 +20,7 @@ sealed class CriticalEdgeItem : ItemLink2, IPropertyHost
 {
     private SupportTree tree;
 
-    private bqh kind;
+    private CreaseChainKind kind;
 
     private float length;
 
@@ -30,7 +30,7 @@ sealed class CriticalEdgeItem : ItemLink2, IPropertyHost
     {
     }
 
-    public CriticalEdgeItem(string identifier, SupportTree edges, bqh chainKind, float totalLength, float cellsize, StlModel model)
+    public CriticalEdgeItem(string identifier, SupportTree edges, CreaseChainKind chainKind, float totalLength, float cellsize, StlModel model)
     : base(Workspace.NextId(1), identifier, SKColors.Salmon, model)
     {
         tree = edges;
@@ -42,9 +42,9 @@ sealed class CriticalEdgeItem : ItemLink2, IPropertyHost
     /// <summary>
     /// The crease's total length, which IgnoreSmallCreases compares.
     /// </summary>
-    public float qmc() => length;
+    public float GetLength() => length;
 
-    public SupportTree qmg() => tree;
+    public SupportTree GetEdges() => tree;
 
     public new short PropertyCount => 4;
 
@@ -69,7 +69,7 @@ sealed class CriticalEdgeItem : ItemLink2, IPropertyHost
         }
         SerializationHelper.ReadDepth(a);
         tree = a.ReadObject<SupportTree>();
-        kind = (bqh)a.ReadInt();
+        kind = (CreaseChainKind)a.ReadInt();
         length = a.ReadFloat();
         spacing = a.ReadFloat();
     }
@@ -90,6 +90,6 @@ sealed class CriticalEdgeItem : ItemLink2, IPropertyHost
     public override void CheckSupport(Mesh2 a, List<SupportNode2> b, MiteZa.fsettings.SupportProfile c)
     {
         RemoveOwnNodes(b);
-        tree.GenerateSupports(a, kind == bqh.Closed ? SupportDirection.BottomUp : SupportDirection.TopDown, b, spacing, GetId(), c);
+        tree.GenerateSupports(a, kind == CreaseChainKind.Closed ? SupportDirection.BottomUp : SupportDirection.TopDown, b, spacing, GetId(), c);
     }
 }

@@ -205,7 +205,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
             {
                 item.PlaceOn(a);
                 Vector33 start = item.Start;
-                Vector33 end = item.nst;
+                Vector33 end = item.End;
                 Vector33 delta = end - start;
                 Vector33 direction = delta.Normalized();
                 delta = end - start;
@@ -220,7 +220,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                     Vector33 point = item.Start + offset * direction;
                     Vector33 position = a.WorldToLocal(point);
                     // b.Count is read before Add, so it equals the node's index in b.
-                    SupportNode2 node = new SupportNode2(this.Source, position, item.nsv, PlacementKind.Hole, this.GetId(), b.Count);
+                    SupportNode2 node = new SupportNode2(this.Source, position, item.Normal, PlacementKind.Hole, this.GetId(), b.Count);
                     node.UpdateWorldPositions(a);
                     b.Add(node);
                 }
@@ -303,7 +303,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                     Frame ray = new Frame(new Vector33(gridX, gridY, bounds.ngv().Z - 1f), Vector33.UnitZ);
                     foreach (int triangle in e)
                     {
-                        if (!c.GetFaces()[triangle].zjv())
+                        if (!c.GetFaces()[triangle].IsSideDuplicated())
                         {
                             Vector33[] corners = c.GetWorldVertices(triangle);
                             Vector33 normal = c.GetWorldNormal(c.GetFaces()[triangle].Normal);
@@ -315,7 +315,7 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
                                 Vector33 hit = ray.PointAt(distance);
                                 // seen drops exactly equal hit points, such as one ray meeting two
                                 // facets on their shared edge.
-                                if (c.GetFaces()[triangle].zkf(corners[0], corners[1], corners[2], hit) && seen.Add(hit))
+                                if (c.GetFaces()[triangle].IsPointInside(corners[0], corners[1], corners[2], hit) && seen.Add(hit))
                                 {
                                     Vector33 position = c.WorldToLocal(hit);
                                     SupportNode2 node = new SupportNode2(a, position, c.GetFaces()[triangle].Normal, PlacementKind.ObjectHoles, b.GetId(), d.Count);

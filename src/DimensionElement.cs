@@ -2,7 +2,7 @@ using SkiaSharp;
 
 /// <summary>
 /// A capped rod between two support nodes (a Rod beam): a pillar whose ends take the node sizes.
-/// nqs and nqt set the start and end radius, nqu sets both.
+/// SetStartRadius and SetEndRadius set the start and end radius, SetBothRadii sets both.
 /// </summary>
 [ModelType(MiteZa.io.FTypes.FCylinderCapped)]
 public sealed class DimensionElement : ArcShape, IPropertyHost
@@ -12,11 +12,7 @@ public sealed class DimensionElement : ArcShape, IPropertyHost
     {
     }
 
-    public void nqs(float radius) => SetStartRadius(radius);
-
-    public void nqt(float radius) => SetEndRadius(radius);
-
-    public void nqu(float radius)
+    public void SetBothRadii(float radius)
     {
         SetStartRadius(radius);
         SetEndRadius(radius);

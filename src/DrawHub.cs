@@ -21,7 +21,7 @@ internal static class DrawHub
 
 	public static void FlushAll()
 	{
-		PrimaryBatch.php();
+		PrimaryBatch.Upload();
 		SecondaryBatch.Upload();
 		ShapeBatch.Upload();
 	}
@@ -112,7 +112,7 @@ internal static class DrawHub
 
 	public static void ClearLines()
 	{
-		PrimaryBatch.phm();
+		PrimaryBatch.Clear();
 	}
 
 	public static void ClearPoints()
@@ -150,7 +150,7 @@ internal static class DrawHub
 	{
 		if (!Workspace.GetIsBusy())
 		{
-			PrimaryBatch.phq(Matrix4.IdentityMatrix, DrawingHelpers.ToNormalizedVector4(SKColors.Blue), 1f);
+			PrimaryBatch.Draw(Matrix4.IdentityMatrix, DrawingHelpers.ToNormalizedVector4(SKColors.Blue), 1f);
 			ShapeBatch.Draw(Matrix4.IdentityMatrix, DrawingHelpers.ToNormalizedVector4(SKColors.Red), 3f);
 			SecondaryBatch.Draw(Matrix4.IdentityMatrix, DrawingHelpers.ToNormalizedVector4(SKColors.Green));
 		}

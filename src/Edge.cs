@@ -32,7 +32,7 @@ public sealed class Edge
 	public Point2D Direction() => End - Start;
 
 	/// <summary>True when the other edge runs between the same two points in the same direction.</summary>
-	public bool wir(Edge other) => Start == other.Start && End == other.End;
+	public bool HasSameEnds(Edge other) => Start == other.Start && End == other.End;
 
 	/// <summary>A copy moved by offset.</summary>
 	public Edge Translate(Point2D offset) => new Edge(Start + offset, End + offset, Color, Id);

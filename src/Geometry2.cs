@@ -1268,17 +1268,8 @@ internal sealed class Geometry2 {
 
 		public static System.Collections.Generic.List<Vector2> genOffsetedPoly(System.Collections.Generic.List<Vector2> polygon,float distance) => InflatePolygon(polygon, distance);
 
-		public static System.Collections.Generic.List<Vector2> jpz(System.Collections.Generic.List<Vector2> polygon,float distance) => InflatePolygon(polygon, distance);
-
 		public static System.Collections.Generic.List<Vector2> genRoundedCylinderContour(Vector2 center,float radius,int count,bool counterClockwise) => CreateCircleOffsets(center, radius, count, counterClockwise);
 
 		public static char pointInPolygon(System.Collections.Generic.List<Vector2> polygon,Vector2 point) => ClassifyPointInPolygon(polygon, point);
 
-		public static char jqy(System.Collections.Generic.List<Vector2> polygon,Vector2 point) => ClassifyPointInPolygon(polygon, point);
-
-		public static Vector2 jrc(System.Collections.Generic.List<Vector2> points) => ComputeArrowTip(points);
-
-		public static double jpu(System.Collections.Generic.List<Point2D> points) => SignedArea(points);
-
-		public static System.Collections.Generic.List<System.Collections.Generic.List<Point2D>> jqa(System.Collections.Generic.List<System.Collections.Generic.List<Point2D>> polygons,System.Collections.Generic.List<Point2D> path,int scale) => SubtractPathFromPolygons(polygons, path, scale);
 }

@@ -92,9 +92,4 @@ internal sealed class GeometryBuilder
         return path;
     }
 
-    public static LayerPoint lly(Vector33 a, Vector33 b, Vector33 c) => ThreePointArc(a, b, c);
-
-    public static List<Vector33> llz(Vector33 normal, Vector33 position, float radius, int resolution) => SampleArcPoints(normal, position, radius, resolution);
-
-    public static List<Vector33> lma(Vector33 normal, Vector33 centre, Vector33 a, Vector33 b, Vector33 c, float radius, int resolution) => SampleCurvedPath(normal, centre, a, b, c, radius, resolution);
 }

@@ -236,15 +236,15 @@ internal sealed class GeometryToolController : BaseTool
 			{
 				return list;
 			}
-			LayerPoint circle = GeometryBuilder.lly(abn[0], abn[1], abn[2]);
+			LayerPoint circle = GeometryBuilder.ThreePointArc(abn[0], abn[1], abn[2]);
 			if (!circle.IsSet)
 			{
 				return list;
 			}
-			List<Vector33> points = GeometryBuilder.llz(circle.End, circle.Start, circle.Weight, 100);
+			List<Vector33> points = GeometryBuilder.SampleArcPoints(circle.End, circle.Start, circle.Weight, 100);
 			if (settings.GetMaterial() == ImageFormat.Arc)
 			{
-				points = GeometryBuilder.lma(circle.End, circle.Start, abn[0], abn[1], abn[2], circle.Weight, 100);
+				points = GeometryBuilder.SampleCurvedPath(circle.End, circle.Start, abn[0], abn[1], abn[2], circle.Weight, 100);
 			}
 			list = PolylineTools.ResampleBySpacing(points, 0f, settings.GetDensity());
 		}
@@ -265,7 +265,7 @@ internal sealed class GeometryToolController : BaseTool
 			{
 				for (float y = bounds.GetMin().Y; y < bounds.GetMax().Y; y += settings.GetDensity())
 				{
-					if (Geometry2.jqy(list2, new Vector2(x, y)) != 'o')
+					if (Geometry2.ClassifyPointInPolygon(list2, new Vector2(x, y)) != 'o')
 					{
 						list.Add(new Vector33(x, y, 0f));
 					}
@@ -293,15 +293,15 @@ internal sealed class GeometryToolController : BaseTool
 			{
 				return;
 			}
-			LayerPoint circle = GeometryBuilder.lly(points[0], points[1], points[2]);
+			LayerPoint circle = GeometryBuilder.ThreePointArc(points[0], points[1], points[2]);
 			if (!circle.IsSet)
 			{
 				return;
 			}
-			List<Vector33> list = GeometryBuilder.llz(circle.End, circle.Start, circle.Weight, 100);
+			List<Vector33> list = GeometryBuilder.SampleArcPoints(circle.End, circle.Start, circle.Weight, 100);
 			if (settings.GetMaterial() == ImageFormat.Arc)
 			{
-				list = GeometryBuilder.lma(circle.End, circle.Start, points[0], points[1], points[2], circle.Weight, 100);
+				list = GeometryBuilder.SampleCurvedPath(circle.End, circle.Start, points[0], points[1], points[2], circle.Weight, 100);
 			}
 			for (int j = 0; j < list.Count - 1; j++)
 			{

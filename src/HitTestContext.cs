@@ -34,7 +34,7 @@ public struct HitTestContext
     /// <summary>
     /// True for a face without area, which no ray can hit.
     /// </summary>
-    public bool qmy()
+    public bool IsDegenerate()
     {
         FaceIndices v = Mesh.GetFaces()[FaceIndex].Vertices;
         Vector33[] p = Mesh.GetVertices();
@@ -45,7 +45,7 @@ public struct HitTestContext
     /// The distance along the ray (in the mesh's local coordinates) to the face, by the
     /// Moller-Trumbore test; NoHit when the ray misses it or points away.
     /// </summary>
-    public float qmx(Frame ray)
+    public float IntersectRay(Frame ray)
     {
         FaceIndices v = Mesh.GetFaces()[FaceIndex].Vertices;
         Vector33[] p = Mesh.GetVertices();
@@ -74,11 +74,11 @@ public struct HitTestContext
         return t < 0f ? NoHit : t;
     }
 
-    public void qmr(float value) => distance = value;
+    public void SetDistance(float value) => distance = value;
     public float GetDistance() => distance;
-    public void qmt(Vector33 value) => localPoint = value;
+    public void SetLocalPoint(Vector33 value) => localPoint = value;
     public Vector33 GetLocalPoint() => localPoint;
-    public void qmv(Vector33 value) => worldPoint = value;
+    public void SetHitPoint(Vector33 value) => worldPoint = value;
     public Vector33 GetHitPoint() => worldPoint;
     public Vector33 GetSurfacePoint() => worldPoint;
 

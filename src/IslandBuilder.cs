@@ -11,20 +11,20 @@ using ClipperLib;
 /// </summary>
 internal sealed class IslandBuilder : JobBase
 {
-    /// <summary>One Z minimum: worldPosition its world position, zfw its position in the mesh, zfx set when it needs no marker.</summary>
+    /// <summary>One Z minimum: worldPosition its world position, localPosition its position in the mesh, hidden set when it needs no marker.</summary>
     public sealed class ZMinimum
     {
-        public bool zfx;
+        public bool hidden;
 
         public Vector33 worldPosition;
 
-        public Vector33 zfw;
+        public Vector33 localPosition;
     }
 
     /// <summary>A group of cup contours.</summary>
     public sealed class ContourBody
     {
-        public List<Contour> evi = new List<Contour>();
+        public List<Contour> contours = new List<Contour>();
     }
 
     public Dictionary<Guid, bool> islandFoundByPart;
@@ -67,7 +67,7 @@ internal sealed class IslandBuilder : JobBase
                 {
                     break;
                 }
-                minima.Add(new ZMinimum { worldPosition = world[vertex], zfw = mesh.vertexArray[vertex] });
+                minima.Add(new ZMinimum { worldPosition = world[vertex], localPosition = mesh.vertexArray[vertex] });
             }
         }
         if (!CancelRequested)
@@ -103,7 +103,7 @@ internal sealed class IslandBuilder : JobBase
         }
         if (showCups)
         {
-            bodiesByPart = new Dictionary<Guid, List<ContourBody>> { { id, FindGroups(levels, true).Where(group => group.Islands.Max(outline => outline.GetArea()) >= Workspace.GetSettings().CupMinimumSize).Select(group => new ContourBody { evi = group.Islands }).ToList() } };
+            bodiesByPart = new Dictionary<Guid, List<ContourBody>> { { id, FindGroups(levels, true).Where(group => group.Islands.Max(outline => outline.GetArea()) >= Workspace.GetSettings().CupMinimumSize).Select(group => new ContourBody { contours = group.Islands }).ToList() } };
         }
         if (exactCollision)
         {

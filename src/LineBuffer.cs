@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using SkiaSharp;
 
 /// <summary>
-/// DrawHub's debug lines: segments are collected (AddLine), sent to the GPU in one LineBatch (php) and
-/// drawn over the scene (phq); phm forgets them.
+/// DrawHub's debug lines: segments are collected (AddLine), sent to the GPU in one LineBatch (Upload) and
+/// drawn over the scene (Draw); Clear forgets them.
 /// </summary>
 internal sealed class LineBuffer
 {
@@ -26,17 +26,17 @@ internal sealed class LineBuffer
 		segments.Add(new LineSegment2(start, end, SKColors.Blue));
 	}
 
-	public void phm()
+	public void Clear()
 	{
 		segments.Clear();
 	}
 
-	public void php()
+	public void Upload()
 	{
 		batch.UploadVertices(segments);
 	}
 
-	public void phq(Matrix4 transform, RgbaColor color, float width)
+	public void Draw(Matrix4 transform, RgbaColor color, float width)
 	{
 		batch.Render(transform, color, width);
 	}

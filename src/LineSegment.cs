@@ -1,5 +1,5 @@
 /// <summary>
-/// A line from pha() to phc(), used as a collision shape for the octree query (OctreeNode.Query
+/// A line from GetStart() to GetEnd(), used as a collision shape for the octree query (OctreeNode.Query
 /// maps both ends into mesh space). It overrides none of ObjectBase's tests.
 /// </summary>
 public sealed class LineSegment : ObjectBase
@@ -14,7 +14,7 @@ public sealed class LineSegment : ObjectBase
 		this.end = end;
 	}
 
-	public Vector33 pha() => start;
+	public Vector33 GetStart() => start;
 
-	public Vector33 phc() => end;
+	public Vector33 GetEnd() => end;
 }

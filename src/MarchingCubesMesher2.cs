@@ -580,13 +580,13 @@ internal sealed class MarchingCubesMesher2
         }
         // Only the first slab runs the bottom-cap rules and only the last slab runs the top-cap
         // rules. Slabs that are neither get the middle flag.
-        slabs.First<Slab>().wqo(true);
-        slabs.Last<Slab>().wqq(true);
+        slabs.First<Slab>().SetBottom(true);
+        slabs.Last<Slab>().SetTop(true);
         foreach (Slab slab in slabs)
         {
-            if (!slab.wqp() && !slab.wqn())
+            if (!slab.IsTop() && !slab.IsBottom())
             {
-                slab.wqs(true);
+                slab.SetMiddle(true);
             }
         }
         // Each slab borrows the first layer of the next slab and the last layer of the previous
@@ -1071,14 +1071,14 @@ internal sealed class MarchingCubesMesher2
                         float low = slab.GetLowerDistances()[col][row];
                         float high = slab.GetUpperDistances()[col][row];
                         float min = slab.GetCurrentDistances()[col][row];
-                        if (layerIndex < 2 && slab.wqn())
+                        if (layerIndex < 2 && slab.IsBottom())
                         {
                             if (low == this.Owner.GetFarValue() && high == -this.Owner.GetFarValue())
                             {
                                 slab.GetUpperDistances()[col][row] = -0.001f;
                             }
                         }
-                        else if (layerIndex == slab.GetContours().Count - 1 && slab.wqp())
+                        else if (layerIndex == slab.GetContours().Count - 1 && slab.IsTop())
                         {
                             if (min == -this.Owner.GetFarValue() && high == -this.Owner.GetFarValue())
                             {
@@ -1105,7 +1105,7 @@ internal sealed class MarchingCubesMesher2
                 // Interior slabs begin with a borrowed layer and need their planes warmed up, so
                 // they emit only from their fourth layer on. The bottom slab emits from its second
                 // layer, as the sequential path does.
-                if ((layerIndex > 0 && slab.wqn()) || layerIndex > 2)
+                if ((layerIndex > 0 && slab.IsBottom()) || layerIndex > 2)
                 {
                     for (int row = 0; row < this.Owner.GetCountY() - 1; row++)
                     {

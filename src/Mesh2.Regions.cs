@@ -264,8 +264,8 @@ internal static class ContourPlacement
     public static void PlaceOn(this ContourPoint point, Mesh2 mesh)
     {
         point.Start = mesh.LocalToWorld(mesh.GetVertices()[point.Column]);
-        point.nst = mesh.LocalToWorld(mesh.GetVertices()[point.Row]);
+        point.End = mesh.LocalToWorld(mesh.GetVertices()[point.Row]);
         Vector33 normal = mesh.GetVertexNormal(point.Column) + mesh.GetVertexNormal(point.Row);
-        point.nsv = normal.Length() > 0f ? normal.Normalized() : normal;
+        point.Normal = normal.Length() > 0f ? normal.Normalized() : normal;
     }
 }

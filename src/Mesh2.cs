@@ -628,18 +628,18 @@ public partial class Mesh2 : IPropertyHost
         for (int i = 0; i < faceArray.Length; i++)
         {
             HitTestContext context = GetHitContext(i);
-            float t = context.qmx(local);
+            float t = context.IntersectRay(local);
             if (t == HitTestContext.NoHit)
             {
                 continue;
             }
-            context.qmt(local.PointAt(t));
-            context.qmv(LocalToWorld(context.GetLocalPoint()));
+            context.SetLocalPoint(local.PointAt(t));
+            context.SetHitPoint(LocalToWorld(context.GetLocalPoint()));
             float distance = (context.GetHitPoint() - ray.GetStart()).Length();
             if (distance < bestDistance)
             {
                 bestDistance = distance;
-                context.qmr(distance);
+                context.SetDistance(distance);
                 best = context;
             }
         }

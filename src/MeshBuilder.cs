@@ -34,7 +34,7 @@ internal sealed class MeshBuilder
         {
             // The hole marker is taken from the reversed ring, so it lies inside it and its region
             // is removed.
-            var innerPoint = Geometry2.jrc(((IEnumerable<Vector2>)contour).Reverse().ToList());
+            var innerPoint = Geometry2.ComputeArrowTip(((IEnumerable<Vector2>)contour).Reverse().ToList());
             input.AddHole(innerPoint.X, innerPoint.Y);
         }
     }
@@ -126,7 +126,7 @@ internal sealed class MeshBuilder
 
             // Set neighbor information
             surface.Neighbor01 = triangle.N2;
-            surface.wnq = triangle.N0;
+            surface.Neighbor12 = triangle.N0;
             surface.Neighbor20 = triangle.N1;
 
             // Handle boundary points when lifting
@@ -225,7 +225,7 @@ internal sealed class MeshBuilder
                 surface.SetVertex1(third);
             }
 
-            surface.wof(SKColors.Gray);
+            surface.SetColor(SKColors.Gray);
             surfaces.Add(surface);
         }
 

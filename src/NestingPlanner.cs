@@ -220,7 +220,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
             {
                 Workspace.ojg = false;
             }
-            List<Vector2> expanded = Geometry2.jpz(outline, draw3DBlock);
+            List<Vector2> expanded = Geometry2.InflatePolygon(outline, draw3DBlock);
             // With a margin of 3 the step is 1, so points closer than 0.1 are merged. Then
             // near-straight turns under 5 degrees are removed.
             float step = draw3DBlock / 3f;
@@ -288,7 +288,7 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
                 {
                     Workspace.ojg = false;
                 }
-                List<Vector2> expanded = Geometry2.jpz(outline, draw3DBlock);
+                List<Vector2> expanded = Geometry2.InflatePolygon(outline, draw3DBlock);
                 float step = draw3DBlock / 3f;
                 List<Vector2> simplified = new List<Vector2>();
                 PolylineTools.SimplifyByHalves(expanded, draw3DBlock / 3f, simplified);
@@ -369,12 +369,12 @@ internal sealed class NestingPlanner : JobBase, ISessionScope
         // The placed shape is nudged 0.1 in -X before it is cut out of the free area.
         shape.Translate(new Point2D(-0.1f, 0d));
         // The placed outline is removed from the free regions. Later shapes only see what is left.
-        freeRegions = Geometry2.jqa(freeRegions, shape.GetPoints(), 1000000);
+        freeRegions = Geometry2.SubtractPathFromPolygons(freeRegions, shape.GetPoints(), 1000000);
 
         List<List<Point2D>> kept = new List<List<Point2D>>();
         foreach (List<Point2D> region in freeRegions)
         {
-            double area = Math.Abs(Geometry2.jpu(region));
+            double area = Math.Abs(Geometry2.SignedArea(region));
             // Regions smaller than the smallest part's bounding area cannot hold any remaining
             // part, so they are dropped.
             if (area < minPourWidth)

@@ -178,7 +178,7 @@ private int[] triangleCells;
 				}
 
 				this.spatialIndex = new SpatialIndex(0, this.boundsMin, this.boundsMax, this);
-				this.spatialIndex.nrp(array3, this);
+				this.spatialIndex.Build(array3, this);
 				stopwatch.Stop();
 				DrawHub.WriteDebug("YBVH has been created within " + stopwatch.ElapsedMilliseconds.ToString() + " MS");
 				this.triangleCells = null;
@@ -204,7 +204,7 @@ private int[] triangleCells;
 		public void Draw()
 			{
 				DrawHub.ClearAll();
-				this.spatialIndex.nrq();
+				this.spatialIndex.Draw();
 			}
 		
 
@@ -277,7 +277,7 @@ private int[] triangleCells;
 								// A triangle goes to the first child that accepts both MaxPoint and
 								// MinPoint. If no child does, it stays in this node, so straddling
 								// triangles live in parent nodes.
-								if (!item.qmy() && !item.MaxPoint.Equals(item.MinPoint))
+								if (!item.IsDegenerate() && !item.MaxPoint.Equals(item.MinPoint))
 								{
 									bool flag = false;
 									for (int j = 0; j < 8; j++)
@@ -393,11 +393,11 @@ private int[] triangleCells;
 				else if (shape is Circle)
 				{
 					Circle circle = (Circle)shape;
-					Vector33 center = mesh.WorldToLocal(circle.uec());
+					Vector33 center = mesh.WorldToLocal(circle.GetCenter());
 					// A radius cannot be mapped directly. Both the origin and the point (r, 0, 0)
 					// are mapped, and their distance becomes the mesh-space radius.
 					Vector33 origin = mesh.WorldToLocal(Vector33.Empty2);
-					Vector33 edge = mesh.WorldToLocal(new Vector33(circle.uea(), 0f, 0f));
+					Vector33 edge = mesh.WorldToLocal(new Vector33(circle.GetRadius(), 0f, 0f));
 					float num = (origin - edge).Length();
 					target = new Circle(center, num);
 				}
@@ -409,8 +409,8 @@ private int[] triangleCells;
 				else if (shape is LineSegment)
 				{
 					LineSegment line = (LineSegment)shape;
-					Vector33 start = mesh.WorldToLocal(line.pha());
-					Vector33 end = mesh.WorldToLocal(line.phc());
+					Vector33 start = mesh.WorldToLocal(line.GetStart());
+					Vector33 end = mesh.WorldToLocal(line.GetEnd());
 					target = new LineSegment(start, end);
 				}
 
@@ -439,14 +439,14 @@ private int[] triangleCells;
 					{
 						int index = enumerator.Current;
 						HitTestContext item = mesh.GetHitContext(index);
-						float num = item.qmx(ray);
+						float num = item.IntersectRay(ray);
 						// Only hits in front of the origin (t > 0) are kept. The distance, the
 						// point and a value derived through Mesh are stored on the context.
 						if (num > 0f)
 						{
-							item.qmr(num);
-							item.qmt(ray.PointAt(num));
-							item.qmv(item.Mesh.LocalToWorld(item.GetLocalPoint()));
+							item.SetDistance(num);
+							item.SetLocalPoint(ray.PointAt(num));
+							item.SetHitPoint(item.Mesh.LocalToWorld(item.GetLocalPoint()));
 							list.Add(item);
 						}
 					}

@@ -252,7 +252,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         float[] faceAreas = new float[faceCount];
         for (int i = 0; i < faceCount; i++)
         {
-            faceAreas[i] = mesh.GetFaces()[i].zke(mesh.GetVertices());
+            faceAreas[i] = mesh.GetFaces()[i].GetDoubleArea(mesh.GetVertices());
         }
         watch.Stop();
         DrawHub.WriteDebug(StringTable.lkx(-1394830051) + watch.Elapsed.ToString());
@@ -340,7 +340,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
         float[] faceAreas = new float[faceCount];
         for (int i = 0; i < faceCount; i++)
         {
-            faceAreas[i] = mesh.GetFaces()[i].zke(mesh.GetVertices());
+            faceAreas[i] = mesh.GetFaces()[i].GetDoubleArea(mesh.GetVertices());
         }
 
         int cells = 10;

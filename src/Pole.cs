@@ -139,7 +139,7 @@ internal sealed class TriangleSplitter{
 
 			if(!frontClass.IsAlongZ()){
 				if(frontClass.IsPlanar()){
-					if(Vector33.Dot(segment.wot() - planePoint, planeNormal) > 0f){
+					if(Vector33.Dot(segment.GetCenter() - planePoint, planeNormal) > 0f){
 						result.greenItems.Add(segment);
 					}
 					else{
@@ -265,7 +265,7 @@ internal sealed class TriangleSplitter{
 
 			//put new ones to list
 			foreach(var seg in splits){
-				if(Vector33.Dot(seg.wot() - planePoint, planeNormal) > 0f){
+				if(Vector33.Dot(seg.GetCenter() - planePoint, planeNormal) > 0f){
 					result.greenItems.Add(seg);
 				}
 				else{

@@ -45,15 +45,15 @@ internal sealed class Slab
 
     public List<float> GetHeights() => heights;
 
-    public bool wqn() => bottom;
+    public bool IsBottom() => bottom;
 
-    public void wqo(bool value) => bottom = value;
+    public void SetBottom(bool value) => bottom = value;
 
-    public bool wqp() => top;
+    public bool IsTop() => top;
 
-    public void wqq(bool value) => top = value;
+    public void SetTop(bool value) => top = value;
 
-    public void wqs(bool value) => middle = value;
+    public void SetMiddle(bool value) => middle = value;
 
     public short[][] GetWindingCounts() => winding;
 

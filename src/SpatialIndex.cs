@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The cell hierarchy of an octree's root: one node per cell of a level, holding the triangles
 /// that the octree put in that cell, with its eight sub-cells one level deeper. The octree fills it
-/// once (nrp) and draws it for debugging (nrq).
+/// once (Build) and draws it for debugging (Draw).
 /// </summary>
 internal sealed class SpatialIndex
 {
@@ -30,7 +30,7 @@ internal sealed class SpatialIndex
     /// sub-cells that hold triangles themselves or further down. Returns whether this node or one
     /// below it holds any.
     /// </summary>
-    public bool nrp(List<int>[][] cells, OctreeNode octree)
+    public bool Build(List<int>[][] cells, OctreeNode octree)
     {
         Vector33 center = (min + max) / 2f;
         List<int> own = cells[level][octree.ComputeCellIndex(center, level)];
@@ -42,7 +42,7 @@ internal sealed class SpatialIndex
                 Vector33 childMin = new Vector33((i & 1) == 0 ? min.X : center.X, (i & 2) == 0 ? min.Y : center.Y, (i & 4) == 0 ? min.Z : center.Z);
                 Vector33 childMax = new Vector33((i & 1) == 0 ? center.X : max.X, (i & 2) == 0 ? center.Y : max.Y, (i & 4) == 0 ? center.Z : max.Z);
                 SpatialIndex child = new SpatialIndex(level + 1, childMin, childMax, octree);
-                if (child.nrp(cells, octree))
+                if (child.Build(cells, octree))
                 {
                     children.Add(child);
                 }
@@ -54,7 +54,7 @@ internal sealed class SpatialIndex
     /// <summary>
     /// Draws the edges of every cell that holds triangles.
     /// </summary>
-    public void nrq()
+    public void Draw()
     {
         if (triangles.Count > 0)
         {
@@ -76,7 +76,7 @@ internal sealed class SpatialIndex
         }
         foreach (SpatialIndex child in children)
         {
-            child.nrq();
+            child.Draw();
         }
     }
 }

@@ -599,7 +599,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                 CriticalEdgeItem crease = (CriticalEdgeItem)matcher.element;
                 foreach (SupportNode2 item3 in GetCurrentStructure().CriticalFeatures.GetItems().Where<SupportNode2>(matcher.creaseFilter ?? (matcher.creaseFilter = matcher.MatchesCreaseElement)))
                 {
-                    if (crease.qmc() < GetSupportSettings().IgnoreSmallCreasesAmount)
+                    if (crease.GetLength() < GetSupportSettings().IgnoreSmallCreasesAmount)
                     {
                         item3.IsLabelDefault = false;
                     }
@@ -691,7 +691,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     hashSet = tree.ChainEdges(hashSet2, list, hashSet, true, indexFilter.pointIndex);
                     float length = tree.TotalLength(GetSupportModel());
                     CreaseSupportCount++;
-                    ItemLink2 crease = new CriticalEdgeItem(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree, bqh.Closed, length, GetSpacing(), GetCurrentStructure());
+                    ItemLink2 crease = new CriticalEdgeItem(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree, CreaseChainKind.Closed, length, GetSpacing(), GetCurrentStructure());
                     GetCurrentStructure().CriticalFeatures.GetGroups().Add(crease);
                 }
                 // hashSet2 holds the same points as GetGridPoints(), so this holds exactly when
@@ -730,7 +730,7 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
                     hashSet = tree2.ChainEdges(hashSet3, list2, hashSet, false, idFilter.pointId);
                     float length2 = tree2.TotalLength(GetSupportModel());
                     CreaseSupportCount++;
-                    ItemLink2 item3 = new CriticalEdgeItem(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree2, bqh.Open, length2, GetSpacing(), GetCurrentStructure());
+                    ItemLink2 item3 = new CriticalEdgeItem(ResourceStrings.CreaseSupportName() + " " + CreaseSupportCount, tree2, CreaseChainKind.Open, length2, GetSpacing(), GetCurrentStructure());
                     GetCurrentStructure().CriticalFeatures.GetGroups().Add(item3);
                 }
             }
@@ -769,8 +769,8 @@ internal sealed class SupportGenerator : JobBase, ISessionScope, IDisposable
             if (item is CriticalEdgeItem)
             {
                 CriticalEdgeItem crease = (CriticalEdgeItem)item;
-                CreaseLength += crease.qmg().ComputeBendEnergy(GetSupportModel(), buffer);
-                TotalCreaseAngle += crease.qmc();
+                CreaseLength += crease.GetEdges().ComputeBendEnergy(GetSupportModel(), buffer);
+                TotalCreaseAngle += crease.GetLength();
             }
         }
         AverageCreaseAngle = TotalCreaseAngle / CreaseSupportCount;

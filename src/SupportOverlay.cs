@@ -372,9 +372,9 @@ public sealed class SupportOverlay : IDisposable
         {
             if (task.islandsByPart.ContainsKey(fSTL.GetId()))
             {
-                // Only entries whose zfx is false and whose worldPosition component exceeds 0.001 become
+                // Only entries whose hidden is false and whose worldPosition component exceeds 0.001 become
                 // markers.
-                this.partZMinima = task.islandsByPart[fSTL.GetId()].Where(support => !support.zfx && support.worldPosition.Z > 0.001f).Select(support => support.zfw).ToList();
+                this.partZMinima = task.islandsByPart[fSTL.GetId()].Where(support => !support.hidden && support.worldPosition.Z > 0.001f).Select(support => support.localPosition).ToList();
             }
         }
         Mesh2 overhangModel = this.fSTL.GetMeshItems().First();
@@ -389,7 +389,7 @@ public sealed class SupportOverlay : IDisposable
                     // Counted per group: a group holding 3 contours adds 1 here and 3 lists to
                     // partCups.
                     partCupCount++;
-                    foreach (var result in tlist.evi)
+                    foreach (var result in tlist.contours)
                     {
                         var cuPoints = new List<Vector33>(result.Points.Count);
                         foreach (var p in result.Points)

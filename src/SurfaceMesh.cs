@@ -63,7 +63,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
             // Called before the normal and corners are read, so they come from the triangle after
             // this step.
             lstTris[i].UpdateNormal();
-            GetFaces()[i].Normal = lstTris[i].woc();
+            GetFaces()[i].Normal = lstTris[i].GetStoredNormal();
             verts[i * 3] = lstTris[i].GetVertex0();
             verts[i * 3 + 1] = lstTris[i].GetVertex1();
             verts[i * 3 + 2] = lstTris[i].GetVertex2();

@@ -4,7 +4,7 @@ using SkiaSharp;
 
 /// <summary>
 /// One triangle of a mesh in world coordinates: its three corners (GetVertex0/GetVertex1/GetVertex2, set by
-/// SetVertex0/SetVertex1/SetVertex2), the neighbouring triangles across its edges (Neighbor01/wnq/Neighbor20), which corners lie on a
+/// SetVertex0/SetVertex1/SetVertex2), the neighbouring triangles across its edges (Neighbor01/Neighbor12/Neighbor20), which corners lie on a
 /// boundary (Vertex0OnBoundary/Vertex1OnBoundary/Vertex2OnBoundary), its normal, colour, owner, shell and a unique id.
 /// </summary>
 public sealed class Triangle2
@@ -29,7 +29,7 @@ public sealed class Triangle2
 
 	public int Neighbor01;
 
-	public int wnq;
+	public int Neighbor12;
 
 	public int Neighbor20;
 
@@ -81,15 +81,15 @@ public sealed class Triangle2
 
 	public void SetVertex2(Vector33 value) => vertex2 = value;
 
-	public Vector33[] wor() => new Vector33[] { vertex0, vertex1, vertex2 };
+	public Vector33[] GetVertices() => new Vector33[] { vertex0, vertex1, vertex2 };
 
 	/// <summary>The centre of the triangle, the mean of its corners.</summary>
-	public Vector33 wot() => (vertex0 + vertex1 + vertex2) / 3f;
+	public Vector33 GetCenter() => (vertex0 + vertex1 + vertex2) / 3f;
 
 	/// <summary>Computes the unit normal from the corners, counter-clockwise winding facing out.</summary>
 	public void UpdateNormal() => normal = Vector33.Cross(vertex1 - vertex0, vertex2 - vertex0).Normalized();
 
-	public Vector33 woc() => normal;
+	public Vector33 GetStoredNormal() => normal;
 
 	public Vector33 Normal() => GetNormal();
 
@@ -100,7 +100,7 @@ public sealed class Triangle2
 	}
 
 	/// <summary>Reverses the winding (swaps the second and third corners), which turns the normal over.</summary>
-	public void wox()
+	public void FlipWinding()
 	{
 		(vertex1, vertex2) = (vertex2, vertex1);
 		(Vertex1OnBoundary, Vertex2OnBoundary) = (Vertex2OnBoundary, Vertex1OnBoundary);
@@ -109,11 +109,9 @@ public sealed class Triangle2
 
 	public void SetColor(SKColor value) => color = value;
 
-	public void wof(SKColor value) => color = value;
-
 	public SKColor GetColor() => color;
 
-	public uint wog() => id;
+	public uint GetId() => id;
 
 	public Guid GetParentId() => parentId;
 

@@ -369,12 +369,12 @@ public struct Triangle3 : IEquatable<Triangle3>
         Vector33 vtx = v0 - p;
         Vector33 vtx2 = v1 - p;
         Vector33 vtx3 = v2 - p;
-        Vector33 onz = Vector33.Cross(vtx2, vtx3);
-        Vector33 onz2 = Vector33.Cross(vtx3, vtx);
-        Vector33 onz3 = Vector33.Cross(vtx, vtx2);
+        Vector33 cross = Vector33.Cross(vtx2, vtx3);
+        Vector33 cross2 = Vector33.Cross(vtx3, vtx);
+        Vector33 cross3 = Vector33.Cross(vtx, vtx2);
         // A near-zero cross product means p is collinear with that edge, where the sign test
         // breaks down, so the edge segment decides instead.
-        if (onz3.GetLengthSquared() < 1E-06f)
+        if (cross3.GetLengthSquared() < 1E-06f)
         {
             var lineSeg = new LineSegment2(v0, v1, SKColors.Red, null, 1f, false, false);
             if (lineSeg.Online(p))
@@ -385,7 +385,7 @@ public struct Triangle3 : IEquatable<Triangle3>
             return false;
         }
 
-        if (onz.GetLengthSquared() < 1E-06f)
+        if (cross.GetLengthSquared() < 1E-06f)
         {
             var lineSeg2 = new LineSegment2(v1, v2, SKColors.Red, null, 1f, false, false);
             if (lineSeg2.Online(p))
@@ -396,7 +396,7 @@ public struct Triangle3 : IEquatable<Triangle3>
             return false;
         }
 
-        if (onz2.GetLengthSquared() < 1E-06f)
+        if (cross2.GetLengthSquared() < 1E-06f)
         {
             var lineSeg3 = new LineSegment2(v0, v2, SKColors.Red, null, 1f, false, false);
             if (lineSeg3.Online(p))
@@ -407,12 +407,12 @@ public struct Triangle3 : IEquatable<Triangle3>
             return false;
         }
 
-        if (Vector33.Dot(onz, onz2) < 0f)
+        if (Vector33.Dot(cross, cross2) < 0f)
         {
             return false;
         }
 
-        if (Vector33.Dot(onz, onz3) < 0f)
+        if (Vector33.Dot(cross, cross3) < 0f)
         {
             return false;
         }
@@ -534,11 +534,6 @@ public struct Triangle3 : IEquatable<Triangle3>
     }
 
     // Other names the mesh code calls these by.
-    public bool zjv() => IsSideDuplicated();
-
-    public float zke(Vector33[] v) => GetDoubleArea(v);
-
-    public bool zkf(Vector33 v0, Vector33 v1, Vector33 v2, Vector33 p) => IsPointInside(v0, v1, v2, p);
 
     public int OppositeVertex(int v1, int v2) => GetOtherVertex(v1, v2);
 }

@@ -81,7 +81,7 @@ public sealed class VertexBatch : ManagedHandleBase
         VertexBatch.IdMatchFilter filter;
         filter = new VertexBatch.IdMatchFilter();
         filter.Target = triangle;
-        // Duplicates are judged by wog id, not by reference, so a different object with the same
+        // Duplicates are judged by GetId id, not by reference, so a different object with the same
         // id is not added.
         if (System.Linq.Enumerable.Count(triangles, filter.MatchesTarget) == 0)
         {
@@ -164,7 +164,7 @@ public sealed class VertexBatch : ManagedHandleBase
             vertices[i * 3] = triangles[i].GetVertex0();
             vertices[i * 3 + 1] = triangles[i].GetVertex1();
             vertices[i * 3 + 2] = triangles[i].GetVertex2();
-            normals[i] = triangles[i].woc();
+            normals[i] = triangles[i].GetStoredNormal();
         }
         // Vertex count is three per triangle still in the list; slots past it keep stale data but
         // are not drawn.
@@ -295,8 +295,8 @@ public sealed class VertexBatch : ManagedHandleBase
             triangle = item;
             VertexBatch.IdMatchFilter filter;
             filter = this;
-            uint id = triangle.wog();
-            return id == filter.Target.wog();
+            uint id = triangle.GetId();
+            return id == filter.Target.GetId();
         }
     }
 }

@@ -191,7 +191,7 @@ public class PlacementTests
 		{
 			outline.RemoveAt(0);
 		}
-		List<Vector2> expanded = Geometry2.jpz(outline, 1f);
+		List<Vector2> expanded = Geometry2.InflatePolygon(outline, 1f);
 		var simplified = new List<Vector2>();
 		PolylineTools.SimplifyByHalves(expanded, 1f / 3f, simplified);
 		List<Vector2> thinned = PolylineTools.ThinByAngle(PolylineTools.ThinByDistance(simplified, 1f / 30f), 5f);
@@ -203,13 +203,13 @@ public class PlacementTests
 		Assert.Equal(11.0, shape.GetPoints().Max(p => p.X), 2);
 		Assert.Equal(-1.0, shape.GetPoints().Min(p => p.Y), 2);
 		Assert.Equal(21.0, shape.GetPoints().Max(p => p.Y), 2);
-		double shapeArea = Math.Abs(Geometry2.jpu(shape.GetPoints()));
+		double shapeArea = Math.Abs(Geometry2.SignedArea(shape.GetPoints()));
 		Assert.InRange(shapeArea, 260.0, 264.0);
 
 		var plate = new List<Point2D> { new Point2D(50, 0), new Point2D(50, 50), new Point2D(-50, 50), new Point2D(-50, -50), new Point2D(50, -50) };
 		shape.Translate(new Point2D(-49, -49));
 		shape.Translate(new Point2D(-0.1f, 0d));
-		List<List<Point2D>> free = Geometry2.jqa(new List<List<Point2D>> { plate }, shape.GetPoints(), 1000000);
-		Assert.InRange(Math.Abs(Geometry2.jpu(Assert.Single(free))), 10000.0 - shapeArea, 10000.0 - shapeArea + 2.2);
+		List<List<Point2D>> free = Geometry2.SubtractPathFromPolygons(new List<List<Point2D>> { plate }, shape.GetPoints(), 1000000);
+		Assert.InRange(Math.Abs(Geometry2.SignedArea(Assert.Single(free))), 10000.0 - shapeArea, 10000.0 - shapeArea + 2.2);
 	}
 }

@@ -33,7 +33,7 @@ public class StubsTests
 	{
 		List<Triangle2> triangles = MeshBuilder.TriangulateRegion(Square(0, 0, 10), Square(3, 3, 4), 1f, 0f, false);
 		Assert.Equal(84, triangles.Sum(Area), 3);
-		foreach (Vector33 v in triangles.SelectMany(t => t.wor()))
+		foreach (Vector33 v in triangles.SelectMany(t => t.GetVertices()))
 			Assert.Equal(v.X == 0 || v.X == 10 || v.Y == 0 || v.Y == 10 ? 1f : 0f, v.Z);
 	}
 

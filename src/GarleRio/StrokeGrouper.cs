@@ -106,7 +106,7 @@ internal sealed class StrokeGrouper
 				item8.SetVertex2(Vector33.Transform(item8.GetVertex2(), matrix2.Inverted()));
 			}
 			// Direction is checked only against the first edge of the first loop in this group. If any
-			// triangle runs First then Second, wox is called on every triangle of the group.
+			// triangle runs First then Second, FlipWinding is called on every triangle of the group.
 			Vector33 firstPoint = array[list3.First().First().First];
 			Vector33 secondPoint = array[list3.First().First().Second];
 			bool flag2 = false;
@@ -143,7 +143,7 @@ internal sealed class StrokeGrouper
 			{
 				foreach (Triangle2 item10 in list6)
 				{
-					item10.wox();
+					item10.FlipWinding();
 				}
 			}
 			// Corners flagged by Vertex0OnBoundary, Vertex1OnBoundary or Vertex2OnBoundary move to this group's nearest loop vertex by Length,
@@ -154,7 +154,7 @@ internal sealed class StrokeGrouper
 				{
 					continue;
 				}
-				Vector33[] array2 = item11.wor();
+				Vector33[] array2 = item11.GetVertices();
 				for (int i = 0; i < 3; i++)
 				{
 					float num2 = float.MaxValue;
