@@ -330,11 +330,11 @@ public abstract class Annotation : IDisposable
 	/// </summary>
 	public virtual bool EnsureDirectory()
 	{
-		if (!ArgumentQuoter.dxk(this.FilePath))
+		if (!ArgumentQuoter.IsValidFolderPath(this.FilePath))
 		{
 			return false;
 		}
-		if (this.Zip && !ArgumentQuoter.dxj(this.GetZipPath()))
+		if (this.Zip && !ArgumentQuoter.CanOpenForWriting(this.GetZipPath()))
 		{
 			return false;
 		}
@@ -355,7 +355,7 @@ public abstract class Annotation : IDisposable
 		bool exists = Directory.Exists(this.FilePath);
 		if (exists)
 		{
-			ArgumentQuoter.dxi(this.FilePath);
+			ArgumentQuoter.EmptyFolder(this.FilePath);
 		}
 		else
 		{
@@ -772,7 +772,7 @@ public abstract class Annotation : IDisposable
 			// converted machine name followed by "_120". Unknown tokens stay as written.
 			string text = machine.SliceJobName;
 			text = text.Replace("%%layerCount%%", layerCount.ToString());
-			text = text.Replace("%%machineName%%", PointConverter.njk(machine.Name));
+			text = text.Replace("%%machineName%%", PointConverter.CleanName(machine.Name));
 			text = text.Replace("%%thick%%", profile.LayerThickness.ToString());
 			// The X size is rounded to whole units, so 129.6 gives "130".
 			text = text.Replace("%%sizeX%%", Workspace.GetMachine().GetBuildVolume().X.ToString("0"));
@@ -917,7 +917,7 @@ public abstract class Annotation : IDisposable
 					}
 				}
 				fromZip = true;
-				zipExtension = ArgumentQuoter.dxg(path);
+				zipExtension = ArgumentQuoter.GetExtension(path);
 			}
 			else
 			{
@@ -925,7 +925,7 @@ public abstract class Annotation : IDisposable
 			}
 			foreach (string entryName in entryNames)
 			{
-				string extension = ArgumentQuoter.dxg(entryName);
+				string extension = ArgumentQuoter.GetExtension(entryName);
 				bool isNewExtension = !extensionCounts.ContainsKey(extension);
 				if (isNewExtension)
 				{
@@ -1008,7 +1008,7 @@ public abstract class Annotation : IDisposable
 		{
 			// Extension comparisons are ordinal and case-sensitive, so ".PWS" matches none of them
 			// and gives null.
-			string fileExtension = ArgumentQuoter.dxg(path);
+			string fileExtension = ArgumentQuoter.GetExtension(path);
 			bool isCbddlp = fileExtension.Equals(".cbddlp") || fileExtension.Equals(".ctb");
 			if (isCbddlp)
 			{

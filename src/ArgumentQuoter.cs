@@ -16,7 +16,7 @@ internal static class ArgumentQuoter
     }
 
     /// <summary>Quotes a command-line argument when it holds a space or a quote, or when forced.</summary>
-    public static string dwx(string argument, bool force)
+    public static string QuoteArgument(string argument, bool force)
     {
         if (!force && argument.Length > 0 && !argument.Any(c => char.IsWhiteSpace(c) || c == '"'))
         {
@@ -47,13 +47,13 @@ internal static class ArgumentQuoter
     }
 
     /// <summary>The extension with its dot, as written.</summary>
-    public static string dxg(string path)
+    public static string GetExtension(string path)
     {
         return Path.GetExtension(path);
     }
 
     /// <summary>True when the file can be opened for reading, so no other program holds it.</summary>
-    public static bool dxd(string path)
+    public static bool CanOpenForReading(string path)
     {
         try
         {
@@ -83,7 +83,7 @@ internal static class ArgumentQuoter
     }
 
     /// <summary>Deletes everything inside the folder and keeps the folder.</summary>
-    public static void dxi(string folder)
+    public static void EmptyFolder(string folder)
     {
         DirectoryInfo directory = new DirectoryInfo(folder);
         foreach (FileInfo file in directory.GetFiles())
@@ -97,7 +97,7 @@ internal static class ArgumentQuoter
     }
 
     /// <summary>True when the file does not exist or can be opened for writing.</summary>
-    public static bool dxj(string path)
+    public static bool CanOpenForWriting(string path)
     {
         if (!File.Exists(path))
         {
@@ -117,7 +117,7 @@ internal static class ArgumentQuoter
     }
 
     /// <summary>True when the path is a usable folder path: rooted, with no invalid characters.</summary>
-    public static bool dxk(string folder)
+    public static bool IsValidFolderPath(string folder)
     {
         return !string.IsNullOrEmpty(folder) && folder.IndexOfAny(Path.GetInvalidPathChars()) < 0 && Path.IsPathRooted(folder);
     }

@@ -25,7 +25,7 @@ public sealed partial class BoundingBox2
 	public float Margin;
 
 	/// <summary>The width of the box's lines when drawn.</summary>
-	public float nge = 1f;
+	public float LineWidth = 1f;
 
 	public BoundingBox2(Vector33 min, Vector33 max)
 	{
@@ -55,10 +55,6 @@ public sealed partial class BoundingBox2
 	public Vector33 GetMin() => transform == Matrix4.Identity ? min : GetCorners().Aggregate(Vector33.Min);
 
 	public Vector33 GetMax() => transform == Matrix4.Identity ? max : GetCorners().Aggregate(Vector33.Max);
-
-	public Vector33 ngv() => GetMin();
-
-	public Vector33 ngr() => GetMax();
 
 	public Vector33 GetSize() => GetMax() - GetMin();
 
@@ -123,10 +119,8 @@ public sealed partial class BoundingBox2
 		return a0.X <= b1.X && b0.X <= a1.X && a0.Y <= b1.Y && b0.Y <= a1.Y && a0.Z <= b1.Z && b0.Z <= a1.Z;
 	}
 
-	public bool xrp(BoundingBox2 other) => Intersects(other);
-
 	/// <summary>True when the point lies inside the box or on its faces.</summary>
-	public bool xrr(Vector33 point)
+	public bool Contains(Vector33 point)
 	{
 		Vector33 lo = GetMin(), hi = GetMax();
 		return point.X >= lo.X && point.X <= hi.X && point.Y >= lo.Y && point.Y <= hi.Y && point.Z >= lo.Z && point.Z <= hi.Z;
@@ -136,8 +130,6 @@ public sealed partial class BoundingBox2
 
 	public void Translate(Vector33 offset) => ApplyTransform(Matrix4.CreateTranslation(offset));
 
-	public void xrj(Vector33 offset) => Translate(offset);
-
 	/// <summary>Grows the box by x, y and z on each side.</summary>
 	public void Expand(float x, float y, float z)
 	{
@@ -145,7 +137,7 @@ public sealed partial class BoundingBox2
 		max += new Vector33(x, y, z);
 	}
 
-	public void xrl(float margin) => Expand(margin, margin, margin);
+	public void Expand(float margin) => Expand(margin, margin, margin);
 
 	public void SetLineColor(SKColor color) => lineColor = color;
 

@@ -21,7 +21,7 @@ public struct Bounds
 	}
 
 	/// <summary>Orders the corners so that minX &lt;= maxX and minY &lt;= maxY.</summary>
-	public void evh()
+	public void Normalize()
 	{
 		if (minX > maxX)
 		{

@@ -8,7 +8,7 @@ internal static class ByteConverter
 {
     public const int SubpixelShift = 8;
 
-    public const int nqx = 1 << SubpixelShift;
+    public const int SubpixelScale = 1 << SubpixelShift;
 
     public const int CoverageMax = 255;
 

@@ -336,7 +336,7 @@ internal struct Quadric
             CoefX = -product.X;
             CoefY = -product.Y;
             CoefZ = -product.Z;
-            Constant = Vector34.acac(point, product);
+            Constant = Vector34.Dot(point, product);
         }
     }
     /// <summary>

@@ -647,7 +647,5 @@ public static class ControlHelper
     public static Bitmap SKBitmapToBitmap(SKBitmap sk) => ToBitmap2(sk);
     public static Bitmap VToBitmap(SKBitmap sk) => ToBitmap2(sk);
     public static SKBitmap VToSK(Image img, bool extractAlfa) => ImageToSkBitmap(img, extractAlfa);
-    public static SKBitmap vag(Image img, bool extractAlfa) => ImageToSkBitmap(img, extractAlfa);
     public static Color ToColor(SKColor a) => ToDrawingColor(a);
-    public static Color vak(SKColor a) => ToDrawingColor(a);
 }

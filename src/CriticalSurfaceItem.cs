@@ -238,8 +238,8 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
     public static void AddSurfacePoints(StlModel a, CriticalSurfaceItem b, Mesh2 c, List<SupportNode2> d, List<int> e, float f)
     {
         BoundingBox3 bounds = c.GetFacesBounds(e);
-        int columns = (int)((bounds.GetMax().X - bounds.ngv().X) / f);
-        int rows = (int)((bounds.GetMax().Y - bounds.ngv().Y) / f);
+        int columns = (int)((bounds.GetMax().X - bounds.GetMin().X) / f);
+        int rows = (int)((bounds.GetMax().Y - bounds.GetMin().Y) / f);
         int sampleCount = columns * rows;
         if (b.GetSampling() == MiteZa.fsettings.PointSampling.Random)
         {
@@ -289,18 +289,18 @@ sealed class CriticalSurfaceItem : ItemLink2, IPropertyHost
         }
         if (b.GetSampling() == MiteZa.fsettings.PointSampling.Grid)
         {
-            // The counts are halved so the grid starts half the box extent before ngr's
+            // The counts are halved so the grid starts half the box extent before GetMax's
             // coordinates and runs up to GetMax's.
             columns /= 2;
             rows /= 2;
             HashSet<Vector33> seen = new HashSet<Vector33>();
-            for (float gridX = bounds.ngr().X - f * (float)columns; gridX <= bounds.GetMax().X; gridX += f)
+            for (float gridX = bounds.GetMax().X - f * (float)columns; gridX <= bounds.GetMax().X; gridX += f)
             {
-                for (float gridY = bounds.ngr().Y - f * (float)rows; gridY <= bounds.GetMax().Y; gridY += f)
+                for (float gridY = bounds.GetMax().Y - f * (float)rows; gridY <= bounds.GetMax().Y; gridY += f)
                 {
                     // One ray is cast per grid cell, starting 1 below the box's lowest third
                     // coordinate. Every facet it crosses gets a node.
-                    Frame ray = new Frame(new Vector33(gridX, gridY, bounds.ngv().Z - 1f), Vector33.UnitZ);
+                    Frame ray = new Frame(new Vector33(gridX, gridY, bounds.GetMin().Z - 1f), Vector33.UnitZ);
                     foreach (int triangle in e)
                     {
                         if (!c.GetFaces()[triangle].IsSideDuplicated())

@@ -64,7 +64,7 @@ internal sealed class CtbSdkFile : FileExporter
         return reader;
     }
 
-    public CtbWriter pns()
+    public CtbWriter GetWriter()
     {
         return writer;
     }

@@ -687,7 +687,7 @@ public sealed class DensitySource {
     }
 
     private void DrawCell(Vector33 cellMin, Vector33 cellMax, SKColor color, float lineWidth, int i, int j, int k) {
-        new BoundingBox3(cellMin, cellMax).nge = lineWidth;
+        new BoundingBox3(cellMin, cellMax).LineWidth = lineWidth;
 
         // Labels the eight corners, which needs i + 1, j + 1 and k + 1 inside the grid.
         for (int x = i; x <= i + 1; x++) {

@@ -63,7 +63,7 @@ internal abstract class FileExporter : ExporterBase
     /// </summary>
     public override bool EnsureDirectory()
     {
-        return ArgumentQuoter.dxk(FilePath) && ArgumentQuoter.dxj(FilePath);
+        return ArgumentQuoter.IsValidFolderPath(FilePath) && ArgumentQuoter.CanOpenForWriting(FilePath);
     }
 
     public override void PrepareDirectory()

@@ -274,11 +274,11 @@ internal sealed class FloorPlacer : BaseTool
             Workspace.GetMachine().GetBuildArea();
 
         // Grows the bounds by 0.001 so vertices lying on the edge still count as inside.
-        bounds.xrl(0.001f);
+        bounds.Expand(0.001f);
 
         foreach (Vector33 vertex in mesh.GetVertices())
         {
-            if (bounds.xrr(vertex))
+            if (bounds.Contains(vertex))
                 continue;
 
             // Warns at most once per build; the break stops the scan at the first outside vertex.

@@ -11,12 +11,12 @@ Point2D offset ;
 double discriminant , t , t1 ; 
 var delta = lineEnd - lineStart ; 
 
-direction = delta . acnf  () ; 
+direction = delta . Normalized  () ; 
 offset = lineStart - center ; 
 double root , length ; 
 bool hasFirst ; 
-double c = Point2D . acnp (offset , offset ) - radius * radius ; 
-b = Point2D . acnp (direction , offset ) ; 
+double c = Point2D . Dot (offset , offset ) - radius * radius ; 
+b = Point2D . Dot (direction , offset ) ; 
 // With a unit direction the quadratic reduces to t = -b ± sqrt(b² - c); a negative value means the
 // line misses the circle.
 discriminant = b * b - c ; 

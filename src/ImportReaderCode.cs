@@ -102,7 +102,7 @@ public sealed class CurveContext
             point.Y = 1f - point.X;
         }
 
-        return point.abxs();
+        return point.Normalized();
     }
 
     /// <summary>
@@ -120,6 +120,6 @@ public sealed class CurveContext
             point.Y = 1f - point.X;
         }
 
-        return point.abxs();
+        return point.Normalized();
     }
 }

@@ -347,7 +347,7 @@ public sealed class ItemTreeForm : BaseForm, IBatchReceiver, IRefreshable, IUiDi
             {
                 // Images are cached in SmallImageList by color ARGB, so models sharing a color
                 // reuse the first bitmap added for that color.
-                string key = ControlHelper.vak(t.GetColor()).ToArgb().ToString();
+                string key = ControlHelper.ToDrawingColor(t.GetColor()).ToArgb().ToString();
                 if (!treeListView.SmallImageList.Images.ContainsKey(key))
                     treeListView.SmallImageList.Images.Add(key, ControlHelper.ToBitmap2(bitmap));
                 return key;

@@ -61,7 +61,7 @@ internal sealed class LayerSettings : ExportWriterBase
 	}
 	public override void WriteBody(Stream stream, ExporterBase exporter)
 	{
-		var t_CtbWriter = ((CtbSdkFile)exporter).pns();
+		var t_CtbWriter = ((CtbSdkFile)exporter).GetWriter();
 		using var ctb = new FCtbLayerData((uint)GetIndex());
 		ctb.currZ = LayerZ;
 		ctb.exposureTime = ExposureTime;

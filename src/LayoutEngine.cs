@@ -169,9 +169,9 @@ internal sealed class LayoutEngine {
         bool flag = false;
         bool flagA = true;
         bool flagB = true;
-        // With more than twice the nht() count of builders, flag is set and flagA and flagB are
+        // With more than twice the GetCoreCount() count of builders, flag is set and flagA and flagB are
         // cleared. Disabling parallel work or merging overrides this below.
-        if (this.builders.Count > 2 * ParallelRunner.nht())
+        if (this.builders.Count > 2 * ParallelRunner.GetCoreCount())
         {
             flag = true;
             flagA = false;
@@ -206,9 +206,9 @@ internal sealed class LayoutEngine {
         {
             foreach (PrintStepBase handler in this.Handlers)
             {
-                if (handler is XyOffsetCalculator calculator && calculator.dsg())
+                if (handler is XyOffsetCalculator calculator && calculator.HasOffset())
                 {
-                    // The label gets an extra suffix once for each offset calculator whose dsg()
+                    // The label gets an extra suffix once for each offset calculator whose HasOffset()
                     // is true.
                     label = label + StringTable.lkx(-1394826796) + ResourceStrings.LayersSuffix();
                 }
@@ -325,7 +325,7 @@ internal sealed class LayoutEngine {
 
     /// <summary>
     /// Finds connected groups by breadth-first search, where two builders are neighbours when their
-    /// bounds pass xrp. Each member gets its zero-based group number through SetStrokeWidth.
+    /// bounds pass Intersects. Each member gets its zero-based group number through SetStrokeWidth.
     /// </summary>
     private void AssignGroups()
     {
@@ -359,7 +359,7 @@ internal sealed class LayoutEngine {
                 group.Add(this.builders[current]);
                 for (int j = 0; j < this.builders.Count; j++)
                 {
-                    if (!visited[j] && !queued[j] && this.builders[j].GetBounds().xrp(this.builders[current].GetBounds()))
+                    if (!visited[j] && !queued[j] && this.builders[j].GetBounds().Intersects(this.builders[current].GetBounds()))
                     {
                         queue.Enqueue(j);
                         // The queued mark stops a builder from being queued twice when several

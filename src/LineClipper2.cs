@@ -31,7 +31,7 @@ internal sealed class LineClipper2
 
 	public int ScaleToPixels(double value)
 	{
-		return RoundToInt(value * ByteConverter.nqx);
+		return RoundToInt(value * ByteConverter.SubpixelScale);
 	}
 
 	/// <summary>
@@ -59,7 +59,7 @@ internal sealed class LineClipper2
 	public void SetBounds(int x1, int y1, int x2, int y2)
 	{
 		Bounds = new Bounds(x1, y1, x2, y2);
-		Bounds.evh();
+		Bounds.Normalize();
 		clipEnabled = true;
 	}
 

@@ -100,7 +100,7 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
 
     public SkiaSharp.SKBitmap MaskImage
     {
-        get { return ControlHelper.vag(customFilePictureBox.Image, false); }
+        get { return ControlHelper.ImageToSkBitmap(customFilePictureBox.Image, false); }
         set { customFilePictureBox.Image = ControlHelper.ToBitmap2(value); }
     }
 
@@ -301,7 +301,7 @@ public sealed partial class MachineExportSettingsPanel : System.Windows.Forms.Us
             if (devicePictureBox.Image != null)
                 this.devicePictureBox.Image.Dispose();
             // The incoming SKBitmap goes through ControlHelper.ToBitmap2 before it is shown, and
-            // MaskImage reads back through ControlHelper.vag.
+            // MaskImage reads back through ControlHelper.ImageToSkBitmap.
             devicePictureBox.Image = ControlHelper.ToBitmap2(value);
         }
     }

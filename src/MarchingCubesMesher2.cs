@@ -247,10 +247,10 @@ internal sealed class MarchingCubesMesher2
             {
                 foreach (Edge2 edge in contour)
                 {
-                    this.minBounds.SetXy(Vector2.abxz(edge.A.Xy(), this.minBounds.Xy()));
-                    this.minBounds.SetXy(Vector2.abxz(edge.B.Xy(), this.minBounds.Xy()));
-                    this.maxBounds.SetXy(Vector2.abya(edge.A.Xy(), this.maxBounds.Xy()));
-                    this.maxBounds.SetXy(Vector2.abya(edge.B.Xy(), this.maxBounds.Xy()));
+                    this.minBounds.SetXy(Vector2.Min(edge.A.Xy(), this.minBounds.Xy()));
+                    this.minBounds.SetXy(Vector2.Min(edge.B.Xy(), this.minBounds.Xy()));
+                    this.maxBounds.SetXy(Vector2.Max(edge.A.Xy(), this.maxBounds.Xy()));
+                    this.maxBounds.SetXy(Vector2.Max(edge.B.Xy(), this.maxBounds.Xy()));
                 }
             }
         }

@@ -69,8 +69,6 @@ internal static class MathHelper {
         return (RadiansToDegrees * (float)SafeAcos(Vector33.Dot(vec1, vec2)));
     }
 
-    public static float yhc(Vector33 vec1, Vector33 vec2) => AngleBetween(vec1, vec2);
-
     public static float AngleBetween(Point2D vec1, Point2D vec2)
     {
         vec1.Normalize();

@@ -105,9 +105,6 @@ public struct Matrix4 : IEquatable<Matrix4>
 		return Transpose(Invert(m));
 	}
 
-	/// <summary>Turns a matrix written for column vectors into this row-vector form.</summary>
-	public void qpr() => Transpose();
-
 	public void Transpose() => this = Transpose(this);
 
 	public static Matrix4 Transpose(Matrix4 m)
@@ -118,8 +115,6 @@ public struct Matrix4 : IEquatable<Matrix4>
 	public void Invert() => this = Invert(this);
 
 	public Matrix4 Inverted() => Invert(this);
-
-	public static Matrix4 qpm(Matrix4 m) => Invert(m);
 
 	/// <summary>The inverse by Gauss-Jordan elimination with partial pivoting; a singular matrix throws.</summary>
 	public static Matrix4 Invert(Matrix4 m)
@@ -209,8 +204,6 @@ public struct Matrix4 : IEquatable<Matrix4>
 		return result;
 	}
 
-	public static Matrix4 qqc(float angle) => CreateRotationX(angle);
-
 	public static Matrix4 CreateRotationY(float angle)
 	{
 		float c = (float)Math.Cos(angle);
@@ -220,8 +213,6 @@ public struct Matrix4 : IEquatable<Matrix4>
 		result.Row2 = new Vector44(s, 0f, c, 0f);
 		return result;
 	}
-
-	public static Matrix4 qqb(float angle) => CreateRotationY(angle);
 
 	public static Matrix4 CreateRotationZ(float angle)
 	{
@@ -234,8 +225,6 @@ public struct Matrix4 : IEquatable<Matrix4>
 	}
 
 	public static Matrix4 RotationZ(float angle) => CreateRotationZ(angle);
-
-	public static Matrix4 qqd(float angle) => CreateRotationZ(angle);
 
 	/// <summary>A rotation by angle radians about axis (right-handed, counter-clockwise looking down the axis).</summary>
 	public static Matrix4 CreateFromAxisAngle(Vector33 axis, float angle)
@@ -251,8 +240,6 @@ public struct Matrix4 : IEquatable<Matrix4>
 			t * x * z - s * y, t * y * z + s * x, t * z * z + c, 0f,
 			0f, 0f, 0f, 1f);
 	}
-
-	public static Matrix4 qpz(Vector33 axis, float angle) => CreateFromAxisAngle(axis, angle);
 
 	public static Matrix4 CreateFromQuaternion(Rotation rotation)
 	{

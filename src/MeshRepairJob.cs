@@ -417,7 +417,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 						checkResponse.Process = double.Parse(results[1]);
 						if (results.Length == 3)
 						{
-							checkResponse.Error = PointConverter.njk(results[2]);
+							checkResponse.Error = PointConverter.CleanName(results[2]);
 						}
 					}
 					catch (Exception)

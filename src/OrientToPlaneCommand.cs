@@ -61,8 +61,8 @@ sealed class OrientToPlaneCommand : CommandBase
                 Vector33 sum = Vector33.Empty2;
                 AppHost.GetStorage().Canvas.PickedPoints.GetItems().ForEach(_ => sum += _.End);
                 Vector33 normal = plane.Value.GetNormal();
-                var dot = MathHelper.yhc(sum, plane.Value.GetNormal());
-                // When yhc of the summed End vectors and the normal exceeds 90, the normal is
+                var dot = MathHelper.AngleBetween(sum, plane.Value.GetNormal());
+                // When AngleBetween of the summed End vectors and the normal exceeds 90, the normal is
                 // flipped, so its side follows the picked End vectors.
                 if (dot > 90f)
                 {

@@ -142,7 +142,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                 int counter = 0;
                 // Groups run in parallel; each task writes only its own cell, and the reference
                 // grid is only read.
-                ParallelRunner.nhu(true, 0, this.groupCount, (Action<int, ParallelLoopState>)((index, loopState) =>
+                ParallelRunner.RunWithoutProgress(true, 0, this.groupCount, (Action<int, ParallelLoopState>)((index, loopState) =>
                 {
                     if (this.IsCancelled())
                     {
@@ -160,7 +160,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                         Vector33[] rotated = new Vector33[offsets.Length];
                         foreach (float angle in angles)
                         {
-                            Matrix4 rotation = Matrix4.qqd(angle * MathHelper.DegreesToRadians);
+                            Matrix4 rotation = Matrix4.CreateRotationZ(angle * MathHelper.DegreesToRadians);
                             for (int i = 0; i < offsets.Length; ++i)
                                 rotated[i] = Vector33.Transform(offsets[i], rotation);
                             // Each angle refills the cell's grid from the rotated offsets before
@@ -188,7 +188,7 @@ internal sealed class OrientationSearch : JobBase, ISessionScope, IDisposable
                         // angle, onto this group's axis, and maps the reference box corners with
                         // it.
                         Matrix4 axisX = Matrix4.CreateTranslation(-baseCell.GridSetup.GetCenter());
-                        Matrix4 axisY = Matrix4.qqd(-cell.MaxDistance * MathHelper.DegreesToRadians);
+                        Matrix4 axisY = Matrix4.CreateRotationZ(-cell.MaxDistance * MathHelper.DegreesToRadians);
                         Matrix4 axisZ = Matrix4.CreateTranslation(cell.GridSetup.GetCenter());
                         Matrix4 combinedRotation = axisX * axisY * axisZ;
                         for (int k = 0; k < 8; ++k)

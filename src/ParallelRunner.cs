@@ -11,7 +11,7 @@ internal static class ParallelRunner
 	/// <summary>
 	/// The number of cores a parallel loop uses.
 	/// </summary>
-	public static int nht()
+	public static int GetCoreCount()
 	{
 		return Environment.ProcessorCount;
 	}
@@ -20,7 +20,7 @@ internal static class ParallelRunner
 	{
 		int count = Math.Max(1, to - from);
 		int done = 0;
-		ParallelOptions options = new ParallelOptions { MaxDegreeOfParallelism = parallel ? nht() : 1 };
+		ParallelOptions options = new ParallelOptions { MaxDegreeOfParallelism = parallel ? GetCoreCount() : 1 };
 		Parallel.For(from, to, options, (int index, ParallelLoopState state) =>
 		{
 			if (cancel != null && cancel())
@@ -37,7 +37,7 @@ internal static class ParallelRunner
 		});
 	}
 
-	public static void nhu(bool parallel, int from, int to, Action<int, ParallelLoopState> body)
+	public static void RunWithoutProgress(bool parallel, int from, int to, Action<int, ParallelLoopState> body)
 	{
 		Run(parallel, false, null, null, from, to, body);
 	}

@@ -105,7 +105,7 @@ internal sealed class PatternController : BaseTool
                         if (index > 10)
                         {
                             var eType = new BoundingBox2(fStlObject.GetWorldBoundingBoxInclSupports().GetMin(), fStlObject.GetWorldBoundingBoxInclSupports().GetMax());
-                            eType.xrj(fDisplacementVector);
+                            eType.Translate(fDisplacementVector);
                             AppHost.GetStorage().Canvas.AddPreviewBox(eType);
                         }
                         else

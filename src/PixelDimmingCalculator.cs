@@ -114,7 +114,7 @@ internal sealed class PixelDimmingCalculator : SolidBase
     /// <summary>
     /// Preview: a solid disc, dimmed inside its wall, grey on black.
     /// </summary>
-    public SKBitmap uew()
+    public SKBitmap CreatePreviewImage()
     {
         byte[] layer = new byte[width * height];
         float radius = Math.Min(width, height) * 0.45f;

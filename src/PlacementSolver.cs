@@ -84,7 +84,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                 // Tilts are applied after the mesh's existing rotation, so bounds are measured in
                 // the final pose.
                 Matrix4 rotation = Matrix4.CreateFromQuaternion(mesh.GetWorldMatrix(false).ExtractRotation());
-                ParallelRunner.nhu(true, 0, total, (index, loopState) =>
+                ParallelRunner.RunWithoutProgress(true, 0, total, (index, loopState) =>
                 {
                     // A cleared KeepRunning stops the loop and breaks out of the remaining iterations.
                     if (!KeepRunning)
@@ -95,10 +95,10 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                     Vector2 orientation = orientations[index];
 
                     //Rotate Test
-                    Matrix4 rotateX = Matrix4.qqc(orientation.X * MathHelper.DegreesToRadians);
-                    Matrix4 rotateY = Matrix4.qqb(orientation.Y * MathHelper.DegreesToRadians);
+                    Matrix4 rotateX = Matrix4.CreateRotationX(orientation.X * MathHelper.DegreesToRadians);
+                    Matrix4 rotateY = Matrix4.CreateRotationY(orientation.Y * MathHelper.DegreesToRadians);
                     Matrix4 tilt = rotateX * rotateY;
-                    Matrix4 inverse = Matrix4.qpm(tilt);
+                    Matrix4 inverse = Matrix4.Invert(tilt);
 
                     //Calc AABB
                     var candidate = new MeshSettings();
@@ -133,7 +133,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                             // acos(-nz) in degrees: a face pointing straight down gives 0°, a
                             // vertical face gives 90°. Faces at or below the overhang angle add
                             // their area.
-                            if (MathHelper.SafeAcos(-Vector33.abvh(mesh.GetFaces()[i].Normal, inverse).Z) * degreesPerRadian <= overhangAngle)
+                            if (MathHelper.SafeAcos(-Vector33.TransformNormalInverse(mesh.GetFaces()[i].Normal, inverse).Z) * degreesPerRadian <= overhangAngle)
                                 candidate.width += faceAreas[i];
                         }
                     }
@@ -145,7 +145,7 @@ internal sealed class PlacementSolver : JobBase, ISessionScope, IDisposable
                         {
                             // Normals are transformed with the inverse tilt, the same way as in
                             // the support test above.
-                            normals[i] = Vector33.abvh(mesh.GetFaces()[i].Normal, inverse);
+                            normals[i] = Vector33.TransformNormalInverse(mesh.GetFaces()[i].Normal, inverse);
                         }
                         FindValleys(mesh, rotated, normals, candidate);
                     }

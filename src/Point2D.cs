@@ -47,8 +47,6 @@ public struct Point2D : IEquatable<Point2D>
 		return v;
 	}
 
-	public Point2D acnf() => Normalized();
-
 	public void Normalize()
 	{
 		double scale = 1.0 / Length();
@@ -57,8 +55,6 @@ public struct Point2D : IEquatable<Point2D>
 	}
 
 	public static double Dot(Point2D a, Point2D b) => a.X * b.X + a.Y * b.Y;
-
-	public static double acnp(Point2D a, Point2D b) => Dot(a, b);
 
 	public static Point2D operator +(Point2D a, Point2D b) => new Point2D(a.X + b.X, a.Y + b.Y);
 

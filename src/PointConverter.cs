@@ -96,8 +96,6 @@ internal static class PointConverter
 		return name.Trim();
 	}
 
-	public static string njk(string name) => CleanName(name);
-
 	public static string FormatName(string name) => name ?? string.Empty;
 
 	public static string ToLabel(string text) => text ?? string.Empty;

@@ -41,11 +41,11 @@ public struct SlicePlane{
 	public void SetTolerance(float value) => tolerance = value;
 
 	public float ProjectParameter(Vector33 point){
-		return Vector33.Dot(Vector33.abut(point, this.GetOrigin()), this.GetNormal());
+		return Vector33.Dot(Vector33.Subtract(point, this.GetOrigin()), this.GetNormal());
 	}
 
 	public Vector33 ProjectPoint(Vector33 point){
-		var n = Vector33.Dot(Vector33.abut(point, this.GetOrigin()), this.GetNormal());
+		var n = Vector33.Dot(Vector33.Subtract(point, this.GetOrigin()), this.GetNormal());
 		return point - this.GetNormal() * n;
 	}
 

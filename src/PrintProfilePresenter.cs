@@ -187,11 +187,11 @@ internal sealed class PrintProfilePresenter
 
         // offset
         XyOffsetCalculator EnXYOffsetGenerator = new XyOffsetCalculator(mfView.XYCompensation);
-        mfView.ImageXYOffset = EnXYOffsetGenerator.dsh(100, 30, mfMachine.GetPixelSize().X);
+        mfView.ImageXYOffset = EnXYOffsetGenerator.CreatePreviewImage(100, 30, mfMachine.GetPixelSize().X);
 
         // pixel dimming
         PixelDimmingCalculator EnDimmingGen = new PixelDimmingCalculator(100, 72, mfMachine.GetPixelSize().X * 100f, mfView.PixelDimmingPct, mfView.PixelDimmingWallThickness, 0);
-        mfView.ImagePixelDimming = EnDimmingGen.uew();
+        mfView.ImagePixelDimming = EnDimmingGen.CreatePreviewImage();
 
         mfView.ImageCurveReduction = PrintProfile.CreateMeasurementImage(100, 30);
 

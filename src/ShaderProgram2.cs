@@ -66,14 +66,14 @@ internal class ShaderProgram2
     foreach (ShaderSource2 part in this.shaders)
     {
       ShaderSource2 shader = part;
-      shader.wkg();
+      shader.Compile();
       AppHost.GetClock().AttachShader(this.programId, shader.GetShaderId());
-      if (shader.wke() != null)
+      if (shader.GetAttributeNames() != null)
       {
         // Each name is passed with its array position, so the order of coordNames decides which
         // index each name gets.
-        for (int index = 0; index < shader.wke().Length; ++index)
-          AppHost.GetClock().SetLabel(this.programId, index, shader.wke()[index]);
+        for (int index = 0; index < shader.GetAttributeNames().Length; ++index)
+          AppHost.GetClock().SetLabel(this.programId, index, shader.GetAttributeNames()[index]);
       }
     }
     AppHost.GetClock().LinkProgram(this.programId);

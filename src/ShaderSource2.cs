@@ -1,6 +1,6 @@
 /// <summary>
 /// One stage of a ShaderProgram2: its GLSL source and, for a vertex stage, the attribute names
-/// bound to locations 0, 1, ... in their order. wkg compiles it, GetShaderId is the GL shader id and infoLog
+/// bound to locations 0, 1, ... in their order. Compile compiles it, GetShaderId is the GL shader id and infoLog
 /// the compiler's log (empty when it compiled cleanly).
 /// </summary>
 internal sealed class ShaderSource2
@@ -18,7 +18,7 @@ internal sealed class ShaderSource2
 		this.coordNames = coordNames;
 	}
 
-	public void wkg()
+	public void Compile()
 	{
 		shaderId = AppHost.GetClock().CreateShader(stage);
 		AppHost.GetClock().ShaderSource(shaderId, source);
@@ -28,5 +28,5 @@ internal sealed class ShaderSource2
 
 	public int GetShaderId() => shaderId;
 
-	public string[] wke() => coordNames;
+	public string[] GetAttributeNames() => coordNames;
 }

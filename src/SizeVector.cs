@@ -18,16 +18,11 @@ public struct SizeVector
 		Z = z;
 	}
 
-	// Item1..Item3 name the values in argument order (x, y, z); zwd..zwf in field order (y, x, z).
+	// Item1..Item3 name the values in argument order (x, y, z); Y..Z in field order (y, x, z).
 	public float Item1 => X;
 
 	public float Item2 => Y;
 
 	public float Item3 => Z;
 
-	public float zwd => Y;
-
-	public float zwe => X;
-
-	public float zwf => Z;
 }

@@ -66,7 +66,7 @@ internal sealed class StlLinkTool : CommandBase {
     public void LaunchViewer() {
         System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(StlLinkPath);
         if (!string.IsNullOrEmpty(TempFilePath)) {
-            startInfo.Arguments = ArgumentQuoter.dwx(TempFilePath, false);
+            startInfo.Arguments = ArgumentQuoter.QuoteArgument(TempFilePath, false);
         }
 
         startInfo.UseShellExecute = false;

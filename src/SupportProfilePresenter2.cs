@@ -42,9 +42,9 @@ internal sealed class SupportProfilePresenter2 : PresenterBase
     /// </summary>
     public void ApplyProfile(SizeVector size)
     {
-        this.settings.SetOffsetY(size.zwe);
-        this.settings.SetOffsetX(size.zwd);
-        this.settings.SetOffsetZ(size.zwf);
+        this.settings.SetOffsetY(size.X);
+        this.settings.SetOffsetX(size.Y);
+        this.settings.SetOffsetZ(size.Z);
     }
 
     public void Reset()

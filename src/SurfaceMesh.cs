@@ -288,7 +288,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                         {
                             continue;
                         }
-                        float score = MathHelper.yhc(faceArray[k].Normal, faceArray[candidate].Normal);
+                        float score = MathHelper.AngleBetween(faceArray[k].Normal, faceArray[candidate].Normal);
                         if (score > best)
                         {
                             best = score;

@@ -171,7 +171,7 @@ internal sealed class TubeShape : Mesh2, IPropertyHost
         {
             // Segment i is turned by i/n of a full turn around the same axis vector the revolute
             // mate uses.
-            var p0 = Matrix4.qpz(Vector33.UnitZ, i * (float)(6.283185307179586 / n));
+            var p0 = Matrix4.CreateFromAxisAngle(Vector33.UnitZ, i * (float)(6.283185307179586 / n));
             for (var j = 0; j < 12; j++)
             {
                 for (var k = 0; k < 3; k++)

@@ -175,7 +175,7 @@ internal sealed class UdpPrinterClient : DocumentModel, IDisposable
         {
             return string.Format(ResourceStrings.FileNotFound(), path);
         }
-        if (!ArgumentQuoter.dxd(path))
+        if (!ArgumentQuoter.CanOpenForReading(path))
         {
             return string.Format(ResourceStrings.FileNotFoundUnreadable(), path);
         }

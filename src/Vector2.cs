@@ -46,8 +46,6 @@ public struct Vector2 : IEquatable<Vector2>
 		return v;
 	}
 
-	public Vector2 abxs() => Normalized();
-
 	public Vector2 GetNormalized() => Normalized();
 
 	public void Normalize()
@@ -61,11 +59,7 @@ public struct Vector2 : IEquatable<Vector2>
 
 	public static Vector2 Min(Vector2 a, Vector2 b) => new Vector2(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y));
 
-	public static Vector2 abxz(Vector2 a, Vector2 b) => Min(a, b);
-
 	public static Vector2 Max(Vector2 a, Vector2 b) => new Vector2(Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
-
-	public static Vector2 abya(Vector2 a, Vector2 b) => Max(a, b);
 
 	public static Vector2 Multiply(Vector2 v, float s) => v * s;
 

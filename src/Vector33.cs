@@ -148,7 +148,7 @@ public struct Vector33 : IEquatable<Vector33>
 
 	public static Vector33 Normalize(Vector33 v) => v.Normalized();
 
-	public static Vector33 abut(Vector33 a, Vector33 b) => a - b;
+	public static Vector33 Subtract(Vector33 a, Vector33 b) => a - b;
 
 	public static float Dot(Vector33 a, Vector33 b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
 
@@ -192,8 +192,6 @@ public struct Vector33 : IEquatable<Vector33>
 			n.X * inverse.Row1.X + n.Y * inverse.Row1.Y + n.Z * inverse.Row1.Z,
 			n.X * inverse.Row2.X + n.Y * inverse.Row2.Y + n.Z * inverse.Row2.Z);
 	}
-
-	public static Vector33 abvh(Vector33 n, Matrix4 inverse) => TransformNormalInverse(n, inverse);
 
 	public static Vector33 operator +(Vector33 a, Vector33 b) => new Vector33(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
 

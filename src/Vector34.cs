@@ -85,8 +85,6 @@ public struct Vector34 : IEquatable<Vector34>
 
 	public static double Dot(Vector34 a, Vector34 b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
 
-	public static double acac(Vector34 a, Vector34 b) => Dot(a, b);
-
 	public static Vector34 Cross(Vector34 a, Vector34 b) => new Vector34(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
 
 	public static Vector34 Min(Vector34 a, Vector34 b) => new Vector34(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Min(a.Z, b.Z));

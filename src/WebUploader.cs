@@ -104,7 +104,7 @@ internal sealed class WebUploader : UploadServiceBase
 		{
 			return string.Format(ResourceStrings.FileNotFound(), (object)filename);
 		}
-		if (!ArgumentQuoter.dxd(filename))
+		if (!ArgumentQuoter.CanOpenForReading(filename))
 		{
 			return string.Format(ResourceStrings.FileNotFoundUnreadable(), (object)filename);
 		}

@@ -34,7 +34,7 @@ internal sealed class XyOffsetCalculator : PrintStepBase
     /// <summary>
     /// True when any layer is offset.
     /// </summary>
-    public bool dsg()
+    public bool HasOffset()
     {
         return offset != 0f || (bottomLayers > 0 && bottomOffset != 0f);
     }
@@ -67,7 +67,7 @@ internal sealed class XyOffsetCalculator : PrintStepBase
     /// Preview for the print profile: the outline as printed, and in red the outline without the
     /// compensation, drawn apart by the compensation in pixels of the given size (mm).
     /// </summary>
-    public SKBitmap dsh(int width, int height, float pixelSize)
+    public SKBitmap CreatePreviewImage(int width, int height, float pixelSize)
     {
         int pixels = pixelSize > 0f ? (int)System.Math.Round(offset / pixelSize) : 0;
         SKBitmap bitmap = DrawingHelpers.CreateBlankBitmap(width, height);

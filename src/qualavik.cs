@@ -342,7 +342,7 @@ internal sealed class ExocadRequestImporter : ImporterBase
         Matrix4 m = request.GetItems()[index].GetInfo().ToMatrix();
         // The orientation matrix from the request is transposed before it is applied to
         // the model's first element.
-        m.qpr();
+        m.Transpose();
         model.GetMeshItems().First().AppendTransform(m);
         CommandBatch.Add(new CopyItem(model));
     }

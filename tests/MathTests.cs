@@ -113,7 +113,7 @@ public class MathTests
 	public void LineClipperKeepsThePartInsideTheWindow()
 	{
 		var window = new Bounds(10, 10, 0, 0);
-		window.evh();
+		window.Normalize();
 		int[] xs = new int[2], ys = new int[2];
 		Assert.Equal(2, LineClipper.ClipSegmentToBounds(-5, 5, 15, 5, window, xs, ys));
 		Assert.Equal(new[] { 0, 10 }, xs);
