@@ -10,13 +10,13 @@ using SkiaSharp;
 /// </summary>
 internal sealed class CtbSdkFile : FileExporter
 {
-    public float acwg, acwh, acwi, acws, acwt, acwu, acwv, acwz, acxa, acxb;
+    public float zLiftDistance, zLiftSpeed, zLiftSpeedRetract, zLiftDistanceFast, zLiftSpeedFast, zLiftDistanceRetractFast, zLiftSpeedRetractFast, restTimeBeforeLift, exposureOffTime, restTimeAfterLift;
 
-    public float acwe, acwf, acwq, acwr, acww, acwx, acwy, pks, pkt, pkr;
+    public float zLiftDistanceBottom, zLiftSpeedBottom, zLiftDistanceFastBottom, zLiftSpeedFastBottom, zLiftSpeedRetractBottom, zLiftSpeedRetractFastBottom, zLiftDistanceRetractFastBottom, restTimeBeforeLiftBottom, restTimeAfterLiftBottom, exposureOffTimeBottom;
 
     public int bottomLayerCount;
 
-    public uint acxe, resolutionY;
+    public uint resolutionX, resolutionY;
 
     private float layerHeight;
 
@@ -35,28 +35,28 @@ internal sealed class CtbSdkFile : FileExporter
         LayerCount = layerCount;
         this.layerHeight = profile.LayerThickness / 1000f;
         bottomLayerCount = profile.ExposureNrOfBottomLayers;
-        acxe = (uint)machine.PixelsX;
+        resolutionX = (uint)machine.PixelsX;
         resolutionY = (uint)machine.PixelsY;
-        acwg = profile.ZLiftDistance;
-        acws = profile.ZLiftDistanceFast;
-        acwu = profile.ZLiftDistanceRetractFast;
-        acwh = profile.ZLiftSpeed;
-        acwt = profile.ZLiftSpeedFast;
-        acwi = profile.ZLiftSpeedRetract;
-        acwv = profile.ZLiftSpeedRetractFast;
-        acwz = profile.RestTimeBeforeLift / 1000f;
-        acxb = profile.RestTimeAfterLift / 1000f;
-        acxa = profile.ExposureOffTimeBetweenLayers / 1000f;
-        acwe = profile.ZLiftDistanceBottom;
-        acwq = profile.ZLiftDistanceFastBottom;
-        acwy = profile.ZLiftDistanceRetractFastBottom;
-        acwf = profile.ZLiftSpeedBottom;
-        acwr = profile.ZLiftSpeedFastBottom;
-        acww = profile.ZLiftSpeedRetractBottom;
-        acwx = profile.ZLiftSpeedRetractFastBottom;
-        pks = profile.RestTimeBeforeLiftBottom / 1000f;
-        pkt = profile.RestTimeAfterLiftBottom / 1000f;
-        pkr = profile.ExposureOffTimeBetweenLayersBottom / 1000f;
+        zLiftDistance = profile.ZLiftDistance;
+        zLiftDistanceFast = profile.ZLiftDistanceFast;
+        zLiftDistanceRetractFast = profile.ZLiftDistanceRetractFast;
+        zLiftSpeed = profile.ZLiftSpeed;
+        zLiftSpeedFast = profile.ZLiftSpeedFast;
+        zLiftSpeedRetract = profile.ZLiftSpeedRetract;
+        zLiftSpeedRetractFast = profile.ZLiftSpeedRetractFast;
+        restTimeBeforeLift = profile.RestTimeBeforeLift / 1000f;
+        restTimeAfterLift = profile.RestTimeAfterLift / 1000f;
+        exposureOffTime = profile.ExposureOffTimeBetweenLayers / 1000f;
+        zLiftDistanceBottom = profile.ZLiftDistanceBottom;
+        zLiftDistanceFastBottom = profile.ZLiftDistanceFastBottom;
+        zLiftDistanceRetractFastBottom = profile.ZLiftDistanceRetractFastBottom;
+        zLiftSpeedBottom = profile.ZLiftSpeedBottom;
+        zLiftSpeedFastBottom = profile.ZLiftSpeedFastBottom;
+        zLiftSpeedRetractBottom = profile.ZLiftSpeedRetractBottom;
+        zLiftSpeedRetractFastBottom = profile.ZLiftSpeedRetractFastBottom;
+        restTimeBeforeLiftBottom = profile.RestTimeBeforeLiftBottom / 1000f;
+        restTimeAfterLiftBottom = profile.RestTimeAfterLiftBottom / 1000f;
+        exposureOffTimeBottom = profile.ExposureOffTimeBetweenLayersBottom / 1000f;
     }
 
     public CtbReader pnt()
@@ -79,7 +79,7 @@ internal sealed class CtbSdkFile : FileExporter
         foreach (LayerItem item in layerItems)
         {
             int index = GetLayers().Count;
-            LayerSettings layer = new LayerSettings(index, item.GetOrigin(), item.GetExtent(), item.GetScaleUnits(), index < bottomLayerCount ? pkr : acxa);
+            LayerSettings layer = new LayerSettings(index, item.GetOrigin(), item.GetExtent(), item.GetScaleUnits(), index < bottomLayerCount ? exposureOffTimeBottom : exposureOffTime);
             layer.ReplaceLayers(item.GetLayers());
             GetLayers().Add(layer);
         }
@@ -87,7 +87,7 @@ internal sealed class CtbSdkFile : FileExporter
 
     public override void PrepareDirectory()
     {
-        writer = new CtbWriter(FilePath, acxe, resolutionY, GetDimensions().X, GetDimensions().Y, layerHeight, (uint)LayerCount, (uint)bottomLayerCount);
+        writer = new CtbWriter(FilePath, resolutionX, resolutionY, GetDimensions().X, GetDimensions().Y, layerHeight, (uint)LayerCount, (uint)bottomLayerCount);
     }
 
     protected override void ReportLayer(int layerIndex)
@@ -118,10 +118,10 @@ internal sealed class CtbSdkFile : FileExporter
     {
         using (reader = new CtbReader(FilePath))
         {
-            acxe = reader.ResolutionX;
+            resolutionX = reader.ResolutionX;
             resolutionY = reader.ResolutionY;
             layerHeight = reader.LayerHeight;
-            InitializeCanvas(reader.SizeX, reader.SizeY, (int)acxe, (int)resolutionY, (int)reader.LayerCount);
+            InitializeCanvas(reader.SizeX, reader.SizeY, (int)resolutionX, (int)resolutionY, (int)reader.LayerCount);
             for (int i = 0; i < LayerCount && !isCancelled(); i++)
             {
                 LayerSettings layer = new LayerSettings(i, (i + 0.5f) * layerHeight, layerHeight, 0f, 0f);

@@ -66,30 +66,30 @@ internal sealed class LayerSettings : ExportWriterBase
 		ctb.currZ = LayerZ;
 		ctb.exposureTime = ExposureTime;
 		ctb.lightOffTime = LightOffTime;
-		ctb.liftHeight = ((CtbSdkFile)exporter).acwg;
-		ctb.liftHeight2 = ((CtbSdkFile)exporter).acws;
-		ctb.dropHeight2 = ((CtbSdkFile)exporter).acwu;
-		ctb.liftSpeed = ((CtbSdkFile)exporter).acwh;
-		ctb.liftSpeed2 = ((CtbSdkFile)exporter).acwt;
-		ctb.dropSpeed = ((CtbSdkFile)exporter).acwi;
-		ctb.dropSpeed2 = ((CtbSdkFile)exporter).acwv;
-		ctb.restTimeBeforeLift = ((CtbSdkFile)exporter).acwz;
-		ctb.restTimeAfterLift = ((CtbSdkFile)exporter).acxb;
-		ctb.restTimeAfterRetract = ((CtbSdkFile)exporter).acxa;
+		ctb.liftHeight = ((CtbSdkFile)exporter).zLiftDistance;
+		ctb.liftHeight2 = ((CtbSdkFile)exporter).zLiftDistanceFast;
+		ctb.dropHeight2 = ((CtbSdkFile)exporter).zLiftDistanceRetractFast;
+		ctb.liftSpeed = ((CtbSdkFile)exporter).zLiftSpeed;
+		ctb.liftSpeed2 = ((CtbSdkFile)exporter).zLiftSpeedFast;
+		ctb.dropSpeed = ((CtbSdkFile)exporter).zLiftSpeedRetract;
+		ctb.dropSpeed2 = ((CtbSdkFile)exporter).zLiftSpeedRetractFast;
+		ctb.restTimeBeforeLift = ((CtbSdkFile)exporter).restTimeBeforeLift;
+		ctb.restTimeAfterLift = ((CtbSdkFile)exporter).restTimeAfterLift;
+		ctb.restTimeAfterRetract = ((CtbSdkFile)exporter).exposureOffTime;
 		// Layers whose index is below bottomLayerCount take the second set of lift, drop and rest values
 		// instead of the first.
 		if (GetIndex() < ((CtbSdkFile)exporter).bottomLayerCount)
 		{
-			ctb.liftHeight = ((CtbSdkFile)exporter).acwe;
-			ctb.liftHeight2 = ((CtbSdkFile)exporter).acwq;
-			ctb.dropHeight2 = ((CtbSdkFile)exporter).acwy;
-			ctb.liftSpeed = ((CtbSdkFile)exporter).acwf;
-			ctb.liftSpeed2 = ((CtbSdkFile)exporter).acwr;
-			ctb.dropSpeed = ((CtbSdkFile)exporter).acww;
-			ctb.dropSpeed2 = ((CtbSdkFile)exporter).acwx;
-			ctb.restTimeBeforeLift = ((CtbSdkFile)exporter).pks;
-			ctb.restTimeAfterLift = ((CtbSdkFile)exporter).pkt;
-			ctb.restTimeAfterRetract = ((CtbSdkFile)exporter).pkr;
+			ctb.liftHeight = ((CtbSdkFile)exporter).zLiftDistanceBottom;
+			ctb.liftHeight2 = ((CtbSdkFile)exporter).zLiftDistanceFastBottom;
+			ctb.dropHeight2 = ((CtbSdkFile)exporter).zLiftDistanceRetractFastBottom;
+			ctb.liftSpeed = ((CtbSdkFile)exporter).zLiftSpeedBottom;
+			ctb.liftSpeed2 = ((CtbSdkFile)exporter).zLiftSpeedFastBottom;
+			ctb.dropSpeed = ((CtbSdkFile)exporter).zLiftSpeedRetractBottom;
+			ctb.dropSpeed2 = ((CtbSdkFile)exporter).zLiftSpeedRetractFastBottom;
+			ctb.restTimeBeforeLift = ((CtbSdkFile)exporter).restTimeBeforeLiftBottom;
+			ctb.restTimeAfterLift = ((CtbSdkFile)exporter).restTimeAfterLiftBottom;
+			ctb.restTimeAfterRetract = ((CtbSdkFile)exporter).exposureOffTimeBottom;
 		}
 		// Exposure, Z, pwm and pixel runs come from this layer. The motion settings come from the
 		// exporter.
@@ -99,12 +99,12 @@ internal sealed class LayerSettings : ExportWriterBase
 		var SliceLayer = t_CtbWriter.SliceLayer(ctb);
 	}
     /// <summary>
-    /// Expands the parallel run lists into an image of acxe by resolutionY.
+    /// Expands the parallel run lists into an image of resolutionX by resolutionY.
     /// </summary>
     public override byte[] GetSliceImage(ExporterBase exporter)
     {
         var v = (CtbSdkFile)exporter;
-        return PixelConverter.ExpandRunsWithCounts((int)v.acxe, (int)v.resolutionY, ImageLengths, ImageColors);
+        return PixelConverter.ExpandRunsWithCounts((int)v.resolutionX, (int)v.resolutionY, ImageLengths, ImageColors);
     }
     public override void StoreImage(byte[] data, ExporterBase exporter)
     {
