@@ -366,7 +366,7 @@ internal static class FileImportExport
         }
         else if (text.Equals(StringTable.lkx(-1394830625)))
         {
-            exporter = new ark(OnExportComplete, ReportExportProgress, path, selectedOnly);
+            exporter = new ObjExporter(OnExportComplete, ReportExportProgress, path, selectedOnly);
         }
         else if (text.Equals(StringTable.lkx(-1394830652)))
         {

@@ -8,11 +8,11 @@ using System.IO;
 /// mesh's indices are shifted by the points written before it. ObjModelImporter reads this form back.
 /// </summary>
 [Command(".obj", SettingsCategory.Save, "\nThe Wavefront .obj text format: the points and triangles of every part.\n", 0)]
-internal sealed class ark : ProjectFileBase
+internal sealed class ObjExporter : ProjectFileBase
 {
 	private int _vertexStartIndex;
 
-	public ark(StatusCallback status, LogMessageHandler log, string path, bool selectedOnly) : base(status, log, path, selectedOnly)
+	public ObjExporter(StatusCallback status, LogMessageHandler log, string path, bool selectedOnly) : base(status, log, path, selectedOnly)
 	{
 	}
 
