@@ -151,8 +151,8 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
             foreach (DataGridViewRow dataGridViewRow in dgvInfo.Rows)
             {
                 // Grid rows map to entries by row index, so rows must stay in the order the setter
-                // added them and no row may be added or removed in between; AllowUserToAddRows is
-                // off for this reason.
+                // added them and no row may be added or removed in between; AllowUserToAddRows and
+                // AllowUserToDeleteRows are off for this reason.
                 SupportEntry entry = entries[dataGridViewRow.Index];
                 entry.IsActive = (bool)dataGridViewRow.Cells[1].Value;
                 // Column 3 is the State column; its text must parse as an integer, so a blank or
@@ -531,6 +531,7 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
         pbSplitting.Size = new Size(701, 23);
         pbSplitting.TabIndex = 7;
         dgvInfo.AllowUserToAddRows = false;
+        dgvInfo.AllowUserToDeleteRows = false;
         dgvInfo.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
         dgvInfo.Columns.AddRange(new DataGridViewColumn[6] { colTime, colEnable, colInform, colState, colType, colProfile });
         dgvInfo.Location = new Point(12, 81);

@@ -168,4 +168,20 @@ public class SupportTests
 		bar.ResetCaches();
 		Assert.Equal(1.28f, bar.GetCachedArea(), 3);
 	}
+
+	// Batch dialog (BatchPresenter over SupportProfileForm): each part's row gives its entry the
+	// copies, type and profile, read back by the row's place; the Delete key takes no row away, so a
+	// later part's values never land on the part before it. (Reading Entries back needs hidden texts.)
+	[Fact]
+	public void BatchDialogRowsStayWithTheirParts()
+	{
+		var form = (SupportProfileForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(SupportProfileForm));
+		typeof(System.Windows.Forms.Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+		typeof(SupportProfileForm).GetMethod("InitializeComponent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, null);
+		form.Entries = new List<SupportEntry> { new SupportEntry { Store = new StlModel("A", OverhangingPart()) }, new SupportEntry { Store = new StlModel("B", OverhangingPart()) } };
+		var grid = (System.Windows.Forms.DataGridView)typeof(SupportProfileForm).GetField("dgvInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+		grid.Rows[0].Selected = true;
+		typeof(System.Windows.Forms.DataGridView).GetMethod("ProcessDeleteKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, new object[] { System.Windows.Forms.Keys.Delete });
+		Assert.Equal(2, grid.Rows.Count);
+	}
 }
