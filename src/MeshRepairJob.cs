@@ -289,6 +289,7 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 			inputFile = AppHost.BuildDataPath() + "\\RemotePipesIn\\" + uid.ToString() + "\\input.stl";
 			outputFolder = AppHost.BuildDataPath() + "\\RemotePipesIn\\" + uid.ToString() + "\\";
 			var buffer = ByteCipher.Decode(ms.ToArray(), key);
+			Directory.CreateDirectory(outputFolder);
 			File.WriteAllBytes(inputFile, buffer);
 			// Marks the upload step done. On this path nothing is sent over the network.
 			uploadDone = true;
