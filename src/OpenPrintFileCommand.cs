@@ -31,8 +31,8 @@ internal sealed class OpenPrintFileCommand : CommandBase
         string path = AppHost.Diagnostics.GetFileNames()[0];
         string extension = Path.GetExtension(path).TrimStart('.').ToLowerInvariant();
         bool folder = !ArgumentQuoter.dxf(path) && (extension == "msvs" || extension == "tiff1" || formats.Any(format => format.Extension == extension && !format.IsEditable));
-        // The job reports a failure with its message, and after a failed parse once more with
-        // what it read; only a run without a message yields the loaded job.
+        // The job reports a failure with its message; only a run without a message yields the
+        // loaded job.
         string error = null;
         Annotation job = null;
         new ResourceLoader((cancelled, payload, message) => { error = error ?? message; job = payload as Annotation; }, (message, code, level, source) => { }, folder ? Path.GetDirectoryName(path) : path, folder).Start(true);

@@ -36,12 +36,16 @@ sealed class ResourceLoader : JobBase
             // Load polls IsCancelled so a cancellation can stop it early.
             annotation.Load(IsCancelled);
             if (IsCancelled())
+            {
                 Dispatcher(true, null, null);
+                return;
+            }
         }
         catch (Exception ex)
         {
             HasError = true;
             Dispatcher(true, null, ResourceStrings.FileParseFailed() + Environment.NewLine + ex.Message);
+            return;
         }
         Dispatcher(false, annotation, null);
     }
