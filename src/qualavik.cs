@@ -302,14 +302,16 @@ internal sealed class ExocadRequestImporter : ImporterBase
             Dispatcher?.Invoke(false, this, ResourceStrings.FileImportFailed() + StringTable.lkx(-1394825670) + ResourceStrings.FileEmpty());
             return;
         }
-        foreach (FileEntry stlFile in request.GetItems())
+        foreach (FileEntry stlFile in request.GetItems().ToList())
         {
             FileName = Path.GetFileName(stlFile.GetPath());
             // A missing model file is logged and skipped, so one bad entry does not abort the rest
-            // of the request.
+            // of the request; its entry leaves the request, so the entries stay in step with the
+            // imported models.
             if (!File.Exists(stlFile.GetPath()))
             {
                 AddResultMessage(ResourceStrings.FileNotFound() + Environment.NewLine + stlFile.GetPath());
+                request.GetItems().Remove(stlFile);
                 continue;
             }
             using (var fileStream = File.OpenRead(stlFile.GetPath()))
