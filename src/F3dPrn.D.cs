@@ -25,7 +25,8 @@ internal sealed class PrintProfileWriter
 		streamWriter.WriteLine("CustomSetting4 = " + cpf.CustomSetting4.ToString("F3"));
 		streamWriter.WriteLine("CustomSetting5 = " + cpf.CustomSetting5.ToString("F3"));
 		streamWriter.WriteLine("XYCompensation = " + Workspace.GetPrintProfile().XYCompensation.ToString("F6"));
-		streamWriter.WriteLine("ObjectList = " + Workspace.VersionText);
+		streamWriter.WriteLine("Version = " + Workspace.VersionText);
+		streamWriter.WriteLine("MachineXYZ = " + mac.SizeX.ToString("F3") + ";" + mac.SizeY.ToString("F3") + ";" + mac.SizeZ.ToString("F3"));
 		string text = string.Empty;
 		// Only Normal or Selected parts are listed; each GetObjectName() gets a trailing ";", so two parts
 		// give "a;b;" and none gives an empty value.
@@ -33,7 +34,7 @@ internal sealed class PrintProfileWriter
 		{
 			text = text + item.GetObjectName() + ";";
 		}
-		streamWriter.WriteLine("MachineXYZ = " + text);
+		streamWriter.WriteLine("ObjectList = " + text);
 		// Stays before the opt() read below.
 		Workspace.ComputeTotals();
 		// Also scaled by 1000: 12345 becomes "12.345000".
