@@ -130,10 +130,16 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
             Workspace.IsBusy = true;
             // The busy flag is held while the model is sliced, so StepAnimation and
             // ShouldSkipUpdate return early during the slice; the flag in bBool is stored as the
-            // enabled state.
-            contourOriginalModel = Model().CreateModelSlice(out var bBool, false, 256);
-            SetEnabled(bBool);
-            Workspace.IsBusy = false;
+            // enabled state. A slice that throws clears the flag all the same.
+            try
+            {
+                contourOriginalModel = Model().CreateModelSlice(out var bBool, false, 256);
+                SetEnabled(bBool);
+            }
+            finally
+            {
+                Workspace.IsBusy = false;
+            }
             ListSegment stm3ContourOriginalModel2;
             stm3ContourOriginalModel2 = new ListSegment();
             // The tolerance is one percent of the larger footprint side, e.g. a 50 by 80 footprint
