@@ -16,6 +16,7 @@ internal sealed class UploadPresenter
 	private INanoDlpSettings _printer;
 	private string filePath;
 	private bool uploadCompleted;
+	private Exception uploadError;
 	private List<NanoDLPProfile> NanoDLPProfiles = new List<NanoDLPProfile>();
 
 	/// <summary>
@@ -247,15 +248,19 @@ internal sealed class UploadPresenter
 		SetUploadCompleted(false);
 		_printer.SetTimeout(0);
 		_printer.SetLogging(false);
-		await Task.Run(() => PrepareAndUpload(profile, serverUrl, escapedName));
+		bool uploaded = await Task.Run(() => PrepareAndUpload(profile, serverUrl, escapedName));
 		_printer.SetTimeout(0);
 		_printer.SetRetryEnabled(true);
 		_printer.SetLogging(true);
-		AppHost.GetTheme().ShowMessage(ResourceStrings.UploadDoneText(), ResourceStrings.UploadDoneTitle());
-		_printer.Close();
+		// A failed upload has shown its error and leaves the view open for another try.
+		if (uploaded)
+		{
+			AppHost.GetTheme().ShowMessage(ResourceStrings.UploadDoneText(), ResourceStrings.UploadDoneTitle());
+			_printer.Close();
+		}
 	}
 
-	private void PrepareAndUpload(NanoDLPProfile profile, string serverUrl, string escapedName)
+	private bool PrepareAndUpload(NanoDLPProfile profile, string serverUrl, string escapedName)
 	{
 		MemoryStream memoryStream = null;
 		byte[] array = null;
@@ -315,11 +320,16 @@ internal sealed class UploadPresenter
 			byte[] bytes = encoding.GetBytes(body);
 			webClient.UploadDataAsync(address, StringTable.GetString(-1394823569), bytes);
 			// UploadDataAsync returns at once. Polling keeps this task running until the completed
-			// event fires, which also happens on error or cancellation.
+			// event fires, which also happens on error or cancellation; its error is shown below.
 			while (!IsUploadCompleted())
 			{
 				Thread.Sleep(50);
 			}
+			if (uploadError != null)
+			{
+				throw uploadError;
+			}
+			return true;
 		}
 		catch (Exception ex)
 		{
@@ -328,6 +338,7 @@ internal sealed class UploadPresenter
 			{
 				AppHost.GetTheme().Delete(ResourceStrings.ConnectionError() + StringTable.GetString(-1394825670) + ex.Message);
 			});
+			return false;
 		}
 	}
 
@@ -354,6 +365,7 @@ internal sealed class UploadPresenter
 
 	private void OnUploadDataCompleted(object sender, UploadDataCompletedEventArgs e)
 	{
+		uploadError = e.Error;
 		SetUploadCompleted(true);
 	}
 
