@@ -14,6 +14,7 @@ internal sealed class ErrorReporter
     private readonly IPrinterInfo reportDialog;
     public bool reportEnabled;
     private static Exception? lastException;
+    private static readonly ManualResetEvent reportDone = new ManualResetEvent(true);
     private String reportUrl = StringTable.GetString(-1394820727);
 
     public ErrorReporter(IPrinterInfo rendererControl)
@@ -31,13 +32,21 @@ internal sealed class ErrorReporter
     {
         // The exception is stored only when the queued action runs. A later exception overwrites
         // one not yet sent or saved.
+        reportDone.Reset();
         ItemCommands.QueueAction(() =>
         {
             lastException = (Exception)e.ExceptionObject;
             AppHost.GetSession().reportDialog.SetVersion(lastException.Message);
             AppHost.GetSession().reportDialog.SetReportEnabled(AppHost.GetSession().reportEnabled);
             AppHost.GetSession().reportDialog.Show();
+            reportDone.Set();
         });
+        // The process ends when this handler returns, so the thread that threw waits until the
+        // report dialog, which Show keeps open until it is sent, saved or closed, has closed.
+        if (e.IsTerminating)
+        {
+            reportDone.WaitOne();
+        }
     }
 
     /// <summary>
