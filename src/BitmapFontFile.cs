@@ -268,6 +268,7 @@ internal sealed class BitmapFontFile : FileExporter {
             // The index follows the number of records already held, so values line up with items
             // only when that list starts empty.
             index = this.GetLayers().Count;
+            area = 0;
             if (item.GetLayers().Count > 0) {
                 // Total contour area scaled by 1000 and truncated, e.g. 12.3456 becomes 12345.
                 area = (uint)(item.GetLayers().Sum(contour => contour.GetArea()) * 1000);

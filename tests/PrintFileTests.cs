@@ -70,6 +70,23 @@ public class PrintFileTests
 		Directory.Delete(tiff.FilePath, true);
 	}
 
+	// A layer with no outlines after one with outlines has no area, in the offsets and its record.
+	[Fact]
+	public void EmptyLayerAfterAFilledOneHasNoArea()
+	{
+		var file = (BitmapFontFile)FormatterServices.GetUninitializedObject(typeof(BitmapFontFile));
+		file.SetLayers(new List<LayerItem>());
+		var contour = new Contour(new List<Point2D>(), 0, 0, false, 0, false, Guid.Empty);
+		contour.SetArea(2);
+		var filled = new RunLengthRecord(0, 0f, 0f, 0);
+		filled.ReplaceLayers(new List<Contour> { contour });
+		var empty = new RunLengthRecord(1, 0f, 0f, 0);
+		empty.ReplaceLayers(new List<Contour>());
+		file.EncodeLayers(new List<LayerItem> { filled, empty });
+		Assert.Equal(new uint[] { 2000, 0 }, file.GetPageOffsets());
+		Assert.Equal(0u, ((RunLengthRecord)file.GetLayers()[1]).GetId());
+	}
+
 	private static FrameRecord Pws(string path, uint layers)
 	{
 		var pws = (FrameRecord)FormatterServices.GetUninitializedObject(typeof(FrameRecord));
