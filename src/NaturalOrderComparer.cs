@@ -57,9 +57,9 @@ internal sealed class NaturalOrderComparer<T0> :
 		}
 
 		if (y1.Length > x1.Length)
-			returnVal = 1;
-		else if (x1.Length > y1.Length)
 			returnVal = -1;
+		else if (x1.Length > y1.Length)
+			returnVal = 1;
 		else
 			returnVal = 0;
 

@@ -87,6 +87,16 @@ public class PrintFileTests
 		Assert.Equal(0u, ((RunLengthRecord)file.GetLayers()[1]).GetId());
 	}
 
+	// Layer files sort in natural order: a name comes before the same name with a number added.
+	[Fact]
+	public void NaturalOrderPutsANameBeforeItsNumberedForm()
+	{
+		IComparer<string> order = new NaturalOrderComparer<string>(true);
+		Assert.True(order.Compare("layer", "layer1") < 0);
+		Assert.True(order.Compare("layer1", "layer") > 0);
+		Assert.True(order.Compare("layer2", "layer10") < 0);
+	}
+
 	private static FrameRecord Pws(string path, uint layers)
 	{
 		var pws = (FrameRecord)FormatterServices.GetUninitializedObject(typeof(FrameRecord));
