@@ -51,6 +51,8 @@ sealed class QuadRenderer : ManagedHandleBase
         // the handles keep their old values.
         if (!ItemCommands.IsOnMainThread())
             return;
+        // The buffers of an earlier upload are freed before new ones are made.
+        ScheduleRelease();
         SpareHandle = a.Length;
         AppHost.GetClock().GenVertexArrays(1, out PrimaryHandle);
         AppHost.GetClock().SetMode(PrimaryHandle);
