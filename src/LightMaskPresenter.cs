@@ -425,9 +425,10 @@ internal sealed class LightMaskPresenter : PresenterBase
             }
 
 
-            // These are the centres of the second and second-to-last cells, since x is the grid
-            // start rather than the first cell centre. With fewer than three cells on an axis, the
-            // marks overlap or swap sides.
+            // These are the cell corners after the first and before the last cell on each axis,
+            // since x is the grid start rather than the first cell centre; a cross there, no larger
+            // than a marker, fits the half-cell gap between the markers. With fewer than three
+            // cells on an axis, the marks overlap or swap sides.
             float xRight = x + cellWidth;
 
             float xLeft = x + cellWidth * (View.GetLayerIndex() - 1);
