@@ -18,7 +18,7 @@ internal sealed class SupportPointTool : ModeTool
         base.OnExecute(a);
 
         // Activating while already checked leaves point mode for the default mode; otherwise it
-        // enters point mode. The selection is cleared either way.
+        // enters point mode. Every mode is unchecked first either way.
         if (IsChecked())
         {
             ResetModes();
