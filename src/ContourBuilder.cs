@@ -289,10 +289,11 @@ sealed class ContourBuilder
         SetMinValue(GetMinLevel() * GetLayerHeight() + GetLayerOffset());
         SetMaxValue(GetMaxLevel() * GetLayerHeight() + GetLayerOffset());
 
-        // When no plane falls inside the model's height, contours stay null. Callers such as
-        // CountVertices and SetStrokeWidth expect contours to be set. PostProcess checks for null.
+        // When no plane falls inside the model's height, an empty contour array is set, so later
+        // callers such as CountVertices and SetStrokeWidth see no levels rather than null.
         if (GetLevelCount() < 1)
         {
+            SetContours(new List<Contour>[0]);
             return;
         }
 
