@@ -106,9 +106,12 @@ internal sealed class OctreeNode2
         for (var i = 0; i < 8; i++) childLists[i] = new List<Triangle5>();
 
         var childTriangles = new List<Triangle5>();
-        //every triangle stays in this node.
+        //a triangle goes to the first child box holding all its corners; one that crosses the boxes stays in this node.
         foreach (var item in _triangles)
-            childTriangles.Add(item);
+        {
+            var child = System.Array.FindIndex(childBoxes, box => System.Array.TrueForAll(item.Vertices, box.Contains));
+            (child < 0 ? childTriangles : childLists[child]).Add(item);
+        }
 
         // After a split the node holds its own copy, no longer the list given to the constructor.
         _triangles = childTriangles;

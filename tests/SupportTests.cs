@@ -153,6 +153,18 @@ public class SupportTests
 		Assert.All(part.TrianglesOfShell(0), t => Assert.Equal(part.GetId(), t.GetParentId()));
 	}
 
+	// The support face octree splits: a face in each of two opposite corners of a 10 box goes to
+	// the child box holding it, and a ray still picks it there.
+	[Fact]
+	public void FaceOctreePutsFacesInTheirChildBoxes()
+	{
+		Func<Vector33, Triangle5> face = p => new Triangle5(p, p, 0, p, 0u, Vector33.UnitZ, p, p + Vector33.UnitX, p + new Vector33(0, 1, 0));
+		var tree = new OctreeNode2(new BoundingBox2(Vector33.Empty2, new Vector33(10)), new List<Triangle5> { face(new Vector33(1)), face(new Vector33(8)) });
+		tree.Subdivide();
+		Assert.True(tree.HasChildren());
+		Assert.Single(tree.RayPick(new Frame(new Vector33(8.2f, 8.2f, 20), -Vector33.UnitZ)));
+	}
+
 	// A lattice cross bar (TubeShape, four fins round the bar's axis) counts into the support
 	// volume by its own estimate, width times depth times length for each fin. Its constructor
 	// reaches Workspace, so it is built past that: fins 1 wide, 0.4 thick and 0.8 long (an inset of
