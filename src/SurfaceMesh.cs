@@ -602,9 +602,8 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                         loop = new List<EdgeKey>();
                         done = true;
                     }
-                    // current takes the stored edge, not the flipped one, so the next match uses
-                    // the original direction of value.
-                    current = value;
+                    // current takes the turned edge, so the next match starts from its far end.
+                    current = oriented;
                 }
                 else
                 {

@@ -108,6 +108,18 @@ public class MeshToolTests
 		Assert.Equal(2, Surface(Box(10).Concat(Moved(Box(4), new Vector33(20, 0, 0))).ToList()).LabelComponents(null).Item2);
 	}
 
+	// An open box whose face beside the hole is turned over still gives its one hole: the chain
+	// goes on from the far end of the edge it had to turn.
+	[Fact]
+	public void HoleEdgeTurnedOverStillClosesTheLoop()
+	{
+		List<Triangle2> faces = Box(10).Where((t, i) => i != 2 && i != 3).ToList();
+		faces[3] = new Triangle2(faces[3].GetVertex0(), faces[3].GetVertex2(), faces[3].GetVertex1());
+		SurfaceMesh open = Surface(faces);
+		open.FindBoundaryLoops();
+		Assert.Equal(4, Assert.Single(open.PlanarHoles).Count);
+	}
+
 	// The island job hands on each shell's lowest corners in world space: a box on the plate and
 	// one floating at 5 mm give four each.
 	[Fact]
