@@ -315,11 +315,13 @@ public class BaseSpruce : AttachableBase, IPropertyHost
                 if (mesh.IsSelected())
                 {
                     mesh.Scale(x, y, z, origin);
-                    // Only x feeds the pending node scale, once per selected mesh; OnRefresh
-                    // applies it and resets it. Example: two calls with x = 1.5 on one selected
-                    // mesh leave 2.25.
-                    this.mLayerScale *= x;
                 }
+            }
+            // Only x feeds the pending node scale, once per call with a selected mesh; OnRefresh
+            // applies it and resets it. Example: two calls with x = 1.5 leave 2.25.
+            if (this.GetItems().Any(mesh => mesh.IsSelected()))
+            {
+                this.mLayerScale *= x;
             }
         }
     }

@@ -165,6 +165,22 @@ public class SupportTests
 		Assert.Single(tree.RayPick(new Frame(new Vector33(8.2f, 8.2f, 20), -Vector33.UnitZ)));
 	}
 
+	// Scaling a spruce's selected nodes by 2 with two of its meshes selected scales them by 2 once
+	// (the pending node scale), not by 2 for each mesh.
+	[Fact]
+	public void SpruceScalesItsSelectedNodesOnce()
+	{
+		var spruce = new BaseSpruce("s", false);
+		spruce.SetFlags(1u);
+		foreach (SurfaceMesh mesh in new[] { OverhangingPart(), OverhangingPart() })
+		{
+			mesh.Select();
+			spruce.GetItems().Add(mesh);
+		}
+		spruce.Scale(2f, 2f, 2f, Vector33.Empty2);
+		Assert.Equal(2f, typeof(BaseSpruce).GetField("mLayerScale", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(spruce));
+	}
+
 	// A lattice cross bar (TubeShape, four fins round the bar's axis) counts into the support
 	// volume by its own estimate, width times depth times length for each fin. Its constructor
 	// reaches Workspace, so it is built past that: fins 1 wide, 0.4 thick and 0.8 long (an inset of
