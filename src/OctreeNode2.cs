@@ -141,7 +141,13 @@ internal sealed class OctreeNode2
     public void NotifyTriangles(Vector33 translation)
     {
         _boundingBox.Translate(translation);
-        foreach (var t in _triangles) t.Translate(translation);
+        for (var i = 0; i < _triangles.Count; i++)
+        {
+            //a triangle is a value, so the moved copy is stored back.
+            var t = _triangles[i];
+            t.Translate(translation);
+            _triangles[i] = t;
+        }
 
         foreach (var item in branches)
             item?.NotifyTriangles(translation);

@@ -163,6 +163,9 @@ public class SupportTests
 		tree.Subdivide();
 		Assert.True(tree.HasChildren());
 		Assert.Single(tree.RayPick(new Frame(new Vector33(8.2f, 8.2f, 20), -Vector33.UnitZ)));
+		// Moved up by 5 with its mesh, the face is picked 5 nearer.
+		tree.NotifyTriangles(new Vector33(0, 0, 5));
+		Assert.Equal(7f, Assert.Single(tree.RayPick(new Frame(new Vector33(8.2f, 8.2f, 20), -Vector33.UnitZ))).GetDepth(), 3);
 	}
 
 	// Scaling a spruce's selected nodes by 2 with two of its meshes selected scales them by 2 once
