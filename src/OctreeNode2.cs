@@ -106,9 +106,12 @@ internal sealed class OctreeNode2
         for (var i = 0; i < 8; i++) childLists[i] = new List<Triangle5>();
 
         var childTriangles = new List<Triangle5>();
-        //every triangle stays in this node.
+        //a triangle goes to the first child box holding all its corners; one that crosses the boxes stays in this node.
         foreach (var item in _triangles)
-            childTriangles.Add(item);
+        {
+            var child = System.Array.FindIndex(childBoxes, box => System.Array.TrueForAll(item.Vertices, box.Contains));
+            (child < 0 ? childTriangles : childLists[child]).Add(item);
+        }
 
         // After a split the node holds its own copy, no longer the list given to the constructor.
         _triangles = childTriangles;
@@ -138,7 +141,13 @@ internal sealed class OctreeNode2
     public void NotifyTriangles(Vector33 translation)
     {
         _boundingBox.Translate(translation);
-        foreach (var t in _triangles) t.Translate(translation);
+        for (var i = 0; i < _triangles.Count; i++)
+        {
+            //a triangle is a value, so the moved copy is stored back.
+            var t = _triangles[i];
+            t.Translate(translation);
+            _triangles[i] = t;
+        }
 
         foreach (var item in branches)
             item?.NotifyTriangles(translation);

@@ -153,6 +153,37 @@ public class SupportTests
 		Assert.All(part.TrianglesOfShell(0), t => Assert.Equal(part.GetId(), t.GetParentId()));
 	}
 
+	// The support face octree splits: a face in each of two opposite corners of a 10 box goes to
+	// the child box holding it, and a ray still picks it there.
+	[Fact]
+	public void FaceOctreePutsFacesInTheirChildBoxes()
+	{
+		Func<Vector33, Triangle5> face = p => new Triangle5(p, p, 0, p, 0u, Vector33.UnitZ, p, p + Vector33.UnitX, p + new Vector33(0, 1, 0));
+		var tree = new OctreeNode2(new BoundingBox2(Vector33.Empty2, new Vector33(10)), new List<Triangle5> { face(new Vector33(1)), face(new Vector33(8)) });
+		tree.Subdivide();
+		Assert.True(tree.HasChildren());
+		Assert.Single(tree.RayPick(new Frame(new Vector33(8.2f, 8.2f, 20), -Vector33.UnitZ)));
+		// Moved up by 5 with its mesh, the face is picked 5 nearer.
+		tree.NotifyTriangles(new Vector33(0, 0, 5));
+		Assert.Equal(7f, Assert.Single(tree.RayPick(new Frame(new Vector33(8.2f, 8.2f, 20), -Vector33.UnitZ))).GetDepth(), 3);
+	}
+
+	// Scaling a spruce's selected nodes by 2 with two of its meshes selected scales them by 2 once
+	// (the pending node scale), not by 2 for each mesh.
+	[Fact]
+	public void SpruceScalesItsSelectedNodesOnce()
+	{
+		var spruce = new BaseSpruce("s", false);
+		spruce.SetFlags(1u);
+		foreach (SurfaceMesh mesh in new[] { OverhangingPart(), OverhangingPart() })
+		{
+			mesh.Select();
+			spruce.GetItems().Add(mesh);
+		}
+		spruce.Scale(2f, 2f, 2f, Vector33.Empty2);
+		Assert.Equal(2f, typeof(BaseSpruce).GetField("mLayerScale", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(spruce));
+	}
+
 	// A lattice cross bar (TubeShape, four fins round the bar's axis) counts into the support
 	// volume by its own estimate, width times depth times length for each fin. Its constructor
 	// reaches Workspace, so it is built past that: fins 1 wide, 0.4 thick and 0.8 long (an inset of
