@@ -171,10 +171,18 @@ internal sealed class SvgImporter : ObjectImporter
                     }
                 }
             }
-            // Layer values are dictionary keys. Two layers with the same value, including two that
-            // both fall back to 0, make Add throw.
-            svgresult.Add(layerValue, _tempSvg);
-            svgresult2.Add(layerValue, _tempSvg2);
+            // Layer values are dictionary keys. A layer with the value of an earlier one, including
+            // two that both fall back to 0, adds its loops to that layer's.
+            if (svgresult.ContainsKey(layerValue))
+            {
+                svgresult[layerValue].AddRange(_tempSvg);
+                svgresult2[layerValue].AddRange(_tempSvg2);
+            }
+            else
+            {
+                svgresult.Add(layerValue, _tempSvg);
+                svgresult2.Add(layerValue, _tempSvg2);
+            }
         }
         ScalarVolume volume = new ScalarVolume(svgChild);
         volume.SetLowerCurves(svgresult);
