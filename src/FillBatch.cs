@@ -60,6 +60,8 @@ public sealed class FillBatch : ManagedHandleBase {
         if (!ItemCommands.IsOnMainThread()) {
             return;
         }
+        // The vertex array and buffers of an earlier upload are freed before new ones are made.
+        ScheduleRelease();
         // Draw uses this as the vertex count.
         SpareHandle = positions.Length;
         AppHost.GetClock().GenVertexArrays(1, out PrimaryHandle);
