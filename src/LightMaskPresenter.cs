@@ -330,9 +330,9 @@ internal sealed class LightMaskPresenter : PresenterBase
 
 
 
-            // Integer division: SizeX and the count are divided before the float conversion, so
-            // the cell size is truncated to whole units. With the half-padded LED layout one extra
-            // cell is added to each axis, leaving half a cell of margin on each side.
+            // SizeX and SizeY are floats, so the cell size keeps its fraction and the cells span the
+            // plate. With the half-padded LED layout one extra cell is added to each axis, leaving
+            // half a cell of margin on each side.
             float cellWidth = SelectedMachine.SizeX / (View.GetLayerIndex() + two);
 
             float cellHeight = SelectedMachine.SizeY / (View.GetMaxLayers() + two);
