@@ -81,7 +81,7 @@ internal class ImporterBase : ObjectImporter
         // A file with fewer than two lines is read as binary.
         if (str1 == null || str2 == null) return false;
 
-        if (str1.ToLower().Substring(0, 5).Contains("solid"))
+        if (str1.ToLower().StartsWith("solid", StringComparison.Ordinal))
         {
             if (str2.Length >= 10)
             {
@@ -239,7 +239,7 @@ internal class ImporterBase : ObjectImporter
         if (sr == null) return;
         //first line should contain "solid"
         var line = sr.ReadLine();
-        if (!line.ToLower().Substring(0, 5).Contains("solid"))
+        if (!line.ToLower().StartsWith("solid", StringComparison.Ordinal))
             throw new FormatException("Parsing error: Base ASCII STL format supported only." + line);
 
         var tc = 0; //Triangle counter
