@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using MiteZa.objects;
@@ -261,9 +262,9 @@ internal class ImporterBase : ObjectImporter
         {
             // "facet normal nx ny nz" splits into five tokens, so the normal is at 2 to 4.
             var sfacetline = sr.ReadLine().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            _frameMeshData.GetFaceNormals()[t].Normal.X = float.Parse(sfacetline[2]);
-            _frameMeshData.GetFaceNormals()[t].Normal.Y = float.Parse(sfacetline[3]);
-            _frameMeshData.GetFaceNormals()[t].Normal.Z = float.Parse(sfacetline[4]);
+            _frameMeshData.GetFaceNormals()[t].Normal.X = float.Parse(sfacetline[2], CultureInfo.InvariantCulture);
+            _frameMeshData.GetFaceNormals()[t].Normal.Y = float.Parse(sfacetline[3], CultureInfo.InvariantCulture);
+            _frameMeshData.GetFaceNormals()[t].Normal.Z = float.Parse(sfacetline[4], CultureInfo.InvariantCulture);
 
             sr.ReadLine(); //outer loop
 
@@ -271,9 +272,9 @@ internal class ImporterBase : ObjectImporter
             {
                 var svertexline = sr.ReadLine().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 // "vertex x y z" puts the coordinates at 1 to 3.
-                tris[t * 3 + i].X = float.Parse(svertexline[1]);
-                tris[t * 3 + i].Y = float.Parse(svertexline[2]);
-                tris[t * 3 + i].Z = float.Parse(svertexline[3]);
+                tris[t * 3 + i].X = float.Parse(svertexline[1], CultureInfo.InvariantCulture);
+                tris[t * 3 + i].Y = float.Parse(svertexline[2], CultureInfo.InvariantCulture);
+                tris[t * 3 + i].Z = float.Parse(svertexline[3], CultureInfo.InvariantCulture);
             }
 
             if (isAborted)
