@@ -155,9 +155,11 @@ public sealed class SupportProfileForm : Form, IConnectionClient, IFormHost
                 // AllowUserToDeleteRows are off for this reason.
                 SupportEntry entry = entries[dataGridViewRow.Index];
                 entry.IsActive = (bool)dataGridViewRow.Cells[1].Value;
-                // Column 3 is the State column; its text must parse as an integer, so a blank or
-                // non-numeric cell throws FormatException here.
-                entry.Count = int.Parse(dataGridViewRow.Cells[3].Value.ToString()!);
+                // Column 3 is the State column; a blank or non-numeric cell keeps the entry's count.
+                if (int.TryParse(dataGridViewRow.Cells[3].Value?.ToString(), out int count))
+                {
+                    entry.Count = count;
+                }
                 string text = dataGridViewRow.Cells[4].Value.ToString()!;
                 // The Type cell holds the localized display text, so the kind is recovered by
                 // comparing against the same lookups the constructor put in the column; text that
