@@ -160,6 +160,7 @@ internal sealed class MirrorViewController : BaseTool
     public override void Dispose()
     {
         MessageBus.GetInstance().ForEachBatch<BatchChangedArgs>(OnBatchChanged);
+        _UIRevvitManager.RemoveStatusChanged(OnStatusChanged);
         // The stored edit mode is the UIMirror value passed to SetTooltip on the next
         // construction.
         Workspace.GetSettings().UIMirror = _UIRevvitManager.GetTooltip();
