@@ -843,10 +843,10 @@ public class BaseSpruce : AttachableBase, IPropertyHost
         if (!this.GetNodes().Contains(node))
         {
             this.GetNodes().Add(node);
-        }
-        if (node.GetShape() != null)
-        {
-            this.GetItems().Add(node.GetShape());
+            if (node.GetShape() != null)
+            {
+                this.GetItems().Add(node.GetShape());
+            }
         }
     }
 

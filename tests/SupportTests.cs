@@ -184,6 +184,20 @@ public class SupportTests
 		Assert.Equal(2f, typeof(BaseSpruce).GetField("mLayerScale", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(spruce));
 	}
 
+	// A node added again (as undoing or redoing an edit does for a node still in the spruce) keeps
+	// one shape among the spruce's meshes, so it is neither moved nor drawn twice.
+	[Fact]
+	public void SpruceAddsANodeShapeOnce()
+	{
+		var spruce = new BaseSpruce("s", false);
+		var node = new DiagramNode();
+		node.SetShape(OverhangingPart());
+		spruce.AddNode(node);
+		spruce.AddNode(node);
+		Assert.Single(spruce.GetNodes());
+		Assert.Single(spruce.GetItems());
+	}
+
 	// A lattice cross bar (TubeShape, four fins round the bar's axis) counts into the support
 	// volume by its own estimate, width times depth times length for each fin. Its constructor
 	// reaches Workspace, so it is built past that: fins 1 wide, 0.4 thick and 0.8 long (an inset of
