@@ -214,8 +214,10 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
         }
         Contours lstHoles = new Contours();
         Contours lstHolesContours = new Contours();
-        var lstContourMaxs = new Vector2(contourOriginalModel.Max(t => t.X), contourOriginalModel.Max(t => t.Y));
-        var lstContourMins = new Vector2(contourOriginalModel.Min(t => t.X), contourOriginalModel.Min(t => t.Y));
+        // An empty outline (a contour slice that found nothing) gives a zero box and no holes; the
+        // plate then falls back to the square below.
+        var lstContourMaxs = new Vector2(contourOriginalModel.DefaultIfEmpty().Max(t => t.X), contourOriginalModel.DefaultIfEmpty().Max(t => t.Y));
+        var lstContourMins = new Vector2(contourOriginalModel.DefaultIfEmpty().Min(t => t.X), contourOriginalModel.DefaultIfEmpty().Min(t => t.Y));
         if (setting.AddHoles)
         {
             // The grid step is two diameters, so neighbouring holes are always one diameter apart;
