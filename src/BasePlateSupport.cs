@@ -432,15 +432,15 @@ internal sealed class BasePlateSupport : AttachableBase, IPropertyHost
     }
     #endregion
 
-    public override void Move(float deltaDeg, float deltaX, float deltaY, Vector33 point)
+    public override void Move(float x, float y, float z, Vector33 point)
     {
-        // Only a rotation that has nothing but a Y delta is applied to the plate; every other
-        // rotation leaves it unchanged.
-        if (deltaY != 0 && deltaDeg == 0 && deltaX == 0)
+        // The angles are in degrees about X, Y and Z. Only a turn about the vertical axis alone is
+        // applied to the plate, so it stays flat; any tilt leaves it unchanged.
+        if (z != 0 && x == 0 && y == 0)
         {
             foreach (var item in GetItems())
             {
-                item.Rotate(deltaDeg, deltaX, deltaY, point, false);
+                item.Rotate(x, y, z, point, false);
             }
         }
     }
