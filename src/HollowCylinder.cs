@@ -122,7 +122,8 @@ sealed class HollowCylinder : SurfaceMesh, IPropertyHost
 	}
 
 	/// <summary>
-	/// Distance between the extreme points along the two directions, not a pure Z difference.
+	/// Distance between the placed bottom and top centres of the unit cylinder (local origin and
+	/// UnitZ), so a tilted cylinder gives its length, not a pure Z difference.
 	/// </summary>
 	public float GetHeight()
 	{
