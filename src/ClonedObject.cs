@@ -318,6 +318,11 @@ public class ClonedObject : IPropertyHost {
         return d;
     }
 
+    /// <summary>
+    /// A move by the offsets, as its callers give them (a mirrored part shifted back by its size, a
+    /// support copied to another shell); BaseSpruce's override, with flags set, moves only the
+    /// selected nodes.
+    /// </summary>
     public virtual void Stretch(float x, float y, float z) {
         foreach (var p in GetItems()) {
             p.TransformTranslate(x, y, z);
