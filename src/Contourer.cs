@@ -170,7 +170,7 @@ internal sealed class Contourer
 
     /// <summary>
     /// Labels every 255 area as a Region with its outline, looping until every 255 pixel has
-    /// been claimed.
+    /// been claimed or no free label is left.
     /// </summary>
     public void TraceRegions()
     {
@@ -189,7 +189,12 @@ internal sealed class Contourer
                     if (_bytes[IndexOf(w, h)] == 255)
                     {
                         // Each region gets a label 20 below the previous one, so the first is 235.
-                        NextLabel -= 20;
+                        // A label already in the image is passed over; when none is free, tracing
+                        // stops and the rest stays 255.
+                        byte lastLabel = NextLabel;
+                        do { NextLabel -= 20; } while (CountValue(NextLabel) > 0 && NextLabel != lastLabel);
+                        if (CountValue(NextLabel) > 0)
+                            return;
                         Region region = new Region();
                         region.SetColor(NextLabel);
                         region.SetHoles(new List<Hole>());
@@ -271,8 +276,13 @@ internal sealed class Contourer
                     if (findPatchInformation == null)
                         continue;
 
-                    // Hole labels continue down by one from the last label used.
-                    NextLabel -= 1;
+                    // Hole labels continue down by one from the last label used, passing over any
+                    // value already in the image (0, 50, the region labels). When none is free,
+                    // the gap is left.
+                    byte lastLabel = NextLabel;
+                    do { NextLabel -= 1; } while (CountValue(NextLabel) > 0 && NextLabel != lastLabel);
+                    if (CountValue(NextLabel) > 0)
+                        continue;
                     Hole wordInfo = new Hole();
                     wordInfo.SetKind(NextLabel);
                     // SetSteps and SetWeight take the seed column and row, and SetDegree takes the

@@ -188,6 +188,39 @@ public class MeshToolTests
 		Assert.Null(closed.SecondaryItem);
 	}
 
+	// Text outlines (Contourer): twelve letters with fifteen holes between them use up the labels
+	// counting down from 255, so the last hole would be labelled 0 like the gap itself. Every
+	// letter and hole still gets its own label, and tracing ends.
+	[Fact]
+	public void TextOutlinesLabelEveryLetterAndHoleApart()
+	{
+		byte[] pixels = new byte[97 * 15];
+		for (int letter = 0; letter < 12; letter++)
+		{
+			int left = 1 + letter * 8, bottom = letter < 3 ? 13 : 7;
+			for (int x = left; x < left + 7; x++)
+			{
+				for (int y = 1; y <= bottom; y++)
+				{
+					if (x == left || x == left + 6 || y == 1 || y == 7 || y == 13)
+					{
+						pixels[y * 97 + x] = 255;
+					}
+				}
+			}
+		}
+		var outlines = new Contourer(97, 15, pixels);
+		Assert.True(System.Threading.Tasks.Task.Run(() => { outlines.TraceRegions(); outlines.FillGaps(); }).Wait(10000));
+		Assert.Equal(12, outlines.GetRegions().Count);
+		List<Hole> holes = outlines.GetRegions().SelectMany(r => r.GetHoles()).ToList();
+		Assert.Equal(15, holes.Count);
+		List<byte> labels = outlines.GetRegions().Select(r => r.GetColor()).Concat(holes.Select(h => h.GetKind())).ToList();
+		Assert.Equal(27, labels.Distinct().Count());
+		Assert.DoesNotContain((byte)0, labels);
+		Assert.DoesNotContain((byte)50, labels);
+		Assert.All(holes, h => Assert.Equal(25, outlines.CountValue(h.GetKind())));
+	}
+
 	// The reduce job: half the faces of a finely split box go, on a copy handed back as an undo
 	// step, and the box stays closed and the same size; with borders kept, the open edge of a
 	// split square does not move.
