@@ -534,9 +534,8 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                     // Example: if the first mesh has 8 vertices and 12 faces, the second mesh's
                     // vertex 0 becomes 8 and its face 0 becomes 12.
                     mesh.GetFaces()[faceOffset + i].Vertices[j] = vertexOffset + item.GetFaces()[i].Vertices[nIndex];
-                    // A -1 (open side) plus a non-zero offset gives a valid-looking index, so open
-                    // sides in every mesh after the first end up pointing at real faces.
-                    mesh.GetFaces()[faceOffset + i].Neighbors[j] = faceOffset + item.GetFaces()[i].Neighbors[j];
+                    // An open side (-1) stays -1, so it does not become a link to a real face.
+                    mesh.GetFaces()[faceOffset + i].Neighbors[j] = item.GetFaces()[i].Neighbors[j] == -1 ? -1 : faceOffset + item.GetFaces()[i].Neighbors[j];
                 }
             }
             for (int k = 0; k < item.GetVertices().Length; k++)
