@@ -297,9 +297,9 @@ sealed class ContourBuilder
             return;
         }
 
-        // The override resizes the arrays after minLevel and maxLevel are fixed. Levels beyond the
-        // override are never sliced.
-        if (levelCountOverride > 0)
+        // The override shortens the arrays after minLevel and maxLevel are fixed. Levels beyond the
+        // override are never sliced; an override above the level count is not applied.
+        if (levelCountOverride > 0 && levelCountOverride < GetLevelCount())
         {
             SetLevelCount(levelCountOverride);
         }
@@ -503,7 +503,8 @@ sealed class ContourBuilder
             return;
         }
 
-        if (levelCountOverride > 0)
+        // Only a shorter override is applied: the level triangles and slices end at maxLevel.
+        if (levelCountOverride > 0 && levelCountOverride < GetLevelCount())
         {
             SetLevelCount(levelCountOverride);
         }
