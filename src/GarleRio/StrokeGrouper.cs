@@ -9,9 +9,9 @@ internal sealed class StrokeGrouper
     public static float MergeTolerance = 0.001f;
 
     /// <summary>
-    /// Rotates each boundary loop by a matrix built from its fitted plane normal. Loops whose first
-    /// rotated vertex has a Z within MergeTolerance of each other form one group,
-    /// and each group is triangulated once.
+    /// Rotates each boundary loop by a matrix built from its fitted plane normal. Loops on one
+    /// plane (normals turned onto Z by the same matrix, first rotated vertex Z within
+    /// MergeTolerance) form one group, and each group is triangulated once.
     /// </summary>
     public static ChangeState GroupStrokes(SurfaceMesh mesh)
 	{
@@ -50,11 +50,12 @@ internal sealed class StrokeGrouper
 			}
 			float num = list2.First().Z;
 			bool flag = false;
-			// A nearby key replaces num, so the loop joins that group. Only the first loop's
-			// matrix is kept, and it rotates the whole group back.
+			// A nearby key whose matrix also turns this loop's normal onto Z (the same plane) replaces
+			// num, so the loop joins that group. Only the first loop's matrix is kept, and it rotates
+			// the whole group back.
 			foreach (float item4 in dictionary.Keys)
 			{
-				if (Math.Abs(item4 - num) < MergeTolerance)
+				if (Math.Abs(item4 - num) < MergeTolerance && Vector33.Transform(plane.Value.GetNormal(), dictionary2[item4]).Z > 1f - MergeTolerance)
 				{
 					flag = true;
 					num = item4;
@@ -62,6 +63,12 @@ internal sealed class StrokeGrouper
 			}
 			if (!flag)
 			{
+				// A loop on another plane whose Z is exactly a group's key cannot have a group of its
+				// own, so it is skipped like a loop that no plane fits.
+				if (dictionary.ContainsKey(num))
+				{
+					continue;
+				}
 				dictionary.Add(num, new List<List<Vector33>>());
 				dictionary2.Add(num, matrix);
 				dictionary3.Add(num, new List<List<EdgeKey>>());
