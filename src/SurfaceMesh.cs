@@ -635,8 +635,10 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 }
                 EdgeKey start = item[0];
                 Triangle3[] faces = GetFaces();
-                // This scans the faces for the first one touching the start edge. If one holds the
-                // edge in the same direction, ylg is called on each edge of the loop.
+                // This scans the faces for the first one touching the start edge. The face holding
+                // it in the same direction ends the scan and the loop is kept as it runs: open
+                // edges are stored in their face's direction and the walk chains head to tail, so
+                // the loop already runs with its faces.
                 foreach (Triangle3 face in faces)
                 {
                     if (face.ContainsVertexPair(start.First, start.Second))
