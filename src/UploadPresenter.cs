@@ -265,44 +265,44 @@ internal sealed class UploadPresenter
 		MemoryStream memoryStream = null;
 		byte[] array = null;
 		string fileName = string.Empty;
-		// Sources in order of precedence: ready file, exported STL, sliced stack.
-		if (_printer.IsEnabled())
-		{
-			array = File.ReadAllBytes(GetFilePath());
-			fileName = StringTable.GetString(-1394771697);
-		}
-		else if (_printer.IsSecure())
-		{
-			SetStatus(ResourceStrings.ExportingModel());
-			StlExporter exporter = new StlExporter(null, null, string.Empty, new FExportStlSettings
-			{
-				SeperateFiles = false,
-				ZCorrection = true
-			}, _printer.IsBusy(), null, null);
-			memoryStream = new MemoryStream();
-			exporter.WriteBinary(memoryStream, ProjectFileBase.GetFilteredStls(false), ProjectFileBase.GetFilteredLinkedCopies(false), true, true, false);
-			memoryStream.Position = 0L;
-			array = memoryStream.ToArray();
-			memoryStream.Dispose();
-			fileName = StringTable.GetString(-1394776335);
-			SetStatus(string.Empty);
-		}
-		else if (_printer.IsAutoSync())
-		{
-			SetStatus(ResourceStrings.SlicingModel());
-			// Depth divided by 1000: a depth of "50" gives a thickness of 0.05.
-			float layerThickness = float.Parse(profile.Depth) / 1000f;
-			FExportSlcSettings exportSlcSettings = Workspace.GetAppSettings().ExportSlcSettings;
-			exportSlcSettings.SeperateFiles = false;
-			exportSlcSettings.LayerThickness = layerThickness;
-			string slcPath = AppHost.BuildDataPath() + StringTable.GetString(-1394776349);
-			new SlcExportJob((StatusCallback)null, new LogMessageHandler(OnSliceProgress), slcPath, exportSlcSettings, _printer.IsBusy()).Start(true);
-			array = File.ReadAllBytes(slcPath);
-			fileName = StringTable.GetString(-1394776365);
-			SetStatus(string.Empty);
-		}
 		try
 		{
+			// Sources in order of precedence: ready file, exported STL, sliced stack.
+			if (_printer.IsEnabled())
+			{
+				array = File.ReadAllBytes(GetFilePath());
+				fileName = StringTable.GetString(-1394771697);
+			}
+			else if (_printer.IsSecure())
+			{
+				SetStatus(ResourceStrings.ExportingModel());
+				StlExporter exporter = new StlExporter(null, null, string.Empty, new FExportStlSettings
+				{
+					SeperateFiles = false,
+					ZCorrection = true
+				}, _printer.IsBusy(), null, null);
+				memoryStream = new MemoryStream();
+				exporter.WriteBinary(memoryStream, ProjectFileBase.GetFilteredStls(false), ProjectFileBase.GetFilteredLinkedCopies(false), true, true, false);
+				memoryStream.Position = 0L;
+				array = memoryStream.ToArray();
+				memoryStream.Dispose();
+				fileName = StringTable.GetString(-1394776335);
+				SetStatus(string.Empty);
+			}
+			else if (_printer.IsAutoSync())
+			{
+				SetStatus(ResourceStrings.SlicingModel());
+				// Depth divided by 1000: a depth of "50" gives a thickness of 0.05.
+				float layerThickness = float.Parse(profile.Depth) / 1000f;
+				FExportSlcSettings exportSlcSettings = Workspace.GetAppSettings().ExportSlcSettings;
+				exportSlcSettings.SeperateFiles = false;
+				exportSlcSettings.LayerThickness = layerThickness;
+				string slcPath = AppHost.BuildDataPath() + StringTable.GetString(-1394776349);
+				new SlcExportJob((StatusCallback)null, new LogMessageHandler(OnSliceProgress), slcPath, exportSlcSettings, _printer.IsBusy()).Start(true);
+				array = File.ReadAllBytes(slcPath);
+				fileName = StringTable.GetString(-1394776365);
+				SetStatus(string.Empty);
+			}
 			SetStatus(ResourceStrings.UploadingText());
 			WebClient webClient = new WebClient();
 			Uri address = new Uri(serverUrl + StringTable.GetString(-1394776379) + escapedName + StringTable.GetString(-1394776385) + profile.ProfileID + StringTable.GetString(-1394776403));

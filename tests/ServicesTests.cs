@@ -1,8 +1,14 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Runtime.Serialization;
 using System.Threading;
+using MiteZa.ui;
 using Xunit;
 
 public class ServicesTests
@@ -45,6 +51,57 @@ public class ServicesTests
 		finally
 		{
 			client.Dispose();
+		}
+	}
+
+	// An upload of a ready file that cannot be read fails like an upload the server refused
+	// (UploadPresenter.PrepareAndUpload): its error is queued for the view and no success is
+	// reported, instead of the error leaving the upload's task.
+	[Fact]
+	public void UnreadableReadyFileFailsTheUpload()
+	{
+		var view = new CallRecorder(typeof(INanoDlpSettings));
+		view.Results["IsEnabled"] = true;
+		var window = new CallRecorder(typeof(MainWindow));
+		var presenter = (UploadPresenter)FormatterServices.GetUninitializedObject(typeof(UploadPresenter));
+		typeof(UploadPresenter).GetField("_printer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(presenter, view.GetTransparentProxy());
+		presenter.SetFilePath(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "job.zip"));
+		var storage = (KeyboardController)FormatterServices.GetUninitializedObject(typeof(KeyboardController));
+		typeof(KeyboardController).GetField("mainWindow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(storage, window.GetTransparentProxy());
+		KeyboardController previous = AppHost.GetStorage();
+		AppHost.SetStorage(storage);
+		try
+		{
+			object uploaded = typeof(UploadPresenter).GetMethod("PrepareAndUpload", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(presenter, new object[] { new NanoDLPProfile(), "http://localhost/", "job" });
+			Assert.Equal(false, uploaded);
+			Assert.Equal(new[] { "RunOnUiThread" }, window.Calls);
+		}
+		finally
+		{
+			AppHost.SetStorage(previous);
+		}
+	}
+
+	// An interface's stand-in: each call's name is kept, and a result set for a name is returned.
+	private sealed class CallRecorder : RealProxy
+	{
+		public readonly List<string> Calls = new List<string>();
+		public readonly Dictionary<string, object> Results = new Dictionary<string, object>();
+
+		public CallRecorder(Type type) : base(type)
+		{
+		}
+
+		public override IMessage Invoke(IMessage message)
+		{
+			IMethodCallMessage call = (IMethodCallMessage)message;
+			Calls.Add(call.MethodName);
+			Type type = ((MethodInfo)call.MethodBase).ReturnType;
+			if (!Results.TryGetValue(call.MethodName, out object value) && type.IsValueType && type != typeof(void))
+			{
+				value = Activator.CreateInstance(type);
+			}
+			return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
 		}
 	}
 }
