@@ -298,7 +298,9 @@ internal sealed class UploadPresenter
 				exportSlcSettings.SeperateFiles = false;
 				exportSlcSettings.LayerThickness = layerThickness;
 				string slcPath = AppHost.BuildDataPath() + StringTable.GetString(-1394776349);
-				new SlcExportJob((StatusCallback)null, new LogMessageHandler(OnSliceProgress), slcPath, exportSlcSettings, _printer.IsBusy()).Start(true);
+				// A failed slice leaves an earlier slice or part of this one at slcPath. Its error
+				// goes from OnSliceFinished through Start to the catch below, so neither is uploaded.
+				new SlcExportJob(new StatusCallback(OnSliceFinished), new LogMessageHandler(OnSliceProgress), slcPath, exportSlcSettings, _printer.IsBusy()).Start(true);
 				array = File.ReadAllBytes(slcPath);
 				fileName = StringTable.GetString(-1394776365);
 				SetStatus(string.Empty);
@@ -349,6 +351,14 @@ internal sealed class UploadPresenter
 			_printer.SetTimeout(MathHelper.PercentClamp(index, total));
 			_printer.SetApiKey(text);
 		});
+	}
+
+	private void OnSliceFinished(bool failed, string message)
+	{
+		if (failed)
+		{
+			throw new IOException(message);
+		}
 	}
 
 	private void OnUploadProgressChanged(object sender, UploadProgressChangedEventArgs e)
