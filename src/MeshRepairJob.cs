@@ -398,8 +398,13 @@ internal sealed class MeshRepairJob : JobBase, ISessionScope, IDisposable
 					return false;
 				}
 
-				// Only process the latest file
-				var listOfStatusFiles = Directory.GetFiles(outputFolder).OrderBy(x => x, new NaturalOrderComparer<string>(true)).ToList();
+				// Only process the latest file. The input file shares the folder and is no status
+				// file; until the helper writes its first status file there is nothing to read.
+				var listOfStatusFiles = Directory.GetFiles(outputFolder).Where(x => Path.GetFileName(x) != Path.GetFileName(inputFile)).OrderBy(x => x, new NaturalOrderComparer<string>(true)).ToList();
+				if (listOfStatusFiles.Count == 0)
+				{
+					continue;
+				}
 				var currentItems = listOfStatusFiles.Last();
 				var file = Path.GetFileName(currentItems);
 				if (!items.Contains(file))
