@@ -96,7 +96,12 @@ internal sealed class ModelExportTask : ProjectFileBase
 		// new models get ids "4" and "5".
 		int num = Directory.GetDirectories(PrintJobLoader.GetJobFolder() + "\\qualavik").Length;
 		// The job's model list is rebuilt from scratch so it follows the current workspace
-		// contents and order.
+		// contents and order. A job loaded without model infos gets an empty list, so every
+		// workspace model is added below as a new one.
+		if (PrintJobLoader.GetModelInfos() == null)
+		{
+			PrintJobLoader.SetModelInfos(new List<ModelInfo>());
+		}
 		PrintJobLoader.GetJob().models.Clear();
 		foreach (StlModel item2 in Workspace.Stls)
 		{
