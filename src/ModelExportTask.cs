@@ -159,7 +159,9 @@ internal sealed class ModelExportTask : ProjectFileBase
 
 	private bool ExportProject()
 	{
-		ProfileRunner runner = new ProfileRunner(null, null, PrintJobLoader.CreateWorkFolder(), false);
+		// The runner reports its failure to OnProjectExported, whose throw comes out of Start
+		// into the catch below.
+		ProfileRunner runner = new ProfileRunner(new StatusCallback(OnProjectExported), null, PrintJobLoader.CreateWorkFolder(), false);
 		try
 		{
 			runner.Start(true);
@@ -170,6 +172,14 @@ internal sealed class ModelExportTask : ProjectFileBase
 			return false;
 		}
 		return true;
+	}
+
+	private static void OnProjectExported(bool failed, string message)
+	{
+		if (failed)
+		{
+			throw new IOException(message);
+		}
 	}
 
 	private bool ExportModels()
