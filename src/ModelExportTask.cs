@@ -96,7 +96,12 @@ internal sealed class ModelExportTask : ProjectFileBase
 		// new models get ids "4" and "5".
 		int num = Directory.GetDirectories(PrintJobLoader.GetJobFolder() + "\\qualavik").Length;
 		// The job's model list is rebuilt from scratch so it follows the current workspace
-		// contents and order.
+		// contents and order. A job loaded without model infos gets an empty list, so every
+		// workspace model is added below as a new one.
+		if (PrintJobLoader.GetModelInfos() == null)
+		{
+			PrintJobLoader.SetModelInfos(new List<ModelInfo>());
+		}
 		PrintJobLoader.GetJob().models.Clear();
 		foreach (StlModel item2 in Workspace.Stls)
 		{
@@ -154,7 +159,9 @@ internal sealed class ModelExportTask : ProjectFileBase
 
 	private bool ExportProject()
 	{
-		ProfileRunner runner = new ProfileRunner(null, null, PrintJobLoader.CreateWorkFolder(), false);
+		// The runner reports its failure to OnProjectExported, whose throw comes out of Start
+		// into the catch below.
+		ProfileRunner runner = new ProfileRunner(new StatusCallback(OnProjectExported), null, PrintJobLoader.CreateWorkFolder(), false);
 		try
 		{
 			runner.Start(true);
@@ -165,6 +172,14 @@ internal sealed class ModelExportTask : ProjectFileBase
 			return false;
 		}
 		return true;
+	}
+
+	private static void OnProjectExported(bool failed, string message)
+	{
+		if (failed)
+		{
+			throw new IOException(message);
+		}
 	}
 
 	private bool ExportModels()
