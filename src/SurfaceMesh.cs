@@ -274,9 +274,9 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                         }
                     }
                 }
-                // When an edge has several candidates, only those with the edge from A to B pass
-                // HasEdgeFrom; the best normal score among them wins. If none pass, slot 0 is
-                // kept.
+                // When an edge has several candidates, only those that run the edge from B to A,
+                // against this face, pass HasEdgeFrom; the best normal score among them wins. If
+                // none pass, slot 0 is kept.
                 if (candidateCount > 0)
                 {
                     neighbour = candidates[0];
@@ -623,11 +623,11 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 Vector33 fromVect = edge.ComputeDifference(GetVertices());
                 edge = item[1];
                 // The reference normal comes from the first two edge vectors. An edge is treated
-                // as out of plane when its dot product with that normal is above 0.01.
+                // as out of plane when its dot product with that normal is above 0.01 either way.
                 Vector33 normal = Vector33.Cross(fromVect, edge.ComputeDifference(GetVertices()));
                 foreach (EdgeKey item2 in item)
                 {
-                    if (Vector33.Dot(item2.ComputeDifference(GetVertices()), normal) > 0.01f)
+                    if (Math.Abs(Vector33.Dot(item2.ComputeDifference(GetVertices()), normal)) > 0.01f)
                     {
                         planar = false;
                         break;
@@ -636,9 +636,8 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 EdgeKey start = item[0];
                 Triangle3[] faces = GetFaces();
                 // This scans the faces for the first one touching the start edge. The face holding
-                // it in the same direction ends the scan and the loop is kept as it runs: open
-                // edges are stored in their face's direction and the walk chains head to tail, so
-                // the loop already runs with its faces.
+                // it in the same direction ends the scan and the loop is kept as it runs; one
+                // holding it the other way turns every edge of the loop round.
                 foreach (Triangle3 face in faces)
                 {
                     if (face.ContainsVertexPair(start.First, start.Second))
@@ -647,9 +646,11 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                     }
                     if (face.HasEdgeFrom(start.First, start.Second))
                     {
-                        foreach (EdgeKey item3 in item)
+                        for (int e = 0; e < item.Count; e++)
                         {
+                            EdgeKey item3 = item[e];
                             item3.Swap();
+                            item[e] = item3;
                         }
                         break;
                     }
@@ -780,6 +781,7 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 }
             }
         }
+        int[,] span = new int[GetFaces().Length, 6];
         for (int n = 0; n < GetFaces().Length; n++)
         {
             for (int corner = 0; corner < 3; corner++)
@@ -814,12 +816,24 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 {
                     binZ = 0;
                 }
-                // A face goes into the bin of each of its corners. Two faces are tested only if
-                // they share a bin, so pairs whose corners fall in different cells are never
-                // compared.
-                if (!bins[binX, binY, binZ].Contains(n))
+                // A face's span runs from the lowest to the highest bin of its corners.
+                int[] cell = { binX, binY, binZ };
+                for (int axis = 0; axis < 3; axis++)
                 {
-                    bins[binX, binY, binZ].Add(n);
+                    span[n, axis] = corner == 0 ? cell[axis] : Math.Min(span[n, axis], cell[axis]);
+                    span[n, axis + 3] = corner == 0 ? cell[axis] : Math.Max(span[n, axis + 3], cell[axis]);
+                }
+            }
+            // A face goes into every bin of its span, so two faces that cross share a bin even
+            // when their corners fall in different cells.
+            for (int x = span[n, 0]; x <= span[n, 3]; x++)
+            {
+                for (int y = span[n, 1]; y <= span[n, 4]; y++)
+                {
+                    for (int z = span[n, 2]; z <= span[n, 5]; z++)
+                    {
+                        bins[x, y, z].Add(n);
+                    }
                 }
             }
         }
@@ -843,10 +857,12 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                     {
                         for (int b = a; b < bin.Count; b++)
                         {
-                            if (a != b)
+                            // A pair is tested only in the first bin that both spans share, so
+                            // it is listed once.
+                            int first = bin[a];
+                            int second = bin[b];
+                            if (a != b && Math.Max(span[first, 0], span[second, 0]) == i && Math.Max(span[first, 1], span[second, 1]) == y && Math.Max(span[first, 2], span[second, 2]) == z)
                             {
-                                int first = bin[a];
-                                int second = bin[b];
                                 Tuple<bool, LineSegment2?> tuple2 = GeometryQueries.GetTriangleIntersection(GetVertices(), GetFaces()[first], GetFaces()[second], first, second);
                                 if (tuple2 != null && tuple2.Item1)
                                 {
@@ -862,8 +878,6 @@ public partial class SurfaceMesh : Mesh2, IPropertyHost
                 }
             }
         });
-        // Two faces sharing several bins are tested in each one, so the same pair can be listed
-        // more than once.
         for (int t = 0; t < nGridSize; t++)
         {
             intersectingFaces.AddRange(localPairs[t]);

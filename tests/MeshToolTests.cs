@@ -106,6 +106,14 @@ public class MeshToolTests
 		Assert.Contains(0, flipped.InvertedNormals);
 
 		Assert.Equal(2, Surface(Box(10).Concat(Moved(Box(4), new Vector33(20, 0, 0))).ToList()).LabelComponents(null).Item2);
+
+		// A disc whose rim climbs a little at each of 40 steps and drops back at the last has a hole
+		// that is not flat.
+		var rim = Enumerable.Range(0, 40).Select(i => new Vector33(10 * (float)Math.Cos(i * Math.PI / 20), 10 * (float)Math.Sin(i * Math.PI / 20), i * 0.002f)).ToList();
+		SurfaceMesh warped = Surface(Enumerable.Range(0, 40).Select(i => new Triangle2(Vector33.Zero, rim[i], rim[(i + 1) % 40])).ToList());
+		warped.FindBoundaryLoops();
+		Assert.Empty(warped.PlanarHoles);
+		Assert.Equal(40, Assert.Single(warped.NonPlanarHoles).Count);
 	}
 
 	// An open box whose face beside the hole is turned over still gives its one hole: the chain
